@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Client.RepositoryModule.Constants {
+    public enum RepositoryItemTypes {
+        RootNode,
+        FileSystemTypeNode,
+        RepositoryNode
+    }
+}

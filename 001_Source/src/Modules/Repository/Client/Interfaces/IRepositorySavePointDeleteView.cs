@@ -1,0 +1,24 @@
+using System;
+using Zalvitec.Windows.Forms.Interfaces;
+using Zalvitec.ixleVan.Client.RepositoryModule.WorkItems;
+using SavePointDTO = Zalvitec.ixleVan.Facade.DTO.SavePointDTO;
+using SavePointChainDTO = Zalvitec.ixleVan.Facade.DTO.SavePointChainDTO;
+
+
+
+namespace Zalvitec.ixleVan.Client.RepositoryModule.Interfaces
+{
+    public interface IRepositorySavePointDeleteView : IBaseView
+    {
+        Guid RepositoryID
+        {
+            get;
+        }
+
+        void SetStatusMessage(string msg);
+        void SetProgressBarValue(int value);
+        void SetErrorRow(SavePointDTO dto, string errorMsg);
+        void Initialize(DeleteSavePointArgs args);
+        void RemoveSavePointFromList(SavePointDTO dto);
+    }
+}

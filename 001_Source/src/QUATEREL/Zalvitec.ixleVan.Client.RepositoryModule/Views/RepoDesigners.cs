@@ -1,0 +1,9 @@
+using Zalvitec.ixleVan.Client.RepositoryModule.Interfaces;
+using Zalvitec.ixleVan.Client.RepositoryModule.Presenters;
+
+namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
+{
+    public class AddNFSRepoDesigner : RepositoryBaseView<AddNFSRepositoryPresenter, IAddRepositoryView>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Zalvitec.ixleVan.Client.RepositoryModule.Interfaces;
+using Zalvitec.ixleVan.Client.RepositoryModule.Presenters;
+
+namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
+{
+    public class AddNVSDRepoDesigner : RepositoryBaseView<AddNVSDRepositoryPresenter, IAddRepositoryView>
+    {
+        public AddNVSDRepoDesigner()
+        {
+        }
+    }
+}

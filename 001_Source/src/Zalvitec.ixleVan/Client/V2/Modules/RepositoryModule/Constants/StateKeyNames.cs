@@ -1,0 +1,6 @@
+namespace Zalvitec.ixleVan.Client.RepositoryModule.Constants
+{
+    public class StateKeyNames
+    {
+    }
+}

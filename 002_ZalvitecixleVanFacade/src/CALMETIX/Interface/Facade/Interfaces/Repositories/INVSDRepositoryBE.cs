@@ -1,0 +1,13 @@
+namespace Zalvitec.ixleVan.Facade.Interfaces.Repositories
+{
+    using Zalvitec.Common.Domain;
+    using Zalvitec.ixleVan.Facade.DTO;
+
+    public interface INVSDRepositoryBE : IRepositoryBE, ITargetPathBuildable
+    {
+        int Port { get; set; }
+        short Timeout { get; set; }
+
+        decimal GetDedupRatioforNVSD();
+    }
+}

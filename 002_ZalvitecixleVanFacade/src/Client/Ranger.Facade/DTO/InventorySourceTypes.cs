@@ -1,0 +1,23 @@
+using System;
+using Zalvitec.ixleVan.Localization;
+namespace Zalvitec.ixleVan.Facade.DTO
+{
+    [Serializable]
+    public enum InventorySourceTypes
+    {        
+        [ReadableDescription("InventorySourceTypesVirtualCenterFriendlyName", "InventorySourceTypesVirtualCenterDescription")]
+        VirtualCenter,
+        
+        [ReadableDescription("InventorySourceTypesESXHostFriendlyName", "InventorySourceTypesESXHostDescription")]
+        EsxHost,
+        
+        [ReadableDescription("InventorySourceTypesBackupGroupFriendlyName", "InventorySourceTypesBackupGroupDescription")]
+        BackupGroup,
+
+        [ReadableDescription("InventorySourceTypesPhysicalMachineFriendlyName", "InventorySourceTypesPhysicalMachineDescription")]
+        PhysicalMachine,
+
+        [ReadableDescription("InventorySourceTypesUnknownFriendlyName", "InventorySourceTypesUnknownDescription")]
+        Unknown
+    }
+}

@@ -1,0 +1,11 @@
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    public enum CBTStates
+    {
+        Unknown,
+        Enabled,
+        Disabled,
+        Unsupported,
+        Supported,
+    }
+}

@@ -1,0 +1,18 @@
+using Zalvitec.ixleVan.Localization;
+using System;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    [Serializable]
+    public enum ClientConnectionState
+    {
+        [ReadableDescriptionAttribute("ClientConnectionStateUnknownKey", "ClientConnectionStateUnknownDescription")]
+        Unknown,
+        [ReadableDescriptionAttribute("ClientConnectionStateConnectedKey", "ClientConnectionStateConnectedDescription")]
+        Connected,
+        [ReadableDescriptionAttribute("ClientConnectionStateDisconnectedKey", "ClientConnectionStateDisconnectedDescription")]
+        Disconnected,
+        [ReadableDescriptionAttribute("ClientConnectionStateConnectedWithWarningKey", "ClientConnectionStateConnectedWithWarningDescription")]
+        ConnectedWithWarning,
+    }
+}

@@ -1,0 +1,16 @@
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    public enum ConfigOptionsTypes
+    {
+        Database,
+        Email,
+        Resources,
+        Timeout,
+        General,
+        License,
+        Catalog,
+        AddressBook,
+        Layout,
+        LinuxFileLevelRestore
+    }
+}

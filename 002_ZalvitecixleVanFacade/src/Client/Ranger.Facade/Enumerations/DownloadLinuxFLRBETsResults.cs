@@ -1,0 +1,9 @@
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    public enum DownloadLinuxFLRBETsResults
+    {
+        Successful,
+        Failed,
+        AlreadyDownloaded
+    }
+}

@@ -1,0 +1,9 @@
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    public enum EncryptionKeyValidationResult
+    {
+        OK,
+        NotMatch,
+        NotMeetComplexity
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    public enum FlrType
+    {
+        Unknown,
+        WindowsFlr,
+        LinuxFlr,
+        NvsdFlr
+    }
+}

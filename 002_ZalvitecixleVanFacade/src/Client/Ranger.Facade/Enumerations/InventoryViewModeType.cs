@@ -1,0 +1,12 @@
+using System;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    [Serializable]
+    public enum InventoryViewModeType
+    {
+        HostsAndClusters,
+
+        VirtualMachinesAndTemplates,
+    }
+}

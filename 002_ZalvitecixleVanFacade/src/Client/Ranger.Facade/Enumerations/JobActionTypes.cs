@@ -1,0 +1,16 @@
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    public enum JobActionTypes
+    {
+        [ReadableDescription("JobActionTypeRunOnScheduleFriendlyName", "JobActionTypeRunOnScheduleDescription")]
+        RunOnSchedule,
+
+        [ReadableDescription("JobActionTypeRunNowFriendlyName", "JobActionTypeRunNowDescription")]
+        RunNow,
+
+        [ReadableDescription("JobActionTypeRunNowAndOnScheduleFriendlyName", "JobActionTypeRunNowAndOnScheduleDescription")]
+        RunNowAndOnSchedule,
+    }
+}

@@ -1,0 +1,19 @@
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    public enum JobStateTypes
+    {
+        [ReadableDescription("JobStateTypeQueuedFriendlyName", "JobStateTypeQueuedDescription")]
+        Queued,
+
+        [ReadableDescription("JobStateTypeRunningFriendlyName", "JobStateTypeRunningDescription")]
+        Running,
+        
+        [ReadableDescription("JobStateTypeCompletedFriendlyName", "JobStateTypeCompletedDescription")]
+        Completed,
+
+        [ReadableDescription("JobStateTypeCompletedWithWarningFriendlyName", "JobStateTypeCompletedWithWarningDescription")]
+        CompletedWithWarning,
+    }
+}

@@ -1,0 +1,25 @@
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+    public enum JobStatusTypes
+    {
+        [ReadableDescription("JobStatusTypeSuccessFriendlyName", "JobStatusTypeSuccessDescription")]
+        Success,
+        
+        [ReadableDescription("JobStatusTypeFailedFriendlyName", "JobStatusTypeFailedDescription")] 
+        Failed,
+        
+        [ReadableDescription("JobStatusTypeAbortedFriendlyName", "JobStatusTypeAbortedDescription")] 
+        Aborted,
+
+        [ReadableDescription("JobStatusTypeCanceledFriendlyName", "JobStatusTypeCanceledDescription")]
+        Canceled,
+        
+        [ReadableDescription("JobStatusTypeNoneFriendlyName", "JobStatusTypeNoneDescription")]
+        None,
+        
+        [ReadableDescription("JobStatusTypeUnknownFriendlyName", "JobStatusTypeUnknownDescription")]
+        Unknown
+    }
+}

@@ -1,0 +1,14 @@
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+	public enum JobTypes
+	{
+		[ReadableDescription("JobTypeBackupFriendlyName", "JobTypeBackupDescription")]
+		Backup,
+		[ReadableDescription("JobTypeReplicationFriendlyName", "JobTypeReplicationDescription")]
+		Replication,
+		[ReadableDescription("JobTypeRestoreFriendlyName", "JobTypeRestoreDescription")]
+		Restore
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+	/// <summary>
+	/// What kind of notification this object supports
+	/// </summary>
+	[Serializable]
+	public enum NotificationTypes
+	{
+		/// <summary>
+		/// Adding an Item
+		/// </summary>
+		Add,
+
+		/// <summary>
+		/// Edit an Item
+		/// </summary>
+		Edit,
+
+		/// <summary>
+		/// Removed an Item
+		/// </summary>
+		Remove,
+
+		/// <summary>
+		/// Moving an Item
+		/// </summary>
+		Moved,
+
+		/// <summary>
+		/// Run a Task/Schedule
+		/// </summary>
+		Run,
+
+		/// <summary>
+		/// Task completed (including interrupted)
+		/// </summary>
+		Finished,
+
+		/// <summary>
+		/// Not used
+		/// </summary>
+		NotUsed
+	}
+}

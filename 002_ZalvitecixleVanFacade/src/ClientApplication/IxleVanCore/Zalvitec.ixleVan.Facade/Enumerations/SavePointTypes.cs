@@ -1,0 +1,17 @@
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+	public enum SavePointTypes
+	{
+		/// <summary>
+		/// This is Imported from Native Backup Data
+		/// </summary>
+		[ReadableDescriptionAttribute("SavePointTypeNativeSavePointFriendlyName", "SavePointTypeNativeSavePointDescription")]
+		NativeSavePoint,
+		[ReadableDescriptionAttribute("SavePointTypeManifestSavePointFriendlyName", "SavePointTypeManifestSavePointDescription")]
+		ManifestSavePoint,
+		[ReadableDescriptionAttribute("SavePointTypeLegacySavePointFriendlyName", "SavePointTypeLegacySavePointDescription")]
+		LegacySavePoint
+	}
+}

@@ -1,0 +1,20 @@
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+	public enum TaskStatusTypes
+	{
+		[ReadableDescription("TaskStatusTypeAllFriendlyName", "TaskStatusTypeAllDescription")]
+		All = -1,
+		[ReadableDescription("TaskStatusTypeSuccessFriendlyName", "TaskStatusTypeSuccessDescription")]
+		Success,
+		[ReadableDescription("TaskStatusTypeFailedFriendlyName", "TaskStatusTypeFailedDescription")]
+		Failed,
+		[ReadableDescription("TaskStatusTypeAbortedFriendlyName", "TaskStatusTypeAbortedDescription")]
+		Aborted,
+		[ReadableDescription("TaskStatusTypeCanceledFriendlyName", "TaskStatusTypeCanceledDescription")]
+		Canceled,
+		[ReadableDescription("TaskStatusTypeUnknownFriendlyName", "TaskStatusTypeUnknownDescription")]
+		Unknown
+	}
+}

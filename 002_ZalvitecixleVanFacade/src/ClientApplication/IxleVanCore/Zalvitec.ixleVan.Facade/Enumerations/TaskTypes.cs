@@ -1,0 +1,14 @@
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+	public enum TaskTypes
+	{
+		[ReadableDescription("TaskTypeBackupFriendlyName", "TaskTypeBackupDescription")]
+		Backup,
+		[ReadableDescription("TaskTypeRestoreFriendlyName", "TaskTypeRestoreDescription")]
+		Restore,
+		[ReadableDescription("TaskTypeReplicationFriendlyName", "TaskTypeReplicationDescription")]
+		Replication
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Zalvitec.ixleVan.Facade.Enumerations
+{
+	[Serializable]
+	public enum VirtualMachineConnectionStateTypes
+	{
+		Connected,
+		Disconnected,
+		Inaccessible,
+		Orphaned,
+		Unknown,
+		NotResponding
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.ixleVan.Facade.Enumerations;
+
+namespace Zalvitec.ixleVan.Facade.Arguments
+{
+    [Serializable]
+    public class HostRemovedEventArgs : VmMonitorEventArgs
+    {
+        #region Constructors
+        public HostRemovedEventArgs(WebServiceConnectionDTO connectionInfo, string virtualizationObjRefID, string hostName, string user, string message)
+            : base(connectionInfo, virtualizationObjRefID, hostName, user, message, NotificationTypes.Remove) { }
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.ixleVan.Facade.Enumerations;
+
+namespace Zalvitec.ixleVan.Facade.Arguments
+{
+    [Serializable]
+    public class VmMigratedEventArgs : VmMonitorEventArgs
+    {
+        #region Constructors
+        public VmMigratedEventArgs(WebServiceConnectionDTO connectionInfo, string virtualizationObjRefID, string vmName, string user, string message)
+            : base(connectionInfo, virtualizationObjRefID, vmName, user, message, NotificationTypes.Moved) { }
+
+        #endregion
+    }
+}

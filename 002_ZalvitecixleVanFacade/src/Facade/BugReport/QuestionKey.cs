@@ -1,0 +1,13 @@
+namespace Zalvitec.ixleVan.Facade.BugReport
+{
+    using System;
+
+    [Serializable]
+    public enum QuestionKey
+    {
+        Date,
+        Description,
+        Reproducibility,
+        Frequency
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Zalvitec.ixleVan.Facade.DTO
+{
+    [Serializable]
+    public class RestorableFolderNodeDTO : InventoryNodeDTO
+    {
+    }
+}

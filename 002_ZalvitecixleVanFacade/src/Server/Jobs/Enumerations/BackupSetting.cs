@@ -1,0 +1,131 @@
+using System;
+using System.Xml.Serialization;
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Facade.Jobs
+{
+    [Flags]
+    [Serializable]
+    public enum BackupFlagTypes
+    {
+        [ReadableDescription("BackupFlagTypeNoFlagsFriendlyName", "BackupFlagTypeNoFlagsDescription")]
+        NoFlags = 0,
+
+        [ReadableDescription("BackupFlagTypeBackupPoweredOnOnlyFriendlyName", "BackupFlagTypeBackupPoweredOnOnlyDescription")]
+        BackupPoweredOnOnly = 1,
+
+        [ReadableDescription("BackupFlagTypeCheckDestinationFreeSpaceFriendlyName", "BackupFlagTypeCheckDestinationFreeSpaceDescription")]
+        CheckDestinationFreeSpace = 2,
+
+        [ReadableDescription("BackupFlagTypeUseCompressionFriendlyName", "BackupFlagTypeUseCompressionDescription")]
+        UseCompression = 4,
+
+        [ReadableDescription("BackupFlagTypeUpdateNotesFriendlyName", "BackupFlagTypeUpdateNotesDescription")]
+        UpdateNotes = 8,
+
+        [ReadableDescription("BackupFlagTypeEnableGuestQuiescingFriendlyName", "BackupFlagTypEnableGuestQuiescingDescription")]
+        EnableGuestQuiescing = 16,
+
+        [ReadableDescription("BackupFlagTypeEnableABMFriendlyName", "BackupFlagTypeEnableABMDescription")]
+        EnableABM = 32,
+
+        [ReadableDescription("BackupFlagTypeUseCatalogingFriendlyName", "BackupFlagTypeUseCatalogingDescription")]
+        UseCataloging = 256,
+
+        [ReadableDescription("BackupFlagTypeEnableVSSApplicationLevelQuiescingFriendlyName", "BackupFlagTypeEnableVSSApplicationLevelQuiescingDescription")]
+        EnableVSSApplicationLevelQuiescing = 512,
+
+        [ReadableDescription("BackupFlagTypeEnableVSSLogTruncationFriendlyName", "BackupFlagTypeEnableVSSLogTruncationDescription")]
+        EnableVSSLogTruncation = 1024,
+
+        [ReadableDescription("BackupFlagTypeAllFlagsFriendlyName", "BackupFlagTypeAllFlagsDescription")]
+        AllFlags = BackupPoweredOnOnly | CheckDestinationFreeSpace | UseCompression | UpdateNotes | EnableGuestQuiescing | UseCataloging | EnableABM
+    }
+
+    [Flags]
+    [Serializable]
+    public enum RestoreFlagTypes
+    {
+        [ReadableDescription("RestoreFlagTypesNoFlagsFriendlyName", "RestoreFlagTypesNoFlagsDescription")]
+        NoFlags = 0,
+
+        [ReadableDescription("RestoreFlagTypesAllFlagsFriendlyName", "RestoreFlagTypesAllFlagsDescription")]
+        AllFlags = 31,
+
+        [ReadableDescription("RestoreFlagTypesForceOverwriteFriendlyName", "RestoreFlagTypesForceOverwriteDescription")]
+        ForceOverwrite = 1,
+
+        [ReadableDescription("RestoreFlagTypesForcePowerOnFriendlyName", "RestoreFlagTypesForcePowerOnDescription")]
+        ForcePowerOn = 2,
+    }
+
+    [Flags]
+    [Serializable]
+    public enum ReplicationFlagTypes
+    {
+        [ReadableDescription("ReplicationFlagTypeNoFlagsFriendlyName", "ReplicationFlagTypeNoFlagsDescription")]
+        NoFlags = (int)BackupFlagTypes.NoFlags,
+
+        [ReadableDescription("ReplicationFlagTypeReplicatePoweredOnOnlyFriendlyName", "ReplicationFlagTypeReplicatePoweredOnOnlyDescription")]
+        ReplicatePoweredOnOnly = (int)BackupFlagTypes.BackupPoweredOnOnly,
+
+        [ReadableDescription("ReplicationFlagTypeCheckDestinationFreeSpaceFriendlyName", "ReplicationFlagTypeCheckDestinationFreeSpaceDescription")]
+        CheckDestinationFreeSpace = (int)BackupFlagTypes.CheckDestinationFreeSpace,
+
+        [ReadableDescription("ReplicationFlagTypeUseCompressionFriendlyName", "ReplicationFlagTypeUseCompressionDescription")]
+        UseCompression = (int)BackupFlagTypes.UseCompression,
+
+        [ReadableDescription("ReplicationFlagTypeUpdateNotesFriendlyName", "ReplicationFlagTypeUpdateNotesDescription")]
+        UpdateNotes = (int)BackupFlagTypes.UpdateNotes,
+
+        [ReadableDescription("ReplicationFlagTypeEnableGuestQuiescingFriendlyName", "ReplicationFlagTypeEnableGuestQuiescingDescription")]
+        EnableGuestQuiescing = (int)BackupFlagTypes.EnableGuestQuiescing,
+
+        [ReadableDescription("ReplicationFlagTypeEnableABMFriendlyName", "ReplicationFlagTypeEnableABMDescription")]
+        EnableABM = (int)BackupFlagTypes.EnableABM,
+
+        [ReadableDescription("ReplicationFlagTypeAllFlagsFriendlyName", "ReplicationFlagTypeAllFlagsDescription")]
+        AllFlags = ReplicatePoweredOnOnly | CheckDestinationFreeSpace | UseCompression | UpdateNotes | EnableGuestQuiescing | EnableABM
+    }
+
+    [Serializable]
+    public enum SpaceSavingTechnologyTypes
+    {
+        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
+        None,
+
+        [XmlEnum("Incremental"), ReadableDescription("SpaceSavingTechnologyTypeIncrementalFriendlyName", "SpaceSavingTechnologyTypeIncrementalDescription")]
+        Incremental,
+
+        [XmlEnum("Differential"), ReadableDescription("SpaceSavingTechnologyTypeDifferentialFriendlyName", "SpaceSavingTechnologyTypeDifferentialDescription")]
+        Differential
+    }
+
+    [Serializable]
+    public enum ReplicationTechnologyTypes
+    {
+        [XmlEnum("SnapshotRotation"), ReadableDescription("ReplicationTechnologyTypeSnapshotRotationFriendlyName", "ReplicationTechnologyTypeSnapshotRotationDescription")]
+        SnapshotRotation,
+
+        [XmlEnum("Differential"), ReadableDescription("ReplicationTechnologyTypeDifferentialFriendlyName", "ReplicationTechnologyTypeDifferentialDescription")]
+        Differential
+    }
+
+    [Serializable]
+    public enum VmDeviceMappingTypes
+    {
+        [ReadableDescription("VmDeviceMappingTypeScsiDiskFriendlyName", "VmDeviceMappingTypeScsiDiskDescription")]
+        ScsiDisk,
+
+        [ReadableDescription("VmDeviceMappingTypeNetworkAdapterFriendlyName", "VmDeviceMappingTypeNetworkAdapterDescription")]
+        NetworkAdapter
+    }
+
+    [Serializable]
+    public enum RestoreTemplateSubTypes
+    {
+        NativeRestore,
+        ManifestRestore,
+        LegacyRestore
+    }
+}

@@ -1,0 +1,4 @@
+namespace Zalvitec.ixleVan.Facade.ReportInterfaces
+{
+    public delegate IReportCell ColumnOperation(object ValueIn);
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Zalvitec.ixleVan.Facade.ReportInterfaces
+{
+    public interface IItemDescription
+    {
+        Guid Id { get; set; }
+        string Name { get; set; }
+        string Description { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zalvitec.ixleVan.Facade.Interfaces
+{
+    public interface IMachineConfig
+    {        
+        string Name {get;}
+        
+        string ToXml();
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace Zalvitec.ixleVan.Facade.Interfaces
+{
+    public interface IVirtualApplianceMonitor
+    {
+        void Start();
+        void Stop();
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using Zalvitec.Vmware.Vim40;
+using Snapshot = Zalvitec.Vmware.Vim40.Snapshot;
+
+namespace Zalvitec.ixleVan.Facade.DTO
+{
+    [Serializable]
+    public class Snapshot40DTO : SnapshotDTO
+    {
+        private VirtualMachineConfigInfo _vmConfigInfo40;
+
+        public VirtualMachineConfigInfo VmConfigInfo40
+        {
+            get { return _vmConfigInfo40; }
+            set
+            {
+                if (_vmConfigInfo40 != value)
+                {
+                    _vmConfigInfo40 = value;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using Zalvitec.Vmware.Vim50;
+using Snapshot = Zalvitec.Vmware.Vim50.Snapshot;
+
+namespace Zalvitec.ixleVan.Facade.DTO
+{
+    [Serializable]
+    public class Snapshot50DTO : SnapshotDTO
+    {
+        private VirtualMachineConfigInfo _vmConfigInfo50;
+
+        public VirtualMachineConfigInfo VmConfigInfo50
+        {
+            get { return _vmConfigInfo50; }
+            set
+            {
+                if (_vmConfigInfo50 != value)
+                {
+                    _vmConfigInfo50 = value;
+                }
+            }
+        }
+    }
+}

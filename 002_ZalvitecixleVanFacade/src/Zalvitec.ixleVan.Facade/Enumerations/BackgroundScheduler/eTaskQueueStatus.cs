@@ -1,0 +1,9 @@
+namespace Zalvitec.ixleVan.Facade.Enumerations.BackgroundScheduler
+{
+    public enum eTaskQueueStatus
+    {
+        Defer = 1,
+        Run = 2,
+        Discard = 3
+    }
+}

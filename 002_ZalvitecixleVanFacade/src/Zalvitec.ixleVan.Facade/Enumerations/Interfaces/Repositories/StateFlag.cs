@@ -1,0 +1,18 @@
+namespace Zalvitec.ixleVan.Facade.Enumerations.Repositories
+{
+    public enum StateFlag
+    {
+        /// <summary>
+        /// All repositories
+        /// </summary>
+        All,
+        /// <summary>
+        /// Deleted Repositories
+        /// </summary>
+        Deleted,
+        /// <summary>
+        /// Active Repositories (excluding deleted)
+        /// </summary>
+        Active
+    }
+}

@@ -1,0 +1,10 @@
+using Zalvitec.ixleVan.Facade.DTO;
+
+namespace Zalvitec.ixleVan.Facade.Interfaces
+{
+    public interface IDatastoreMonitor
+    {
+        void Start();
+        void Stop();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Facade.Interfaces
+{
+	public interface IDebuggerVao
+	{
+		void TestConnection();
+	}
+}

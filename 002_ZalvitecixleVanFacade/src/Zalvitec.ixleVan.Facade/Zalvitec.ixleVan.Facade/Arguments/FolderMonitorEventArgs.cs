@@ -1,0 +1,25 @@
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
+using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
+
+namespace Zalvitec.ixleVan.Facade.Arguments
+{
+    public class FolderMonitorEventArgs : ManagedObjectMonitorEventArgs
+    {
+        public FolderMonitorEventArgs(WebServiceConnectionDTO connectionInfo,
+            string virtualizationObjRefID,
+            string vmName,
+            string user,
+            string message,
+            NotificationTypes notificationType)
+            : base(connectionInfo, virtualizationObjRefID, vmName, user, message, notificationType)
+        {
+        }
+
+        public string FolderName
+        {
+            get { return ManagedObjectName; }
+        }
+    }
+}

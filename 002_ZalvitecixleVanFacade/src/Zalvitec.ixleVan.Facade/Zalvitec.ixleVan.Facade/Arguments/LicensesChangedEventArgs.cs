@@ -1,0 +1,9 @@
+using System;
+
+namespace Zalvitec.ixleVan.Facade.Arguments
+{
+    [Serializable]
+    public class LicensesChangedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.ixleVan.Facade.Enumerations;
+
+namespace Zalvitec.ixleVan.Facade.Arguments
+{
+    [Serializable]
+    public class VirtualCenterConnectedEventArgs : VmMonitorEventArgs
+    {
+        public VirtualCenterConnectedEventArgs(WebServiceConnectionDTO connectionInfo)
+            : base(connectionInfo,
+                   String.Empty,
+                   String.Empty,
+                   String.Empty,
+                   String.Empty,
+                   NotificationTypes.Edit)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Zalvitec.ixleVan.Facade.DTO
+{
+    public class OnDemandInventoryNodeDTO : InventoryNodeDTO
+    {
+        public OnDemandInventoryNodeDTO() : base()
+        {            
+        }
+    }
+}

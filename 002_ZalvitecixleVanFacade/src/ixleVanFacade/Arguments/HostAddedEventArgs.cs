@@ -1,0 +1,17 @@
+using System;
+
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.ixleVan.Facade.Enumerations;
+
+namespace Zalvitec.ixleVan.Facade.Arguments
+{
+    [Serializable]
+    public class HostAddedEventArgs : ManagedObjectMonitorEventArgs
+    {
+        #region Constructors
+        public HostAddedEventArgs(WebServiceConnectionDTO connectionInfo, string virtualizationObjRefID, string hostName, string user, string message)
+            : base(connectionInfo, virtualizationObjRefID, hostName, user, message, NotificationTypes.Add) { }
+
+        #endregion
+    }
+}

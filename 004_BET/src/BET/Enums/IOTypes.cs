@@ -1,0 +1,11 @@
+namespace Zalvitec.BET.ESXHost.Types
+{
+    public enum IOTypes
+    {
+        sftp,
+        cifs,
+        ftp,
+        osftp,
+        phys,
+    }
+}

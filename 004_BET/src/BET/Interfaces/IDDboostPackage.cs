@@ -1,0 +1,7 @@
+namespace Zalvitec.BET.Interfaces
+{
+    interface IDdBoostPackage
+    {
+        string DdbPath { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Zalvitec.BET.Interfaces
+{
+    interface IVddkPackage
+    {
+        string VddkPath { get; }
+
+        string LegacyVddkPath { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.IO;
+
+namespace Zalvitec.BET.Interfaces
+{
+    public interface IVaUtilityPackage
+    {
+        string UtilityBasePath { get; }
+        Stream GetUtilityFileStream();
+
+        string UtilityEmbeddedFileName { get; }
+        string UtilityTarFilePath { get; }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Zalvitec.BET.ReturnTypes
+{
+    public class BackupResults
+    {
+        public enum StatusType
+        {
+            Failure,
+            Success,
+            Canceled
+        }
+
+        public StatusType Status { get; set; }
+        public string Message { get; set; }
+
+        public BackupResults()
+        {
+            Status = StatusType.Success;
+            Message = "";
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Zalvitec.BET.Core.Job.Jobs;
+using Zalvitec.BET.Interfaces;
+
+namespace Zalvitec.BET.PhysicalAppliance.Commands
+{
+    internal class PhysicalApplianceJsonBackupCommand : PhysicalApplianceRequestMessage, IPhysicalApplianceCommand
+    {
+        public PhysicalApplianceJsonBackupCommand()
+        {
+            envVars = new Dictionary<string, string>();
+        }
+
+        public bool outputRequested { get; set; }
+        public int statusPort { get; set; }
+        public string commandLine { get; set; }
+        public Dictionary<string, string> envVars { get; set; }
+        public string commandPath { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+ using Zalvitec.Common.FileSystem.Windows;
+
+namespace Zalvitec.BET.Windows
+{
+    public class WindowsShellVddkCommandEscaper : WindowsShellCommandEscaper
+    {
+        public override string Escape(string shellCommandText)
+        {
+            string escapedString = shellCommandText.Replace("\\", "\\\\\\").Replace(":", "\\:");
+            return escapedString;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Interfaces
+{
+    public interface IColumnPicker : IWizardPageView
+    {
+        List<string> GetSelectedColumns();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Interfaces
+{
+    interface IPublication : IWizardPageView
+    {
+        void RefreshReport();
+    }
+}

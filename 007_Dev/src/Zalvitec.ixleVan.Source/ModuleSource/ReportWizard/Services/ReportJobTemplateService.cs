@@ -1,0 +1,6 @@
+namespace Zalvitec.ixleVan.Client.ReportWizardModule.Services
+{
+    class ReportJobTemplateService
+    {
+    }
+}

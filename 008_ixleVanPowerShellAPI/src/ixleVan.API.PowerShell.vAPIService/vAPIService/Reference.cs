@@ -1,0 +1,564 @@
+namespace ixleVan.API.PowerShell.vAPIService {
+    using System.Runtime.Serialization;
+    using System;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="BackupGroupMemberEntity", Namespace="http://schemas.datacontract.org/2004/07/ixleVan.API.Types.Inventory")]
+    [System.SerializableAttribute()]
+    public class BackupGroupMemberEntity : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string BackupGroupMemberEntityIdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string InvNodeRefIDField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Guid InvSrcConnIDField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string NodeNameField;
+        
+        private System.ComponentModel.PropertyChangedEventHandler propertyChangedField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string BackupGroupMemberEntityId {
+            get {
+                return this.BackupGroupMemberEntityIdField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.BackupGroupMemberEntityIdField, value) != true)) {
+                    this.BackupGroupMemberEntityIdField = value;
+                    this.RaisePropertyChanged("BackupGroupMemberEntityId");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string InvNodeRefID {
+            get {
+                return this.InvNodeRefIDField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.InvNodeRefIDField, value) != true)) {
+                    this.InvNodeRefIDField = value;
+                    this.RaisePropertyChanged("InvNodeRefID");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Guid InvSrcConnID {
+            get {
+                return this.InvSrcConnIDField;
+            }
+            set {
+                if ((this.InvSrcConnIDField.Equals(value) != true)) {
+                    this.InvSrcConnIDField = value;
+                    this.RaisePropertyChanged("InvSrcConnID");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string NodeName {
+            get {
+                return this.NodeNameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.NodeNameField, value) != true)) {
+                    this.NodeNameField = value;
+                    this.RaisePropertyChanged("NodeName");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
+            add {
+                System.ComponentModel.PropertyChangedEventHandler handler = this.propertyChangedField;
+                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
+                do {
+                    propertyChanged = handler;
+                    System.ComponentModel.PropertyChangedEventHandler proc = ((System.ComponentModel.PropertyChangedEventHandler)(global::System.Delegate.Combine(propertyChanged, value)));
+                    handler = global::System.Threading.Interlocked.CompareExchange(ref this.propertyChangedField, proc, propertyChanged);
+                }
+                while ((handler != propertyChanged));
+            }
+            remove {
+                System.ComponentModel.PropertyChangedEventHandler handler = this.propertyChangedField;
+                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
+                do {
+                    propertyChanged = handler;
+                    System.ComponentModel.PropertyChangedEventHandler proc = ((System.ComponentModel.PropertyChangedEventHandler)(global::System.Delegate.Remove(propertyChanged, value)));
+                    handler = global::System.Threading.Interlocked.CompareExchange(ref this.propertyChangedField, proc, propertyChanged);
+                }
+                while ((handler != propertyChanged));
+            }
+        }
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChangedField;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="Snapshot", Namespace="http://schemas.datacontract.org/2004/07/ixleVan.API.Types.Inventory")]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.Repositories.ManifestFileDTO))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.MonitoringLogEntry[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.MonitoringLogEntry))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.RestoreJob))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.RestoreJobTemplate))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.RestoreFlags))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMRestoreTask))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsBase))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsResources))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsAddressBook))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsCatalog))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsDatabase))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsEmail))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsGeneral))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsLicense))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsLinuxFLR))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsTimeout))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsAddressBook[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMDisks[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMDisks))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.CatalogSearch[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.CatalogSearch))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMReplicationTask))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ReplicationJob))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.Jobs.SpaceSavingTechnologyTypes))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VirtualAppliance))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VirtualApplianceConnection[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VirtualApplianceConnection))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VirtualApplianceDeployment))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VirtualApplianceDeploymentStatus))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VirtualAppliance[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VirtualApplianceConfig))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VirtualApplianceConfig[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TemplateTransport[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TemplateTransport))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.Repositories.FileMapEntry[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.Repositories.FileMapEntry))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMBackupTask))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.BackupJob))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.LinuxFLRConfig))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ManifestFile))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.FileMapEntryLine[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.FileMapEntryLine))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.DTO.InventorySourceTypes))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.DTO.SavePointDTO))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.DTO.SavePointDTO[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMEntity[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMEntity))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Entity))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Entity[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.EntityType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.BackupGroupEntity))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.BackupGroupMemberEntity[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.BackupGroupMemberEntity))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.PhysicalMachineEntity))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.HostEntity))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.PowerStates))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Snapshot[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.BackupGroupEntity[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TransportType[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TransportType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.JobTemplate[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.JobTemplate))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.JobActionType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.JobType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Schedule))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.DaysOfWeek))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.FirstDayOfWeekSetting))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.RecurrenceType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.DaysOfMonth))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ScheduleRangeLimitType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ScheduleType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.BackupJobTemplate))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.BackupFlags))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TransportConfiguration))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.RestoreSavePoint[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.RestoreSavePoint))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.NetworkAdapter[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.NetworkAdapter))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ReplicationJobTemplate))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ReplicationFlags))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ReplicationTypes))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Repository[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Repository))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.RepositoryType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.SftpRepository))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.CifsRepository))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.FtpRepository))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.NfsRepository))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.NvsdRepository))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.DdbRepository))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.SavePoint))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.SavePoint[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.SavePointType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.Common.DTO.DTOBase))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.Common.DTO.DTOState))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(System.Net.IPAddress[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(System.Net.IPAddress))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.HostConnectionStates))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMConnectionStates))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Datastore))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Network))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.SpaceSavingTechnologyType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMAdapter))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMAdapter[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMDisk[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMDisk))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMVirtualDiskMode))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VMDiskTypes))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Connection))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConnectableType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.DiskMapping[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.DiskMapping))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.NetworkMapping[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.NetworkMapping))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Connection[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Network[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Datastore[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.CatalogMatchType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ConfigOptionsTypes))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.ImportOptions))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.JobStateType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.JobStatusType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TaskStateType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TaskStatusType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TaskType))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.VAPIFaultContract))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(System.Guid[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(System.Collections.Generic.Dictionary<System.Guid, bool>))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ushort[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(string[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(int[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(System.Collections.Generic.Dictionary<string, ixleVan.API.PowerShell.vAPIService.Datastore>))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(System.Net.Sockets.AddressFamily))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Job[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Job))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Task[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.Task))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TaskStatus))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.TaskStatus[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.Enumerations.ConfigOptionsTypes))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.Enumerations.SavePointTypes))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.PhysicalDiskMap))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.PhysicalDisk[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.PhysicalDisk))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.PhysicalDiskPartition[]))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.PowerShell.vAPIService.PhysicalDiskPartition))]
+    [System.SerializableAttribute()]
+    public class Snapshot : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private Snapshot[] ChildrenField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string DescriptionField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string IdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string NameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool QuiescedField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private object TagField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string VirtualMachineVirtualizationObjectRefIDField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string VirtualizationObjectRefIDField;
+        
+        private System.ComponentModel.PropertyChangedEventHandler propertyChangedField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Snapshot[] Children {
+            get {
+                return this.ChildrenField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ChildrenField, value) != true)) {
+                    this.ChildrenField = value;
+                    this.RaisePropertyChanged("Children");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Description {
+            get {
+                return this.DescriptionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.DescriptionField, value) != true)) {
+                    this.DescriptionField = value;
+                    this.RaisePropertyChanged("Description");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Id {
+            get {
+                return this.IdField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.IdField, value) != true)) {
+                    this.IdField = value;
+                    this.RaisePropertyChanged("Id");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name {
+            get {
+                return this.NameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.NameField, value) != true)) {
+                    this.NameField = value;
+                    this.RaisePropertyChanged("Name");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Quiesced {
+            get {
+                return this.QuiescedField;
+            }
+            set {
+                if ((this.QuiescedField.Equals(value) != true)) {
+                    this.QuiescedField = value;
+                    this.RaisePropertyChanged("Quiesced");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public object Tag {
+            get {
+                return this.TagField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.TagField, value) != true)) {
+                    this.TagField = value;
+                    this.RaisePropertyChanged("Tag");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string VirtualMachineVirtualizationObjectRefID {
+            get {
+                return this.VirtualMachineVirtualizationObjectRefIDField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.VirtualMachineVirtualizationObjectRefIDField, value) != true)) {
+                    this.VirtualMachineVirtualizationObjectRefIDField = value;
+                    this.RaisePropertyChanged("VirtualMachineVirtualizationObjectRefID");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string VirtualizationObjectRefID {
+            get {
+                return this.VirtualizationObjectRefIDField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.VirtualizationObjectRefIDField, value) != true)) {
+                    this.VirtualizationObjectRefIDField = value;
+                    this.RaisePropertyChanged("VirtualizationObjectRefID");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
+            add {
+                System.ComponentModel.PropertyChangedEventHandler handler = this.propertyChangedField;
+                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
+                do {
+                    propertyChanged = handler;
+                    System.ComponentModel.PropertyChangedEventHandler proc = ((System.ComponentModel.PropertyChangedEventHandler)(global::System.Delegate.Combine(propertyChanged, value)));
+                    handler = global::System.Threading.Interlocked.CompareExchange(ref this.propertyChangedField, proc, propertyChanged);
+                }
+                while ((handler != propertyChanged));
+            }
+            remove {
+                System.ComponentModel.PropertyChangedEventHandler handler = this.propertyChangedField;
+                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
+                do {
+                    propertyChanged = handler;
+                    System.ComponentModel.PropertyChangedEventHandler proc = ((System.ComponentModel.PropertyChangedEventHandler)(global::System.Delegate.Remove(propertyChanged, value)));
+                    handler = global::System.Threading.Interlocked.CompareExchange(ref this.propertyChangedField, proc, propertyChanged);
+                }
+                while ((handler != propertyChanged));
+            }
+        }
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChangedField;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="TransportType", Namespace="http://schemas.datacontract.org/2004/07/ixleVan.API.Types.Job")]
+    [System.SerializableAttribute()]
+    public class TransportType : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string IdField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string NameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Nullable<int> RankField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private byte TransportTypeIdField;
+        
+        private System.ComponentModel.PropertyChangedEventHandler propertyChangedField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Id {
+            get {
+                return this.IdField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.IdField, value) != true)) {
+                    this.IdField = value;
+                    this.RaisePropertyChanged("Id");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name {
+            get {
+                return this.NameField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.NameField, value) != true)) {
+                    this.NameField = value;
+                    this.RaisePropertyChanged("Name");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Nullable<int> Rank {
+            get {
+                return this.RankField;
+            }
+            set {
+                if ((this.RankField.Equals(value) != true)) {
+                    this.RankField = value;
+                    this.RaisePropertyChanged("Rank");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public byte TransportTypeId {
+            get {
+                return this.TransportTypeIdField;
+            }
+            set {
+                if ((this.TransportTypeIdField.Equals(value) != true)) {
+                    this.TransportTypeIdField = value;
+                    this.RaisePropertyChanged("TransportTypeId");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
+            add {
+                System.ComponentModel.PropertyChangedEventHandler handler = this.propertyChangedField;
+                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
+                do {
+                    propertyChanged = handler;
+                    System.ComponentModel.PropertyChangedEventHandler proc = ((System.ComponentModel.PropertyChangedEventHandler)(global::System.Delegate.Combine(propertyChanged, value)));
+                    handler = global::System.Threading.Interlocked.CompareExchange(ref this.propertyChangedField, proc, propertyChanged);
+                }
+                while ((handler != propertyChanged));
+            }
+            remove {
+                System.ComponentModel.PropertyChangedEventHandler handler = this.propertyChangedField;
+                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
+                do {
+                    propertyChanged = handler;
+                    System.ComponentModel.PropertyChangedEventHandler proc = ((System.ComponentModel.PropertyChangedEventHandler)(global::System.Delegate.Remove(propertyChanged, value)));
+                    handler = global::System.Threading.Interlocked.CompareExchange(ref this.propertyChangedField, proc, propertyChanged);
+                }
+                while ((handler != propertyChanged));
+            }
+        }
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChangedField;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

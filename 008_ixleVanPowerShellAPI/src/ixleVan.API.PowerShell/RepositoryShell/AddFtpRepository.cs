@@ -1,0 +1,171 @@
+using System;
+using System.Management.Automation;
+
+using ixleVan.API.PowerShell.vAPIService;
+
+namespace ixleVan.API.PowerShell.RepositoryShell
+{
+    /// <summary>
+    /// This cmdlet should add an FTP share repository to the ixleVan Console and Service.
+    /// </summary>
+    /// <example>
+    ///   <code>Add-FTPRepository -Server 192.168.1.10 -TargetDirectory TestBackup -User ftpuser -Password testpass
+    /// 
+    /// </code>
+    /// <para>Add a new FTP Repository</para>
+    ///   </example>
+    [Cmdlet(VerbsCommon.Add, "FtpRepository", SupportsShouldProcess = true)]
+    public class AddFtpRepository : Cmdlet
+    {
+        string server = string.Empty;
+        string name = string.Empty;
+        string user = string.Empty;
+        string password = string.Empty;
+        string targetDirectory = string.Empty;
+        string description = string.Empty;
+        int port = 21;
+        short timeout = 600;
+
+        string encryptPassword = string.Empty;
+
+        /// <summary>The description of the server</summary>
+        [Parameter(Position = 0, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "The FTP Server FQDN or IP.")]
+        [ValidateNotNullOrEmpty]
+        public string Server
+        {
+            get { return server; }
+            set { server = value; }
+        }
+
+        /// <summary>The description of the port</summary>
+        [Parameter(Position = 1, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "The FTP Server Port")]
+        public int Port
+        {
+            get { return port; }
+            set { port = value; }
+        }
+
+        /// <summary>The description of the directory path setting</summary>
+        [ValidateNotNullOrEmpty]
+        [Parameter(Position = 2, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "The FTP Target Directory.")]
+        public string TargetDirectory
+        {
+            get { return targetDirectory; }
+            set { targetDirectory = value.Replace("//", "/").Trim('/'); }
+        }
+
+        /// <summary>The description of the user setting</summary>
+        [Parameter(Position = 3, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "The FTP User Name.")]
+        [ValidateNotNullOrEmpty]
+        public string User
+        {
+            get { return user; }
+            set { user = value; }
+        }
+
+        /// <summary>The description of the password setting</summary>
+        [Parameter(Position = 4, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "The FTP Password.")]
+        [ValidateNotNullOrEmpty]
+        public string Password
+        {
+            get { return password; }
+            set { password = value; }
+        }
+
+        /// <summary>The timeout value</summary>
+        [Parameter(Position = 5, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Timeout value")]
+        public short TimeOut
+        {
+            get { return timeout; }
+            set { timeout = value; }
+        }
+
+        /// <summary>The friendly name of the share</summary>
+        [Parameter(Position = 6, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "A friendly name describing this FTP server.")]
+        [ValidateNotNullOrEmpty]
+        public string Name
+        {
+            get { return name; }
+            set { name = value; }
+        }
+
+        /// <summary>The description of the share</summary>
+        [Parameter(Position = 7, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "The Description describing the FTP server.")]
+        public string Description
+        {
+            get { return description; }
+            set { description = value; }
+        }
+
+        /// <summary>Whether to overwrite an existing repository</summary>
+        [Parameter(Position = 8, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Whether to overwrite the existing repository if one exists")]
+        public bool Overwrite
+        {
+            get;
+            set;
+        }
+
+        /// <summary>Enable Encryption?</summary>
+        [Parameter(Position = 9, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Whether to enable encryption.")]
+        public bool EnableEncryption
+        {
+            get;
+            set;
+        }
+
+        /// <summary>Password on encryption</summary>
+        [Parameter(Position = 10, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "The FTP Password.")]
+        [ValidateNotNullOrEmpty]
+        public string EncryptionPassword
+        {
+            get { return encryptPassword; }
+            set { encryptPassword = value; }
+        }
+
+        /// <summary>Import option</summary>
+        [Parameter(Position = 11, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Whether to import the save points as read-write or readonly.")]
+        public string ImportOption
+        {
+            get;
+            set;
+        }
+
+        protected override void ProcessRecord()
+        {
+            try
+            {
+                PSLogger.Instance.Logger.EnterMethod("AddFtpRepository::ProcessRecord");
+                IVAPIHost mgr = VAPIHostClientFactory.Create();
+                PSLogger.Instance.Logger.WriteDebug("Issuing AddFtpRepository Call.");
+                if (ImportOption == null) ImportOption = "NONE";
+                ImportOptions ioption;
+                switch (ImportOption.ToUpper())
+                {
+                    case "READWRITE":
+                        ioption = ImportOptions.ReadWrite;
+                        break;
+                    case "READONLY":
+                        ioption = ImportOptions.ReadOnly;
+                        break;
+                    case "NONE":
+                        ioption = ImportOptions.None;
+                        break;
+                    default:
+                        throw new ArgumentException("Specified Import Option is not supported. Supported options are ReadWrite, ReadOnly and None.");
+                }
+                mgr.AddFtpRepository(Name, Description, Server, Port, TargetDirectory, User, Password, TimeOut, Overwrite, EnableEncryption, EncryptionPassword, ioption);
+                PSLogger.Instance.Logger.WriteDebug("OK");
+            }
+            catch (Exception ex)
+            {
+                PSLogger.Instance.Logger.WriteDebug(ex.Message);
+                WriteError(new ErrorRecord(ex, "1", ErrorCategory.NotSpecified, this));
+            }
+            finally
+            {
+                VAPIHostClientFactory.Dispose();
+                PSLogger.Instance.Logger.LeaveMethod("AddFtpRepository::ProcessRecord");
+            }
+        }
+    }
+}

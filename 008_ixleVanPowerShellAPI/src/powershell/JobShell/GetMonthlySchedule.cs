@@ -1,0 +1,143 @@
+using System;
+using System.Management.Automation;
+using ixleVan.API.PowerShell.vAPIService;
+
+namespace ixleVan.API.PowerShell.JobShell
+{
+    [Cmdlet("New", "MonthlySchedule", SupportsShouldProcess = true)]
+    public class GetMonthlySchedule : Cmdlet
+    {
+        #region Parameters
+
+        [ValidateNotNullOrEmpty]
+        [Parameter(
+            Position = 0,
+            Mandatory = false,
+            ValueFromPipelineByPropertyName = true,
+            HelpMessage =
+                "Day of month on which the job will be run (1-31)")]
+        public int? ExecutionDayOfMonth { get; set; }
+
+        [ValidateNotNullOrEmpty]
+        [Parameter(
+            Position = 1,
+            Mandatory = false,
+            ValueFromPipelineByPropertyName = true,
+            HelpMessage =
+                "Job start time. The date portion will be used as range start date.  Default is NOW.")]
+        public DateTime StartTime { get; set; }
+
+        [ValidateNotNullOrEmpty]
+        [Parameter(
+            Position = 2,
+            Mandatory = false,
+            ValueFromPipelineByPropertyName = true,
+            HelpMessage =
+                "Range end date")]
+        public DateTime RangeEndDate { get; set; }
+
+        [ValidateNotNullOrEmpty]
+        [Parameter(
+            Position = 3,
+            Mandatory = false,
+            ValueFromPipelineByPropertyName = true,
+            HelpMessage =
+                "The maximum number of times a job is executed.")]
+        public int? RangeByOccurrence { get; set; }
+
+        [ValidateNotNullOrEmpty]
+        [Parameter(
+            Position = 4,
+            Mandatory = false,
+            ValueFromPipelineByPropertyName = true,
+            HelpMessage =
+                "Interval.  The job will be executed every interval # of month(s)")]
+        public int? Interval { get; set; }
+
+        #endregion
+
+        #region Overrides
+
+        protected override void ProcessRecord()
+        {
+            try
+            {
+                PSLogger.Instance.Logger.EnterMethod("GetMonthlySchedule::ProcessRecord");
+                IVAPIHost client = VAPIHostClientFactory.Create();
+                if (ExecutionDayOfMonth < 1 || ExecutionDayOfMonth > 31)
+                    throw new ArgumentException("Valid days of month are 1-31");
+
+                if (RangeEndDate != DateTime.MinValue)
+                {
+                    if (RangeByOccurrence.HasValue == true)
+                    {
+                        throw new ArgumentException(
+                            "RangeEndDate and RangeByOccurrence can not be both specified");
+                    }
+                }
+
+                if (!ExecutionDayOfMonth.HasValue)
+                {
+                    ExecutionDayOfMonth = DateTime.Now.Day;
+                }
+
+                //set default interval to one month if not specified
+                if (!Interval.HasValue)
+                {
+                    Interval = 1;
+                }
+
+                if (StartTime == DateTime.MinValue)
+                {
+                    StartTime = DateTime.Now;
+                }
+
+                Schedule schedule = new Schedule();
+                schedule.Frequency = RecurrenceType.Monthly;
+                schedule.ExecutionDays = DaysOfWeek.All;
+                schedule.Interval = Interval.Value;
+                schedule.StartTime = StartTime;
+                schedule.FirstDayOfWeek = FirstDayOfWeekSetting.Default;
+                schedule.DayOfMonth = ExecutionDayOfMonth.Value;
+                schedule.MonthOfYear = 0;
+                schedule.TypeOfSchedule = ScheduleType.Explicit;
+                schedule.RangeStartDate = StartTime.Date;
+                schedule.NextRecurrence = client.FillNextOccurrence(schedule);
+
+
+                if (RangeEndDate == DateTime.MinValue && RangeByOccurrence.HasValue == false)
+                {
+                    schedule.RangeLimit = ScheduleRangeLimitType.NoLimit;
+                    schedule.RangeEndDate = schedule.NextRecurrence.AddDays(10.0);
+                    schedule.RangeMaxOccurrences = 10;
+                }
+                else if (RangeEndDate != DateTime.MinValue)
+                {
+                    schedule.RangeLimit = ScheduleRangeLimitType.LimitByDate;
+                    schedule.RangeEndDate = RangeEndDate;
+                    schedule.RangeMaxOccurrences = 10;
+                }
+                else if (RangeByOccurrence.HasValue)
+                {
+                    schedule.RangeLimit = ScheduleRangeLimitType.LimitByNumberOfOccurrences;
+                    schedule.RangeMaxOccurrences = RangeByOccurrence.Value;
+                    schedule.RangeEndDate = DateTime.Now;
+                }
+
+                WriteObject(schedule);
+            }
+
+            catch (Exception ex)
+            {
+                PSLogger.Instance.Logger.WriteDebug(ex.Message);
+                ThrowTerminatingError(new ErrorRecord(ex, "2", ErrorCategory.InvalidOperation, null));
+            }
+            finally
+            {
+                PSLogger.Instance.Logger.LeaveMethod("GetMonthlySchedule::ProcessRecord");
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+using Zalvitec.ixleVan.Client.Common;
+using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
+using Zalvitec.ixleVan.Client.InventoryModule.Presenters;
+
+namespace Zalvitec.ixleVan.Client.InventoryModule.Views
+{
+    public class AddConnectionDialogViewDesignerSupport : GenericBaseView<AddConnectionPresenter, IAddConnectionView>
+    {
+        public AddConnectionDialogViewDesignerSupport()
+        {
+            
+        }
+    }
+}

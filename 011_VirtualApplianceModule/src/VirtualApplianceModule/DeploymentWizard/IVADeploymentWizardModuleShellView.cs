@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard
+{
+    internal interface IVADeploymentWizardModuleShellView
+    {
+        string WizardTitle { set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Interfaces
+{
+    internal interface IConfirmationView
+    {
+        bool PowerOnVa();
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Zalvitec.ixleVan.Facade.DTO;
+
+namespace Zalvitec.ixleVan.Client.VirtualAppliance.Interfaces
+{
+    internal interface IVAConfiguration
+    {
+        List<VirtualApplianceConfigDTO> GetSelectedVirtualAppliances();
+        void UpdateViewState();
+    }
+}

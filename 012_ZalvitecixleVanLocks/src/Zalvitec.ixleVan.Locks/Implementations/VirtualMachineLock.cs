@@ -1,0 +1,26 @@
+using Autofac;
+
+using Zalvitec.BET;
+using Zalvitec.BET.Server;
+using Zalvitec.BET.ESXHost;
+using Zalvitec.BET.Database;
+
+using Zalvitec.Shell;
+using Zalvitec.Shell.Commands;
+using Zalvitec.Shell.Interfaces;
+
+using Zalvitec.Logging;
+
+using Zalvitec.ixleVan;
+
+using Zalvitec.ixleVan.Locks;
+using Zalvitec.ixleVan.Locks.Locking;
+using Zalvitec.ixleVan.Locks.Databases;
+using Zalvitec.ixleVan.Locks.Enumerations;
+
+using Zalvitec.ixleVan.Localization;
+
+namespace Zalvitec.ixleVan.Locks.Implementations
+{
+	internal delegate void VirtualMachineLockUpdate(VirtualMachineLock vmLock);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Zalvitec.ixleVan.Locks.Interfaces
+{
+	public interface IDisposableLock : IDisposable
+	{
+		ILockDescriptor LockDescriptor { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Locks.Interfaces
+{
+    public interface ILockImplementationResult : ILockResponseMessage
+    {
+        object Result { get; set; }
+    }
+}

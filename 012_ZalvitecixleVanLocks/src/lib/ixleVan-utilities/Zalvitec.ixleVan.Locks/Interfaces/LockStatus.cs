@@ -1,0 +1,8 @@
+namespace Zalvitec.ixleVan.Locks.Interfaces
+{
+    public enum LockStatus
+    {
+        Open,
+        Locked
+    }
+}

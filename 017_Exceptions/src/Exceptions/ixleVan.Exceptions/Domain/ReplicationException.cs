@@ -1,0 +1,10 @@
+using System;
+
+namespace Zalvitec.ixleVan.Exceptions.Domain
+{
+     [Serializable]
+    public class ReplicationException : Exception
+    {
+        public ReplicationException(string message) : base(message){}
+    }
+}

@@ -1,0 +1,10 @@
+namespace ixleVan.API.Services.ixleVan.API.Types.Common
+{
+    using System.Runtime.Serialization;
+
+    [DataContract]
+    public class PhysicalDiskMap
+    {
+        [DataMember] public PhysicalDisk[] PhysicalDisks { get; set; }
+    }
+}

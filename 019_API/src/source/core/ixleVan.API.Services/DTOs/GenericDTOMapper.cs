@@ -1,0 +1,18 @@
+using System;
+using Gurock.SmartInspect;
+using Zalvitec.Common.DTO;
+
+namespace ixleVan.API.Services.Mapping {
+    public abstract class DescriptorDTOMapper : IDescriptorDTOMapper {
+        public abstract T ToDTO<T>(object descriptor) where T : DTOBase;
+        public abstract T FromDTO<T>(DTOBase dto, bool thin) where T : class;
+
+        protected virtual T GetReturnObject<T>() where T : class {
+            Type returnType = typeof (T);
+
+            SiAuto.Main.LogMessage("Type is " + returnType.ToString());
+
+            return Activator.CreateInstance(returnType) as T;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+#region using references.
+
+using Zalvitec.ixleVan.Domain.Repositories.FileSystems;
+using Zalvitec.ixleVan.Domain.Repositories.Metadata;
+using Zalvitec.ixleVan.Domain.Repositories.Verification;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using Zalvitec.ixleVan.Facade.Interfaces.VirtualMachines;
+using Zalvitec.ixleVan.Exceptions.Domain;
+using Zalvitec.ixleVan.Domain.Repositories;
+using Zalvitec.ixleVan.Domain.Inventory;
+using Zalvitec.ixleVan.Domain.Providers;
+using System.Xml.Schema;
+using System.Xml.Xsl;
+using System.Xml.XPath;
+using Zalvitec.Vmware.Vim20;
+using Zalvitec.ixleVan.Facade.Enumerations;
+using Zalvitec.ixleVan.Facade;
+using Zalvitec.ixleVan.Exceptions.Configuration;
+
+#endregion
+
+namespace Zalvitec.ixleVan.Domain.Interfaces.Repository
+{
+    internal interface ISavePointVerifier
+    {
+        IRepositoryBE Repository { get; }
+        ISavePointBE Savepoint { get; }
+        SavePointVerificationResults Verify();
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using Zalvitec.Logging;
+using Zalvitec.Logging.Enumerations;
+
+namespace Zalvitec.ixleVan.Domain.Jobs
+{
+    public class BackgroundJobTaskScheduler : BackgroundScheduler<JobTaskQueue>, IDisposable
+    {
+
+        public BackgroundJobTaskScheduler()
+        {
+            Start();
+        }
+
+
+        #region Disposable Pattern Methods
+
+        public void Dispose()
+        {
+            Stop();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,39 @@
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Localization.Properties;
+
+namespace Zalvitec.ixleVan.Client.ReportViewModule.Constants
+{
+    public enum ReportNodeType
+    {
+        None,
+        BackupReportRoot,
+        BackupReport,
+        RestoreReportRoot,
+        RestoreReport,
+        ReplicateReportRoot,
+        ReplicateReport,
+        BackupJobSummaryReportRoot,
+        BackupJobSummaryReport,
+        RestoreJobSummaryReportRoot,
+        RestoreJobSummaryReport,
+        ReplicateJobSummaryReportRoot,
+        ReplicateJobSummaryReport        
+    }
+
+    public enum ReportType
+    {
+        None,
+        Backup,
+        Restore,
+        Replicate,
+        BackupJobSummary,
+        RestoreJobSummary,
+        ReplicateJobSummary
+    }
+
+    public enum ReportExportType
+    {
+        PDF,
+        Excel
+    }
+}

@@ -1,0 +1,9 @@
+namespace Zalvitec.Shell.Arguments
+{
+	public enum CommandStatusType
+	{
+		Progress,
+		Version,
+		Message
+	}
+}

@@ -1,0 +1,12 @@
+namespace Zalvitec.Shell.Commands.Unix.Native
+{
+	public enum CompressionTypes
+		: int
+	{
+		None,
+		Gzip,
+		Compress,
+		Bzip,
+		Zip
+	}
+}

@@ -1,0 +1,7 @@
+namespace Zalvitec.Shell.Interfaces
+{
+	public interface IBlockingCommand
+	{
+	    bool Abort { get; set; }
+	}
+}

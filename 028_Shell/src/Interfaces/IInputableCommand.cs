@@ -1,0 +1,7 @@
+namespace Zalvitec.Shell.Interfaces
+{
+	public interface IInputableCommand
+	{
+		string InputString { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Zalvitec.Shell.Interfaces
+{
+	public interface ISharedLibraryCommand
+	{
+		void SetSharedLibraryPath(string path);
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Zalvitec.Licensing.CoreLibrary.WCF
+{
+    [DataContract]
+    public enum FeatureTypes
+    {
+        [EnumMember]
+        EsxBackup =0,
+        [EnumMember]
+        EsxReplication,
+        [EnumMember]
+        Backup,
+        [EnumMember]
+        Replication = 4,
+        [EnumMember]
+        PhysicalBackup = 8
+    }
+
+    [DataContract]
+    public enum LengthTypes
+    {
+        [EnumMember]
+        Ongoing,
+        [EnumMember]
+        Single,
+        [EnumMember]
+        Trial
+    }
+
+    [DataContract]
+    public enum VersionTypes
+    {
+        [EnumMember]
+        Enterprise,
+        [EnumMember]
+        Professional,
+        [EnumMember]
+        Standard,
+        [EnumMember]        
+        VReplicator
+    }
+
+    [DataContract]
+    public class FeatureDescriptor
+    {
+        [DataMember]
+        public FeatureTypes FeatureType { get; set; }
+
+        [DataMember]
+        public int CpuCount { get; set; }
+
+        [DataMember]
+        public int MachineCount { get; set; }
+
+        [DataMember]
+        public TrialDescriptor Trial { get; set; }
+
+        [DataMember]
+        public TermDescriptor Term { get; set; }
+
+        [DataMember]
+        public VersionTypes Version { get; set; }
+
+        [DataMember]
+        public DateTime InstallationDate { get; set; }
+    }
+}

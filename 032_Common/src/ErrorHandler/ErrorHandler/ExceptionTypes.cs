@@ -1,0 +1,7 @@
+using System;
+
+namespace Zalvitec.Common.ErrorHandler
+{
+    [Serializable]
+    public enum ExceptionTypes { Fatal = 0, Warning, Message, Unknown, Retry, Fail };
+}

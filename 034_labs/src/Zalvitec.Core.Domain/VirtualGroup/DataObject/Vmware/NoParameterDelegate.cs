@@ -1,0 +1,4 @@
+namespace Zalvitec.Core.Domain.Vmware
+{
+    public delegate void NoParameterDelegate();
+}

@@ -1,0 +1,15 @@
+using System;
+using Zalvitec.TaskFramework;
+using Zalvitec.ixleVan.Localization.Properties;
+
+namespace Zalvitec.Core.Domain.Vmware
+{
+    [Serializable]
+    public class TaskCheckForHostMaintenceMode: Zalvitec.TaskFramework.Task
+    {
+        public TaskCheckForHostMaintenceMode(IProgressable parent, string hostName) :
+            base(parent, string.Format(Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.TaskCheckHostMaintenceMode, hostName))
+        {
+        }
+    }
+}

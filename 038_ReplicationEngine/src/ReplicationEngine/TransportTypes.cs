@@ -1,0 +1,15 @@
+using System;
+using Zalvitec;
+
+namespace Zalvitec.Core.Replication {
+	[Serializable]
+	public enum TransportTypes
+	{
+		ServiceConsole = 0,
+		VirtualApplianceNetwork = 3,
+		VirtualApplianceHotAdd = 4,
+		NetworkNbdOnlyVddk = 6,
+		Custom = 101
+	}
+
+}

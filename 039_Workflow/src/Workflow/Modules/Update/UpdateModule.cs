@@ -1,0 +1,9 @@
+using Zalvitec.CatalogManager.Workflow.Manifest;
+
+namespace Zalvitec.CatalogManager.Workflow.Modules
+{
+    internal abstract class UpdateModule : Module<UpdateManifest>
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using System.Data.Common;
+using Zalvitec.DataAccess;
+using Zalvitec.ixleVan.Database.DataFacade;
+
+namespace Zalvitec.ixleVan.Database.DataAccess
+{
+    public class BackupGroupMemberSqlDAO : BackupGroupMemberSqlDAOBase
+	{
+		public BackupGroupMemberSqlDAO()
+		{
+
+		}
+	}
+}

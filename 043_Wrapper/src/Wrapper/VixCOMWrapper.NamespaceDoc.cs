@@ -1,0 +1,12 @@
+namespace VIX
+{
+	/// <summary>
+	/// Namespace documentation placeholder.
+	/// </summary>  
+	class NamespaceDoc
+	{
+		public NamespaceDoc ()
+		{
+		}
+	}
+}

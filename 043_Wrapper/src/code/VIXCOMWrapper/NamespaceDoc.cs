@@ -1,0 +1,10 @@
+namespace VIX.Enums
+{
+    /// <summary>
+    /// The 'VIX' namespace contains the wrapper classes
+    /// for VMware's VIX API.
+    /// </summary>
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,12 @@
+#region Using
+
+
+#endregion
+
+namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Constants
+{
+    public class WorkItemNames
+    {
+        public const string ADDRESS_BOOK_WORKITEM = "AddressBookWorkItem";
+    }
+}

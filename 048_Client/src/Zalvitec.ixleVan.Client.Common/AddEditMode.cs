@@ -1,0 +1,8 @@
+namespace Zalvitec.ixleVan.Client.Common
+{
+	public enum AddEditMode
+	{
+		Add,
+		Edit
+	}
+}

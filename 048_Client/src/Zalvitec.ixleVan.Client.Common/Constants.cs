@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Client.Common
+{
+    public static class Constants
+    {
+        public const string REPO_VM_SEPARATOR = "->";
+    }
+}

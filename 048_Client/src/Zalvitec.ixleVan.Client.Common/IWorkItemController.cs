@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Client.Common
+{
+    public interface IWorkItemController
+    {
+        void Run();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Zalvitec.ixleVan.Client.Common
+{
+    public enum JobViewStates
+    {
+        Unloaded,
+        EmptyNoJobExists,
+        JobSelectedNotRunning
+    }
+}

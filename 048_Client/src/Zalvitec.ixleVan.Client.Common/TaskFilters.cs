@@ -1,0 +1,9 @@
+namespace Zalvitec.ixleVan.Client.Common
+{
+    public enum TaskFilters
+    {
+        Failed,
+        Successful,
+        Running
+    }
+}

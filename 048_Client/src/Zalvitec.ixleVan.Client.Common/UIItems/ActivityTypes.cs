@@ -1,0 +1,40 @@
+namespace Zalvitec.ixleVan.Client.Common.UIItems
+{
+    /// <summary>
+    /// Types of Activities displayed in the Activity window.
+    /// </summary>
+    public enum ActivityTypes
+    {
+        NoSelection = -1,
+
+        [Localization.ReadableDescription("ActivityTypeCurrentActivityRootFriendlyName",
+            "ActivityTypeCurrentActivityRootDescription")]
+        CurrentActivityRoot = 0,
+
+        [Localization.ReadableDescription("ActivityTypeRunningTasksFriendlyName",
+            "ActivityTypeRunningTasksDescription")]
+        RunningTasks = 1,
+
+        [Localization.ReadableDescription("ActivityTypeQueuedTasksFriendlyName",
+            "ActivityTypeQueuedTasksDescription")]
+        QueuedTasks,
+
+        RecentActivityRoot,
+
+        SuccessfulTasks,
+
+        FailedTasks,
+
+        AbortedTasks,
+
+        CanceledTasks,
+
+        Scheduled,
+
+        OnDemand,
+
+        Disabled,
+
+        Search
+    }
+}

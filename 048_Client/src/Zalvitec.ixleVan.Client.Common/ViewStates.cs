@@ -1,0 +1,10 @@
+namespace Zalvitec.ixleVan.Client.Common
+{
+	public enum ViewStates
+	{
+		Unloaded,
+		Loading,
+		Loaded,
+        Refreshing
+	}
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+using Zalvitec.BET.ReturnTypes;
+
+namespace Zalvitec.CatalogManager.Consumable.Capture
+{
+	public interface ICatalogCapturer
+	{
+		List<CatalogCommandResult> CaptureCatalogs();
+	}
+}

@@ -1,0 +1,10 @@
+namespace Zalvitec.CatalogManager.Consumable
+{
+	/// <summary>
+	/// Factory to create catalogManager
+	/// </summary>
+	public interface ICatalogManagerFactory
+	{
+		ICatalogManager CreateCatalogService();
+	}
+}

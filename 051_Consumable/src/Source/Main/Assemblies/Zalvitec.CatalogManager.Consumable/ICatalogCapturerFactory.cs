@@ -1,0 +1,11 @@
+using Zalvitec.CatalogManager.Consumable.Capture;
+
+namespace Zalvitec.CatalogManager.Consumable
+{
+    public interface ICatalogCapturerFactory
+    {
+        ICatalogCapturer CreateCatalogCapturer(VDDKDiskMountInfo diskInfo);
+        ICatalogCapturer CreateCatalogCapturer(SavePointInfo spInfo);
+        ICatalogCapturer GetCatalogCapture(string targetPath);
+    }
+}

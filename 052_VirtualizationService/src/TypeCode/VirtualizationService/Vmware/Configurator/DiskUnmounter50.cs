@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using Vim = Zalvitec.Vmware.Vim50;
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.Logging;
+using Zalvitec.ixleVan.Exceptions.Domain;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
+using Query = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query;
+using QueryBuilder = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder;
+using ClientError = Zalvitec.ixleVan.Exceptions.ErrorType.Client;
+
+namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
+{
+    internal class DiskUnmounter50 : DiskUnmounterBase
+    {
+        #region Constructors (1) 
+
+        internal DiskUnmounter50(WebServiceConnectionDTO connectionDto, string vmToConfigureMoRefId, string vaName)
+            : base(connectionDto, vmToConfigureMoRefId, vaName)
+        {
+        }
+
+        #endregion Constructors 
+
+        #region Methods (3) 
+
+        // Public Methods (1) 
+
+        public override TaskProgressMonitor RemoveDisk(int controllerKey, int unitNumber)
+        {
+            // 1) find device
+            Vim.VirtualDevice deviceToRemove = GetDevice(controllerKey, unitNumber);
+
+            if (deviceToRemove == null)
+            {
+                throw new DiskMountException(
+                    string.Format(
+                        "Unable to find the device with controller key {0} and unit number {1} on VA: {2}",
+                        controllerKey, unitNumber, VaName));
+            }
+
+            Vim.VirtualMachineConfigSpec configSpec = new Vim.VirtualMachineConfigSpec
+            {
+                deviceChange = new[]
+                    {
+                        RemoveDevice(deviceToRemove)
+                    }
+            };
+
+            return VimVirtualMachineManager.ReconfigureVm(MoRef, configSpec, ConnectionDto);
+        }
+
+        // Private Methods (2) 
+
+        private Vim.VirtualDeviceConfigSpec RemoveDevice(Vim.VirtualDevice virtualDevice)
+        {
+            Vim.VirtualDeviceConfigSpec deviceConfigSpec = new Vim.VirtualDeviceConfigSpec
+                                                           {
+                                                               operation =
+                                                                   Vim.
+                                                                   VirtualDeviceConfigSpecOperation.
+                                                                   remove,
+                                                               operationSpecified = true,
+                                                               device = virtualDevice
+                                                           };
+            Logger.Get().
+                WriteDebug(
+                    "DiskUnmounter50::RemoveDevice-> {4}: Attempting to remove device, Key: {0}, Unit#: {1}, ControllerKey: {2}, Label: {3}",
+                    virtualDevice.key,
+                    virtualDevice.unitNumber,
+                    virtualDevice.controllerKey,
+                    virtualDevice.deviceInfo.label,
+                    VaName);
+            return deviceConfigSpec;
+        }
+
+        private Vim.VirtualDevice GetDevice(int controllerKey, int unitNumber)
+        {
+            Query.QueryBuilder queryBuilder = new QueryBuilder.VirtualMachineConfigurationQueryBuilder(
+                ConnectionDto, Query.VimVersion.Vim50);
+            Query.QueryShop.Construct(queryBuilder, MoRef.ConvertTo50());
+            VirtualizationDTO[] vmDtos = queryBuilder.ExecuteQuery();
+
+            if (vmDtos != null && vmDtos.Length > 0)
+            {
+                VirtualizationDTO vmDto = vmDtos[0];
+
+                if (vmDto.Tag == null)
+                {
+                    return null;
+                }
+
+                Vim.VirtualMachineConfigInfo config = vmDto.Tag as Vim.VirtualMachineConfigInfo;
+
+                if (config == null)
+                {
+                    return null;
+                }
+
+                Vim.VirtualHardware hardware = config.hardware;
+
+                if (hardware == null)
+                {
+                    return null;
+                }
+
+                Vim.VirtualDevice[] devices = hardware.device;
+
+                if (devices == null)
+                {
+                    return null;
+                }
+
+                List<Vim.VirtualDevice> deviceList = new List<Vim.VirtualDevice>(devices);
+
+                Vim.VirtualDevice device = deviceList.Find(d => d.controllerKey == controllerKey &&
+                                                                d.unitNumber == unitNumber);
+
+                return device;
+            }
+
+            Logger.Get().
+                WriteDebug("DiskUnmounter50::GetDevice-> The execution of VirtualMachineConfigurationQueryBuilder produced 0 results.");
+
+            return null;
+        }
+
+        #endregion Methods 
+    }
+}

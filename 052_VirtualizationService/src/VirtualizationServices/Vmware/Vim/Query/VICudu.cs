@@ -1,0 +1,9 @@
+namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query
+{
+    public class QueryResult
+    {
+        public QueryResult()
+        {
+        }
+    }
+}

@@ -1,0 +1,273 @@
+using System;
+using Zalvitec.Vmware.Vim50;
+using Tk = Zalvitec.Vmware.Vim50;
+using OtherTk = Zalvitec.Vmware.Vim20;
+using OtherOtherTk = Zalvitec.Vmware.Vim40;
+
+namespace Zalvitec.ixleVan.VirtualizationService.Vmware
+{
+	public static partial class VirtualDeviceExtensions
+	{
+		/// <summary>
+		/// Convert 4.0 VirtualUSBController to 2.0  VirtualUSBController.
+		/// </summary>
+		public static OtherTk.VirtualUSBController ConvertTo20(this OtherOtherTk.VirtualUSBController virtualUSBController)
+		{
+			var item = new OtherTk.VirtualUSBController()
+			{
+				backing = virtualUSBController.backing == null
+					? null
+					: (OtherTk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo20(),
+				deviceInfo = virtualUSBController.deviceInfo == null
+					? null : virtualUSBController.deviceInfo.ConvertTo20(),
+				connectable = virtualUSBController.connectable == null
+					? null : virtualUSBController.connectable.ConvertTo20(),
+				controllerKey = virtualUSBController.controllerKey,
+				controllerKeySpecified = virtualUSBController.controllerKeySpecified,
+				dynamicProperty = virtualUSBController.dynamicProperty == null ? null : virtualUSBController.dynamicProperty.ConvertTo20(),
+				dynamicType = virtualUSBController.dynamicType,
+				key = virtualUSBController.key,
+				unitNumber = virtualUSBController.unitNumber,
+				unitNumberSpecified = virtualUSBController.unitNumberSpecified,
+				busNumber = virtualUSBController.busNumber,
+				device = virtualUSBController.device,
+				autoConnectDevices = virtualUSBController.autoConnectDevices,
+				autoConnectDevicesSpecified = virtualUSBController.autoConnectDevicesSpecified
+			};
+			return item;
+		}
+
+		/// <summary>
+		/// Convert 5.0 VirtualUSBController to 2.0  VirtualUSBController.
+		/// </summary>
+		public static OtherTk.VirtualUSBController ConvertTo20(this Tk.VirtualUSBController virtualUSBController)
+		{
+			var item = new OtherTk.VirtualUSBController()
+			{
+				backing = virtualUSBController.backing == null
+					? null
+					: (OtherTk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo20(),
+				deviceInfo = virtualUSBController.deviceInfo == null
+					? null : virtualUSBController.deviceInfo.ConvertTo20(),
+				connectable = virtualUSBController.connectable == null
+					? null : virtualUSBController.connectable.ConvertTo20(),
+				controllerKey = virtualUSBController.controllerKey,
+				controllerKeySpecified = virtualUSBController.controllerKeySpecified,
+				dynamicProperty = virtualUSBController.dynamicProperty == null ? null : virtualUSBController.dynamicProperty.ConvertTo20(),
+				dynamicType = virtualUSBController.dynamicType,
+				key = virtualUSBController.key,
+				unitNumber = virtualUSBController.unitNumber,
+				unitNumberSpecified = virtualUSBController.unitNumberSpecified,
+				busNumber = virtualUSBController.busNumber,
+				device = virtualUSBController.device,
+				autoConnectDevices = virtualUSBController.autoConnectDevices,
+				autoConnectDevicesSpecified = virtualUSBController.autoConnectDevicesSpecified
+			};
+			return item;
+		}
+
+		/// <summary>
+		/// Convert 2.0 VirtualUSBController to 4.0  VirtualUSBController.
+		/// </summary>
+		public static OtherOtherTk.VirtualUSBController ConvertTo40(this OtherTk.VirtualUSBController virtualUSBController)
+		{
+			var item = new OtherOtherTk.VirtualUSBController()
+			{
+				backing = virtualUSBController.backing == null
+					? null
+					: (OtherOtherTk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo40(),
+				deviceInfo = virtualUSBController.deviceInfo == null
+					? null : virtualUSBController.deviceInfo.ConvertTo40(),
+				connectable = virtualUSBController.connectable == null
+					? null : virtualUSBController.connectable.ConvertTo40(),
+				controllerKey = virtualUSBController.controllerKey,
+				controllerKeySpecified = virtualUSBController.controllerKeySpecified,
+				dynamicProperty = virtualUSBController.dynamicProperty == null ? null : virtualUSBController.dynamicProperty.ConvertTo40(),
+				dynamicType = virtualUSBController.dynamicType,
+				key = virtualUSBController.key,
+				unitNumber = virtualUSBController.unitNumber,
+				unitNumberSpecified = virtualUSBController.unitNumberSpecified,
+				busNumber = virtualUSBController.busNumber,
+				device = virtualUSBController.device,
+				autoConnectDevices = virtualUSBController.autoConnectDevices,
+				autoConnectDevicesSpecified = virtualUSBController.autoConnectDevicesSpecified
+			};
+			return item;
+		}
+
+		/// <summary>
+		/// Convert 5.0 VirtualUSBController to 4.0  VirtualUSBController.
+		/// </summary>
+		public static OtherOtherTk.VirtualUSBController ConvertTo40(this Tk.VirtualUSBController virtualUSBController)
+		{
+			var item = new OtherOtherTk.VirtualUSBController()
+			{
+				backing = virtualUSBController.backing == null
+					? null
+					: (OtherOtherTk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo40(),
+				deviceInfo = virtualUSBController.deviceInfo == null
+					? null : virtualUSBController.deviceInfo.ConvertTo40(),
+				connectable = virtualUSBController.connectable == null
+					? null : virtualUSBController.connectable.ConvertTo40(),
+				controllerKey = virtualUSBController.controllerKey,
+				controllerKeySpecified = virtualUSBController.controllerKeySpecified,
+				dynamicProperty = virtualUSBController.dynamicProperty == null ? null : virtualUSBController.dynamicProperty.ConvertTo40(),
+				dynamicType = virtualUSBController.dynamicType,
+				key = virtualUSBController.key,
+				unitNumber = virtualUSBController.unitNumber,
+				unitNumberSpecified = virtualUSBController.unitNumberSpecified,
+				busNumber = virtualUSBController.busNumber,
+				device = virtualUSBController.device,
+				autoConnectDevices = virtualUSBController.autoConnectDevices,
+				autoConnectDevicesSpecified = virtualUSBController.autoConnectDevicesSpecified
+			};
+			return item;
+		}
+
+		/// <summary>
+		/// Convert 2.0 VirtualUSBController to 5.0  VirtualUSBController.
+		/// </summary>
+		public static Tk.VirtualUSBController ConvertTo50(this OtherTk.VirtualUSBController virtualUSBController)
+		{
+			var item = new Tk.VirtualUSBController()
+			{
+				backing = virtualUSBController.backing == null
+					? null
+					: (Tk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo50(),
+				deviceInfo = virtualUSBController.deviceInfo == null
+					? null : virtualUSBController.deviceInfo.ConvertTo50(),
+				connectable = virtualUSBController.connectable == null
+					? null : virtualUSBController.connectable.ConvertTo50(),
+				controllerKey = virtualUSBController.controllerKey,
+				controllerKeySpecified = virtualUSBController.controllerKeySpecified,
+				dynamicProperty = virtualUSBController.dynamicProperty == null ? null : virtualUSBController.dynamicProperty.ConvertTo50(),
+				dynamicType = virtualUSBController.dynamicType,
+				key = virtualUSBController.key,
+				unitNumber = virtualUSBController.unitNumber,
+				unitNumberSpecified = virtualUSBController.unitNumberSpecified,
+				busNumber = virtualUSBController.busNumber,
+				device = virtualUSBController.device,
+				autoConnectDevices = virtualUSBController.autoConnectDevices,
+				autoConnectDevicesSpecified = virtualUSBController.autoConnectDevicesSpecified
+			};
+			return item;
+		}
+
+		/// <summary>
+		/// Convert 4.0 VirtualUSBController to 5.0  VirtualUSBController.
+		/// </summary>
+		public static Tk.VirtualUSBController ConvertTo50(this OtherOtherTk.VirtualUSBController virtualUSBController)
+		{
+			var item = new Tk.VirtualUSBController()
+			{
+				backing = virtualUSBController.backing == null
+					? null
+					: (Tk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo50(),
+				deviceInfo = virtualUSBController.deviceInfo == null
+					? null : virtualUSBController.deviceInfo.ConvertTo50(),
+				connectable = virtualUSBController.connectable == null
+					? null : virtualUSBController.connectable.ConvertTo50(),
+				controllerKey = virtualUSBController.controllerKey,
+				controllerKeySpecified = virtualUSBController.controllerKeySpecified,
+				dynamicProperty = virtualUSBController.dynamicProperty == null ? null : virtualUSBController.dynamicProperty.ConvertTo50(),
+				dynamicType = virtualUSBController.dynamicType,
+				key = virtualUSBController.key,
+				unitNumber = virtualUSBController.unitNumber,
+				unitNumberSpecified = virtualUSBController.unitNumberSpecified,
+				busNumber = virtualUSBController.busNumber,
+				device = virtualUSBController.device,
+				autoConnectDevices = virtualUSBController.autoConnectDevices,
+				autoConnectDevicesSpecified = virtualUSBController.autoConnectDevicesSpecified
+			};
+			return item;
+		}
+
+
+		/// <summary>
+		/// Convert 4.0 VirtualE1000 to 2.0  VirtualE1000.
+		/// </summary>
+		public static OtherTk.VirtualE1000 ConvertTo20(this OtherOtherTk.VirtualE1000 virtualE1000)
+		{
+			var item = new OtherTk.VirtualE1000()
+			{
+				backing = virtualE1000.backing == null
+					? null
+					: (OtherTk.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo20(),
+				deviceInfo = virtualE1000.deviceInfo == null
+					? null : virtualE1000.deviceInfo.ConvertTo20(),
+				connectable = virtualE1000.connectable == null
+					? null : virtualE1000.connectable.ConvertTo20(),
+				controllerKey = virtualE1000.controllerKey,
+				controllerKeySpecified = virtualE1000.controllerKeySpecified,
+				dynamicProperty = virtualE1000.dynamicProperty == null ? null : virtualE1000.dynamicProperty.ConvertTo20(),
+				dynamicType = virtualE1000.dynamicType,
+				key = virtualE1000.key,
+				unitNumber = virtualE1000.unitNumber,
+				unitNumberSpecified = virtualE1000.unitNumberSpecified,
+				addressType = virtualE1000.addressType,
+				macAddress = virtualE1000.macAddress,
+				wakeOnLanEnabled = virtualE1000.wakeOnLanEnabled,
+				wakeOnLanEnabledSpecified = virtualE1000.wakeOnLanEnabledSpecified
+			};
+			return item;
+		}
+
+		/// <summary>
+		/// Convert 5.0 VirtualE1000 to 2.0  VirtualE1000.
+		/// </summary>
+		public static OtherTk.VirtualE1000 ConvertTo20(this Tk.VirtualE1000 virtualE1000)
+		{
+			var item = new OtherTk.VirtualE1000()
+			{
+				backing = virtualE1000.backing == null
+					? null
+					: (OtherTk.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo20(),
+				deviceInfo = virtualE1000.deviceInfo == null
+					? null : virtualE1000.deviceInfo.ConvertTo20(),
+				connectable = virtualE1000.connectable == null
+					? null : virtualE1000.connectable.ConvertTo20(),
+				controllerKey = virtualE1000.controllerKey,
+				controllerKeySpecified = virtualE1000.controllerKeySpecified,
+				dynamicProperty = virtualE1000.dynamicProperty == null ? null : virtualE1000.dynamicProperty.ConvertTo20(),
+				dynamicType = virtualE1000.dynamicType,
+				key = virtualE1000.key,
+				unitNumber = virtualE1000.unitNumber,
+				unitNumberSpecified = virtualE1000.unitNumberSpecified,
+				addressType = virtualE1000.addressType,
+				macAddress = virtualE1000.macAddress,
+				wakeOnLanEnabled = virtualE1000.wakeOnLanEnabled,
+				wakeOnLanEnabledSpecified = virtualE1000.wakeOnLanEnabledSpecified
+			};
+			return item;
+		}
+
+		/// <summary>
+		/// Convert 2.0 VirtualE1000 to 4.0  VirtualE1000.
+		/// </summary>
+		public static OtherOtherTk.VirtualE1000 ConvertTo40(this OtherTk.VirtualE1000 virtualE1000)
+		{
+			var item = new OtherOtherTk.VirtualE1000()
+			{
+				backing = virtualE1000.backing == null
+					? null
+					: (OtherOtherTk.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo40(),
+				deviceInfo = virtualE1000.deviceInfo == null
+					? null : virtualE1000.deviceInfo.ConvertTo40(),
+				connectable = virtualE1000.connectable == null
+					? null : virtualE1000.connectable.ConvertTo40(),
+				controllerKey = virtualE1000.controllerKey,
+				controllerKeySpecified = virtualE1000.controllerKeySpecified,
+				dynamicProperty = virtualE1000.dynamicProperty == null ? null : virtualE1000.dynamicProperty.ConvertTo40(),
+				dynamicType = virtualE1000.dynamicType,
+				key = virtualE1000.key,
+				unitNumber = virtualE1000.unitNumber,
+				unitNumberSpecified = virtualE1000.unitNumberSpecified,
+				addressType = virtualE1000.addressType,
+				macAddress = virtualE1000.macAddress,
+				wakeOnLanEnabled = virtualE1000.wakeOnLanEnabled,
+				wakeOnLanEnabledSpecified = virtualE1000.wakeOnLanEnabledSpecified
+			};
+			return item;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+#region using
+using Zalvitec.ixleVan.Client.JobWizardModule.Common;
+#endregion
+
+namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces
+{
+    internal interface INotificationView : IWizardPageView
+    {
+        void InvalidSettings();
+
+        void ValidSettings();
+    }
+}

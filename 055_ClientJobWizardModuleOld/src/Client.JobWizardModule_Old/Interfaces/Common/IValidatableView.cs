@@ -1,0 +1,7 @@
+namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces
+{
+    public interface IValidatableView
+    {
+        void ValidateView();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Interfaces
+{
+    public interface ISelectView
+    {
+        void InvalidSettings();
+        void ValidSettings();
+    }
+}

@@ -1,0 +1,10 @@
+using Zalvitec.Windows.Forms.Controls.Grid;
+
+namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
+{
+    public class NetworkListItem
+    {
+        [ColumnHeader("Name", 1)]
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Zalvitec.Vmware.Shell.Interfaces
+{
+	public interface ISharedLibraryCommand
+	{
+		void SetSharedLibraryPath(string path);
+	}
+}

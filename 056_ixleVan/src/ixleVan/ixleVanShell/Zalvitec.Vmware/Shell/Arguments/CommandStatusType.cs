@@ -1,0 +1,10 @@
+using System;
+
+namespace Zalvitec.Vmware.Shell.Arguments
+{
+	public enum CommandStatusType
+	{
+		Progress,
+		Version,
+	}
+}

@@ -1,0 +1,4 @@
+namespace Zalvitec.Win32
+{
+	public delegate void HookEventHandler(object sender, HookEventArgs e);
+}

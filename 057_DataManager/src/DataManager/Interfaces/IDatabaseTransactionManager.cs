@@ -1,0 +1,11 @@
+namespace Zalvitec.ixleVan.Database.DataManager.Interface
+{
+    public interface IDatabaseTransactionManager
+    {
+        void BeginTransaction();
+
+        void CommitTransaction();
+
+        void RollbackTransaction();
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using Zalvitec.ixleVan.Database.DataFacade;
+using Zalvitec.ixleVan.Facade.DTO;
+
+namespace Zalvitec.ixleVan.Database.DataManager.Interface
+{
+    public interface IDiskMountDataManager
+    {
+        void Save(DiskMountDTO bizDto);
+
+        void Save(List<DiskMountDTO> bizDto);
+
+        DiskMountDTO Get(Guid diskMountId);
+
+        DiskMountDTO Get(string deviceCommandParameter);
+
+        List<DiskMountDTO> GetAll();
+    }
+}

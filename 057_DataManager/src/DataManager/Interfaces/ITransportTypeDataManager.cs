@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Zalvitec.ixleVan.Database.DataFacade;
+using Zalvitec.ixleVan.Facade.DTO;
+
+namespace Zalvitec.ixleVan.Database.DataManager.Interface
+{
+    public interface ITransportTypeDataManager
+    {
+        void Update(TransportTypeDTO dto);
+
+        List<TransportTypeDTO> SelectAll();
+    }
+}

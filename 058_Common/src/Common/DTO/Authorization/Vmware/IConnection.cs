@@ -1,0 +1,7 @@
+namespace Zalvitec.Common.DTO.Authorization.Vmware
+{
+    public interface IConnection
+    {
+        ConnectionDTO CreateInstance();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Zalvitec.Common.Arguments
+{
+    public enum EntityChangedAction
+    {
+        PropertyChanged,
+        CollectionChangedAdd,
+        CollectionChangedRemove,
+        CollectionChangedReplace,
+        CollectionChangedReset,
+        CollectionChangedSort
+    }
+}

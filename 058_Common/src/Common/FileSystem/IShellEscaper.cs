@@ -1,0 +1,7 @@
+namespace Zalvitec.Common.FileSystem
+{
+    public interface IShellEscaper
+    {
+        string Escape(string shellCommandText);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Zalvitec.Common.FileSystem.Unix
+{
+    public enum FileWriteMode
+    {
+        Truncate,
+        NoTruncate
+    }
+}

@@ -1,0 +1,8 @@
+namespace Zalvitec.Common.Types
+{
+    public enum BitTypes
+    {
+        i386,
+        x86_64
+    }
+}

@@ -1,0 +1,7 @@
+namespace Zalvitec.Common.Types
+{
+    public enum HostTypes
+    {
+        ESX, ESXi
+    }
+}

@@ -1,0 +1,11 @@
+namespace Zalvitec.Common.Utilities
+{
+    public enum eByteRange
+    {
+        Bytes,
+        KiloBytes,
+        MegaBytes,
+        GigaBytes,
+        TeraBytes
+    }
+}

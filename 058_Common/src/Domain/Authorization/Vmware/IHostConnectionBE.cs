@@ -1,0 +1,12 @@
+using System;
+using System.Net;
+using Zalvitec.Common.DTO.Authorization.Vmware;
+
+namespace Zalvitec.Common.Domain.Authorization.Vmware
+{
+    public interface IHostConnectionBE
+        : IConnectionBE, IEquatable<string>, IEquatable<IPHostEntry>
+    {
+        new HostConnectionDTO GetDTOCopy();
+    }
+}
