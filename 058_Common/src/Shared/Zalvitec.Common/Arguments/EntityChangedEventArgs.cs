@@ -46,8 +46,4 @@ namespace Zalvitec.Common.Arguments {
             _oldItems = oldItems;
         }
     }
-
-    public enum EntityChangedAction {
-        Added, Modified, Removed
-    }
 }

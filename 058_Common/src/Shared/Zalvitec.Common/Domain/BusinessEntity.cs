@@ -8,9 +8,7 @@ namespace Zalvitec.Common.Domain
 
     using Zalvitec.Common.Exceptions;
     using Zalvitec.Common.DTO;
-    using Zalvitec.Common.Collections;
     using Zalvitec.Common.Arguments;
-    using Zalvitec.Common.Interfaces;
 
     public abstract class BusinessEntity : 
 		IBusinessEntity,

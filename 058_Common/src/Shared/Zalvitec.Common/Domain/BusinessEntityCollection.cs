@@ -4,7 +4,6 @@ namespace Zalvitec.Common.Domain
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.ComponentModel;
-    using Interfaces;
 
     /// <summary>
 	/// Lets clients use BindingList, but allow for additional functionality if A) so clients desire. B) So that our framework can support it fully.

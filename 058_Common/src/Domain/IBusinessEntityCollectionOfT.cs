@@ -1,0 +1,8 @@
+namespace Zalvitec.Common.Domain
+{
+    using System.Collections.Generic;
+
+    public interface IBusinessEntityCollection<T> : IBusinessEntityCollection, IEnumerable<T>
+    {
+    }
+}

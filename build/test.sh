@@ -1,0 +1,10 @@
+#!/bin/bash
+# Builds everything and runs the tests under Mono, with MariaDB started on this machine.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+if ! mariadb-admin ping >/dev/null 2>&1; then
+  (service mariadb start || service mysql start) >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
+  for i in $(seq 1 30); do mariadb-admin ping >/dev/null 2>&1 && break; sleep 1; done
+fi
+dotnet build ixleVan.slnx -v q
+dotnet test tests/ixleVan.Tests/ixleVan.Tests.csproj --no-build -v q
