@@ -7,4 +7,10 @@ if ! mariadb-admin ping >/dev/null 2>&1; then
   for i in $(seq 1 30); do mariadb-admin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
 dotnet build ixleVan.slnx -v q
-dotnet test tests/ixleVan.Tests/ixleVan.Tests.csproj --no-build -v q
+set +e
+dotnet test tests/ixleVan.Tests/ixleVan.Tests.csproj --no-build -v q | tee /tmp/ixlevan-test.log
+rc=${PIPESTATUS[0]}
+set -e
+# the plain closing line: N passed, N failed
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\),.*/\2 passed, \1 failed/p' /tmp/ixlevan-test.log | tail -1
+exit $rc
