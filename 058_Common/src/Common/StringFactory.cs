@@ -6,7 +6,7 @@ namespace Zalvitec.Common.Utilities
 
     public static class StringFactory
     {
-        public static SecureString CreateReadOnlySecureString(string str)
+        public static SecureString CreateReadOnlySecureString(this string str)
         {
             var ss = new SecureString();
 
@@ -23,7 +23,7 @@ namespace Zalvitec.Common.Utilities
             return ss;
         }
 
-        public static string DecryptSecureString(SecureString ss)
+        public static string DecryptSecureString(this SecureString ss)
         {
             IntPtr unmanagedString = IntPtr.Zero;
             try

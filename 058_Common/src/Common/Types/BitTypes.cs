@@ -3,6 +3,7 @@ namespace Zalvitec.Common.Types
     public enum BitTypes
     {
         i386,
-        x86_64
+        x86_64,
+        Unknown
     }
 }
