@@ -1,0 +1,59 @@
+DELIMITER GO
+GO
+CREATE TABLE `Queues` (
+  `Name` VARCHAR(255) NOT NULL,
+  `CreationTime` DATETIME(3) NOT NULL,
+  `Id` CHAR(36) NOT NULL,
+  `Content` LONGBLOB NULL,
+  PRIMARY KEY (`Name`, `Id`)
+) ENGINE=InnoDB
+GO
+CREATE TABLE `Catalog` (
+  `CatalogID` INT NOT NULL AUTO_INCREMENT,
+  `CatalogCabinetID` CHAR(36) NOT NULL,
+  `EntityName` TEXT NULL,
+  `EntityItemName` TEXT NULL,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
+  `CreatedDate` DATETIME(3) NOT NULL DEFAULT CURRENT_TIMESTAMP(3),
+  PRIMARY KEY (`CatalogID`),
+  KEY (`CatalogCabinetID`)
+) ENGINE=InnoDB
+GO
+CREATE TABLE `SearchData` (
+  `CatalogID` INT NOT NULL,
+  `FRN` BIGINT NOT NULL,
+  `ParentFRN` BIGINT NOT NULL,
+  `IsDir` TINYINT(1) NOT NULL DEFAULT 0,
+  `FileName` TEXT NOT NULL,
+  `LastWriteTime` DATETIME(3) NULL,
+  `DataSize` BIGINT NOT NULL DEFAULT 0,
+  KEY (`CatalogID`, `ParentFRN`)
+) ENGINE=InnoDB
+GO
+CREATE TABLE `PathData` (
+  `CatalogID` INT NOT NULL,
+  `ParentFRN` BIGINT NOT NULL,
+  `Path` TEXT NOT NULL,
+  PRIMARY KEY (`CatalogID`, `ParentFRN`)
+) ENGINE=InnoDB
+GO
+CREATE TABLE `StageImport` (
+  `FRN` BIGINT NOT NULL,
+  `ParentFRN` BIGINT NOT NULL,
+  `IsDir` TINYINT(1) NOT NULL DEFAULT 0,
+  `FileName` TEXT NOT NULL,
+  `LastWriteTime` DATETIME(3) NULL,
+  `DataSize` BIGINT NOT NULL DEFAULT 0,
+  `CatalogID` INT NULL,
+  KEY (`FRN`),
+  KEY (`ParentFRN`)
+) ENGINE=InnoDB
+GO
+CREATE TABLE `StagePath` (
+  `ParentFRN` BIGINT NOT NULL,
+  `Path` TEXT NOT NULL,
+  `CatalogID` INT NULL,
+  PRIMARY KEY (`ParentFRN`)
+) ENGINE=InnoDB
+
+GO

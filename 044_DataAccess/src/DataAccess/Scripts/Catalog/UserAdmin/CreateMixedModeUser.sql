@@ -1,0 +1,15 @@
+DELIMITER GO
+GO
+CREATE OR REPLACE USER '{1}'@'%' IDENTIFIED BY '{2}'
+GO
+CREATE OR REPLACE USER '{1}'@'localhost' IDENTIFIED BY '{2}'
+GO
+GRANT ALL PRIVILEGES ON `{0}`.* TO '{1}'@'%'
+GO
+GRANT ALL PRIVILEGES ON `{0}`.* TO '{1}'@'localhost'
+GO
+GRANT FILE ON *.* TO '{1}'@'%'
+GO
+GRANT FILE ON *.* TO '{1}'@'localhost'
+
+GO
