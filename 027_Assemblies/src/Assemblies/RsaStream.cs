@@ -318,8 +318,11 @@ namespace Zalvitec.Cryptography
 		{
 			if ( !this._Disposed )
 			{
-				this.WriteRemaining();
-				this._Inner.Dispose();
+				if (disposing) // a finalizer runs after the provider and the inner stream may be finalized
+				{
+					this.WriteRemaining();
+					this._Inner.Dispose();
+				}
 				this._Inner = null;
 				this._Disposed = true;
 				base.Dispose(disposing);

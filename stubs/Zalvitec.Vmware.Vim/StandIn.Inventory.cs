@@ -1,0 +1,223 @@
+// Stands in for VMware's vSphere API: builds the in-memory vCenter's starting inventory from a small XML file
+// (see VimStandInInventory.xml: datacenters, clusters, hosts, datastores, networks, resource pools, VMs with disks and snapshots, users).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using V = Zalvitec.Vmware.Vim50;
+
+namespace Zalvitec.Vmware.StandIn
+{
+    internal sealed partial class VCenter
+    {
+        sealed class User { public string Password = ""; public bool Login; public int Id; public bool Shell; public bool Group; public HashSet<string> Groups = new HashSet<string>(StringComparer.OrdinalIgnoreCase); }
+        readonly Dictionary<string, User> _users = new Dictionary<string, User>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, long> _files = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
+        readonly HashSet<string> _dirs = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        static string Attr(XmlNode n, string name, string dflt = null) => n.Attributes?[name]?.Value ?? dflt;
+        static long Num(XmlNode n, string name, long dflt) => long.TryParse(Attr(n, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out long v) ? v : dflt;
+
+        VCenter(string inventoryFile)
+        {
+            _si = Add("ServiceInstance", "ServiceInstance", null, null, null);
+            _root = Add("Folder", "group-d1", "Datacenters", null, null);
+            foreach (string manager in new[] { "propertyCollector", "sessionManager", "searchIndex", "fileManager", "virtualDiskManager", "ovfManager", "licenseManager", "perfManager", "eventManager", "taskManager", "userDirectory", "accountManager", "LicenseAssignmentManager" })
+                Add(manager == "accountManager" ? "HostLocalAccountManager" : char.ToUpperInvariant(manager[0]) + manager.Substring(1), manager, null, null, null);
+            _mos["ha-licenseManager"] = _mos["licenseManager"];
+            if (!File.Exists(inventoryFile)) throw new FileNotFoundException("The stand-in vCenter's inventory file is missing (set VIM_STANDIN_INVENTORY or appSetting VimStandInInventory).", inventoryFile);
+            var doc = new XmlDocument();
+            doc.Load(inventoryFile);
+            _version = Attr(doc.DocumentElement, "version", _version);
+            _apiVersion = Attr(doc.DocumentElement, "apiVersion", _version.Substring(0, 3));
+            foreach (XmlNode n in doc.DocumentElement.ChildNodes)
+            {
+                if (n.Name == "user") _users[Attr(n, "name")] = new User { Password = Attr(n, "password", ""), Login = true, Id = (int)Num(n, "id", 500 + _users.Count), Shell = true };
+                if (n.Name == "datacenter") LoadDatacenter(n);
+            }
+            Find("licenseManager")["licenses"] = QueryAssignedLicenses(null, null).Select(a => a.assignedLicense).GroupBy(l => l.licenseKey + l.editionKey).Select(g => g.First()).ToArray();
+        }
+
+        void LoadDatacenter(XmlNode n)
+        {
+            var dc = Add("Datacenter", null, Attr(n, "name"), _root, "childEntity");
+            foreach (string f in new[] { "vm", "host", "datastore", "network" })
+            {
+                var folder = Add("Folder", "group-" + f[0] + (++_next), f, dc, null);
+                dc[f + "Folder"] = folder.Ref;
+            }
+            foreach (XmlNode c in n.ChildNodes)
+            {
+                if (c.Name == "cluster")
+                {
+                    var cluster = Add("ClusterComputeResource", "domain-c" + (++_next), Attr(c, "name"), Find(((V.ManagedObjectReference)dc["hostFolder"]).Value), "childEntity");
+                    var pool = Add("ResourcePool", "resgroup-" + (++_next), "Resources", cluster, null);
+                    cluster["resourcePool"] = pool.Ref; pool["owner"] = cluster.Ref;
+                    foreach (XmlNode h in c.ChildNodes) if (h.Name == "host") LoadHost(h, dc, cluster, pool);
+                }
+                if (c.Name == "host")
+                {
+                    var cr = Add("ComputeResource", "domain-s" + (++_next), Attr(c, "name"), Find(((V.ManagedObjectReference)dc["hostFolder"]).Value), "childEntity");
+                    var pool = Add("ResourcePool", "resgroup-" + (++_next), "Resources", cr, null);
+                    cr["resourcePool"] = pool.Ref; pool["owner"] = cr.Ref;
+                    LoadHost(c, dc, cr, pool);
+                }
+            }
+            foreach (XmlNode c in n.ChildNodes)
+                if (c.Name == "dvSwitch")
+                {
+                    var netFolder = Find(((V.ManagedObjectReference)dc["networkFolder"]).Value);
+                    var dvs = Add("VmwareDistributedVirtualSwitch", "dvs-" + (++_next), Attr(c, "name"), netFolder, "childEntity");
+                    dvs["uuid"] = string.Join(" ", Guid.NewGuid().ToByteArray().Select(b => b.ToString("x2")));
+                    foreach (XmlNode g in c.ChildNodes)
+                    {
+                        if (g.Name != "portgroup") continue;
+                        var pg = Add("DistributedVirtualPortgroup", "dvportgroup-" + (++_next), Attr(g, "name"), netFolder, "childEntity");
+                        pg["key"] = pg.Id;
+                        pg["config.distributedVirtualSwitch"] = dvs.Ref;
+                        pg["config.defaultPortConfig.blocked.inherited"] = true;
+                        AddRef(dvs, "portgroup", pg); AddRef(dc, "network", pg);
+                        foreach (var h in Descendants(dc).Where(x => x.Type == "HostSystem").ToList()) { AddRef(pg, "host", h); AddRef(h, "network", pg); }
+                    }
+                }
+        }
+
+        void LoadHost(XmlNode n, Mo dc, Mo cr, Mo pool)
+        {
+            string name = Attr(n, "name", "127.0.0.1");
+            var host = Add("HostSystem", null, name, cr, "host");
+            bool first = !_mos.ContainsKey("ha-host");
+            if (first) { _mos["ha-host"] = host; _mos["ha-root-pool"] = pool; _mos["ha-folder-vm"] = Find(((V.ManagedObjectReference)dc["vmFolder"]).Value); _mos["ha-datacenter"] = dc; }
+            string version = Attr(n, "version", "5.0.0");
+            host["_ip"] = Attr(n, "ip", "127.0.0.1");
+            host["runtime.connectionState"] = "connected";
+            host["runtime.inMaintenanceMode"] = Attr(n, "maintenance") == "true";
+            host["runtime.powerState"] = "poweredOn";
+            host["summary.config.product.version"] = version;
+            host["config.product.version"] = version;
+            host["config.product.productLineId"] = Attr(n, "productLineId", "embeddedEsx");
+            host["summary.managementServerIp"] = Attr(n, "managementServerIp", "127.0.0.1");
+            host["hardware.cpuInfo.numCpuPackages"] = (short)Num(n, "cpuPackages", 1);
+            host["hardware.cpuInfo.numCpuCores"] = (short)Num(n, "cpuCores", 4);
+            host["hardware.memorySize"] = Num(n, "memoryMB", 8192) * 1024 * 1024;
+            host["hardware.systemInfo.uuid"] = Attr(n, "uuid", Guid.NewGuid().ToString());
+            host["config.network.dnsConfig.hostName"] = Attr(n, "hostName", name);
+            host["config.network.dnsConfig.domainName"] = Attr(n, "domainName", "localdomain");
+            host["config.network.consoleVnic"] = new V.HostVirtualNic[0];
+            host["config.network.vnic"] = new[] { new V.HostVirtualNic { device = "vmk0", key = "key-vim.host.VirtualNic-vmk0", portgroup = "Management Network", spec = new V.HostVirtualNicSpec { ip = new V.HostIpConfig { dhcp = false, ipAddress = (string)host["_ip"], subnetMask = "255.255.255.0" } } } };
+            host["config.firewall.ruleset"] = new[] { "sshServer", "sshClient", "nfsClient", "vSphereClient" }.Select(r => new V.HostFirewallRuleset { key = r, label = r, enabled = r != "sshClient", service = r }).ToArray();
+            var fw = Add("HostFirewallSystem", "firewallSystem-" + host.Id, null, null, null);
+            fw["_host"] = host.Ref;
+            if (first) _mos["firewallSystem"] = fw;
+            host["configManager.firewallSystem"] = fw.Ref;
+            var browser = Add("HostDatastoreBrowser", "datastoreBrowser-" + host.Id, null, null, null);
+            host["datastoreBrowser"] = browser.Ref;
+            if (n["license"] != null) host["_license"] = n["license"];
+            AddRef(cr, "host", host);
+            foreach (XmlNode c in n.ChildNodes)
+            {
+                if (c.Name == "datastore") LoadDatastore(c, dc, host, cr);
+                if (c.Name == "network")
+                {
+                    var net = All("Network").FirstOrDefault(x => x.Name == Attr(c, "name")) ?? Add("Network", "network-" + (++_next), Attr(c, "name"), Find(((V.ManagedObjectReference)dc["networkFolder"]).Value), "childEntity");
+                    AddRef(net, "host", host); AddRef(host, "network", net); AddRef(cr, "network", net); AddRef(dc, "network", net);
+                }
+            }
+            LoadPool(n, dc, host, pool);
+        }
+
+        void LoadPool(XmlNode n, Mo dc, Mo host, Mo pool)
+        {
+            foreach (XmlNode c in n.ChildNodes)
+            {
+                if (c.Name == "resourcePool")
+                {
+                    var child = Add("ResourcePool", "resgroup-" + (++_next), Attr(c, "name"), pool, "resourcePool");
+                    child["owner"] = pool["owner"];
+                    LoadPool(c, dc, host, child);
+                }
+                if (c.Name == "vm") LoadVm(c, dc, host, pool);
+            }
+        }
+
+        void LoadDatastore(XmlNode c, Mo dc, Mo host, Mo cr)
+        {
+            string name = Attr(c, "name");
+            var ds = All("Datastore").FirstOrDefault(x => x.Name == name);
+            if (ds == null)
+            {
+                ds = Add("Datastore", "datastore-" + (++_next), name, Find(((V.ManagedObjectReference)dc["datastoreFolder"]).Value), "childEntity");
+                string uuid = Guid.NewGuid().ToString("N").Substring(0, 24);
+                string type = Attr(c, "type", "VMFS");
+                long capacity = Num(c, "capacityGB", 500) << 30;
+                ds["_used"] = capacity - (Num(c, "freeGB", 400) << 30);
+                ds["summary.name"] = name;
+                ds["summary.datastore"] = ds.Ref;
+                ds["summary.type"] = type;
+                ds["summary.url"] = "ds:///vmfs/volumes/" + uuid + "/";
+                ds["summary.capacity"] = capacity;
+                ds["summary.accessible"] = true;
+                ds["summary.multipleHostAccess"] = false;
+                ds["info"] = type == "NFS"
+                    ? (V.DatastoreInfo)new V.NasDatastoreInfo { name = name, url = "/vmfs/volumes/" + uuid, maxFileSize = capacity, nas = new V.HostNasVolume { name = name, type = "NFS", capacity = capacity, remoteHost = Attr(c, "remoteHost", "127.0.0.1"), remotePath = Attr(c, "remotePath", "/export/" + name) } }
+                    : new V.VmfsDatastoreInfo { name = name, url = "/vmfs/volumes/" + uuid, maxFileSize = 256L << 30, vmfs = new V.HostVmfsVolume { name = name, type = "VMFS", capacity = capacity, blockSizeMb = 1, majorVersion = 5, version = "5.54", uuid = uuid, local = true } };
+                ds["browser"] = new V.ManagedObjectReference { type = "HostDatastoreBrowser", Value = ((V.ManagedObjectReference)host["datastoreBrowser"]).Value };
+                AddRef(dc, "datastore", ds);
+                _dirs.Add("[" + name + "]");
+            }
+            var mounts = ((V.DatastoreHostMount[])ds["host"] ?? new V.DatastoreHostMount[0]).ToList();
+            mounts.Add(new V.DatastoreHostMount { key = host.Ref, mountInfo = new V.HostMountInfo { path = ((V.DatastoreInfo)ds["info"]).url, accessMode = "readWrite", accessible = true } });
+            ds["host"] = mounts.ToArray();
+            ds["summary.multipleHostAccess"] = mounts.Count > 1;
+            AddRef(host, "datastore", ds); AddRef(cr, "datastore", ds);
+            UpdateFree(ds);
+        }
+
+        void LoadVm(XmlNode n, Mo dc, Mo host, Mo pool)
+        {
+            string name = Attr(n, "name");
+            var dsRef = (V.ManagedObjectReference[])host["datastore"];
+            string ds = Attr(n, "datastore") ?? (dsRef != null && dsRef.Length > 0 ? Find(dsRef[0].Value).Name : "datastore1");
+            var spec = new V.VirtualMachineConfigSpec
+            {
+                name = name, guestId = Attr(n, "guestId", "otherGuest"), version = Attr(n, "version", "vmx-07"), uuid = Attr(n, "uuid"),
+                annotation = Attr(n, "annotation"), numCPUs = (int)Num(n, "cpus", 1), memoryMB = Num(n, "memoryMB", 1024),
+                changeTrackingEnabled = Attr(n, "cbt") == "true", files = new V.VirtualMachineFileInfo { vmPathName = "[" + ds + "]" },
+            };
+            var devices = new List<V.VirtualDeviceConfigSpec> { new V.VirtualDeviceConfigSpec { operation = V.VirtualDeviceConfigSpecOperation.add, device = new V.VirtualLsiLogicController { key = 1000, busNumber = 0, sharedBus = V.VirtualSCSISharing.noSharing } } };
+            int unit = 0;
+            foreach (XmlNode d in n.ChildNodes)
+            {
+                if (d.Name == "disk")
+                {
+                    string dds = Attr(d, "datastore", ds);
+                    devices.Add(new V.VirtualDeviceConfigSpec
+                    {
+                        operation = V.VirtualDeviceConfigSpecOperation.add, fileOperation = V.VirtualDeviceConfigSpecFileOperation.create, fileOperationSpecified = true,
+                        device = new V.VirtualDisk { key = -1, controllerKey = 1000, unitNumber = unit == 7 ? ++unit : unit, capacityInKB = Num(d, "capacityGB", 8) << 20, backing = new V.VirtualDiskFlatVer2BackingInfo { fileName = "[" + dds + "]", diskMode = Attr(d, "mode", "persistent"), thinProvisioned = Attr(d, "thin") == "true" } },
+                    });
+                    unit++;
+                }
+                if (d.Name == "nic")
+                {
+                    var net = All("Network").FirstOrDefault(x => x.Name == Attr(d, "network"));
+                    devices.Add(new V.VirtualDeviceConfigSpec { operation = V.VirtualDeviceConfigSpecOperation.add, device = new V.VirtualE1000 { key = -1, addressType = "generated", backing = new V.VirtualEthernetCardNetworkBackingInfo { deviceName = Attr(d, "network"), network = net?.Ref } } });
+                }
+            }
+            spec.deviceChange = devices.ToArray();
+            var folder = Find(((V.ManagedObjectReference)dc["vmFolder"]).Value);
+            if (Attr(n, "folder") != null)
+                folder = Children(folder).FirstOrDefault(x => x.Type == "Folder" && x.Name == Attr(n, "folder")) ?? Add("Folder", "group-v" + (++_next), Attr(n, "folder"), folder, "childEntity");
+            var vm = NewVm(spec, folder, pool, host);
+            var cfg = (V.VirtualMachineConfigInfo)vm["config"];
+            cfg.template = Attr(n, "template") == "true";
+            ((V.GuestInfo)vm["guest"]).hostName = Attr(n, "hostName", name);
+            vm["_ip"] = Attr(n, "ip");
+            if (Attr(n, "powerState", "poweredOff") == "poweredOn") PowerOn(vm);
+            foreach (XmlNode s in n.ChildNodes)
+                if (s.Name == "snapshot") Snapshot(vm, Attr(s, "name"), Attr(s, "description", ""), false, false);
+        }
+    }
+}
