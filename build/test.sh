@@ -6,6 +6,12 @@ if ! mariadb-admin ping >/dev/null 2>&1; then
   (service mariadb start || service mysql start) >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
   for i in $(seq 1 30); do mariadb-admin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
+# a fresh main database, from the scripts the installer (053) runs
+DB=053_ZalvitecDatabaseInstaller/src
+mariadb -e "DROP DATABASE IF EXISTS ixleVanPro"
+for f in CreateDatabase CreateTables LoadTypeTables; do mariadb < $DB/Zalvitec.Database.Installer/Resources/$f.sql; done
+sed 's/<USERPWDGOESHERE>/ixleVanPro/' $DB/Zalvitec.Database.Installer/Resources/CreateMixedModeuser.sql | mariadb
+for f in $DB/ixleVanProDBUpgradeScripts/*.sql; do mariadb ixleVanPro < $f; done
 dotnet build ixleVan.slnx -v q
 set +e
 dotnet test tests/ixleVan.Tests/ixleVan.Tests.csproj --no-build -v q | tee /tmp/ixlevan-test.log
