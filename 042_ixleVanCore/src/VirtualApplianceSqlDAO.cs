@@ -8,6 +8,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess 
 {
+  using Database = Zalvitec.DataAccess.Database;
   public class VirtualApplianceSqlDAO : VirtualApplianceSqlDAOBase
   {
     public void Undelete(VirtualApplianceDTO virtualApplianceDTO, List<VirtualApplianceConnectionDTO> virtualApplianceConnectionDTOs)

@@ -7,6 +7,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+    using Database = Zalvitec.DataAccess.Database;
     //-----------------------------------------------------------------------
     // Data Access Object SQL7 Base for table 'License'
     //-----------------------------------------------------------------------

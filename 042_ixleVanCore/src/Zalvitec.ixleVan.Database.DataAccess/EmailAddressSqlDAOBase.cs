@@ -8,6 +8,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+    using Database = Zalvitec.DataAccess.Database;
     /// <summary>
     /// This object represents the properties and methods of a EmailAddress.
     /// </summary>

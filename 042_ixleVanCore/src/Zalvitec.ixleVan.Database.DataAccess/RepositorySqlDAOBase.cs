@@ -7,6 +7,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+	using Database = Zalvitec.DataAccess.Database;
 	/// <summary>
 	/// Summary description for RepositorySqlDAOBase.
 	/// </summary>

@@ -9,6 +9,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+    using Database = Zalvitec.DataAccess.Database;
     public class TaskSqlDAO : TaskSqlDAOBase
     {
         public TaskDTO GetTaskFromReader(INullableDataReader rdr)

@@ -7,6 +7,7 @@ using Zalvitec.DataAccess;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+    using Database = Zalvitec.DataAccess.Database;
     public class TemplateSqlDAO : TemplateSqlDAOBase
     {
 

@@ -8,6 +8,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+    using Database = Zalvitec.DataAccess.Database;
     public class TemplateVersionSqlDAO : TemplateVersionSqlDAOBase
     {
         protected const string TEMPLATE_VERSION_ID_PARAMETER = "@TemplateId";

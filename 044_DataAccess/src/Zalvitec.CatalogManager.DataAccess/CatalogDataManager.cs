@@ -13,7 +13,7 @@ using Zalvitec.Logging;
 
 namespace Zalvitec.CatalogManager.DataAccess
 {
-    public class CatalogDataManager : Interfaces.IUpsertCatalogData, Interfaces.IReadCatalogData, Interfaces.IDeleteCatalogData, Interfaces.IMaintainCatalogData
+    public class CatalogDataManager : IUpsertCatalogData, IReadCatalogData, IDeleteCatalogData, IMaintainCatalogData
     {
         #region | Constructors |
 

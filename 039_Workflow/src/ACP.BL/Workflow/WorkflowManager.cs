@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Zalvitec.CatalogManager.CoreLibrary.Collections;
 using Zalvitec.Logging;
-using Zalvitec.CatalogManager.CoreLibrary.FileSystem;
 using Zalvitec.CatalogManager.Workflow.Manifest;
 using Zalvitec.CatalogManager.Workflow.Workflows;
 using Zalvitec.CatalogManager.DataAccess;

@@ -56,15 +56,18 @@ namespace Zalvitec.CatalogManager.Workflow
                 workingDirectory.Create();
             }
 
-            DirectorySecurity security = workingDirectory.GetAccessControl();
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) // ACLs are Windows'; elsewhere the folder is readable already
+            {
+                DirectorySecurity security = workingDirectory.GetAccessControl();
 
-            SecurityIdentifier s = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-            NTAccount account = s.Translate(typeof(NTAccount)) as NTAccount;
+                SecurityIdentifier s = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                NTAccount account = s.Translate(typeof(NTAccount)) as NTAccount;
 
-            FileSystemAccessRule rule = new FileSystemAccessRule(account.Value, FileSystemRights.Read, InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
+                FileSystemAccessRule rule = new FileSystemAccessRule(account.Value, FileSystemRights.Read, InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
             
-            security.AddAccessRule(rule);
-            workingDirectory.SetAccessControl(security);
+                security.AddAccessRule(rule);
+                workingDirectory.SetAccessControl(security);
+            }
 
             _builder.Register(ctx => new ManifestFactory(workingDirectory)).As<IManifestFactory>();
         }

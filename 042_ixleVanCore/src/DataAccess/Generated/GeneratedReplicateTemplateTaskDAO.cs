@@ -14,6 +14,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+	using Database = Zalvitec.DataAccess.Database;
 	#region ReplicateTemplateTaskSqlDAOBase Class
 
 	/// <summary>

@@ -7,6 +7,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+	using Database = Zalvitec.DataAccess.Database;
 	/// <summary>
 	/// Data access layer for <see cref="ConfigurationOptionDTO"/> instances stored in the "dbo.ConfigurationOption" table.
 	/// </summary>

@@ -8,6 +8,7 @@ using Zalvitec.DataAccess;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+    using Database = Zalvitec.DataAccess.Database;
     public class SavePointSqlDAO : SavePointSqlDAOBase
     {
 

@@ -7,6 +7,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+	using Database = Zalvitec.DataAccess.Database;
 	public abstract class VmDeviceMappingSqlDAOBase : DAOBase<VmDeviceMappingDTO>
 	{
 		protected const string VMDEVICEMAPPINGID_PARAMETER = "@VmDeviceMappingId";

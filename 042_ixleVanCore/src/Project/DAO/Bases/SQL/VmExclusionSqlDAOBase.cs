@@ -7,6 +7,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+	using Database = Zalvitec.DataAccess.Database;
 	public abstract class VmExclusionSqlDAOBase : DAOBase<VmExclusionDTO>
 	{
 		protected const string VMEXCLUSIONID_PARAMETER = "@VmExclusionId";

@@ -7,6 +7,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+	using Database = Zalvitec.DataAccess.Database;
 	public abstract class VmIncludedDiskSqlDAOBase : DAOBase<VmIncludedDiskDTO>
 	{
 		protected const string VMSKIPPEDDISKID_PARAMETER = "@VmSkippedDiskId";

@@ -40,7 +40,7 @@ namespace Zalvitec.ixleVan.Database.DataAccess
             var dbInitializer = GetDbInitializer();
 
             _mainConnectionString = dbInitializer.GetMainConnectionString();
-            _mainDatabase = SqlDatabase.GetSingleton();
+            _mainDatabase = SqlDatabase.GetSingleton(_mainConnectionString);
 
             if (dbInitializer.ConnectionStringShouldBePersisted)
             {

@@ -6,6 +6,7 @@ using Zalvitec.DataAccess;
 using Zalvitec.ixleVan.Database.DataFacade;
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+	using Database = Zalvitec.DataAccess.Database;
 	public abstract class SavePointSqlDAOBase : DAOBase<SavePointDTO>{
 		internal SavePointSqlDAOBase(){}
 		protected const string SAVEPOINTID_PARAMETER = "@SavePointId";

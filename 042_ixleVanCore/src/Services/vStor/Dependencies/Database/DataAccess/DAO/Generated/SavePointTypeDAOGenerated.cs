@@ -6,6 +6,7 @@ using Zalvitec.DataAccess;
 using Zalvitec.ixleVan.Database.DataFacade;
 namespace Zalvitec.ixleVan.Database.DataAccess
 {
+	using Database = Zalvitec.DataAccess.Database;
 	public abstract class SavePointTypeSqlDAOBase : DAOBase<SavePointTypeDTO>{
 		internal SavePointTypeSqlDAOBase(){}
 		protected const string SAVEPOINTTYPEID_PARAMETER = "@SavePointTypeId";
