@@ -18,7 +18,7 @@ namespace Zalvitec.ixleVan.Facade.DTO
         }
 
         public JobSearchTemplateDTO(JobSearchTemplateDTO jobSearchTemplateDTO)
-            : base(DTOState.OldState)
+            : base(DTOState.UnChanged)
         {
             ID = jobSearchTemplateDTO.ID;
             Name = jobSearchTemplateDTO.Name;

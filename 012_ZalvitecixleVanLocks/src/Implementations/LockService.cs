@@ -226,7 +226,7 @@ namespace Zalvitec.ixleVan.Locks.Implementations
             Logger.Get().WriteDebug(Thread.CurrentThread.Name + ": Enter UnlockShare for " + descriptor + "on " + Thread.CurrentThread.Name);
 
             response.FailedDescriptorResponse.Response = LockResponse.Ok;
-            foreach (ChildDescriptor descriptorChild in descriptor.Children.Reverse())
+            foreach (ChildDescriptor descriptorChild in Enumerable.Reverse(descriptor.Children))
             {
                 Logger.Get().WriteDebug(Thread.CurrentThread.Name + ": Unlock shared lock " + descriptorChild.Id);
                 LockResponse status = Unlock(descriptorChild.Id);

@@ -3,7 +3,6 @@ using Zalvitec.Interfaces;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
-using Zalvitec.ixleVan.Facade.KeyStore;
 using Zalvitec.ixleVan.Facade.Licensing;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Facade.BugReport;

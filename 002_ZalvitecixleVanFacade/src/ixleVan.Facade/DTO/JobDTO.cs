@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using Zalvitec.Common.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Facade.Jobs.Crypto;
-using Zalvitec.ixleVan.Facade.Jobs.FLR;
-using Zalvitec.ixleVan.Facade.Jobs.Transport;
 using Zalvitec.ixleVan.Facade.Repositories;
 
 namespace Zalvitec.ixleVan.Facade.Jobs

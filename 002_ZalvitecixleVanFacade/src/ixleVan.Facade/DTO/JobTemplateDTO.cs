@@ -5,9 +5,6 @@ using Zalvitec.Common.DTO;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Facade.Jobs.Crypto;
-using Zalvitec.ixleVan.Facade.Jobs.FLR;
-using Zalvitec.ixleVan.Facade.Jobs.Transport;
 using Zalvitec.ixleVan.Facade.Scheduling;
 
 

@@ -1,8 +1,5 @@
 using System;
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Facade.Jobs.Crypto;
-using Zalvitec.ixleVan.Facade.Jobs.FLR;
-using Zalvitec.ixleVan.Facade.Jobs.Transport;
 using Zalvitec.ixleVan.Facade.Scheduling;
 
 

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using Zalvitec.Common.DTO;
-using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
-using Zalvitec.ixleVan.Facade.Resources;
 
 namespace Zalvitec.ixleVan.Facade.DTO
 {

@@ -1,6 +1,5 @@
 using System;
 using Zalvitec.ixleVan.Facade.Interfaces;
-using Zalvitec.ixleVan.Facade.Interfaces.DTO;
 
 namespace Zalvitec.ixleVan.Facade.DTO
 {

@@ -117,6 +117,11 @@ namespace Zalvitec.ixleVan.Locks.Implementations
             return lockDescriptor;
         }
 
+        public ILockDescriptor GetSemaphoreLockDescriptor(string name, LockDescriptorExclusionFactors exclusionFactors, object id)
+        {
+            return GetSemaphoreLockDescriptor(name, exclusionFactors == LockDescriptorExclusionFactors.None ? 0 : 1, id);
+        }
+
         public ILockDescriptor GetSemaphoreLockDescriptor(Guid id)
         {
             var lockDescriptor = new LockDescriptor { Type = SemaphoreLockType, Id = id, Implementation = _lockFactory.GetSemaphoreLock() };

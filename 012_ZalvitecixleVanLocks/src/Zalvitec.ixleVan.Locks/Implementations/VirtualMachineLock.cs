@@ -14,8 +14,6 @@ using Zalvitec.Logging;
 using Zalvitec.ixleVan;
 
 using Zalvitec.ixleVan.Locks;
-using Zalvitec.ixleVan.Locks.Locking;
-using Zalvitec.ixleVan.Locks.Databases;
 using Zalvitec.ixleVan.Locks.Enumerations;
 
 using Zalvitec.ixleVan.Localization;

@@ -3,12 +3,10 @@ using System.Diagnostics;
 using System.Threading;
 using Zalvitec.BET.vzlock;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.Common.Workflow;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Arguments;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.TaskFramework;
-using Zalvitec.Utilities;
 using Zalvitec.Vmware;
 
 namespace Zalvitec.ixleVan.Locks.Mutex

@@ -20,7 +20,6 @@ using Zalvitec.Logging;
 using Zalvitec.ixleVan;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Locks.Enumerations;
-using Zalvitec.ixleVan.Locks.Databases;
 
 namespace Zalvitec.ixleVan.Locks.Mutex
 {

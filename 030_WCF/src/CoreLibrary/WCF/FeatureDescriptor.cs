@@ -26,7 +26,11 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         [EnumMember]
         Single,
         [EnumMember]
-        Trial
+        Trial,
+        [EnumMember]
+        Term,
+        [EnumMember]
+        Permanent
     }
 
     [DataContract]

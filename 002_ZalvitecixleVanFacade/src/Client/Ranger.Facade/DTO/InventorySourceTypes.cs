@@ -18,6 +18,11 @@ namespace Zalvitec.ixleVan.Facade.DTO
         PhysicalMachine,
 
         [ReadableDescription("InventorySourceTypesUnknownFriendlyName", "InventorySourceTypesUnknownDescription")]
-        Unknown
+        Unknown,
+        // names that other versions of the callers use for the same values
+        [ReadableDescription("InventorySourceTypesPhysicalMachineFriendlyName", "InventorySourceTypesPhysicalMachineDescription")]
+        Physical = PhysicalMachine,
+        [ReadableDescription("InventorySourceTypesESXHostFriendlyName", "InventorySourceTypesESXHostDescription")]
+        Host = EsxHost
     }
 }

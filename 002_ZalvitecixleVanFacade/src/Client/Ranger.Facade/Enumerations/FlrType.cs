@@ -5,6 +5,11 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         Unknown,
         WindowsFlr,
         LinuxFlr,
-        NvsdFlr
+        NvsdFlr,
+        // names that other versions of the callers use for the same values
+        Windows = WindowsFlr,
+        Linux = LinuxFlr,
+        NVSD = NvsdFlr,
+        Nvsd = NvsdFlr
     }
 }

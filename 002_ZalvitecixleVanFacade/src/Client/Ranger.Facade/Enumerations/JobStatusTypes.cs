@@ -20,6 +20,13 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         None,
         
         [ReadableDescription("JobStatusTypeUnknownFriendlyName", "JobStatusTypeUnknownDescription")]
-        Unknown
+        Unknown,
+        // names that other versions of the callers use for the same values
+        [ReadableDescription("JobStatusTypeCanceledFriendlyName", "JobStatusTypeCanceledDescription")]
+        Cancelled = Canceled,
+        [ReadableDescription("JobStatusTypeSuccessFriendlyName", "JobStatusTypeSuccessDescription")]
+        CompletedSuccessfully = Success,
+        [ReadableDescription("JobStatusTypeSuccessFriendlyName", "JobStatusTypeSuccessDescription")]
+        Completed = Success
     }
 }

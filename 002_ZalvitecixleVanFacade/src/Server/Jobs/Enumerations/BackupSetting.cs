@@ -39,7 +39,30 @@ namespace Zalvitec.ixleVan.Facade.Jobs
         EnableVSSLogTruncation = 1024,
 
         [ReadableDescription("BackupFlagTypeAllFlagsFriendlyName", "BackupFlagTypeAllFlagsDescription")]
-        AllFlags = BackupPoweredOnOnly | CheckDestinationFreeSpace | UseCompression | UpdateNotes | EnableGuestQuiescing | UseCataloging | EnableABM
+        AllFlags = BackupPoweredOnOnly | CheckDestinationFreeSpace | UseCompression | UpdateNotes | EnableGuestQuiescing | UseCataloging | EnableABM,
+        // names that other versions of the callers use for the same values
+        [ReadableDescription("BackupFlagTypeBackupPoweredOnOnlyFriendlyName", "BackupFlagTypeBackupPoweredOnOnlyDescription")]
+        VmMustBePoweredOn = BackupPoweredOnOnly,
+        [ReadableDescription("BackupFlagTypeCheckDestinationFreeSpaceFriendlyName", "BackupFlagTypeCheckDestinationFreeSpaceDescription")]
+        CheckFreeSpaceOnDestination = CheckDestinationFreeSpace,
+        [ReadableDescription("BackupFlagTypeUseCompressionFriendlyName", "BackupFlagTypeUseCompressionDescription")]
+        Compression = UseCompression,
+        [ReadableDescription("BackupFlagTypeUseCompressionFriendlyName", "BackupFlagTypeUseCompressionDescription")]
+        USE_COMPRESSION = UseCompression,
+        [ReadableDescription("BackupFlagTypeUpdateNotesFriendlyName", "BackupFlagTypeUpdateNotesDescription")]
+        UpdateVMXAfterBackup = UpdateNotes,
+        [ReadableDescription("BackupFlagTypeEnableGuestQuiescingFriendlyName", "BackupFlagTypEnableGuestQuiescingDescription")]
+        EnableGuestQuiesce = EnableGuestQuiescing,
+        [ReadableDescription("BackupFlagTypeEnableGuestQuiescingFriendlyName", "BackupFlagTypEnableGuestQuiescingDescription")]
+        EnableQuiescing = EnableGuestQuiescing,
+        [ReadableDescription("BackupFlagTypeEnableABMFriendlyName", "BackupFlagTypeEnableABMDescription")]
+        EnableActiveBlockTracking = EnableABM,
+        [ReadableDescription("BackupFlagTypeUseCatalogingFriendlyName", "BackupFlagTypeUseCatalogingDescription")]
+        Catalog = UseCataloging,
+        [ReadableDescription("BackupFlagTypeEnableVSSApplicationLevelQuiescingFriendlyName", "BackupFlagTypeEnableVSSApplicationLevelQuiescingDescription")]
+        VSSAppQuiescing = EnableVSSApplicationLevelQuiescing,
+        [ReadableDescription("BackupFlagTypeEnableVSSLogTruncationFriendlyName", "BackupFlagTypeEnableVSSLogTruncationDescription")]
+        VSSLogTruncation = EnableVSSLogTruncation
     }
 
     [Flags]
@@ -57,6 +80,11 @@ namespace Zalvitec.ixleVan.Facade.Jobs
 
         [ReadableDescription("RestoreFlagTypesForcePowerOnFriendlyName", "RestoreFlagTypesForcePowerOnDescription")]
         ForcePowerOn = 2,
+        // names that other versions of the callers use for the same values
+        [ReadableDescription("RestoreFlagTypesForceOverwriteFriendlyName", "RestoreFlagTypesForceOverwriteDescription")]
+        Overwrite = ForceOverwrite,
+        [ReadableDescription("RestoreFlagTypesForcePowerOnFriendlyName", "RestoreFlagTypesForcePowerOnDescription")]
+        TurnOnAfterRestore = ForcePowerOn
     }
 
     [Flags]

@@ -1,5 +1,4 @@
 using System;
-using Zalvitec.ixleVan.Facade.Common;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zalvitec.ixleVan.Facade.Common;
 
 namespace Zalvitec.ixleVan.Facade.Jobs
 {

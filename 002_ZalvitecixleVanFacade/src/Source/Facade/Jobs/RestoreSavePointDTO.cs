@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.ixleVan.Facade.Common;
 using Zalvitec.ixleVan.Facade.DTO;
 
 namespace Zalvitec.ixleVan.Facade.Jobs

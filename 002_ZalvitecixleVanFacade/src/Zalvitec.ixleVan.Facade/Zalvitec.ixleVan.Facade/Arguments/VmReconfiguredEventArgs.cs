@@ -1,6 +1,5 @@
 using System;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.Common.DTO.Interactivity;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;

@@ -11,6 +11,16 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("JobTaskTransportTypeNetworkVDDKFriendlyName", "JobTaskTransportTypeNetworkVDDKDescription")] NetworkVDDK,
 		[ReadableDescription("JobTaskTransportTypeHotAddFriendlyName", "JobTaskTransportTypeHotAddDescription")] HotAdd,
 		[ReadableDescription("JobTaskTransportTypeSslONLYFriendlyName", "JobTaskTransportTypeSslONLYDescription")] NetworkSslOnlyVDDK,
-		[ReadableDescription("JobTaskTransportTypeNbdONLYFriendlyName", "JobTaskTransportTypeNbdOnlyDescription")] NetworkNbdOnlyVDDK
+		[ReadableDescription("JobTaskTransportTypeNbdONLYFriendlyName", "JobTaskTransportTypeNbdOnlyDescription")] NetworkNbdOnlyVDDK,
+		// names that other versions of the callers use for the same values
+		[ReadableDescription("JobTaskTransportTypeFiberVDDKFriendlyName", "JobTaskTransportTypeFiberVDDKDescription")] San = SanVDDK,
+		[ReadableDescription("JobTaskTransportTypeNetworkVDDKFriendlyName", "JobTaskTransportTypeNetworkVDDKDescription")] Lan = NetworkVDDK,
+		[ReadableDescription("JobTaskTransportTypeNetworkVDDKFriendlyName", "JobTaskTransportTypeNetworkVDDKDescription")] Network = NetworkVDDK,
+		[ReadableDescription("JobTaskTransportTypeNbdONLYFriendlyName", "JobTaskTransportTypeNbdOnlyDescription")] Nbd = NetworkNbdOnlyVDDK,
+		[ReadableDescription("JobTaskTransportTypeSslONLYFriendlyName", "JobTaskTransportTypeSslONLYDescription")] Nbdssl = NetworkSslOnlyVDDK,
+		[ReadableDescription("JobTaskTransportTypeSslONLYFriendlyName", "JobTaskTransportTypeSslONLYDescription")] NbdSsl = NetworkSslOnlyVDDK,
+		[ReadableDescription("JobTaskTransportTypeFiberToNetworkVDDKFriendlyName", "JobTaskTransportTypeFiberToNetworkVDDKDescription")] VddkHeader = FiberToNetworkVDDK,
+		[ReadableDescription("JobTaskTransportTypeCOSFriendlyName", "JobTaskTransportTypeCOSDescription")] VmtarSsl = COS,
+		[ReadableDescription("JobTaskTransportTypeCOSFriendlyName", "JobTaskTransportTypeCOSDescription")] CosAgent = COS
 	}
 }

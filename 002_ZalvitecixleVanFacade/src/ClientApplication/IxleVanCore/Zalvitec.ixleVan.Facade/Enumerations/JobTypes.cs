@@ -9,6 +9,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("JobTypeReplicationFriendlyName", "JobTypeReplicationDescription")]
 		Replication,
 		[ReadableDescription("JobTypeRestoreFriendlyName", "JobTypeRestoreDescription")]
-		Restore
+		Restore,
+		// names that other versions of the callers use for the same values
+		[ReadableDescription("JobTypeReplicationFriendlyName", "JobTypeReplicationDescription")]
+		Replicate = Replication
 	}
 }

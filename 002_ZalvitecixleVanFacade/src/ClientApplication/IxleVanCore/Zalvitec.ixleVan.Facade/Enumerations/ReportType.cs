@@ -15,6 +15,19 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		 [ReadableDescription("RestoreJobSummaryReport", "RestoreJobSummaryReport")]
 		 RestoreJobSummaryReport,
 		 [ReadableDescription("ReplicateJobSummaryReport", "ReplicateJobSummaryReport")]
-		 ReplicateJobSummaryReport
+		 ReplicateJobSummaryReport,
+		 // names that other versions of the callers use for the same values
+		 [ReadableDescription("BackupTaskReport", "BackupTaskReport")]
+		 Backup = BackupReport,
+		 [ReadableDescription("RestoreTaskReport", "RestoreTaskReport")]
+		 Restore = RestoreReport,
+		 [ReadableDescription("ReplicateTaskReport", "ReplicateTaskReport")]
+		 Replicate = ReplicateReport,
+		 [ReadableDescription("BackupJobSummaryReport", "BackupJobSummaryReport")]
+		 BackupJobSummary = BackupJobSummaryReport,
+		 [ReadableDescription("RestoreJobSummaryReport", "RestoreJobSummaryReport")]
+		 RestoreJobSummary = RestoreJobSummaryReport,
+		 [ReadableDescription("ReplicateJobSummaryReport", "ReplicateJobSummaryReport")]
+		 ReplicateJobSummary = ReplicateJobSummaryReport
 	}
 }

@@ -44,7 +44,30 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		/// EMC Data Domain Boost repository
 		/// </summary>
 		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
-		EMCDataDomainBoost
+		EMCDataDomainBoost,
+		// names that other versions of the callers use for the same values
+		[ReadableDescription("RepositoryTypeCommonInternetFileSystemFriendlyName", "RepositoryTypeCommonInternetFileSystemDescription")]
+		CIFS = CommonInternetFileSystem,
+		[ReadableDescription("RepositoryTypeNetworkFileSystemFriendlyName", "RepositoryTypeNetworkFileSystemDescription")]
+		NFS = NetworkFileSystem,
+		[ReadableDescription("RepositoryTypeFileTransferProtocolFriendlyName", "RepositoryTypeFileTransferProtocolDescription")]
+		FTP = FileTransferProtocol,
+		[ReadableDescription("RepositoryTypeSshFileTransferProtocolFriendlyName", "RepositoryTypeSshFileTransferProtocolDescription")]
+		SFTP = SshFileTransferProtocol,
+		[ReadableDescription("RepositoryTypeAmazonS3ServiceFriendlyName", "RepositoryTypeAmazonS3ServiceDescription")]
+		Amazon_S3 = AmazonS3Service,
+		[ReadableDescription("RepositoryTypeAmazonS3ServiceFriendlyName", "RepositoryTypeAmazonS3ServiceDescription")]
+		S3 = AmazonS3Service,
+		[ReadableDescription("RepositoryTypeNetVaultSmartDiskFriendlyName", "RepositoryTypeNetVaultSmartDiskDescription")]
+		NVSD = NetVaultSmartDisk,
+		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
+		DDBoost = EMCDataDomainBoost,
+		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
+		DD_BOOST = EMCDataDomainBoost,
+		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
+		DataDomainBoost = EMCDataDomainBoost,
+		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
+		DataDomain = EMCDataDomainBoost
 
 	}
 }

@@ -9,6 +9,17 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TaskStateTypeRunningFriendlyName", "TaskStateTypeRunningDescription")] Running,
 		[ReadableDescription("TaskStateTypeCompletedFriendlyName", "TaskStateTypeCompletedDescription")] Completed,
 		[ReadableDescription("TaskStateTypeCompletedWithWarningFriendlyName", "TaskStateTypeCompletedWithWarningDescription")] CompletedWithWarning,
-		[ReadableDescription("TaskStateTypePausedFriendlyName", "TaskStateTypePausedDescription")] Paused
+		[ReadableDescription("TaskStateTypePausedFriendlyName", "TaskStateTypePausedDescription")] Paused,
+		// names that other versions of the callers use for the same values
+		[ReadableDescription("TaskStateTypeCompletedFriendlyName", "TaskStateTypeCompletedDescription")] Finished = Completed,
+		[ReadableDescription("TaskStateTypeCompletedFriendlyName", "TaskStateTypeCompletedDescription")] Complete = Completed,
+		[ReadableDescription("TaskStateTypeRunningFriendlyName", "TaskStateTypeRunningDescription")] InProgress = Running,
+		[ReadableDescription("TaskStateTypeRunningFriendlyName", "TaskStateTypeRunningDescription")] InProcess = Running,
+		[ReadableDescription("TaskStateTypeNotSetFriendlyName", "TaskStateTypeNotSetDescription")] NotRun = NotSet,
+		[ReadableDescription("TaskStateTypeQueuedFriendlyName", "TaskStateTypeQueuedDescription")] Waiting = Queued,
+		[ReadableDescription("TaskStateTypeQueuedFriendlyName", "TaskStateTypeQueuedDescription")] Pending = Queued,
+		[ReadableDescription("TaskStateTypeQueuedFriendlyName", "TaskStateTypeQueuedDescription")] InQueue = Queued,
+		[ReadableDescription("TaskStateTypeRunningFriendlyName", "TaskStateTypeRunningDescription")] Starting = Running,
+		[ReadableDescription("TaskStateTypePausedFriendlyName", "TaskStateTypePausedDescription")] Suspended = Paused
 	}
 }

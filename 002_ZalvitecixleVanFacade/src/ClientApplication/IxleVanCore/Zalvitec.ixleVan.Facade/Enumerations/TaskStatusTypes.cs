@@ -15,6 +15,15 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TaskStatusTypeCanceledFriendlyName", "TaskStatusTypeCanceledDescription")]
 		Canceled,
 		[ReadableDescription("TaskStatusTypeUnknownFriendlyName", "TaskStatusTypeUnknownDescription")]
-		Unknown
+		Unknown,
+		// names that other versions of the callers use for the same values
+		[ReadableDescription("TaskStatusTypeCanceledFriendlyName", "TaskStatusTypeCanceledDescription")]
+		Cancelled = Canceled,
+		[ReadableDescription("TaskStatusTypeFailedFriendlyName", "TaskStatusTypeFailedDescription")]
+		Error = Failed,
+		[ReadableDescription("TaskStatusTypeSuccessFriendlyName", "TaskStatusTypeSuccessDescription")]
+		Complete = Success,
+		[ReadableDescription("TaskStatusTypeSuccessFriendlyName", "TaskStatusTypeSuccessDescription")]
+		Succeeded = Success
 	}
 }

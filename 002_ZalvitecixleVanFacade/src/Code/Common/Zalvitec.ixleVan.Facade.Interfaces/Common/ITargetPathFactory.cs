@@ -1,9 +1,7 @@
 using Zalvitec.Common;
 using Zalvitec.Common.Domain;
 using Zalvitec.Shell;
-using Zalvitec.ixleVan.Facade.Common;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.Engine;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 
 namespace Zalvitec.ixleVan.Facade.Interfaces.Common

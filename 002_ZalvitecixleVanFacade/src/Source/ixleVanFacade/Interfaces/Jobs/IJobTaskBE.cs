@@ -13,7 +13,6 @@ using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Queues;
 using Zalvitec.ixleVan.Facade.Interfaces.VirtualMachines;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Facade.Jobs.Tasks;
 
 
 namespace Zalvitec.ixleVan.Facade.Interfaces.Jobs

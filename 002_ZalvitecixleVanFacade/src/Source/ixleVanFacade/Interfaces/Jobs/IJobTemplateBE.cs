@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zalvitec.ixleVan.Facade.Core.CachedEntities;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;

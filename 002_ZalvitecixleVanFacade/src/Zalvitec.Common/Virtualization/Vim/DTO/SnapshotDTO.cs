@@ -115,7 +115,7 @@ namespace Zalvitec.ixleVan.Facade.DTO
 								_type = descriptionMatch.Groups["process"].Value.ToUpper() ==
 								        "HYBRID"
 								        	? SnapshotType.ReplicationHybrid
-								        	: SnapshotType.ReplicationFull;
+								        	: SnapshotType.ReplicationDifferential;
 								break;
                             case "RESTORE":
                                 _type = SnapshotType.Restore;

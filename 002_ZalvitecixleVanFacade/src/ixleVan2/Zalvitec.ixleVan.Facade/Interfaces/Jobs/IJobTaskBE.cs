@@ -1,7 +1,6 @@
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Queues;
-using Zalvitec.ixleVan.Facade.Interfaces.Rollup;
 
 namespace Zalvitec.ixleVan.Facade.Interfaces.Jobs
 {

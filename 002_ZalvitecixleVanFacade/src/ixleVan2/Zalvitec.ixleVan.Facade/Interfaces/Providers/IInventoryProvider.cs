@@ -8,7 +8,6 @@ using Zalvitec.Logging;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
-using Zalvitec.ixleVan.Facade.Inventory;
 using Zalvitec.ixleVan.Facade.Jobs;
 
 namespace Zalvitec.ixleVan.Facade.Interfaces.Providers

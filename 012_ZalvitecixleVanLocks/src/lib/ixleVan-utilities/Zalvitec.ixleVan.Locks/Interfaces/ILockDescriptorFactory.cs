@@ -16,6 +16,7 @@ namespace Zalvitec.ixleVan.Locks.Interfaces
         ILockDescriptor GetSemaphoreLockDescriptor(string name, int maxCount, Object id, bool waitTillAcquired);
         ILockDescriptor GetSemaphoreLockDescriptor(string name, int maxCount, Guid id, bool waitTillAcquired);
         ILockDescriptor GetSemaphoreLockDescriptor(Guid id);
+        ILockDescriptor GetSemaphoreLockDescriptor(string name, LockDescriptorExclusionFactors exclusionFactors, Object id);
 
         ILockDescriptor GetFileLockDescriptor(string type, string server, string path, string filename, bool waitTillAcquired);
 

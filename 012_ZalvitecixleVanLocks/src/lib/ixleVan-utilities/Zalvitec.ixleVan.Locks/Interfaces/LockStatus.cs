@@ -3,6 +3,7 @@ namespace Zalvitec.ixleVan.Locks.Interfaces
     public enum LockStatus
     {
         Open,
-        Locked
+        Locked,
+        Unlocked = Open
     }
 }

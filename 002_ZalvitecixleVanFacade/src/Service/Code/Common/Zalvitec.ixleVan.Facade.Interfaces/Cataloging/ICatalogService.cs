@@ -1,10 +1,7 @@
 using System;
 using Zalvitec.Interfaces;
-using Zalvitec.ixleVan.Facade.Inventory;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Facade.Common;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.Engine;
 using Zalvitec.ixleVan.Facade.Interfaces.Common;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;

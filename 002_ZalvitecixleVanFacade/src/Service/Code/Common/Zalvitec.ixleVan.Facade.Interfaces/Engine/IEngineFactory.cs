@@ -1,8 +1,6 @@
 using Zalvitec.BET.ESXHost.Commands;
 using Zalvitec.Loggers;
-using Zalvitec.ixleVan.Facade.Common;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.Engine;
 using Zalvitec.ixleVan.Facade.Interfaces.Cataloging;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
 

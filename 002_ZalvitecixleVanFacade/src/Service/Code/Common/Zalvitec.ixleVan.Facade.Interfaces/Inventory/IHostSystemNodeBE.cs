@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Net;
 using Zalvitec.Common;
 using Zalvitec.Common.Domain;
-using Zalvitec.Common.Domain.Collections;
 using Zalvitec.Common.Types;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using Zalvitec.Common.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.Licensing;
-using Zalvitec.Common.OptionsWrapper;
 
 using Zalvitec.ixleVan.Facade.Utilities;
-using Zalvitec.ixleVan.Facade.ConfigOptionsManagers;
 
 
 namespace Zalvitec.ixleVan.Facade.DTO

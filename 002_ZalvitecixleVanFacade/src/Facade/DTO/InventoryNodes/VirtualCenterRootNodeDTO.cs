@@ -1,0 +1,16 @@
+using System;
+using Zalvitec.ixleVan.Facade.Enumerations;
+
+namespace Zalvitec.ixleVan.Facade.DTO
+{
+    [Serializable]
+    public class VirtualCenterRootNodeDTO : InventoryNodeDTO
+    {
+        public VirtualCenterRootNodeDTO()
+        {
+            _sortValue = 0;
+        }
+
+        public ClientConnectionState LocalConnectionState { get; set; }
+    }
+}
