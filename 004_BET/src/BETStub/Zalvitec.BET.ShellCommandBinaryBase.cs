@@ -7,7 +7,6 @@ using Zalvitec.Common;
 using Zalvitec.Common.ErrorHandler;
 using Zalvitec.Common.FileSystem;
 using Zalvitec.Common.FileSystem.Unix;
-using Zalvitec.Common.Logging;
 using Zalvitec.Common.Utilities;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Arguments;
@@ -56,7 +55,7 @@ namespace Zalvitec.BET
 
         public string Binary
         {
-            get { return Command; }
+            get { return ToString(); }
         }
 
         protected ShellCommandBinaryBase(StatusMonitorTypes statusMonitorType)

@@ -1,4 +1,3 @@
-using Zalvitec.Common.Converter;
 using Zalvitec.Common.ErrorHandler.BET;
 using Zalvitec.Shell;
 using Zalvitec.Shell.DependencyManagement;

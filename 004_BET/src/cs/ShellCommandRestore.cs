@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Xml.Serialization;
 using Zalvitec.BET.ESXHost.Types;
-using Zalvitec.Common.ErrorHandler.Handlers;
 using Zalvitec.Shell.Arguments;
 using Zalvitec.Shell.Commands;
 using Zalvitec.Shell.Interfaces;

@@ -4,8 +4,6 @@ namespace Zalvitec.BET.ESXHost
     using System.Collections.Generic;
     using System.Threading;
 
-    using Zalvitec.BET.Common;
-    using Zalvitec.BET.Common.Vz;
     using Zalvitec.BET.ESXHost.Commands;
     using Zalvitec.Common;
     using Zalvitec.Common.Exceptions.Shell;

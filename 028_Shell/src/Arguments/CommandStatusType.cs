@@ -4,6 +4,13 @@ namespace Zalvitec.Shell.Arguments
 	{
 		Progress,
 		Version,
-		Message
+		Message,
+		CommandStatus,
+		Current,
+		Total,
+		Informational,
+		Output,
+		Status,
+		VixStdOut
 	}
 }

@@ -8,6 +8,25 @@ namespace Zalvitec.Shell.DependencyManagement
 		Linux26_64bit,
 		VirtualAppliance,
 		Physical,
-		RestoreOs
+		RestoreOs,
+		Unknown,
+		Default,
+		Service,
+		Client,
+		Console,
+		Cli,
+		IxleVan,
+		Ixlevan,
+		VeeamZip,
+		Linux26,
+		Linux24Host,
+		Linux24_64Host,
+		Windows2003,
+		PhysicalHost,
+		PhysicalAppliance,
+		DdreClient,
+		ProxyVa,
+		DiskOnly,
+		BinarySet
 	}
 }

@@ -11,7 +11,6 @@ using Zalvitec.Common.ErrorHandler.BET;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Arguments;
 using Zalvitec.Shell.Commands;
-using Zalvitec.Shell.Commands.Options;
 using Zalvitec.Shell.Commands.Windows;
 using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.Shell.Interfaces;

@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using Zalvitec.BET.Core.Job.Jobs;
 using Zalvitec.BET;
 
 namespace Zalvitec.BET.PhysicalAppliance

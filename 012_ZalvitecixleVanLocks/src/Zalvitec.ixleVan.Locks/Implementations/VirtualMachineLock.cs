@@ -3,7 +3,6 @@ using Autofac;
 using Zalvitec.BET;
 using Zalvitec.BET.Server;
 using Zalvitec.BET.ESXHost;
-using Zalvitec.BET.Database;
 
 using Zalvitec.Shell;
 using Zalvitec.Shell.Commands;

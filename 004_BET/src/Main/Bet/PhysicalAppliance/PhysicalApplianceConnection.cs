@@ -12,11 +12,11 @@ using Zalvitec.Common.FileSystem;
 using Zalvitec.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Zalvitec.BET.Agent;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.Common.DTO;
 using Zalvitec.Logging;
-using static Zalvitec.BET.PAConstants.PhysicalApplianceMessageDefs;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
+using static PAConstants.PhysicalApplianceMessageDefs;
 
 namespace Zalvitec.BET.PhysicalAppliance
 {
@@ -127,12 +127,12 @@ namespace Zalvitec.BET.PhysicalAppliance
             // connection status to connecting through local host;
             if (Host == "localhost")
             {
-                connStatus.State = SocketState.Verify;
+                connStatus.State = SocketState.Connecting;
                 return new IPEndPoint(IPAddress.Loopback, Port);
             }
 
             // set our current state byt setting the state.
-            connStatus.State = SocketState.Resolve;
+            connStatus.State = SocketState.ResolvingDns;
             IPAddress ipAddress;
             IPAddress[] addresses = Dns.GetHostAddresses(Host);
 
@@ -146,7 +146,7 @@ namespace Zalvitec.BET.PhysicalAppliance
             }
 
             // change our state for the return
-            connStatus.State = SocketState.Verify;
+            connStatus.State = SocketState.Connecting;
 
             return new IPEndPoint(ipAddress, Port);
         }
@@ -160,7 +160,7 @@ namespace Zalvitec.BET.PhysicalAppliance
         {
             var status = ConnectionStatusFactory.Create();
 
-            int connectTimeOutMilliseconds = AppConfigHelper.GetValue<Int32>("PhysClientSocketConnectTimeout", 1000);
+            int connectTimeOutMilliseconds = AppConfigHelper.GetValue("PhysClientSocketConnectTimeout", 1000);
 
             try
             {
@@ -219,7 +219,7 @@ namespace Zalvitec.BET.PhysicalAppliance
             }
 
             var retval = ResultFactory.CreateBoolResult();
-            if (status.Status == ConnectionMessageType.Fatal)
+            if (status.Status == OperationStatus.Error)
             {
                 retval.Result = false;
                 retval.ConnectionStatus = status;
@@ -449,7 +449,7 @@ namespace Zalvitec.BET.PhysicalAppliance
             var jMessage = JObject.Parse(message);
             var messageType = (int)jMessage["messageType"];
 
-            if (messageType == (int)ConversionMessageType.LOG_CLIENT_AGENT_MESSAGE)
+            if (messageType == (int)ResponseMessageType.AGENT_LOG_MSG)
             {
                 var agentLogString = (string)jMessage["agentLogString"];
                 var agentLogSource = (string)jMessage["agentLogSource"];
@@ -490,7 +490,7 @@ namespace Zalvitec.BET.PhysicalAppliance
         /// <returns></returns>
         public ConnectionStatusDTO Send(string command)
         {
-            ConnectionStatusDTO retValue = ConnectionStatusFactory.Create(SocketState.Send);
+            ConnectionStatusDTO retValue = ConnectionStatusFactory.Create(SocketState.Sending);
 
             try
             {

@@ -5,8 +5,6 @@ using System.Security.Cryptography;
 using Zalvitec.Common.FileSystem;
 using Zalvitec.Common.FileSystem.Windows;
 using Zalvitec.Common;
-using Zalvitec.BET.Agent;
-using Zalvitec.BET.Backup.Commands;
 using Zalvitec.BET.ESXHost;
 using Zalvitec.BET.ESXHost.Commands;
 using Zalvitec.BET.PhysicalAppliance.Commands;
@@ -14,7 +12,7 @@ using Zalvitec.BET.Interfaces;
 using Zalvitec.Common.Utilities;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Commands;
-using static Zalvitec.BET.PAConstants.PhysicalApplianceMessageDefs;
+using static PAConstants.PhysicalApplianceMessageDefs;
 
 namespace Zalvitec.BET.PhysicalAppliance
 {

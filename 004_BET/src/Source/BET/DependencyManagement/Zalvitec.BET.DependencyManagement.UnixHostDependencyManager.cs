@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Zalvitec.Common.FileSystem.Unix;
-using Zalvitec.Common.Logging;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.Shell.Commands.Unix.Native;

@@ -6,11 +6,8 @@ using Zalvitec.Common.ErrorHandler;
 using Zalvitec.Common.Exceptions.Shell;
 using Zalvitec.Common.FileSystem;
 using Zalvitec.Shell;
-using Zalvitec.Shell.ADAM;
 using Zalvitec.Shell.Arguments;
 using System.Threading;
-using Zalvitec.Shell.Commands.ADAM;
-using Zalvitec.Shell.Commands.Unix.Lvm;
 using Zalvitec.Shell.Exceptions;
 using Zalvitec.Shell.Interfaces;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Zalvitec.BET.Core.Job.Jobs;
 using Zalvitec.BET.Interfaces;
 
 namespace Zalvitec.BET.PhysicalAppliance.Commands

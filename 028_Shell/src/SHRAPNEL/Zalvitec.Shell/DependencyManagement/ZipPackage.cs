@@ -48,16 +48,16 @@ namespace Zalvitec.Shell.DependencyManagement
 			using (GZipStream gzipStream = new GZipStream(inputStream, CompressionMode.Decompress))
 			{
 
-				while (inputStream.Position < inputStream.Length)
+				while (true) // the end is the empty entry: the compressed stream is read ahead, so its Position says nothing
 				{
 					string relativePath = GetRelativeFilePathFromStream(gzipStream);
 					if (string.IsNullOrEmpty(relativePath))
 						break;
 
-					FileInfo outputFile = new FileInfo(Path.Combine(baseDirectory, relativePath));
+					FileInfo outputFile = new FileInfo(Path.Combine(baseDirectory, relativePath.Replace('\\', Path.DirectorySeparatorChar)));
 					if (!IsInsideDirectory(outputFile.FullName, baseDirectory))
 						throw new InvalidDataException(String.Format("Package entry '{0}' resolves outside of the target directory.", relativePath));
-					CreateDirectoryPathForFile(outputFile);
+					outputFile.Directory.Create();
 					byte[] contentBytes = GetContentFromStream(gzipStream);
 					WriteContentToFile(outputFile, contentBytes);
 				}

@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 using Zalvitec.Common.Exceptions.Shell;
-using Zalvitec.Common.Extensions;
 using Zalvitec.Common.FileSystem;
 using Zalvitec.Common.FileSystem.Unix;
 

@@ -1,6 +1,5 @@
 using System.Text.RegularExpressions;
 using Zalvitec.Common.Exceptions.Shell;
-using Zalvitec.Common.Extensions;
 using Zalvitec.Common.FileSystem;
 using Zalvitec.Common.FileSystem.Unix;
 

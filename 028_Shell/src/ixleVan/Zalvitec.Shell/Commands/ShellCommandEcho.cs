@@ -1,5 +1,4 @@
 using System.Text;
-using Zalvitec.Common.Extensions;
 using Zalvitec.Common.FileSystem;
 
 namespace Zalvitec.Shell.Commands.Unix.Native

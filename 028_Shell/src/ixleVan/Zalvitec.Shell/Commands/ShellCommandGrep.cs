@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
-using Zalvitec.Common.ArgumentValidation;
-using Zalvitec.Common.Extensions;
 using Zalvitec.Common.FileSystem;
 using Zalvitec.Common.FileSystem.Unix;
 

@@ -1,5 +1,4 @@
 using System.Text;
-using Zalvitec.Common.Extensions;
 using Zalvitec.Common.Exceptions.Shell;
 using Zalvitec.Common.FileSystem;
 using Zalvitec.Common.FileSystem.Unix;

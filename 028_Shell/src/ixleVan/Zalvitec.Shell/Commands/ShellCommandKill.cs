@@ -1,10 +1,8 @@
 using System.Text;
 using System.Text.RegularExpressions;
 using Zalvitec.Common.Exceptions.Shell;
-using Zalvitec.Common.Extensions;
 using Zalvitec.Common.FileSystem;
 using Zalvitec.Common.FileSystem.Unix;
-using Zalvitec.Common.Management;
 
 namespace Zalvitec.Shell.Commands.Unix.Native
 {

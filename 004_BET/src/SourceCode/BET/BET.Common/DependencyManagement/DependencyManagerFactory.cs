@@ -70,7 +70,7 @@ namespace Zalvitec.BET.DependencyManagement
         private static bool IsLinux24_64Host(ShellCommandUname cmd)
         {
             return ( cmd.KernelRelease.StartsWith("2.6")
-                     && cmd.Processor == ShellCommandUname.ProcessorType.X86_64 );
+                     && cmd.Processor == ShellCommandUname.ProcessorType.x86_64 );
         }
 
         public static bool IsVzVirtualAppliance(SshAdapter adapter, out string vaVersion)

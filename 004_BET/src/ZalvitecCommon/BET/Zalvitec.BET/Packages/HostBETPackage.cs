@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Zalvitec.Shell.DependencyManagement;
-using Zalvitec.Shell.DependencyManagement.Package;
 using Zalvitec.Shell.Interfaces;
 
 namespace Zalvitec.BET.Packages

@@ -56,7 +56,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
                                                      credentials.SshCredentials.Port);
             foreach (var component in command.Components)
             {
-                component.Context = context;
+                ((ShellCommand)component).Context = context;
                 AddComponent(component);
             }
         }

@@ -7,6 +7,7 @@ using Zalvitec.Common.Exceptions;
 using Zalvitec.Common.Types;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Arguments;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 namespace Zalvitec.Shell.Commands.StatusMonitoring
 {
     /// <summary>

@@ -6,7 +6,7 @@ using Zalvitec.Common;
 using Zalvitec.Common.FileSystem;
 
 using Zalvitec.Logging;
-using Zalvitec.Logging.Fields;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 using Zalvitec.Shell;
 using Zalvitec.Shell.DependencyManagement;

@@ -13,7 +13,6 @@ using PAConstants;
 using Zalvitec.BET.Exceptions;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.BET.ESXHost;
-using Zalvitec.BET.PhysicalAppliance.PhysicalApplianceExceptions;
 using Zalvitec.Common;
 using Zalvitec.Common.DTO;
 using Zalvitec.Common.DTO.Authorization;
@@ -979,8 +978,8 @@ namespace Zalvitec.BET.PhysicalAppliance
 	  {
 	    SetLogLevel(
 	      SupportLoggingFlag.IsTurnedOn
-	        ? PhysicalApplianceMessageDefs.LogLevelVal.LogLevelDebug
-	        : PhysicalApplianceMessageDefs.LogLevelVal.LogLevelNormal);
+	        ? PhysicalApplianceMessageDefs.LogLevelVal.AGENT_LOG_LVL_MESSAGE
+	        : PhysicalApplianceMessageDefs.LogLevelVal.AGENT_LOG_LVL_WARN);
 	  }
 
 		/// <summary>
@@ -1096,15 +1095,15 @@ namespace Zalvitec.BET.PhysicalAppliance
 						Logger.Get().WriteError("Snapshot creation failed with error code {0} ({1})", errCode, errMessage);
 						switch (errCode)
 						{
-              case (int)PhysicalApplianceExceptionDefs.PhysicalApplianceErrorCodes.CREATE_VSS_WRITERS_ONLY_ERR:
+              case (int)PhysicalApplianceErrorDefs.ErrorCodeTypes.CREATE_VSS_WRITERS_ONLY_ERR:
                 snapshotSetId = (string) jsonRes["vssSnapSetId"];
                 return resultList;
 
-              case (int)PhysicalApplianceExceptionDefs.PhysicalApplianceErrorCodes.CREATE_ZERO_VOL_CREATED_ERR:
+              case (int)PhysicalApplianceErrorDefs.ErrorCodeTypes.CREATE_ZERO_VOL_CREATED_ERR:
 								throw new VssCantSnapshotException(
 									ixleVanExternals.Localization.Properties.ixleVanExternalsCommonStrings.ResourceManager.GetString(
 										"NoVolumesCanBeSnapshotted"));
-							case (int)PhysicalApplianceExceptionDefs.PhysicalApplianceErrorCodes.CREATE_VSS_BACK_INIT_ERR:
+							case (int)PhysicalApplianceErrorDefs.ErrorCodeTypes.CREATE_VSS_BACK_INIT_ERR:
 								throw new VssException(
 									ixleVanExternals.Localization.Properties.ixleVanExternalsCommonStrings.ResourceManager.GetString(
 										"VssSnapshotCreationFailed_InitError"));
@@ -1248,12 +1247,12 @@ namespace Zalvitec.BET.PhysicalAppliance
           }
 
           int responseType = (int) diskList["messageType"];
-          if (responseType != (int) PhysicalApplianceMessageDefs.ResponseMessageType.RESP_DISK_LIST)
+          if (responseType != (int) PhysicalApplianceMessageDefs.ResponseMessageType.RET_DISK_LIST)
           {
             result.ErrorMessage = string.Format(
               "{0} was returned instead of the expected response type of {1}.",
               responseType,
-              (int) PhysicalApplianceMessageDefs.ResponseMessageType.RESP_DISK_LIST);
+              (int) PhysicalApplianceMessageDefs.ResponseMessageType.RET_DISK_LIST);
             return result;
           }
           result.Result = diskList;
@@ -1704,7 +1703,7 @@ namespace Zalvitec.BET.PhysicalAppliance
 
 			JObject resultObj = JObject.Parse(jsonResult);
 			int responseType = (int)resultObj["messageType"];
-			return (int) PhysicalApplianceMessageDefs.ResponseMessageType.RESP_OK == responseType;
+			return (int) PhysicalApplianceMessageDefs.ResponseMessageType.PONG_MANAGER == responseType;
 		}
 
 		#endregion

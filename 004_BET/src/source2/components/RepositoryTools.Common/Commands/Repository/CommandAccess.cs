@@ -1,6 +1,7 @@
  using System;
  using Zalvitec.BET.ReturnTypes;
  using Zalvitec.Common;
+ using Zalvitec.Common.ErrorHandler;
  using Zalvitec.Common.ErrorHandler.BET;
  using Zalvitec.Common.Exceptions;
  using Zalvitec.Common.FileSystem;

@@ -4,10 +4,8 @@
  using Zalvitec.Common;
  using Zalvitec.Common.FileSystem;
  using Zalvitec.Common.Utilities;
- using Zalvitec.Settings;
  using Zalvitec.Shell;
  using Zalvitec.Shell.Commands.Unix;
- using Zalvitec.Shell.IO;
 
 namespace Zalvitec.BET.Windows
 {

@@ -21,6 +21,10 @@ namespace Zalvitec.Shell.Commands.Unix
 
         public static readonly string DevZero = "/dev/zero";
 
+        public const string QUIT = "QUIT";
+
+        public const string CANCEL = "CANCEL";
+
 		private bool _requiresNewConnection;
 
 		#region Public Properties

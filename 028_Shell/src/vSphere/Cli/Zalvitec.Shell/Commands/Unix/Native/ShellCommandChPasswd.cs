@@ -1,6 +1,5 @@
 using System.Text;
 using Zalvitec.Common.FileSystem;
-using Zalvitec.Common.Interfaces.FileSystem;
 
 namespace Zalvitec.Shell.Commands.Unix.Native
 {

@@ -1,0 +1,38 @@
+#!/bin/sh
+# Builds the embedded package payloads (Packages.Contents.*) as plain stand-ins: each package carries one
+# small shell script, vzversion, in the layout its package class installs. The real host-side tools replace them.
+# Run from this folder: sh make-contents.sh
+set -e
+RELEASE=202612100000
+WORK=$(mktemp -d)
+trap 'rm -rf "$WORK"' EXIT
+
+script() { # name
+	printf '#!/bin/sh\n# ixleVan stand-in tool (%s package)\necho "ixleVan %s tools release %s"\n' "$1" "$1" "$RELEASE"
+}
+
+metadata() { # out, relative file name, file
+	printf 'Release:  %s\r\nSourceURL:  stand-in\r\n%s\t%s\r\n' "$RELEASE" "$(sha1sum "$3" | cut -c1-40)" "$2" > "$1"
+}
+
+le32() { # the 4 bytes of a little-endian Int32
+	n=$1
+	printf "\\$(printf %o $((n & 255)))\\$(printf %o $(((n >> 8) & 255)))\\$(printf %o $(((n >> 16) & 255)))\\$(printf %o $(((n >> 24) & 255)))"
+}
+
+# ZipPackage: gzip of [length][relative path][length][content] entries, paths as Windows paths
+for pkg in cygwin cygwin-ixlevan; do
+	script "$pkg" > "$WORK/vzversion"
+	rel='vzbin\vzversion'
+	{ le32 ${#rel}; printf '%s' "$rel"; le32 $(wc -c < "$WORK/vzversion"); cat "$WORK/vzversion"; } | gzip -n9 > "$pkg.zip"
+	metadata "$pkg.zip.metadata" "$rel" "$WORK/vzversion"
+done
+
+# TarGzippedPackage: extracted in RemoteBasePath, files under RemoteInstalledPath (release folder, or vzlr1 for vzlock)
+for pkg in linux24 linux26-64 vzva vautil vzlock restoreos; do
+	dir=$RELEASE; [ "$pkg" = vzlock ] && dir=vzlr1
+	rm -rf "$WORK/t"; mkdir -p "$WORK/t/$dir"
+	script "$pkg" > "$WORK/t/$dir/vzversion"; chmod 755 "$WORK/t/$dir/vzversion"
+	tar -C "$WORK/t" --owner=0 --group=0 --mtime=@0 -cf - "$dir" | gzip -n9 > "$pkg.tar.gz"
+	metadata "$pkg.tar.gz.metadata" vzversion "$WORK/t/$dir/vzversion"
+done

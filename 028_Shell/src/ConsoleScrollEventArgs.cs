@@ -1,0 +1,8 @@
+using System;
+
+namespace Zalvitec.Win32.Console
+{
+	public class ConsoleScrollEventArgs : EventArgs
+	{
+	}
+}
