@@ -275,7 +275,7 @@ namespace Zalvitec.ixleVan.Locks.Mutex
 			startSucceeded.Set();
 			if (stopRequested.WaitOne(Ping, false))
 			{
-				e.Command = AgerScriptCommand.Close;
+				e.Command = AgerScriptCommand.Exit;
 				stopIssued.Set();
 			}
 			else
