@@ -43,7 +43,7 @@ namespace Zalvitec.Vmware.Vim20
     public partial class VirtualController : VirtualDevice { public int busNumber; public int[] device; }
     public partial class VirtualSCSIController : VirtualController { public bool hotAddRemove; public bool hotAddRemoveSpecified; public VirtualSCSISharing sharedBus; public int scsiCtlrUnitNumber; public bool scsiCtlrUnitNumberSpecified; }
     public enum VirtualSCSISharing { noSharing, physicalSharing, virtualSharing }
-    public enum VirtualSCSIControllerSharing { noSharing, physicalSharing, virtualSharing }
+    public enum VirtualDiskMode { persistent, nonpersistent, undoable, independent_persistent, independent_nonpersistent, append }
     public partial class VirtualBusLogicController : VirtualSCSIController { }
     public partial class VirtualLsiLogicController : VirtualSCSIController { }
     public partial class VirtualIDEController : VirtualController { }

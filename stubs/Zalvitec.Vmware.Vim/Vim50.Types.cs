@@ -47,7 +47,6 @@ namespace Zalvitec.Vmware.Vim50
     public partial class VirtualController : VirtualDevice { public int busNumber; public int[] device; }
     public partial class VirtualSCSIController : VirtualController { public bool hotAddRemove; public bool hotAddRemoveSpecified; public VirtualSCSISharing sharedBus; public int scsiCtlrUnitNumber; public bool scsiCtlrUnitNumberSpecified; }
     public enum VirtualSCSISharing { noSharing, physicalSharing, virtualSharing }
-    public enum VirtualSCSIControllerSharing { noSharing, physicalSharing, virtualSharing }
     public partial class VirtualBusLogicController : VirtualSCSIController { }
     public partial class VirtualLsiLogicController : VirtualSCSIController { }
     public partial class VirtualLsiLogicSASController : VirtualSCSIController { }

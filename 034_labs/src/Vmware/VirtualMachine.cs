@@ -24,6 +24,7 @@ using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
 using Zalvitec.Vmware.Exceptions;
 using Zalvitec.Vmware.Vim;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Core.Domain.Vmware
 {

@@ -2,21 +2,41 @@ using System.Collections.Generic;
 using AutoMapper;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.DTO.Authorization.Vmware;
-using Zalvitec.Core.Domain.Enums;
-using Zalvitec.ixleVan.Facade.DataContracts;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Replication;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
-using Zalvitec.ixleVan.VirtualizationService.Vmware.VimTypes;
 
 namespace Zalvitec.Core.Domain.Vmware
 {
 	public static class DtoMapper
 	{
+        private static readonly object _mapsLock = new object();
+        private static bool _mapsCreated;
+
+        /// <summary>
+        /// Initializes AutoMapper's static configuration once with these maps (AutoMapper 8 takes one Mapper.Initialize).
+        /// </summary>
         public static void CreateMaps()
         {
-            Mapper.CreateMap<ixleVan.VirtualizationService.Vmware.Configurator.DiskMount, DiskMount>()
+            lock (_mapsLock)
+            {
+                if (_mapsCreated)
+                {
+                    return;
+                }
+                Mapper.Initialize(CreateMaps);
+                Mapper.AssertConfigurationIsValid();
+                _mapsCreated = true;
+            }
+        }
+
+        /// <summary>
+        /// Adds these maps to a configuration, so that they join the others in one Mapper.Initialize.
+        /// </summary>
+        public static void CreateMaps(IMapperConfigurationExpression cfg)
+        {
+            cfg.CreateMap<ixleVan.VirtualizationService.Vmware.Configurator.DiskMount, DiskMount>()
                 .ForMember(tgt => tgt.BusNumber, opt => opt.MapFrom(src => src.BusNumber))
                 .ForMember(tgt => tgt.UnitNumber, opt => opt.MapFrom(src => src.UnitNumber))
                 .ForMember(tgt => tgt.DeviceKey, opt => opt.MapFrom(src => src.DeviceKey))
@@ -26,30 +46,30 @@ namespace Zalvitec.Core.Domain.Vmware
                 .ForMember(tgt => tgt.IsAttached, opt => opt.MapFrom(src => src.IsAttached))
                 .ForMember(tgt => tgt.OriginalDeviceKey, opt => opt.MapFrom(src => src.OriginalDeviceKey))
                 .ForMember(tgt => tgt.IsTarget, opt => opt.Ignore());
-            Mapper.CreateMap<ISshConnection, IHostSshCredentials>().ConvertUsing<ISshConnectionToIHostSshCredentialsConverter>();
-            Mapper.CreateMap<ixleVan.Facade.VirtualMachine.VirtualMachineDisk, VirtualMachineDisk>()
+            cfg.CreateMap<ISshConnection, IHostSshCredentials>().ConvertUsing<ISshConnectionToIHostSshCredentialsConverter>();
+            cfg.CreateMap<ixleVan.Facade.VirtualMachine.VirtualMachineDisk, VirtualMachineDisk>()
                 .ForMember(tgt => tgt.AdapterFactory, opt => opt.Ignore())
                 .ForMember(tgt => tgt.DiskLayoutFiles, opt => opt.MapFrom(src => src.DiskLayoutFiles));
 
-            Mapper.CreateMap<HostConnection, IHostSshCredentials>().ConvertUsing<IHostSshCredentialsConverter>();
-            Mapper.CreateMap<VcConnectionDTO, VcConnection>().ConvertUsing<VcConnectionConverter>();
-            Mapper.CreateMap<VcConnection, VcConnectionDTO>().ConvertUsing<VcConnectionDtoConverter>(); 
+            cfg.CreateMap<HostConnection, IHostSshCredentials>().ConvertUsing<IHostSshCredentialsConverter>();
+            cfg.CreateMap<VcConnectionDTO, VcConnection>().ConvertUsing<VcConnectionConverter>();
+            cfg.CreateMap<VcConnection, VcConnectionDTO>().ConvertUsing<VcConnectionDtoConverter>(); 
             
-            Mapper.CreateMap<HostConnectionDTO, HostConnection>().ConvertUsing<HostConnectionConverter>();
-            Mapper.CreateMap<HostConnection, HostConnectionDTO>().ConvertUsing<HostConnectionDtoConverter>();
+            cfg.CreateMap<HostConnectionDTO, HostConnection>().ConvertUsing<HostConnectionConverter>();
+            cfg.CreateMap<HostConnection, HostConnectionDTO>().ConvertUsing<HostConnectionDtoConverter>();
             
-            Mapper.CreateMap<ReplicationDiskMapping, DiskMapping>()
+            cfg.CreateMap<ReplicationDiskMapping, DiskMapping>()
                 .ForMember(tgt => tgt.OriginalDiskSize, opt => opt.Ignore());
             
-            Mapper.CreateMap<ReplicationNetworkMapping, NetworkMapping>();
+            cfg.CreateMap<ReplicationNetworkMapping, NetworkMapping>();
             
-            Mapper.CreateMap<DatastoreDTO, Datastore>()
+            cfg.CreateMap<DatastoreDTO, Datastore>()
                 .ForMember(tgt => tgt.Description, opt => opt.Ignore())
                 .ForMember(tgt => tgt.VirtualMachineMoRefIds, opt => opt.MapFrom(src => src.VirtualMachineVirtualizationObjectRefIDs))
                 .ForMember(tgt => tgt.HostSystemMoRefIds, opt => opt.MapFrom(src => src.HostSystemVirtualizationObjectRefIDs))
                 .ForMember(tgt => tgt.MoRefId, opt => opt.MapFrom(src => src.VirtualizationObjectRefID));
             
-            Mapper.CreateMap<NetworkDTO, Network>()
+            cfg.CreateMap<NetworkDTO, Network>()
                 .ForMember(tgt => tgt.DvsSwitchName, opt => opt.MapFrom(src => src is DistributedVirtualPortgroupNetworkDTO ? ((DistributedVirtualPortgroupNetworkDTO) src).DvsSwitchName : string.Empty))
                 .ForMember(tgt => tgt.DvsSwitchKey, opt => opt.MapFrom(src => src is DistributedVirtualPortgroupNetworkDTO ? ((DistributedVirtualPortgroupNetworkDTO) src).Key : string.Empty))
                 .ForMember(tgt => tgt.DvsSwitchUuid, opt => opt.MapFrom(src => src is DistributedVirtualPortgroupNetworkDTO ? ((DistributedVirtualPortgroupNetworkDTO) src).DvsUuid : string.Empty))
@@ -60,7 +80,7 @@ namespace Zalvitec.Core.Domain.Vmware
                 .ForMember(tgt => tgt.VirtualMachineMoRefIds, opt => opt.Ignore())
                 .ForMember(tgt => tgt.Name, opt => opt.MapFrom(src => src.Name));
 
-	        Mapper.CreateMap<SnapshotDTO, Snapshot>()
+	        cfg.CreateMap<SnapshotDTO, Snapshot>()
 	            .ForMember(tgt => tgt.CreateTime, opt => opt.MapFrom(src => src.CreateTime))
                 .ForMember(tgt => tgt.Description, opt => opt.MapFrom(src => src.Description))
                 .ForMember(tgt => tgt.MoRefId, opt => opt.MapFrom(src => src.VirtualizationObjectRefID))
@@ -81,7 +101,7 @@ namespace Zalvitec.Core.Domain.Vmware
                                       tgt.Children.Add(Mapper.Map<SnapshotDTO, Snapshot>(child));
                                   }
                               });
-	        Mapper.CreateMap<VirtualMachineNodeDTO, VirtualMachine>()
+	        cfg.CreateMap<VirtualMachineNodeDTO, VirtualMachine>()
                 .ForMember(tgt => tgt.ProgressableTask, opt => opt.Ignore())
                 .ForMember(tgt => tgt.HostConnection, opt => opt.Ignore())
                 .ForMember(tgt => tgt.VcConnection, opt => opt.Ignore())
@@ -113,27 +133,25 @@ namespace Zalvitec.Core.Domain.Vmware
                 .ForMember(tgt => tgt.Adapters, opt => opt.MapFrom(src => src.Adapters))
                 .ForMember(tgt => tgt.Datastores, opt => opt.MapFrom(src => src.Datastores))
                 .ForMember(tgt => tgt.IsCbtSupported, opt => opt.MapFrom(src => src.IsCBTSupported));
-            Mapper.CreateMap<ixleVan.Facade.VirtualMachine.VirtualMachineAdapter, VirtualMachineAdapter>()
+            cfg.CreateMap<ixleVan.Facade.VirtualMachine.VirtualMachineAdapter, VirtualMachineAdapter>()
                 .ForMember(tgt => tgt.DeviceKey, opt => opt.MapFrom(src => src.key))
                 .ForMember(tgt => tgt.Name, opt => opt.MapFrom(src => src.Name));
 
-            Mapper.CreateMap<HostSystemNodeDTO, HostSystem>()
+            cfg.CreateMap<HostSystemNodeDTO, HostSystem>()
                 .ForMember(tgt => tgt.ProgressableTask, opt => opt.Ignore())
                 .ForMember(tgt => tgt.HostConnection, opt => opt.Ignore())
                 .ForMember(tgt => tgt.VcConnection, opt => opt.Ignore())
                 .ForMember(tgt => tgt.VersionAsString, opt => opt.MapFrom(src => src.Version))
                 .ForMember(tgt => tgt.Name, opt => opt.MapFrom(src => src.Name))
                 .ForMember(tgt => tgt.MoRefId, opt => opt.MapFrom(src => src.VirtualizationObjectRefID))
-                .ForMember(tgt => tgt.VmFolderMoRefId, opt => opt.ResolveUsing<VmFolderResolver>())
-                .ForMember(tgt => tgt.ResourcePoolMoRefId, opt => opt.ResolveUsing<ResourcePoolResolver>())
+                .ForMember(tgt => tgt.VmFolderMoRefId, opt => opt.MapFrom<VmFolderResolver>())
+                .ForMember(tgt => tgt.ResourcePoolMoRefId, opt => opt.MapFrom<ResourcePoolResolver>())
                 .ForMember(tgt => tgt.InMaintenanceMode, opt => opt.MapFrom(src => src.InMaintenanceMode))
                 .ForMember(tgt => tgt.ManagementServerIp, opt => opt.MapFrom(src => src.ManagementServerIp))
-                .ForMember(tgt => tgt.VirtualMachines, opt => opt.ResolveUsing<VirtualMachineResolver>())
-                .ForMember(tgt => tgt.Datastores, opt => opt.ResolveUsing<DatastoreResolver>())
-                .ForMember(tgt => tgt.Networks, opt => opt.ResolveUsing<NetworkResolver>())
+                .ForMember(tgt => tgt.VirtualMachines, opt => opt.MapFrom<VirtualMachineResolver>())
+                .ForMember(tgt => tgt.Datastores, opt => opt.MapFrom<DatastoreResolver>())
+                .ForMember(tgt => tgt.Networks, opt => opt.MapFrom<NetworkResolver>())
                 .ForMember(tgt => tgt.ProductLineId, opt => opt.MapFrom(src => src.ProductLineId));
-
-            Mapper.AssertConfigurationIsValid();
         }
 
         public static WebServiceConnectionDTO MapConnection(ApiConnection connection)
@@ -150,9 +168,9 @@ namespace Zalvitec.Core.Domain.Vmware
 
         #region Resolvers
 
-        private class ResourcePoolResolver : ValueResolver<HostSystemNodeDTO, string>
+        private class ResourcePoolResolver : IValueResolver<HostSystemNodeDTO, HostSystem, string>
         {
-            protected override string ResolveCore(HostSystemNodeDTO source)
+            public string Resolve(HostSystemNodeDTO source, HostSystem destination, string destMember, ResolutionContext context)
             {
                 return source.ResourcePool == null
                            ? null
@@ -160,9 +178,9 @@ namespace Zalvitec.Core.Domain.Vmware
             }
         }
 
-        private class VmFolderResolver : ValueResolver<HostSystemNodeDTO, string>
+        private class VmFolderResolver : IValueResolver<HostSystemNodeDTO, HostSystem, string>
         {
-            protected override string ResolveCore(HostSystemNodeDTO source)
+            public string Resolve(HostSystemNodeDTO source, HostSystem destination, string destMember, ResolutionContext context)
             {
                 return source.VMFolder == null
                            ? null
@@ -170,9 +188,9 @@ namespace Zalvitec.Core.Domain.Vmware
             }
         }
 
-        private class VirtualMachineResolver : ValueResolver<HostSystemNodeDTO, List<VirtualMachine>>
+        private class VirtualMachineResolver : IValueResolver<HostSystemNodeDTO, HostSystem, List<VirtualMachine>>
         {
-            protected override List<VirtualMachine> ResolveCore(HostSystemNodeDTO source)
+            public List<VirtualMachine> Resolve(HostSystemNodeDTO source, HostSystem destination, List<VirtualMachine> destMember, ResolutionContext context)
             {
                 List<VirtualMachine> vms = new List<VirtualMachine>();
                 if (source.VirtualMachines != null)
@@ -186,9 +204,9 @@ namespace Zalvitec.Core.Domain.Vmware
             }
         }
 
-        private class DatastoreResolver : ValueResolver<HostSystemNodeDTO, List<Datastore>>
+        private class DatastoreResolver : IValueResolver<HostSystemNodeDTO, HostSystem, List<Datastore>>
         {
-            protected override List<Datastore> ResolveCore(HostSystemNodeDTO source)
+            public List<Datastore> Resolve(HostSystemNodeDTO source, HostSystem destination, List<Datastore> destMember, ResolutionContext context)
             {
                 List<Datastore> datastores = new List<Datastore>();
                 foreach (DatastoreDTO ds in source.Datastores)
@@ -199,9 +217,9 @@ namespace Zalvitec.Core.Domain.Vmware
             }
         }
 
-        private class NetworkResolver : ValueResolver<HostSystemNodeDTO, List<Network>>
+        private class NetworkResolver : IValueResolver<HostSystemNodeDTO, HostSystem, List<Network>>
         {
-            protected override List<Network> ResolveCore(HostSystemNodeDTO source)
+            public List<Network> Resolve(HostSystemNodeDTO source, HostSystem destination, List<Network> destMember, ResolutionContext context)
             {
                 List<Network> networks = new List<Network>();
                 foreach (NetworkDTO net in source.Networks)
@@ -218,9 +236,9 @@ namespace Zalvitec.Core.Domain.Vmware
 
         private class VcConnectionDtoConverter : ITypeConverter<VcConnection, VcConnectionDTO>
         {
-            public VcConnectionDTO Convert(ResolutionContext context)
+            public VcConnectionDTO Convert(VcConnection source, VcConnectionDTO destination, ResolutionContext context)
             {
-                VcConnection connection = context.SourceValue as VcConnection;
+                VcConnection connection = source as VcConnection;
 
                 if (connection == null)
                 {
@@ -233,9 +251,9 @@ namespace Zalvitec.Core.Domain.Vmware
 
         private class VcConnectionConverter : ITypeConverter<VcConnectionDTO, VcConnection>
         {
-            public VcConnection Convert(ResolutionContext context)
+            public VcConnection Convert(VcConnectionDTO source, VcConnection destination, ResolutionContext context)
             {
-                VcConnectionDTO connection = context.SourceValue as VcConnectionDTO;
+                VcConnectionDTO connection = source as VcConnectionDTO;
 
                 if (connection == null)
                 {
@@ -254,9 +272,9 @@ namespace Zalvitec.Core.Domain.Vmware
 
         private class HostConnectionDtoConverter : ITypeConverter<HostConnection, HostConnectionDTO>
         {
-            public HostConnectionDTO Convert(ResolutionContext context)
+            public HostConnectionDTO Convert(HostConnection source, HostConnectionDTO destination, ResolutionContext context)
             {
-                HostConnection connection = context.SourceValue as HostConnection;
+                HostConnection connection = source as HostConnection;
 
                 if (connection == null)
                 {
@@ -270,9 +288,9 @@ namespace Zalvitec.Core.Domain.Vmware
 
         private class HostConnectionConverter : ITypeConverter<HostConnectionDTO, HostConnection>
         {
-            public HostConnection Convert(ResolutionContext context)
+            public HostConnection Convert(HostConnectionDTO source, HostConnection destination, ResolutionContext context)
             {
-                HostConnectionDTO connection = context.SourceValue as HostConnectionDTO;
+                HostConnectionDTO connection = source as HostConnectionDTO;
 
                 if (connection == null)
                 {
@@ -295,9 +313,9 @@ namespace Zalvitec.Core.Domain.Vmware
 
         private class IHostSshCredentialsConverter : ITypeConverter<HostConnection, IHostSshCredentials>
         {
-            public IHostSshCredentials Convert(ResolutionContext context)
+            public IHostSshCredentials Convert(HostConnection source, IHostSshCredentials destination, ResolutionContext context)
             {
-                HostConnection connection = context.SourceValue as HostConnection;
+                HostConnection connection = source as HostConnection;
                 return connection == null ? 
                     null :
                     new HostConnectionDTO(connection.Host,
@@ -315,9 +333,9 @@ namespace Zalvitec.Core.Domain.Vmware
 
         private class ISshConnectionToIHostSshCredentialsConverter : ITypeConverter<ISshConnection, IHostSshCredentials>
         {
-            public IHostSshCredentials Convert(ResolutionContext context)
+            public IHostSshCredentials Convert(ISshConnection source, IHostSshCredentials destination, ResolutionContext context)
             {
-                ISshConnection connection = (ISshConnection)context.SourceValue;
+                ISshConnection connection = (ISshConnection)source;
                 if (connection == null)
                 {
                     return null;

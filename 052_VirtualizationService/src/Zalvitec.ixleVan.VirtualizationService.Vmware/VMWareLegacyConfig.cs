@@ -226,10 +226,10 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             foreach (VirtualDisk disk in this.Disks.Values)
             {
                 VirtualMachineDisk vmDisk = new VirtualMachineDisk();
-                vmDisk.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.VirtualDisk;
+                vmDisk.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Virtual;
 
                 vmDisk.StubFileName = ((VirtualDeviceFileBackingInfo)disk.backing).fileName;
-                vmDisk.FlatFileName = vmDisk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.VirtualDisk 
+                vmDisk.FlatFileName = vmDisk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual 
                     ? vmDisk.StubFileName.Replace(".vmdk", "-flat.vmdk") 
                     : vmDisk.StubFileName.Replace(".vmdk", "-rdm.vmdk");
                 vmDisk.FriendlyName = vmDisk.StubFileName.Replace(".vmdk", string.Empty);

@@ -128,7 +128,7 @@ namespace Zalvitec.RestoreOS
 				else
 				{
 					// unexpected exception. unknown state
-					result = RestoreOSConnectionStates.Unkown;
+					result = RestoreOSConnectionStates.Unknown;
 				}
 			}
 			return result;

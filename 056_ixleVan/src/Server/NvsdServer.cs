@@ -12,6 +12,7 @@ using Zalvitec.Logging;
 using Zalvitec.ixleVan.Localization.Properties;
 using System.Text;
 using System.Runtime.Serialization;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.NVSD
 {
@@ -367,7 +368,7 @@ namespace Zalvitec.NVSD
             {
                 XmlNode sizeNode = responseNode.SelectSingleNode(".//D:getcontentlength", xmlNsMgr);
                 long size = Convert.ToInt64(sizeNode.InnerText);
-                return size.ToFileSize();
+                return Zalvitec.Common.Utilities.ByteConverter.ConvertBytes(size.ToString());
             }
             catch (Exception)
             {

@@ -4,7 +4,7 @@ using Vim25 = Zalvitec.Vmware.Vim25;
 using Vim40 = Zalvitec.Vmware.Vim40;
 using Vim50 = Zalvitec.Vmware.Vim50;
 
-namespace Zalvitec.ixleVan.VirtualizationService.Vmware
+namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Versioned
 {
     internal class ManagedObjectReference
     {

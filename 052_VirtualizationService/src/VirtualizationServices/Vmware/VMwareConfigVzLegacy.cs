@@ -132,7 +132,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     VirtualMachineDisk disk = new VirtualMachineDisk();
                     string diskMode = string.Empty;
 
-                    disk.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Nonpersistent;
+                    disk.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Virtual;
 
                     if (d.backing is VirtualDiskRawDiskMappingVer1BackingInfo)
                     {
@@ -142,8 +142,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                             ((VirtualDiskRawDiskMappingVer1BackingInfo) d.backing).compatibilityMode;
 
                         disk.DiskType = rdmmode == "PhysicalMode"
-                                            ? VirtualMachineDisk.VirtualMachineDiskTypes.ProtectedPhysical
-                                            : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualPhysical;
+                                            ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm
+                                            : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
                     }
                     else if (d.backing is VirtualDiskRawDiskVer2BackingInfo)
                     {
@@ -170,7 +170,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     }
                     catch (ArgumentException)
                     {
-                        disk.DiskMode = VirtualMachineDisk.VirtualMachineVirtualDiskModes.Unknown;
+                        disk.DiskMode = VirtualMachineDisk.VirtualMachineVirtualDiskModes.unsupported;
                     }
 
                     disk.CapacityInKB = ((VirtualDisk)d).capacityInKB;
@@ -195,7 +195,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                             }
                     }
 
-                    disk.FlatFileName = disk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Nonpersistent
+                    disk.FlatFileName = disk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual
                                           ? disk.StubFileName.Replace(".vmdk", "-flat.vmdk")
                                           : disk.StubFileName.Replace(".vmdk", "-rdm.vmdk");
 

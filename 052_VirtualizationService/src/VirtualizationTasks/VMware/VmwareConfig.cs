@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Zalvitec.Common.Utilities;
-using Zalvitec.ixleVan.Enumerations;
 using Zalvitec.ixleVan.Exceptions.Facade;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Repositories;
@@ -187,7 +186,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 
                     string diskMode = string.Empty;
 
-                    kdisk.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.VirtualFile;
+                    kdisk.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Virtual;
 
                     if (device.backing is VirtualDiskRawDiskMappingVer1BackingInfo)
                     {
@@ -196,8 +195,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                         string compatibilityMode = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).compatibilityMode;
 
                         kdisk.DiskType = compatibilityMode == "PhysicalMode"
-                                                 ? VirtualMachineDisk.VirtualMachineDiskTypes.Physical
-                                                                            : VirtualMachineDisk.VirtualMachineDiskTypes.Virtual;
+                                                 ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm
+                                                                            : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
                     }
                     else if (device.backing is VirtualDiskRawDiskVer2BackingInfo)
                     {
@@ -226,7 +225,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     }
                     catch (ArgumentException)
                     {
-                        kdisk.DiskMode = VirtualMachineDisk.VirtualMachineVirtualDiskModes.RawPhysicalMapping;
+                        kdisk.DiskMode = VirtualMachineDisk.VirtualMachineVirtualDiskModes.unsupported;
                     }
 
                     kdisk.CapacityInKB = ((VirtualDisk) device).capacityInKB;
@@ -281,13 +280,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                                 }
                             }
 
-                            kdisk.BaseFlatFileName = kdisk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.VirtualFile
+                            kdisk.BaseFlatFileName = kdisk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual
                                                          ? filename.Replace(".vmdk", "-flat.vmdk")
                                                          : filename.Replace(".vmdk", "-rdm.vmdk");
                         }
                     }
 
-                    kdisk.FlatFileName = kdisk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.VirtualFile
+                    kdisk.FlatFileName = kdisk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual
                                              ? kdisk.StubFileName.Replace(".vmdk", "-flat.vmdk")
                                              : kdisk.StubFileName.Replace(".vmdk", "-rdm.vmdk");
 

@@ -6,7 +6,6 @@ using Zalvitec.Common;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.DTO.Generic;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
@@ -16,6 +15,7 @@ using Zalvitec.Vmware.Vim20;
 using Zalvitec.Vmware.Vim40;
 using Zalvitec.Vmware.Vim50;
 using ConnectionDTO = Zalvitec.Common.DTO.Authorization.WebServiceConnectionDTO;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 {

@@ -5,6 +5,7 @@ using Zalvitec.CatalogManager.CoreLibrary.WCF;
 
 namespace Zalvitec.CatalogManager.WCF.Library
 {
+    using Properties = Zalvitec.CatalogManager.CoreLibrary.WCF.Properties;
 	/// <summary>
 	/// This is the WCF catalog manager interface.  It implements all of the service methods to be called
 	/// from a client application, and relies on the supporting data access layer to implement the data contracts.

@@ -10,6 +10,7 @@ using Zalvitec.Logging;
 
 namespace Zalvitec.CatalogManager.WCF.Library
 {
+    using Properties = Zalvitec.CatalogManager.CoreLibrary.WCF.Properties;
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     internal class CatalogService : ICatalogManager
     {

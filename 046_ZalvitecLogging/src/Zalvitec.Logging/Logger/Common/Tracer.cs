@@ -12,6 +12,23 @@ namespace Zalvitec.Logging
             Logger.Get().TracerEnterMethod();
         }
 
+        public void WriteLine(string stringFormat, params object[] args)
+        {
+            if (args.Length == 0)
+            {
+                Logger.Get().WriteDebug(stringFormat);
+            }
+            else
+            {
+                Logger.Get().WriteDebug(stringFormat, args);
+            }
+        }
+
+        public void Write(Exception ex)
+        {
+            Logger.Get().WriteError(ex);
+        }
+
         public void Dispose()
         {
             Logger.Get().TracerLeaveMethod();

@@ -247,7 +247,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 
             foreach (VirtualDevice sourceVirtualDevice in sourceVmConfigInfo.hardware.device)
             {
-                virtualDeviceSpecs.Add(this.AddVirtualDevice(sourceVirtualDevice));
+                virtualDeviceSpecs.Add(AddVirtualDevice(sourceVirtualDevice));
             }
 
             return virtualDeviceSpecs;
@@ -259,7 +259,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                 new List<Zalvitec.Vmware.Vim40.VirtualDeviceConfigSpec>();
             foreach (Zalvitec.Vmware.Vim40.VirtualDevice sourceVirtualDevice in sourceVmConfigInfo.hardware.device)
             {
-                virtualDeviceSpecs.Add(this.AddVirtualDevice(sourceVirtualDevice));
+                virtualDeviceSpecs.Add(AddVirtualDevice(sourceVirtualDevice));
             }
 
             return virtualDeviceSpecs;

@@ -9,6 +9,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 {
     public static partial class VirtualDeviceExtensions
     {
+#if false // ConvertTo50(Vim40.VirtualDisk) stands in prod/VMVCommon/VMVirtualizationService/Lib/Vmware/VirtualDeviceExtensions.cs
         public static Zalvitec.Vmware.Vim50.VirtualDisk ConvertTo50(this Zalvitec.Vmware.Vim40.VirtualDisk virtualDisk)
         {
             Zalvitec.Vmware.Vim50.VirtualDisk convertedSpec = new Zalvitec.Vmware.Vim50.VirtualDisk();
@@ -29,6 +30,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 
             return convertedSpec;
         }
+#endif
 
 
         public static Zalvitec.Vmware.Vim20.VirtualFloppy ConvertTo20(this Zalvitec.Vmware.Vim40.VirtualFloppy virtualFloppy)

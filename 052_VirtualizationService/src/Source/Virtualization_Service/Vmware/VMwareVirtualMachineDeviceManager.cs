@@ -2,9 +2,6 @@ using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.Vmware.Vim20;
 using Zalvitec.Vmware.Vim40;
 using Zalvitec.Vmware.Vim50;
-using Zalvitec.ixleVan.VirtualizationService.Wsvc20;
-using Zalvitec.ixleVan.VirtualizationService.Wsvc40;
-using Zalvitec.ixleVan.VirtualizationService.Wsvc50;
 using Zalvitec.Logging;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware

@@ -111,7 +111,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).hotAddRemoveSpecified = ((Zalvitec.Vmware.Vim40.VirtualSCSIController)virtualLsiLogicController).hotAddRemoveSpecified;
             ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).scsiCtlrUnitNumber = ((Zalvitec.Vmware.Vim40.VirtualSCSIController)virtualLsiLogicController).scsiCtlrUnitNumber;
             ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).scsiCtlrUnitNumberSpecified = ((Zalvitec.Vmware.Vim40.VirtualSCSIController)virtualLsiLogicController).scsiCtlrUnitNumberSpecified;
-            ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).sharedBus = ConvertTo20((Zalvitec.Vmware.Vim40.VirtualSCSIControllerSharing)((Zalvitec.Vmware.Vim40.VirtualSCSIController)virtualLsiLogicController).sharedBus);
+            ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).sharedBus = ConvertTo20((Zalvitec.Vmware.Vim40.VirtualSCSISharing)((Zalvitec.Vmware.Vim40.VirtualSCSIController)virtualLsiLogicController).sharedBus);
             return val;
         }
 
@@ -134,7 +134,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).hotAddRemoveSpecified = ((Zalvitec.Vmware.Vim50.VirtualSCSIController)virtualLsiLogicController).hotAddRemoveSpecified;
             ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).scsiCtlrUnitNumber = ((Zalvitec.Vmware.Vim50.VirtualSCSIController)virtualLsiLogicController).scsiCtlrUnitNumber;
             ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).scsiCtlrUnitNumberSpecified = ((Zalvitec.Vmware.Vim50.VirtualSCSIController)virtualLsiLogicController).scsiCtlrUnitNumberSpecified;
-            ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).sharedBus = ConvertTo20((Zalvitec.Vmware.Vim50.VirtualSCSIControllerSharing)((Zalvitec.Vmware.Vim50.VirtualSCSIController)virtualLsiLogicController).sharedBus);
+            ((Zalvitec.Vmware.Vim20.VirtualSCSIController)val).sharedBus = ConvertTo20((Zalvitec.Vmware.Vim50.VirtualSCSISharing)((Zalvitec.Vmware.Vim50.VirtualSCSIController)virtualLsiLogicController).sharedBus);
             return val;
         }
 
@@ -157,7 +157,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             ((Zalvitec.Vmware.Vim40.VirtualSCSIController)val).hotAddRemoveSpecified = ((Zalvitec.Vmware.Vim20.VirtualSCSIController)virtualLsiLogicController).hotAddRemoveSpecified;
             ((Zalvitec.Vmware.Vim40.VirtualSCSIController)val).scsiCtlrUnitNumber = ((Zalvitec.Vmware.Vim20.VirtualSCSIController)virtualLsiLogicController).scsiCtlrUnitNumber;
             ((Zalvitec.Vmware.Vim40.VirtualSCSIController)val).scsiCtlrUnitNumberSpecified = ((Zalvitec.Vmware.Vim20.VirtualSCSIController)virtualLsiLogicController).scsiCtlrUnitNumberSpecified;
-            ((Zalvitec.Vmware.Vim40.VirtualSCSIController)val).sharedBus = ConvertTo40((Zalvitec.Vmware.Vim20.VirtualSCSIControllerSharing)((Zalvitec.Vmware.Vim20.VirtualSCSIController)virtualLsiLogicController).sharedBus);
+            ((Zalvitec.Vmware.Vim40.VirtualSCSIController)val).sharedBus = ConvertTo40((Zalvitec.Vmware.Vim20.VirtualSCSISharing)((Zalvitec.Vmware.Vim20.VirtualSCSIController)virtualLsiLogicController).sharedBus);
             return val;
         }
 	}

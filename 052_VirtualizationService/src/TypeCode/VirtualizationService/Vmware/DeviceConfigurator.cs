@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Vmware.Vim20;
-using Zalvitec.ixleVan.Exceptions.ErrorType;
 using Zalvitec.ixleVan.Exceptions.Facade;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
-using ClientError = Zalvitec.ixleVan.Exceptions.ErrorType.Client;
 
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Vim = Zalvitec.Vmware.Vim20;
+using Vim20 = Zalvitec.Vmware.Vim20;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
@@ -11,11 +11,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
     {
         #region Fields (3) 
 
-        private readonly List<Vim.VirtualDeviceConfigSpec> _devicesAdded =
-            new List<Vim.VirtualDeviceConfigSpec>();
-        private readonly List<Vim.VirtualDeviceConfigSpec> _devicesRemoved =
-            new List<Vim.VirtualDeviceConfigSpec>();
-        private Vim.VirtualMachineConfigSpec _configSpec;
+        private readonly List<Vim20.VirtualDeviceConfigSpec> _devicesAdded =
+            new List<Vim20.VirtualDeviceConfigSpec>();
+        private readonly List<Vim20.VirtualDeviceConfigSpec> _devicesRemoved =
+            new List<Vim20.VirtualDeviceConfigSpec>();
+        private Vim20.VirtualMachineConfigSpec _configSpec;
 
         #endregion Fields 
 
@@ -43,7 +43,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             List<int> filteredKeys = new List<int>(_diskMappings.Keys);
             filteredKeys.AddRange(_networkMappings.Keys);
-            _configSpec = VMwareVirtualMachineDeviceManager.ConvertTo(_configurationToChangeTo, _originalConfiguration, filteredKeys) as Vim.VirtualMachineConfigSpec;
+            _configSpec = VMwareVirtualMachineDeviceManager.ConvertTo(_configurationToChangeTo, _originalConfiguration, filteredKeys) as Vim20.VirtualMachineConfigSpec;
         }
 
         protected override void MapDisks()
@@ -54,14 +54,14 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             }
 
             // Make a copy to work with
-            List<Vim.VirtualDeviceConfigSpec> deviceConfigSpecs = new List<Vim.VirtualDeviceConfigSpec>(_configSpec.deviceChange);
-            List<Vim.VirtualDeviceConfigSpec> disksToRemove = new List<Vim.VirtualDeviceConfigSpec>();
+            List<Vim20.VirtualDeviceConfigSpec> deviceConfigSpecs = new List<Vim20.VirtualDeviceConfigSpec>(_configSpec.deviceChange);
+            List<Vim20.VirtualDeviceConfigSpec> disksToRemove = new List<Vim20.VirtualDeviceConfigSpec>();
 
-            foreach (Vim.VirtualDeviceConfigSpec configSpec in deviceConfigSpecs)
+            foreach (Vim20.VirtualDeviceConfigSpec configSpec in deviceConfigSpecs)
             {
-                if(configSpec.device is Vim.VirtualDisk)
+                if(configSpec.device is Vim20.VirtualDisk)
                 {
-                    if(configSpec.operation == Vim.VirtualDeviceConfigSpecOperation.add)
+                    if(configSpec.operation == Vim20.VirtualDeviceConfigSpecOperation.add)
                     {
                         int diskControllerKey = configSpec.device.key;
 
@@ -72,16 +72,16 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                         }
                         else
                         {
-                            Vim.VirtualDeviceFileBackingInfo deviceFileBackingInfo = (Vim.VirtualDeviceFileBackingInfo)configSpec.device.backing.Clone();
+                            Vim20.VirtualDeviceFileBackingInfo deviceFileBackingInfo = (Vim20.VirtualDeviceFileBackingInfo)configSpec.device.backing.Clone();
 
                             if (deviceFileBackingInfo != null)
                             {
                                 _devicesAdded.Add(configSpec);
 
-                                if (deviceFileBackingInfo is Vim.VirtualDiskRawDiskMappingVer1BackingInfo)
+                                if (deviceFileBackingInfo is Vim20.VirtualDiskRawDiskMappingVer1BackingInfo)
                                 {
-                                    deviceFileBackingInfo = new Vim.VirtualDiskFlatVer2BackingInfo();
-                                    deviceFileBackingInfo.diskMode = Vim.VirtualDiskMode.persistent.ToString();
+                                    deviceFileBackingInfo = new Vim20.VirtualDiskFlatVer2BackingInfo();
+                                    ((Vim20.VirtualDiskFlatVer2BackingInfo)deviceFileBackingInfo).diskMode = Vim20.VirtualDiskMode.persistent.ToString();
                                 }
 
                                 // Take the backing info and insert the correct datastore name
@@ -92,14 +92,14 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                             }
                         }
                     }
-                    else if (configSpec.operation == Vim.VirtualDeviceConfigSpecOperation.remove)
+                    else if (configSpec.operation == Vim20.VirtualDeviceConfigSpecOperation.remove)
                     {
                         _devicesRemoved.Add(configSpec);
                     }
                 }
             }
 
-            foreach (Vim.VirtualDeviceConfigSpec virtualDeviceConfigSpec in disksToRemove)
+            foreach (Vim20.VirtualDeviceConfigSpec virtualDeviceConfigSpec in disksToRemove)
             {
                 deviceConfigSpecs.Remove(virtualDeviceConfigSpec);
             }
@@ -116,14 +116,14 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             }
 
             // Make a copy to work with
-            List<Vim.VirtualDeviceConfigSpec> deviceConfigSpecs = new List<Vim.VirtualDeviceConfigSpec>(_configSpec.deviceChange);
-            List<Vim.VirtualDeviceConfigSpec> nicsToRemove = new List<Vim.VirtualDeviceConfigSpec>();
+            List<Vim20.VirtualDeviceConfigSpec> deviceConfigSpecs = new List<Vim20.VirtualDeviceConfigSpec>(_configSpec.deviceChange);
+            List<Vim20.VirtualDeviceConfigSpec> nicsToRemove = new List<Vim20.VirtualDeviceConfigSpec>();
 
-            foreach (Vim.VirtualDeviceConfigSpec configSpec in deviceConfigSpecs)
+            foreach (Vim20.VirtualDeviceConfigSpec configSpec in deviceConfigSpecs)
             {
-                if(configSpec.device is Vim.VirtualEthernetCard)
+                if(configSpec.device is Vim20.VirtualEthernetCard)
                 {
-                    if(configSpec.operation == Vim.VirtualDeviceConfigSpecOperation.add)
+                    if(configSpec.operation == Vim20.VirtualDeviceConfigSpecOperation.add)
                     {
                         int nicControllerKey = configSpec.device.key;
 
@@ -134,20 +134,20 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                         }
                         else
                         {
-                            Vim.VirtualEthernetCardNetworkBackingInfo nicBacking = (Vim.VirtualEthernetCardNetworkBackingInfo)configSpec.device.backing;
+                            Vim20.VirtualEthernetCardNetworkBackingInfo nicBacking = (Vim20.VirtualEthernetCardNetworkBackingInfo)configSpec.device.backing;
 
                             _devicesAdded.Add(configSpec);
                             nicBacking.deviceName = _networkMappings[nicControllerKey];
                         }
                     }
-                    else if (configSpec.operation == Vim.VirtualDeviceConfigSpecOperation.remove)
+                    else if (configSpec.operation == Vim20.VirtualDeviceConfigSpecOperation.remove)
                     {
                         _devicesRemoved.Add(configSpec);
                     }
                 }
             }
 
-            foreach (Vim.VirtualDeviceConfigSpec configSpec in nicsToRemove)
+            foreach (Vim20.VirtualDeviceConfigSpec configSpec in nicsToRemove)
             {
                 deviceConfigSpecs.Remove(configSpec);
             }
@@ -163,7 +163,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 
         protected override void SetFiles()
         {            
-            Vim.VirtualMachineFileInfo vmFileInfo = ((VMwareConfig)_originalConfiguration).VMConfig.files;
+            Vim20.VirtualMachineFileInfo vmFileInfo = ((VMwareConfig)_originalConfiguration).VMConfig.files;
             _configSpec.files = vmFileInfo;
         }
 
@@ -176,11 +176,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 
         #region Private Methods (3) 
 
-        private Vim.VirtualMachineConfigSpec ConvertToOriginalConfiguration()
+        private Vim20.VirtualMachineConfigSpec ConvertToOriginalConfiguration()
         {
-            Vim.VirtualMachineConfigInfo info = ((VMwareConfig)_originalConfiguration).VMConfig;
+            Vim20.VirtualMachineConfigInfo info = ((VMwareConfig)_originalConfiguration).VMConfig;
 
-            Vim.VirtualMachineConfigSpec configSpec = new Vim.VirtualMachineConfigSpec()
+            Vim20.VirtualMachineConfigSpec configSpec = new Vim20.VirtualMachineConfigSpec()
             {
                 annotation = info.annotation,
                 consolePreferences = info.consolePreferences,
@@ -202,13 +202,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                 deviceChange = AddAndRemoveDevices().ToArray()
             };
 
-            List<Vim.VirtualMachineCpuIdInfoSpec> cpuInfoList = new List<Vim.VirtualMachineCpuIdInfoSpec>();
+            List<Vim20.VirtualMachineCpuIdInfoSpec> cpuInfoList = new List<Vim20.VirtualMachineCpuIdInfoSpec>();
 
             if(info.cpuFeatureMask != null)
             {
-                foreach (Vim.HostCpuIdInfo hostCpuIdInfo in info.cpuFeatureMask)
+                foreach (Vim20.HostCpuIdInfo hostCpuIdInfo in info.cpuFeatureMask)
                 {
-                    Vim.VirtualMachineCpuIdInfoSpec cpuIdInfoSpec = new Vim.VirtualMachineCpuIdInfoSpec
+                    Vim20.VirtualMachineCpuIdInfoSpec cpuIdInfoSpec = new Vim20.VirtualMachineCpuIdInfoSpec
                                                                     {
                                                                         info = hostCpuIdInfo
                                                                     };
@@ -217,60 +217,60 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             }
             configSpec.cpuFeatureMask = cpuInfoList.ToArray();
 
-            configSpec.extraConfig = new Vim.OptionValue[info.extraConfig.Length];
+            configSpec.extraConfig = new Vim20.OptionValue[info.extraConfig.Length];
             System.Array.Copy(info.extraConfig, configSpec.extraConfig, info.extraConfig.Length);
 
             return configSpec;
         }
 
-        private List<Vim.VirtualDeviceConfigSpec> AddAndRemoveDevices()
+        private List<Vim20.VirtualDeviceConfigSpec> AddAndRemoveDevices()
         {
-            List<Vim.VirtualDeviceConfigSpec> deviceConfigSpecs = new List<Vim.VirtualDeviceConfigSpec>();
+            List<Vim20.VirtualDeviceConfigSpec> deviceConfigSpecs = new List<Vim20.VirtualDeviceConfigSpec>();
 
-            foreach (Vim.VirtualDeviceConfigSpec deviceConfigSpec in _devicesAdded)
+            foreach (Vim20.VirtualDeviceConfigSpec deviceConfigSpec in _devicesAdded)
             {
-                Vim.VirtualDevice virtualDevice = deviceConfigSpec.device;
+                Vim20.VirtualDevice virtualDevice = deviceConfigSpec.device;
                 deviceConfigSpecs.Add(RemoveDevice(virtualDevice));
             }
 
-            foreach (Vim.VirtualDeviceConfigSpec deviceConfigSpec in _devicesRemoved)
+            foreach (Vim20.VirtualDeviceConfigSpec deviceConfigSpec in _devicesRemoved)
             {
-                Vim.VirtualDevice virtualDevice = deviceConfigSpec.device;
+                Vim20.VirtualDevice virtualDevice = deviceConfigSpec.device;
                 deviceConfigSpecs.Add(AddDevice(virtualDevice));
             }
 
             return deviceConfigSpecs;
         }
 
-        private static Vim.VirtualDeviceConfigSpec RemoveDevice(Vim.VirtualDevice virtualDevice)
+        private static Vim20.VirtualDeviceConfigSpec RemoveDevice(Vim20.VirtualDevice virtualDevice)
         {
             bool removeFile = false;
 
-            if (virtualDevice is Vim.VirtualDisk)
+            if (virtualDevice is Vim20.VirtualDisk)
             {
                 removeFile = true;
             }
 
-            Vim.VirtualDeviceConfigSpec deviceConfigSpec = new Vim.VirtualDeviceConfigSpec
+            Vim20.VirtualDeviceConfigSpec deviceConfigSpec = new Vim20.VirtualDeviceConfigSpec
                                                            {
                                                                operation =
-                                                                   Vim.VirtualDeviceConfigSpecOperation.remove,
+                                                                   Vim20.VirtualDeviceConfigSpecOperation.remove,
                                                                operationSpecified = true,
-                                                               fileOperation = Vim.VirtualDeviceConfigSpecFileOperation.destroy,
+                                                               fileOperation = Vim20.VirtualDeviceConfigSpecFileOperation.destroy,
                                                                fileOperationSpecified = removeFile,
                                                                device = virtualDevice
                                                            };
             return deviceConfigSpec;
         }
 
-        private static Vim.VirtualDeviceConfigSpec AddDevice(Vim.VirtualDevice virtualDevice)
+        private static Vim20.VirtualDeviceConfigSpec AddDevice(Vim20.VirtualDevice virtualDevice)
         {
-            Vim.VirtualDeviceConfigSpec deviceConfigSpec = new Vim.VirtualDeviceConfigSpec
+            Vim20.VirtualDeviceConfigSpec deviceConfigSpec = new Vim20.VirtualDeviceConfigSpec
             {
                 operation =
-                    Vim.VirtualDeviceConfigSpecOperation.add,
+                    Vim20.VirtualDeviceConfigSpecOperation.add,
                 operationSpecified = true,
-                fileOperation = Vim.VirtualDeviceConfigSpecFileOperation.create,
+                fileOperation = Vim20.VirtualDeviceConfigSpecFileOperation.create,
                 fileOperationSpecified = false,
                 device = virtualDevice
             };

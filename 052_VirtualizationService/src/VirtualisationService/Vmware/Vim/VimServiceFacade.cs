@@ -945,7 +945,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
             try
             {
                 retVal = c.Service.RegisterVM_Task(GetObjectRef20("Folder", "ha-folder-vm"),
-                                                                 vmConfigPath.ToString(Zalvitec.Vmware.Vim.DatastorePath.DisplayFormats.Default),
+                                                                 vmConfigPath.ToString(Zalvitec.Vmware.Vim.DatastorePath.DisplayFormats.Datastore),
                                                                  null,
                                                                  false,
                                                                  GetObjectRef20("ResourcePool", "ha-root-pool"),

@@ -6,6 +6,7 @@ using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query;
 using Zalvitec.Logging;
+using ManagedObjectReference = Zalvitec.ixleVan.VirtualizationService.Vmware.Versioned.ManagedObjectReference;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 {

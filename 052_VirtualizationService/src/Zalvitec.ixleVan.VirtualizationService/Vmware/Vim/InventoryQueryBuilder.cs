@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using VimService;
 using System.Linq;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces;
-using Zalvitec.ixleVan.Facade.Enums;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 

@@ -26,7 +26,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             this.Storage.RootSnapshot = rootSnapshot as Snapshot40DTO;
             this.Storage.VMConfig = configInfo;
 
-            this.Storage.VMConfig.name = Utilities.VMManipulator.UnescapeString(this.Storage.VMConfig.name);
+            this.Storage.VMConfig.name = Zalvitec.Common.Utilities.VMManipulator.UnescapeString(this.Storage.VMConfig.name);
 
             if (snapshotLayouts != null)
             {
@@ -85,7 +85,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             this.Storage.CurrentSnapshot = storage.CurrentSnapshot;
             this.Storage.VMConfig = storage.VMConfig;            
-            this.Storage.VMConfig.name = Utilities.VMManipulator.UnescapeString(this.Storage.VMConfig.name);
+            this.Storage.VMConfig.name = Zalvitec.Common.Utilities.VMManipulator.UnescapeString(this.Storage.VMConfig.name);
             this.Storage.RootSnapshot = storage.RootSnapshot;
             foreach (var item in storage.SnapshotLayouts)
             {
@@ -203,18 +203,18 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             {
                 if (device is VirtualDisk)
                 {
-                    var disk = new VirtualMachine.VirtualMachineDisk();
+                    var disk = new VirtualMachineDisk();
 
                     string mode = string.Empty;
                     string uuid = null;
                     string parentUuid = null;
-                    disk.DiskType = VirtualMachine.VirtualMachineDisk.VirtualMachineDiskTypes.Classic;
+                    disk.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Virtual;
                     if (device.backing is VirtualDiskRawDiskMappingVer1BackingInfo)
                     {
                         mode = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).diskMode;
                         uuid = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).contentId;
                         string compatibilityMode = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).compatibilityMode;
-                        disk.DiskType = (compatibilityMode == "PhysicalMode" ? VirtualMachine.VirtualMachineDisk.VirtualMachineDiskTypes.Track : VirtualMachine.VirtualMachineDisk.VirtualMachineDiskTypes.Imported);
+                        disk.DiskType = (compatibilityMode == "PhysicalMode" ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm);
                         if (((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).parent != null)
                         {
                             parentUuid = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).parent.contentId;
@@ -257,11 +257,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     {
                         disk.ParentContentID = parentUuid;
                         disk.ContentID = uuid;
-                        disk.DiskMode = (VirtualMachine.VirtualMachineDisk.VirtualMachineVirtualDiskModes)Enum.Parse(typeof(VirtualMachine.VirtualMachineDisk.VirtualMachineVirtualDiskModes), mode, true);
+                        disk.DiskMode = (VirtualMachineDisk.VirtualMachineVirtualDiskModes)Enum.Parse(typeof(VirtualMachineDisk.VirtualMachineVirtualDiskModes), mode, true);
                     }
                     catch (ArgumentException)
                     {
-                        disk.DiskMode = VirtualMachine.VirtualMachineDisk.VirtualMachineVirtualDiskModes.Unknown;
+                        disk.DiskMode = VirtualMachineDisk.VirtualMachineVirtualDiskModes.unsupported;
                     }
 
                     disk.CapacityInKB = ((VirtualDisk)device).capacityInKB;
@@ -322,12 +322,12 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                                 }
                             }
 
-                            disk.BaseFlatFileName = disk.DiskType == VirtualMachine.VirtualMachineDisk.VirtualMachineDiskTypes.Classic ? stubFile.Replace(".vmdk", "-flat.vmdk") : stubFile.Replace(".vmdk", "-rdm.vmdk");
+                            disk.BaseFlatFileName = disk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual ? stubFile.Replace(".vmdk", "-flat.vmdk") : stubFile.Replace(".vmdk", "-rdm.vmdk");
                             disk.BaseStubFileName = stubFile;
                         }
                     }
 
-                    disk.FlatFileName = disk.DiskType == VirtualMachine.VirtualMachineDisk.VirtualMachineDiskTypes.Classic ? disk.StubFileName.Replace(".vmdk", "-flat.vmdk") : disk.StubFileName.Replace(".vmdk", "-rdm.vmdk");
+                    disk.FlatFileName = disk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual ? disk.StubFileName.Replace(".vmdk", "-flat.vmdk") : disk.StubFileName.Replace(".vmdk", "-rdm.vmdk");
                     disk.FriendlyName = device.deviceInfo.label;
 
                     if((((VirtualDisk)device)).shares == null)

@@ -159,7 +159,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     var CurrentDiskMode = string.Empty;
                     string parentID = null, contentID = null;
 
-                    info.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Flat;
+                    info.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Virtual;
 
                     if (device.backing is VirtualDiskRawDiskMappingVer1BackingInfo)
                     {
@@ -167,7 +167,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                         contentID = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).contentId;
 
                         var CompatibilityMode = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).compatibilityMode;
-                        info.DiskType = CompatibilityMode == "PhysicalMode" ? VirtualMachineDisk.VirtualMachineDiskTypes.RawPhysical : VirtualMachineDisk.VirtualMachineDiskTypes.RawVirtual;
+                        info.DiskType = CompatibilityMode == "PhysicalMode" ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
                         if (((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).parent != null)
                         {
                             parentID = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).parent.contentId;
@@ -215,7 +215,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     }
                     catch (ArgumentException)
                     {
-                        info.DiskMode = VirtualMachineDisk.VirtualMachineVirtualDiskModes.unknown;
+                        info.DiskMode = VirtualMachineDisk.VirtualMachineVirtualDiskModes.unsupported;
                     }
 
                     info.CapacityInKB = ((VirtualDisk)device).capacityInKB;
@@ -277,14 +277,14 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                                 }
                             }
 
-                            info.BaseFlatFileName = info.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Flat
+                            info.BaseFlatFileName = info.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual
                                                         ? BaseStubFileName.Replace(".vmdk", "-flat.vmdk")
                                                         : BaseStubFileName.Replace(".vmdk", "-rdm.vmdk");
                             info.BaseStubFileName = BaseStubFileName;
                         }
                     }
 
-                    info.FlatFileName = info.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Flat
+                    info.FlatFileName = info.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual
                                             ? info.StubFileName.Replace(".vmdk", "-flat.vmdk")
                                             : info.StubFileName.Replace(".vmdk", "-rdm.vmdk");
 

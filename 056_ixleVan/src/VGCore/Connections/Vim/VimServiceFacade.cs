@@ -8,7 +8,6 @@ using VIM20 = Zalvitec.Vmware.Vim20;
 using VIM25 = Zalvitec.Vmware.Vim25;
 using VIM40 = Zalvitec.Vmware.Vim40;
 using VIM50 = Zalvitec.Vmware.Vim50;
-using Zalvitec.Vmware.Vix;
 
 namespace Zalvitec.Vmware.Vim
 {

@@ -1,6 +1,5 @@
 using System;
 using Zalvitec.Vmware.Vim40;
-using Snapshot = Zalvitec.Vmware.Vim40.Snapshot;
 
 namespace Zalvitec.ixleVan.Facade.DTO
 {

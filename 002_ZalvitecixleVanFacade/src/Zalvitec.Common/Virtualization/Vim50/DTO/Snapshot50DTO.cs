@@ -1,6 +1,5 @@
 using System;
 using Zalvitec.Vmware.Vim50;
-using Snapshot = Zalvitec.Vmware.Vim50.Snapshot;
 
 namespace Zalvitec.ixleVan.Facade.DTO
 {

@@ -1,6 +1,5 @@
 using AutoMapper;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.Core.Domain.Authorization.HostConnection;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.Vmware;
 

@@ -1,7 +1,5 @@
 using AutoMapper;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.Core.Domain.Authorization.HostConnection;
-using Zalvitec.Core.Domain.Authorization.Ssh;
 using Zalvitec.Shell.Interfaces;
 
 namespace Zalvitec.Core.Domain.Vmware.FilterFile

@@ -85,7 +85,7 @@ namespace Zalvitec.Core.Domain.Vmware
                 Logger.Get().WriteWarning("Failed to validate virtual appliance: {0}", ex.Message);
                 Logger.Get().WriteWarning(ex);
 
-                return VaValidationStatus.VaValidationStatusNotValidType;
+                return VaValidationStatus.Invalid;
             }
 
             using (var adapter = new SshAdapter(context))
@@ -94,11 +94,11 @@ namespace Zalvitec.Core.Domain.Vmware
 
                 if (!DependencyManagerFactory.IsVzVirtualAppliance(adapter, out vzVirtualAppliance))
                 {
-                    return VaValidationStatus.VaValidationStatusNotValidType;
+                    return VaValidationStatus.Invalid;
                 }
                 if (vzVirtualAppliance.CompareTo(requiredVzvaVersion) < 0)
                 {
-                    return VaValidationStatus.VaValidationStatusInvalidVersion;
+                    return VaValidationStatus.IncompatibleVersion;
                 }
                 if (checkDataDisk)
                 {
@@ -106,13 +106,13 @@ namespace Zalvitec.Core.Domain.Vmware
                     {
                         if (null != adapter.ExecuteNoThrow(new ShellCommandLs("/scratch/sd") { WildcardToAppend = "*" }))
                         {
-                            return VaValidationStatus.VaValidationStatusValid;
+                            return VaValidationStatus.Ok;
                         }
                     }
-                    return VaValidationStatus.VaValidationStatusMissingDatadisk;
+                    return VaValidationStatus.MissingDataDisk;
                 }
 
-                return VaValidationStatus.VaValidationStatusValid;
+                return VaValidationStatus.Ok;
             }
         }
 

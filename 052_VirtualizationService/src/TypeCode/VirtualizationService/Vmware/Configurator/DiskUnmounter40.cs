@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Vim = Zalvitec.Vmware.Vim40;
+using Vim40 = Zalvitec.Vmware.Vim40;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Exceptions.Domain;
@@ -7,7 +7,6 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
 using Query = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query;
 using QueryBuilder = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder;
-using ClientError = Zalvitec.ixleVan.Exceptions.ErrorType.Client;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
 {
@@ -29,7 +28,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
         public override TaskProgressMonitor RemoveDisk(int controllerKey, int unitNumber)
         {
             // 1) find device
-            Vim.VirtualDevice deviceToRemove = GetDevice(controllerKey, unitNumber);
+            Vim40.VirtualDevice deviceToRemove = GetDevice(controllerKey, unitNumber);
 
             if (deviceToRemove == null)
             {
@@ -39,7 +38,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
                         controllerKey, unitNumber, VaName));
             }
 
-            Vim.VirtualMachineConfigSpec configSpec = new Vim.VirtualMachineConfigSpec
+            Vim40.VirtualMachineConfigSpec configSpec = new Vim40.VirtualMachineConfigSpec
             {
                 deviceChange = new[]
                     {
@@ -52,12 +51,12 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
 
         // Private Methods (2) 
 
-        private Vim.VirtualDeviceConfigSpec RemoveDevice(Vim.VirtualDevice virtualDevice)
+        private Vim40.VirtualDeviceConfigSpec RemoveDevice(Vim40.VirtualDevice virtualDevice)
         {
-            Vim.VirtualDeviceConfigSpec deviceConfigSpec = new Vim.VirtualDeviceConfigSpec
+            Vim40.VirtualDeviceConfigSpec deviceConfigSpec = new Vim40.VirtualDeviceConfigSpec
                                                            {
                                                                operation =
-                                                                   Vim.
+                                                                   Vim40.
                                                                    VirtualDeviceConfigSpecOperation.
                                                                    remove,
                                                                operationSpecified = true,
@@ -74,7 +73,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
             return deviceConfigSpec;
         }
 
-        private Vim.VirtualDevice GetDevice(int controllerKey, int unitNumber)
+        private Vim40.VirtualDevice GetDevice(int controllerKey, int unitNumber)
         {
             Query.QueryBuilder queryBuilder = new QueryBuilder.VirtualMachineConfigurationQueryBuilder(
                 ConnectionDto, Query.VimVersion.Vim40);
@@ -90,30 +89,30 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
                     return null;
                 }
 
-                Vim.VirtualMachineConfigInfo config = vmDto.Tag as Vim.VirtualMachineConfigInfo;
+                Vim40.VirtualMachineConfigInfo config = vmDto.Tag as Vim40.VirtualMachineConfigInfo;
 
                 if (config == null)
                 {
                     return null;
                 }
 
-                Vim.VirtualHardware hardware = config.hardware;
+                Vim40.VirtualHardware hardware = config.hardware;
 
                 if (hardware == null)
                 {
                     return null;
                 }
 
-                Vim.VirtualDevice[] devices = hardware.device;
+                Vim40.VirtualDevice[] devices = hardware.device;
 
                 if (devices == null)
                 {
                     return null;
                 }
 
-                List<Vim.VirtualDevice> deviceList = new List<Vim.VirtualDevice>(devices);
+                List<Vim40.VirtualDevice> deviceList = new List<Vim40.VirtualDevice>(devices);
 
-                Vim.VirtualDevice device = deviceList.Find(d => d.controllerKey == controllerKey &&
+                Vim40.VirtualDevice device = deviceList.Find(d => d.controllerKey == controllerKey &&
                                                                 d.unitNumber == unitNumber);
 
                 return device;

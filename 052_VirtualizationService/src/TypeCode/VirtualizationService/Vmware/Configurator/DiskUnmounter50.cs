@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Vim = Zalvitec.Vmware.Vim50;
+using Vim50 = Zalvitec.Vmware.Vim50;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Exceptions.Domain;
@@ -7,7 +7,6 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
 using Query = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query;
 using QueryBuilder = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder;
-using ClientError = Zalvitec.ixleVan.Exceptions.ErrorType.Client;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
 {
@@ -29,7 +28,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
         public override TaskProgressMonitor RemoveDisk(int controllerKey, int unitNumber)
         {
             // 1) find device
-            Vim.VirtualDevice deviceToRemove = GetDevice(controllerKey, unitNumber);
+            Vim50.VirtualDevice deviceToRemove = GetDevice(controllerKey, unitNumber);
 
             if (deviceToRemove == null)
             {
@@ -39,7 +38,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
                         controllerKey, unitNumber, VaName));
             }
 
-            Vim.VirtualMachineConfigSpec configSpec = new Vim.VirtualMachineConfigSpec
+            Vim50.VirtualMachineConfigSpec configSpec = new Vim50.VirtualMachineConfigSpec
             {
                 deviceChange = new[]
                     {
@@ -52,12 +51,12 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
 
         // Private Methods (2) 
 
-        private Vim.VirtualDeviceConfigSpec RemoveDevice(Vim.VirtualDevice virtualDevice)
+        private Vim50.VirtualDeviceConfigSpec RemoveDevice(Vim50.VirtualDevice virtualDevice)
         {
-            Vim.VirtualDeviceConfigSpec deviceConfigSpec = new Vim.VirtualDeviceConfigSpec
+            Vim50.VirtualDeviceConfigSpec deviceConfigSpec = new Vim50.VirtualDeviceConfigSpec
                                                            {
                                                                operation =
-                                                                   Vim.
+                                                                   Vim50.
                                                                    VirtualDeviceConfigSpecOperation.
                                                                    remove,
                                                                operationSpecified = true,
@@ -74,7 +73,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
             return deviceConfigSpec;
         }
 
-        private Vim.VirtualDevice GetDevice(int controllerKey, int unitNumber)
+        private Vim50.VirtualDevice GetDevice(int controllerKey, int unitNumber)
         {
             Query.QueryBuilder queryBuilder = new QueryBuilder.VirtualMachineConfigurationQueryBuilder(
                 ConnectionDto, Query.VimVersion.Vim50);
@@ -90,30 +89,30 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
                     return null;
                 }
 
-                Vim.VirtualMachineConfigInfo config = vmDto.Tag as Vim.VirtualMachineConfigInfo;
+                Vim50.VirtualMachineConfigInfo config = vmDto.Tag as Vim50.VirtualMachineConfigInfo;
 
                 if (config == null)
                 {
                     return null;
                 }
 
-                Vim.VirtualHardware hardware = config.hardware;
+                Vim50.VirtualHardware hardware = config.hardware;
 
                 if (hardware == null)
                 {
                     return null;
                 }
 
-                Vim.VirtualDevice[] devices = hardware.device;
+                Vim50.VirtualDevice[] devices = hardware.device;
 
                 if (devices == null)
                 {
                     return null;
                 }
 
-                List<Vim.VirtualDevice> deviceList = new List<Vim.VirtualDevice>(devices);
+                List<Vim50.VirtualDevice> deviceList = new List<Vim50.VirtualDevice>(devices);
 
-                Vim.VirtualDevice device = deviceList.Find(d => d.controllerKey == controllerKey &&
+                Vim50.VirtualDevice device = deviceList.Find(d => d.controllerKey == controllerKey &&
                                                                 d.unitNumber == unitNumber);
 
                 return device;

@@ -172,14 +172,14 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 				{
 					VirtualMachineDisk tmp = new VirtualMachineDisk();
 					string mode = string.Empty;
-					tmp.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Undefined;
+					tmp.DiskType = VirtualMachineDisk.VirtualMachineDiskTypes.Virtual;
 
 					if (device.backing is VirtualDiskRawDiskMappingVer1BackingInfo)
 					{
 						mode = ((VirtualDiskRawDiskMappingVer1BackingInfo) device.backing).diskMode;
 						string compatibilityMode = ((VirtualDiskRawDiskMappingVer1BackingInfo) device.backing).compatibilityMode;
 
-						tmp.DiskType = compatibilityMode == "PhysicalMode" ? VirtualMachineDisk.VirtualMachineDiskTypes.RDM : VirtualMachineDisk.VirtualMachineDiskTypes.RDMVirtual;
+						tmp.DiskType = compatibilityMode == "PhysicalMode" ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
 					}
 					else if (device.backing is VirtualDiskRawDiskVer2BackingInfo)
 					{
@@ -253,12 +253,12 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 								}
 							}
 
-							tmp.BaseFlatFileName = tmp.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Undefined ? baseFlatFileName.Replace(".vmdk", "-flat.vmdk") : baseFlatFileName.Replace(".vmdk", "-rdm.vmdk");
+							tmp.BaseFlatFileName = tmp.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual ? baseFlatFileName.Replace(".vmdk", "-flat.vmdk") : baseFlatFileName.Replace(".vmdk", "-rdm.vmdk");
 							tmp.BaseStubFileName = baseFlatFileName;
 						}
 					}
 
-					tmp.FlatFileName = tmp.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Undefined ? tmp.StubFileName.Replace(".vmdk", "-flat.vmdk") : tmp.StubFileName.Replace(".vmdk", "-rdm.vmdk");
+					tmp.FlatFileName = tmp.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual ? tmp.StubFileName.Replace(".vmdk", "-flat.vmdk") : tmp.StubFileName.Replace(".vmdk", "-rdm.vmdk");
 					tmp.FriendlyName = device.deviceInfo.label;
 
 					int scsiID = device.key - 2000;

@@ -3,7 +3,6 @@ using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.DTO.Enums;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query;

@@ -954,7 +954,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                     return VirtualMachineConnectionStateTypes.NotResponding;
                 case "invalid":
                 default:
-                    return VirtualMachineConnectionStateTypes.Invalid;
+                    return VirtualMachineConnectionStateTypes.Unknown;
             }
         }
 

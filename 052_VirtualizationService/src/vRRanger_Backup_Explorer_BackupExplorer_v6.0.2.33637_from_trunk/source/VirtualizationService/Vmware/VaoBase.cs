@@ -43,7 +43,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         internal VimVersion GetApiVersion()
         {
             using (var connector = new VimConnector(ConnectionDTO))
-                return new System.Version(connector.Content.about.version).Major >= 5 ? VimVersion.Vi50 : new System.Version(connector.Content.about.version).Major >= 4 ? VimVersion.Vi40 : VimVersion.Vi20;
+                return new System.Version(connector.Content.about.version).Major >= 5 ? VimVersion.Vim50 : new System.Version(connector.Content.about.version).Major >= 4 ? VimVersion.Vim40 : VimVersion.Vim20;
         }
 
         internal System.Version GetApiVersionAsVersion()

@@ -1,6 +1,7 @@
 using System;
 using Zalvitec.Common;
 using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.Vmware.Vim20;

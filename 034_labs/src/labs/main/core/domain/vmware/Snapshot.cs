@@ -43,7 +43,8 @@ namespace Zalvitec.Core.Domain.Vmware
             Restore = 0x200,
             All = 0x3FF,
             AllVz = 0x3FD,
-            AllVzNonHybrid = AllVz & ~ReplicationHybrid
+            AllVzNonHybrid = AllVz & ~ReplicationHybrid,
+            DataProtection = Zalvitec
         }
 
         private SnapshotType _type = SnapshotType.Unknown;

@@ -4,7 +4,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
     using Vim40 = Zalvitec.Vmware.Vim40;
     using Vim50 = Zalvitec.Vmware.Vim50;
 
-    public static class VirtualDeviceBackingInfoExtensions
+    public static partial class VirtualDeviceBackingInfoExtensions
     {
         public static Vim20.VirtualDiskSparseVer2BackingInfo Clone(this Vim20.VirtualDiskSparseVer2BackingInfo virtualDiskSparseVer2BackingInfo)
         {

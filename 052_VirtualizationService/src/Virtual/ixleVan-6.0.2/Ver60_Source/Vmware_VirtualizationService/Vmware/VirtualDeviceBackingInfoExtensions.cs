@@ -1,6 +1,6 @@
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 {
-    public static class VirtualDeviceBackingInfoExtensions
+    public static partial class VirtualDeviceBackingInfoExtensions
     {
         /// <summary>
         /// Creates a ibject "Vim50.VirtualSerialPortPipeBackingInfo" from the object "Vim20.VirtualSerialPortPipeBackingInfo".

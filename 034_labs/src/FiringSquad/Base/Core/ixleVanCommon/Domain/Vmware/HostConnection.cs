@@ -4,7 +4,6 @@ using System.Linq;
 using System.Security.Authentication;
 using AutoMapper;
 using Zalvitec.Common.DTO.Authorization.Vmware;
-using Zalvitec.Shell.Data.Interfaces;
 using Zalvitec.Shell.Exceptions;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.Shell.SSH;
@@ -218,7 +217,7 @@ namespace Zalvitec.Core.Domain.Vmware
         {
             var dto = Mapper.Map<HostConnection, HostConnectionDTO>(this);
 
-            IHostFileManager manager = new EsxHostFileManager(_adapterFactory, dto);
+            IFileManager manager = new EsxHostFileManager(_adapterFactory, dto);
             manager.ListDirectoryContents("/");
         }
 

@@ -6,19 +6,14 @@ using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.Types;
 using Zalvitec.Logging;
 using Zalvitec.TaskFramework;
-using Zalvitec.Vix;
 using Zalvitec.Vmware.Api.Soap21;
 using Zalvitec.Vmware.Api.VimService21;
 using Zalvitec.Vmware.Api.VimService25;
 using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Exceptions.Facade;
-using Zalvitec.ixleVan.Exceptions.Vmware;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.DTO.Vmware;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.VirtualizationService;
-using Zalvitec.ixleVan.VmwareAdapters.Exceptions.Soap21;
-using Zalvitec.ixleVan.VmwareAdapters.Exceptions.Soap21.SoapFaults;
 
 namespace Zalvitec.Core.Domain.Vmware
 {
@@ -97,12 +92,12 @@ namespace Zalvitec.Core.Domain.Vmware
                 if (VersionAsString == "e.x.p")
                 {
                     // available to esx 4.0 only
-                    return BitTypes.Bit64;
+                    return BitTypes.x86_64;
                 }
                 try
                 {
                     int major = int.Parse(VersionAsString.Substring(0, 1));
-                    return major == 4 ? BitTypes.Bit64 : BitTypes.Bit32;
+                    return major == 4 ? BitTypes.x86_64 : BitTypes.i386;
                 }
                 catch
                 {

@@ -2,7 +2,6 @@ using System;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.QueryExecuter;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.Logging.Utils;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Localization.Localizer;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
 {

@@ -4,8 +4,6 @@ using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces;
-using Zalvitec.ixleVan.Localization.Localizer;
-using VimService;
 using System.Linq;
 using System;
 

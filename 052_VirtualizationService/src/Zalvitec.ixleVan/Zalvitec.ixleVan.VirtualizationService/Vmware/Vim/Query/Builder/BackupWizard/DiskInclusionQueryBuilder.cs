@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.ixleVan.Facade.DTO;
-using VimService;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder.BackupWizard
 {
