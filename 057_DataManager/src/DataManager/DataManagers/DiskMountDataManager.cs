@@ -7,8 +7,6 @@ using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Database.DataManager.Helpers;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
 using BizDiskMountDTO=Zalvitec.ixleVan.Facade.DTO.DiskMountDTO;
-using BizFilesVarDTO=Zalvitec.ixleVan.Facade.DTO.FilesVarDTO;
-using DiskVarDbDTO=Zalvitec.ixleVan.Database.DataFacade.FilesVarDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {

@@ -6,7 +6,6 @@ using Zalvitec.ixleVan.Facade.DTO;
 using TemplateTransportDbDTO = Zalvitec.ixleVan.Database.DataFacade.TemplateTransportDTO;
 using Zalvitec.DataAccess;
 using Zalvitec.ixleVan.Database.DataManager.Helpers;
-using Zalvitec.ixleVan.Database.DataManager.DataManagers.DataViews;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Facade.Enumerations;
 

@@ -5,7 +5,6 @@ using Zalvitec.ixleVan.Facade.DTO;
 using TransportTypeDbDTO = Zalvitec.ixleVan.Database.DataFacade.TransportTypeDTO;
 using Zalvitec.DataAccess;
 using Zalvitec.ixleVan.Database.DataManager.Helpers;
-using Zalvitec.ixleVan.Database.DataManager.DataManagers.DataViews;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Facade.Enumerations;
 

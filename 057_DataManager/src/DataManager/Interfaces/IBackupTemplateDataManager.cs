@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.DTO;
+using RepositoryDTO = Zalvitec.ixleVan.Facade.DTO.RepositoryDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.Interface
 {

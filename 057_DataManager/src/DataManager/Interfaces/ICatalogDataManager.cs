@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Database.DataFacade;
+using CatalogDTO = Zalvitec.ixleVan.Facade.DTO.CatalogDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.Interface
 {

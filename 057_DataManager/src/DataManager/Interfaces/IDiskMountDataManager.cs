@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Facade.DTO;
+using DiskMountDTO = Zalvitec.ixleVan.Facade.DTO.DiskMountDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.Interface
 {

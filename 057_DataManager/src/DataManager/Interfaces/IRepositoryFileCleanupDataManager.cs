@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Zalvitec.Common.Interface.Service;
 using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Facade.DTO;
+using RepositoryFileCleanupDTO = Zalvitec.ixleVan.Facade.DTO.RepositoryFileCleanupDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.Interface
 {

@@ -4,6 +4,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
+using JobSearchTemplateDTO = Zalvitec.ixleVan.Facade.DTO.JobSearchTemplateDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.Interface
 {

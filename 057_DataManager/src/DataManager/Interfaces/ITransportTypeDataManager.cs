@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Facade.DTO;
+using TransportTypeDTO = Zalvitec.ixleVan.Facade.DTO.TransportTypeDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.Interface
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Facade.DTO;
+using VirtualApplianceDTO = Zalvitec.ixleVan.Facade.DTO.VirtualApplianceDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.Interface
 {

@@ -23,7 +23,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                 InventorySourceConnectionDTO dbDTO;
                 TranslateFromBizToDb(bizDTO, out dbDTO);
                 dao.Save(dbDTO);
-                if (dbDTO.InventorySourceConnectionTypeId == (byte) InventorySourceTypes.Host)
+                if (dbDTO.InventorySourceConnectionTypeId == (byte) InventorySourceTypes.EsxHost)
                 {
                     TranslateUpdateFromDbToBiz(dbDTO, (HostConnectionDTO) bizDTO);                    
                 }
@@ -59,7 +59,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                 InventorySourceConnectionDTO dbDTO = dao.SelectByInventorySourceConnectionId(key);
                 if (dbDTO == null) return null;
 
-                if (dbDTO.InventorySourceConnectionTypeId == (byte)InventorySourceTypes.Host)
+                if (dbDTO.InventorySourceConnectionTypeId == (byte)InventorySourceTypes.EsxHost)
                 {
                     HostConnectionDTO bizDTO;
                     TranslateFromDbToBiz(dbDTO, out bizDTO);
@@ -90,7 +90,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                 {
                     switch ((InventorySourceTypes)dbDTO.InventorySourceConnectionTypeId)
                     {
-                        case InventorySourceTypes.Host:
+                        case InventorySourceTypes.EsxHost:
                             {
                                 HostConnectionDTO bizConnectionDto;
                                 TranslateFromDbToBiz(dbDTO, out bizConnectionDto);
@@ -137,7 +137,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                     {
                         switch ((InventorySourceTypes)dbDTO.InventorySourceConnectionTypeId)
                         {
-                            case InventorySourceTypes.Host:
+                            case InventorySourceTypes.EsxHost:
                             {
                                 HostConnectionDTO bizConnectionDto;
                                 TranslateFromDbToBiz(dbDTO, out bizConnectionDto);
@@ -297,7 +297,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
             var hostConnectionDTO = fromBizInventorySourceDTO as HostConnectionDTO;
             if (hostConnectionDTO != null)
             {
-                toDbInventorySourceConnectionDTO.InventorySourceConnectionTypeId = ((byte)InventorySourceTypes.Host);
+                toDbInventorySourceConnectionDTO.InventorySourceConnectionTypeId = ((byte)InventorySourceTypes.EsxHost);
                 toDbInventorySourceConnectionDTO.ApiUserName = hostConnectionDTO.WebServiceCredentials.User;
                 toDbInventorySourceConnectionDTO.ApiPassword = hostConnectionDTO.WebServiceCredentials.EncryptedPassword;
                 toDbInventorySourceConnectionDTO.ApiPort = hostConnectionDTO.WebServiceCredentials.Port;

@@ -16,8 +16,9 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
-using Zalvitec.ixleVan.Facade.Systems;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
+using SavePointDTO = Zalvitec.ixleVan.Facade.DTO.SavePointDTO;
+using JobSearchTemplateDTO = Zalvitec.ixleVan.Facade.DTO.JobSearchTemplateDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {
@@ -150,7 +151,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 									{
 										TemplateId = templateId,
 										TemplateVersionId = null,
-										JobType = JobTypes.restore,
+										JobType = JobTypes.Restore,
 										JobStatusType = null,
 										TaskStatusType = null,
 										FromDate = null,
@@ -177,7 +178,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 									{
 										TemplateId = null,
 										TemplateVersionId = templateVersionId,
-										JobType = JobTypes.restore,
+										JobType = JobTypes.Restore,
 										JobStatusType = null,
 										TaskStatusType = null,
 										FromDate = null,
@@ -203,7 +204,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 									{
 										TemplateId = templateId,
 										TemplateVersionId = null,
-										JobType = JobTypes.restore,
+										JobType = JobTypes.Restore,
 										JobStatusType = null,
 										TaskStatusType = null,
 										FromDate = null,
@@ -227,7 +228,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 									{
 										TemplateId = null,
 										TemplateVersionId = null,
-										JobType = JobTypes.restore,
+										JobType = JobTypes.Restore,
 										JobStatusType = null,
 										TaskStatusType = null,
 										FromDate = null,
@@ -253,7 +254,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 			TranslateFromDbToBiz(fromDbTemplateDTO, fromDbTemplateVersionDTO, fromDbNotificationDTOs, fromDbRecurrenceDTO, toBizRestoreJobTemplateDTO);
 
 			//Updates
-			toBizRestoreJobTemplateDTO.Flags = RestoreFlagTypes.None;
+			toBizRestoreJobTemplateDTO.Flags = RestoreFlagTypes.NoFlags;
 
 			var templateSubTypesList = new ArrayList();
 			RestoreSavePointBaseDTO toBizSavePointDTO;
@@ -294,7 +295,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 
 			//Updates
 			toBizRestoreJobTemplateDTO.Flags =
-				(fromDbRestoreTemplateDTO.PowerOnAfterRestoreFlag ? RestoreFlagTypes.TurnOnAfterRestore : RestoreFlagTypes.None) | (fromDbRestoreTemplateDTO.OverwriteVMFlag ? RestoreFlagTypes.Overwrite : RestoreFlagTypes.None);
+				(fromDbRestoreTemplateDTO.PowerOnAfterRestoreFlag ? RestoreFlagTypes.ForcePowerOn : RestoreFlagTypes.NoFlags) | (fromDbRestoreTemplateDTO.OverwriteVMFlag ? RestoreFlagTypes.ForceOverwrite : RestoreFlagTypes.NoFlags);
 
 			toBizRestoreJobTemplateDTO.TransportConfiguration = new TransportConfigurationDTO(fromDbRestoreTemplateDTO.RunLocal,
 																							  fromDbRestoreTemplateDTO.UseSSLforLAN,
@@ -457,10 +458,10 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 				toDbRestoreTemplateDTO = new RestoreTemplateDTO
 											{
 												TemplateVersionId = templateVersionId,
-												PowerOnAfterRestoreFlag = (fromBizRestoreJobTemplateDTO.Flags & RestoreFlagTypes.TurnOnAfterRestore) != RestoreFlagTypes.None,
+												PowerOnAfterRestoreFlag = (fromBizRestoreJobTemplateDTO.Flags & RestoreFlagTypes.ForcePowerOn) != RestoreFlagTypes.NoFlags,
 												UseAdvancedTransport = virtualTemplate.TransportConfiguration.UseAdvancedTransport,
 												PerformNetworkRestoreOnFailureFlag = virtualTemplate.TransportConfiguration.UseLANTransport,
-												OverwriteVMFlag = (fromBizRestoreJobTemplateDTO.Flags & RestoreFlagTypes.Overwrite) != RestoreFlagTypes.None,
+												OverwriteVMFlag = (fromBizRestoreJobTemplateDTO.Flags & RestoreFlagTypes.ForceOverwrite) != RestoreFlagTypes.NoFlags,
 												AutoSelectTransport = virtualTemplate.TransportConfiguration.AutoSelectTransport,
 												UseSSLforLAN = virtualTemplate.TransportConfiguration.UseSSLforLAN,
 												RunLocal = virtualTemplate.TransportConfiguration.RunLocal,

@@ -13,6 +13,7 @@ using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Database.DataManager;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Jobs;
+using TemplateTransportDTO = Zalvitec.ixleVan.Database.DataFacade.TemplateTransportDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {
@@ -191,7 +192,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 
                             foreach (Facade.DTO.SavePointDTO bizSavePointDTO in foundBizSavePointDTOs)
                             {
-                                if(bizSavePointDTO.InventorySourceType == InventorySourceTypes.Physical) {
+                                if(bizSavePointDTO.InventorySourceType == InventorySourceTypes.PhysicalMachine) {
                                     //physical
                                     bizPhysicalSavePointDTOs.Add((PhysicalSavePointDTO)bizSavePointDTO);
                                 }
@@ -202,13 +203,13 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                                 }
                             }
 
-                            if (foundDbRestoreTemplateDTOs[0].RestoreType == (int)RestoreTypes.Virtual)
+                            if (foundDbRestoreTemplateDTOs[0].RestoreType == (int)RestoreTemplateDataManager.RestoreType.Virtual)
                             {
                                 RestoreJobTemplateDTO restoreJobTemplateDTO = new RestoreJobTemplateDTO(dbTemplateDTO1.TemplateId);
                                 RestoreTemplateData.TranslateFromDbToBiz(dbTemplateDTO1, foundDbTemplateVersionDTO, foundDbNotificationDTOs, foundDbRecurrenceDTOs.Count == 0 ? null : foundDbRecurrenceDTOs[0], foundDbRestoreTemplateDTOs[0], foundDbRestoreTemplateTaskDTOs, bizVirtualSavePointDTOs, foundDbVmDeviceMappingDTOs, restoreJobTemplateDTO);
                                 bizJobTemplateDTOs.Add(restoreJobTemplateDTO);
                             }
-                            else if (foundDbRestoreTemplateDTOs[0].RestoreType == (int)RestoreTypes.Physical)
+                            else if (foundDbRestoreTemplateDTOs[0].RestoreType == (int)RestoreTemplateDataManager.RestoreType.Physical)
                             {
                                 PhysicalRestoreJobTemplateDTO physicalRestoreJobTemplateDTO = new PhysicalRestoreJobTemplateDTO(dbTemplateDTO1.TemplateId);
                                 RestoreTemplateData.TranslateFromDbToBiz(dbTemplateDTO1, foundDbTemplateVersionDTO, foundDbNotificationDTOs, foundDbRecurrenceDTOs.Count == 0 ? null : foundDbRecurrenceDTOs[0], foundDbRestoreTemplateDTOs[0], foundDbRestoreTemplateTaskDTOs, bizPhysicalSavePointDTOs, foundDbVmDeviceMappingDTOs, physicalRestoreJobTemplateDTO);

@@ -19,6 +19,8 @@ namespace Zalvitec.ixleVan.Facade.DTO
 
         [ReadableDescription("InventorySourceTypesUnknownFriendlyName", "InventorySourceTypesUnknownDescription")]
         Unknown,
+
+        HyperV,
         // names that other versions of the callers use for the same values
         [ReadableDescription("InventorySourceTypesPhysicalMachineFriendlyName", "InventorySourceTypesPhysicalMachineDescription")]
         Physical = PhysicalMachine,

@@ -154,6 +154,9 @@ namespace Zalvitec.ixleVan.Facade.Jobs
     {
         NativeRestore,
         ManifestRestore,
-        LegacyRestore
+        LegacyRestore,
+        Physical,
+        Virtual,
+        Both
     }
 }

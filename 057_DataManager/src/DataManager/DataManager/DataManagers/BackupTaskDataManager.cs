@@ -10,6 +10,7 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.DataAccess;
+using RepositoryDTO = Zalvitec.ixleVan.Facade.DTO.RepositoryDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {

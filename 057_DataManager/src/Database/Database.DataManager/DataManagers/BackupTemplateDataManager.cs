@@ -8,6 +8,8 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.Common.Exceptions;
+using RepositoryDTO = Zalvitec.ixleVan.Facade.DTO.RepositoryDTO;
+using JobSearchTemplateDTO = Zalvitec.ixleVan.Facade.DTO.JobSearchTemplateDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {

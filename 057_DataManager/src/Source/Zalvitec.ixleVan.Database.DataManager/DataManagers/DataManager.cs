@@ -51,13 +51,13 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
             }
             switch (fromBizDTO.ChangeState)
             {
-                case DTOState.New:
+                case DTOState.ToBeAdded:
                     toDbDTO.MarkNew();
                     break;
-                case DTOState.Saved:
+                case DTOState.UnChanged:
                     toDbDTO.MarkOld();
                     break;
-                case DTOState.Dirty:
+                case DTOState.Changed:
                     toDbDTO.MarkOld();
                     break;
                 case DTOState.ToBeDeleted:

@@ -45,6 +45,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		/// </summary>
 		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
 		EMCDataDomainBoost,
+		/// <summary>
+		/// CIFS based repository on the ixleVan server
+		/// </summary>
+		CIFSOnServer,
 		// names that other versions of the callers use for the same values
 		[ReadableDescription("RepositoryTypeCommonInternetFileSystemFriendlyName", "RepositoryTypeCommonInternetFileSystemDescription")]
 		CIFS = CommonInternetFileSystem,

@@ -12,6 +12,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescriptionAttribute("SavePointTypeManifestSavePointFriendlyName", "SavePointTypeManifestSavePointDescription")]
 		ManifestSavePoint,
 		[ReadableDescriptionAttribute("SavePointTypeLegacySavePointFriendlyName", "SavePointTypeLegacySavePointDescription")]
-		LegacySavePoint
+		LegacySavePoint,
+		Snapshot,
+		Combo
 	}
 }

@@ -7,6 +7,7 @@ using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Facade.Interfaces.Licensing;
 using Zalvitec.ixleVan.Facade.Licensing;
+using LicenseDTO = Zalvitec.ixleVan.Database.DataFacade.LicenseDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {

@@ -10,6 +10,8 @@ using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Jobs;
+using RepositoryDTO = Zalvitec.ixleVan.Facade.DTO.RepositoryDTO;
+using SavePointDTO = Zalvitec.ixleVan.Facade.DTO.SavePointDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {
@@ -144,10 +146,10 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 
                 // First create our BIZ objects
                 RestoreJobTaskBaseDTO bizDTO = null;
-                if(fromDbRestoreTaskDTO.RestoreType == (int)DataManager.RestoreMode.Virtual )
+                if(fromDbRestoreTaskDTO.RestoreType == (int)RestoreTemplateDataManager.RestoreType.Virtual )
                 {
                     bizDTO = new RestoreJobTaskDTO(fromDbTaskDTO.TaskId);
-                }else if(fromDbRestoreTaskDTO.RestoreType == (int)DataManager.RestoreMode.Physical)
+                }else if(fromDbRestoreTaskDTO.RestoreType == (int)RestoreTemplateDataManager.RestoreType.Physical)
                 {
                     bizDTO = new PhysicalRestoreJobTaskDTO(fromDbTaskDTO.TaskId);
                 }
@@ -163,7 +165,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
         {
             using (TaskSqlDAO dao = new TaskSqlDAO())
             {
-                List<TaskDTO> dtos = dao.SelectByJobIdAndTaskTypeId(jobId, (byte)TaskTypes.RestoreTask);
+                List<TaskDTO> dtos = dao.SelectByJobIdAndTaskTypeId(jobId, (byte)TaskTypes.Restore);
                 List<RestoreJobTaskBaseDTO> bizDtos = new List<RestoreJobTaskBaseDTO>();
 
                 // We have to call GetTaskById to load the ParentJob 
@@ -181,7 +183,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
         {
             using(TaskSqlDAO dao = new TaskSqlDAO())
             {
-                List<TaskDTO> dtos = dao.SelectByJobIdAndTaskTypeIdAndTaskStatusId(jobId, (int)TaskTypes.RestoreTask, (int)taskStatusType);
+                List<TaskDTO> dtos = dao.SelectByJobIdAndTaskTypeIdAndTaskStatusId(jobId, (int)TaskTypes.Restore, (int)taskStatusType);
                 List<JobTaskDTO> bizDtos = new List<JobTaskDTO>();
 
                 // We have to call GetTaskById to load the ParentJob 
@@ -214,11 +216,11 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                 fromDbRestoreTaskDTOs.TryGetValue(taskDTO.TaskId, out restoreTaskDTO);
 
                 RestoreJobTaskBaseDTO jobTaskDTO = null;
-                if(restoreTaskDTO.RestoreType == (int)DataManager.RestoreMode.Virtual)
+                if(restoreTaskDTO.RestoreType == (int)RestoreTemplateDataManager.RestoreType.Virtual)
                 {
                     jobTaskDTO = new RestoreJobTaskDTO(taskDTO.TaskId);
                 }
-                else if(restoreTaskDTO.RestoreType == (int)DataManager.RestoreMode.Physical)
+                else if(restoreTaskDTO.RestoreType == (int)RestoreTemplateDataManager.RestoreType.Physical)
                 {
                     jobTaskDTO = new PhysicalRestoreJobTaskDTO(taskDTO.TaskId);
                 }
@@ -321,11 +323,11 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
             toDbRestoreTaskDTO.InventorySourceConnectionId = fromBizJobTaskDTO.InventorySourceConnectionId;
             if(fromBizJobTaskDTO is RestoreJobTaskDTO)
             {
-                toDbRestoreTaskDTO.RestoreType = (byte) DataManager.RestoreMode.Virtual;
+                toDbRestoreTaskDTO.RestoreType = (byte) RestoreTemplateDataManager.RestoreType.Virtual;
             }
             else if(fromBizJobTaskDTO is PhysicalRestoreJobTaskDTO)
             {
-                toDbRestoreTaskDTO.RestoreType = (byte)DataManager.RestoreMode.Physical; 
+                toDbRestoreTaskDTO.RestoreType = (byte)RestoreTemplateDataManager.RestoreType.Physical; 
             }
 
             TranslatePersistenceStateFromBizToDb(fromBizJobTaskDTO, toDbTaskDTO);

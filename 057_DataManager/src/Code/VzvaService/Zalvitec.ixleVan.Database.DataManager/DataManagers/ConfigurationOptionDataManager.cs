@@ -164,7 +164,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 
             //FLR
             ConfigOptionsLinuxFLRDTO flrDTO = new ConfigOptionsLinuxFLRDTO();
-            toBizConfigOptionsDTO.SetDTO(ConfigOptionsTypes.LinuxFLR, flrDTO);
+            toBizConfigOptionsDTO.SetDTO(ConfigOptionsTypes.LinuxFileLevelRestore, flrDTO);
             flrDTO.VirtualApplianceUUID = Find(fromDbConfigurationOptionDTOs, ConfigurationConstants.LinuxVaHost.ToString());            
         }
 
@@ -250,7 +250,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                                                                        dtoCatalog.CatalogEnabled.ToString()));
 
             // FLR
-            ConfigOptionsLinuxFLRDTO flrDTO = (ConfigOptionsLinuxFLRDTO)fromBizConfigOptionsDTO.GetDTO(ConfigOptionsTypes.LinuxFLR);
+            ConfigOptionsLinuxFLRDTO flrDTO = (ConfigOptionsLinuxFLRDTO)fromBizConfigOptionsDTO.GetDTO(ConfigOptionsTypes.LinuxFileLevelRestore);
             toDbConfigurationOptionDTOs.Add(new ConfigurationOptionDTO(1,
                                                                        ConfigurationConstants.LinuxVaHost.ToString(),
                                                                        flrDTO.VirtualApplianceUUID));

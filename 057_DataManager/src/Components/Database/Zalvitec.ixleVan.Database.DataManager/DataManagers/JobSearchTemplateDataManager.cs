@@ -11,6 +11,7 @@ using System;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.Common.Exceptions;
 using Zalvitec.ixleVan.VirtualizationService;
+using JobSearchTemplateDTO = Zalvitec.ixleVan.Facade.DTO.JobSearchTemplateDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {

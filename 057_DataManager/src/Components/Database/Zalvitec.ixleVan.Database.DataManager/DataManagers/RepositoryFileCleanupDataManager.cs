@@ -9,6 +9,7 @@ using Zalvitec.ixleVan.Facade.DTO;
 using System.Collections.Generic;
 using Zalvitec.Common.DTO;
 using System;
+using RepositoryFileCleanupDTO = Zalvitec.ixleVan.Facade.DTO.RepositoryFileCleanupDTO;
 
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers

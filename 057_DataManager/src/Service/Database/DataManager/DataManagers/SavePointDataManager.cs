@@ -219,7 +219,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 
         private bool IsPhys(DbSavePointDTO dbDTO)
         {
-            return dbDTO.InventoryConnectionType == (byte)InventorySourceTypes.Physical;
+            return dbDTO.InventoryConnectionType == (byte)InventorySourceTypes.PhysicalMachine;
         }
 
         private SavePointDTO NewSavepoint(DbSavePointDTO dbDTO)

@@ -58,7 +58,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                 case TaskTypes.Restore:
                     _restoreTaskData.Save((gbd.Jobs.RestoreJobTaskBaseDTO)bizJobTaskDto, false);
                     break;
-                case TaskTypes.ReplicateJob:
+                case TaskTypes.Replication:
                     _replicationTaskData.Save((gbd.Jobs.ReplicationJobTaskDTO)bizJobTaskDto, false);
                     break;
             }

@@ -8,10 +8,12 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Replication;
-using Zalvitec.ixleVan.Facade.Search;
 using Zalvitec.ixleVan.Database.DataFacade;
 using Zalvitec.ixleVan.Database.DataAccess;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
+using TemplateTransportDTO = Zalvitec.ixleVan.Database.DataFacade.TemplateTransportDTO;
+using TransportTypeDTO = Zalvitec.ixleVan.Facade.DTO.TransportTypeDTO;
+using JobSearchTemplateDTO = Zalvitec.ixleVan.Facade.DTO.JobSearchTemplateDTO;
 
 namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 {
@@ -152,7 +154,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
         {
             JobSearchTemplateDTO searchDTO = new JobSearchTemplateDTO(Guid.NewGuid());
             searchDTO.TemplateVersionId = templateVersionId;
-            searchDTO.JobType = JobTypes.ReplicateVM;
+            searchDTO.JobType = JobTypes.Replication;
             searchDTO.MarkChanged();
             List<JobTemplateDTO> templates = this._templateData.Search(searchDTO);
             if (templates.Count != 0)
@@ -166,7 +168,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
         {
             JobSearchTemplateDTO searchDTO = new JobSearchTemplateDTO(Guid.NewGuid());
             searchDTO.TemplateId = templateId;
-            searchDTO.JobType = JobTypes.ReplicateVM;
+            searchDTO.JobType = JobTypes.Replication;
             searchDTO.IsCurrent = true;
             searchDTO.MarkChanged();
             List<JobTemplateDTO> templates = this._templateData.Search(searchDTO);
@@ -181,7 +183,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
         {
             JobSearchTemplateDTO searchDTO = new JobSearchTemplateDTO(Guid.NewGuid());
             searchDTO.TemplateId = templateId;
-            searchDTO.JobType = JobTypes.ReplicateVM;
+            searchDTO.JobType = JobTypes.Replication;
             searchDTO.MarkChanged();
             List<JobTemplateDTO> replicationTemplates = this._templateData.Search(searchDTO);
             return replicationTemplates.ConvertAll<ReplicationJobTemplateDTO>(
@@ -194,7 +196,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
         public List<ReplicationJobTemplateDTO> GetAllCurrentReplicationTemplates(bool includeDeleted)
         {
             JobSearchTemplateDTO searchDTO = new JobSearchTemplateDTO(Guid.NewGuid());
-            searchDTO.JobType = JobTypes.ReplicateVM;
+            searchDTO.JobType = JobTypes.Replication;
             searchDTO.IsDeleted = (includeDeleted == true ? (bool?)null : false);
             searchDTO.IsCurrent = true;
             searchDTO.MarkChanged();

@@ -12,10 +12,7 @@ using CommonExceptions = Zalvitec.Common.Exceptions;
 using DataAccessHelpers = Zalvitec.DataAccess;
 
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Facade.Exceptions;
-using Zalvitec.ixleVan.Facade.Facades;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.Security;
 using Zalvitec.ixleVan.Facade.Repositories;
 
 #endregion
