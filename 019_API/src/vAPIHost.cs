@@ -100,12 +100,12 @@ namespace ixleVan.API.Services
                 }
                 WriteDebug("OK.");
 
-                ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.ItemAdded, hci);
+                ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.Add, hci);
                 ce.ID = ClientCallBack.Get().ClientIdentifier;
                 WriteDebug("Issuing ValidateAsync call to connectionService type.");
                 ValidateHost(ce, createUser, openPort);
 
-                if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failure)
+                if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failed)
                 {
                     throw new ConnectionService.ConnectionException("Unable to add EsxHost. Error: " +
                                                                                asyncResults.ResultException.Message);
@@ -149,11 +149,11 @@ namespace ixleVan.API.Services
                                                             );
                 WriteDebug("OK.");
                 WriteDebug("Issuing ValidateAsync call to connectionService type.");
-                ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.ItemAdded, vci);
+                ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.Add, vci);
                 ce.ID = ClientCallBack.Get().ClientIdentifier;
                 ValidateVc(ce);
 
-                if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failure)
+                if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failed)
                 {
                     throw new ConnectionService.ConnectionException("Unable to add VirtualCenter. Error: " +
                                                                      asyncResults.ResultException.Message);
@@ -196,11 +196,11 @@ namespace ixleVan.API.Services
 				WriteDebug("OK.");
 				WriteDebug("Validating machine and installing agent.");
 
-				ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.ItemAdded, pmci);
+				ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.Add, pmci);
 				ce.ID = ClientCallBack.Get().ClientIdentifier;
 				connectionService.ValidateAsync(ce);
 
-				if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failure)
+				if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failed)
 				{
 					throw new ConnectionService.ConnectionException("Unable to validate physical machine. Error: " +
 																		  asyncResults.ResultException.Message);
@@ -238,7 +238,7 @@ namespace ixleVan.API.Services
                 catch (Exception exc)
                 {
                     AsyncResultArgs exc2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Exception, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingDNS);
-                    this.asyncResults = new AsyncResultArgs(AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, string.Format(ixleVanCommonStrings.IPValidatorError, exc.Message), exc, exc2);
+                    this.asyncResults = new AsyncResultArgs(AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, string.Format(ixleVanCommonStrings.IPValidatorError, exc.Message), exc, exc2);
                     return false;
                 }
             }
@@ -248,7 +248,7 @@ namespace ixleVan.API.Services
                 if (retVal.ToLower().Contains("esx"))
                 {
                     string str = string.Format(ixleVanCommonStrings.CannotAddHostAsVC, e.ConnectionDTO.Host);
-                    this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, str, new ArgumentException(str));
+                    this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, str, new ArgumentException(str));
                     return false;
                 }
             }
@@ -259,7 +259,7 @@ namespace ixleVan.API.Services
                     exc = exc.InnerException;
                 }
                 AsyncResultArgs exc2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Exception, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingAPI);
-                this.asyncResults = new AsyncResultArgs(AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, exc.Message, exc, exc2);
+                this.asyncResults = new AsyncResultArgs(AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, exc.Message, exc, exc2);
                 return false;
             }
 
@@ -289,7 +289,7 @@ namespace ixleVan.API.Services
                 catch (Exception exc)
                 {
                     AsyncResultArgs exc2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Exception, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingDNS);
-                    this.asyncResults = new AsyncResultArgs(AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, string.Format(ixleVanCommonStrings.IPValidatorError, exc.Message), exc, exc2);
+                    this.asyncResults = new AsyncResultArgs(AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, string.Format(ixleVanCommonStrings.IPValidatorError, exc.Message), exc, exc2);
                     return false;
                 }
             }
@@ -336,7 +336,7 @@ namespace ixleVan.API.Services
             }
             catch (Zalvitec.Shell.SSH.UserSshAuthenticationException exc)
             {
-                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, exc.Message, exc);
+                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, exc.Message, exc);
                 return false;
             }
             catch (InvalidOperationException exc)
@@ -346,17 +346,17 @@ namespace ixleVan.API.Services
                 {
                     inner = inner.InnerException;
                 }
-                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, inner.Message, exc);
+                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, inner.Message, exc);
                 return false;
             }
             catch (Routrek.SSHC.SSHException exc)
             {
-                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, exc.Message, exc);
+                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, exc.Message, exc);
                 return false;
             }
             catch (FirewallException f)
             {
-                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, f.Message, f);
+                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, f.Message, f);
                 return false;
             }
             catch (Exception exc)
@@ -366,7 +366,7 @@ namespace ixleVan.API.Services
                 {
                     inner = inner.InnerException;
                 }
-                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failure, AsyncResultArgs.OperationType.Validation, inner.Message, exc);
+                this.asyncResults = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, inner.Message, exc);
                 return false;
             }
             return true;
@@ -381,7 +381,7 @@ namespace ixleVan.API.Services
                 VcConnectionDTO vci = connectionService.SearchForVcCredentials(host);
                 if (vci != null)
                 {
-                    ce = new ConnectionDTOEventArgs(NotificationTypes.ItemDeleted, vci);
+                    ce = new ConnectionDTOEventArgs(NotificationTypes.Remove, vci);
                     WriteDebug("Found VC connection");
                 }
                 else
@@ -389,7 +389,7 @@ namespace ixleVan.API.Services
                     HostConnectionDTO hci = connectionService.SearchForHostCredentials(host);
                     if (hci != null)
                     {
-                        ce = new ConnectionDTOEventArgs(NotificationTypes.ItemDeleted, hci);
+                        ce = new ConnectionDTOEventArgs(NotificationTypes.Remove, hci);
                     }
                     WriteDebug("Found host connection");
                 }

@@ -299,7 +299,7 @@ namespace Zalvitec.ixleVan.Domain.Replication
     {
 		public ReplicationApiCredential()
 		{ }
-        public ReplicationApiCredential(Common.DTO.Authorization.Vmware.VcConnectionDTO credential)
+        public ReplicationApiCredential(Zalvitec.Common.DTO.Authorization.Vmware.VcConnectionDTO credential)
         {
             if (credential == null)
                 return;

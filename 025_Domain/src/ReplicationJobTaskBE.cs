@@ -10,7 +10,6 @@ using Zalvitec.Common.DTO;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Common.ErrorHandler;
-using Zalvitec.Common.Events;
 using Zalvitec.Common.Types;
 using Zalvitec.Common.Utilities;
 using Zalvitec.Logging;
@@ -23,10 +22,9 @@ using Zalvitec.ixleVan.Domain.Connection;
 using Zalvitec.ixleVan.Domain.Inventory;
 using Zalvitec.ixleVan.Domain.Licensing;
 using Zalvitec.ixleVan.Domain.Replication;
-using Zalvitec.ixleVan.Domain.VirtualMachines.ParavirtualizationSupport;
+using static Zalvitec.ixleVan.Domain.VirtualMachines.ParavirtualizationSupport;
 using Zalvitec.ixleVan.Exceptions;
 using Zalvitec.ixleVan.Exceptions.Domain;
-using Zalvitec.ixleVan.Exceptions.Storage;
 using Zalvitec.ixleVan.Facade;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
@@ -37,15 +35,16 @@ using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Replication;
-using Zalvitec.ixleVan.Facade.ValueManager;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.ixleVan.VirtualizationService.Api.Proxies;
 using Timer=System.Threading.Timer;
 using Zalvitec.Threading;
 using Zalvitec.BET.Interfaces;
+using IDiskMountWatcher = Zalvitec.ixleVan.Facade.Interfaces.IDiskMountWatcher;
+using TransportTypes = Zalvitec.ixleVan.Facade.Enumerations.TransportTypes;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

@@ -135,7 +135,7 @@ namespace Zalvitec.ixleVan.Domain.Monitoring
                     using (SshAdapter sshAdapter = new SshAdapter(context))
                     {
                         string output = "";
-                        if (!DependencyManagerFactory.IsVzVirtualAppliance(sshAdapter, ref output))
+                        if (!DependencyManagerFactory.IsVzVirtualAppliance(sshAdapter, out output))
                         {
                             if (_failureTracker.ContainsKey(va.VirtualApplianceId))
                             {

@@ -7,7 +7,6 @@ using Zalvitec.Core.Domain.Vmware;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.TaskFramework;
-using Zalvitec.ixleVan.vSphere;
 using DatastorePath = Zalvitec.Vmware.Vim.DatastorePath;
 
 namespace Zalvitec.Core.Replication

@@ -96,12 +96,13 @@ namespace ixleVan.API
 
                 if (debug)
                 {
-                    AllocConsole();
-                    IntPtr stdHandle = GetStdHandle(STD_OUTPUT_HANDLE);
+                    bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT; // elsewhere there is no kernel32, and the console is already there
+                    if (windows) AllocConsole();
+                    IntPtr stdHandle = windows ? GetStdHandle(STD_OUTPUT_HANDLE) : IntPtr.Zero;
                     using (Microsoft.Win32.SafeHandles.SafeFileHandle safeFileHandle = new Microsoft.Win32.SafeHandles.SafeFileHandle(stdHandle, true))
-                    using (FileStream fileStream = new FileStream(safeFileHandle, FileAccess.Write))
+                    using (Stream fileStream = windows ? new FileStream(safeFileHandle, FileAccess.Write) : Console.OpenStandardOutput())
                     {
-                        Encoding encoding = System.Text.Encoding.GetEncoding(CODE_PAGE);
+                        Encoding encoding = windows ? System.Text.Encoding.GetEncoding(CODE_PAGE) : Console.OutputEncoding;
                         using (StreamWriter standardOutput = new StreamWriter(fileStream, encoding))
                         {
                             standardOutput.AutoFlush = true;
@@ -121,7 +122,7 @@ namespace ixleVan.API
                         }
                     }
 
-                    FreeConsole();
+                    if (windows) FreeConsole();
 
                     
 

@@ -125,17 +125,17 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                     ImportOption = "NONE";
                 }
 
-                PSAPI.ImportOptions op;
+                ixleVan.API.Services.Common.Enumerations.ImportOptions op;
                 switch(ImportOption.ToUpper())
                 {
                     case "READWRITE":
-                        op = PSAPI.ImportOptions.ReadWrite;
+                        op = ixleVan.API.Services.Common.Enumerations.ImportOptions.ReadWrite;
                         break;
                     case "READONLY":
-                        op = PSAPI.ImportOptions.ReadOnly;
+                        op = ixleVan.API.Services.Common.Enumerations.ImportOptions.ReadOnly;
                         break;
                     case "NONE":
-                        op = PSAPI.ImportOptions.None;
+                        op = ixleVan.API.Services.Common.Enumerations.ImportOptions.None;
                         break;
                     default:
                         throw new System.ArgumentException("Specified Import Option is not supported. Supported options are ReadWrite, ReadOnly and None.");

@@ -47,7 +47,7 @@ namespace ixleVan.API.PowerShell.InventoryShell
                 PSAPI.IVAPIHost apiImpl = VAPIHostClientFactory.Create();
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddPhysicalMachine Call.");
-                PSAPI.PhysicalDiskMap pdm = apiImpl.GetPhysicalMachineDiskMap(_pme);
+                ixleVan.API.Types.Common.PhysicalDiskMap pdm = apiImpl.GetPhysicalMachineDiskMap(_pme);
 
                 WriteObject(pdm);
             }

@@ -17,7 +17,7 @@ namespace ixleVan.API.PowerShell.LinuxFLRShell
         [Parameter(Position = 1, Mandatory = true, ValueFromPipelineByPropertyName = true,
             HelpMessage = "The savepoint manifest file map")]
         [ValidateNotNullOrEmpty]
-        public PSAPI.FileMapEntryLine[] ManifestFileMaps { get; set; }
+        public ixleVan.API.Services.RepositoryService.FileMapEntryLine[] ManifestFileMaps { get; set; }
 
         /// <summary>
         /// The repository instance that contains the VAR which we are interested in.

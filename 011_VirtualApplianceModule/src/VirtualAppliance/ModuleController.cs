@@ -6,11 +6,8 @@ using Microsoft.Practices.CompositeUI.Services;
 using Microsoft.Practices.CompositeUI.Utility;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
-using Zalvitec.ixleVan.Client.VirtualAppliance.Navigators;
 using Zalvitec.ixleVan.Client.VirtualAppliance.WorkItems;
-using Zalvitec.ixleVan.Client.VirtualAppliance.Commands;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Commands;
 
 namespace Zalvitec.ixleVan.Client.VirtualAppliance
 {

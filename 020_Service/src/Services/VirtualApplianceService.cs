@@ -274,15 +274,15 @@ namespace Zalvitec.ixleVan.Service.Services
                 string version;
                 if (!DependencyManagerFactory.IsVzVirtualAppliance(adapter, out version))
                 {
-                    return VaValidationStatus.Failed;
+                    return VaValidationStatus.Invalid;
                 }
 
                 var vaConfig = _configOptionsService.GetConfigOptionsDTO(
-                    ConfigOptionsTypes.GenerealConfigOptions) as ConfigOptionsGeneralDTO;
+                    ConfigOptionsTypes.General) as ConfigOptionsGeneralDTO;
 
                 if (version.CompareTo(vaConfig.VzvaVersion) < 0)
                 {
-                    return VaValidationStatus.Outdated;
+                    return VaValidationStatus.IncompatibleVersion;
                 }
 
                 if (checkDataDisk)
@@ -290,18 +290,18 @@ namespace Zalvitec.ixleVan.Service.Services
                     var status = adapter.ExecuteNoThrow(new ShellCommandLs("/dev/sdb"));
                     if (status == null)
                     {
-                        return VaValidationStatus.NoDataDisk;
+                        return VaValidationStatus.MissingDataDisk;
                     }
 
                     status = adapter.ExecuteNoThrow(new ShellCommandLs("/scratch/sdb"));
                     if (status == null)
                     {
-                        return VaValidationStatus.NoDataDisk;
+                        return VaValidationStatus.MissingDataDisk;
                     }
                 }
             }
 
-            return VaValidationStatus.VaValid;
+            return VaValidationStatus.Ok;
         }
 
 
@@ -386,7 +386,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
             var configOptionsLinuxFlrDto =
                 (ConfigOptionsLinuxFLRDTO)this._configOptionsService.GetConfigOptionsDTO(
-                    ConfigOptionsTypes.ConfigOptionsLinuxFLR);
+                    ConfigOptionsTypes.LinuxFileLevelRestore);
             deploymentDto.UseVAForFLR = configOptionsLinuxFlrDto.VirtualApplianceUUID == node.UUID;
 
             deploymentDto.Password = va.RootPassword;

@@ -10,7 +10,6 @@ using Zalvitec.Shell;
 using Zalvitec.Shell.Commands;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.ixleVan.Facade;
-using Zalvitec.ixleVan.Facade.Exceptions.FileInjectionExceptions;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.Common;

@@ -133,7 +133,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 LicenseDescriptor descriptor = null;
 
                 bool readRegistryFailed = false;
-                var originalLic = Resources.TrialLicense; // default license set
+                var originalLic = Properties.Resources.TrialLicense; // default license set
 
                 if (File.Exists(_licenseFileName))
                     licFile = File.ReadAllText(_licenseFileName);
@@ -220,7 +220,7 @@ namespace Zalvitec.ixleVan.Service.Services
                             var legacyLicense = ParseLegacy(legacyBytes);
                             if (legacyLicense != null)
                             {
-                                log.WriteObject("Legacy license was successfully parsed.", legacyLicense);
+                                log.WriteObject("Legacy license was successfully parsed.", legacyLicense, false);
 
                                 var featureHostTracker = new FeatureHostTracker(FeatureTypes.None, _assemblyGuid, legacyLicense);
                                 if (legacyLicense.Hosts.Count > 0)
@@ -395,7 +395,7 @@ namespace Zalvitec.ixleVan.Service.Services
             {
                 case "ixleVan Pro":
                     // v6.0 Pro has Pro and Replication
-                    feature.Version = VersionTypes.Pro;
+                    feature.Version = VersionTypes.Professional;
                     feature.FeatureType = FeatureTypes.Backup;
 
                     break;
@@ -404,7 +404,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     feature.FeatureType = FeatureTypes.Backup;
                     break;
                 case "ixleVan Replicator":
-                    feature.Version = VersionTypes.Replicator;
+                    feature.Version = VersionTypes.VReplicator;
                     feature.FeatureType = FeatureTypes.Replication;
                     break;
             }
@@ -439,7 +439,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 feature = new FeatureDescriptor
                 {
                     CpuCount = cpuCount,
-                    Version = VersionTypes.Pro,
+                    Version = VersionTypes.Professional,
                     FeatureType = FeatureTypes.Replication,
                     InstallationDate = installationDate
                 };
@@ -449,7 +449,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 {
                     MachineCount = machineCount,
                     InstallationDate = installationDate,
-                    Version = VersionTypes.Pro,
+                    Version = VersionTypes.Professional,
                     FeatureType = FeatureTypes.PhysicalBackup
                 };
 
@@ -614,7 +614,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 switch (normalizedFeatureState)
                 {
                     case LicenseValidationType.Valid:
-                    case LicenseValidationType.TrialStillValid:
+                    case LicenseValidationType.TrialValid:
                         var hostsAdded = 0;
                         var featureHostTracker = _featureTrackerMap[feature];
                         foreach (var hostFQDNAndCpuSockets in hostFQDNsAndCpuSockets)
@@ -705,7 +705,7 @@ namespace Zalvitec.ixleVan.Service.Services
         public LicenseValidationType CheckFeatureState(FeatureTypes feature)
         {
             if (!_featureTrackerMap.ContainsKey(feature))
-                return LicenseValidationType.NotDetermined;
+                return LicenseValidationType.NotYetDetermined;
 
             var featureHostTracker = _featureTrackerMap[feature];
 
@@ -715,7 +715,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
             // if license is invalid, remove all licensed hosts too
             if (normalizedFeatureState != LicenseValidationType.Valid &&
-                normalizedFeatureState != LicenseValidationType.TrialStillValid)
+                normalizedFeatureState != LicenseValidationType.TrialValid)
             {
 
                 featureHostTracker.RemoveAllHosts();
@@ -723,14 +723,14 @@ namespace Zalvitec.ixleVan.Service.Services
 
             switch (normalizedFeatureState)
             {
-                case LicenseValidationType.NotDetermined:
+                case LicenseValidationType.NotYetDetermined:
                     OnLicenseInvalid(string.Format("The license has not yet been determined for feature {0}.", feature),
                                      feature);
                     break;
-                case LicenseValidationType.NotLicensedForFeature:
+                case LicenseValidationType.Invalid:
                     OnLicenseInvalid(string.Format("License was invalid for feature {0}.", feature), feature);
                     break;
-                case LicenseValidationType.LicenseNotFound:
+                case LicenseValidationType.InvalidOrNotFound:
                     OnLicenseInvalid(string.Format("License was not found or is invalid for feature {0}.", feature),
                                      feature);
                     break;
@@ -740,10 +740,10 @@ namespace Zalvitec.ixleVan.Service.Services
                 case LicenseValidationType.TrialExpired:
                     OnLicenseInvalid(string.Format("The trial license has expired for feature {0}.", feature), feature);
                     break;
-                case LicenseValidationType.TrialStillValid:
+                case LicenseValidationType.TrialValid:
                     OnLicenseValid(string.Format("The trial license is still valid for {0}", feature));
                     break;
-                case LicenseValidationType.TermExpired:
+                case LicenseValidationType.ValidExpired:
                     OnLicenseInvalid(string.Format("The license has expired for feature {0}.", feature), feature);
                     break;
 
@@ -759,7 +759,7 @@ namespace Zalvitec.ixleVan.Service.Services
         public bool IsLicensePro()
         {
             var versionType = GetVersionType();
-            return versionType == VersionTypes.Pro && versionType != null;
+            return versionType == VersionTypes.Professional && versionType != null;
         }
 
         public event EventHandler<LicenseValidEventArgs> LicenseValidEvent;
@@ -869,7 +869,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
                     if (version.HasValue)
                     {
-                        if (version != VersionTypes.Pro)
+                        if (version != VersionTypes.Professional)
                         {
                             fullName = version.ToString();
                             break;
@@ -881,7 +881,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
                 case FeatureTypes.Backup:
                 case FeatureTypes.PhysicalBackup:
-                    if (version.HasValue && version == VersionTypes.Pro)
+                    if (version.HasValue && version == VersionTypes.Professional)
                     {
                         fullName = string.Format("Pro {0}", feature);
                     }
@@ -918,7 +918,7 @@ namespace Zalvitec.ixleVan.Service.Services
         public bool CanRunFeatureForMachine(FeatureTypes feature, string hostFqdn, string hostConnectionName)
         {
             var validationState = CheckFeatureState(feature);
-            if (validationState != LicenseValidationType.TrialStillValid &&
+            if (validationState != LicenseValidationType.TrialValid &&
                 validationState != LicenseValidationType.Valid)
             {
                 return false;
@@ -1087,7 +1087,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 UpdateFeatureFromLicense(featureHostTracker, feature.FeatureType, true);
             }
 
-            if (license.Features[0].Version != VersionTypes.Pro)
+            if (license.Features[0].Version != VersionTypes.Professional)
                 CleanupLegacyLicenses(license.Features[0].FeatureType);
 
             var hostsChanged = InternalAudit();
@@ -1292,7 +1292,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 catch(Exception ex)
                 {
                     // tell the consuming code that the license is invalid
-                    if(licenseContent != Resources.TrialLicense) throw;
+                    if(licenseContent != Properties.Resources.TrialLicense) throw;
                     if( !(ex is COMException)) throw;
                     if( (ex as COMException).ErrorCode != QLL_FILE_NOT_FOUND) throw;
                     
@@ -1371,7 +1371,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
                 var normalizedFeatureState = CheckFeatureState(feature);
                 if (normalizedFeatureState == LicenseValidationType.Valid ||
-                    normalizedFeatureState == LicenseValidationType.TrialStillValid)
+                    normalizedFeatureState == LicenseValidationType.TrialValid)
                 {
 
                     var reducedSocketHosts = new Dictionary<string, int>();

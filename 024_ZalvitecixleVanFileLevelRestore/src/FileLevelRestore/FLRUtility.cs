@@ -103,7 +103,6 @@ namespace Zalvitec.ixleVan.FileLevelRestore
   public interface IFLRThreadPoolItem
   {
     void Execute();
-    void Cancel();
 
     event EventHandler TaskDone;
     event EventHandler TaskCancelled;

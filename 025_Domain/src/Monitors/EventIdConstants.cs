@@ -1,4 +1,3 @@
-using Zalvitec.ixleVan.Facade.Modules;
 
 namespace Zalvitec.ixleVan.Domain.Monitoring
 {

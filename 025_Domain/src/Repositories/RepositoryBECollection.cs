@@ -5,9 +5,7 @@ using Zalvitec.Common.Domain;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
-using Zalvitec.ixleVan.Facade.Logging;
 using Zalvitec.ixleVan.Facade.Repositories;
-using Zalvitec.ixleVan.Facade.Services;
 
 namespace Zalvitec.ixleVan.Domain.Repositories
 {

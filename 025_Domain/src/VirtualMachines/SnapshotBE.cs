@@ -7,9 +7,7 @@ using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.Common.Domain;
 using Zalvitec.TaskFramework;
-using Zalvitec.ixleVan.Domain.TasksFramework.VirtualMachines;
 using Zalvitec.ixleVan.Exceptions.Domain;
-using Zalvitec.ixleVan.Facade.Modules;
 
 namespace Zalvitec.ixleVan.Domain.VirtualMachines
 {

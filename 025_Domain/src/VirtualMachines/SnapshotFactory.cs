@@ -4,8 +4,6 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.VirtualMachines;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 
-using Zalvitec.ixleVan.Exceptions.Repositories.Verification;
-using Zalvitec.Vmware.ServiceReferences.VC5.Objects;
 
 namespace Zalvitec.ixleVan.Domain.VirtualMachines
 {

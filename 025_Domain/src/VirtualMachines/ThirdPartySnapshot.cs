@@ -4,7 +4,6 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.VirtualMachines;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.VirtualizationService;
-using Zalvitec.ixleVan.Domain.TasksFramework.VirtualMachines;
 using Zalvitec.ixleVan.Facade.Interfaces;
 
 namespace Zalvitec.ixleVan.Domain.VirtualMachines

@@ -1,11 +1,9 @@
 using Zalvitec.ixleVan.Domain.Inventory;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.VirtualMachines;
-using Zalvitec.ixleVan.Facade.Modules;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Exceptions.Domain;
-using Zalvitec.ixleVan.Domain.TasksFramework.VirtualMachines;
 using Zalvitec.ixleVan.VirtualizationService;
 
 using Zalvitec.ixleVan.Domain.Monitoring;

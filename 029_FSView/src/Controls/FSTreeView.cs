@@ -17,11 +17,11 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
     using Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport;
     using Zalvitec.Windows.Forms.Utility;
     using Zalvitec.Logging;
-    using Directory = Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.Directory;
-    using DirectoryInfo = Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.DirectoryInfo;
-    using File = Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.File;
-    using FileSystemInfo = Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.FileSystemInfo;
-    using Path = Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.Path;
+    using Directory = System.IO.Directory;
+    using DirectoryInfo = System.IO.DirectoryInfo;
+    using File = System.IO.File;
+    using FileSystemInfo = System.IO.FileSystemInfo;
+    using Path = System.IO.Path;
 
     public class FSTreeView : UserControl, FileSystemTreeSupport.IFileSystemViewComponent
     {

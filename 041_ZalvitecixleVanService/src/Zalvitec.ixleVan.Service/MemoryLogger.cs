@@ -2,6 +2,7 @@ using System;
 using System.Timers;
 using Zalvitec.Common;
 using Zalvitec.Logging;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 
 namespace Zalvitec.ixleVan.Service

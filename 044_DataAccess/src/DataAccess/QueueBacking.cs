@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Data.SqlClient;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 
 using Zalvitec.CatalogManager.CoreLibrary.Collections.Backing;
 using Zalvitec.DataAccessExt;
+// MariaDB stands in for SQL Server (MySqlConnector).
+using SqlCommand = MySqlConnector.MySqlCommand;
+using SqlConnection = MySqlConnector.MySqlConnection;
+using SqlDataReader = MySqlConnector.MySqlDataReader;
+using SqlParameter = MySqlConnector.MySqlParameter;
 
 namespace Zalvitec.CatalogManager.DataAccess
 {
@@ -16,11 +20,11 @@ namespace Zalvitec.CatalogManager.DataAccess
         private const string parameterItemId = "@Id";
         private const string parameterItemContent = "@Content";
         private const string selectQuery =
-            "SELECT TOP 50 [Id], [Content] FROM [Queues] WHERE [Name]=@Name ORDER BY [CreationTime]";
+            "SELECT `Id`, `Content` FROM `Queues` WHERE `Name`=@Name ORDER BY `CreationTime` LIMIT 50";
         private const string insertQuery =
-            "INSERT INTO [Queues] ([Name], [CreationTime], [Id], [Content]) VALUES (@Name, GETDATE(), @Id, @Content)";
+            "INSERT INTO `Queues` (`Name`, `CreationTime`, `Id`, `Content`) VALUES (@Name, NOW(3), @Id, @Content)";
         private const string deleteQuery =
-            "DELETE FROM [Queues] WHERE [Name]=@Name AND [Id]=@Id";
+            "DELETE FROM `Queues` WHERE `Name`=@Name AND `Id`=@Id";
         
         public QueueBacking(ConnectionString connectionString, string queueName)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using Zalvitec.CatalogManager.CoreLibrary;
@@ -10,6 +9,11 @@ using Zalvitec.CatalogManager.CoreLibrary.Results;
 using Zalvitec.CatalogManager.CoreLibrary.WCF;
 using System.Xml.Linq;
 using Zalvitec.Logging;
+// MariaDB stands in for SQL Server (MySqlConnector); its procedures have no return value, so @Retval stays unset (0).
+using SqlCommand = MySqlConnector.MySqlCommand;
+using SqlConnection = MySqlConnector.MySqlConnection;
+using SqlDataReader = MySqlConnector.MySqlDataReader;
+using SqlException = MySqlConnector.MySqlException;
 
 namespace Zalvitec.CatalogManager.DataAccess
 {
@@ -307,6 +311,15 @@ namespace Zalvitec.CatalogManager.DataAccess
         #endregion
 
         #region | Helpers |
+
+        /// <summary>The SQL Server parameter types the procedures take, as MariaDB's.</summary>
+        private static class SqlDbType
+        {
+            public const MySqlConnector.MySqlDbType Int = MySqlConnector.MySqlDbType.Int32;
+            public const MySqlConnector.MySqlDbType NVarChar = MySqlConnector.MySqlDbType.VarChar;
+            public const MySqlConnector.MySqlDbType Bit = MySqlConnector.MySqlDbType.Bool;
+            public const MySqlConnector.MySqlDbType UniqueIdentifier = MySqlConnector.MySqlDbType.Guid;
+        }
 
         private string GetCatalogCabinetIdsXML(List<Guid> catalogCabinetIds)
         {

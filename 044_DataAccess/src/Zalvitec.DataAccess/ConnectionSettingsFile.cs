@@ -82,7 +82,9 @@ namespace Zalvitec.DataAccess
 			if (host == "." || host == "" || string.Equals(host, "(local)", StringComparison.OrdinalIgnoreCase))
 				host = "127.0.0.1";
 
-			var builder = new MySqlConnector.MySqlConnectionStringBuilder { Server = host, Port = port };
+			// No enlisting in ambient System.Transactions transactions: the product uses none, and Mono's WCF client
+			// leaves one on the calling thread after a call (its later commands would run in a transaction never committed).
+			var builder = new MySqlConnector.MySqlConnectionStringBuilder { Server = host, Port = port, AutoEnlist = false };
 			if (!string.IsNullOrEmpty(database))
 				builder.Database = database;
 			if (string.IsNullOrEmpty(userId))

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Threading;
@@ -48,6 +50,9 @@ namespace Zalvitec.DataAccess
 			string name = storedProcedureName.Replace("[", string.Empty).Replace("]", string.Empty);
 			if (name.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase))
 				name = name.Substring(4);
+			// MariaDB names are at most 64 characters: the schema has the longer procedures under their first 64.
+			if (name.Length > 64)
+				name = name.Substring(0, 64);
 			return new MySqlCommand(name) { CommandType = CommandType.StoredProcedure };
 		}
 
@@ -105,7 +110,7 @@ namespace Zalvitec.DataAccess
 			try
 			{
 				connection.Open();
-				command.Connection = connection;
+				Enlist(command, connection, null);
 				return command.ExecuteReader(CommandBehavior.CloseConnection);
 			}
 			catch
@@ -124,7 +129,7 @@ namespace Zalvitec.DataAccess
 			using (DbConnection connection = CreateConnection())
 			{
 				connection.Open();
-				command.Connection = connection;
+				Enlist(command, connection, null);
 				return command.ExecuteNonQuery();
 			}
 		}
@@ -147,7 +152,7 @@ namespace Zalvitec.DataAccess
 			using (DbConnection connection = CreateConnection())
 			{
 				connection.Open();
-				command.Connection = connection;
+				Enlist(command, connection, null);
 				return command.ExecuteScalar();
 			}
 		}
@@ -176,7 +181,7 @@ namespace Zalvitec.DataAccess
 				using (DbConnection connection = CreateConnection())
 				{
 					connection.Open();
-					command.Connection = connection;
+					Enlist(command, connection, null);
 					adapter.Fill(dataSet);
 				}
 			}
@@ -184,8 +189,54 @@ namespace Zalvitec.DataAccess
 
 		private static void Enlist(DbCommand command, DbTransaction transaction)
 		{
-			command.Connection = transaction.Connection;
+			Enlist(command, transaction.Connection, transaction);
+		}
+
+		private static void Enlist(DbCommand command, DbConnection connection, DbTransaction transaction)
+		{
+			command.Connection = connection;
 			command.Transaction = transaction;
+			if (command.CommandType == CommandType.StoredProcedure)
+				AddMissingParameters(command);
+		}
+
+		/// <summary>The IN parameters of each procedure (by database and name), read once from information_schema.</summary>
+		private static readonly ConcurrentDictionary<string, string[]> ProcedureInParameters = new ConcurrentDictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>
+		/// SQL Server gives a procedure's parameters that the command leaves out their defaults; MariaDB (MySqlConnector)
+		/// requires them all: the IN parameters the command lacks go in as NULL.
+		/// </summary>
+		private static void AddMissingParameters(DbCommand command)
+		{
+			string[] names = ProcedureInParameters.GetOrAdd(command.Connection.Database + "." + command.CommandText, key =>
+			{
+				List<string> found = new List<string>();
+				using (DbCommand query = command.Connection.CreateCommand())
+				{
+					query.Transaction = command.Transaction;
+					query.CommandText = "SELECT PARAMETER_NAME FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE() AND SPECIFIC_NAME = @name AND PARAMETER_MODE = 'IN' ORDER BY ORDINAL_POSITION";
+					DbParameter name = query.CreateParameter();
+					name.ParameterName = "name";
+					name.Value = command.CommandText;
+					query.Parameters.Add(name);
+					using (IDataReader reader = query.ExecuteReader())
+					{
+						while (reader.Read())
+							found.Add(reader.GetString(0));
+					}
+				}
+				return found.ToArray();
+			});
+
+			foreach (string name in names)
+			{
+				bool present = false;
+				foreach (DbParameter parameter in command.Parameters)
+					present |= string.Equals(ParameterName(parameter.ParameterName), name, StringComparison.OrdinalIgnoreCase);
+				if (!present)
+					AddParameter(command, name, DbType.String, 0, ParameterDirection.Input, DBNull.Value);
+			}
 		}
 
 		#endregion

@@ -20,8 +20,8 @@ namespace Zalvitec.ixleVan.Client.Common
             string transportString = string.Empty;
             if (IsTechnologyTypeHybrid(replicationJobTemplate))
             {
-                transportString = ReadableDescriptionAttribute.GetDescription(TransportTypes.Network);
-                replicationJobTemplate.TransportFailoverList.RemoveAll(transportTypeDto => !transportTypeDto.TransportTypeId.Equals((byte)TransportTypes.Network));
+                transportString = ReadableDescriptionAttribute.GetDescription(TransportTypes.VaBasedNetwork);
+                replicationJobTemplate.TransportFailoverList.RemoveAll(transportTypeDto => !transportTypeDto.TransportTypeId.Equals((byte)TransportTypes.VaBasedNetwork));
             }
             else
             {
@@ -44,8 +44,8 @@ namespace Zalvitec.ixleVan.Client.Common
             {
                 switch ((TransportTypes)transportTypeDto.TransportTypeId)
                 {
-                    case TransportTypes.VA:
-                    case TransportTypes.Agent:
+                    case TransportTypes.VaBasedHotAtt:
+                    case TransportTypes.VaBasedNetwork:
                         isVASelected = true;
                         break;
                 }
@@ -55,7 +55,7 @@ namespace Zalvitec.ixleVan.Client.Common
 
         public static bool IsTechnologyTypeHybrid(ReplicationJobTemplateDTO replicationJobTemplate)
         {
-            return replicationJobTemplate.ReplicationTechnologyType == ReplicationTechnologyTypes.REPLICATION;
+            return false; // this version's ReplicationTechnologyTypes has no hybrid replication
         }
 
         public static void CheckVirtualAppliance(ReplicationJobTemplateDTO replicationJobTemplate, HostSystemNodeDTO sourceHostDto, HostSystemNodeDTO targetHostDto, 

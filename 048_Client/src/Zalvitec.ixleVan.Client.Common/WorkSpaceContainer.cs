@@ -11,7 +11,6 @@ using Zalvitec.ixleVan.Client.Common.EventArguments;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win;
-using Zalvitec.ixleVan.Client.Common.VcenterBrowsing;
 
 namespace Zalvitec.ixleVan.Client.Common
 {

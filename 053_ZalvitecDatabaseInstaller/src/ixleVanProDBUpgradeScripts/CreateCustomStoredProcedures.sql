@@ -74,7 +74,7 @@ DROP PROCEDURE IF EXISTS `vz__FirstSavePointSelectByNodeID`
 GO
 CREATE PROCEDURE `vz__FirstSavePointSelectByNodeID`(IN `NodeID` CHAR(36))
 BEGIN
-  SELECT sp.* FROM `SavePoint` sp WHERE sp.InventorySourceConnectionId = NodeID AND sp.IsDeleted = 0 ORDER BY sp.StartTime LIMIT 1;
+  SELECT sp.* FROM `SavePoint` sp WHERE sp.VmUuid = NodeID AND sp.IsDeleted = 0 ORDER BY sp.StartTime LIMIT 1;
 END
 GO
 DROP PROCEDURE IF EXISTS `vz__FirstSavePointSelectByRepoID`
@@ -311,7 +311,7 @@ BEGIN
   SELECT t.*, (SELECT MAX(x.TemplateVersionId) FROM `BackupTemplate` x JOIN `vz_ts` s ON s.TemplateVersionId = x.TemplateVersionId WHERE s.TemplateId = t.TemplateId) AS IsBackup,
     (SELECT MAX(x.TemplateVersionId) FROM `RestoreTemplate` x JOIN `vz_ts` s ON s.TemplateVersionId = x.TemplateVersionId WHERE s.TemplateId = t.TemplateId) AS IsRestore,
     (SELECT MAX(x.TemplateVersionId) FROM `ReplicateTemplate` x JOIN `vz_ts` s ON s.TemplateVersionId = x.TemplateVersionId WHERE s.TemplateId = t.TemplateId) AS IsReplicate
-  FROM `Template` t WHERE t.TemplateId IN (SELECT s.TemplateId FROM `vz_ts` s);
+  FROM `vz_ts` s JOIN `Template` t ON t.TemplateId = s.TemplateId;
   SELECT x.* FROM `TemplateVersion` x JOIN `vz_ts` s ON s.TemplateVersionId = x.TemplateVersionId;
   SELECT x.* FROM `Notification` x JOIN `vz_ts` s ON s.TemplateVersionId = x.TemplateVersionId;
   SELECT x.* FROM `Recurrence` x JOIN `vz_ts` s ON s.TemplateVersionId = x.TemplateVersionId;

@@ -15,7 +15,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTemplates
 			ReportQuery = query;
             Name = "Restore Job Summary Report";
             Description = "";
-            Type = (ReportType)Job.InvokeType.Restoration;
+            Type = ReportType.RestoreJobSummaryReport;
             AutoRun = autoRun;
 
             ReportColumnNames = InitReportColumnNames();

@@ -15,7 +15,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTemplates
 			ReportQuery = query;
             Name = "Restore Task Report";
             Description = "";
-            Type = (ReportType)Job.InvokeType.Job;
+            Type = ReportType.RestoreReport;
             AutoRun = autoRun;
 
             ReportColumnNames = InitReportColumnNames();

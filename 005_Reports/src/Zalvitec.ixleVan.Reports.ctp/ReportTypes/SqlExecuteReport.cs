@@ -706,18 +706,18 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 						{
 							tmp = 4;
 						}
-						switch ((Task.TaskStatus)tmp)
+						switch ((TaskStatusTypes)tmp)
 						{
-							case (Task.TaskStatus.Completed):
+							case (TaskStatusTypes.Success):
 								columnValue = ixleVanCommonStrings.Completed;
 								break;
-							case (Task.TaskStatus.Failed):
+							case (TaskStatusTypes.Failed):
 								columnValue = ixleVanCommonStrings.Failed;
 								break;
-							case (Task.TaskStatus.Aborted):
+							case (TaskStatusTypes.Aborted):
 								columnValue = ixleVanCommonStrings.Aborted;
 								break;
-							case (Task.TaskStatus.Canceled):
+							case (TaskStatusTypes.Canceled):
 								columnValue = ixleVanCommonStrings.Canceled;
 								break;
 							default:
@@ -734,18 +734,18 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 						{
 							tmp = 4;
 						}
-						switch ((Task.TaskStatus)tmp)
+						switch ((TaskStatusTypes)tmp)
 						{
-							case (Task.TaskStatus.Completed):
+							case (TaskStatusTypes.Success):
 								columnValue = ixleVanCommonStrings.Successful;
 								break;
-							case (Task.TaskStatus.Failed):
+							case (TaskStatusTypes.Failed):
 								columnValue = ixleVanCommonStrings.Failed;
 								break;
-							case (Task.TaskStatus.Aborted):
+							case (TaskStatusTypes.Aborted):
 								columnValue = ixleVanCommonStrings.Aborted;
 								break;
-							case (Task.TaskStatus.Canceled):
+							case (TaskStatusTypes.Canceled):
 								columnValue = ixleVanCommonStrings.Canceled;
 								break;
 							default:
@@ -762,12 +762,12 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 						{
 							tmp = 0;
 						}
-						switch ((BackupTask.SpaceSavingType)tmp)
+						switch ((Zalvitec.ixleVan.Facade.Jobs.SpaceSavingTechnologyTypes)tmp)
 						{
-							case (BackupTask.SpaceSavingType.Incremental):
+							case (Zalvitec.ixleVan.Facade.Jobs.SpaceSavingTechnologyTypes.Incremental):
 								columnValue = ixleVanCommonStrings.Incremental;
 								break;
-							case (BackupTask.SpaceSavingType.Differential):
+							case (Zalvitec.ixleVan.Facade.Jobs.SpaceSavingTechnologyTypes.Differential):
 								columnValue = ixleVanCommonStrings.Differential;
 								break;
 							default:
@@ -808,12 +808,12 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 						{
 							tmp = 2;
 						}
-						switch ((ReplicationTechnologyType)tmp)
+						switch ((Zalvitec.ixleVan.Facade.Jobs.ReplicationTechnologyTypes)tmp)
 						{
-							case (ReplicationTechnologyType.Hybrid):
+							case (Zalvitec.ixleVan.Facade.Jobs.ReplicationTechnologyTypes.SnapshotRotation):
 								columnValue = ixleVanCommonStrings.Hybrid;
 								break;
-							case (ReplicationTechnologyType.DifferentialReplication):
+							case (Zalvitec.ixleVan.Facade.Jobs.ReplicationTechnologyTypes.Differential):
 								columnValue = ixleVanCommonStrings.Differential;
 								break;
 							default:
@@ -828,15 +828,15 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 						int tmp;
 						if (!int.TryParse(origValue.ToString(), out tmp))
 						{
-							tmp = 0;
+							tmp = -1;
 						}
-						switch ((ConnectionType)tmp)
+						switch ((ConnectionTypes)tmp)
 						{
-							case (ConnectionType.NONE):
+							case ((ConnectionTypes)(-1)):
 								columnValue = ixleVanCommonStrings.None;
 								break;
 
-							case (ConnectionType.TUMBLEWEED):
+							case (ConnectionTypes.PhysicalMachine):
 								columnValue = ixleVanCommonStrings.PhysicalMachineInCap;
 								break;
 

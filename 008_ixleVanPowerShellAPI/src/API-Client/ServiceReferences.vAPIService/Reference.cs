@@ -1,3 +1,4 @@
+using RepositoryType = ixleVan.API.Types.Storage.RepositoryType;
 #pragma warning disable 1591
 
 namespace ixleVan.API.PowerShell.vAPIService {
@@ -109,7 +110,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private string NameField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.RepositoryType RepositoryTypeField;
+        private ixleVan.API.Types.Storage.RepositoryType RepositoryTypeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string TargetDirectoryField;
@@ -248,7 +249,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.RepositoryType RepositoryType {
+        public ixleVan.API.Types.Storage.RepositoryType RepositoryType {
             get {
                 return this.RepositoryTypeField;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
 using Zalvitec.Logging;
+using ReplicationFlags = ixleVan.API.Types.Job.ReplicationFlags;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

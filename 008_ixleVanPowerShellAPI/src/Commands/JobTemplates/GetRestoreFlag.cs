@@ -2,6 +2,7 @@ using System;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
 using Zalvitec.Logging;
+using RestoreFlags = ixleVan.API.Types.Job.RestoreFlags;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

@@ -4,6 +4,9 @@ using System.Management.Automation;
 using System.ServiceModel;
 using ixleVan.API.PowerShell.vAPIService;
 using Zalvitec.Logging;
+using JobActionType = ixleVan.API.Types.Job.JobActionType;
+using ReplicationFlags = ixleVan.API.Types.Job.ReplicationFlags;
+using ReplicationTypes = ixleVan.API.Types.Job.ReplicationTypes;
 
 namespace ixleVan.API.PowerShell.JobShell
 {
@@ -153,7 +156,7 @@ namespace ixleVan.API.PowerShell.JobShell
                 {
                     JobTemplate.Flags = Flags;
                 }
-                JobTemplate.JobAction =  RunJobNow ? JobActionType.RunNow : JobActionType.NoAction;
+                JobTemplate.JobAction =  RunJobNow ? JobActionType.RunNow : JobActionType.None;
 
                 if(NotificationList != null )
                 {

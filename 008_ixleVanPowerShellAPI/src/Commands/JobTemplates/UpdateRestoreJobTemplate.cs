@@ -6,6 +6,8 @@ using System.IO;
 using ixleVan.API.PowerShell.vAPIService;
 using System.ServiceModel;
 using Zalvitec.Logging;
+using JobActionType = ixleVan.API.Types.Job.JobActionType;
+using RestoreFlags = ixleVan.API.Types.Job.RestoreFlags;
 
 namespace ixleVan.API.PowerShell.JobShell
 {
@@ -173,7 +175,7 @@ namespace ixleVan.API.PowerShell.JobShell
                 }
                 if (RunJobNow != null)
                 {
-                    JobTemplate.JobAction = (bool)RunJobNow ? JobActionType.RunNow : JobActionType.NoAction;
+                    JobTemplate.JobAction = (bool)RunJobNow ? JobActionType.RunNow : JobActionType.None;
                 }
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddRestoreJob call.");

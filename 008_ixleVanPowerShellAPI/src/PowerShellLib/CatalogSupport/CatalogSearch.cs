@@ -1,9 +1,8 @@
 using System;
 using System.Management.Automation;
 using System.Windows;
-using Zalvitec.ixleVan.Client.SaveSetFileLevelRestoreModule;
-using Zalvitec.ixleVan.Client.LinuxFLRModule;
 using ixleVan.API.PowerShell.vAPIService;
+using CatalogSearch = ixleVan.API.Services.CatalogService.CatalogSearch;
 
 namespace ixleVan.API.PowerShell.CatalogSupport
 {
@@ -26,7 +25,7 @@ namespace ixleVan.API.PowerShell.CatalogSupport
                 PSLogger.Instance.Logger.EnterMethod("GetCatalogSearch::ProcessRecord");
                 vAPIService.IVAPIHost proxy = VAPIHostClientFactory.Create();
                 PSLogger.Instance.Logger.WriteDebug("Issuing GetCatalogSearch Call.");
-                vAPIService.CatalogSearch[] results = proxy.CatalogSearch(SearchText, RepositoryList, VMList);
+                ixleVan.API.Services.CatalogService.CatalogSearch[] results = proxy.CatalogSearch(SearchText, RepositoryList, VMList);
 
                 foreach (CatalogSearch p in results)
                 {

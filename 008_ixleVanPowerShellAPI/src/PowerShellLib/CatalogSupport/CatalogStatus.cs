@@ -1,8 +1,6 @@
 using System;
 using System.Management.Automation;
 using System.Windows;
-using Zalvitec.ixleVan.Client.SaveSetFileLevelRestoreModule;
-using Zalvitec.ixleVan.Client.LinuxFLRModule;
 using System.Collections.Generic;
 
 namespace ixleVan.API.PowerShell.CatalogSupport

@@ -28,7 +28,7 @@ namespace ixleVan.API.PowerShell.ConfigOptionsShell
                 vAPIService.IVAPIHost proxy = VAPIHostClientFactory.Create();
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddVirtualAppliance Call.");
 
-                vAPIService.VirtualAppliance results = proxy.AddVirtualAppliance(VAEntity, RootPassword, IPAddressOverride, ClusterDefault);
+                ixleVan.API.Services.VirtualApplianceService.VirtualAppliance results = proxy.AddVirtualAppliance(VAEntity, RootPassword, IPAddressOverride, ClusterDefault);
                 WriteObject(results, true);
 
              }

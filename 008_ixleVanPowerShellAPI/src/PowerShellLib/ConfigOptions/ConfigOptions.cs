@@ -2,6 +2,7 @@ using System;
 using System.Management.Automation;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using ixleVan.API.PowerShell.vAPIService;
+using ConfigOptionsTypes = Zalvitec.ixleVan.Facade.Enumerations.ConfigOptionsTypes;
 
 namespace ixleVan.API.PowerShell.ConfigOptionsShell
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Management.Automation;
-using Zalvitec.ixleVan.Client.SaveSetFileLevelRestoreModule;
 using ixleVan.API.PowerShell.vAPIService;
 
 namespace ixleVan.API.PowerShell.RepositoryShell

@@ -2,6 +2,7 @@ using System;
 using System.Management.Automation;
 
 using ixleVan.API.PowerShell.vAPIService;
+using ImportOptions = ixleVan.API.Services.Common.Enumerations.ImportOptions;
 
 namespace ixleVan.API.PowerShell.RepositoryShell
 {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Management.Automation;
 
 using ixleVan.API.PowerShell.vAPIService;
+using ManifestFile = ixleVan.API.Services.RepositoryService.ManifestFile;
 
 namespace ixleVan.API.PowerShell.RepositoryShell
 {
@@ -33,7 +34,7 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                 PSLogger.Instance.Logger.WriteDebug("Issuing GetSavePointManifest Call.");
                 ManifestFile manifest = mgr.GetSavePointManifest(new Guid(Id));
                 SavePointDisk item;
-                foreach (vAPIService.FileMapEntryLine file in manifest.FileMaps)
+                foreach (ixleVan.API.Services.RepositoryService.FileMapEntryLine file in manifest.FileMaps)
                 {
                     item = new SavePointDisk() { FlatFileName = file.SourceFile, UUID = new Guid(file.DestinationFileUUID) };
                     WriteObject(item, true);

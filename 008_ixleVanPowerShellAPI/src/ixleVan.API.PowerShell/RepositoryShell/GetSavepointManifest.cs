@@ -4,6 +4,7 @@ using System.ServiceModel;
 using System.IO;
 
 using ixleVan.API.PowerShell.vAPIService;
+using ManifestFile = ixleVan.API.Services.RepositoryService.ManifestFile;
 
 namespace ixleVan.API.PowerShell.RepositoryShell
 {

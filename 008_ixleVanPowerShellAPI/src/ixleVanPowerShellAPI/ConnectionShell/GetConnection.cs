@@ -6,6 +6,7 @@ namespace ixleVan.API.PowerShell.ConnectionShell
     using System.Management.Automation;
     using ixleVan.API.PowerShell.vAPIService;
     using ixleVan;
+    using Connection = ixleVan.API.Types.Common.Connection;
 
     [Cmdlet(VerbsCommon.Get, "Connection", SupportsShouldProcess = true)]
     public class GetConnection : Cmdlet

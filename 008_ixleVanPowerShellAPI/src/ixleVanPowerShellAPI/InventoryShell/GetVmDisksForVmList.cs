@@ -8,6 +8,7 @@ namespace ixleVan.API.PowerShell.InventoryShell
     using System.Management.Automation;
     using ixleVan.API.PowerShell.vAPIService;
     using ixleVan;
+    using VMDisks = ixleVan.API.Services.Common.VMDisks;
 
     [Cmdlet(VerbsCommon.Get, "VmDisk", SupportsShouldProcess = true)]
     public class GetVmDisksForVmList : Cmdlet

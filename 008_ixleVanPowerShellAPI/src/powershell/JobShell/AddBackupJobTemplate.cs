@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
+using SpaceSavingTechnologyType = ixleVan.API.Types.Common.SpaceSavingTechnologyType;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

@@ -1,6 +1,9 @@
 using System;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
+using RecurrenceType = ixleVan.API.Types.Job.RecurrenceType;
+using ScheduleRangeLimitType = ixleVan.API.Types.Job.ScheduleRangeLimitType;
+using ScheduleType = ixleVan.API.Types.Job.ScheduleType;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

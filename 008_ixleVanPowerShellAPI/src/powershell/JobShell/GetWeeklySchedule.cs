@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using System.Security.Permissions;
 using ixleVan.API.PowerShell.vAPIService;
+using RecurrenceType = ixleVan.API.Types.Job.RecurrenceType;
+using ScheduleRangeLimitType = ixleVan.API.Types.Job.ScheduleRangeLimitType;
+using ScheduleType = ixleVan.API.Types.Job.ScheduleType;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

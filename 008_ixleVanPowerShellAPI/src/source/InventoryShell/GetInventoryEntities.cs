@@ -1,7 +1,6 @@
 using System;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
-using Zalvitec.ProgressEventHarness;
 using Zalvitec.Logging;
 using System.IO;
 using System.ServiceModel;

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
-using Zalvitec.ProgressEventHarness;
 using Zalvitec.Logging;
 using System.IO;
 using System.ServiceModel;
+using RestoreFlags = ixleVan.API.Types.Job.RestoreFlags;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

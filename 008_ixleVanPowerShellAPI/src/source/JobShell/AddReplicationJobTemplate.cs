@@ -2,8 +2,9 @@ using System;
 using System.Management.Automation;
 using System.Collections.Generic;
 using ixleVan.API.PowerShell.vAPIService;
-using Zalvitec.ProgressEventHarness;
 using Zalvitec.Logging;
+using ReplicationFlags = ixleVan.API.Types.Job.ReplicationFlags;
+using ReplicationTypes = ixleVan.API.Types.Job.ReplicationTypes;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

@@ -13,7 +13,6 @@ using Infragistics.Win;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.Utility;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Client.Common.ToolbarProviders;
 using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Views

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
 using Zalvitec.ixleVan.Client.InventoryModule.Items;
-using Zalvitec.ixleVan.Client.InventoryModule.ViewsDesignerSupport;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.Windows.Forms.Dialogs;
 using Zalvitec.Windows.Forms.Interfaces;

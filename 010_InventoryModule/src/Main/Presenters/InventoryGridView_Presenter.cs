@@ -12,13 +12,11 @@ using Microsoft.Practices.CompositeUI;
 using Zalvitec.ixleVan.Facade.Arguments;
 using Microsoft.Practices.CompositeUI.Utility;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.ixleVan.Localization.Resources;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
 using System.ComponentModel;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems.Arguments;
 using Zalvitec.Common.DTO;
-using Zalvitec.ixleVan.Facade.Interfaces.Misc;
 using Zalvitec.ixleVan.Client.Common.Interfaces;
 namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
 {

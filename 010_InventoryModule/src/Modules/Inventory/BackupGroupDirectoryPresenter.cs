@@ -20,7 +20,6 @@ using Zalvitec.ixleVan.Client.InventoryModule.Items;
 using Zalvitec.ixleVan.Client.InventoryModule.Properties;
 using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Facade.Extensions;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;

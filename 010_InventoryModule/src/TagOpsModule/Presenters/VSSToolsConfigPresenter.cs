@@ -13,7 +13,6 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Zalvitec.Common;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.ixleVan.Client.Common;
-using Zalvitec.ixleVan.Client.Common.Providers;
 using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems.Arguments;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;

@@ -7,10 +7,8 @@ using Zalvitec.ixleVan.Client.Common.Interfaces;
 using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
 using Zalvitec.ixleVan.Client.InventoryModule.Presenters;
-using Zalvitec.ixleVan.Common.ApplicationLogging;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Facade.Platform;
 using System.Collections.Generic;
 using Infragistics.Win.UltraWinTree;
 

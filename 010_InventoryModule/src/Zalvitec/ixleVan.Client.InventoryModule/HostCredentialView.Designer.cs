@@ -4,7 +4,6 @@ using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
 using Zalvitec.ixleVan.Client.InventoryModule.Presenters;
-using Zalvitec.ixleVan.Facade.Environment;
 using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Views

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Client.InventoryModule.ListItems;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Localization;
 
 namespace Zalvitec.ixleVan.Client.VirtualAppliance.ListItems

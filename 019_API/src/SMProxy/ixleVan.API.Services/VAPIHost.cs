@@ -649,7 +649,7 @@ namespace ixleVan.API.Services
         /// </summary>
         /// <param name="configOptionType">The configuration type to validate</param>
         /// <returns>The entire configuration set</returns>
-        public ConfigOptionsBase GetConfigOptions(ConfigOptionsTypes configOptionType)
+        public ConfigOptionsBase GetConfigOptions(Zalvitec.ixleVan.Facade.Enumerations.ConfigOptionsTypes configOptionType)
         {
             ConfigOptionsBaseDTO configOptionsDTO = configOptionsService.GetConfigOptionsDTO(configOptionType);
 

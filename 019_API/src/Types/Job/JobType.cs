@@ -19,6 +19,12 @@ namespace ixleVan.API.Types.Job
         /// A run now action
         /// </summary>
         [EnumMember]
-        RunNow
+        RunNow,
+
+        /// <summary>
+        /// No action: the template is saved only
+        /// </summary>
+        [EnumMember]
+        None
     }
 }

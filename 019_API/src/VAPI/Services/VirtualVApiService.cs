@@ -134,7 +134,7 @@ namespace ixleVan.API
 					   	AutoSelectTransport = true
 					   };
 
-				BackupJobTemplateDTO backupJobTemplateDTO = new BackupJobTemplateDTO
+				BackupJobTemplateDTO backupJobTemplateDTO = new BackupJobTemplateDTO(Guid.NewGuid())
 				                                            {
 				                                            	CreatedDate = DateTime.Now,
 				                                            	Name = jobName,

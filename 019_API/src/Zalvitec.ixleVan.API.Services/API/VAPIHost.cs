@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using gsDebug = Zalvitec.Logging.Log;
-using gsDebugType = Zalvitec.Logging.Type;
 using Zalvitec.ixleVan.Localization;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Interfaces;
@@ -14,11 +12,9 @@ using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Facade.Scheduling;
 using Types = ixleVan.API.Types;
-using Zalvitec.Common.DTO.Enumerations;
 using ixleVan.API.Services.Common;
 using ixleVan.API.Services.Common.Enumerations;
 using ixleVan.API.Services.Mapping;
-using strings = Zalvitec.ixleVan.Localization.Strings;
 
 
 namespace ixleVan.API.Services

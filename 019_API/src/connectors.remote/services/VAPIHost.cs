@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using Zalvitec.ixleVan.Client.Common.Lib;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Scheduling;
@@ -10,8 +9,6 @@ using Zalvitec.Common;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Repositories;
-using Zalvitec.ixleVan.Facade.Enumerations.Job;
-using Zalvitec.ixleVan.Facade.Enumerations.Storage;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using ixleVan.API.Services.Common;
@@ -19,11 +16,9 @@ using ixleVan.API.Services.Mapping;
 using ixleVan.API.Types.Inventory;
 using ixleVan.API.Types.Job;
 using ixleVan.API.Types.Storage;
-using ixleVan.API.Types.Logging;
 using ixleVan.API.Types.Common;
 using RepositoryDTO = Zalvitec.ixleVan.Facade.DTO.RepositoryDTO;
 using Repository = ixleVan.API.Types.Storage.Repository;
-using Backup = ixleVan.API.Types.Logging.Backup;
 
 namespace ixleVan.API.Services
 {
@@ -122,7 +117,7 @@ namespace ixleVan.API.Services
                 }
             }
 
-            var job = new BackupJobTemplateDTO
+            var job = new BackupJobTemplateDTO(Guid.NewGuid())
             {
                 CreatedDate = DateTime.Now,
                 Name = name,

@@ -7,7 +7,7 @@ namespace ixleVan.API.Services.Common.Enumerations
     public enum CatalogMatchType { [EnumMember]File, [EnumMember]Folder }
 
     [DataContract]
-    public enum ImportOptions { [EnumMember]ReadWrite, [EnumMember]ReadOnly, [EnumMember]None }
+    public enum ImportOptions { [EnumMember]ReadWrite, [EnumMember]ReadOnly, [EnumMember]None, [EnumMember]PointToExistingLocation }
    
     [DataContract]
     [System.Flags]

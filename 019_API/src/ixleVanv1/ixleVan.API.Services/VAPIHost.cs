@@ -8,10 +8,8 @@ using Gurock.SmartInspect;
 using ixleVan.API.Services.Common;
 
 
-using Zalvitec.ixleVan.Client.Service.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Client.Service;
-using Zalvitec.ixleVan.Facade.Services;
 using Zalvitec.ixleVan.Facade.DTO;
 
 using Zalvitec.ixleVan.Client.Common;
@@ -23,12 +21,10 @@ using Zalvitec.ixleVan.Facade.Jobs;
 using ixleVan.API.Types.Job;
 using ixleVan.API.Types.Storage;
 
-using Zalvitec.ixleVan.Facade.Interfaces.Services.Jobs;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 
 using ixleVan.API.Services.Mapping;
 
-using Zalvitec.ixleVan.Facade.Connections;
 using ixleVan.API.Types.Inventory;
 using ixleVan.API.Types.Common;
 using Zalvitec.ixleVan.Exceptions;

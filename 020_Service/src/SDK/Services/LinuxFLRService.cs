@@ -13,6 +13,7 @@ using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Interfaces;
 using Zalvitec.Licensing.CoreLibrary.WCF;
 using Zalvitec.Logging;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Commands;
 using Zalvitec.Shell.Commands.Unix;
@@ -120,7 +121,7 @@ namespace Zalvitec.ixleVan.Service.Services
         {
             var vType = _licensingService.GetVersionType();
 
-            return vType == VersionTypes.ixleVanPro && vType.HasValue;
+            return vType == VersionTypes.Professional && vType.HasValue;
         }
 
         public void SetLinuxVirtualApplianceInfo(ConfigOptionsLinuxFLRDTO dto)
@@ -185,7 +186,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 string repoString, relativePath;
                 Dictionary<string, SecureString> envVars;
                 GetRepositoryInformation(repo, varFilePath[i], out repoString, out relativePath, out envVars);
-                commandVznlinuxio[i] = new ShellCommandVaVznlinuxio(varFileUuid[i], repoString, relativePath, envVars);
+                commandVznlinuxio[i] = new ShellCommandVaVznlinuxio(varFileUuid[i], repoString, relativePath, (ShellEnvironmentVariables)envVars);
 
                 if (threadStart == null) {
                   threadStart = () => { CreatePartitionDevicesAsync(varFileUuid[i], commandVznlinuxio[i]);};

@@ -12,6 +12,7 @@ namespace Zalvitec.ixleVan.Service.Services
     using Zalvitec.CatalogManager.Consumable.Capture;
     using Zalvitec.CatalogManager.Consumable.Results;
     using Zalvitec.Logging;
+    using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
     using Zalvitec.ixleVan.Database.DataManager.Interface;
     using Zalvitec.ixleVan.Facade.DTO;
     using Zalvitec.ixleVan.Facade.Enumerations;
@@ -19,6 +20,7 @@ namespace Zalvitec.ixleVan.Service.Services
     using Zalvitec.ixleVan.Localization.Properties;
 
     using CatalogDescriptor = Zalvitec.CatalogManager.Consumable.CatalogDescriptor;
+    using ICatalogManager = Zalvitec.CatalogManager.Consumable.ICatalogManager;
 
     using Zalvitec.Common;
 
@@ -48,7 +50,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
                 string vixTempDir = SetupVixTempDir();
 
-                VDDKDiskMountInfo mountInfo = new VDDKDiskMountInfo(diskInfoDTO.TargetPath, diskInfoDTO.User, diskInfoDTO.Password, diskInfoDTO.VixLibDir, vixTempDir, AppConfigHelper.GetValue<int>("VddkCleanupTimeoutInSeconds", 300), "mbr:ntfs");
+                VDDKDiskMountInfo mountInfo = new VDDKDiskMountInfo(diskInfoDTO.TargetPath, diskInfoDTO.User, diskInfoDTO.Password, diskInfoDTO.VixLibDir, vixTempDir, AppConfigHelper.GetValue("VddkCleanupTimeoutInSeconds", 300), "mbr:ntfs");
 
                 IEnumerable<Zalvitec.CatalogManager.Consumable.Results.SaveResult> saveResult = _catalogManager.SaveCatalog(descriptors, mountInfo);
 
@@ -388,7 +390,7 @@ namespace Zalvitec.ixleVan.Service.Services
                         CatalogId = found.CatalogID,
                         Location = found.FileFolderPath,
                         Match = found.FileFolderName,
-                        MatchType = found.IsDir ? CatalogMatchTypes.Directory : CatalogMatchTypes.File,
+                        MatchType = found.IsDir ? CatalogMatchTypes.Folder : CatalogMatchTypes.File,
                         Modified = found.LastWriteTime,
                         Size = kiloByteRoundUp == 0 ? found.DataSize == 0 ? 0 : 1 : kiloByteRoundUp,
                         BackupDate = cat == null ? DateTime.MinValue : cat.BackupTime,

@@ -128,7 +128,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
         protected TranslatorTypes GetTranslators()
         {
             var translatorType = TranslatorTypes.None;
-            var isCompressed = (BackupJobTask.BackupFlagType & BackupTypeFlags.Compressed) == BackupTypeFlags.Compressed;
+            var isCompressed = (BackupJobTask.BackupFlagType & BackupFlagTypes.UseCompression) == BackupFlagTypes.UseCompression;
             var hasEncryption = string.IsNullOrEmpty(TargetRepository.EncryptionKey) == false;
 
             if (isCompressed && hasEncryption)
@@ -150,7 +150,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         protected void CheckRepositoryFreeSpace(IProgressable task)
         {
-            const BackupTypeFlags flags = BackupTypeFlags.CheckFreeSpace;
+            const BackupFlagTypes flags = BackupFlagTypes.CheckDestinationFreeSpace;
 
             try
             {

@@ -13,7 +13,6 @@ using Zalvitec.Shell.DependencyManagement;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.BET.Commands;
 using Zalvitec.BET.TargetDevice;
 using Zalvitec.Logging;
 using Zalvitec.Loggers;
@@ -23,9 +22,9 @@ using Zalvitec.Common;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.ixleVan.Database.DataManager.Vmware;
 using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.Vmware;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {

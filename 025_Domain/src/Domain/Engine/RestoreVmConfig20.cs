@@ -61,6 +61,14 @@ namespace Zalvitec.ixleVan.Domain.Engine
             return vdiskScsiId;
         }
 
+        public override string GetVirtualDiskScsiID(int vdiskKey, int vdiskControllerKey, int vdiskUnitNumber)
+        {
+            var controller = (((VMwareConfig)_virtualMachineConfig).VMConfig.hardware.device.FirstOrDefault(d => d.key == vdiskControllerKey) as Zalvitec.Vmware.Vim20.VirtualController);
+            if (controller is Zalvitec.Vmware.Vim20.VirtualIDEController)
+                return GetVirtualDiskScsiIdFromIde(vdiskKey, vdiskControllerKey);
+            return controller == null ? "" : string.Format("{0}:{1}", controller.busNumber, vdiskUnitNumber);
+        }
+
         public override bool IsThinDisk(string stubFileName)
         {
             foreach (var device in ((VMwareConfig)_virtualMachineConfig).VMConfig.hardware.device)

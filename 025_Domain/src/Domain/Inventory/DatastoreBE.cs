@@ -10,18 +10,18 @@ namespace Zalvitec.ixleVan.Domain.Inventory
 
         #region Public Functions
 
-        public static IProgressMonitor SearchDatastore(Common.DTO.Authorization.ConnectionDTO connectionDTO, string hostDatastoreBrowserRefId, string datastorePath, Vmware.Vim20.HostDatastoreBrowserSearchSpec searchSpec)
+        public static IProgressMonitor SearchDatastore(Zalvitec.Common.DTO.Authorization.ConnectionDTO connectionDTO, string hostDatastoreBrowserRefId, string datastorePath, Vmware.Vim20.HostDatastoreBrowserSearchSpec searchSpec)
         {
             return VirtualizationAccess.DatastoreManager(connectionDTO).SearchDatastore(hostDatastoreBrowserRefId, datastorePath, searchSpec);
         }
 
-        public static byte[] GetFile(Common.DTO.Authorization.ConnectionDTO connectionDTO, string dataCenter, string dataStore, string path)
+        public static byte[] GetFile(Zalvitec.Common.DTO.Authorization.ConnectionDTO connectionDTO, string dataCenter, string dataStore, string path)
         {
             byte[] fileBytes = VirtualizationAccess.DatastoreManager(connectionDTO).GetFile(dataCenter, dataStore, path);
             return fileBytes;
         }
 
-        public static void WriteFile(Common.DTO.Authorization.ConnectionDTO connectionDTO, string dataCenter, string dataStore, string path, byte[] contents)
+        public static void WriteFile(Zalvitec.Common.DTO.Authorization.ConnectionDTO connectionDTO, string dataCenter, string dataStore, string path, byte[] contents)
         {
             VirtualizationAccess.DatastoreManager(connectionDTO).WriteFile(dataCenter, dataStore, path, contents);
         }

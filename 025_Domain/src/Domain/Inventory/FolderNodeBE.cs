@@ -1,21 +1,20 @@
 using System.Collections.Generic;
-using Zalvitec.ixleVan.Domain.Protection;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.VirtualizationService;
 
 namespace Zalvitec.ixleVan.Domain.Inventory
 {
-	public class FolderNodeBE : InventoryNodeBE
+	public partial class FolderNodeBE : InventoryNodeBE
 	{
 		protected internal FolderNodeBE() : base(new FolderNodeDTO())
 		{
 		}
 
-		protected internal FolderNodeBE(FolderNodeDTO dto, Common.DTO.Authorization.WebServiceConnectionDTO connectionInfo) : base(dto, connectionInfo)
+		protected internal FolderNodeBE(FolderNodeDTO dto, Zalvitec.Common.DTO.Authorization.WebServiceConnectionDTO connectionInfo) : base(dto, connectionInfo)
 		{
 		}
 
-		protected internal FolderNodeBE(FolderNodeDTO dto, Common.DTO.Authorization.WebServiceConnectionDTO connectionInfo, bool recursivelyCreate) : base(dto, connectionInfo, recursivelyCreate)
+		protected internal FolderNodeBE(FolderNodeDTO dto, Zalvitec.Common.DTO.Authorization.WebServiceConnectionDTO connectionInfo, bool recursivelyCreate) : base(dto, connectionInfo, recursivelyCreate)
 		{
 		}
 		

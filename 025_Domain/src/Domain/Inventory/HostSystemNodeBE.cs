@@ -5,39 +5,25 @@ using System.Net;
 using System.Data;
 using Zalvitec.TaskFramework;
 using Zalvitec.Cryptography;
-using Zalvitec.Common.DTO.AgentManagement.Vmware;
-using Zalvitec.Common.DTO.Authentication;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.Common.DTO.Authorization.Shared;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Common.Types;
 using Zalvitec.Common.Exceptions;
 using Zalvitec.Logging;
-using Zalvitec.ixleVan.Common.DTO.Discovery;
-using Zalvitec.ixleVan.Domain.ApplicationLocking;
 using Zalvitec.ixleVan.Domain.Connection;
-using Zalvitec.ixleVan.Domain.ProxyServers;
-using Zalvitec.ixleVan.Domain.Settings;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Facade.Interfaces.Discovery;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
-using Zalvitec.ixleVan.Facade.Interfaces.Proxy;
-using Zalvitec.ixleVan.Facade.Interfaces.Settings;
-using Zalvitec.ixleVan.Locks.ObjectLocking;
 using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
 using Zalvitec.ixleVan.Database.DataManager;
 using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Vmware.Glue.Vim20.Glue;
-using Zalvitec.Vmware.Glue.Vim40;
 using Zalvitec.Vmware.Vim20;
 
-using EnvironmentSettings = Zalvitec.ixleVan.Domain.Settings.EnvironmentSettings;
 
 namespace Zalvitec.ixleVan.Domain.Inventory {
-    public class HostSystemNodeBE : InventoryNodeBE, IHostSystemNodeBE {
+    public partial class HostSystemNodeBE : InventoryNodeBE, IHostSystemNodeBE {
         protected internal HostSystemNodeBE() : base(new HostSystemNodeDTO()) { }
 
         protected internal HostSystemNodeBE(HostSystemNodeDTO dto, WebServiceConnectionDTO connectionInfo) : base(dto, connectionInfo) {

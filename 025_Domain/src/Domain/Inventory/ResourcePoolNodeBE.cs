@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.Core.Domain.Events;
 using Zalvitec.TaskFramework;
 using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.Vmware.Vim20;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
-using Zalvitec.Common.DTO.Jobs;
 using Zalvitec.ixleVan.Exceptions.Domain;
 
 namespace Zalvitec.ixleVan.Domain.Inventory

@@ -6,7 +6,6 @@ using Zalvitec.Vmware.Vim20;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
 using Zalvitec.Vmware;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
-using Zalvitec.ixleVan.Locks.DTO;
 using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Enumerations;

@@ -30,6 +30,7 @@ using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.Shell.Interfaces;
+using UserLogger = Zalvitec.Loggers.UserLogger;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

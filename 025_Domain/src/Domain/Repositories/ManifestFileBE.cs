@@ -160,7 +160,7 @@ namespace Zalvitec.ixleVan.Domain.Repositories
                     base.SetProperty("SpaceSavingTechnologyType", value);
             }
         }
-        public InventorySourceTypes InventorySourceType
+        public Zalvitec.ixleVan.Facade.DTO.InventorySourceTypes InventorySourceType
         {
             get { return this.DTO.InventorySourceType; }
             set

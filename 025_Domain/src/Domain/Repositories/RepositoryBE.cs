@@ -12,13 +12,11 @@ using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
-using Zalvitec.ixleVan.Facade.Interfaces.Components;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.Interfaces.Common;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
-using Zalvitec.ixleVan.Facade.ValueObjects;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Locks.Interfaces;
@@ -773,7 +771,7 @@ namespace Zalvitec.ixleVan.Domain.Repositories
                             // Success - delete cleanup DTO
                             dto.MarkToBeDeleted();
 
-                            if (dto.ChangeState != DTOState.Unchanged)
+                            if (dto.ChangeState != DTOState.UnChanged)
                             {
                                 _repoFileCleanupData.Save(dto);
                             }
@@ -783,7 +781,7 @@ namespace Zalvitec.ixleVan.Domain.Repositories
                             //Failure - delete cleanup DTO anyway
                             dto.MarkToBeDeleted();
 
-                            if (dto.ChangeState != DTOState.Unchanged)
+                            if (dto.ChangeState != DTOState.UnChanged)
                             {
                                 _repoFileCleanupData.Save(dto);
                             }

@@ -1,7 +1,5 @@
 #region using references.
 
-using Zalvitec.ixleVan.Domain.Repositories.FileSystems;
-using Zalvitec.ixleVan.Domain.Repositories.Metadata;
 using Zalvitec.ixleVan.Domain.Repositories.Verification;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
@@ -10,14 +8,12 @@ using Zalvitec.ixleVan.Facade.Interfaces.VirtualMachines;
 using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Domain.Repositories;
 using Zalvitec.ixleVan.Domain.Inventory;
-using Zalvitec.ixleVan.Domain.Providers;
 using System.Xml.Schema;
 using System.Xml.Xsl;
 using System.Xml.XPath;
 using Zalvitec.Vmware.Vim20;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade;
-using Zalvitec.ixleVan.Exceptions.Configuration;
 
 #endregion
 

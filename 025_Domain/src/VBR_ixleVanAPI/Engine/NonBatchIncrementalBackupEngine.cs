@@ -16,74 +16,31 @@ using Zalvitec.BET.Interfaces;
 using Zalvitec.BET.ReturnTypes;
 using Zalvitec.BET.TargetDevice;
 using Zalvitec.TaskFramework;
-using Zalvitec.ESXControl;
 using Zalvitec.Licensing;
-using Zalvitec.ixleVan.Domain.Provider;
-using Zalvitec.ixleVan.Domain.Validators;
-using Zalvitec.ixleVan.Domain.Validators.IncrementalBackup;
-using Zalvitec.ixleVan.Domain.Validators.Validation;
 using Zalvitec.ixleVan.Database.DataManager;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Exceptions.Domain;
-using Zalvitec.ixleVan.Exceptions.Validator.Incremental;
-using Zalvitec.ixleVan.Exceptions.Proxy;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Facade;
-using Zalvitec.ixleVan.Facade.Cryptography;
-using Zalvitec.ixleVan.Facade.View.Model;
 using Zalvitec.ixleVan.Facade.Interfaces;
-using Zalvitec.ixleVan.Facade.Interfaces.Events;
-using Zalvitec.ixleVan.Facade.Interfaces.Informations;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
-using Zalvitec.ixleVan.Facade.Interfaces.Locks;
-using Zalvitec.ixleVan.Facade.Interfaces.License;
-using Zalvitec.ixleVan.Facade.Interfaces.Messages;
-using Zalvitec.ixleVan.Facade.Interfaces.Messages.DTO;
-using Zalvitec.ixleVan.Facade.Interfaces.Proxies;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.Interfaces.VirtualMachines;
-using Zalvitec.ixleVan.Facade.Interfaces.ixleVanServices;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Facade.Events;
-using Zalvitec.ixleVan.Facade.Exceptions;
-using Zalvitec.ixleVan.Facade.ExtendedValuesDTO;
-using Zalvitec.ixleVan.Facade.HostValidationCache;
-using Zalvitec.ixleVan.Facade.Informations;
-using Zalvitec.ixleVan.Facade.Inventory;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Facade.License;
-using Zalvitec.ixleVan.Facade.Locks;
-using Zalvitec.ixleVan.Facade.Messages.DTO;
-using Zalvitec.ixleVan.Facade.Proxies;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
-using Zalvitec.ixleVan.Facade.VirtualMachines;
-using Zalvitec.ixleVan.Facade.VMware;
 using Zalvitec.Cryptography;
-using Zalvitec.Cryptography.Hashing;
-using Zalvitec.ixleVan.AutoMapper;
-using Zalvitec.ixleVan.AutoMapper.BETToFacade;
-using Zalvitec.ixleVan.AutoMapper.FacadeToDataManager;
-using Zalvitec.ixleVan.Autofac;
-using Zalvitec.ixleVan.AutofacModules;
 using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.ixleVan.Locks;
-using Zalvitec.ixleVan.Util;
-using Zalvitec.ixleVan.BET.TargetDevice;
-using Zalvitec.ixleVan.Adapters;
-using Zalvitec.ixleVan.Adapters.Health;
-using Zalvitec.ixleVan.Adapters.Maintenance;
-using Zalvitec.ixleVan.UserLoggers;
-using Zalvitec.ixleVan.SharedKernel;
-using Zalvitec.ixleVan.Facade.Services;
 using Zalvitec.Loggers;
 using Zalvitec.Licensing.CoreLibrary;
 using Zalvitec.Shell.Commands;
 using Zalvitec.Shell.Interfaces;
-using Zalvitec.Shell.Adapters.Inventory;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {
@@ -154,7 +111,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
                 if (IsCanceled)
                 {
-                    SystemLogger.WriteMessage(string.Format(ixleVanCommonStrings.CancelDetectedExitingTask, (int)CancelTask.CancelBackup));
+                    SystemLogger.WriteMessage(string.Format(ixleVanCommonStrings.CancelDetectedExitingTask, 10));
                     return new BackupResults { Message = ixleVanCommonStrings.Canceled, Status = BackupResults.StatusType.Canceled };
                 }
 
@@ -232,7 +189,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
             ShellCommandVmbatchBackup cmd = sender as ShellCommandVmbatchBackup;
 
             this._currentBackupTask = new BackupTask(this._parentBackupTask, ea.Disk.ToString(), GetShellProcessWeight(this._numberofCommands));
-            SystemLogger.WriteDebug("Started disk backup - Variables: {0}\r\n\r\nTargetPath: {1}\r\nTargetDevice: {2}", cmd.EnvironmentVariables.ToUnixString(), cmd.TargetPath, ea.Disk.TargetDevice.BuildCommandParameter());
+            SystemLogger.WriteDebug("Started disk backup - Variables: {0}\r\n\r\nTargetPath: {1}\r\nTargetDevice: {2}", cmd.EnvironmentVariables.ToUnixString(true), cmd.TargetPath, ea.Disk.TargetDevice.BuildCommandParameter());
             if (BackupJobTask.CurrentTransportType == JobTaskTransportTypes.HotAdd && ea.DiskIndex == 0)
             {
                 BackupJobTask.StartWatchingMountedDisk(ea.Disk.TargetDevice as IVddkTargetDevice);

@@ -185,7 +185,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                     string ip = String.Empty;
                     try
                     {
-                        ip = Common.HostResolver.RetrieveIpAddresses(connectionName)[0].ToString();
+                        ip = Zalvitec.Common.HostResolver.RetrieveIpAddresses(connectionName)[0].ToString();
                         Logger.Get().WriteMessage("Connection {0} successfully resolved to {1}", connectionName, ip);
                     }
                     catch(Exception ex)
@@ -197,7 +197,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                     foreach (VcConnectionDTO connectionDTO in _listVC.Values)
                     {
                         IVcConnectionBE connectionEntity =
-                        Common.Domain.Authorization.ConnectionFactory.CreateVcConnectionEntity(connectionDTO);
+                        Zalvitec.Common.Domain.Authorization.ConnectionFactory.CreateVcConnectionEntity(connectionDTO);
 
                         Logger.Get().WriteObject("Checking virtualcenter connection: " + connectionDTO.Host, connectionDTO, true);
 
@@ -283,7 +283,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                     string ip = "";
                     try
                     {
-                        ip = Common.HostResolver.RetrieveIpAddresses(connectionName)[0].ToString();
+                        ip = Zalvitec.Common.HostResolver.RetrieveIpAddresses(connectionName)[0].ToString();
                     }
                     catch(Exception ex)
                     {
@@ -297,7 +297,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                     foreach (HostConnectionDTO connectionDTO in _listHost.Values)
                     {
                         IHostConnectionBE connectionEntity =
-                        Common.Domain.Authorization.ConnectionFactory.CreateHostConnectionEntity(connectionDTO);
+                        Zalvitec.Common.Domain.Authorization.ConnectionFactory.CreateHostConnectionEntity(connectionDTO);
 
                         Logger.Get().WriteObject("Checking host connection: " + connectionDTO.Host, connectionDTO, true);
 
@@ -340,7 +340,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                 {
                     foreach (HostConnectionDTO connectionDTO in _listHost.Values)
                     {
-                        IHostConnectionBE connectionEntity = Common.Domain.Authorization.ConnectionFactory.CreateHostConnectionEntity(connectionDTO);
+                        IHostConnectionBE connectionEntity = Zalvitec.Common.Domain.Authorization.ConnectionFactory.CreateHostConnectionEntity(connectionDTO);
                         if (connectionDTO.ID == connectionID)
                         {
                             return connectionEntity.GetDTOCopy();
@@ -404,7 +404,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                     string ip = "";
                     try
                     {
-                        ip = Common.HostResolver.RetrieveIpAddresses(connectionName)[0].ToString();
+                        ip = Zalvitec.Common.HostResolver.RetrieveIpAddresses(connectionName)[0].ToString();
                     }
                     catch (Exception ex)
                     {
@@ -418,7 +418,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                     foreach (PhysicalMachineConnectionDTO connectionDTO in _listPhysicalMachine.Values)
                     {
                         IPhysicalMachineConnectionBE connectionEntity =
-                        Common.Domain.Authorization.ConnectionFactory.CreatePhysicalMachineConnectionEntity(connectionDTO);
+                        Zalvitec.Common.Domain.Authorization.ConnectionFactory.CreatePhysicalMachineConnectionEntity(connectionDTO);
 
                         Logger.Get().WriteObject("Checking PhysicalMachine connection: " + connectionDTO.Host, connectionDTO, true);
 
@@ -461,7 +461,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                 {
                     foreach (PhysicalMachineConnectionDTO connectionDTO in _listPhysicalMachine.Values)
                     {
-                        IPhysicalMachineConnectionBE connectionEntity = Common.Domain.Authorization.ConnectionFactory.CreatePhysicalMachineConnectionEntity(connectionDTO);
+                        IPhysicalMachineConnectionBE connectionEntity = Zalvitec.Common.Domain.Authorization.ConnectionFactory.CreatePhysicalMachineConnectionEntity(connectionDTO);
                         if (connectionDTO.ID == connectionID)
                         {
                             return connectionEntity.GetDTOCopy();

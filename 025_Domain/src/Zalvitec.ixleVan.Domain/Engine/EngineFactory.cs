@@ -9,6 +9,7 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Engine;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
 using Zalvitec.ixleVan.Facade.Jobs;
+using Zalvitec.ixleVan.Facade.Interfaces.Cataloging;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {

@@ -8,10 +8,11 @@ using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
-using Zalvitec.Vmware.Vim20;
 using Zalvitec.Vmware.Vim50;
 using Logger = Zalvitec.Logging.Logger;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
+using FloppyImageFileQuery = Zalvitec.Vmware.Vim20.FloppyImageFileQuery;
+using IsoImageFileQuery = Zalvitec.Vmware.Vim20.IsoImageFileQuery;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {
@@ -257,6 +258,22 @@ namespace Zalvitec.ixleVan.Domain.Engine
 		public override bool IsTemplate
 		{
 			get { return ((VMwareConfig50)_virtualMachineConfig).VMConfig.template; }
+		}
+
+		public override string GetVirtualDiskScsiID(int vdiskKey, int vdiskControllerKey, int vdiskUnitNumber)
+		{
+			var controller = (((VMwareConfig50)_virtualMachineConfig).VMConfig.hardware.device.FirstOrDefault(d => d.key == vdiskControllerKey) as Zalvitec.Vmware.Vim50.VirtualController);
+			if (controller is Zalvitec.Vmware.Vim50.VirtualIDEController)
+				return GetVirtualDiskScsiIdFromIde(vdiskKey, vdiskControllerKey);
+			return controller == null ? "" : string.Format("{0}:{1}", controller.busNumber, vdiskUnitNumber);
+		}
+
+		public override string GetVirtualDiskScsiIdFromIde(int vdiskKey, int vdiskControllerKey)
+		{
+			if (!(((VMwareConfig50)_virtualMachineConfig).VMConfig.hardware.device.Any(d => d is Zalvitec.Vmware.Vim50.VirtualIDEController && d.key == vdiskControllerKey)))
+				return "";
+			int unitNumber = (vdiskKey - 2000);
+			return string.Format("{0}:{1}", unitNumber / 16, unitNumber % 16);
 		}
 
 		public override bool IsThinDisk(String stubFileName)

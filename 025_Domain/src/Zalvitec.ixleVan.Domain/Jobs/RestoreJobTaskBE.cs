@@ -17,31 +17,27 @@ using Zalvitec.Logging;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.Threading;
-using Zalvitec.ixleVan.Common.Interfaces;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Domain.Inventory;
 using Zalvitec.ixleVan.Domain.Repositories;
-using Zalvitec.ixleVan.Domain.Repositories.Lan.Verification;
 using Zalvitec.ixleVan.Domain.Repositories.Verification;
 using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Facade;
 using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.Engine;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Engine;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
-using Zalvitec.ixleVan.Facade.Interfaces.Movefiles;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Locks.Interfaces;
-using Zalvitec.ixleVan.Locks.Resources;
 using ExecutionContext = Zalvitec.Shell.DependencyManagement.ExecutionContext;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {
@@ -153,8 +149,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             RestoreJobDTO restoreJobDTO = (RestoreJobDTO)restoreJobBE.GetDTOCopy();
             dto.MachineName = _targetVmSavePoint.MachineName;
 
-            _shouldOverwrite = (restoreJobDTO.RestoreFlagType & RestoreType.Overwrite) == RestoreType.Overwrite;
-            _shouldPowerOn = (restoreJobDTO.RestoreFlagType & RestoreType.PowerOn) == RestoreType.PowerOn;
+            _shouldOverwrite = (restoreJobDTO.RestoreFlagType & RestoreFlagTypes.Overwrite) == RestoreFlagTypes.Overwrite;
+            _shouldPowerOn = (restoreJobDTO.RestoreFlagType & RestoreFlagTypes.ForcePowerOn) == RestoreFlagTypes.ForcePowerOn;
             _shouldUseLanTransport = restoreJobDTO.TransportConfiguration.UseLANTransport;
             _shouldRunLocal = restoreJobDTO.TransportConfiguration.RunLocal;
             _shouldUseAdvancedTransport = restoreJobDTO.TransportConfiguration.UseAdvancedTransport;

@@ -4,7 +4,6 @@ using Zalvitec.Common.Domain;
 
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Facade.Exceptions;
 using Zalvitec.ixleVan.Facade.Scheduling;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
@@ -13,11 +12,8 @@ using Zalvitec.ixleVan.Facade.Interfaces.Scheduling;
 using Zalvitec.Common.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
-using Zalvitec.ixleVan.Resources;
-using Zalvitec.Utilities.Extensions;
 using Zalvitec.ixleVan.Facade.Utilities;
 using Zalvitec.ixleVan.Domain.Scheduling;
-using Zalvitec.VR.Localization.Resources;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Facade.Interfaces;
@@ -147,7 +143,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 else
                     savePoint = GetSavePointBE(((PhysicalRestoreSavePointDTO)restoreSavePointDTO).SavePoint);
 
-                if (repository.ChangeState != DTOState.Unchanged)
+                if (repository.ChangeState != DTOState.UnChanged)
                 {
                     if (!repository.IsPersisted)
                         repository.Save();
@@ -224,12 +220,12 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
         protected override void CreateAndRunJob()
         {
-            CreateAndRunJob(RestoreRecurrenceTypes.NONE);
+            CreateAndRunJob(RestoreRecurrenceTypes.None);
         }
 
         private void CreateAndRunJob(RestoreRecurrenceTypes jobRestoreRecurrenceType)
         {
-            if (RecurrenceSchedule != null && RecurrenceSchedule.Frequency == ScheduleFrequencyTypes.IntervalBased && CheckIfAlreadyInQueue(_jobCacheManager.GetAllData()))
+            if (RecurrenceSchedule != null && RecurrenceSchedule.Frequency == ScheduleFrequencyTypes.Interval && CheckIfAlreadyInQueue(_jobCacheManager.GetAllData()))
             {
                 //Job needs to stay queued for interval based scheduling to work correctly.
                 Logger.Get().WriteDebug("Restore job {0} already in queue and using an interval schedule.  Skipping this run attempt at: {1}", TemplateVersionId, DateTime.Now);

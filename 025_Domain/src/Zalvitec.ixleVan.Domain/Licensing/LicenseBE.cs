@@ -9,7 +9,6 @@ using Zalvitec.ixleVan.Facade.Licensing;
 using Zalvitec.Common.Domain;
 using Zalvitec.Licensing;
 using Zalvitec.Logging;
-using Zalvitec.Shell.Domain;
 
 namespace Zalvitec.ixleVan.Domain.Licensing
 {

@@ -3,7 +3,6 @@ using Zalvitec.BET.Interfaces;
 using Zalvitec.Loggers;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.TaskFramework;
-using Zalvitec.ixleVan.Domain.Helpers;
 using Zalvitec.ixleVan.Facade.Interfaces.Engine;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
 using Zalvitec.ixleVan.Facade.Jobs;
@@ -22,6 +21,11 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
 		#region methods
 		protected abstract void Execute(int currentProgress);
+
+		public override void Start()
+		{
+			Execute(0);
+		}
 		#endregion
 
 		#region constructor/destructor

@@ -6,12 +6,12 @@ using Zalvitec.BET.Interfaces;
 using Zalvitec.RestoreOS;
 using Zalvitec.RestoreOS.Enums;
 using Zalvitec.RestoreOS.Interfaces;
+using Zalvitec.Loggers;
 using Zalvitec.Shell.Arguments;
 using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.Shell.DependencyManagement;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.TaskFramework;
-using Zalvitec.ixleVan.Domain.Helpers;
 using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
@@ -180,7 +180,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 			ShellCommandRestore command = new ShellCommandRestore(ShellCommandRestore.StatusMonitorTypes.PipeOut, this.RepositoryBE.IsBlackBoxed)
 			{
 				TargetPath = targetFile,
-				TranslatorType = Types.TranslatorTypes.Passthru,
+				TranslatorType = Zalvitec.BET.ESXHost.Types.TranslatorTypes.Passthru,
 				TargetDevice = targetDevice,
 				FriendlyRepoFilePath = this.Savepoint.SavePoint.ManifestFileDTO.RelativePath,
 				Truncate = true,

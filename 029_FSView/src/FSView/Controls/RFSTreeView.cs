@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -69,7 +70,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
                     var childrenCount = parentInfo.GetDirectories().Count(childDir => childDir.Name.Contains(ixleVanCommonStrings.NewFolder));
 
                     string newFolderPath = childrenCount == 0 ? string.Format("{0}\\{1}", parentPath, ixleVanCommonStrings.NewFolder) : string.Format("{0}\\{1} ({2})", parentPath, ixleVanCommonStrings.NewFolder, childrenCount);
-                    Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.Directory.CreateDirectory(newFolderPath);
+                    System.IO.Directory.CreateDirectory(newFolderPath);
 
                     FSDirectoryNode node = new FSDirectoryNode(newFolderPath);
                     UltraTreeNode newNode = FSTreeNodeToUltraTreeNodeConverter.ToUltraTreeNode(node);
@@ -187,7 +188,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
 
             try
             {
-                Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.Directory.Move(node.Path, newDir);
+                System.IO.Directory.Move(node.Path, newDir);
 
                 var parent = unode.ParentNodesCollection;
 

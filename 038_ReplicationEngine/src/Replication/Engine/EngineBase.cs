@@ -23,7 +23,6 @@ using Zalvitec.Common.Utilities;
 using Zalvitec.Core.Domain.Vmware;
 using Zalvitec.Core.Domain.Vmware.FilterFile;
 using Zalvitec.Core.Replication.Enums;
-using Zalvitec.Core.Replication.Exceptions;
 using Zalvitec.Core.Replication.Interfaces;
 using Zalvitec.Logging;
 using Zalvitec.BET.ESXHost.Commands;
@@ -44,6 +43,7 @@ using Zalvitec.Vmware.Vim;
 using AutoMapper;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.Vmware;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Core.Replication
 {
@@ -167,7 +167,7 @@ namespace Zalvitec.Core.Replication
                 }
 
                 bool abmEnabled =
-                    ((((int)Configuration.FlagType & (int)FlagTypes.UseAbm) == (int)FlagTypes.UseAbm) ? true : false);
+                    ((((int)Configuration.FlagType & (int)FlagTypes.EnableABM) == (int)FlagTypes.EnableABM) ? true : false);
                 Logger.Get().WriteDebug("UseABM verification ran -> isWindows={0} abmEnabled={1}", isWindows, abmEnabled);
 
                 return isWindows

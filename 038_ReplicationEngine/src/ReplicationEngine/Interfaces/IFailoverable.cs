@@ -1,5 +1,4 @@
 using Zalvitec.Core.Domain.Vmware;
-using Zalvitec.Core.Domain.Vmware.Entities;
 
 namespace Zalvitec.Core.Replication.Interfaces
 {

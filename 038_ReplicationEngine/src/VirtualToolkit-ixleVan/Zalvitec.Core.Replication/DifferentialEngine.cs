@@ -4,20 +4,14 @@ using System.IO;
 using System.Linq;
 using AutoMapper;
 using Zalvitec.BET.ESXHost.Commands;
-using Zalvitec.BET.FilterFactory.Filters;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.BET.TargetDevice;
 using Zalvitec.Common;
-using Zalvitec.Common.Enums;
 using Zalvitec.Common.ErrorHandler;
 using Zalvitec.Common.Exceptions.Shell;
-using Zalvitec.Common.Helpers;
-using Zalvitec.Common.Threading;
-using Zalvitec.Core.Common.Interfaces;
 using Zalvitec.Core.Domain.Vmware;
 using Zalvitec.Core.Replication.Enums;
 using Zalvitec.Core.Replication.Interfaces;
-using Zalvitec.Diagnostics;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.TaskFramework;
@@ -25,8 +19,8 @@ using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Exceptions.Facade;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Vmware.Events.Task;
 using Zalvitec.Vmware.Vim;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Core.Replication
 {

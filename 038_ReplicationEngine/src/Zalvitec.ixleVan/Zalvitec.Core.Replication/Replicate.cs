@@ -26,6 +26,7 @@ using System.IO;
 using Zalvitec.Common.ErrorHandler;
 using Zalvitec.Loggers;
 using HostConnection = Zalvitec.Core.Domain.Vmware.HostConnection;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Core.Replication
 {
@@ -82,8 +83,11 @@ namespace Zalvitec.Core.Replication
         private IReplicationProgressNotifier _progressor;
         private readonly object _taskProgressSyncRoot = new object();
         private readonly Dictionary<Task, IReplicationProgress> _task2Status = new Dictionary<Task, IReplicationProgress>();
-        static Replicate() {
-            AutoMapper.Mapper.CreateMap<IHostCredentials, HostConnection>()
+        /// <summary>
+        /// Adds the replication engine's maps to the one AutoMapper configuration (see DtoMapper.CreateMaps).
+        /// </summary>
+        public static void CreateMaps(IMapperConfigurationExpression cfg) {
+            cfg.CreateMap<IHostCredentials, HostConnection>()
                 .ForMember(tgt => tgt.OpenPorts, opt => opt.Ignore())
                 .ForMember(tgt => tgt.Id, opt => opt.Ignore())
                 .ForMember(tgt => tgt.ResolveShellAccount, opt => opt.Ignore())
@@ -94,15 +98,14 @@ namespace Zalvitec.Core.Replication
                 .ForMember(tgt => tgt.SshPassword, opt => opt.MapFrom(src => src.SshPassword))
                 .ForMember(tgt => tgt.SshRootPassword, opt => opt.MapFrom(src => src.SshRootPassword))
                 .ForMember(tgt => tgt.SshPort, opt => opt.MapFrom(src => src.SshPort));
-            AutoMapper.Mapper.CreateMap<IApiCredentials, VcConnection>()
+            cfg.CreateMap<IApiCredentials, VcConnection>()
                 .ForMember(tgt => tgt.Id, opt => opt.Ignore())
                 .ForMember(tgt => tgt.ApiUser, opt => opt.MapFrom(src => src.User))
                 .ForMember(tgt => tgt.ApiPassword, opt => opt.MapFrom(src => src.Password))
                 .ForMember(tgt => tgt.ApiPort, opt => opt.MapFrom(src => src.Port));
-            AutoMapper.Mapper.CreateMap<IDiskMapping, DiskMapping>()
+            cfg.CreateMap<IDiskMapping, DiskMapping>()
                 .ForMember(tgt => tgt.OriginalDiskSize, opt => opt.Ignore());
-            AutoMapper.Mapper.CreateMap<INetworkMapping, NetworkMapping>();
-            AutoMapper.Mapper.AssertConfigurationIsValid();
+            cfg.CreateMap<INetworkMapping, NetworkMapping>();
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Zalvitec.ixleVan.Facade.Interfaces.Managers;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Scheduling;

@@ -1,5 +1,3 @@
-using Zalvitec.ixleVan.Facade.Interfaces.Managers;
-using Zalvitec.ixleVan.Facade.Managers;
 using Zalvitec.ixleVan.Service.Managers.Interfaces;
 using Zalvitec.ixleVan.Service.Services;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Zalvitec.ixleVan.Facade.Interfaces.Managers;
 using Zalvitec.ixleVan.Locks.Enumerations;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Service.Managers.Interfaces;

@@ -105,5 +105,10 @@ namespace Zalvitec.ixleVan.Service.Managers
 			get { return _ctx.Resolve<IRestoreDiskManager>(); }
 		}
 
+		public IPhysicalDataManager PhysicalDataManager
+		{
+			get { return _ctx.Resolve<IPhysicalDataManager>(); }
+		}
+
 	}
 }

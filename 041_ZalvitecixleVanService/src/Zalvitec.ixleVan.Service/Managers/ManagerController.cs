@@ -24,6 +24,7 @@ using Zalvitec.Common;
 using Zalvitec.DataAccess;
 
 using Zalvitec.Logging;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 using Zalvitec.ixleVan.Database.DataAccess;
 using Zalvitec.ixleVan.Facade.Arguments;
@@ -32,11 +33,8 @@ using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Cataloging;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.MarshalledObjects;
-using Zalvitec.ixleVan.Service.Configurations;
 using Zalvitec.ixleVan.Service.Managers.Interfaces;
-using Zalvitec.ixleVan.Service.Model;
 using Zalvitec.ixleVan.Service.Notifications;
-using Zalvitec.ixleVan.Service.ReportsEngine;
 
 using DatabaseAccess = Zalvitec.ixleVan.Database.DataAccess.IxlevanDatabase;
 using Zalvitec.BET.DependencyManagement;
@@ -172,6 +170,11 @@ namespace Zalvitec.ixleVan.Service.Managers
 			get { return _managerAggregate.RestoreDiskManager; }
 		}
 
+		public IPhysicalDataManager PhysicalDataManager
+		{
+			get { return _managerAggregate.PhysicalDataManager; }
+		}
+
 		public void Start()
 		{
 			_logger.EnterMethod("ManagerController::Start");
@@ -180,7 +183,7 @@ namespace Zalvitec.ixleVan.Service.Managers
 			{
 				if (_status == ManagerStatusTypes.Stopped)
 				{
-					SetStatus(ManagerStatusTypes.Starting);
+					SetStatus(ManagerStatusTypes.Loading);
 
 					InitializeLocalTools();
 
@@ -197,7 +200,11 @@ namespace Zalvitec.ixleVan.Service.Managers
 					sqlServiceName = sqlServiceName.Substring(sqlServiceNameLastSlashLocation + 1);
 
 					//Check to see if the database is up and started... before we go trippin'
-					ServiceController[] allServices = ServiceController.GetServices();
+					bool onWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+					ServiceController[] allServices = onWindows ? ServiceController.GetServices() : new ServiceController[0];
+					// elsewhere MariaDB stands in for SQL Server: give it the same 75 seconds to answer
+					for (int second = 0; !onWindows && second < 75 && !connectionString.VerifyCredential(false); second++)
+						System.Threading.Thread.Sleep(1000);
 					foreach (ServiceController sc in allServices)
 					{
 						try
@@ -250,6 +257,7 @@ namespace Zalvitec.ixleVan.Service.Managers
 					AddManager(VirtualApplianceManager);
 					AddManager(RepositoryManager);
 					AddManager(RestoreDiskManager);	
+					AddManager(PhysicalDataManager);
 			
 					StartManagers();
 

@@ -48,13 +48,13 @@ namespace Zalvitec.ixleVan.Service.Managers
 				Service.Initialize();
 			}
 
-			Status = ManagerStatusTypes.Running;
+			Status = ManagerStatusTypes.Started;
 		}
 
 
 		public virtual void Stop()
 		{
-			if( Status != ManagerStatusTypes.Running )
+			if( Status != ManagerStatusTypes.Started )
 			{
 				return;
 			}

@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.Data.SqlClient;
+// MariaDB stands in for SQL Server (MySqlConnector).
+using SqlCommand = MySqlConnector.MySqlCommand;
+using SqlConnection = MySqlConnector.MySqlConnection;
+using SqlDataReader = MySqlConnector.MySqlDataReader;
+using SqlParameter = MySqlConnector.MySqlParameter;
 using System.Text.RegularExpressions;
 using System.Reflection;
 using System.IO;
@@ -29,7 +33,7 @@ namespace Zalvitec.CatalogManager.DataAccess.SchemaManager
         {
             get
             {
-                return new ConnectionString(ConnectionString) { Database = "master" };
+                return new ConnectionString(ConnectionString) { Database = null }; // MariaDB has no "master": connect without a database
             }
         }
 
@@ -64,7 +68,7 @@ namespace Zalvitec.CatalogManager.DataAccess.SchemaManager
 
         public bool DatabaseExists()
         {
-            SqlCommand cmd = new SqlCommand("SELECT DB_ID(@DbName)");
+            SqlCommand cmd = new SqlCommand("SELECT (SELECT SCHEMA_NAME FROM information_schema.SCHEMATA WHERE SCHEMA_NAME = @DbName)");
             cmd.Parameters.Add(new SqlParameter("@DbName", (object)ConnectionString.Database ?? string.Empty));
             QueryResult result = ExecuteScalar(cmd, true);
 
@@ -84,15 +88,9 @@ namespace Zalvitec.CatalogManager.DataAccess.SchemaManager
         {
             string databaseName = ConnectionString.Database ?? string.Empty;
             string literalName = databaseName.Replace("'", "''");
-            string identifierName = databaseName.Replace("]", "]]");
+            string identifierName = databaseName.Replace("`", "``");
 
-            SqlCommand cmd = new SqlCommand(String.Format("IF  EXISTS (SELECT name FROM sys.databases WHERE name = N'{0}') ALTER DATABASE [{1}] SET SINGLE_USER WITH ROLLBACK IMMEDIATE",
-                                                            literalName, identifierName));
-            ExecuteNonQuery(cmd, true);
-
-
-            cmd = new SqlCommand(String.Format("IF  EXISTS (SELECT name FROM sys.databases WHERE name = N'{0}') DROP DATABASE [{1}]",
-                                                            literalName, identifierName));
+            SqlCommand cmd = new SqlCommand(String.Format("DROP DATABASE IF EXISTS `{0}`", identifierName));
             ExecuteNonQuery(cmd, true);
         }
 
@@ -123,7 +121,7 @@ namespace Zalvitec.CatalogManager.DataAccess.SchemaManager
 
         private void RecordUpgrade(string upgradeToRun)
         {
-            SqlCommand cmd = new SqlCommand("INSERT INTO [SchemaManager.Upgrades] ([UpgradeName]) VALUES (@UpgradeName)");
+            SqlCommand cmd = new SqlCommand("INSERT INTO `SchemaManager.Upgrades` (`UpgradeName`) VALUES (@UpgradeName)");
             cmd.Parameters.Add(new SqlParameter("@UpgradeName", upgradeToRun));
 
             ExecuteNonQuery(cmd, false);
@@ -165,7 +163,7 @@ namespace Zalvitec.CatalogManager.DataAccess.SchemaManager
         private IEnumerable<string> GetAppliedUpgrades()
         {
             List<string> appliedUpgrades = new List<string>();
-            SqlCommand cmd = new SqlCommand("SELECT [UpgradeName] FROM [SchemaManager.Upgrades]");
+            SqlCommand cmd = new SqlCommand("SELECT `UpgradeName` FROM `SchemaManager.Upgrades`");
 
             SqlConnection cnn = null;
 
@@ -289,7 +287,7 @@ namespace Zalvitec.CatalogManager.DataAccess.SchemaManager
             var scriptsCollection = 
                 from txt in Regex.Split(script, "GO") 
                 select txt.Trim() into txt 
-                where !String.IsNullOrEmpty(txt) 
+                where !String.IsNullOrEmpty(txt) && !txt.StartsWith("DELIMITER")
                 select txt;
 
             

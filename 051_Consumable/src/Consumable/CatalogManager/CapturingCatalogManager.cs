@@ -346,7 +346,7 @@ namespace Zalvitec.CatalogManager.Consumable
             {
                 var descriptor = descriptors.Where(x => x.PartitionIndex == catCommandResult.Partition).SingleOrDefault();
 
-                if (catCommandResult.Status != CatalogCommandResult.StatusType.SUCCESS)
+                if (catCommandResult.Status != CatalogCommandResult.StatusType.Success)
                 {
                     saveResults.Add(new SaveResult(catCommandResult.Partition, catCommandResult.Message));
                 }

@@ -49,6 +49,9 @@ namespace Zalvitec.CatalogManager.Consumable
                 Logger.Get().WriteDebug("Working directory created");
             }
 
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) // ACLs are Windows'; elsewhere the folder is readable already
+                return workingDirectory;
+
             var everyOneSid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
             var everyOneAccount = everyOneSid.Translate(typeof(NTAccount)) as NTAccount;
 

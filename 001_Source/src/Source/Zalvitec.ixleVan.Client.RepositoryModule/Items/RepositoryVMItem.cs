@@ -6,7 +6,7 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Localization;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.RepositoryModule.Items
 {

@@ -1,9 +1,7 @@
 using Zalvitec.ixleVan.Client.RepositoryModule.Presenters;
 using Zalvitec.ixleVan.Client.RepositoryModule.Interfaces;
 using Zalvitec.Common;
-using Zalvitec.ixleVan.Client.RepositoryModule.Commands;
 using System.Windows.Forms;
-using Zalvitec.ixleVan.Client.RepositoryModule.Models;
 using Zalvitec.ixleVan.Client.Common.Services;
 
 namespace Zalvitec.ixleVan.Client.RepositoryModule.Views

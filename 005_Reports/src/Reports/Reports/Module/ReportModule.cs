@@ -1,7 +1,6 @@
 using Zalvitec.ixleVan.Reports.ReportQueries;
 using Zalvitec.ixleVan.Reports.Implementations;
 using Zalvitec.Logging;
-using Zalvitec.ixleVan.Domain.Enums;
 using Autofac;
 using Zalvitec.ixleVan.Facade.Interfaces.Reports;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;

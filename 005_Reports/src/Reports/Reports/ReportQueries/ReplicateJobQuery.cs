@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Zalvitec.ixleVan.Reports.Implementations;
-using Zalvitec.ixleVan.Domain.Enums;
 using System.Data.SqlClient;
 using Zalvitec.Logging;
 

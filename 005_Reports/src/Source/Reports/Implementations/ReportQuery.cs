@@ -440,7 +440,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                 connection = Connection;
                 if (connection == null)
                 {
-                    connection = Zalvitec.ixleVan.Database.DataAccess.DatabaseHelper.GetConnection();
+                    connection = DatabaseHelper.GetConnection();
                 }
                 if (connection == null)
                 {

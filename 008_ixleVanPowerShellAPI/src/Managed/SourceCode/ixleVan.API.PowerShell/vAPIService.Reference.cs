@@ -5,6 +5,10 @@ namespace ixleVan.API.PowerShell.vAPIService {
     using System.Xml.Serialization;
     using System;
     using System.Runtime.Serialization;
+    using ConfigOptionsLinuxFLR = ixleVan.API.Services.Common.ConfigOptionsLinuxFLR;
+    using ConfigOptionsTimeout = ixleVan.API.Services.Common.ConfigOptionsTimeout;
+    using PowerStates = ixleVan.API.Types.Inventory.PowerStates;
+    using VMConnectionStates = ixleVan.API.Types.Common.VMConnectionStates;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

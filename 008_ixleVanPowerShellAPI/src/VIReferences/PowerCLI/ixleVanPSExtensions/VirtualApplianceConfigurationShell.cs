@@ -5,6 +5,8 @@ using System.Management.Automation;
 using System.Net;
 using System.Xml.Serialization;
 using ixleVan.API.PowerShell.vAPIService;
+using VirtualAppliance = ixleVan.API.Services.VirtualApplianceService.VirtualAppliance;
+using TransportType = ixleVan.API.PowerShell.vAPIService.TransportType;
 
 namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
 {

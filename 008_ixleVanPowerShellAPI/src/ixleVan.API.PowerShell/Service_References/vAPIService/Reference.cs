@@ -1,6 +1,9 @@
 namespace ixleVan.API.PowerShell.vAPIService {
     using System.Runtime.Serialization;
     using System;
+    using DiskMapping = ixleVan.API.Types.Common.DiskMapping;
+    using NetworkMapping = ixleVan.API.Types.Common.NetworkMapping;
+    using VMDisks = ixleVan.API.Services.Common.VMDisks;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -31,7 +34,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private ixleVan.API.PowerShell.vAPIService.HostEntity TargetHostField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.Connection TargetHostConnectionField;
+        private ixleVan.API.Types.Common.Connection TargetHostConnectionField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string TargetHostConnectionPasswordField;
@@ -131,7 +134,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.Connection TargetHostConnection {
+        public ixleVan.API.Types.Common.Connection TargetHostConnection {
             get {
                 return this.TargetHostConnectionField;
             }
@@ -260,10 +263,10 @@ namespace ixleVan.API.PowerShell.vAPIService {
     public partial class ReplicationJobTemplate : ixleVan.API.PowerShell.vAPIService.JobTemplate {
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.DiskMapping[] DiskMappingsField;
+        private ixleVan.API.Types.Common.DiskMapping[] DiskMappingsField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.ReplicationFlags FlagsField;
+        private ixleVan.API.Types.Job.ReplicationFlags FlagsField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string InventoryNodeNameField;
@@ -275,7 +278,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private string LastSnapshotUuidField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.NetworkMapping[] NetworkMappingsField;
+        private ixleVan.API.Types.Common.NetworkMapping[] NetworkMappingsField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string PrimaryTargetDatastoreUuidField;
@@ -284,7 +287,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private string ReplicaTemplateNameField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.ReplicationTypes ReplicationTechnologyTypeField;
+        private ixleVan.API.Types.Job.ReplicationTypes ReplicationTechnologyTypeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string SeededVirtualMachineUuidField;
@@ -305,7 +308,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private ixleVan.API.PowerShell.vAPIService.TransportType[] TransportFailoverField;
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.DiskMapping[] DiskMappings {
+        public ixleVan.API.Types.Common.DiskMapping[] DiskMappings {
             get {
                 return this.DiskMappingsField;
             }
@@ -318,7 +321,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.ReplicationFlags Flags {
+        public ixleVan.API.Types.Job.ReplicationFlags Flags {
             get {
                 return this.FlagsField;
             }
@@ -370,7 +373,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.NetworkMapping[] NetworkMappings {
+        public ixleVan.API.Types.Common.NetworkMapping[] NetworkMappings {
             get {
                 return this.NetworkMappingsField;
             }
@@ -409,7 +412,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.ReplicationTypes ReplicationTechnologyType {
+        public ixleVan.API.Types.Job.ReplicationTypes ReplicationTechnologyType {
             get {
                 return this.ReplicationTechnologyTypeField;
             }
@@ -540,7 +543,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private System.Nullable<System.Guid> RootSavePointIDField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.SavePointType SavePointTypeIDField;
+        private ixleVan.API.Types.Storage.SavePointType SavePointTypeIDField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private int SizeInMbOriginalField;
@@ -549,7 +552,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private int SizeInMbStoredField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.SpaceSavingTechnologyType SpaceSavingTechTypeIDField;
+        private ixleVan.API.Types.Common.SpaceSavingTechnologyType SpaceSavingTechTypeIDField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private System.DateTime StartTimeField;
@@ -558,7 +561,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private ixleVan.API.PowerShell.vAPIService.VMAdapter[] VMAdaptersField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.VMDisk[] VMDisksField;
+        private ixleVan.API.Types.Common.VMDisk[] VMDisksField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string VMPathField;
@@ -710,7 +713,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.SavePointType SavePointTypeID {
+        public ixleVan.API.Types.Storage.SavePointType SavePointTypeID {
             get {
                 return this.SavePointTypeIDField;
             }
@@ -749,7 +752,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.SpaceSavingTechnologyType SpaceSavingTechTypeID {
+        public ixleVan.API.Types.Common.SpaceSavingTechnologyType SpaceSavingTechTypeID {
             get {
                 return this.SpaceSavingTechTypeIDField;
             }
@@ -788,7 +791,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.VMDisk[] VMDisks {
+        public ixleVan.API.Types.Common.VMDisk[] VMDisks {
             get {
                 return this.VMDisksField;
             }

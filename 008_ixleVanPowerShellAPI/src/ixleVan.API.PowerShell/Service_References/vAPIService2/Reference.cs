@@ -1,3 +1,6 @@
+using JobType = ixleVan.API.Types.Job.JobType;
+using RestoreFlags = ixleVan.API.Types.Job.RestoreFlags;
+using SpaceSavingTechnologyType = ixleVan.API.Types.Common.SpaceSavingTechnologyType;
 namespace ixleVan.API.PowerShell.vAPIService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.SerializableAttribute()]
@@ -30,13 +33,13 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private bool IsEnabledField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.JobActionType JobActionField;
+        private ixleVan.API.Types.Job.JobActionType JobActionField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string JobNameField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.JobType JobTypeField;
+        private ixleVan.API.Types.Job.JobType JobTypeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string[] NotificationListField;
@@ -138,7 +141,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.JobActionType JobAction {
+        public ixleVan.API.Types.Job.JobActionType JobAction {
             get {
                 return this.JobActionField;
             }
@@ -164,7 +167,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.JobType JobType {
+        public ixleVan.API.Types.Job.JobType JobType {
             get {
                 return this.JobTypeField;
             }
@@ -285,7 +288,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private int SpaceSavingPercentSizeThreshholdField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.SpaceSavingTechnologyType SpaceSavingTechnologyTypeField;
+        private ixleVan.API.Types.Common.SpaceSavingTechnologyType SpaceSavingTechnologyTypeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private ixleVan.API.PowerShell.vAPIService.Repository[] TargetRepositoriesField;
@@ -440,7 +443,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.SpaceSavingTechnologyType SpaceSavingTechnologyType {
+        public ixleVan.API.Types.Common.SpaceSavingTechnologyType SpaceSavingTechnologyType {
             get {
                 return this.SpaceSavingTechnologyTypeField;
             }
@@ -499,7 +502,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
     public class RestoreJobTemplate : ixleVan.API.PowerShell.vAPIService.JobTemplate {
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.RestoreFlags RestoreFlagsField;
+        private ixleVan.API.Types.Job.RestoreFlags RestoreFlagsField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private ixleVan.API.PowerShell.vAPIService.RestoreSavePoint[] SavePointListField;
@@ -508,7 +511,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private ixleVan.API.PowerShell.vAPIService.TransportConfiguration TransportConfigurationField;
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.RestoreFlags RestoreFlags {
+        public ixleVan.API.Types.Job.RestoreFlags RestoreFlags {
             get {
                 return this.RestoreFlagsField;
             }
@@ -566,7 +569,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private ixleVan.API.PowerShell.vAPIService.FirstDayOfWeekSetting FirstDayOfWeekField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.RecurrenceType FrequencyField;
+        private ixleVan.API.Types.Job.RecurrenceType FrequencyField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string IdField;
@@ -599,7 +602,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private System.DateTime RangeEndDateField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.ScheduleRangeLimitType RangeLimitField;
+        private ixleVan.API.Types.Job.ScheduleRangeLimitType RangeLimitField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private int RangeMaxOccurrencesField;
@@ -611,7 +614,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         private System.DateTime StartTimeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private ixleVan.API.PowerShell.vAPIService.ScheduleType TypeOfScheduleField;
+        private ixleVan.API.Types.Job.ScheduleType TypeOfScheduleField;
         
         private System.ComponentModel.PropertyChangedEventHandler PropertyChangedField;
         
@@ -665,7 +668,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.RecurrenceType Frequency {
+        public ixleVan.API.Types.Job.RecurrenceType Frequency {
             get {
                 return this.FrequencyField;
             }
@@ -808,7 +811,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.ScheduleRangeLimitType RangeLimit {
+        public ixleVan.API.Types.Job.ScheduleRangeLimitType RangeLimit {
             get {
                 return this.RangeLimitField;
             }
@@ -860,7 +863,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ixleVan.API.PowerShell.vAPIService.ScheduleType TypeOfSchedule {
+        public ixleVan.API.Types.Job.ScheduleType TypeOfSchedule {
             get {
                 return this.TypeOfScheduleField;
             }

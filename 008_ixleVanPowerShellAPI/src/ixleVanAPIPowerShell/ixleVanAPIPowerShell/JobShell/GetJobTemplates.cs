@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
+using JobType = ixleVan.API.Types.Job.JobType;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using System.Security;
 using ixleVan.API.PowerShell.vAPIService;
+using Job = ixleVan.API.Services.JobService.Job;
+using JobStateType = ixleVan.API.Services.Common.Enumerations.JobStateType;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
 using System.Security;
+using JobActionType = ixleVan.API.Types.Job.JobActionType;
+using SpaceSavingTechnologyType = ixleVan.API.Types.Common.SpaceSavingTechnologyType;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

@@ -1,5 +1,6 @@
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
+using FileMapEntryLine = ixleVan.API.Services.RepositoryService.FileMapEntryLine;
 
 namespace ixleVan.API.PowerShell.LinuxFLRShell
 {

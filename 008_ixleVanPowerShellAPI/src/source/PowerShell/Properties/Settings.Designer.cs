@@ -25,9 +25,9 @@ namespace ixleVan.API.PowerShell.Properties {
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("All")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public global::ixleVan.API.PowerShell.vAPIService.JobStateType DefaultGetJobJobStateType {
+        public ixleVan.API.Services.Common.Enumerations.JobStateType DefaultGetJobJobStateType {
             get {
-                return ((global::ixleVan.API.PowerShell.vAPIService.JobStateType)(this["DefaultGetJobJobStateType"]));
+                return ((ixleVan.API.Services.Common.Enumerations.JobStateType)(this["DefaultGetJobJobStateType"]));
             }
         }
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Zalvitec.ixleVan.Client.Common;
 using System.Windows.Forms;
-using Zalvitec.ixleVan.Client.Common.ControlledState;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.Utility;
@@ -101,10 +100,10 @@ namespace Zalvitec.ixleVan.Client.Shell.ReportBug.Wizard.Presenters
         {
             List<QuestionaireData> viewModel = new List<QuestionaireData>
 			{
-				new QuestionaireData{ Key = QuestionKey.WhenDidBugOccur, Question = Localization.Properties.ixleVanCommonStrings.WhenDidTheBugOccur, Answer = DateTime.Now.ToString (), QuestionSample =String.Empty},
-				new QuestionaireData{ Key = QuestionKey.BugReproductionSteps, Question = Localization.Properties.ixleVanCommonStrings.PleaseSupplyDetailedBugDescription, Answer = "", QuestionSample = Localization.Properties.ixleVanCommonStrings.PleaseEnterBugDetailsAndStepsHere},
-				new QuestionaireData{ Key = QuestionKey.IsBugReproducible, Question = Localization.Properties.ixleVanCommonStrings.IsThisBugReproducible, Answer = "" ,QuestionSample =String.Empty},
-				new QuestionaireData{ Key = QuestionKey.HowOftenDoesBugOccur, Question = Localization.Properties.ixleVanCommonStrings.HowOftenDoesTheBugOccur, Answer = "" ,QuestionSample =String.Empty}
+				new QuestionaireData{ Key = QuestionKey.Date, Question = Localization.Properties.ixleVanCommonStrings.WhenDidTheBugOccur, Answer = DateTime.Now.ToString (), QuestionSample =String.Empty},
+				new QuestionaireData{ Key = QuestionKey.Description, Question = Localization.Properties.ixleVanCommonStrings.PleaseSupplyDetailedBugDescription, Answer = "", QuestionSample = Localization.Properties.ixleVanCommonStrings.PleaseEnterBugDetailsAndStepsHere},
+				new QuestionaireData{ Key = QuestionKey.Reproducibility, Question = Localization.Properties.ixleVanCommonStrings.IsThisBugReproducible, Answer = "" ,QuestionSample =String.Empty},
+				new QuestionaireData{ Key = QuestionKey.Frequency, Question = Localization.Properties.ixleVanCommonStrings.HowOftenDoesTheBugOccur, Answer = "" ,QuestionSample =String.Empty}
 			};
             return viewModel;
         }

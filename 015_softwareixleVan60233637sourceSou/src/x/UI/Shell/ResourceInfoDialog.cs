@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Infragistics.Win.UltraWinGrid;
 
-using Zalvitec.Windows.Forms.Components;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Localization.Properties;

@@ -9,7 +9,6 @@ using Zalvitec.ixleVan.Facade.Replication;
 using ixleVan.API.Services.Common.Enumerations.Converters;
 using Zalvitec.ixleVan.Facade.Scheduling;
 using ixleVan.API.Types.Common;
-using ixleVan.API.Services.FaultTolerance;
 using ixleVan.API.Services.JobService;
 using ixleVan.API.Services.JobService.Restore;
 using ixleVan.API.Services.JobService.Backup;

@@ -3,8 +3,6 @@ namespace ixleVan.API.Services.Events
     using System;
     using System.ServiceModel;
     using Common;
-    using Inventory;
-    using Storage;
     using JobService;
     using Common.Enumerations;
 

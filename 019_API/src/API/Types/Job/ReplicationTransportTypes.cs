@@ -26,7 +26,13 @@ namespace ixleVan.API.Types.Job
         /// Virtual appliance hot add transport type
         /// </summary>
         [EnumMember]
-        VirtualApplianceHotAdd = 4
+        VirtualApplianceHotAdd = 4,
+
+        /// <summary>
+        /// vStorage API for data protection over the network (NBD) transport type
+        /// </summary>
+        [EnumMember]
+        vStorageAPIforDataProtectionNBD = 1
 
     }
 }

@@ -5,10 +5,8 @@ using System.ServiceModel;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.Backup;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
-using Zalvitec.ixleVan.Client.Service.Common.Configuration;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 
@@ -18,14 +16,11 @@ using ixleVan.API.Services.InventoryService;
 using ixleVan.API.Services.Mapping;
 using ixleVan.API.Services.Mapping.NonDTO;
 using ixleVan;
-using ixleVan.API.Types.Backup;
 using ixleVan.API.Types.Common;
 using ixleVan.API.Types.Inventory;
 
 using HostEntity = ixleVan.API.Types.Inventory.HostEntity;
 using VirtualizationDTO = Zalvitec.ixleVan.Facade.DTO.VirtualizationDTO;
-using BackupStoreInfoDTO = Zalvitec.ixleVan.Facade.Jobs.BackupStoreInfoDTO;
-using ixleVan.API.Services.ixleVan.API.Types.Common;
 
 
 
@@ -128,7 +123,7 @@ namespace ixleVan.API.Services
             return conn;
         }
 
-        public API.Services.ixleVan.API.Types.Common.PhysicalDiskMap GetPhysicalMachineDiskMap(PhysicalMachineEntity pme)
+        public API.Types.Common.PhysicalDiskMap GetPhysicalMachineDiskMap(PhysicalMachineEntity pme)
         {
             EnterMethod("GetPhysicalMachineDiskMap");
 
@@ -138,7 +133,7 @@ namespace ixleVan.API.Services
                     restoreDiskProvider.Connect(pme.OriginatingConnection);
                 var mapper = new PhysicalDiskMapDTOMapper();
 
-                return mapper.FromDTO<API.Services.ixleVan.API.Types.Common.PhysicalDiskMap>(restoreDiskProvider.GetDiskMap(d), false);
+                return mapper.FromDTO<API.Types.Common.PhysicalDiskMap>(restoreDiskProvider.GetDiskMap(d), false);
             }
             catch (Exception ex)
             {

@@ -336,7 +336,7 @@ namespace ixleVan.API.Services.Events
                 wscon.User = e.ConnectionDTO.Credentials[0].User;
                 wscon.Host = e.ConnectionDTO.Host;
 
-                wscon.ConnectionType = e.ConnectionType.ToString() == "VirtualCenter" ? ixleVan.API.Types.Common.ConnectableType.VirtualCenter : ixleVan.API.Types.Common.ConnectableType.VMHost;
+                wscon.ConnectionType = e.ConnectionType.ToString() == "VirtualCenter" ? ixleVan.API.Types.Common.ConnectableType.VirtualCenter : ixleVan.API.Types.Common.ConnectableType.EsxHost;
                 IList<Zalvitec.Common.DTO.Authorization.SshCredentialsDTO> sshcredentials = e.ConnectionDTO.Get<Zalvitec.Common.DTO.Authorization.SshCredentialsDTO>();
                 IList<Zalvitec.Common.DTO.Authorization.WebServiceCredentialsDTO> webservicecredentials = e.ConnectionDTO.Get<Zalvitec.Common.DTO.Authorization.WebServiceCredentialsDTO>();
                 if (sshcredentials != null && sshcredentials.Count > 0 )

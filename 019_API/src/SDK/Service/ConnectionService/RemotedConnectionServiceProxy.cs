@@ -76,7 +76,7 @@ namespace ixleVan.API.Services.ConnectionService
                     if ( asyncCompleted.WaitOne() )
                     {
                         SiAuto.Main.LogDebug( "By now we should have the result of the AddAsync operation, let's access it." );
-                        if ( asyncResults.ResultState == Ve.AsyncResultArgs.ResultStates.Fail )
+                        if ( asyncResults.ResultState == Ve.AsyncResultArgs.ResultStates.Failed )
                         {
                             throw new ConnectionException( "Unable to add connection. Error: " + asyncResults.ResultException.Message );
                         }

@@ -7,7 +7,7 @@ namespace ixleVan.API.Services.Mapping
     public static class DescriptorMapper
     {
 
-        public static T ToDTO<T>(Object descriptor) where T : DTOBase
+        public static T ToDTO<T>(this Object descriptor) where T : DTOBase
         {
 
             IDescriptorDTOMapper mapper =
@@ -22,7 +22,12 @@ namespace ixleVan.API.Services.Mapping
 
         }
 
-        public static T FromDTO<T>(DTOBase dto, bool thin) where T : class
+        public static T FromDTO<T>(this DTOBase dto) where T : class
+        {
+            return FromDTO<T>(dto, false);
+        }
+
+        public static T FromDTO<T>(this DTOBase dto, bool thin) where T : class
         {
 
             IDescriptorDTOMapper mapper =

@@ -6,16 +6,11 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
-using Zalvitec.ixleVan.Facade.Restore;
-using Zalvitec.ixleVan.Facade.ServiceContracts;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Facade.Scheduling;
 using Zalvitec.ixleVan.Facade.Enumerations;
 
 
-using Zalvitec.Common.DTO.Error;
-using Zalvitec.Common.DTO.Jobs;
-using Zalvitec.ClientService.Facade;
 using Zalvitec.Common.DTO;
 using Zalvitec.Common.DTO.Authorization;
 
@@ -25,7 +20,6 @@ using ixleVan.API.Services.Common;
 
 using System.Linq;
 using ixleVan.API.Types.Job;
-using ixleVan.API.Types.VirtualMachine;
 using ixleVan.API.Types.Storage;
 
 namespace ixleVan.API.Services
@@ -85,7 +79,7 @@ namespace ixleVan.API.Services
 				List<VirtualMachineAdapter> virtualmachineadapterlist = new List<VirtualMachineAdapter>();
 				if (rsp != null)
 				{
-					rsp.SavePoint = repositoryService.GetSavePoint(new Guid(sp.Id));
+					rsp.SavePoint = (VirtualSavePointDTO)repositoryService.GetSavePoint(new Guid(sp.Id));
 					if (rsp.SavePoint == null)
 					{
 						rsp.SavePoint = DescriptorMapper.ToDTO<VirtualSavePointDTO>(sp);
@@ -265,7 +259,7 @@ namespace ixleVan.API.Services
 				List<VirtualMachineAdapter> virtualmachineadapterlist = new List<VirtualMachineAdapter>();
 				if (rsp != null)
 				{
-					rsp.SavePoint = repositoryService.GetSavePoint(new Guid(sp.Id));
+					rsp.SavePoint = (VirtualSavePointDTO)repositoryService.GetSavePoint(new Guid(sp.Id));
 					if (rsp.SavePoint == null)
 					{
 						rsp.SavePoint = DescriptorMapper.ToDTO<VirtualSavePointDTO>(sp);
@@ -329,7 +323,7 @@ namespace ixleVan.API.Services
 					else
 					{
 						job.SavePointSet.SavePoints[i].Repository = repositories.Where(repo => repo.ID == ((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).SavePoint.RepositoryID).FirstOrDefault();
-						((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).SavePoint = repositoryService.GetSavePoint(((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).SavePoint.ID);
+						((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).SavePoint = (VirtualSavePointDTO)repositoryService.GetSavePoint(((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).SavePoint.ID);
 					}
 					((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).Connection = cred;
 				}

@@ -4,23 +4,14 @@ using System.ServiceModel;
 using System.Text.RegularExpressions;
 using Gurock.SmartInspect;
 
-using Zalvitec.ixleVan.Facade.Interfaces.Reporting;
-using Zalvitec.ixleVan.Facade.Security;
-using Zalvitec.ixleVan.Facade.Services.Logging;
-using ixleVan.API.Services.Client;
-using ixleVan.API.Services.Exceptions;
 using Zalvitec.ixleVan.Localization;
-using ixleVan.API.Services.Hosting;
 using ixleVan.API.Services.InventoryService;
 using ixleVan.API.Services.JobService;
 
 using ixleVan.API.Services.Mapping;
-using ixleVan.API.Services.ReportingService;
 using ixleVan.API.Types;
-using ixleVan.API.Types.BackupGroup;
 using ixleVan.API.Types.Inventory;
 using ixleVan.API.Types.Job;
-using ixleVan.API.Types.Reporting;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Exceptions;
 using Zalvitec.ixleVan.Facade.DTO;
@@ -28,16 +19,10 @@ using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Replication;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
-using Zalvitec.Common.DTO.Authorization.PhysicalMachine;
 using Zalvitec.Common.DTO.Authorization.Vmware;
-using Zalvitec.Common.DTO.Service.ValueObject;
 using Zalvitec.Common.Generic;
 
 
-using Zalvitec.ixleVan.Facade.Replication.Exceptions;
-using ixleVan.API.Services.ReportingService.Factories;
-using ixleVan.API.Types.Eventing;
-using ixleVan.API.Exceptions;
 using Zalvitec.ixleVan.Facade.Interfaces;
 
 namespace ixleVan.API.Services
@@ -175,13 +160,13 @@ namespace ixleVan.API.Services
             Zalvitec.Logging.Logger.Get().LeaveMethod(s);
         }
 
-        private static void WriteDebug(string s)
+        private void WriteDebug(string s)
         {
             SiAuto.Main.LogDebug(s);
             Zalvitec.Logging.Logger.Get().WriteDebug(s);
         }
 
-        private static void LogException(Exception e)
+        private void LogException(Exception e)
         {
             SiAuto.Main.LogException(e);
             Zalvitec.Logging.Logger.Get().WriteFatal(string.Format("Exception thrown: {0}", e.Message));

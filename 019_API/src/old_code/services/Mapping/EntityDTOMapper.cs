@@ -86,7 +86,7 @@ namespace ixleVan.API.Services.Mapping
         private static void AssignEntityType( InventoryNodeDTO DTO, Entity entity )
       {
          if ( DTO as VirtualCenterRootNodeDTO != null )
-            entity.EntityType = DTO.Name.ToUpper().IndexOf( "VIRTUALCENTER [" ) == -1 ? EntityType.EsxServer : EntityType.VirtualCenter;
+            entity.EntityType = DTO.Name.ToUpper().IndexOf( "VIRTUALCENTER [" ) == -1 ? EntityType.EsxHost : EntityType.VirtualCenter;
          else if ( DTO as ClusterComputeResourceNodeDTO != null )
             entity.EntityType = EntityType.ClusterComputeResource;
          else if ( DTO as ComputeResourceNodeDTO != null )

@@ -13,17 +13,17 @@ namespace Zalvitec.ixleVan.Service.Services.Diagnostics
                        {
                            GetPair((int) MachineGatheredInfo.MachineId, MachineInfoGatherer.GetMachineId),
                            GetPair((int) MachineGatheredInfo.MachineName, MachineInfoGatherer.GetMachineName),
-                           GetPair((int) MachineGatheredInfo.IsMachineAVirtualMachine, MachineInfoGatherer.GetIsLocalMachineVmWareVm),
-                           GetPair((int) MachineGatheredInfo.OperatingSystemVersion, MachineInfoGatherer.GetOsInformation),
-                           GetPair((int) MachineGatheredInfo.OperatingSystemCulture, MachineInfoGatherer.GetOsCulture),
-                           GetPair((int) MachineGatheredInfo.OperatingSystemUiCulture, MachineInfoGatherer.GetUiCulture),
+                           GetPair((int) MachineGatheredInfo.IsLocalMachineVmWareVm, MachineInfoGatherer.GetIsLocalMachineVmWareVm),
+                           GetPair((int) MachineGatheredInfo.OsInformation, MachineInfoGatherer.GetOsInformation),
+                           GetPair((int) MachineGatheredInfo.OsCulture, MachineInfoGatherer.GetOsCulture),
+                           GetPair((int) MachineGatheredInfo.UiCulture, MachineInfoGatherer.GetUiCulture),
                            GetPair((int) MachineGatheredInfo.TempDirectory, MachineInfoGatherer.GetTempDirectory),
-                           GetPair((int) MachineGatheredInfo.CurrentNetUseInfo, MachineInfoGatherer.GetNetUseInfo),
-                           GetPair((int) MachineGatheredInfo.InstalledDeviceDrivers, MachineInfoGatherer.GetDeviceDrivers),
-                           GetPair((int) MachineGatheredInfo.InstalledServices, MachineInfoGatherer.GetServices),
+                           GetPair((int) MachineGatheredInfo.NetUseInfo, MachineInfoGatherer.GetNetUseInfo),
+                           GetPair((int) MachineGatheredInfo.DeviceDrivers, MachineInfoGatherer.GetDeviceDrivers),
+                           GetPair((int) MachineGatheredInfo.Services, MachineInfoGatherer.GetServices),
                            GetPair((int) MachineGatheredInfo.CpuInfo, MachineInfoGatherer.GetCpuInfo),
                            GetPair((int) MachineGatheredInfo.SystemInfo, MachineInfoGatherer.GetSystemInfo),
-                           GetPair((int) MachineGatheredInfo.CurrentProcesses, MachineInfoGatherer.GetProcesses)
+                           GetPair((int) MachineGatheredInfo.Processes, MachineInfoGatherer.GetProcesses)
                        };
         }
 
@@ -31,15 +31,15 @@ namespace Zalvitec.ixleVan.Service.Services.Diagnostics
         {
             return new List<KeyValuePair<int, Func<System.String>>>
                        {
-                           GetPair((int) IxleVanInstallGatheredInfo.IxlevanServiceVersion, ServiceInfoGatherer.GetRangerVersion),
-                           GetPair((int) IxleVanInstallGatheredInfo.IxlevanServiceInstallDirectory, ServiceInfoGatherer.GetInstallDirectory),
-                           GetPair((int) IxleVanInstallGatheredInfo.IxlevanServiceDatabaseServer, ServiceInfoGatherer.GetDbLocation),
-                           GetPair((int) IxleVanInstallGatheredInfo.IxlevanServiceDatabaseName, ServiceInfoGatherer.GetDbName),
-                           GetPair((int) IxleVanInstallGatheredInfo.IxlevanServiceDatabaseAuthenticationMode, ServiceInfoGatherer.GetDbAuthenticationMode),
-                           GetPair((int) IxleVanInstallGatheredInfo.IxlevanServiceLicenseKey, () => ServiceInfoGatherer.GetLicenseInfo(LicensingService)),
-                           GetPair((int) IxleVanInstallGatheredInfo.IxlevanServiceConfigOptions, () => ServiceInfoGatherer.GetConfigOptions(ConfigurationOptionsService)),
-                           GetPair((int) IxleVanInstallGatheredInfo.IxleVanServiceVaConfiguration, () => ServiceInfoGatherer.GetVaConfiguration(VirtualApplianceService)),
-                           GetPair((int) IxleVanInstallGatheredInfo.IxlevanServiceApplicationInformation, ServiceInfoGatherer.GetAssemblyInfo)
+                           GetPair((int) IxleVanInstallGatheredInfo.RangerVersion, ServiceInfoGatherer.GetRangerVersion),
+                           GetPair((int) IxleVanInstallGatheredInfo.InstallDirectory, ServiceInfoGatherer.GetInstallDirectory),
+                           GetPair((int) IxleVanInstallGatheredInfo.DbLocation, ServiceInfoGatherer.GetDbLocation),
+                           GetPair((int) IxleVanInstallGatheredInfo.DbName, ServiceInfoGatherer.GetDbName),
+                           GetPair((int) IxleVanInstallGatheredInfo.DbAuthenticationMode, ServiceInfoGatherer.GetDbAuthenticationMode),
+                           GetPair((int) IxleVanInstallGatheredInfo.LicenseInfo, () => ServiceInfoGatherer.GetLicenseInfo(LicensingService)),
+                           GetPair((int) IxleVanInstallGatheredInfo.ConfigOptions, () => ServiceInfoGatherer.GetConfigOptions(ConfigurationOptionsService)),
+                           GetPair((int) IxleVanInstallGatheredInfo.VaConfiguration, () => ServiceInfoGatherer.GetVaConfiguration(VirtualApplianceService)),
+                           GetPair((int) IxleVanInstallGatheredInfo.AssemblyInfo, ServiceInfoGatherer.GetAssemblyInfo)
                        };
         }
 
@@ -47,12 +47,12 @@ namespace Zalvitec.ixleVan.Service.Services.Diagnostics
         {
             return new List<KeyValuePair<int, Func<System.String>>>
                        {
-                           GetPair((int) IxleVanDataGatheredInfo.VirtualCenterConnections, () => IxleVanDataInfoGatherer.GetVcInfo(ConnectionService, InventoryService)),
-                           GetPair((int) IxleVanDataGatheredInfo.HostConnections, () => IxleVanDataInfoGatherer.GetHostInfo(ConnectionService, InventoryService, VirtualApplianceService)),
-                           GetPair((int) IxleVanDataGatheredInfo.VmInventoryHierarchy, () => IxleVanDataInfoGatherer.GetInventoryTree(InventoryService)),
-                           GetPair((int) IxleVanDataGatheredInfo.AllBackupGroups, () => IxleVanDataInfoGatherer.GetBackupGroup(JobService)),
-                           GetPair((int) IxleVanDataGatheredInfo.AllTransportRepositories, () => IxleVanDataInfoGatherer.GetRepositoryInfo(RepositoryService)),
-                           GetPair((int) IxleVanDataGatheredInfo.AllJobTemplates, () => IxleVanDataInfoGatherer.GetJobTemplate(JobService))
+                           GetPair((int) IxleVanDataGatheredInfo.VirtualCenter, () => IxleVanDataInfoGatherer.GetVcInfo(ConnectionService, InventoryService)),
+                           GetPair((int) IxleVanDataGatheredInfo.Host, () => IxleVanDataInfoGatherer.GetHostInfo(ConnectionService, InventoryService, VirtualApplianceService)),
+                           GetPair((int) IxleVanDataGatheredInfo.InventoryTree, () => IxleVanDataInfoGatherer.GetInventoryTree(InventoryService)),
+                           GetPair((int) IxleVanDataGatheredInfo.BackupGroup, () => IxleVanDataInfoGatherer.GetBackupGroup(JobService)),
+                           GetPair((int) IxleVanDataGatheredInfo.Repository, () => IxleVanDataInfoGatherer.GetRepositoryInfo(RepositoryService)),
+                           GetPair((int) IxleVanDataGatheredInfo.JobTemplate, () => IxleVanDataInfoGatherer.GetJobTemplate(JobService))
                        };
         }
 
@@ -60,10 +60,10 @@ namespace Zalvitec.ixleVan.Service.Services.Diagnostics
         {
             return new List<KeyValuePair<int, Func<System.String>>>
                        {
-                           GetPair((int) QuestionKey.WhenDidYouSeeThisProblem, () => QuestionnaireInfoGatherer.GetBugDateAnswer(answers)),
-                           GetPair((int) QuestionKey.BugDescription, () => QuestionnaireInfoGatherer.GetBugDescriptionAnswer(answers)),
-                           GetPair((int) QuestionKey.BugReproducibility, () => QuestionnaireInfoGatherer.GetBugReproducibilityAnswer(answers)),
-                           GetPair((int) QuestionKey.BugFrequency, () => QuestionnaireInfoGatherer.GetBugFrequencyAnswer(answers)),
+                           GetPair((int) QuestionKey.Date, () => QuestionnaireInfoGatherer.GetBugDateAnswer(answers)),
+                           GetPair((int) QuestionKey.Description, () => QuestionnaireInfoGatherer.GetBugDescriptionAnswer(answers)),
+                           GetPair((int) QuestionKey.Reproducibility, () => QuestionnaireInfoGatherer.GetBugReproducibilityAnswer(answers)),
+                           GetPair((int) QuestionKey.Frequency, () => QuestionnaireInfoGatherer.GetBugFrequencyAnswer(answers)),
                        };
         }
 

@@ -7,22 +7,22 @@ namespace Zalvitec.ixleVan.Service.Services.Diagnostics
     {
         public static string GetBugDateAnswer(IDictionary<QuestionKey, Answer> answers)
         {
-            return GetAnswer(answers, QuestionKey.WhenDidYouSeeThisProblem);
+            return GetAnswer(answers, QuestionKey.Date);
         }
 
         public static string GetBugDescriptionAnswer(IDictionary<QuestionKey, Answer> answers)
         {
-            return GetAnswer(answers, QuestionKey.BugDescription);
+            return GetAnswer(answers, QuestionKey.Description);
         }
 
         public static string GetBugReproducibilityAnswer(IDictionary<QuestionKey, Answer> answers)
         {
-            return GetAnswer(answers, QuestionKey.BugReproducibility);
+            return GetAnswer(answers, QuestionKey.Reproducibility);
         }
 
         public static string GetBugFrequencyAnswer(IDictionary<QuestionKey, Answer> answers)
         {
-            return GetAnswer(answers, QuestionKey.BugFrequency);
+            return GetAnswer(answers, QuestionKey.Frequency);
         }
 
         private static string GetAnswer(IDictionary<QuestionKey, Answer> answers, QuestionKey question)

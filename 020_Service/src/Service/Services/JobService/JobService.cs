@@ -399,14 +399,14 @@ namespace Zalvitec.ixleVan.Service.Services
             var beNew = _backupGroupFactory.CreateNewBackupGroup(group);
             if (group == null)
                 return;
-            var eventType = (_backupGroupCache.GetBackupGroupById(group.ID) == null) ? NotificationTypes.Added : NotificationTypes.Changed;
+            var eventType = (_backupGroupCache.GetBackupGroupById(group.ID) == null) ? NotificationTypes.Add : NotificationTypes.Edit;
             beNew.Save();
             var newDto = beNew.GetDTOCopy();
             _backupGroupCache.SaveBackupGroup(newDto);
 
             if (!updateClient)
                 return;
-            if (eventType == NotificationTypes.Added)
+            if (eventType == NotificationTypes.Add)
             {
                 _callBack.OnBackupGroupAdded(newDto);
             }
@@ -982,12 +982,12 @@ namespace Zalvitec.ixleVan.Service.Services
         public ForceBackupCases GetForceFullBackupCases(JobTemplateDTO currentTemplate, JobTemplateDTO priorTemplate)
         {
             if (currentTemplate == null)
-                return ForceBackupCases.No_TemplateFallback;
+                return ForceBackupCases.None;
             if (priorTemplate == null)
-                return ForceBackupCases.No_TemplateRunOnce;
+                return ForceBackupCases.None;
 
             if (!(currentTemplate is BackupJobTemplateDTO) || !(priorTemplate is BackupJobTemplateDTO))
-                return ForceBackupCases.No_NotBackup;
+                return ForceBackupCases.None;
 
             var validator = _jobFactory.CreateBackupJobTemplate((BackupJobTemplateDTO)currentTemplate);
             var validatorPrevious = _jobFactory.CreateBackupJobTemplate((BackupJobTemplateDTO)priorTemplate);
@@ -1058,7 +1058,7 @@ namespace Zalvitec.ixleVan.Service.Services
         {
             // update the cache appropriately. the "cached" item in domain now is sync'd to db
             // so we don't need to grab a fresh copy since the object info held is the same as db.
-            if (e.NotificationType != NotificationTypes.Removed)
+            if (e.NotificationType != NotificationTypes.Remove)
                 CacheJobTemplate(e.JobTemplate);
 
             _callBack.OnJobTemplateChanged(new JobTemplateEventArgs(e.NotificationType, e.JobTemplate));
@@ -1128,8 +1128,8 @@ namespace Zalvitec.ixleVan.Service.Services
         {
             lock (_runningTasksLock)
             {
-                if (e.NotificationType == NotificationTypes.Finished || e.NotificationType == NotificationTypes.Added
-                    || e.NotificationType == NotificationTypes.Removed || e.NotificationType == NotificationTypes.Changed)
+                if (e.NotificationType == NotificationTypes.Finished || e.NotificationType == NotificationTypes.Add
+                    || e.NotificationType == NotificationTypes.Remove || e.NotificationType == NotificationTypes.Edit)
                 {
                     _jobTaskCache.Clear();
                     UpdateRecentCounts();
@@ -1736,6 +1736,16 @@ namespace Zalvitec.ixleVan.Service.Services
             SaveJobTemplateEntity(jobTemplateBE);
         }
 
+        /// <summary>
+        /// Saves a job template to the database, schedules it as it now says and keeps it in the template cache.
+        /// </summary>
+        private void SaveJobTemplateEntity(IJobTemplateBE entity)
+        {
+            entity.Save();
+            RescheduleJob(entity);
+            _jobTemplateCache.Add(entity.GetDTOCopy().ID.ToString(), entity, CacheItemPriority.Normal, null, new NeverExpired());
+        }
+
         private void RescheduleJob(IJobTemplateBE entity)
         {
             lock (entity.SyncRoot)
@@ -1854,7 +1864,7 @@ namespace Zalvitec.ixleVan.Service.Services
             {
                 return jobs.Cast<JobBE>().
                     Where(job => nextTemplateVersionId == GetCurrentTemplateVersionId(job.TemplateID)).
-                    Any(job => job.State.Equals(JobStateTypes.InProgress) || job.State.Equals(JobStateTypes.Scheduled));
+                    Any(job => job.State.Equals(JobStateTypes.Running) || job.State.Equals(JobStateTypes.Queued));
             }
             return false;
 
@@ -1885,7 +1895,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     JobCountSummaryDTO.CurrentJobsCount = 0;
                     foreach (var dto in GetJobListings())
                     {
-                        if (dto.State == JobStateTypes.InProgress || dto.State == JobStateTypes.Scheduled)
+                        if (dto.State == JobStateTypes.Running || dto.State == JobStateTypes.Queued)
                         {
                             JobCountSummaryDTO.CurrentJobsCount++;
                             foreach (var taskDTO in dto.JobTasks)

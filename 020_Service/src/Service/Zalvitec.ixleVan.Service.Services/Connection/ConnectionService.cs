@@ -29,7 +29,6 @@ namespace Zalvitec.ixleVan.Service.Services
     using Zalvitec.ixleVan.Facade.Interfaces.Services;
     using Zalvitec.ixleVan.Localization.Properties;
     using Zalvitec.ixleVan.VirtualizationService;
-    using Zalvitec.ixleVan.VirtualizationService.Locks;
 
     internal class ConnectionService : IConnectionService, IConnectionProvider, IService
     {
@@ -91,12 +90,12 @@ namespace Zalvitec.ixleVan.Service.Services
 
         public void SaveAsync(ConnectionDTOEventArgs e)
         {
-            if (e.NotificationType == NotificationTypes.CreateNew)
+            if (e.NotificationType == NotificationTypes.Add)
             {
                 DuplicateConnectionCheckResult checkResult = CheckDuplicateConnection(e.ConnectionDTO);
                 if (checkResult.IsDuplicate)
                 {
-                    this.OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Saved, checkResult.ErrorMessage));
+                    this.OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Save, checkResult.ErrorMessage));
                     return;
                 }
             }
@@ -106,7 +105,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 return;
             }
 
-            this.OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Successful, AsyncResultArgs.OperationType.Saved, ixleVanCommonStrings.ConnectionSaved));
+            this.OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Completed, AsyncResultArgs.OperationType.Save, ixleVanCommonStrings.ConnectionSaved));
         }
 
         public void ValidateAsync(ConnectionDTOEventArgs e)
@@ -116,12 +115,12 @@ namespace Zalvitec.ixleVan.Service.Services
 
         public void ValidateAsync(ConnectionDTOEventArgs e, bool resolveShellAccount, bool openPorts)
         {
-            if (e.NotificationType == NotificationTypes.CreateNew)
+            if (e.NotificationType == NotificationTypes.Add)
             {
                 DuplicateConnectionCheckResult checkResult = CheckDuplicateConnection(e.ConnectionDTO);
                 if (checkResult.IsDuplicate)
                 {
-                    this.OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, checkResult.ErrorMessage));
+                    this.OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, checkResult.ErrorMessage));
                     return;
                 }
             }
@@ -148,7 +147,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     break;
             }
 
-            this.OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Successful, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ValidationComplete));
+            this.OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Completed, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ValidationComplete));
         }
 
         public void Remove(ConnectionDTOEventArgs args)
@@ -301,7 +300,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
                 if (server != null && physical != null)
                 {
-                    PhysicalMachineNodeDTO node = InventoryCache.Get().TryGetPhysicalMachineNodeByName(server);
+                    PhysicalMachineInventoryNodeDTO node = InventoryCache.Get().TryGetPhysicalMachineNodeByName(server);
                     
                     var host = physical.UnicodeHost();
                     if (host != null)
@@ -338,7 +337,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
         private DuplicateConnectionCheckResult CheckDuplicateVmwareConnection(WebServiceConnectionDTO connToCheck)
         {
-            WebServiceConnectionDTO dto = this.SearchForVcCredentials(connToCheck.Host.Trim()) ?? this.SearchForHostCredentials(connToCheck.Host.Trim());
+            WebServiceConnectionDTO dto = (WebServiceConnectionDTO)this.SearchForVcCredentials(connToCheck.Host.Trim()) ?? this.SearchForHostCredentials(connToCheck.Host.Trim());
             if (dto != null)
             {
                 string errorMessage = ixleVanCommonStrings.ConnectionAlreadyExists;
@@ -476,7 +475,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
         private void OnConnectionAdded(WebServiceConnectionDTO info)
         {
-            ConnectionDTOEventArgs args = new ConnectionDTOEventArgs(NotificationTypes.CreateNew, info);
+            ConnectionDTOEventArgs args = new ConnectionDTOEventArgs(NotificationTypes.Add, info);
             if (ConnectionAdded != null)
             {
                 ConnectionAdded(null, args);
@@ -486,7 +485,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
         private void OnConnectionRemoved(WebServiceConnectionDTO info)
         {
-            ConnectionDTOEventArgs args = new ConnectionDTOEventArgs(NotificationTypes.Removed, info);
+            ConnectionDTOEventArgs args = new ConnectionDTOEventArgs(NotificationTypes.Remove, info);
             if (ConnectionRemoved != null)
             {
                 ConnectionRemoved(null,args);
@@ -497,7 +496,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
         private void OnConnectionEdited(WebServiceConnectionDTO info)
         {
-            ConnectionDTOEventArgs args = new ConnectionDTOEventArgs(NotificationTypes.Edited, info);
+            ConnectionDTOEventArgs args = new ConnectionDTOEventArgs(NotificationTypes.Edit, info);
             if (ConnectionEdited != null)
             {
                 ConnectionEdited(null,args);
@@ -523,7 +522,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
         private bool SaveConnection(ConnectionDTOEventArgs e)
         {
-            AsyncResultArgs args = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Saved, ixleVanCommonStrings.SavingConnection);
+            AsyncResultArgs args = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Save, ixleVanCommonStrings.SavingConnection);
 
             try
             {
@@ -531,12 +530,12 @@ namespace Zalvitec.ixleVan.Service.Services
 
                 this.Save(e.ConnectionDTO);
 
-                OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Saved, ixleVanCommonStrings.SavingConnection, args));
+                OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Save, ixleVanCommonStrings.SavingConnection, args));
                 return true;
             }
             catch (Exception exp)
             {
-                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Saved, exp.Message, exp, args));
+                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Save, exp.Message, exp, args));
                 return false;
             }
         }
@@ -551,7 +550,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
             if (!HostString.IsIpMatch(e.ConnectionDTO.Host))
             {
-                AsyncResultArgs args = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingDNS);
+                AsyncResultArgs args = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingDNS);
 
                 try
                 {
@@ -559,16 +558,16 @@ namespace Zalvitec.ixleVan.Service.Services
 
                     Resolvers.ResolveDns(e.ConnectionDTO);
 
-                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingDNS, args));
+                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingDNS, args));
                 }
                 catch (Exception exception)
                 {
-                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, String.Format(ixleVanCommonStrings.IPValidatorError, exception.Message), exception, args));
+                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, String.Format(ixleVanCommonStrings.IPValidatorError, exception.Message), exception, args));
                     return false;
                 }
             }
 
-            AsyncResultArgs args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingAPI);
+            AsyncResultArgs args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingAPI);
             try
             {
                 OnSendMsgAddAsync(e.ConnectionDTO, args2);
@@ -577,10 +576,10 @@ namespace Zalvitec.ixleVan.Service.Services
                 if (api.ToLower().Contains("esx"))
                 {
                     var errorMessage = String.Format(ixleVanCommonStrings.CannotAddHostAsVC, e.ConnectionDTO.Host); 
-                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, errorMessage, new ArgumentException(errorMessage)));
+                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, errorMessage, new ArgumentException(errorMessage)));
                     return false;
                 }
-                OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingAPI, args2));
+                OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingAPI, args2));
             }
             catch (Exception exception)
             {
@@ -591,7 +590,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     baseException = baseException.InnerException;
                 }
 
-                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, baseException.Message, baseException, args2));
+                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, baseException.Message, baseException, args2));
                 return false;
             }
 
@@ -613,18 +612,18 @@ namespace Zalvitec.ixleVan.Service.Services
             }
             if (!HostString.IsIpMatch(e.ConnectionDTO.Host))
             {
-                AsyncResultArgs args = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingDNS);
+                AsyncResultArgs args = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingDNS);
                 try
                 {
                     OnSendMsgAddAsync(e.ConnectionDTO, args);
 
                     Resolvers.ResolveDns(e.ConnectionDTO);
 
-                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingDNS, args));
+                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingDNS, args));
                 }
                 catch (Exception exception)
                 {
-                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, String.Format(ixleVanCommonStrings.IPValidatorError, exception.Message), exception, args));
+                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, String.Format(ixleVanCommonStrings.IPValidatorError, exception.Message), exception, args));
                     return false;
                 }
             }
@@ -633,26 +632,26 @@ namespace Zalvitec.ixleVan.Service.Services
             try
             {
 
-                args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingAPI);
+                args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingAPI);
                 OnSendMsgAddAsync(e.ConnectionDTO, args2);
 
                 string api = Resolvers.ResolveApi(dto, AppConfigHelper.GetValue("VirtApiQueryRequestTimeout", 120000));
                 if (!api.ToLower().Contains("esxi") && !api.ToLower().Contains(" 3i ")) //added 3i as vmware calls it ESX Server 3i
                 {
-                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingAPI, args2));
+                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingAPI, args2));
 
                     if (resolveShellAccount)
                     {
                         //added/moved synchronous call to ResolveShellAccount if is a host and if validate button requests it
-                        AsyncResultArgs args3 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingShell);
+                        AsyncResultArgs args3 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingShell);
                         OnSendMsgAddAsync(e.ConnectionDTO, args3);
 
                         Resolvers.ResolveShellAccount(_adapterFactory, dto);
 
-                        OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingShell, args3));
+                        OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingShell, args3));
                     }
 
-                    AsyncResultArgs args4 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingPorts);
+                    AsyncResultArgs args4 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingPorts);
                     OnSendMsgAddAsync(e.ConnectionDTO, args4);
                     if (openPorts)
                     {
@@ -685,12 +684,12 @@ namespace Zalvitec.ixleVan.Service.Services
 
                     Resolvers.ResolveSshNewConnection(_adapterFactory, dto);
 
-                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingPorts, args4));
+                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingPorts, args4));
                 }
             }
             catch (UserSshAuthenticationException exception)
             {
-                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, exception.Message, exception));
+                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, exception.Message, exception));
                 return false;
             }
             catch (InvalidOperationException exception)
@@ -703,17 +702,17 @@ namespace Zalvitec.ixleVan.Service.Services
 
                 }
 
-                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, baseException.Message, exception));
+                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, baseException.Message, exception));
                 return false;
             }
             catch (Routrek.SSHC.SSHException exception)
             {
-                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, exception.Message, exception));
+                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, exception.Message, exception));
                 return false;
             }
             catch (FirewallException exception)
             {
-                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, exception.Message, exception));
+                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, exception.Message, exception));
                 return false;
             }
             catch (Exception exception)
@@ -723,7 +722,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     var soapException = exception as SoapException;
                     if ((soapException.Detail.FirstChild.Name ?? "").Equals("InvalidArgumentFault"))
                     {
-                        OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.UserNameOrPasswordHasAnInvalidFormat, soapException));
+                        OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.UserNameOrPasswordHasAnInvalidFormat, soapException));
                         return false;
                     }
 
@@ -735,7 +734,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     baseException = baseException.InnerException;
                 }
 
-                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, baseException.Message, exception));
+                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, baseException.Message, exception));
                 return false;
 
             }
@@ -759,21 +758,21 @@ namespace Zalvitec.ixleVan.Service.Services
 
             if (!HostString.IsIpMatch(e.ConnectionDTO.Host))
             {
-                AsyncResultArgs args = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingDNS);
+                AsyncResultArgs args = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingDNS);
                 try
                 {
                     OnSendMsgAddAsync(e.ConnectionDTO, args);
                     Resolvers.ResolveDns(e.ConnectionDTO);
-                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ResolvingDNS, args));
+                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ResolvingDNS, args));
                 }
                 catch (Exception exception)
                 {
-                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, String.Format(ixleVanCommonStrings.IPValidatorError, exception.Message), exception, args));
+                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, String.Format(ixleVanCommonStrings.IPValidatorError, exception.Message), exception, args));
                     return false;
                 }
             }
 
-            AsyncResultArgs args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.Connecting);
+            AsyncResultArgs args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.Connecting);
             OnSendMsgAddAsync(e.ConnectionDTO, args2);
 
             try
@@ -788,7 +787,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     throw new Exception(String.Format(ixleVanCommonStrings.CannotAddPhysicalMachineRunningOn, os));
                 }
 
-                OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.Connecting, args2));
+                OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.Connecting, args2));
 
             }
             catch (Exception exception)
@@ -811,20 +810,20 @@ namespace Zalvitec.ixleVan.Service.Services
 
                     errorMessage = baseException.Message;
                 }
-                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, errorMessage, exception));
+                OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, errorMessage, exception));
                 return false;
             }
 
             if (dto.InstallAgent)
             {
-                args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.InstallingAgent);
+                args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.InstallingAgent);
                 OnSendMsgAddAsync(e.ConnectionDTO, args2);
 
                 try
                 {
                     _physicalDataService.InjectInstallerAndRun(dto, dto.AgentInstallDir);
 
-                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.InstallingAgent, args2));
+                    OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.InstallingAgent, args2));
                 }
                 catch (Exception exception)
                 {
@@ -835,12 +834,12 @@ namespace Zalvitec.ixleVan.Service.Services
                         baseException = baseException.InnerException;
 
                     }
-                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, baseException.Message, exception));
+                    OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, baseException.Message, exception));
                     return false;
                 }
             }
 
-            if (e.NotificationType == NotificationTypes.Edited)
+            if (e.NotificationType == NotificationTypes.Edit)
             {
                 int oldPort = -1;
                 var dto2 = DbRepository().SearchForConnectionByAddress(((PhysicalMachineConnectionDTO)e.ConnectionDTO).Host);
@@ -851,14 +850,14 @@ namespace Zalvitec.ixleVan.Service.Services
 
                 if (((PhysicalMachineConnectionDTO)e.ConnectionDTO).Credentials[0].Port != oldPort)
                 {
-                    args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.InProgressIndeterminate, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ChangingAgentServicePort);
+                    args2 = new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Running, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ChangingAgentServicePort);
                     OnSendMsgAddAsync(e.ConnectionDTO, args2);
 
                     try
                     {
                         _physicalDataService.SetPhysicalPort((PhysicalMachineConnectionDTO)e.ConnectionDTO);
 
-                        OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.InProgressSuccess, AsyncResultArgs.OperationType.Validated, ixleVanCommonStrings.ChangingAgentServicePort, args2));
+                        OnSendMsgAddAsync(e.ConnectionDTO, new AsyncResultArgs(AsyncResultArgs.ResultStates.Message, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.ChangingAgentServicePort, args2));
                     }
                     catch (Exception exception)
                     {
@@ -869,7 +868,7 @@ namespace Zalvitec.ixleVan.Service.Services
                             baseException = baseException.InnerException;
 
                         }
-                        OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Error, AsyncResultArgs.OperationType.Validated, baseException.Message, exception));
+                        OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, baseException.Message, exception));
                         return false;
                     }
                 }

@@ -12,7 +12,6 @@ using Zalvitec.ixleVan.Facade.Interfaces.Engine;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
 using Zalvitec.ixleVan.Facade.Interfaces.Queues;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
-using Zalvitec.ixleVan.Facade.Interfaces.Resources;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Locks.Interfaces;
@@ -95,6 +94,17 @@ namespace Zalvitec.ixleVan.Domain.Jobs
         public override void OnTaskCreationError(Exception ex)
         {
             UserLog.WriteError(ex);
+        }
+
+        public override void Run(TimeSpan sanityTimeout)
+        {
+            _restoreThread = new Thread(Restore)
+            {
+                Name = String.Format("RestoreTask {0}::{1}", Name, ID),
+                IsBackground = true
+            };
+            _restoreThread.Start();
+            SanityMonitor(sanityTimeout, _restoreThread);
         }
 
         public override bool IsTaskThreadAlive

@@ -7,17 +7,17 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
-using Zalvitec.ixleVan.Facade.Facades;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Localization;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
 using Zalvitec.Vmware.Vim;
-using Zalvitec.Vmware.Vim20;
 using Zalvitec.Vmware.Vim25;
 using Zalvitec.ixleVan.Exceptions;
 using Zalvitec.Cryptography;
 using Zalvitec.Common.ErrorHandler;
+using FloppyImageFileQuery = Zalvitec.Vmware.Vim20.FloppyImageFileQuery;
+using IsoImageFileQuery = Zalvitec.Vmware.Vim20.IsoImageFileQuery;
 
 
 namespace Zalvitec.ixleVan.Domain.Engine
@@ -242,6 +242,14 @@ namespace Zalvitec.ixleVan.Domain.Engine
       }
 
       return scsiId;
+    }
+
+    public override string GetVirtualDiskScsiID(int vdiskKey, int vdiskControllerKey, int vdiskUnitNumber)
+    {
+      var controller = (((VMwareConfig25)_virtualMachineConfig).VMConfig.hardware.device.FirstOrDefault(d => d.key == vdiskControllerKey) as Zalvitec.Vmware.Vim25.VirtualController);
+      if (controller is Zalvitec.Vmware.Vim25.VirtualIDEController)
+        return GetVirtualDiskScsiIdFromIde(vdiskKey, vdiskControllerKey);
+      return controller == null ? "" : string.Format("{0}:{1}", controller.busNumber, vdiskUnitNumber);
     }
 
     public override bool IsThinDisk(string stubFileName)

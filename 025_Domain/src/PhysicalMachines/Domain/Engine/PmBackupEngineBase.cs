@@ -21,7 +21,6 @@ using Zalvitec.Logging;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
-using Zalvitec.ixleVan.Domain.Command;
 using Zalvitec.ixleVan.Domain.Engine.Savepoint;
 using Zalvitec.ixleVan.Domain.Inventory;
 using Zalvitec.Common.Exceptions.Shell;
@@ -29,17 +28,13 @@ using Zalvitec.Common.ErrorHandler.BET;
 using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.Common.Exceptions;
 using Zalvitec.ixleVan.Facade.Repositories;
-using Zalvitec.ixleVan.Domain.Exceptions.Agent;
 using Zalvitec.Shell.Commands;
 using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.ixleVan.Facade;
 using Zalvitec.Shell.Arguments;
-using Zalvitec.Common.Exceptions.Agent;
 using Zalvitec.BET.ESXHost;
 using Zalvitec.Common.ErrorHandler;
-using Zalvitec.Common.ErrorHandler.Content;
-using Zalvitec.ixleVan.Facade.Agent;
 using Zalvitec.Common;
 using Zalvitec.Common.DTO;
 
@@ -78,12 +73,12 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         private bool VSSLogTruncation
         {
-            get { return ((BackupJobTask.BackupFlagType & BackupFlagType.TruncateVssLogs) == BackupFlagType.TruncateVssLogs); }
+            get { return ((BackupJobTask.BackupFlagType & Zalvitec.ixleVan.Facade.Jobs.BackupFlagTypes.EnableVSSLogTruncation) == Zalvitec.ixleVan.Facade.Jobs.BackupFlagTypes.EnableVSSLogTruncation); }
         }
 
         private bool VSSApplicationLevelQuiescing
         {
-            get { return ((BackupJobTask.BackupFlagType & BackupFlagType.VssApplicationLevelQuiescing) == BackupFlagType.VssApplicationLevelQuiescing); }
+            get { return ((BackupJobTask.BackupFlagType & Zalvitec.ixleVan.Facade.Jobs.BackupFlagTypes.EnableVSSApplicationLevelQuiescing) == Zalvitec.ixleVan.Facade.Jobs.BackupFlagTypes.EnableVSSApplicationLevelQuiescing); }
         }
 
         private IPhysicalBackupJobTaskBE BackupJobTask
@@ -214,7 +209,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                             return;
                         }
 
-                        snapResults = adapter.CreateSnapshot(timeout, VSSLogTruncation, VSSApplicationLevelQuiescing, volumeList.ToArray(), ref snapshotSetName);
+                        snapResults = adapter.CreateSnapshot(timeout, VSSLogTruncation, VSSApplicationLevelQuiescing, volumeList.ToArray(), out snapshotSetName);
 
                         if (IsCanceled)
                         {
@@ -235,7 +230,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                                 return;
                             }
 
-                            snapResults = adapter.CreateSnapshot(timeout, false, false, volumeList.ToArray(), ref snapshotSetName);
+                            snapResults = adapter.CreateSnapshot(timeout, false, false, volumeList.ToArray(), out snapshotSetName);
                         }
                     }
                     catch (Exception ex)
@@ -298,7 +293,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                         return;
                     }
 
-                    snapResults = adapter.CreateSnapshot(timeout, VSSLogTruncation, VSSApplicationLevelQuiescing, volumes, ref snapshotSetName);
+                    snapResults = adapter.CreateSnapshot(timeout, VSSLogTruncation, VSSApplicationLevelQuiescing, volumes, out snapshotSetName);
 
                     if (IsCanceled)
                     {
@@ -319,7 +314,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                             return;
                         }
 
-                        snapResults = adapter.CreateSnapshot(timeout, false, false, volumes, ref snapshotSetName);
+                        snapResults = adapter.CreateSnapshot(timeout, false, false, volumes, out snapshotSetName);
                     }
                 }
                 catch (Exception ex)

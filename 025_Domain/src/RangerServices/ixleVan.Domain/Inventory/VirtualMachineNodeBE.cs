@@ -7,14 +7,11 @@ using System.Net;
 
 using System.Text.RegularExpressions;
 using Zalvitec.ixleVan.Domain.Connection;
-using Zalvitec.ixleVan.Domain.Virtualization;
 using Zalvitec.ixleVan.Domain.VirtualMachines;
 using Zalvitec.ixleVan.Exceptions.Facade;
 using Zalvitec.ixleVan.Exceptions.Domain;
-using Zalvitec.ixleVan.Domain.Core.Tasks;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.BET.TargetDevice;
-using Zalvitec.ixleVan.Facade.DTO.Authorization.Vmware;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Vmware.Vim;
@@ -27,15 +24,12 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.Common.Types;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
-using Zalvitec.ixleVan.Facade.Interfaces.DecisionEngine;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
 using Ref25 = Zalvitec.Vmware.Vim25;
-using Ref31 = Zalvitec.Vmware.Vim31;
 using Ref40 = Zalvitec.Vmware.Vim40;
 using Ref50 = Zalvitec.Vmware.Vim50;
 using RefVim10 = Zalvitec.Vmware.Vim;
 using RefVim20 = Zalvitec.Vmware.Vim20;
-using RefESXsoap50 = Zalvitec.Vmware.VimService.Sdk5;
 using ManagedObjectReference = Zalvitec.Vmware.Vim20.ManagedObjectReference;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
 using Zalvitec.ixleVan.VirtualizationService;
@@ -51,7 +45,9 @@ using Zalvitec.Common;
 using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.TaskFramework;
-using Zalvitec.ixleVan.VirtualizationService.Vmware.Tasks;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
+using VimServiceFacade = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.VimServiceFacade;
+using VimConnector = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.VimConnector;
 
 
 

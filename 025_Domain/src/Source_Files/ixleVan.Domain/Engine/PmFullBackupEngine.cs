@@ -87,7 +87,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
             volumeList = new List<string>();
 
-            foreach (KeyValuePair<int, Common.DiskInformation> diskInfoItem in SourcePhysicalMachine.Disks)
+            foreach (KeyValuePair<int, Zalvitec.Common.DiskInformation> diskInfoItem in SourcePhysicalMachine.Disks)
             {
 
                 // Skip the disks that are not in the included disks list.
@@ -114,10 +114,10 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 }
 
                 ShellCommandVmbatchBackup command =
-                    CreateBaseCommand(BackupTypes.Full, Common.Types.BitTypes.None);
+                    CreateBaseCommand(BackupTypes.Full, Zalvitec.Common.Types.BitTypes.None);
                 command.DoNotUseVmBatch = true;
 
-                Common.DiskInformation disk = diskInfoItem.Value;
+                Zalvitec.Common.DiskInformation disk = diskInfoItem.Value;
                 SystemLogger.WriteDebug("Processing Disk Number {0}.  Friendly Name: {1}.  Name: {2}", disk.Number, disk.FriendlyName, disk.Name);
 
                 string targetDeviceName;

@@ -30,7 +30,7 @@ namespace Zalvitec.ixleVan.Domain.Inventory
             WebServiceConnectionDTO connection = null;
             try
             {
-                connection = _connectionService.SearchForVcCredentials(dto.ConnectionName) ??
+                connection = (WebServiceConnectionDTO)_connectionService.SearchForVcCredentials(dto.ConnectionName) ??
                              _connectionService.SearchForHostCredentials(dto.ConnectionName);
             }
             catch (Exception ex)
@@ -55,7 +55,7 @@ namespace Zalvitec.ixleVan.Domain.Inventory
             {
                 try
                 {
-                    connection = _connectionService.SearchForVcCredentials(dto.ConnectionName) ?? _connectionService.SearchForHostCredentials(dto.ConnectionName);
+                    connection = (WebServiceConnectionDTO)_connectionService.SearchForVcCredentials(dto.ConnectionName) ?? _connectionService.SearchForHostCredentials(dto.ConnectionName);
                 }
                 catch (Exception ex)
                 {
@@ -72,6 +72,11 @@ namespace Zalvitec.ixleVan.Domain.Inventory
             return CreateBE(null, dto, connection, recursivelyCreate);
         }
 
+        public static InventoryNodeBE CreateNewInventory(InventoryNodeBE parent, InventoryNodeDTO dto)
+        {
+            return CreateNewInventory(parent, dto, null, true);
+        }
+
 		internal static InventoryNodeBE CreateNewInventory(InventoryNodeBE parent, InventoryNodeDTO dto, WebServiceConnectionDTO connection)
         {
             return CreateNewInventory(parent, dto, connection, true);
@@ -85,7 +90,7 @@ namespace Zalvitec.ixleVan.Domain.Inventory
             {
                 try
                 {
-                    connection = _connectionService.SearchForVcCredentials(dto.ConnectionName) ?? _connectionService.SearchForHostCredentials(dto.ConnectionName);
+                    connection = (WebServiceConnectionDTO)_connectionService.SearchForVcCredentials(dto.ConnectionName) ?? _connectionService.SearchForHostCredentials(dto.ConnectionName);
                 }
                 catch (Exception ex)
                 {

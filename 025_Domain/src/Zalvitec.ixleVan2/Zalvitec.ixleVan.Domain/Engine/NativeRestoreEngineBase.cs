@@ -16,7 +16,6 @@ namespace Zalvitec.ixleVan.Domain.Engine
     using Zalvitec.Common.Exceptions.Shell;
     using Zalvitec.Common.FileSystem.Unix;
     using Zalvitec.Common.Types;
-    using Zalvitec.Common.WindowsShellHandler;
     using Zalvitec.Core.Domain.Vmware;
     using Zalvitec.Loggers;
     using Zalvitec.Logging;
@@ -43,6 +42,9 @@ namespace Zalvitec.ixleVan.Domain.Engine
     using Zalvitec.Vmware.Vim;
     using Zalvitec.Vmware.Vim20;
     using ExecutionContext = Zalvitec.Shell.DependencyManagement.ExecutionContext;
+    using ManagedObjectReference = Zalvitec.Vmware.Vim20.ManagedObjectReference;
+    using VirtualMachineDisk = Zalvitec.ixleVan.Facade.VirtualMachine.VirtualMachineDisk;
+    using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
     internal abstract class NativeRestoreEngineBase : RestoreEngineBase
     {
@@ -487,7 +489,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 return ixleVanCommonStrings.SkippingVDDKVAHotaddVMware;
             }
             // HotAdd not supported for IDE disks
-            if (RestoreJobTaskBE.RestoreSavePoint.RestoreDisks.Exists((RestoreDisk disk) => disk.DiskEntry.Contains("IDE")))
+            if (_targetVmSavePoint.RestoreDisks.Exists((RestoreDisk disk) => disk.DiskEntry.Contains("IDE")))
             {
                 UserLogger.WriteMessage(ixleVanCommonStrings.SkippingVDDKHotaddVMwareIDE);
                 return ixleVanCommonStrings.SkippingVDDKHotaddVMwareIDE;

@@ -4,27 +4,21 @@ using Zalvitec.BET;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.BET.LinuxVA;
 using Zalvitec.ixleVan.VirtualizationService;
-using Zalvitec.ixleVan.Domain.Enumerations;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.ixleVan.Facade.DTO.BackupReplication.Jobs;
 using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.Shell.Commands.Unix.Native;
 using Zalvitec.BET.ReturnTypes;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Location;
 using Zalvitec.Vmware.Vim40;
-using Zalvitec.ixleVan.Domain.VA;
-using Zalvitec.ixleVan.VirtualizationService.Core;
 using Zalvitec.ixleVan.Domain.Inventory;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Arguments;
-using Zalvitec.ixleVan.Facade.DTO.VirtualizationEntities;
 using Zalvitec.Shell;
 using Zalvitec.Common;
 using System.Collections;
-using Zalvitec.ixleVan.Location.Exceptions;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.Logging;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {
@@ -264,7 +258,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                     {
                         ProgrssEvent(15);
                         ShellCommandGetScrathDisk getscratchCmd = new ShellCommandGetScrathDisk();
-                        scratchMounts = sa.Execute(getscratchCmd).ScratchMounts;
+                        scratchMounts = ((GetScratchResult)sa.Execute(getscratchCmd)).ScratchMounts;
                     }
                     catch (Exception)
                     {
@@ -305,7 +299,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 {
                     ProgrssEvent(progress * count++);
                     ShellCommandAddScratch addcmd = new ShellCommandAddScratch(0, 1);
-                    string scratchMount = sa.Execute(addcmd).Mount;
+                    string scratchMount = ((AddScratchResult)sa.Execute(addcmd)).Mount;
                     Logger.Get().WriteDebug("Scratch disk mounted to path: {0}", scratchMount);
                     scratchMounts.Add(new ScsiAddress(0, 1));
                 }
@@ -320,7 +314,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                     {
                         ProgrssEvent(progress * count++);
                         ShellCommandResizeScratch resizecmd = new ShellCommandResizeScratch(scratchMounts[0].BusNumber, scratchMounts[0].UnitNumber);
-                        GrowScratchResult growdisk = sa.Execute(resizecmd);
+                        GrowScratchResult growdisk = (GrowScratchResult)sa.Execute(resizecmd);
 
                         Logger.Get().WriteDebug("Resize completed for Mount: {0}, New Size: {1}", growdisk.Mount, growdisk.Size);
                     }

@@ -1,77 +1,37 @@
 using System;
-using Zalvitec.LunaWD;
 using Zalvitec.TaskFramework;
 using Zalvitec.BET;
 using Zalvitec.BET.ESXHost.Commands;
 using Zalvitec.BET.Interfaces;
-using Zalvitec.BET.Repository;
 using Zalvitec.BET.TargetDevice;
 using Zalvitec.Common;
 using Zalvitec.Common.Domain;
-using Zalvitec.Common.Security;
-using Zalvitec.Common.Transport;
-using Zalvitec.ixleVan.Common.Configuration;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
-using Zalvitec.ixleVan.Plugins.Common.DataManager;
 using Zalvitec.ixleVan.Exceptions;
-using Zalvitec.ixleVan.Exceptions.Jobs;
 using Zalvitec.ixleVan.Facade;
 using Zalvitec.ixleVan.Facade.Arguments;
-using Zalvitec.ixleVan.Facade.Commands;
-using Zalvitec.ixleVan.Facade.Commands.HostSystem;
-using Zalvitec.ixleVan.Facade.Commands.Jobs;
-using Zalvitec.ixleVan.Facade.Commands.License;
-using Zalvitec.ixleVan.Facade.Commands.Repository;
-using Zalvitec.ixleVan.Facade.Configuration;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.Eventing;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
-using Zalvitec.ixleVan.Facade.Interfaces.Jobs.Results;
-using Zalvitec.ixleVan.Facade.Interfaces.License;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Facade.Jobs.VmBackup;
-using Zalvitec.ixleVan.Facade.Repositories.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
-using Zalvitec.ixleVan.Facade.Services.Api;
-using Zalvitec.ixleVan.Facade.Services.Command;
-using Zalvitec.ixleVan.Facade.Services.Command.Jobs;
-using Zalvitec.ixleVan.Facade.Services.Command.License;
-using Zalvitec.ixleVan.Domain.Facade.Services;
 using Zalvitec.ixleVan.Locks;
-using VimService;
-using Config = Zalvitec.ixleVan.Common.Configuration;
-using Zalvitec.ixleVan.Common;
-using Zalvitec.ixleVan.Domain.Entities;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.ixleVan.Facade.Services;
-using Zalvitec.ixleVan.Domain.Helpers;
-using Zalvitec.ixleVan.Facade.Repositories.SavePoints;
 using Zalvitec.Logging;
 using Zalvitec.Loggers;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Interfaces;
-using Zalvitec.Shell.Commands.ESXHost;
-using ee = Zalvitec.ixleVan.Exceptions.Engine;
 using Exception = System.Exception;
 using ApplicationException = System.ApplicationException;
 using InvalidOperationException = System.InvalidOperationException;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
-using Zalvitec.ixleVan.Facade.DataManager.Enums;
-using Zalvitec.ixleVan.ArchiveServices;
-using Zalvitec.ixleVan.Domain.Extensions;
-using Zalvitec.ixleVan.Domain.Command;
 
-using Zalvitec.ixleVan.Domain.Configuration;
 using Zalvitec.Vmware.Exceptions;
 using Zalvitec.ixleVan.Exceptions.Domain;
-using Zalvitec.ixleVan.Facade.Engine;
 using Zalvitec.Vmware;
-using Zalvitec.ixleVan.Facade.Communication;
-using VirtualMachineNetworkConnection = Zalvitec.ixleVan.Facade.Vms.VirtualMachineNetworkConnection;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {
@@ -100,7 +60,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         #region protected members
 
-        protected RestoreSavePointBaseDTO _targetVmSavePoint;
+        protected RestoreSavePointDTO _targetVmSavePoint;
 
         protected IHostSystemNodeBE _targetHostBE;
 
@@ -117,7 +77,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
             _restoreJobTask = restoreJobTaskBE;
             _shouldOverwrite = _restoreJobTask.OverwriteFlag;
             _shouldPowerOn = _restoreJobTask.PowerOnFlag;
-            _targetVmSavePoint = RestoreJobTaskBE.RestoreSavePoint;
+            _targetVmSavePoint = (RestoreSavePointDTO)RestoreJobTaskBE.RestoreSavePoint;
             _targetHostBE = RestoreJobTaskBE.TargetHost;
             _sourceRepositoryID = RestoreJobTaskBE.Repository.ID;
 

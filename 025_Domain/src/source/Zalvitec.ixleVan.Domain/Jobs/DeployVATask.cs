@@ -8,13 +8,10 @@ using Zalvitec.Common;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.Exceptions;
 using Zalvitec.Common.Exceptions.Shell;
-using Zalvitec.Diagnostics;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.Threading;
 using Zalvitec.ixleVan.Domain.Inventory;
-using Zalvitec.ixleVan.Domain.JobTasks;
-using Zalvitec.ixleVan.Domain.Security;
 using Zalvitec.ixleVan.Domain.VzPack;
 using Zalvitec.ixleVan.Domain.VzPack.vzConfigs;
 using Zalvitec.ixleVan.Exceptions;
@@ -27,11 +24,11 @@ using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.Vmware;
 using Zalvitec.Vmware.Vim40;
 using System.IO;
-using Zalvitec.ixleVan.Domain.Support.LinuxVA;
 using Zalvitec.BET;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.BET.LinuxVA;
 using AutoMapper;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

@@ -20,7 +20,12 @@ namespace Zalvitec.ixleVan.Domain.Replication
    {
       public static void CreateMaps()
       {
-         Mapper.CreateMap<ReplicationJobTaskBE, ReplicationConfiguration>()
+         Zalvitec.Core.Domain.Vmware.DtoMapper.CreateMaps();
+      }
+
+      public static void CreateMaps(IMapperConfigurationExpression cfg)
+      {
+         cfg.CreateMap<ReplicationJobTaskBE, ReplicationConfiguration>()
             .ForMember(tgt => tgt.TaskId, opt =>
                                           {
                                              opt.MapFrom(src => src.ID);
@@ -51,27 +56,27 @@ namespace Zalvitec.ixleVan.Domain.Replication
                                                       })
             .ForMember(tgt => tgt.SourceHostCredentials, opt =>
                                                          {
-                                                            opt.ResolveUsing<SourceHostConnectionResolver>();
+                                                            opt.MapFrom<SourceHostConnectionResolver>();
                                                          })
             .ForMember(tgt => tgt.SourceVcCredentials, opt =>
                                                        {
-                                                          opt.ResolveUsing<SourceVcConnectionResolver>();
+                                                          opt.MapFrom<SourceVcConnectionResolver>();
                                                        })
             .ForMember(tgt => tgt.TargetHostCredentials, opt =>
                                                          {
-                                                            opt.ResolveUsing<TargetHostConnectionResolver>();
+                                                            opt.MapFrom<TargetHostConnectionResolver>();
                                                          })
             .ForMember(tgt => tgt.TargetVcCredentials, opt =>
                                                        {
-                                                          opt.ResolveUsing<TargetVcConnectionResolver>();
+                                                          opt.MapFrom<TargetVcConnectionResolver>();
                                                        })
             .ForMember(tgt => tgt.DiskMappings, opt =>
                                                 {
-                                                   opt.ResolveUsing<DiskResolver>();
+                                                   opt.MapFrom<DiskResolver>();
                                                 })
             .ForMember(tgt => tgt.NetworkMappings, opt =>
                                                    {
-                                                      opt.ResolveUsing<NetworkResolver>();
+                                                      opt.MapFrom<NetworkResolver>();
                                                    })
            .ForMember(tgt => tgt.Flags, opt =>
            {
@@ -83,11 +88,11 @@ namespace Zalvitec.ixleVan.Domain.Replication
                                              })
             .ForMember(tgt => tgt.Cids, opt =>
                                         {
-                                           opt.ResolveUsing<CidResolver>();
+                                           opt.MapFrom<CidResolver>();
                                         })
             .ForMember(tgt => tgt.Cbt, opt =>
                                        {
-                                          opt.ResolveUsing<CbtResolver>();
+                                          opt.MapFrom<CbtResolver>();
                                        })
             .ForMember(tgt => tgt.ReverseReplication, opt =>
                                                       {
@@ -107,27 +112,27 @@ namespace Zalvitec.ixleVan.Domain.Replication
                                                        })
             .ForMember(tgt => tgt.SourceVirtualApplianceUuid, opt =>
                                                               {
-                                                                 opt.ResolveUsing<SourceVAUuidResolver>();
+                                                                 opt.MapFrom<SourceVAUuidResolver>();
                                                               })
             .ForMember(tgt => tgt.SourceVirtualApplianceCredentials, opt =>
                                                                      {
-                                                                        opt.ResolveUsing<SourceVAConnectionResolver>();
+                                                                        opt.MapFrom<SourceVAConnectionResolver>();
                                                                      })
             .ForMember(tgt => tgt.TargetVirtualApplianceUuid, opt =>
                                                               {
-                                                                 opt.ResolveUsing<TargerVAUuidResolver>();
+                                                                 opt.MapFrom<TargerVAUuidResolver>();
                                                               })
             .ForMember(tgt => tgt.TargetVirtualApplianceCredentials, opt =>
                                                                      {
-                                                                        opt.ResolveUsing<TargetVAConnectionResolver>();
+                                                                        opt.MapFrom<TargetVAConnectionResolver>();
                                                                      })
             .ForMember(tgt => tgt.TransportFailOverPriority, opt =>
                                                              {
-                                                                opt.ResolveUsing<TransportFailoverPriorityResolver>();
+                                                                opt.MapFrom<TransportFailoverPriorityResolver>();
                                                              })
             .ForMember(tgt => tgt.SourceHostMoRefId, opt =>
                                                      {
-                                                        opt.ResolveUsing<SourceParentHostMorefResolver>();
+                                                        opt.MapFrom<SourceParentHostMorefResolver>();
                                                      })
             .ForMember(tgt => tgt.TargetHostMoRefId, opt =>
                                                      {
@@ -135,23 +140,23 @@ namespace Zalvitec.ixleVan.Domain.Replication
                                                      })
               .ForMember(tgt => tgt.SourceVaHostMoRefId, opt =>
                                                           {
-                                                             opt.ResolveUsing<SourceVaHostMorefResolver>();
+                                                             opt.MapFrom<SourceVaHostMorefResolver>();
                                                           })
             .ForMember(tgt => tgt.TargetVaHostMoRefId, opt =>
                                                        {
-                                                          opt.ResolveUsing<TargetVaHostMorefResolver>();
+                                                          opt.MapFrom<TargetVaHostMorefResolver>();
                                                        })
             .ForMember(tgt => tgt.SourceVaHostCredentials, opt =>
             {
-               opt.ResolveUsing<SourceVaHostConnectionResolver>();
+               opt.MapFrom<SourceVaHostConnectionResolver>();
             })
             .ForMember(tgt => tgt.TargetVaHostCredentials, opt =>
             {
-               opt.ResolveUsing<TargetVaHostConnectionResolver>();
+               opt.MapFrom<TargetVaHostConnectionResolver>();
             })
             .ForMember(tgt => tgt.FailoverConfiguration, opt =>
                                                          {
-                                                            opt.ResolveUsing<FailoverConfigurationResolver>();
+                                                            opt.MapFrom<FailoverConfigurationResolver>();
                                                          })
             .ForMember(tgt => tgt.RequiredVzvaVersion, opt =>
                                                        {
@@ -250,9 +255,9 @@ namespace Zalvitec.ixleVan.Domain.Replication
          }
       }
 
-      private class TransportFailoverPriorityResolver : ValueResolver<ReplicationJobTaskBE, TransportTypes[]>
+      private class TransportFailoverPriorityResolver : ValueResolver<ReplicationJobTaskBE, List<TransportTypes>>
       {
-         protected override TransportTypes[] ResolveCore(ReplicationJobTaskBE source)
+         protected override List<TransportTypes> ResolveCore(ReplicationJobTaskBE source)
          {
             if (source.TransportFailoverList == null || source.TransportFailoverList.Count == 0)
             {
@@ -266,17 +271,17 @@ namespace Zalvitec.ixleVan.Domain.Replication
                switch (transport.TransportTypeId)
                {
                   case 0:
-                     transportTypes.Add(TransportTypes.NBD);
+                     transportTypes.Add(TransportTypes.VirtualApplianceHotAdd);
                      break;
                   case 1:
-                     transportTypes.Add(TransportTypes.Hotadd);
+                     transportTypes.Add(TransportTypes.VirtualApplianceNetwork);
                      break;
                   case 2:
-                     transportTypes.Add(TransportTypes.SAN);
+                     transportTypes.Add(TransportTypes.ServiceConsole);
                      break;
                }
             }
-            return transportTypes.ToArray();
+            return transportTypes;
          }
       }
 

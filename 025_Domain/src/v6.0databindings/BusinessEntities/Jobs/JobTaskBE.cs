@@ -13,16 +13,6 @@ using Zalvitec.Common.Domain;
 using Zalvitec.Common.DTO;
 using Zalvitec.Common.FileSystem.Unix;
 using Zalvitec.Common.Types;
-using Zalvitec.Core.Configuration;
-using Zalvitec.Core.Configuration.AppConfiguration;
-using Zalvitec.Core.Configuration.AppConfiguration.Interface;
-using Zalvitec.Core.Localization.Locale;
-using Zalvitec.Core.Service;
-using Zalvitec.Exceptions;
-using Zalvitec.Extensions;
-using Zalvitec.Licensing.Core;
-using Zalvitec.Licensing.Core.Assemblies;
-using Zalvitec.License;
 using Zalvitec.Loggers;
 using Zalvitec.Logging;
 using Zalvitec.Shell;
@@ -49,10 +39,9 @@ using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Locks.Interfaces;
-using Zalvitec.ixleVan.VirtualizationService.Interfaces;
-using IServiceProvider = Zalvitec.Core.Service.IServiceProvider;
 using ExecutionContext = Zalvitec.Shell.DependencyManagement.ExecutionContext;
 using Zalvitec.Threading;
+using UserLogger = Zalvitec.Loggers.UserLogger;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

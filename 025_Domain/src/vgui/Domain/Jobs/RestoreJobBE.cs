@@ -19,6 +19,7 @@ using Zalvitec.Loggers;
 using Zalvitec.ixleVan.Localization.Properties;
 using System.Reflection;
 using Zalvitec.Common.Domain;
+using UserLogger = Zalvitec.Loggers.UserLogger;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

@@ -88,7 +88,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
 
                 if (_parent == null || ((object)_parent != (object)value && _parent.Path != value.Path))
                 {
-                    if (!Directory.Exists(value.Path))
+                    if (!System.IO.Directory.Exists(value.Path))
                     {
                         return;
                     }
@@ -262,7 +262,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
                     return;
 
 
-                Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.FileSystemInfo fsInfo = nodeToAdded.ToFileSystemInfo();
+                System.IO.FileSystemInfo fsInfo = nodeToAdded.ToFileSystemInfo();
 
                 UltraListViewSubItem[] subItems = new UltraListViewSubItem[listFiles.SubItemColumns.Count];
 
@@ -271,8 +271,8 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
                     subItems[i] = new UltraListViewSubItem();
                 }
 
-                subItems[0].Value = fsInfo is Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.DirectoryInfo ? null : (object)((long)Math.Ceiling(((Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.FileInfo)fsInfo).Length / 1024.0));
-                subItems[1].Value = fsInfo is Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.DirectoryInfo ? ((object)Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.FileFolder) : (object)nodeToAdded.GetFileType();
+                subItems[0].Value = fsInfo is System.IO.DirectoryInfo ? null : (object)((long)Math.Ceiling(((System.IO.FileInfo)fsInfo).Length / 1024.0));
+                subItems[1].Value = fsInfo is System.IO.DirectoryInfo ? ((object)Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.FileFolder) : (object)nodeToAdded.GetFileType();
                 subItems[2].Value = fsInfo.LastWriteTime;
                 subItems[3].Value = fsInfo.CreationTime;
                 subItems[4].Value = nodeToAdded.GetAttributeDisplayString();
@@ -282,7 +282,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
                 newItem.Key = nodeToAdded.Path;
                 UltraListViewItem item = newItem;
 
-                if (!(fsInfo is Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.DirectoryInfo))
+                if (!(fsInfo is System.IO.DirectoryInfo))
                 {
                     if (!FileFilter.IsMatch(fsInfo.FullName))
                     {
@@ -535,7 +535,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
             {
                 long value = (rawValue == null) ? 0 : ((long)rawValue);
 
-                if (item.Tag is DirectoryInfo)
+                if (item.Tag is System.IO.DirectoryInfo)
                 {
                     GroupKey = "Folders";
                     TagValue = 99; // arbitrarily higher value
@@ -909,10 +909,10 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
                         if (!dragBox.Contains(loc))
                         {
                             listFiles.Capture = false;
-                            List<FileSystemInfo> draggedInfo = new List<FileSystemInfo>();
+                            List<System.IO.FileSystemInfo> draggedInfo = new List<System.IO.FileSystemInfo>();
                             foreach (UltraListViewItem item in listFiles.SelectedItems)
                             {
-                                FileSystemInfo fsInfo = ((FSNode)item.Tag).ToFileSystemInfo();
+                                System.IO.FileSystemInfo fsInfo = ((FSNode)item.Tag).ToFileSystemInfo();
 
                                 if (fsInfo != null)
                                 {

@@ -6,6 +6,9 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinSchedule;
 using System.Drawing;
 using Infragistics.Win.UltraWinSchedule.CalendarCombo;
+using Zalvitec.Common.DTO.Scheduling;
+using IControlSchedule = Zalvitec.Common.DTO.Scheduling.ISchedule;
+using Schedule = Zalvitec.Common.DTO.Scheduling.ScheduleDTO;
 
 namespace Zalvitec.Windows.Forms.Controls.Scheduling
 {

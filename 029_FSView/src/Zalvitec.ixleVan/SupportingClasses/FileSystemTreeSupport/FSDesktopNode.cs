@@ -15,7 +15,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
         private readonly string _fakePath;
         public FSDesktopNode() : base(SpecialDirectories.Desktop)
         {
-            Type shellType = System.Type.GetTypeFromProgID("Shell.Application");
+            Type shellType = System.Type.GetTypeFromProgID("Shell.Application") ?? typeof(Shell32.ShellClass);
             
             Shell32.IShellDispatch4 systemShell = (Shell32.IShellDispatch4)Activator.CreateInstance(shellType);
             
@@ -128,7 +128,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
 
         private static bool ExcludedDesktopFolder(Shell32.FolderItem item)
         {
-            Type shellType = System.Type.GetTypeFromProgID("Shell.Application");
+            Type shellType = System.Type.GetTypeFromProgID("Shell.Application") ?? typeof(Shell32.ShellClass);
             Shell32.IShellDispatch4 systemShell = (Shell32.IShellDispatch4)Activator.CreateInstance(shellType);
             bool itemIsRooted = System.IO.Path.IsPathRooted(item.Path);
 

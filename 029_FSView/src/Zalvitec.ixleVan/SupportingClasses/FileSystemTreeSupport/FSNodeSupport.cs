@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinTree;
 using Zalvitec.Logging;
-using Zalvitec.Logging.Interfaces;
 using Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport;
 using Zalvitec.Windows.Forms.Icons;
 using Zalvitec.Windows.Forms.Properties;

@@ -6,7 +6,6 @@ using Zalvitec.Logging;
 using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.BugReport;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.DTO.BackupRepository;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;

@@ -1,6 +1,6 @@
 namespace Zalvitec.ixleVan.Client.Common
 {
-    public class DelegateLibrary
+    namespace DelegateLibrary
     {
         public delegate void EmptyDelegate();
         public delegate void SingleArgumentDelegate<T>(T t);

@@ -5,7 +5,7 @@ namespace Zalvitec.ixleVan.Client.Common
 {
     public class TbButton
     {
-        public enum ButtonType { Default, Popup }
+        public enum ButtonType { Default, Popup, Normal = Default, StandardButton = Default, Button = Default, ActionButton = Default, PushbuttonDefault = Default }
 
         public string Text { get; set; }
         public string Command { get; set; }

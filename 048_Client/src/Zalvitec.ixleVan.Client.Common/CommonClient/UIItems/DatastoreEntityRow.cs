@@ -1,4 +1,4 @@
-using Zalvitec.Windows.Forms.Controls.Grid;
+using ColumnHeader = Zalvitec.Windows.Forms.Controls.ColumnHeaderAttribute;
 using Zalvitec.ixleVan.Facade.DTO;
 
 using Zalvitec.ixleVan.Localization.Properties;

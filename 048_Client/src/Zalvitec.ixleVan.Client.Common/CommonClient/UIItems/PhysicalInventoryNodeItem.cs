@@ -52,31 +52,31 @@ namespace Zalvitec.ixleVan.Client.Common.UIItems
 				// If there is no licensed level at all.  Returns key icon on all items.
 				if (LicensedFeatures == null || LicensedFeatures.Count == 0)
 				{
-					return Resources.Credentials16x16;
+					return Properties.Resources.Credentials16x16;
 				}
 				else if (LicensedFeatures.Count == 3)
 				{
-					return Resources.BackupReplicationLicense16x16;
+					return Properties.Resources.BackupReplicationLicense16x16;
 				}
 				else if (LicensedFeatures.Count == 2)
 				{
-					return Resources.BackupReplicationLicense16x16;
+					return Properties.Resources.BackupReplicationLicense16x16;
 				}
 				else
 				{
 					switch (LicensedFeatures[0].Feature)
 					{
-						case FeatureTypes.BackupOnly:
+						case FeatureTypes.Backup:
 							{
-								return Resources.BackupLicense16x16;
+								return Properties.Resources.BackupLicense16x16;
 							}
-						case FeatureTypes.BackupAndRestore:
+						case FeatureTypes.Replication:
 							{
-								return Resources.ReplicationLicense16x16;
+								return Properties.Resources.ReplicationLicense16x16;
 							}
-						case FeatureTypes.RestoreOnly:
+						case FeatureTypes.PhysicalBackup:
 							{
-								return Resources.BackupLicense16x16;
+								return Properties.Resources.BackupLicense16x16;
 							}
 					}
 				}

@@ -9,7 +9,6 @@ using Microsoft.Practices.EnterpriseLibrary.Validation;
 
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Client.Common;
-using Zalvitec.ixleVan.Client.Common.GenericWorkitemViewInterfaces;
 using Zalvitec.ixleVan.Client.RepositoryModule.Interfaces;
 using Zalvitec.ixleVan.Client.RepositoryModule.Validators;
 using Zalvitec.ixleVan.Client.RepositoryModule.WorkItems;

@@ -3,31 +3,18 @@ using System.Windows.Forms;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.RepositoryModule.Validators;
 using Zalvitec.ixleVan.Client.RepositoryModule.WorkItems;
-using Zalvitec.ixleVan.Client.RepositoryModule.Describers;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Infragistics.Practices.CompositeUI.WinForms;
-using Zalvitec.ixleVan.Client.RepositoryModule.Validators.RuleSets;
 using Zalvitec.ixleVan.Facade;
 using Infragistics.Win.UltraWinGrid;
-using Zalvitec.ixleVan.Client.Common.Extensions;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Client.Common.Views;
-using Zalvitec.ixleVan.Facade.ArchiveActivity.DTO;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Localization;
-using Zalvitec.ixleVan.Client.RepositoryModule.Presenters.Heirarchies;
 using Zalvitec.Windows.Forms;
-using Zalvitec.ixleVan.Facade.ArchiveActivity.DTO.Repositories;
-using Zalvitec.ixleVan.Client.RepositoryModule.Presenters.Heirarchies.Nodes;
 using Zalvitec.Logging;
-using Zalvitec.ixleVan.Client.Common.Logging;
-using Zalvitec.ixleVan.Client.Common.Service.Validation;
-using Zalvitec.ixleVan.Client.RepositoryModule.Proxy;
 using Zalvitec.ixleVan.Client.RepositoryModule.Views;
-using Zalvitec.ixleVan.Client.RepositoryModule.Presenters.Events;
-using Zalvitec.ixleVan.Client.RepositoryModule.Infrastructure;
 
 namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
 {

@@ -1,5 +1,5 @@
 using System;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.RepositoryModule.Items
 {

@@ -3,6 +3,8 @@ using System.IO;
 using System.Management.Automation;
 using System.Threading;
 using ixleVan.API.PowerShell.vAPIService;
+using VirtualApplianceDeployment = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeployment;
+using VirtualApplianceDeploymentStatus = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeploymentStatus;
 
 namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
+using TemplateTransport = ixleVan.API.Services.VirtualApplianceService.TemplateTransport;
 
 namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
 {

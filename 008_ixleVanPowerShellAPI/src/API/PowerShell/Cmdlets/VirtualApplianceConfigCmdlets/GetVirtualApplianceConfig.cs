@@ -1,6 +1,7 @@
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
 using System;
+using VirtualApplianceConfig = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceConfig;
 
 namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
+using VirtualApplianceDeploymentStatus = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeploymentStatus;
 
 namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
 {

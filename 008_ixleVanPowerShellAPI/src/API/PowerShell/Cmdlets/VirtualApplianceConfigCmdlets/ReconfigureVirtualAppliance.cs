@@ -1,6 +1,9 @@
 using System;
 using System.Management.Automation;
 using ixleVan.API.PowerShell.vAPIService;
+using VirtualApplianceConfig = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceConfig;
+using VirtualApplianceDeployment = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeployment;
+using VirtualApplianceDeploymentStatus = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeploymentStatus;
 
 namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
 {

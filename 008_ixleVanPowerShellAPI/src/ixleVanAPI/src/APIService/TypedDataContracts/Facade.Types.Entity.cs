@@ -1,5 +1,51 @@
 namespace ixleVan.API.PowerShell.vAPIService {
     using System.Runtime.Serialization;
+    using BackupJob = ixleVan.API.Services.JobService.Backup.BackupJob;
+    using CatalogSearch = ixleVan.API.Services.CatalogService.CatalogSearch;
+    using ConfigOptionsLinuxFLR = ixleVan.API.Services.Common.ConfigOptionsLinuxFLR;
+    using ConfigOptionsTimeout = ixleVan.API.Services.Common.ConfigOptionsTimeout;
+    using Connection = ixleVan.API.Types.Common.Connection;
+    using DiskMapping = ixleVan.API.Types.Common.DiskMapping;
+    using FileMapEntryLine = ixleVan.API.Services.RepositoryService.FileMapEntryLine;
+    using ImportOptions = ixleVan.API.Services.Common.Enumerations.ImportOptions;
+    using Job = ixleVan.API.Services.JobService.Job;
+    using JobActionType = ixleVan.API.Types.Job.JobActionType;
+    using JobStateType = ixleVan.API.Services.Common.Enumerations.JobStateType;
+    using JobStatusType = ixleVan.API.Services.Common.Enumerations.JobStatusType;
+    using JobType = ixleVan.API.Types.Job.JobType;
+    using LinuxFLRConfig = ixleVan.API.Services.RepositoryService.LinuxFLRConfig;
+    using ManifestFile = ixleVan.API.Services.RepositoryService.ManifestFile;
+    using NetworkMapping = ixleVan.API.Types.Common.NetworkMapping;
+    using PhysicalDiskMap = ixleVan.API.Types.Common.PhysicalDiskMap;
+    using PowerStates = ixleVan.API.Types.Inventory.PowerStates;
+    using RecurrenceType = ixleVan.API.Types.Job.RecurrenceType;
+    using ReplicationFlags = ixleVan.API.Types.Job.ReplicationFlags;
+    using ReplicationJob = ixleVan.API.Services.JobService.Replication.ReplicationJob;
+    using ReplicationTypes = ixleVan.API.Types.Job.ReplicationTypes;
+    using RepositoryType = ixleVan.API.Types.Storage.RepositoryType;
+    using RestoreFlags = ixleVan.API.Types.Job.RestoreFlags;
+    using SavePointType = ixleVan.API.Types.Storage.SavePointType;
+    using ScheduleRangeLimitType = ixleVan.API.Types.Job.ScheduleRangeLimitType;
+    using ScheduleType = ixleVan.API.Types.Job.ScheduleType;
+    using SpaceSavingTechnologyType = ixleVan.API.Types.Common.SpaceSavingTechnologyType;
+    using Task = ixleVan.API.Services.JobService.Task;
+    using TaskStateType = ixleVan.API.Services.Common.Enumerations.TaskStateType;
+    using TaskStatus = ixleVan.API.Services.JobService.TaskStatus;
+    using TaskStatusType = ixleVan.API.Services.Common.Enumerations.TaskStatusType;
+    using TaskType = ixleVan.API.Services.Common.Enumerations.TaskType;
+    using TemplateTransport = ixleVan.API.Services.VirtualApplianceService.TemplateTransport;
+    using VMBackupTask = ixleVan.API.Services.JobService.Backup.VMBackupTask;
+    using VMConnectionStates = ixleVan.API.Types.Common.VMConnectionStates;
+    using VMDisk = ixleVan.API.Types.Common.VMDisk;
+    using VMDiskTypes = ixleVan.API.Types.Common.VMDiskTypes;
+    using VMDisks = ixleVan.API.Services.Common.VMDisks;
+    using VMReplicationTask = ixleVan.API.Services.JobService.Replication.VMReplicationTask;
+    using VMVirtualDiskMode = ixleVan.API.Types.Common.VMVirtualDiskMode;
+    using VirtualAppliance = ixleVan.API.Services.VirtualApplianceService.VirtualAppliance;
+    using VirtualApplianceConfig = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceConfig;
+    using VirtualApplianceConnection = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceConnection;
+    using VirtualApplianceDeployment = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeployment;
+    using VirtualApplianceDeploymentStatus = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeploymentStatus;
     
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]

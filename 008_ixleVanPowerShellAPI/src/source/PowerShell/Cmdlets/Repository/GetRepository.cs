@@ -4,6 +4,7 @@ namespace ixleVan.API.PowerShell.RepositoryShell
     using System.Management.Automation;
     using ixleVan.API.PowerShell.Properties;
     using ixleVan.API.PowerShell.vAPIService;
+    using RepositoryType = ixleVan.API.Types.Storage.RepositoryType;
 
     /// <summary>
     /// Get repositories from vAPIHost.

@@ -6,6 +6,9 @@ namespace ixleVan.API.PowerShell.RepositoryShell
     using ixleVan.API.PowerShell.Properties;
     using ixleVan.API.PowerShell.vAPIService;
     using Zalvitec.ixleVan.FLR;
+    using FileMapEntryLine = ixleVan.API.Services.RepositoryService.FileMapEntryLine;
+    using ManifestFile = ixleVan.API.Services.RepositoryService.ManifestFile;
+    using RepositoryType = ixleVan.API.Types.Storage.RepositoryType;
 
     /// <summary>
     /// Get the Volumes from VMDK file.

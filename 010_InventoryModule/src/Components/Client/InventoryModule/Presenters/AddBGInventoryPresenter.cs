@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using Zalvitec.ixleVan.Client.Common.Enumerations;
-using Zalvitec.ixleVan.Client.Common.Messaging.Messages;
 using Zalvitec.ixleVan.Client.Common.Services;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
 using Zalvitec.ixleVan.Client.Common.EventArguments;

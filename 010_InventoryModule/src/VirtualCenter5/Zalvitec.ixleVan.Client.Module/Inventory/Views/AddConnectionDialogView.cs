@@ -14,7 +14,6 @@ using Zalvitec.ixleVan.Client.Common.DelegateLibrary;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
 using Zalvitec.ixleVan.Client.InventoryModule.Presenters;
 using Zalvitec.Windows.Forms.Interfaces;
-using Zalvitec.ixleVan.Client.Common.VValidator;
 using Zalvitec.Common;
 using Zalvitec.ixleVan.Client.Common.UserControls;
 

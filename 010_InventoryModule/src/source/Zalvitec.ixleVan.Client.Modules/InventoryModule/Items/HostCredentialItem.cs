@@ -8,7 +8,7 @@ using Zalvitec.ixleVan.Client.InventoryModule.Properties;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Licensing;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.Windows.Forms.Utility;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Items

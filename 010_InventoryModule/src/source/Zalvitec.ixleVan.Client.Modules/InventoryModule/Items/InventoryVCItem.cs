@@ -1,5 +1,5 @@
 using Zalvitec.Common.DTO.Authorization.Vmware;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Facade.DTO;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Items

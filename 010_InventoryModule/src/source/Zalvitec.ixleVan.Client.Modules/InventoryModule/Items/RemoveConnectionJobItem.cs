@@ -1,6 +1,6 @@
 using System;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Facade.Enumerations;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Items

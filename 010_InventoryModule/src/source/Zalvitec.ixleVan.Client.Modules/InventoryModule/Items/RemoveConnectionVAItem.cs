@@ -1,4 +1,4 @@
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Facade.DTO;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Items

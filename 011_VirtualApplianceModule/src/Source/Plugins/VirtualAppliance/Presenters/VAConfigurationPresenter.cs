@@ -17,7 +17,6 @@ using Zalvitec.ixleVan.Client.InventoryModule.Views;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems.Arguments;
 using Zalvitec.ixleVan.Client.VirtualAppliance.Common;
-using Zalvitec.ixleVan.Client.VirtualAppliance.Components;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard;
 using Zalvitec.ixleVan.Client.VirtualAppliance.Interfaces;
 using Zalvitec.ixleVan.Client.VirtualAppliance.ListItems;

@@ -7,7 +7,6 @@ using Zalvitec.Windows.Forms.Wizard;
 
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Presenters;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Interfaces;
-using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Common;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Constants;
 using Zalvitec.ixleVan.Facade.DTO;
 

@@ -221,11 +221,11 @@ namespace Zalvitec.ixleVan.Client.Shell
             {
                 switch (e.ManagerStatusType)
                 {
-                    case ManagerStatusTypes.ServiceStarted:
+                    case ManagerStatusTypes.Started:
                         Logger.Get().WriteMessage(ixleVanCommonStrings.ClientDetectedAndSvcStarted);
                         break;
-                    case ManagerStatusTypes.ServiceStopped:
-                    case ManagerStatusTypes.HasError:
+                    case ManagerStatusTypes.Stopped:
+                    case ManagerStatusTypes.Failed:
                         Logger.Get().WriteMessage(ixleVanCommonStrings.ServiceStopped);
                         SafeClose();
                         break;
@@ -721,7 +721,7 @@ namespace Zalvitec.ixleVan.Client.Shell
         private void UpdateStatusIcon()
         {
             bool hasNewErroredJobOrTasks = NewErroredJobsOrTasksExist();
-            statusBar.Panels["Status"].Appearance.Image = (hasNewErroredJobOrTasks) ? Resources.Exclamation16x16 : Resources.Accept16x16;
+            statusBar.Panels["Status"].Appearance.Image = (hasNewErroredJobOrTasks) ? Properties.Resources.Exclamation16x16 : Properties.Resources.Accept16x16;
             statusBar.Panels["Status"].ToolTipText = (hasNewErroredJobOrTasks) ? ixleVanCommonStrings.StatusNewErrordJobs : ixleVanCommonStrings.StatusOK;
         }
 

@@ -70,10 +70,10 @@ namespace Zalvitec.ixleVan.Client.Shell.ReportBug.Wizard.Views
             {
                 switch (item.Key)
                 {
-                    case Facade.BugReport.QuestionKey.OccuranceDateTime:
+                    case Facade.BugReport.QuestionKey.Date:
                         BindControls(item, DateLabel, comboCalendar1);
                         break;
-                    case Facade.BugReport.QuestionKey.BugDescription:
+                    case Facade.BugReport.QuestionKey.Description:
                         BindControls(item, label1, textboxDescription);
                         textboxDescription.NullText = item.QuestionSample;
                         break;

@@ -1,4 +1,4 @@
-namespace ixleVan.API.Services.ixleVan.API.Types.Common
+namespace ixleVan.API.Types.Common
 {
     using System.Runtime.Serialization;
 

@@ -6,7 +6,6 @@ using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
-using Zalvitec.ixleVan.Facade.Providers;
 using Zalvitec.Common;
 using Gurock.SmartInspect;
 

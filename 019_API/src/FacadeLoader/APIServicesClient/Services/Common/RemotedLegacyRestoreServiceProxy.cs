@@ -3,7 +3,6 @@ using ixleVan.API.Services.Common;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
-using Zalvitec.ixleVan.Facade.Providers;
 using Zalvitec.Common;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Facade.DTO;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ixleVan.API.Services.PhysicalDataService;
 using Zalvitec.Shell.Interfaces;
-using Zalvitec.ixleVan.Facade.Providers;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.Common;

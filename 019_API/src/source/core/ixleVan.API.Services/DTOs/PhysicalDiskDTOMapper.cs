@@ -2,7 +2,7 @@
 
 using System;
 using System.Linq;
-using ixleVan.API.Services.ixleVan.API.Types.Common;
+using ixleVan.API.Types.Common;
 using ixleVan.API.Types.Inventory;
 using Zalvitec.ixleVan.Facade.DTO;
 

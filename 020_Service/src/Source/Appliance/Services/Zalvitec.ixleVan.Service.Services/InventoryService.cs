@@ -13,6 +13,8 @@ using Zalvitec.CatalogManager;
 using Zalvitec.Interfaces;
 using Zalvitec.Licensing.CoreLibrary.WCF;
 using Zalvitec.Logging;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
+using ConnectionFactory = Zalvitec.Common.Domain.Authorization.ConnectionFactory;
 using Zalvitec.TaskFramework;
 using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Exceptions.Facade;
@@ -23,7 +25,6 @@ using Zalvitec.ixleVan.Domain.Inventory;
 using Zalvitec.ixleVan.Domain.Connection;
 using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.DTO.Search;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
@@ -32,7 +33,6 @@ using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Interfaces.VirtualMachines;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
-using Zalvitec.ixleVan.Service.Services.SSHResolvers;
 using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim;
@@ -816,12 +816,12 @@ namespace Zalvitec.ixleVan.Service.Services
             {
                 foreach (InventoryNodeDTO node in InventoryCache.Get().GetVCInventoryAsDTO(true))
                 {
-                    inventoryNodes.Add(InventoryViewFactory.GetView(node, InventoryViewModeType.VirtualmachinesAndTemplates));
+                    inventoryNodes.Add(InventoryViewFactory.GetView(node, InventoryViewModeType.VirtualMachinesAndTemplates));
                 }
 
                 foreach (InventoryNodeDTO node in InventoryCache.Get().GetHostInventoryAsDTO(true))
                 {
-                    inventoryNodes.Add(InventoryViewFactory.GetView(node, InventoryViewModeType.VirtualmachinesAndTemplates));
+                    inventoryNodes.Add(InventoryViewFactory.GetView(node, InventoryViewModeType.VirtualMachinesAndTemplates));
                 }
             }
             else
@@ -831,7 +831,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     InventoryNodeDTO node = InventoryCache.Get().TryGetVc(connection) ?? InventoryCache.Get().TryGetHost(connection);
                     if (node != null)
                     {
-                        inventoryNodes.Add(InventoryViewFactory.GetView(node, InventoryViewModeType.VirtualmachinesAndTemplates));
+                        inventoryNodes.Add(InventoryViewFactory.GetView(node, InventoryViewModeType.VirtualMachinesAndTemplates));
                     }
                 }
             }
@@ -1750,7 +1750,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 foreach (FeatureTypes feature in _licensingService.AvailableFeatures)
                 {
                     LicenseValidationType result = _licensingService.CheckFeatureState(feature);
-                    if (result == LicenseValidationType.SocketsError || result == LicenseValidationType.FeatureExpired)
+                    if (result == LicenseValidationType.SocketsError || result == LicenseValidationType.ValidExpired)
                     {
                         var licensesChanged = new Dictionary<string, int>();
                         int totalLicensesRemoved = 0;
@@ -2367,11 +2367,42 @@ namespace Zalvitec.ixleVan.Service.Services
 
         #region [Event handlers]
 
+        /// <summary>
+        /// A vCenter/ESX event on a managed object: merges it into the inventory cache and tells the clients.
+        /// </summary>
+        private void OnManagedObjectEvent(object sender, ManagedObjectMonitorEventArgs e)
+        {
+            InventoryNodeDTO dto = InventoryCache.Get().FindNodeInAllInventory(e.VirtualizationObjectRefID);
+            switch (e.NotificationType)
+            {
+                case NotificationTypes.Add:
+                    dto = InventoryNodeAddedEvent(e);
+                    if (dto != null) _clientManager.OnInventoryNodeAdded(dto);
+                    break;
+                case NotificationTypes.Remove:
+                    InventoryNodeRemovedEvent(dto);
+                    if (dto != null) _clientManager.OnInventoryNodeRemoved(dto);
+                    break;
+                case NotificationTypes.Moved:
+                    InventoryNodeMovedEvent(e);
+                    if (dto != null) _clientManager.OnInventoryNodeMoved(dto);
+                    break;
+                default:
+                    if (e is EnteredMaintenanceModeEventArgs || e is ExitMaintenanceModeEventArgs)
+                        HostMaintenanceModeChangedEvent(dto as HostSystemNodeDTO, e is EnteredMaintenanceModeEventArgs);
+                    else
+                        InventoryNodeRenamedEvent(dto);
+                    if (dto != null) _clientManager.OnInventoryNodeChanged(dto);
+                    break;
+            }
+        }
+
+
         public void ConnectionManager_ConnectionAdded(object sender, ConnectionDTOEventArgs e)
         {
             ThreadStart ts;
 
-            if (e.ConnectionType == ConnectionTypes.NativeHost)
+            if (e.ConnectionType == ConnectionTypes.Host)
             {
                 ts = delegate { LoadPhysicalConnectionInventoryAsync(e.ConnectionDTO, null); };
             }
@@ -2546,7 +2577,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
             foreach (string hostname in hostsToLicense)
             {
-                if (feature == FeatureTypes.PhysicalMachine)
+                if (feature == FeatureTypes.PhysicalBackup)
                 {
                     PhysicalMachineInventoryNodeDTO physicalMachineInventoryNodeDto = InventoryCache.Get().TryGetPhysicalMachineNodeByName(hostname);
                     if (physicalMachineInventoryNodeDto == null)

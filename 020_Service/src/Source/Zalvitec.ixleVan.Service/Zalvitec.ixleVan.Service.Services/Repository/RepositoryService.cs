@@ -11,13 +11,10 @@ using Autofac;
 using Zalvitec.Common.Domain;
 using Zalvitec.Common.Exceptions;
 using Zalvitec.Common.Exceptions.Shell;
-using Zalvitec.Common.Exceptions.VMware;
 using Zalvitec.DDB;
-using Zalvitec.Facade;
 using Zalvitec.Interfaces;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Interfaces;
-using Zalvitec.Shell.Jobs.CommandLineInterface;
 using Zalvitec.ixleVan.Client.Common.RepositoryHelpers;
 using Zalvitec.ixleVan.Database.DataManager;
 using Zalvitec.ixleVan.Domain;
@@ -37,11 +34,8 @@ using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
-using Zalvitec.ixleVan.Facade.Vmware;
-using Zalvitec.ixleVan.LicensingControl.Interop;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
-using Zalvitec.DataAccess.Exceptions;
 using Zalvitec.ixleVan.Facade.Interfaces.Cataloging;
 
 using Microsoft.Practices.EnterpriseLibrary.Caching;
@@ -182,7 +176,7 @@ namespace Zalvitec.ixleVan.Service.Services
         public EncryptionKeyValidationResult ValidateEncryptionKey(string key1, string key2)
         {
             if (key1.Length < 6)
-                return EncryptionKeyValidationResult.Weak;
+                return EncryptionKeyValidationResult.NotMeetComplexity;
 
             int count = 0;
             var lower = new Regex("[a-z]+");
@@ -198,9 +192,9 @@ namespace Zalvitec.ixleVan.Service.Services
             if (symbols.IsMatch(key1))
                 count++;
 
-            var keyQuality = count < 3 ? EncryptionKeyValidationResult.Weak : EncryptionKeyValidationResult.Ok;
+            var keyQuality = count < 3 ? EncryptionKeyValidationResult.NotMeetComplexity : EncryptionKeyValidationResult.OK;
             if (key1 != key2)
-                return EncryptionKeyValidationResult.Mismatch;
+                return EncryptionKeyValidationResult.NotMatch;
             else
                 return keyQuality;
         }
@@ -244,18 +238,18 @@ namespace Zalvitec.ixleVan.Service.Services
 
             if (DeletedRepositoryExists(dto.ID))
             {
-                type = NotificationTypes.Create;
+                type = NotificationTypes.Add;
                 be = _repositoryFactory.CreateRepository(dto);
             }
             else
             if (RepositoryExists(dto.ID))
             {
-                type = NotificationTypes.Update;
+                type = NotificationTypes.Edit;
                 be = _repositoryFactory.CreateRepository(dto);
             }
             else
             {
-                type = NotificationTypes.Create;
+                type = NotificationTypes.Add;
                 be = _repositoryFactory.CreateRepository(dto);
                 var guid = Guid.NewGuid();
 
@@ -420,7 +414,7 @@ namespace Zalvitec.ixleVan.Service.Services
                         // and not as part of the delete.
                         ((ISavePointBE)entity).MarkToBeDeleted();
                         ((ISavePointBE)entity).Save();
-                        OnSavePointChanged(NotificationTypes.Delete, (ISavePointBE)entity);
+                        OnSavePointChanged(NotificationTypes.Remove, (ISavePointBE)entity);
                         newSavePointDto.OriginalSavepointID = sp.OriginalSavepointID; // to avoid Catalog duplication, but won't remove the old version;
                     }
                     else
@@ -431,7 +425,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     ISavePointBE savepoint = _savePointFactory.CreateSavePoint(newSavePointDto);
 
                     savepoint.Save();
-                    OnSavePointChanged(NotificationTypes.Create, (ISavePointBE)savepoint);
+                    OnSavePointChanged(NotificationTypes.Add, (ISavePointBE)savepoint);
                 }
 
                 foreach (var sp in toDelete)
@@ -442,11 +436,11 @@ namespace Zalvitec.ixleVan.Service.Services
                     // and not as part of the delete.
                     savepoint.MarkToBeDeleted();
                     savepoint.Save();
-                    OnSavePointChanged(NotificationTypes.Delete, (ISavePointBE)savepoint);
+                    OnSavePointChanged(NotificationTypes.Remove, (ISavePointBE)savepoint);
                 }
 
                 _dbTransactionManager.CommitTransaction();
-                OnRepositoryChanged(repo, NotificationTypes.Update);
+                OnRepositoryChanged(repo, NotificationTypes.Edit);
 
             }
             catch (RollbackTransactionException rex)
@@ -481,13 +475,13 @@ namespace Zalvitec.ixleVan.Service.Services
             string error;
 
             RepositoryEncryptionStatus repoStatus = VerifyEncryption(dto);
-            if (repoStatus == RepositoryEncryptionStatus.KeyDoesNotMatch)
+            if (repoStatus == RepositoryEncryptionStatus.EncryptionNotMatch)
             {
                 error = ixleVanCommonStrings.CannotImportRepo;
                 throw new RepositoryException(error);
             }
 
-            if (repoStatus == RepositoryEncryptionStatus.Encrypted || repoStatus == RepositoryEncryptionStatus.HasNoMetaData)
+            if (repoStatus == RepositoryEncryptionStatus.EncryptionMatch || repoStatus == RepositoryEncryptionStatus.EmptyRepository)
             {
                 dto.EncryptionKey = string.Empty;
             }
@@ -520,7 +514,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     throw new ApplicationException("Cannot import blackboxed repositories.");
                 }
                 be.CreateDate = DateTime.Now;
-                Save(be, NotificationTypes.Import);
+                Save(be, NotificationTypes.Add);
                 foreach (ManFileMapEntry entry in repoManifest.ManFileMaps)
                 {
                     // Inner try for task-201294; graph-of-doom repo will cause errors in the import of certain savepoints - an exception should be a shown instead of a fatal crash
@@ -565,7 +559,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 }
                 //Notify the UI that the repositories have changed.
                 //Add a temporary repository object from the remote repository.
-                OnRepositoryChanged(dto, NotificationTypes.Create);
+                OnRepositoryChanged(dto, NotificationTypes.Add);
                 _dbTransactionManager.CommitTransaction();
 
             }
@@ -596,7 +590,7 @@ namespace Zalvitec.ixleVan.Service.Services
             {
                 if (_repoData.Exists(dto.ID))
                 {
-                    OnRepositoryChanged(dto, NotificationTypes.Delete);
+                    OnRepositoryChanged(dto, NotificationTypes.Remove);
                 }
             }
             catch (Exception ex)
@@ -726,7 +720,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 return;
             }
 
-            OnSavePointChanged(NotificationTypes.Load, _savePointFactory.GetSavePoint(savepointId));
+            OnSavePointChanged(NotificationTypes.Edit, _savePointFactory.GetSavePoint(savepointId));
         }
 
         /// <summary>
@@ -757,7 +751,7 @@ namespace Zalvitec.ixleVan.Service.Services
             lock (be.SyncRoot)
             {
                 dto.MarkToBeDeleted();
-                Save(be, NotificationTypes.Delete);
+                Save(be, NotificationTypes.Remove);
             }
         }
 
@@ -865,7 +859,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
             if (string.IsNullOrEmpty(xml))
             {
-                return new RepositoryVerificationResult { Status = RepositoryStatusTypes.Valid };
+                return new RepositoryVerificationResult { Status = RepositoryStatusTypes.ConfigActive };
             }
 
             var manifest = ManifestFactory.DeserializeGlobalManifestFromXml(xml);
@@ -878,7 +872,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 else
                 {
                     var repoStatus = VerifyEncryption(dto);
-                    if (repoStatus == RepositoryEncryptionStatus.KeyDoesNotMatch)
+                    if (repoStatus == RepositoryEncryptionStatus.EncryptionNotMatch)
                     {
                         throw new RepositoryException(ixleVanCommonStrings.CannotAddRepo);
                     }
@@ -896,7 +890,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 savepoints.AddRange(manifest.ManFileMaps.Select(t => new VirtualSavePointDTO(Guid.NewGuid()) { MachineName = t.VmName, StartTime = t.DateCreated }));
             if (!exists)
             {
-                var resultOfAdd = new RepositoryVerificationResult { Status = RepositoryStatusTypes.Added, ExistingSavePoints = savepoints };
+                var resultOfAdd = new RepositoryVerificationResult { Status = RepositoryStatusTypes.IsNew, ExistingSavePoints = savepoints };
                 if (dto.IsReadOnly) resultOfAdd.RepositoryToOverwrite = dto;
                 return resultOfAdd;
             }
@@ -981,7 +975,7 @@ namespace Zalvitec.ixleVan.Service.Services
             try
             {
                 if (dto is NVSDRepositoryDTO)
-                    return RepositoryEncryptionStatus.Encrypted;
+                    return RepositoryEncryptionStatus.EncryptionMatch;
 
                 int encryptedCount = 0;
                 var repo = _repositoryFactory.CreateRepository(dto);
@@ -994,12 +988,12 @@ namespace Zalvitec.ixleVan.Service.Services
                 {
                     if (repoManifest.ManFileMaps.Length == 0)
                     {
-                        return RepositoryEncryptionStatus.HasNoMetaData;
+                        return RepositoryEncryptionStatus.EmptyRepository;
                     }
                 }
                 else if (!RepositoryKeyMatch(repoManifest.GetDTOCopy(), dto.EncryptionKey))
                 {
-                    return RepositoryEncryptionStatus.KeyDoesNotMatch;
+                    return RepositoryEncryptionStatus.EncryptionNotMatch;
                 }
 
                 foreach (var entry in repoManifest.ManFileMaps)
@@ -1037,27 +1031,27 @@ namespace Zalvitec.ixleVan.Service.Services
                         //no key was entered yet!
                         if (string.IsNullOrEmpty(dto.EncryptionKey))
                         {
-                            return RepositoryEncryptionStatus.KeyDoesNotMatch;    //if a savepoint says it's encrypted, and the user hasn't entered
+                            return RepositoryEncryptionStatus.EncryptionNotMatch;    //if a savepoint says it's encrypted, and the user hasn't entered
                             //a key, it won't match any new manifests, so we return a KeyDoesNotMatch
                         }
 
                         if (!KeyMatch(localManifest, dto.EncryptionKey))
                         {
-                            return RepositoryEncryptionStatus.KeyDoesNotMatch;
+                            return RepositoryEncryptionStatus.EncryptionNotMatch;
                         }
                     }
                 }
                 //all savepoints managed to read the key and all of them are not encrypted 
                 if (encryptedCount == repoManifest.ManFileMaps.Length && repoManifest.ManFileMaps.Length > 0)
                 {
-                    return RepositoryEncryptionStatus.Encrypted;
+                    return RepositoryEncryptionStatus.EncryptionMatch;
 
                 }
 
                 //if some savepoints managed to read the key and the user didn't enter a key but some savepoint is encrypted, return KeyDoesNotMatch
                 if (encryptedCount > 0 && encryptedCount < repoManifest.ManFileMaps.Length)
                 {
-                    return RepositoryEncryptionStatus.KeyDoesNotMatch;
+                    return RepositoryEncryptionStatus.EncryptionNotMatch;
                 }
 
                 return RepositoryEncryptionStatus.HasNoLocalMetaData;
@@ -1067,7 +1061,7 @@ namespace Zalvitec.ixleVan.Service.Services
             {
                 Logger.Get().WriteError("RS verify enc3 exception: {0}", e.Message);
                 Logger.Get().WriteError(e);
-                return RepositoryEncryptionStatus.KeyDoesNotMatch;
+                return RepositoryEncryptionStatus.EncryptionNotMatch;
             }
             finally
             {
@@ -1104,7 +1098,7 @@ namespace Zalvitec.ixleVan.Service.Services
             IRepositoryBE bret = _repositoryFactory.CreateRepository(dto);
             ITargetPath targetPath = bret.BuildTargetPath();
             repositoryString = targetPath.BuildCommandParameter(true);
-            unixStyleEnvironmentVariables = targetPath.GetEnvironmentVariables().ToUnixString();
+            unixStyleEnvironmentVariables = targetPath.GetEnvironmentVariables().ToUnixString(true);
         }
 
         public void GetRepositoryInformation(RepositoryDTO dto, out string repositoryString, out Dictionary<string, SecureString> environmentVariables)
@@ -1150,11 +1144,11 @@ namespace Zalvitec.ixleVan.Service.Services
             bool bret = true;
 
             RepositoryEncryptionStatus repoStatus = VerifyEncryption(repodto);
-            if (repoStatus == RepositoryEncryptionStatus.HasNoMetaData)
+            if (repoStatus == RepositoryEncryptionStatus.EmptyRepository)
             {
                 SaveConfigInactive(dbrepo, repodto);
             }
-            else if (repoStatus == RepositoryEncryptionStatus.Encrypted)
+            else if (repoStatus == RepositoryEncryptionStatus.EncryptionMatch)
             {
                 if (string.IsNullOrEmpty(repodto.EncryptionKey))
                 {
@@ -1201,7 +1195,7 @@ namespace Zalvitec.ixleVan.Service.Services
 
         protected void OnSavePointVMNodeChanged(SavePointVMDTO dto, NotificationTypes type)
         {
-            _clientManager.OnSavePointVMChanged(new SavePointVMChangedEventArgs(NotificationTypes.Delete, dto));
+            _clientManager.OnSavePointVMChanged(new SavePointVMChangedEventArgs(NotificationTypes.Remove, dto));
         }
 
         /// <summary>
@@ -1375,7 +1369,7 @@ namespace Zalvitec.ixleVan.Service.Services
         /// </summary>
         protected void OnSavePointDeleteException(int total, int processed, int errored, SavePointDTO savepoint, Exception e)
         {
-            OnSavePointDeleteStatusChanged(new SavePointDeleteStatusChangedEventArgs(SavePointDeleteStatusChangedEventArgs.Status.Error, total, processed, errored, NotificationTypes.Delete, savepoint, e));
+            OnSavePointDeleteStatusChanged(new SavePointDeleteStatusChangedEventArgs(SavePointDeleteStatusChangedEventArgs.Status.Error, total, processed, errored, NotificationTypes.Remove, savepoint, e));
         }
 
         /// <summary>
@@ -1383,17 +1377,17 @@ namespace Zalvitec.ixleVan.Service.Services
         /// </summary>
         protected void OnSavePointDeleteRunning(int total, int processed, int errored, SavePointDTO savepoint)
         {
-            OnSavePointDeleteStatusChanged(new SavePointDeleteStatusChangedEventArgs(SavePointDeleteStatusChangedEventArgs.Status.Deleting, total, processed, errored, NotificationTypes.Delete, savepoint, null));
+            OnSavePointDeleteStatusChanged(new SavePointDeleteStatusChangedEventArgs(SavePointDeleteStatusChangedEventArgs.Status.Running, total, processed, errored, NotificationTypes.Remove, savepoint, null));
         }
 
         protected void OnSavePointDeleteFinished(int total, int processed, int errored)
         {
-            OnSavePointDeleteStatusChanged(new SavePointDeleteStatusChangedEventArgs(SavePointDeleteStatusChangedEventArgs.Status.Finished, total, processed, errored));
+            OnSavePointDeleteStatusChanged(new SavePointDeleteStatusChangedEventArgs(SavePointDeleteStatusChangedEventArgs.Status.Complete, total, processed, errored));
         }
 
         protected void OnSavePointDeleteStarted(int total)
         {
-            OnSavePointDeleteStatusChanged(new SavePointDeleteStatusChangedEventArgs(SavePointDeleteStatusChangedEventArgs.Status.Preparing, total));
+            OnSavePointDeleteStatusChanged(new SavePointDeleteStatusChangedEventArgs(SavePointDeleteStatusChangedEventArgs.Status.Started, total));
         }
 
         protected void OnSavePointDeleteStatusChanged(SavePointDeleteStatusChangedEventArgs e)
@@ -1437,6 +1431,37 @@ namespace Zalvitec.ixleVan.Service.Services
             {
                 throw new RepositoryContentMissingException(results.MissingFiles, results.ErrorMessages);
             }
+        }
+
+        /// <summary>
+        /// Deletes the savepoints (as DetermineDeleteSavePointList gives them), machine by machine,
+        /// telling the clients how the delete goes.
+        /// </summary>
+        /// <param name="savepoints">The savepoints to delete</param>
+        public void DeleteSavePoint(List<SavePointDTO> savepoints)
+        {
+            int total = savepoints.Count, processed = 0, errored = 0;
+            OnSavePointDeleteStarted(total);
+            foreach (List<SavePointDTO> machineSavepoints in CreateMachineSavePointMap(savepoints).Values)
+            {
+                foreach (SavePointDTO savepoint in machineSavepoints)
+                {
+                    try
+                    {
+                        OnSavePointDeleteRunning(total, processed, errored, savepoint);
+                        DeleteSavePoint(_repositoryFactory.GetRepository(savepoint.RepositoryID), savepoint);
+                        OnSavePointChanged(NotificationTypes.Remove, savepoint);
+                    }
+                    catch (Exception e)
+                    {
+                        errored++;
+                        Logger.Get().WriteError(e);
+                        OnSavePointDeleteException(total, processed, errored, savepoint, e);
+                    }
+                    processed++;
+                }
+            }
+            OnSavePointDeleteFinished(total, processed, errored);
         }
 
         /// <summary>

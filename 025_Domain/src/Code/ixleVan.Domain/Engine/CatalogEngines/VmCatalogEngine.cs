@@ -12,7 +12,6 @@ using System.Threading;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Exceptions;
-using Zalvitec.ixleVan.Facade.Exceptions;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.BET.Interfaces;
 

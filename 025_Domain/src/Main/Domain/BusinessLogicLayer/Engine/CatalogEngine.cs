@@ -12,7 +12,6 @@ using Zalvitec.Logging;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.ixleVan.Domain.Repositories;
-using Zalvitec.ixleVan.Facade.DAO.ReadOnly.Job;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Cataloging;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
@@ -24,6 +23,7 @@ using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Localization.Properties;
 using ExecutionContext = Zalvitec.Shell.DependencyManagement.ExecutionContext;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {
@@ -43,7 +43,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
         private readonly ITargetDeviceFactory _targetDeviceFactory;
         private List<CatalogSaveResultsDTO> _catalogResult;
         private Thread _saveCatalogThread;
-        private readonly TimeSpan _timeout = new TimeSpan(0, AppConfigHelper.GetValue<int>("CatalogTimeout", 10), 0);
+        private readonly TimeSpan _timeout = new TimeSpan(0, AppConfigHelper.GetValue("CatalogTimeout", 10), 0);
 
         private CatalogDiskInfoDTO _currentCatalogDisk;
 

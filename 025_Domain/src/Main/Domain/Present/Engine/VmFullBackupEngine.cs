@@ -9,12 +9,10 @@ namespace Zalvitec.ixleVan.Domain.Engine
     using Zalvitec.BET.ESXHost.Commands;
     using Zalvitec.BET.Interfaces;
     using Zalvitec.BET.TargetDevice;
-    using Zalvitec.Core.Domain.Vmware.Extensions;
     using Zalvitec.Loggers;
     using Zalvitec.Logging;
     using Zalvitec.Shell.Interfaces;
     using Zalvitec.ixleVan.Database.DataManager.Interface;
-    using Zalvitec.ixleVan.Domain.Extensions;
     using Zalvitec.ixleVan.Domain.Repositories;
     using Zalvitec.ixleVan.Exceptions.Domain;
     using Zalvitec.ixleVan.Exceptions.Facade;

@@ -1,6 +1,5 @@
 using System;
 using Zalvitec.Logging;
-using Zalvitec.Logging.Enumerations;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

@@ -18,7 +18,7 @@ using Zalvitec.ixleVan.Localization.Properties;
 namespace Zalvitec.Windows.Forms.Controls
 {
 
-    public class Grid : UltraGrid
+    public partial class Grid : UltraGrid
     {
 
         #region Events and Delegates
@@ -57,6 +57,8 @@ namespace Zalvitec.Windows.Forms.Controls
 
         #endregion
 
+
+    }
 
         #region Enumerations
 
@@ -170,6 +172,8 @@ namespace Zalvitec.Windows.Forms.Controls
         }
 
         #endregion
+    public partial class Grid
+    {
 
         #region Constructors
 
@@ -393,7 +397,7 @@ namespace Zalvitec.Windows.Forms.Controls
                     break;
                 case ColumnFormatType.DateTime:
                     var datetime = DisplayLayout.Bands[band].Columns[columnName];
-                    datetime.Style = ColumnStyle.DateTimeWithoutDropDown;
+                    datetime.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DateTimeWithoutDropDown;
                     break;
                 case ColumnFormatType.Currency:
                     var currency = DisplayLayout.Bands[band].Columns[columnName];
@@ -405,7 +409,7 @@ namespace Zalvitec.Windows.Forms.Controls
                     break;
                 case ColumnFormatType.Time:
                     var time = DisplayLayout.Bands[band].Columns[columnName];
-                    time.Style = ColumnStyle.Time;
+                    time.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Time;
                     break;
                 default:
                     break;

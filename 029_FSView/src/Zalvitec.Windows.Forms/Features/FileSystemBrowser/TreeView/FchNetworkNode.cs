@@ -156,7 +156,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
             int result = Networking.AddConnection(netPath, password, userName, flags);
             switch ((ServiceCodes)result)
             {
-                case (ServiceCodes.Success):
+                case (ServiceCodes.EMPTY):
                     {
                         if (ConnectionAdded != null)
                         {
@@ -166,24 +166,24 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
                         }
                         return (CredentialStates.Connected);
                     }
-                case (ServiceCodes.Cancelled):
+                case (ServiceCodes.ERROR_CANCELLED):
                     {
                         return (CredentialStates.Cancelled);
                     }
-                case (ServiceCodes.DuplicateConnection):
+                case (ServiceCodes.ERROR_SESSION_CREDENTIAL_CONFLICT):
                     {
                         return (CredentialStates.Connected);
                     }
-                case (ServiceCodes.InvalidUserNameOrPassword):
+                case (ServiceCodes.ERROR_LOGON_FAILURE):
                     {
                         FSView.HandleException(new Exception(string.Format(ixleVanCommonStrings.LoginFailedForUser, userName), new Exception(ixleVanCommonStrings.LoginFailed)));
                         return (CredentialStates.Failed);
                     }
-                case (ServiceCodes.AccessDenied):
+                case (ServiceCodes.ERROR_ACCESS_DENIED):
                     {
                         return (CredentialStates.Failed);
                     }
-                case (ServiceCodes.PathCouldNotBeFound):
+                case (ServiceCodes.ERROR_BAD_NETPATH):
                     {
                         FSView.HandleException(new Exception(string.Format(ixleVanCommonStrings.PathCouldNotBeFound, netPath), new Exception(netPath)));
                         return (CredentialStates.Failed);

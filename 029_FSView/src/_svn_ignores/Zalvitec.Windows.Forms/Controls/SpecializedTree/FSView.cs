@@ -290,7 +290,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
             if ( TreeView.ReferencedNode == null && !string.IsNullOrEmpty(nodePath))
             {
                 //set referenced to node directory
-                AddressBar.SetReferencedNode(Path.GetDirectoryName(nodePath));
+                AddressBar.SetReferencedNode(System.IO.Path.GetDirectoryName(nodePath));
 
                 foreach (FSNode node in ListView.Items)
                     if (string.Compare(node.Path, nodePath, true) == 0)

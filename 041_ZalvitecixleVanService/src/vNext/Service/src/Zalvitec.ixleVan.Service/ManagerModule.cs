@@ -85,6 +85,7 @@ namespace Zalvitec.ixleVan.Service
             RegisterVirtualApplianceManager(builder);
             RegisterDiagnosticsManager(builder);
             RegisterRestoreDiskManager(builder);
+            RegisterPhysicalDataManager(builder);
 
             // A single instance of the aggregate is created and reference shared with the controller
             builder.Register(ctx =>
@@ -136,6 +137,13 @@ namespace Zalvitec.ixleVan.Service
                 .As<IRestoreDiskManager>().SingleInstance();
         }
 
+        static void RegisterPhysicalDataManager(ContainerBuilder builder)
+        {
+            builder.Register(ctx =>
+                new PhysicalDataManager(ctx.Resolve<IPhysicalDataService>()))
+                .As<IPhysicalDataManager>().SingleInstance();
+        }
+
         static void RegisterManagerController(ContainerBuilder builder)
         {
             builder.Register(ctx =>
@@ -176,7 +184,7 @@ namespace Zalvitec.ixleVan.Service
         static void RegisterCatalogManager(ContainerBuilder builder)
         {
             builder.Register(ctx =>
-                new CatalogManager(ctx.Resolve<ICatalogService>()))
+                new Managers.CatalogManager(ctx.Resolve<ICatalogService>()))
                .As<ICatalogManager>().SingleInstance();
         }
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zalvitec.Common;
 using Zalvitec.Logging;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 using Zalvitec.ixleVan.Service.ConstantsEnums;
 using Logger = Zalvitec.Logging.Logger;
 using System.ServiceProcess;
@@ -177,7 +178,7 @@ namespace Zalvitec.ixleVan.Service
 
             // Create the support logger
             _supportTraceDestination = new EncryptedFileTraceDestination(Zalvitec.Logging.LogLevel.Debug,
-                LoggerBase.LoggerSupportServicePath + "SupportOnly_Service_Debug.vzl", maxLogSize, maxLogParts);
+                Logger.LoggerSupportServicePath + "SupportOnly_Service_Debug.vzl", maxLogSize, maxLogParts);
             SupportLoggingEnabled = false;
 
             // Check support logging flag and add to the logger destinations
@@ -189,7 +190,7 @@ namespace Zalvitec.ixleVan.Service
 
             // Create the support error file logger
             EncryptedFileTraceDestination errorTraceDestination = new EncryptedFileTraceDestination(Zalvitec.Logging.LogLevel.Error,
-                LoggerBase.LoggerSupportServicePath + "SupportOnly_Service_Error.vzl", maxLogSize, maxLogParts);
+                Logger.LoggerSupportServicePath + "SupportOnly_Service_Error.vzl", maxLogSize, maxLogParts);
             logSetting.AddTraceDestination(errorTraceDestination);
 
             // Always add the memory trace destination at the debug level

@@ -6,7 +6,7 @@ using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.Common.CustomUIExtentionSites
 {
-    public class ButtonPanel : Panel
+    public class ButtonPanel : Zalvitec.Windows.Forms.Controls.Panel
     {
         #region Methods (2)
 

@@ -34,7 +34,7 @@ namespace Zalvitec.ixleVan.Client.Common.EventArguments
         {
             Items = new List<TDTO> { item };
             ConnectionType = type;
-            ResultArgs = new AsyncResultArgs(Guid.Empty, AsyncResultArgs.ResultStates.Successful, AsyncResultArgs.OperationType.Other);
+            ResultArgs = new AsyncResultArgs(Guid.Empty, AsyncResultArgs.ResultStates.Completed, default(AsyncResultArgs.OperationType));
             Status = status;
         }
 

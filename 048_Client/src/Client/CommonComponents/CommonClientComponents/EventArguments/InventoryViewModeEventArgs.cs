@@ -10,7 +10,7 @@ namespace Zalvitec.ixleVan.Client.Common.EventArguments
 
         public InventoryViewModeEventArgs()
         {
-            DisplayMode = InventoryViewModeType.VC_VM;
+            DisplayMode = InventoryViewModeType.VirtualMachinesAndTemplates;
         }
 
         public InventoryViewModeEventArgs(InventoryViewModeType displayMode)

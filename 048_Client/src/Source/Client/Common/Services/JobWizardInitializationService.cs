@@ -24,7 +24,7 @@ namespace Zalvitec.ixleVan.Client.Common.Services
         
         public bool IsPhysicalMachine { get; set; }
 
-        [DefaultValue(InventoryViewModeType.Normal)]
+        [DefaultValue(InventoryViewModeType.HostsAndClusters)]
         public InventoryViewModeType InventoryDisplayMode { get; set; }
 
         public JobTypes JobType { get; set; }

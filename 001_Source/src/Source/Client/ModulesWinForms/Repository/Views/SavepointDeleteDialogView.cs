@@ -9,11 +9,9 @@ using Infragistics.Win.AppStyling;
 
 using Zalvitec.Logging;
 
-using Zalvitec.Windows.Forms.Common;
 using Zalvitec.Windows.Forms.Dialogs;
 
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.ixleVan.Exceptions.Repository;
 
 using Zalvitec.ixleVan.Client.RepositoryModule.Controls;
 using Zalvitec.ixleVan.Client.RepositoryModule.Interfaces;

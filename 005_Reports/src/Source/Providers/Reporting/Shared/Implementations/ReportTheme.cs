@@ -8,6 +8,7 @@ using System.Drawing.Printing;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
 using System.Globalization;
 using System.ComponentModel;
+using Margins = Zalvitec.ixleVan.Facade.ReportInterfaces.Margins;
 
 namespace Zalvitec.ixleVan.Reports.Implementations
 {

@@ -2,6 +2,27 @@ namespace ixleVan.API.PowerShell.vAPIService
 {
     using System.Runtime.Serialization;
     using System;
+    using CatalogSearch = ixleVan.API.Services.CatalogService.CatalogSearch;
+    using Connection = ixleVan.API.Types.Common.Connection;
+    using ImportOptions = ixleVan.API.Services.Common.Enumerations.ImportOptions;
+    using Job = ixleVan.API.Services.JobService.Job;
+    using JobStateType = ixleVan.API.Services.Common.Enumerations.JobStateType;
+    using JobType = ixleVan.API.Types.Job.JobType;
+    using LinuxFLRConfig = ixleVan.API.Services.RepositoryService.LinuxFLRConfig;
+    using ManifestFile = ixleVan.API.Services.RepositoryService.ManifestFile;
+    using PhysicalDiskMap = ixleVan.API.Types.Common.PhysicalDiskMap;
+    using ReplicationFlags = ixleVan.API.Types.Job.ReplicationFlags;
+    using ReplicationTypes = ixleVan.API.Types.Job.ReplicationTypes;
+    using RepositoryType = ixleVan.API.Types.Storage.RepositoryType;
+    using RestoreFlags = ixleVan.API.Types.Job.RestoreFlags;
+    using SpaceSavingTechnologyType = ixleVan.API.Types.Common.SpaceSavingTechnologyType;
+    using Task = ixleVan.API.Services.JobService.Task;
+    using TemplateTransport = ixleVan.API.Services.VirtualApplianceService.TemplateTransport;
+    using VMDisks = ixleVan.API.Services.Common.VMDisks;
+    using VirtualAppliance = ixleVan.API.Services.VirtualApplianceService.VirtualAppliance;
+    using VirtualApplianceConfig = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceConfig;
+    using VirtualApplianceDeployment = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeployment;
+    using VirtualApplianceDeploymentStatus = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeploymentStatus;
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -165,6 +186,8 @@ namespace ixleVan.API.PowerShell.vAPIService
         "e")]
     [System.SerializableAttribute()]
     public class VMRestoreTask : Task {
+        
+        private void RaisePropertyChanged(string propertyName) { } // its base, the service's Task, raises no property changes
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private System.Guid InventorySourceConnectionIdField;

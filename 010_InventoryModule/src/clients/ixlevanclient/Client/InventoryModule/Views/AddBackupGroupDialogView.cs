@@ -12,7 +12,6 @@ using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Windows.Forms.Core;
 using Zalvitec.Windows.Forms.Interfaces;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Views

@@ -12,7 +12,6 @@ using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Interfaces;
 using Zalvitec.ixleVan.Facade;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.Interfaces.Events;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Licensing;

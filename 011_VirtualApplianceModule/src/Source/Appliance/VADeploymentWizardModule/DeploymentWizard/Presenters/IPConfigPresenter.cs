@@ -10,8 +10,6 @@ using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Interfaces;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Views;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Facade.Licensing;
-using Zalvitec.ixleVan.Client.Common.Events;
-using Zalvitec.ixleVan.Client.VirtualAppliance.Constants;
 
 namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Presenters
 {

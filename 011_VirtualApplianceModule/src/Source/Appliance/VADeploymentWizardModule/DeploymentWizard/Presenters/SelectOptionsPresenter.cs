@@ -8,19 +8,13 @@ using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Interfaces;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Views;
 using Zalvitec.ixleVan.Facade;
-using Zalvitec.ixleVan.Facade.Interfaces.Events;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Client.Common.Events;
 using Zalvitec.ixleVan.Client.Common.Interfaces;
 using Infragistics.Practices.CompositeUI.WinForms;
-using Zalvitec.ixleVan.Client.VirtualAppliance.Constants;
-using Zalvitec.ixleVan.Client.VirtualAppliance.Services;
-using Zalvitec.ixleVan.Client.VirtualAppliance.Services.Interfaces;
-using Zalvitec.ixleVan.Facade.Events;
 
 namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Presenters
 {

@@ -6,7 +6,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 using Zalvitec.ixleVan.Client.Common.DelegateLibrary;
 using Zalvitec.ixleVan.Client.Shell.Properties;
-using Zalvitec.ixleVan.Client.Shell.ReportBug.Wizard.Configuration;
 using Zalvitec.ixleVan.Client.Shell.ReportBug.Wizard.Interface;
 using Zalvitec.ixleVan.Facade.BugReport;
 using Zalvitec.Windows.Forms.Utility;

@@ -7,6 +7,16 @@ namespace ixleVan.API.Services.Mapping
 {
     public class TransportTypeDTOMapper : DescriptorDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            var transportType = descriptor as TransportType;
+            if (transportType == null)
+                throw new ArgumentException("Can only convert from TransportType.");
+
+            var returnValue = new TransportTypeDTO { TransportTypeId = transportType.TransportTypeId, Name = transportType.Name, Rank = transportType.Rank };
+            return returnValue as T;
+        }
+
         public override T FromDTO<T>(DTOBase dto, bool thin)
         {
             var returnValue = GetReturnObject<T>();

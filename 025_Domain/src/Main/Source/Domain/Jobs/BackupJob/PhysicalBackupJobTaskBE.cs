@@ -9,43 +9,30 @@ using Zalvitec.BET.ESXHost;
 using Zalvitec.BET.ESXHost.Commands;
 using Zalvitec.BET.Exceptions;
 using Zalvitec.BET.Interfaces;
-using Zalvitec.BET.PipelineElements;
-using Zalvitec.BET.Repositories;
 using Zalvitec.BET.TargetDevice;
 using Zalvitec.Common;
-using Zalvitec.Common.DiskInformation;
+using static Zalvitec.Common.DiskInformation;
 using Zalvitec.Common.DTO;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.ErrorHandler;
 using Zalvitec.Common.Exceptions.Shell;
-using Zalvitec.Common.Utility;
-using Zalvitec.Cryptography.TripleDes;
-using Zalvitec.Cryptography.VwCryptor;
 using Zalvitec.Licensing.CoreLibrary.WCF;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.Threading;
 using Zalvitec.ixleVan.Database.DataManager;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
-using Zalvitec.ixleVan.Database.DataManager.SavePoints.SQLServer;
 using Zalvitec.ixleVan.Domain.Inventory;
-using Zalvitec.ixleVan.Domain.Inventory.PhysicalMachines;
-using Zalvitec.ixleVan.Domain.Jobs.BackupAndReplicate;
 using Zalvitec.ixleVan.Domain.Repositories;
 using Zalvitec.ixleVan.Domain.Repositories.Verification;
-using Zalvitec.ixleVan.Domain.VirtualMachines.ParavirtualizationSupport;
+using static Zalvitec.ixleVan.Domain.VirtualMachines.ParavirtualizationSupport;
 using Zalvitec.ixleVan.Exceptions.Domain;
-using Zalvitec.ixleVan.Exceptions.Engine;
 using Zalvitec.ixleVan.Facade;
-using Zalvitec.ixleVan.Facade.Cataloging;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.DTO.Task;
-using Zalvitec.ixleVan.Facade.Engine;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Cataloging;
 using Zalvitec.ixleVan.Facade.Interfaces.Engine;
-using Zalvitec.ixleVan.Facade.Interfaces.Exceptions.Engine;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
@@ -53,12 +40,9 @@ using Zalvitec.ixleVan.Facade.Interfaces.Queues;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.ixleVan.Facade.Queues;
-using Zalvitec.ixleVan.Facade.Queuing.Exceptions;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Localization;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.ixleVan.Registry;
 using Zalvitec.ixleVan.VirtualizationService;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
@@ -318,7 +302,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             }
             catch (Exception ex)
             {
-                string error = ex.ToUserString();
+                string error = ErrorHandlerBase.ToUserString(ex);
                 _userLogger.WriteMessage(error);
                 _logger.WriteError(ex);
                 this.Status.Status = TaskStatusTypes.Failed;
@@ -675,7 +659,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
                 using (ICommandAdapter sourceAdapter = _physicalDataService.CreateCommandAdapter(SourcePhysMachine.ConnectionDTO))
                 {
-                    IRepository repository = _repositoryFactory.CreateRepository(_targetRepoDTO);
+                    IRepositoryBE repository = _repositoryFactory.CreateRepository(_targetRepoDTO);
                     repository.TestConnection(sourceAdapter);
                 }
 

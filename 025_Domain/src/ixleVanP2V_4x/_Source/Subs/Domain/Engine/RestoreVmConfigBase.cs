@@ -22,10 +22,13 @@ using Zalvitec.Vmware.Vim20;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Exceptions;
 using Zalvitec.ixleVan.Facade.Interfaces;
+using ManagedObjectReference = Zalvitec.Vmware.Vim20.ManagedObjectReference;
+using VirtualMachineAdapter = Zalvitec.ixleVan.Facade.VirtualMachine.VirtualMachineAdapter;
+using VirtualMachineDisk = Zalvitec.ixleVan.Facade.VirtualMachine.VirtualMachineDisk;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {
-    abstract internal class RestoreVmConfigBase  
+    abstract internal partial class RestoreVmConfigBase  
     {
         protected List<DiskDTO> _disks;
         protected NativeRestoreEngineBase _nativeRestoreEngineBase;
@@ -106,7 +109,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                     Logger.Get().WriteMessage(ixleVanCommonStrings.PreparingOverwriteVM, ExistingVmBE.Name);
                     try
                     {
-                        if (ExistingVmBE.ParentHostSystemNodeBE.GetHostType() != Common.Types.HostTypes.ESX)
+                        if (ExistingVmBE.ParentHostSystemNodeBE.GetHostType() != Zalvitec.Common.Types.HostTypes.ESX)
                         {
                             String filesExistAtPath = _nativeRestoreEngineBase.CheckFileExistence();
                             if (filesExistAtPath != String.Empty)

@@ -66,14 +66,14 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
         {
             get
             {
-                Image returnVal = Resources.arrow_right16x16;
+                Image returnVal = Properties.Resources.arrow_right16x16;
                 switch (ButtonState)
                 {
                     case AddressBarButtonState.Refresh:
-                        returnVal = Resources.refresh16x16;
+                        returnVal = Properties.Resources.refresh16x16;
                         break;
                     case AddressBarButtonState.Submit:
-                        returnVal = Resources.arrow_right16x16;
+                        returnVal = Properties.Resources.arrow_right16x16;
                         break;
                 }
                 return returnVal;

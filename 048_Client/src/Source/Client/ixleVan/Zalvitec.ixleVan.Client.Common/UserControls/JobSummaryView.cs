@@ -704,7 +704,7 @@ if (jobTaskDTO != null)
                     dsObjSummary.Tables[childTable].Rows.Add(new object[] { parentRowIndex, ChildIndex, ixleVanCommonStrings.ThresholdCount, backupJobTemplateDTO.SpaceSavingCountThreshold });
                 }
 
-                if (backupJobTemplateDTO.SpaceSavingTechnologyTypes == SpaceSavingTechnologyTypes.Deduplication)
+                if (backupJobTemplateDTO.SpaceSavingTechnologyTypes == SpaceSavingTechnologyTypes.Differential)
                 {
                     dsObjSummary.Tables[childTable].Rows.Add(new object[] { parentRowIndex, ChildIndex, ixleVanCommonStrings.ThresholdSize, backupJobTemplateDTO.SpaceSavingPercentSizeThreshold + "%" });
                 }
@@ -718,9 +718,9 @@ if (jobTaskDTO != null)
         /// <param name="backupJobTemplateDTO"></param>
         private void addBackupFlagSummary(int parentRowIndex, BackupJobTemplateDTO backupJobTemplateDTO)
         {
-            if (backupJobTemplateDTO.Flags == BackupFlagTypes.None)
+            if (backupJobTemplateDTO.Flags == BackupFlagTypes.NoFlags)
             {
-                dsObjSummary.Tables[parentTable].Rows.Add(new object[] { parentRowIndex, ixleVanCommonStrings.OptionFlags, ReadableDescriptionAttribute.GetFriendlyName(BackupFlagTypes.None) });
+                dsObjSummary.Tables[parentTable].Rows.Add(new object[] { parentRowIndex, ixleVanCommonStrings.OptionFlags, ReadableDescriptionAttribute.GetFriendlyName(BackupFlagTypes.NoFlags) });
             }
             else
             {
@@ -732,7 +732,7 @@ if (jobTaskDTO != null)
 
                     foreach (BackupFlagTypes backupFlag in System.Enum.GetValues(typeof(BackupFlagTypes)))
                     {
-                        if (backupFlag != BackupFlagTypes.None && backupFlag != EnumHelper<BackupFlagTypes>.AllFlags)
+                        if (backupFlag != BackupFlagTypes.NoFlags && backupFlag != EnumHelper<BackupFlagTypes>.AllFlags)
                         {
                             all.Add(backupFlag.ToString());
                         }
@@ -765,9 +765,9 @@ if (jobTaskDTO != null)
         /// <param name="replicationJobTemplateDTO"></param>
         private void AddReplicationFlagSummary(int parentRowIndex, ReplicationJobTemplateDTO replicationJobTemplateDTO)
         {
-            if (replicationJobTemplateDTO.Flags == ReplicationFlagTypes.None)
+            if (replicationJobTemplateDTO.Flags == ReplicationFlagTypes.NoFlags)
             {
-                dsObjSummary.Tables[parentTable].Rows.Add(new object[] { parentRowIndex, ixleVanCommonStrings.OptionFlags, ReadableDescriptionAttribute.GetFriendlyName(ReplicationFlagTypes.None) });
+                dsObjSummary.Tables[parentTable].Rows.Add(new object[] { parentRowIndex, ixleVanCommonStrings.OptionFlags, ReadableDescriptionAttribute.GetFriendlyName(ReplicationFlagTypes.NoFlags) });
             }
             else
             {
@@ -779,7 +779,7 @@ if (jobTaskDTO != null)
                     // iterate through all values and add them to our messy array 
                     foreach (ReplicationFlagTypes replicationFlag in System.Enum.GetValues(typeof(ReplicationFlagTypes)))
                     {
-                        if (replicationFlag != ReplicationFlagTypes.None && replicationFlag != EnumHelper<ReplicationFlagTypes>.AllFlags)
+                        if (replicationFlag != ReplicationFlagTypes.NoFlags && replicationFlag != EnumHelper<ReplicationFlagTypes>.AllFlags)
                         {
                             all.Add(replicationFlag.ToString());
                         }
@@ -791,8 +791,8 @@ if (jobTaskDTO != null)
                 {
                     // Else we just process them one at a time
                     splitFlags = replicationJobTemplateDTO.Flags.ToString().Split(new char[] { ',' });
-                    splitFlags = new List<string>(splitFlags).FindAll(x => !x.Trim().Equals(ReplicationFlagTypes.AutomatedTransport.ToString()) &&
-                                                                           !x.Trim().Equals(ReplicationFlagTypes.CompareLayout.ToString())).ToArray();
+                    splitFlags = new List<string>(splitFlags).FindAll(x => !x.Trim().Equals("AutomatedTransport") &&
+                                                                           !x.Trim().Equals("CompareLayout")).ToArray();
                 }
 
                 dsObjSummary.Tables[parentTable].Rows.Add(new object[] { parentRowIndex, ixleVanCommonStrings.OptionFlags, splitFlags.Length + this.quantifier + ixleVanCommonStrings.OptionsSet });
@@ -912,9 +912,9 @@ if (jobTaskDTO != null)
         /// <param name="restoreJobTemplateDTO"></param>
         private void addRestoreFlagSummary(int parentRowIndex, RestoreJobTemplateDTO restoreJobTemplateDTO)
         {
-            if (restoreJobTemplateDTO.Flags == RestoreFlagTypes.None)
+            if (restoreJobTemplateDTO.Flags == RestoreFlagTypes.NoFlags)
             {
-                dsObjSummary.Tables[parentTable].Rows.Add(new object[] { parentRowIndex, ixleVanCommonStrings.OptionFlags, ReadableDescriptionAttribute.GetFriendlyName(RestoreFlagTypes.None) });
+                dsObjSummary.Tables[parentTable].Rows.Add(new object[] { parentRowIndex, ixleVanCommonStrings.OptionFlags, ReadableDescriptionAttribute.GetFriendlyName(RestoreFlagTypes.NoFlags) });
             }
             else
             {
@@ -926,7 +926,7 @@ if (jobTaskDTO != null)
                     // iterate through all values and add them to our messy array 
                     foreach (RestoreFlagTypes restoreFlag in System.Enum.GetValues(typeof(RestoreFlagTypes)))
                     {
-                        if (restoreFlag != RestoreFlagTypes.None && restoreFlag != RestoreFlagTypes.AllFlags)
+                        if (restoreFlag != RestoreFlagTypes.NoFlags && restoreFlag != RestoreFlagTypes.AllFlags)
                         {
                             all.Add(restoreFlag.ToString());
                         }

@@ -7,7 +7,6 @@ using Zalvitec.Shell.Interfaces;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.ixleVan.Localization;
-using Zalvitec.ixleVan.Localization.Exceptions;
 
 namespace Zalvitec.ixleVan.Client.Common.Services
 {

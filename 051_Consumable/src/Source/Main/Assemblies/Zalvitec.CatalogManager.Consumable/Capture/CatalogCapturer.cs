@@ -110,7 +110,7 @@ namespace Zalvitec.CatalogManager.Consumable.Capture
                 Logger.Get().WriteError("CatCR exception:{0}", e.Message);
                 Logger.Get().WriteError(e);
                 return new List<CatalogCommandResult>()
-                        { new CatalogCommandResult{ Status=CatalogCommandResult.StatusType.Failed,
+                        { new CatalogCommandResult{ Status=CatalogCommandResult.StatusType.Failure,
                                                     Message=string.Format(ixleVanExternalsCommonStrings.Catalogcommandfailed0, e.Message )} };
             }
             finally

@@ -116,7 +116,7 @@ namespace Zalvitec.ixleVan.Reports.Exporters
                         }
                     
                         if (jobTemplate is ReplicationJobTemplateDTO)
-                            return ((ReplicationJobTemplateDTO)jobTemplate).ReplicationTechnologyType.GetFriendlyName();
+                            return ReadableDescriptionAttribute.GetFriendlyName(((ReplicationJobTemplateDTO)jobTemplate).ReplicationTechnologyType);
                     }
                 }
             }

@@ -28,7 +28,7 @@ namespace Zalvitec.ixleVan.Reports.Exporters
 
         private static string FormatEOL(string line, ExportType export)
         {
-            return string.Format("{0}{1}", line, export == ExportType.Text ? "\n" : "<br/>");
+            return string.Format("{0}{1}", line, export == ExportType.PlainText ? "\n" : "<br/>");
         }
 
         private static string FormatExportItem(string item, ExportType exportType)

@@ -1,6 +1,26 @@
 namespace ixleVan.API.PowerShell.vAPIService {
     using System.Runtime.Serialization;
     using System;
+    using CatalogSearch = ixleVan.API.Services.CatalogService.CatalogSearch;
+    using Connection = ixleVan.API.Types.Common.Connection;
+    using ImportOptions = ixleVan.API.Services.Common.Enumerations.ImportOptions;
+    using Job = ixleVan.API.Services.JobService.Job;
+    using JobStateType = ixleVan.API.Services.Common.Enumerations.JobStateType;
+    using JobType = ixleVan.API.Types.Job.JobType;
+    using LinuxFLRConfig = ixleVan.API.Services.RepositoryService.LinuxFLRConfig;
+    using ManifestFile = ixleVan.API.Services.RepositoryService.ManifestFile;
+    using PhysicalDiskMap = ixleVan.API.Types.Common.PhysicalDiskMap;
+    using ReplicationFlags = ixleVan.API.Types.Job.ReplicationFlags;
+    using ReplicationTypes = ixleVan.API.Types.Job.ReplicationTypes;
+    using RepositoryType = ixleVan.API.Types.Storage.RepositoryType;
+    using RestoreFlags = ixleVan.API.Types.Job.RestoreFlags;
+    using SpaceSavingTechnologyType = ixleVan.API.Types.Common.SpaceSavingTechnologyType;
+    using TemplateTransport = ixleVan.API.Services.VirtualApplianceService.TemplateTransport;
+    using VMDisks = ixleVan.API.Services.Common.VMDisks;
+    using VirtualAppliance = ixleVan.API.Services.VirtualApplianceService.VirtualAppliance;
+    using VirtualApplianceConfig = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceConfig;
+    using VirtualApplianceDeployment = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeployment;
+    using VirtualApplianceDeploymentStatus = ixleVan.API.Services.VirtualApplianceService.VirtualApplianceDeploymentStatus;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -6,8 +6,9 @@ using System.Security.Principal;
 using System.IO;
 using ixleVan.API.PowerShell.JobShell;
 using ixleVan.API.PowerShell.vAPIService;
-using ixleVan.API.PowerShell.VRMSService;
+using ixleVan.API.PowerShell.vAPIService;
 using System.Security.Cryptography.X509Certificates;
+using RestoreFlags = ixleVan.API.Types.Job.RestoreFlags;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

@@ -3,7 +3,7 @@ using System.Management.Automation;
 using System.Security.Principal;
 using System.IO;
 using ixleVan.API.PowerShell.vAPIService;
-using ixleVan.API.PowerShell.VRMSService;
+using ixleVan.API.PowerShell.vAPIService;
 using System.Security.Cryptography.X509Certificates;
 
 namespace ixleVan.API.PowerShell.JobShell

@@ -10,6 +10,9 @@ using System.ServiceModel.Security;
 using System.ServiceModel.Channels;
 using System.Security.Cryptography.X509Certificates;
 using Zalvitec.Logging;
+using RecurrenceType = ixleVan.API.Types.Job.RecurrenceType;
+using ScheduleRangeLimitType = ixleVan.API.Types.Job.ScheduleRangeLimitType;
+using ScheduleType = ixleVan.API.Types.Job.ScheduleType;
 
 namespace ixleVan.API.PowerShell.JobShell
 {

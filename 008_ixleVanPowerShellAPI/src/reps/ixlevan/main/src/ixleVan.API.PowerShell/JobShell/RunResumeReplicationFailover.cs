@@ -3,7 +3,7 @@ using System.Management.Automation;
 using System.Security.Principal;
 using System.IO;
 using ixleVan.API.PowerShell.vAPIService;
-using ixleVan.API.PowerShell.VRMSService;
+using ixleVan.API.PowerShell.vAPIService;
 using System.Security.Cryptography.X509Certificates;
 
 namespace ixleVan.API.PowerShell.JobShell
@@ -11,7 +11,7 @@ namespace ixleVan.API.PowerShell.JobShell
     /// <summary>
     /// Resume a replication test failover.
     /// </summary>
-    [Cmdlet(VerbsLifecycle.Run, "ResumeReplicationFailover", SupportsShouldProcess = true)]
+    [Cmdlet("Run", "ResumeReplicationFailover", SupportsShouldProcess = true)]
     public class RunResumeReplicationFailover : Cmdlet 
     {
         #region Parameters

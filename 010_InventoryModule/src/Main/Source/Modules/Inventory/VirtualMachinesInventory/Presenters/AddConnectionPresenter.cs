@@ -9,7 +9,6 @@ using Microsoft.Practices.CompositeUI.Utility;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.Common.DTO.Authorization;
-using Zalvitec.Common.DTO.Authorization.PhysicalMachine;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.Common.EventArguments;

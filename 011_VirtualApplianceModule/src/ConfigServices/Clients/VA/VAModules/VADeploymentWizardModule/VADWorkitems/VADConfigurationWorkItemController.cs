@@ -1,6 +1,5 @@
 using Infragistics.Practices.CompositeUI.WinForms;
 using Zalvitec.ixleVan.Client.Common;
-using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Controls;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Presenters;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Interfaces;
 using Zalvitec.ixleVan.Facade.DTO;

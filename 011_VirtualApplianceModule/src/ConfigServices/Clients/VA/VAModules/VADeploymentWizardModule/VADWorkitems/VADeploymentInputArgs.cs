@@ -1,8 +1,6 @@
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Client.Common;
-using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.ApplicationStrings;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Constants;
-using Zalvitec.ixleVan.Client.MainWindow;
 using Microsoft.Practices.CompositeUI.SmartParts;
 
 namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard

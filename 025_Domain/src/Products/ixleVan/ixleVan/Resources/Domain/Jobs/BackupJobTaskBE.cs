@@ -27,7 +27,7 @@ using Zalvitec.Threading;
 using Zalvitec.ixleVan.Domain.Connection;
 using Zalvitec.ixleVan.Domain.Engine;
 using Zalvitec.ixleVan.Domain.Inventory;
-using Zalvitec.ixleVan.Domain.VirtualMachines.ParavirtualizationSupport;
+using static Zalvitec.ixleVan.Domain.VirtualMachines.ParavirtualizationSupport;
 using Zalvitec.ixleVan.Facade;
 using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.DTO;
@@ -56,6 +56,7 @@ using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Localization.Properties;
+using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {
@@ -270,6 +271,17 @@ namespace Zalvitec.ixleVan.Domain.Jobs
         /// <summary>
         /// Determines if the backup thread is running.
         /// </summary>
+        public override void Run(TimeSpan sanityTimeout)
+        {
+            _backupThread = new Thread(Backup)
+            {
+                Name = String.Format("BackupTask {0}::{1}", Name, ID),
+                IsBackground = true
+            };
+            _backupThread.Start();
+            SanityMonitor(sanityTimeout, _backupThread);
+        }
+
         public override bool IsTaskThreadAlive
         {
             get

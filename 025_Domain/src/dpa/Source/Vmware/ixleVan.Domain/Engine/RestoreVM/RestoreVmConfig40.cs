@@ -5,14 +5,12 @@ using System.Text.RegularExpressions;
 using Zalvitec.Logging;
 using Zalvitec.TaskFramework;
 using Zalvitec.Vmware.Vim40;
-using Zalvitec.ixleVan.Domain.Engine.RestoreVM;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
-using Zalvitec.ixleVan.Facade.DTO.VirtualMachine;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {
@@ -242,6 +240,22 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
 		#region Backup Object held to rebuild Vms
 		public override bool IsTemplate { get { return (((VMwareConfig40)_virtualMachineConfig).VMConfig.template); } }
+
+		public override string GetVirtualDiskScsiID(int vdiskKey, int vdiskControllerKey, int vdiskUnitNumber)
+		{
+			var controller = (((VMwareConfig40)_virtualMachineConfig).VMConfig.hardware.device.FirstOrDefault(d => d.key == vdiskControllerKey) as Zalvitec.Vmware.Vim40.VirtualController);
+			if (controller is Zalvitec.Vmware.Vim40.VirtualIDEController)
+				return GetVirtualDiskScsiIdFromIde(vdiskKey, vdiskControllerKey);
+			return controller == null ? "" : string.Format("{0}:{1}", controller.busNumber, vdiskUnitNumber);
+		}
+
+		public override string GetVirtualDiskScsiIdFromIde(int vdiskKey, int vdiskControllerKey)
+		{
+			if (!(((VMwareConfig40)_virtualMachineConfig).VMConfig.hardware.device.Any(d => d is Zalvitec.Vmware.Vim40.VirtualIDEController && d.key == vdiskControllerKey)))
+				return "";
+			int unitNumber = (vdiskKey - 2000);
+			return string.Format("{0}:{1}", unitNumber / 16, unitNumber % 16);
+		}
 
 		public override bool IsThinDisk(string stubFileName)
 		{

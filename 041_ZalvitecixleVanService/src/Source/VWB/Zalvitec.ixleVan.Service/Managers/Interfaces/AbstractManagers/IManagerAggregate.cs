@@ -18,5 +18,6 @@ namespace Zalvitec.ixleVan.Service.Managers.Interfaces
         IVirtualApplianceManager VirtualApplianceManager { get; }
         IDiagnosticsManager DiagnosticsManager { get; }
         IRestoreDiskManager RestoreDiskManager { get; }
+        IPhysicalDataManager PhysicalDataManager { get; }
     }
 }

@@ -5,7 +5,6 @@ using Microsoft.Practices.CompositeUI.UIElements;
 using vzCommon= Zalvitec.Logging;
 
 using Microsoft.Practices.ObjectBuilder;
-using Zalvitec.ixleVan.Client.MainWindow;
 using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Constants;
 
 namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard

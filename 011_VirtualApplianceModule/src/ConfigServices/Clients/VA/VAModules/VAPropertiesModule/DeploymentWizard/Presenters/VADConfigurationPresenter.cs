@@ -18,7 +18,6 @@ using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems.Arguments;
-using Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Controls;
 
 namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Presenters
 {

@@ -73,16 +73,16 @@ namespace Zalvitec.ixleVan.Client.Shell.ReportBug.Wizard.ViewModels
                                                                                                                                 {(int)MachineGatheredInfo.MachineId, ixleVanCommonStrings.MachineID},
                                                                                                                                 {(int)MachineGatheredInfo.TempDirectory, ixleVanCommonStrings.TempDirectory},
                                                                                                                                 {(int)MachineGatheredInfo.DeviceDrivers, ixleVanCommonStrings.DeviceDrivers},
-                                                                                                                                {(int)MachineGatheredInfo.OSInformation, ixleVanCommonStrings.OSInfo},
-                                                                                                                                {(int)MachineGatheredInfo.OSCulture, ixleVanCommonStrings.OSCulture},
-                                                                                                                                {(int)MachineGatheredInfo.OSUICulture, ixleVanCommonStrings.OSUICulture},
-                                                                                                                                {(int)MachineGatheredInfo.NetUse, ixleVanCommonStrings.netUseInfo},
+                                                                                                                                {(int)MachineGatheredInfo.OsInformation, ixleVanCommonStrings.OSInfo},
+                                                                                                                                {(int)MachineGatheredInfo.OsCulture, ixleVanCommonStrings.OSCulture},
+                                                                                                                                {(int)MachineGatheredInfo.UiCulture, ixleVanCommonStrings.OSUICulture},
+                                                                                                                                {(int)MachineGatheredInfo.NetUseInfo, ixleVanCommonStrings.netUseInfo},
                                                                                                                                 {(int)MachineGatheredInfo.MachineName, ixleVanCommonStrings.MachineName},
                                                                                                                                 {(int)MachineGatheredInfo.Services, ixleVanCommonStrings.Services},
-                                                                                                                                {(int)MachineGatheredInfo.CPUInformation, ixleVanCommonStrings.CPUInfo + " "},
-                                                                                                                                {(int)MachineGatheredInfo.SystemInformation, ixleVanCommonStrings.SystemInfo},
+                                                                                                                                {(int)MachineGatheredInfo.CpuInfo, ixleVanCommonStrings.CPUInfo + " "},
+                                                                                                                                {(int)MachineGatheredInfo.SystemInfo, ixleVanCommonStrings.SystemInfo},
                                                                                                                                 {(int)MachineGatheredInfo.Processes, ixleVanCommonStrings.Processes},
-                                                                                                                                {(int)MachineGatheredInfo.IsPhysicalMachine, ixleVanCommonStrings.WhetherThisMachineIsPhysical}   
+                                                                                                                                {(int)MachineGatheredInfo.IsLocalMachineVmWareVm, ixleVanCommonStrings.WhetherThisMachineIsPhysical}   
 
                                                                                                                            })
         {}

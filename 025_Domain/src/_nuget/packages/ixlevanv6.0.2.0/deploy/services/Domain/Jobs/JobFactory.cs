@@ -7,11 +7,8 @@ using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Facade.Interfaces.DataAccess;
-using Zalvitec.ixleVan.Facade.DTO.Locks;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;
 using Zalvitec.ixleVan.Facade.Interfaces.Jobs;
-using Zalvitec.ixleVan.Facade.Interfaces.Locks;
 using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Scheduling;
 using Zalvitec.ixleVan.Facade.Jobs;
@@ -727,7 +724,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 		public IRestoreJobBE CreateRestoreJob(RestoreJobTemplateBaseDTO dto, RestoreRecurrenceTypes recType)
 		{
 			RestoreJobBaseDTO job;
-			this.MapRestoreJobTemplateDTOToRestoreJobDTO(dto, out job);
+			MapRestoreJobTemplateDTOToRestoreJobDTO(dto, out job);
 			job.RestoreRecurrenceType = recType;
 			RestoreJobBE retVal = new RestoreJobBE(job, this, this.BackgroundScheduler, this.JobData);
 			return retVal;
@@ -1013,7 +1010,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 				IRecurrenceBE schedule = null;
 				if (entity.RecurrenceList.Count > 0)
 				{
-					schedule = entity.RecurrenceList[0];
+					schedule = (IRecurrenceBE)entity.RecurrenceList[0];
 				}
 
 				bool change = ScheduleFactory.UpdateRecurrenceEntity(dto.RecurrenceSchedule, ref schedule);
@@ -1061,7 +1058,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 				IRecurrenceBE schedule = null;
 				if (entity.RecurrenceList.Count > 0)
 				{
-					schedule = entity.RecurrenceList[0];
+					schedule = (IRecurrenceBE)entity.RecurrenceList[0];
 				}
 				bool change = ScheduleFactory.UpdateRecurrenceEntity(dto.RecurrenceSchedule, ref schedule);
 
@@ -1114,7 +1111,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 				IRecurrenceBE schedule = null;
 				if (entity.RecurrenceList.Count > 0)
 				{
-					schedule = entity.RecurrenceList[0];
+					schedule = (IRecurrenceBE)entity.RecurrenceList[0];
 				}
 
 				bool change = ScheduleFactory.UpdateRecurrenceEntity(dto.RecurrenceSchedule, ref schedule);

@@ -1,0 +1,9 @@
+using Zalvitec.ixleVan.Facade.Interfaces;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+
+namespace Zalvitec.ixleVan.Service.Managers.Interfaces
+{
+    public interface IDiagnosticsManager : IManager, IDiagnosticsProvider
+    {
+    }
+}
