@@ -106,6 +106,12 @@ namespace Zalvitec.ixleVan.Facade.VirtualMachine
 
             [ReadableDescriptionAttribute("VirtualMachineDiskTypeVirtualFriendlyName", "VirtualMachineDiskTypeVirtualDescription")]
             Virtual,
+            [ReadableDescriptionAttribute("VirtualMachineDiskTypeVirtualFriendlyName", "VirtualMachineDiskTypeVirtualDescription")]
+            NonRdm = Virtual,
+            [ReadableDescriptionAttribute("VirtualMachineDiskTypeVirtualFriendlyName", "VirtualMachineDiskTypeVirtualDescription")]
+            regular = Virtual,
+            Flat = 3,
+            MetaData = 4
             
         }
 
@@ -132,6 +138,16 @@ namespace Zalvitec.ixleVan.Facade.VirtualMachine
 
             [ReadableDescriptionAttribute("VirtualMachineVirtualDiskModeUnsupportedFriendlyName", "VirtualMachineVirtualDiskModeUnsupportedDescription")]
             unsupported,
+            [ReadableDescriptionAttribute("VirtualMachineVirtualDiskModeIndependentPersistentFriendlyName", "VirtualMachineVirtualDiskModeIndependentPersistentDescription")]
+            IndependentPersistent = independent_persistent,
+            [ReadableDescriptionAttribute("VirtualMachineVirtualDiskModeIndependentPersistentFriendlyName", "VirtualMachineVirtualDiskModeIndependentPersistentDescription")]
+            Independent_Persistent = independent_persistent,
+            [ReadableDescriptionAttribute("VirtualMachineVirtualDiskModeIndependentNonpersistentFriendlyName", "VirtualMachineVirtualDiskModeIndependentNonpersistentDescription")]
+            IndependentNonPersistent = independent_nonpersistent,
+            [ReadableDescriptionAttribute("VirtualMachineVirtualDiskModeIndependentNonpersistentFriendlyName", "VirtualMachineVirtualDiskModeIndependentNonpersistentDescription")]
+            Independent_NonPersistent = independent_nonpersistent,
+            [ReadableDescriptionAttribute("VirtualMachineVirtualDiskModeIndependentNonpersistentFriendlyName", "VirtualMachineVirtualDiskModeIndependentNonpersistentDescription")]
+            Independent_Nonpersistent = independent_nonpersistent
         }     
     }
 }

@@ -8,6 +8,7 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
         Full = 0,
         Incremental = 1,
         Differential = 2,
-        None = 3
+        None = 3,
+        Now = 4
     }
 }

@@ -20,6 +20,7 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
         AllWeekdays = Monday |
                         Tuesday | Wednesday |
                         Thursday | Friday,
-        AllWeekendDays = Sunday | Saturday
+        AllWeekendDays = Sunday | Saturday,
+        EveryDay = All
     }
 }

@@ -9,6 +9,8 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
         Weekly,
         Monthly,
         Yearly,
-        Interval
+        Interval,
+        YearlyRecurring = Yearly,
+        PolledInterval = Interval
     }
 }

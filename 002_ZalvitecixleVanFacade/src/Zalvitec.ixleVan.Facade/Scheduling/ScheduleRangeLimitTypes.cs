@@ -7,6 +7,8 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
     {
         NoLimit,
         LimitByNumberOfOccurrences,
-        LimitByDate
+        LimitByDate,
+        AfterDateRangeMarker = LimitByNumberOfOccurrences,
+        EndByDateMarker = LimitByDate
     }
 }

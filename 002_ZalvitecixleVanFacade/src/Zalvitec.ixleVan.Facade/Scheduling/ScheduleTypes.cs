@@ -6,6 +6,7 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
     public enum ScheduleTypes
     {
         Explicit,
-        Calculated
+        Calculated,
+        By = Explicit
     }
 }

@@ -25,6 +25,7 @@ namespace Zalvitec.ixleVan.Facade.DTO
         [ReadableDescription("InventorySourceTypesPhysicalMachineFriendlyName", "InventorySourceTypesPhysicalMachineDescription")]
         Physical = PhysicalMachine,
         [ReadableDescription("InventorySourceTypesESXHostFriendlyName", "InventorySourceTypesESXHostDescription")]
-        Host = EsxHost
+        Host = EsxHost,
+        VM = 6
     }
 }

@@ -6,5 +6,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         Enabled,
         Disabled,
         Unsupported,
+        Active = Enabled,
+        FileLevel = 4,
+        OpenSavePoint = 5
     }
 }

@@ -14,5 +14,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         Disconnected,
         [ReadableDescriptionAttribute("ClientConnectionStateConnectedWithWarningKey", "ClientConnectionStateConnectedWithWarningDescription")]
         ConnectedWithWarning,
+        [ReadableDescriptionAttribute("ClientConnectionStateConnectedKey", "ClientConnectionStateConnectedDescription")]
+        Success = Connected,
+        ConnectionFailure = 4,
+        DisconnectedNoCredentials = 5
     }
 }

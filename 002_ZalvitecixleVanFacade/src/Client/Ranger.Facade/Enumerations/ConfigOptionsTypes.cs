@@ -11,6 +11,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         Catalog,
         AddressBook,
         Layout,
-        LinuxFileLevelRestore
+        LinuxFileLevelRestore,
+        Cataloging = Catalog,
+        LinuxFLR = LinuxFileLevelRestore,
+        GeneralConfigurationOptions = General
     }
 }

@@ -4,6 +4,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
     {
         OK,
         NotMatch,
-        NotMeetComplexity
+        NotMeetComplexity,
+        Unsecure
     }
 }

@@ -29,5 +29,18 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 
         [ReadableDescription("ForceBackupCaseEnableQuiescingFriendlyName", "ForceBackupCaseEnableQuiescingDescription")]
         EnableQuiescing = 64,
+        [ReadableDescription("ForceBackupCaseNoPriorSavePointFriendlyName", "ForceBackupCaseNoPriorSavePointDescription")]
+        ForceFullYesNoPriorBackup = NoPriorSavePoint,
+        [ReadableDescription("ForceBackupCaseSpaceSavingTechnologyFriendlyName", "ForceBackupCaseSpaceSavingTechnologyDescription")]
+        ForceFullForSpaceSavingChanged = SpaceSavingTechnology,
+        [ReadableDescription("ForceBackupCaseCompressionFriendlyName", "ForceBackupCaseCompressionDescription")]
+        ForceFullForCompressionChanged = Compression,
+        [ReadableDescription("ForceBackupCaseIncludedDisksFriendlyName", "ForceBackupCaseIncludedDisksDescription")]
+        ForceFullForDisksChanged = IncludedDisks,
+        [ReadableDescription("ForceBackupCaseRepositoryModifiedFriendlyName", "ForceBackupCaseRepositoryModifiedDescription")]
+        ForceFullForRepositoryChange = RepositoryModified,
+        [ReadableDescription("ForceBackupCaseEnableQuiescingFriendlyName", "ForceBackupCaseEnableQuiescingDescription")]
+        ForceFullForChangedToQuiesced = EnableQuiescing,
+        ForceFullForInvalidSavePoint = 128
     }
 }

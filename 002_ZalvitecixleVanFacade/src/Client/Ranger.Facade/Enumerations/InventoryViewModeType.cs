@@ -8,5 +8,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         HostsAndClusters,
 
         VirtualMachinesAndTemplates,
+        HostAndClusters = HostsAndClusters,
+        VmAndTemplates = VirtualMachinesAndTemplates
     }
 }

@@ -12,5 +12,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 
         [ReadableDescription("JobActionTypeRunNowAndOnScheduleFriendlyName", "JobActionTypeRunNowAndOnScheduleDescription")]
         RunNowAndOnSchedule,
+        None,
+        Save,
+        CreateSavePoint,
+        SaveAndRunNow,
+        SaveJobTemplateOnly
     }
 }

@@ -15,5 +15,11 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 
         [ReadableDescription("JobStateTypeCompletedWithWarningFriendlyName", "JobStateTypeCompletedWithWarningDescription")]
         CompletedWithWarning,
+        Error,
+        [ReadableDescription("JobStateTypeCompletedFriendlyName", "JobStateTypeCompletedDescription")]
+        Finished = Completed,
+        Failed = Error,
+        Stopped = 5,
+        Disposed = 6
     }
 }

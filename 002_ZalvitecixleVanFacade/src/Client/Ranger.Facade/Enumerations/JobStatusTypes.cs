@@ -27,6 +27,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         [ReadableDescription("JobStatusTypeSuccessFriendlyName", "JobStatusTypeSuccessDescription")]
         CompletedSuccessfully = Success,
         [ReadableDescription("JobStatusTypeSuccessFriendlyName", "JobStatusTypeSuccessDescription")]
-        Completed = Success
+        Completed = Success,
+        [ReadableDescription("JobStatusTypeFailedFriendlyName", "JobStatusTypeFailedDescription")]
+        Error = Failed,
+        Running = 6,
+        CompletedWithErrors = 7
     }
 }

@@ -62,7 +62,12 @@ namespace Zalvitec.ixleVan.Facade.Jobs
         [ReadableDescription("BackupFlagTypeEnableVSSApplicationLevelQuiescingFriendlyName", "BackupFlagTypeEnableVSSApplicationLevelQuiescingDescription")]
         VSSAppQuiescing = EnableVSSApplicationLevelQuiescing,
         [ReadableDescription("BackupFlagTypeEnableVSSLogTruncationFriendlyName", "BackupFlagTypeEnableVSSLogTruncationDescription")]
-        VSSLogTruncation = EnableVSSLogTruncation
+        VSSLogTruncation = EnableVSSLogTruncation,
+        Verify = 2048,
+        [ReadableDescription("BackupFlagTypeEnableGuestQuiescingFriendlyName", "BackupFlagTypEnableGuestQuiescingDescription")]
+        UseQuiescence = EnableGuestQuiescing,
+        UseChangedBlockTracking = 4096,
+        ActivateSavePoint = 8192
     }
 
     [Flags]
@@ -126,7 +131,21 @@ namespace Zalvitec.ixleVan.Facade.Jobs
         Incremental,
 
         [XmlEnum("Differential"), ReadableDescription("SpaceSavingTechnologyTypeDifferentialFriendlyName", "SpaceSavingTechnologyTypeDifferentialDescription")]
-        Differential
+        Differential,
+        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
+        Full = None,
+        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
+        FULL = None,
+        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
+        Normal = None,
+        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
+        Standard = None,
+        Compression = 3,
+        CompressionAndDeduplication = 4,
+        Exports = 5,
+        File = 6,
+        XRollback = 7,
+        ixleVanFlex = 8
     }
 
     [Serializable]
@@ -136,7 +155,8 @@ namespace Zalvitec.ixleVan.Facade.Jobs
         SnapshotRotation,
 
         [XmlEnum("Differential"), ReadableDescription("ReplicationTechnologyTypeDifferentialFriendlyName", "ReplicationTechnologyTypeDifferentialDescription")]
-        Differential
+        Differential,
+        HybridReplication
     }
 
     [Serializable]

@@ -4,6 +4,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations.BackgroundScheduler
     {
         Defer = 1,
         Run = 2,
-        Discard = 3
+        Discard = 3,
+        Started = Run,
+        Skipped = 4,
+        Failed = 5
     }
 }

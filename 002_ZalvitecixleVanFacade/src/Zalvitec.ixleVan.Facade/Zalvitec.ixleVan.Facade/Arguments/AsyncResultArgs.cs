@@ -95,7 +95,8 @@ namespace Zalvitec.ixleVan.Facade.Arguments
             Failed = 0x1,
             Completed = 0x2,
             Message = 0x4,
-            Running = 0x8
+            Running = 0x8,
+            Exception = 0x10
         }
     }
 }

@@ -21,6 +21,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("JobTaskTransportTypeSslONLYFriendlyName", "JobTaskTransportTypeSslONLYDescription")] NbdSsl = NetworkSslOnlyVDDK,
 		[ReadableDescription("JobTaskTransportTypeFiberToNetworkVDDKFriendlyName", "JobTaskTransportTypeFiberToNetworkVDDKDescription")] VddkHeader = FiberToNetworkVDDK,
 		[ReadableDescription("JobTaskTransportTypeCOSFriendlyName", "JobTaskTransportTypeCOSDescription")] VmtarSsl = COS,
-		[ReadableDescription("JobTaskTransportTypeCOSFriendlyName", "JobTaskTransportTypeCOSDescription")] CosAgent = COS
+		[ReadableDescription("JobTaskTransportTypeCOSFriendlyName", "JobTaskTransportTypeCOSDescription")] CosAgent = COS,
+		Direct = 7,
+		Directly = Direct,
+		Const = 8,
+		DISKMOUNT = 9
 	}
 }

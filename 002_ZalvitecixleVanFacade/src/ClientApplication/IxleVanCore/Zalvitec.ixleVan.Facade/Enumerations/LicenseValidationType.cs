@@ -43,6 +43,14 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		/// <summary>
 		/// Licensed but Version Obsolete no valid license
 		/// </summary>
-		ValidObsolete = 6
+		ValidObsolete = 6,
+		Unknown = NotYetDetermined,
+		Trial = TrialValid,
+		TermExpired = ValidExpired,
+		Community = 7,
+		Legacy = 8,
+		Lunar = 9,
+		ServerLicenseNoLongerValidFeaturesLocked = 10,
+		ServerLicenseAndEventlogHeartbeatNotFoundFeaturesLocked = 11
 	}
 }

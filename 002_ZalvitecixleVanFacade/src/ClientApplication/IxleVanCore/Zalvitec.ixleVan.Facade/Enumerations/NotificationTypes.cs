@@ -41,6 +41,17 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		/// <summary>
 		/// Not used
 		/// </summary>
-		NotUsed
+		NotUsed,
+		Added = Add,
+		Changed = Edit,
+		Removed = Remove,
+		Completed = Finished,
+		ChangeState = 7,
+		CompletedTaskIteration = 8,
+		Created = 9,
+		Saved = 10,
+		TaskCompleted = 11,
+		TaskProgress = 12,
+		WriteError = 13
 	}
 }

@@ -25,6 +25,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		/// Has a valid configuration but database no longer exists / can't login
 		/// </summary>
 		ConfigNoDB,
-		Unknown
+		Unknown,
+		ConfigValid,
+		ConfigInvalid,
+		NotFound,
+		UsageError
 	}
 }

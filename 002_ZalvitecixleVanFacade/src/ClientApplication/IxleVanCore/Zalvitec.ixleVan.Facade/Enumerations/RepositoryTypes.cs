@@ -71,7 +71,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
 		DataDomainBoost = EMCDataDomainBoost,
 		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
-		DataDomain = EMCDataDomainBoost
+		DataDomain = EMCDataDomainBoost,
+		UNC = 9,
+		SelfContainedVdp = 10
 
 	}
 }

@@ -14,6 +14,13 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescriptionAttribute("SavePointTypeLegacySavePointFriendlyName", "SavePointTypeLegacySavePointDescription")]
 		LegacySavePoint,
 		Snapshot,
-		Combo
+		Combo,
+		ArchivedManifest,
+		RapidAccess,
+		ImagePoint,
+		ESX3 = 8,
+		Imported = 9,
+		IncrementalReplication = 10,
+		VMware = 11
 	}
 }

@@ -17,6 +17,20 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Restore = 0x200,
 		All = 0x3FF,
 		AllVz = All ^ ThirdParty,
-		AllVzNonHybrid =  AllVz & ~(ReplicationHybrid)
+		AllVzNonHybrid =  AllVz & ~(ReplicationHybrid),
+		FullBackup = BackupFull,
+		DifferentialBackup = BackupDifferential,
+		IncrementalBackup = BackupIncremental,
+		FullReplication = ReplicationDifferential,
+		HybridReplication = ReplicationHybrid,
+		ThirdPartyApplication = ThirdParty,
+		ixleVanRestore = Restore,
+		VzScript = Zalvitec,
+		External = 0x400,
+		File = 0x800,
+		FullClone = 0x1000,
+		Image = 0x2000,
+		Loaded = 0x4000,
+		NonBackup = 0x8000
 	}
 }

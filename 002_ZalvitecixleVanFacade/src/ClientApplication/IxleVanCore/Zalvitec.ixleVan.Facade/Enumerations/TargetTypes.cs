@@ -5,7 +5,11 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Local,
 		Linux24,
 		Linux26_64bit,
-		VirtualAppliance
+		VirtualAppliance,
+		Client = 4,
+		Console = 5,
+		Service = 6,
+		Unknown = 7
 
 	}
 }

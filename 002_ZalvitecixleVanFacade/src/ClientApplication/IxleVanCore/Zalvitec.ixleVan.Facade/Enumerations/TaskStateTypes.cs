@@ -20,6 +20,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TaskStateTypeQueuedFriendlyName", "TaskStateTypeQueuedDescription")] Pending = Queued,
 		[ReadableDescription("TaskStateTypeQueuedFriendlyName", "TaskStateTypeQueuedDescription")] InQueue = Queued,
 		[ReadableDescription("TaskStateTypeRunningFriendlyName", "TaskStateTypeRunningDescription")] Starting = Running,
-		[ReadableDescription("TaskStateTypePausedFriendlyName", "TaskStateTypePausedDescription")] Suspended = Paused
+		[ReadableDescription("TaskStateTypePausedFriendlyName", "TaskStateTypePausedDescription")] Suspended = Paused,
+		[ReadableDescription("TaskStateTypeNotSetFriendlyName", "TaskStateTypeNotSetDescription")] None = NotSet,
+		[ReadableDescription("TaskStateTypeRunningFriendlyName", "TaskStateTypeRunningDescription")] Working = Running,
+		Ready = Queued,
+		Stopped = 6
 	}
 }

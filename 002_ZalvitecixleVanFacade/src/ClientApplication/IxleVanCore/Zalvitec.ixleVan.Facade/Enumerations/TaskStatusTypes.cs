@@ -24,6 +24,14 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TaskStatusTypeSuccessFriendlyName", "TaskStatusTypeSuccessDescription")]
 		Complete = Success,
 		[ReadableDescription("TaskStatusTypeSuccessFriendlyName", "TaskStatusTypeSuccessDescription")]
-		Succeeded = Success
+		Succeeded = Success,
+		None = Unknown,
+		[ReadableDescription("TaskStatusTypeFailedFriendlyName", "TaskStatusTypeFailedDescription")]
+		Fail = Failed,
+		InProgress = 5,
+		Running = InProgress,
+		Stopped = 6,
+		TaskQueued = 7,
+		UserCanceled = 8
 	}
 }

@@ -9,6 +9,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TaskTypeRestoreFriendlyName", "TaskTypeRestoreDescription")]
 		Restore,
 		[ReadableDescription("TaskTypeReplicationFriendlyName", "TaskTypeReplicationDescription")]
-		Replication
+		Replication,
+		VCB = 3
 	}
 }

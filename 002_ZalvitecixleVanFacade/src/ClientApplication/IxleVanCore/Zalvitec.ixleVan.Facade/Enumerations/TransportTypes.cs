@@ -15,6 +15,15 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TransportTypeProxyBasedHotAddFriendlyName", "TransportTypeProxyBasedHotAddDescription")]
 		ProxyBasedHotAdd,
 		[ReadableDescription("TransportTypeProxyBasedNetworkFriendlyName", "TransportTypeNoneDescription")]
-		ProxyBasedNetwork
+		ProxyBasedNetwork,
+		VADPHOTADD,
+		VADPNETWORK,
+		VIXMGMT,
+		[ReadableDescription("TransportTypeProxyBasedSanFriendlyName", "TransportTypeProxyBasedSanDescription")]
+		SAN = ProxyBasedSan,
+		[ReadableDescription("TransportTypeProxyBasedNetworkFriendlyName", "TransportTypeNoneDescription")]
+		NBD = ProxyBasedNetwork,
+		[ReadableDescription("TransportTypeProxyBasedNetworkFriendlyName", "TransportTypeNoneDescription")]
+		NBDSSl = ProxyBasedNetwork
 	}
 }

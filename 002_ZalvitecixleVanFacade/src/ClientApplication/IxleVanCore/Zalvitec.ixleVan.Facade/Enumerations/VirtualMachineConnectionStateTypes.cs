@@ -10,6 +10,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Inaccessible,
 		Orphaned,
 		Unknown,
-		NotResponding
+		NotResponding,
+		orphaned = Orphaned,
+		Ready = Connected
 	}
 }

@@ -13,6 +13,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations.Repositories
         /// <summary>
         /// Active Repositories (excluding deleted)
         /// </summary>
-        Active
+        Active,
+        ALL = All,
+        ACTIVE = Active,
+        INACTIVE = Deleted
     }
 }

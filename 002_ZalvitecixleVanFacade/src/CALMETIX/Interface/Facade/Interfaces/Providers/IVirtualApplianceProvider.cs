@@ -54,6 +54,11 @@ namespace Zalvitec.ixleVan.Facade.Interfaces.Providers
         /// <summary>
         /// Current OVA version is not compatible with this version of ixleVan.
         /// </summary>
-        IncompatibleVersion = -3
+        IncompatibleVersion = -3,
+        OK = Ok,
+        Success = Ok,
+        IncorrectVersion = IncompatibleVersion,
+        NoReplicationCacheExists = MissingDataDisk,
+        OperationFailed = -4
     }
 }
