@@ -74,12 +74,13 @@ namespace Zalvitec.Core.Replication
             // this is a hack around the issue that this is the only Task type that expects to have its status set directly by the
             // engine, rather than relying on its children to set status.  The engines call SetStatus directly a lot
             // Instead of having Replicate set this task's status into its parent, do this here
-            if (Parent == null)
+            var parent = Parent as Task;
+            if (parent == null)
             {
                 return;
             }
             var relativeParentWeight = 76 / _possibleNetworkRetries;
-            Parent.SetStatus(
+            parent.SetStatus(
                 baseParentPercentProgress + (relativeParentWeight * (e.PercentCompleted / 100)),
                 e.BytesRead,
                 e.BytesWritten,
@@ -93,7 +94,7 @@ namespace Zalvitec.Core.Replication
                     "Task [{0}]:  Weight={1}  JobPercentCompleted={2}",
                     e.Task.TaskName,
                     relativeParentWeight,
-                    Parent.PercentCompleted));
+                    parent.PercentCompleted));
         }
 
         protected override void Dispose(bool disposing)

@@ -175,7 +175,7 @@ namespace Zalvitec.Core.Replication
                 }
 
                 HaveToolsPerformSizeCheck = false;
-                ReplicateFile(task, targetFolder, files.ToArray(), targets.ToArray(), possibleNetworkRetries: 3, clearLogOnFirstAttempt: true);
+                ReplicateFile(task, targetFolder, files.ToArray(), targets.ToArray(), 3);
 
                 //Remove the original replica
                 int attempts = 0;

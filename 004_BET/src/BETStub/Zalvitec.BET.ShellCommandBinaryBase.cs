@@ -27,7 +27,15 @@ namespace Zalvitec.BET
             None,
             Local,
             Ssh,
-            PhysicalAppliance
+            PhysicalAppliance,
+            LOCALHOST = Local,
+            Both = Ssh,
+            ESX = Ssh,
+            Neutrino = Ssh,
+            PipeOut = Local,
+            REMOTE_TCP_HOST = Ssh,
+            Transport = PhysicalAppliance,
+            VirtualCenter = Local
         }
 
         protected const string REGEX_EXPECTPATTERN =

@@ -8,7 +8,8 @@ namespace Zalvitec.Cryptography
 		{
 			String,
 			ByteArray,
-			Object
+			Object,
+			Integer = Object
 		}
 		#region Encrypt Methods
 		static public byte[] Encrypt(object itemToEncrypt, string passPhrase, string initVector, byte[] entropy)

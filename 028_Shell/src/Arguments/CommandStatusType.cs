@@ -11,6 +11,8 @@ namespace Zalvitec.Shell.Arguments
 		Informational,
 		Output,
 		Status,
-		VixStdOut
+		VixStdOut,
+		PROGRESS = Progress,
+		Error = 10
 	}
 }

@@ -27,6 +27,14 @@ namespace Zalvitec.Shell.DependencyManagement
 		DdreClient,
 		ProxyVa,
 		DiskOnly,
-		BinarySet
+		BinarySet,
+		LocalMachine = Local,
+		va = VirtualAppliance,
+		Remote = VirtualAppliance,
+		VirtualCenterServer = 26,
+		gui = 27,
+		replicate = 28,
+		target = 29,
+		AdapterContext = 30
 	}
 }

@@ -38,6 +38,7 @@ namespace Zalvitec.Core.Domain.Vmware
 			SoftFailure = 1,
 			HardSuccess = 2,
 			HardSuccessAfterSoftFailover = 3,
+			HardSuccessAfterSoftFailure = HardSuccessAfterSoftFailover
 		}
 
 		public enum ShutdownTypes
@@ -45,6 +46,7 @@ namespace Zalvitec.Core.Domain.Vmware
 			Soft = 0,
 			Hard = 1,
 			SoftFailingOverToHard = 2,
+			SoftThenHard = SoftFailingOverToHard
 		}
 
 		#endregion
@@ -115,6 +117,8 @@ namespace Zalvitec.Core.Domain.Vmware
 			}
 			set { _name = value; }
 		}
+
+		public string VimName { get { return _name; } }
 
 		public string MoRefId { get; set; }
 
@@ -349,7 +353,7 @@ namespace Zalvitec.Core.Domain.Vmware
 			, string targetVmUuid
 			, Task progressableTask
 			, IAdapterFactory adapterFactory
-			, string vmUuidToSet)
+			, string vmUuidToSet = null)
 		{
 			using(Task task = progressableTask == null ? null : new TaskCreateVm(progressableTask, displayName))
 			{

@@ -125,7 +125,8 @@ namespace Zalvitec.Licensing
         InvalidLicense,
         Expiration,
         CPUCountExceeded,
-        VMCountExceeded
+        VMCountExceeded,
+        FeatureNotLicensed = 6
     }
 
     [Serializable()]

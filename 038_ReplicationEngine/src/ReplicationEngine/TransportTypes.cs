@@ -9,7 +9,11 @@ namespace Zalvitec.Core.Replication {
 		VirtualApplianceNetwork = 3,
 		VirtualApplianceHotAdd = 4,
 		NetworkNbdOnlyVddk = 6,
-		Custom = 101
+		Custom = 101,
+		NBD = 2,
+		NBDSSL = 5,
+		SAN = 1,
+		None = ServiceConsole
 	}
 
 }

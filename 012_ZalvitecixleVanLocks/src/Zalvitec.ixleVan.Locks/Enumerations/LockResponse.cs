@@ -10,6 +10,9 @@ namespace Zalvitec.ixleVan.Locks.Enumerations
 		FailedLocked = -3,
 		FailedTimeout = -2,
 		Failed = -1,
-		Ok = 1
+		Ok = 1,
+		Success = Ok,
+		Error = Failed,
+		LockFailureExclusivelyUsed = -9
 	}
 }

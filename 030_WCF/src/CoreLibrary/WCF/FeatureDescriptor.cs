@@ -15,7 +15,15 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         [EnumMember]
         Replication = 4,
         [EnumMember]
-        PhysicalBackup = 8
+        PhysicalBackup = 8,
+        [EnumMember]
+        ReplicationEnabled = Replication,
+        [EnumMember]
+        ixleVanReplication = EsxReplication,
+        ixleVanResources = 16,
+        SqlServerPluginAgent = 32,
+        ixleVanBackupReplicate = 64,
+        ixleVanPro_Machine = 128
     }
 
     [DataContract]
@@ -43,7 +51,12 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         [EnumMember]
         Standard,
         [EnumMember]        
-        VReplicator
+        VReplicator,
+        [EnumMember]
+        ENT = Enterprise,
+        [EnumMember]
+        ixleVanPro = Professional,
+        Retail = 4
     }
 
     [DataContract]

@@ -215,7 +215,7 @@ namespace Zalvitec.Core.Replication
                 {
                     return new List<TransportTypes> { TransportTypes.Custom };
                 }
-                return Configuration.TechnologyType == ReplicationTechnologyTypes.HOTADD
+                return Configuration.TechnologyType == TechnologyTypes.HOTADD
                     ? new List<TransportTypes> { TransportTypes.ServiceConsole }
                     : Configuration.TransportFailOverPriority;
             }
@@ -552,7 +552,7 @@ namespace Zalvitec.Core.Replication
                                                                                  disk.BaseFlatFileName,
                                                                                  SourceVm.PreferredConnection.ApiPort.
                                                                                      ToString(), _vixTmpDir,
-                                                                                 Zalvitec.Shell.DependencyManagement.ExecutionContext.BinarySet);
+                                                                                 Zalvitec.Shell.DependencyManagement.ExecutionContext.BinarySet, false);
                 }
 
                 filterGenerators.Add(new ABMFilterGenerator(filterManager, parseableTargetDevice, disk, DEFAULT_BLOCKSIZEINKILOBYTES, SourceHost.BitVersion));

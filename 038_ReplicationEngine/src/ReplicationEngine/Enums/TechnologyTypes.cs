@@ -13,6 +13,7 @@ namespace Zalvitec.Core.Replication.Enums
         SnapshotRotation = 0,
         [XmlEnum("Differential")]
         [ReadableDescription("ReplicationTechnologyTypeDifferentialFriendlyName", "ReplicationTechnologyTypeDifferentialDescription")]
-        Differential = 1
+        Differential = 1,
+        HOTADD = 2
     }
 }

@@ -7,6 +7,8 @@ namespace Zalvitec.Common.DTO
         UnChanged = 0x04,
         Changed = 0x08,
         ToBeDeleted = 0x10,
-        Deleted = 0x20    
+        Deleted = 0x20,
+        New = ToBeAdded,
+        Modified = Changed    
     }
 }

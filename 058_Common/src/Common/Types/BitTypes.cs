@@ -4,6 +4,9 @@ namespace Zalvitec.Common.Types
     {
         i386,
         x86_64,
-        Unknown
+        Unknown,
+        None = 3,
+        PEBit = 4,
+        REBit = 5
     }
 }

@@ -2,6 +2,11 @@ namespace Zalvitec.Common.Types
 {
     public enum HostTypes
     {
-        ESX, ESXi
+        ESX, ESXi,
+        ESXServer = ESX,
+        EmbeddedHost = ESXi,
+        Host = ESX,
+        Standalone = 2,
+        Virtual = 3
     }
 }

@@ -25,6 +25,7 @@ namespace Zalvitec.ixleVan.Facade.Jobs {
 		#region Properties
 		public string VMDKName { get; set; }
 		public int Key { get; private set; }
+		public int ControllerKey { get; private set; }
 		public string DiskEntry {
 			get {
 				return _diskEntry;
@@ -52,6 +53,7 @@ namespace Zalvitec.ixleVan.Facade.Jobs {
 				}
 
 				Key = key;
+				ControllerKey = (controllerType == "IDE") ? 200 + scsiBus : 1000 + scsiBus;
 			}
 		}
 		public string FromDiskName { get; set; }

@@ -9,6 +9,9 @@ namespace Zalvitec.BET.ESXHost.Types
         None = 0,
         AES = 1<<0,
         GZIP = 1<<1,
-        LZO = 1<<2
+        LZO = 1<<2,
+        Encryptor = AES,
+        Compressor = GZIP,
+        Passthru = None
     }
 }

@@ -6,7 +6,11 @@ namespace Zalvitec.BET.ReturnTypes
         {
             Failure,
             Success,
-            Canceled
+            Canceled,
+            Fail = Failure,
+            Failed = Failure,
+            Error = Failure,
+            Pass = Success
         }
 
         public StatusType Status { get; set; }

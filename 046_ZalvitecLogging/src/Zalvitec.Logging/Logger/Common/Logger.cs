@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading;
 using Gurock.SmartInspect;
 using Microsoft.Win32;
+using Zalvitec.Common;
 
 namespace Zalvitec.Logging
 {
@@ -215,6 +216,17 @@ namespace Zalvitec.Logging
             WriteMessageWithSession(GetDefaultSessionName, stringFormat, args);
         }
 
+        public void WriteInfo(string stringFormat, params object[] args)
+        {
+            WriteMessage(stringFormat, args);
+        }
+
+        public IDisposable DebugStatement(string statement)
+        {
+            WriteDebug(statement);
+            return new Tracer();
+        }
+
         /// <summary>
         /// Writes a message to the specified session with the specified off and arguments.
         /// </summary>
@@ -391,7 +403,7 @@ namespace Zalvitec.Logging
         #endregion
         #region Object Watching
 
-        public void WriteObject(string objectName, object obj, bool nonPublic)
+        public void WriteObject(string objectName, object obj, bool nonPublic = false)
         {
             WriteObjectWithSession(GetDefaultSessionName, objectName, obj, nonPublic);
         }

@@ -183,6 +183,17 @@ namespace Zalvitec.Vmware
             }
         }
 
+        public virtual System.Collections.Generic.Dictionary<string, string> GrepFiles(string[] files, string pattern)
+        {
+            var value = new System.Collections.Generic.Dictionary<string, string>();
+            using (ICommandAdapter adapter = adapterFactory.CreateInstance(Credentials))
+            {
+                foreach (string file in files)
+                    value[file] = Convert.ToString(adapter.Execute(new Zalvitec.Shell.Commands.Unix.Native.ShellCommandGrep(pattern, file)));
+            }
+            return value;
+        }
+
         public virtual UnixDirectoryEntry[] ListDirectoryContents(string directory)
         {
             UnixDirectoryEntry[] value;

@@ -15,6 +15,9 @@ namespace Zalvitec.Common.DTO.Authorization
 
         public WebServiceCredentialsDTO(string user, string password, int priority) : base(user, password, priority, 443 )
         { }
+
+        public WebServiceCredentialsDTO(string user, string password) : this(user, password, 1)
+        { }
         
         /// <summary>
         /// Initializes a new instance of the <see cref="WebServiceCredentialsDTO"/> class.

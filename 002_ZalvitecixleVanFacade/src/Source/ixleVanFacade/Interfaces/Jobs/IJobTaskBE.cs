@@ -17,7 +17,7 @@ using Zalvitec.ixleVan.Facade.Jobs;
 
 namespace Zalvitec.ixleVan.Facade.Interfaces.Jobs
 {
-    public interface IJobTaskBE<T> : IQueueTask where T : JobTaskDTO
+    public interface IJobTaskBE<T> : IQueueTask, IProgressable, IDisposable where T : JobTaskDTO
     {
         #region Properties
         JobTaskTransportTypes CurrentTransportType { get; set; }

@@ -15,6 +15,7 @@ namespace Zalvitec.ixleVan.Facade.Interfaces.Jobs
     public interface IJobTemplateBE :  IDisposable, ICacheItemRefreshAction
     {
         #region Properties
+        Guid ID { get; }
         Guid TemplateVersionId { get; set; }
         string Name { get; set; }
 

@@ -9,6 +9,11 @@ namespace Zalvitec.BET.Arguments
         LOOKUP = 4,
         NEW = 5,
         RETAIN = 6,
-        STATUS = 7
+        STATUS = 7,
+        Done = DONE,
+        Write = WRITING,
+        Prepare = PREPARE,
+        Commit = COMMIT,
+        Status = STATUS
     }
 }

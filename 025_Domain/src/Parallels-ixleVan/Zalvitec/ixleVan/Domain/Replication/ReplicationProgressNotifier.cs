@@ -219,7 +219,7 @@ namespace Zalvitec.ixleVan.Domain.Replication
                         else
                         {
                             // Create a new child and map the progress
-                            JobTaskStatusDTO jts = new JobTaskStatusDTO(imp.State);
+                            JobTaskStatusDTO jts = new JobTaskStatusDTO((TaskStateTypes)imp.State);
                             SwapProgressToStatus(imp, jts);
                             s.AppendChild(jts);
 
@@ -249,8 +249,8 @@ namespace Zalvitec.ixleVan.Domain.Replication
         private static void SwapProgressToStatus(IReplicationProgress p, JobTaskStatusDTO s)
         {
             s.Name = p.Name;
-            s.Status = p.Status;
-            s.State = p.State;
+            s.Status = (TaskStatusTypes)p.Status;
+            s.State = (TaskStateTypes)p.State;
             s.Error = p.Error;
             s.PercentCompleted = p.PercentCompleted;
             s.BytesRead = p.BytesRead;

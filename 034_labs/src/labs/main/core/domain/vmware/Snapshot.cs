@@ -44,7 +44,11 @@ namespace Zalvitec.Core.Domain.Vmware
             All = 0x3FF,
             AllVz = 0x3FD,
             AllVzNonHybrid = AllVz & ~ReplicationHybrid,
-            DataProtection = Zalvitec
+            DataProtection = Zalvitec,
+            DontTouch = 0x400,
+            PackageBackupManager = 0x800,
+            SureBackupManager = 0x1000,
+            VssSync = 0x2000
         }
 
         private SnapshotType _type = SnapshotType.Unknown;

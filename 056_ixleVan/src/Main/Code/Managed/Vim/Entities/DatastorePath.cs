@@ -328,7 +328,8 @@ namespace Zalvitec.Vmware.Vim
 			Datastore,
 			UnixAsDatastoreName,
 			UnixAsDatastoreUuid,
-			UnixAsDirectory
+			UnixAsDirectory,
+			All = Datastore
 		}
 	}
 }

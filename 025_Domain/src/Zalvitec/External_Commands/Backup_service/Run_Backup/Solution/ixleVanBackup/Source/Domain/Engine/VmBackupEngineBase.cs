@@ -292,7 +292,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 }
             }
 
-            if ((_backupJobTask.BackupFlagType & SpaceSavingTechnologyTypes.UseChangedBlockTracking) == SpaceSavingTechnologyTypes.UseChangedBlockTracking)
+            if ((_backupJobTask.BackupFlagType & BackupFlagTypes.UseChangedBlockTracking) == BackupFlagTypes.UseChangedBlockTracking)
             {
                 ExecuteTask(StampNotes, task, 1);
             }
@@ -1235,7 +1235,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         private void CheckPoweredOnVms()
         {
-            if (!SourceVm.IsTemplate && (_backupJobTask.BackupFlagType & SpaceSavingTechnologyTypes.BackupPoweredOnOnly) == SpaceSavingTechnologyTypes.BackupPoweredOnOnly && SourceVm.PowerState != PowerStateTypes.PoweredOn)
+            if (!SourceVm.IsTemplate && (_backupJobTask.BackupFlagType & BackupFlagTypes.BackupPoweredOnOnly) == BackupFlagTypes.BackupPoweredOnOnly && SourceVm.PowerState != PowerStateTypes.PoweredOn)
             {
                 throw new VirtualMachineInvalidPowerStateException(SourceVm.Name);
             }
@@ -1279,7 +1279,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         private void CheckQuiescing(out IVirtualMachineConfig clonedVMConfiguration)
         {
-            SourceVm.Quiesce = (!SourceVm.IsTemplate) && ((_backupJobTask.BackupFlagType & SpaceSavingTechnologyTypes.UseQuiescence) == SpaceSavingTechnologyTypes.UseQuiescence);
+            SourceVm.Quiesce = (!SourceVm.IsTemplate) && ((_backupJobTask.BackupFlagType & BackupFlagTypes.UseQuiescence) == BackupFlagTypes.UseQuiescence);
             SystemLogger.WriteDebug("SourceVm quiesce set to {0}", SourceVm.Quiesce);
 
             // Clone the vmwconfigSpec.
