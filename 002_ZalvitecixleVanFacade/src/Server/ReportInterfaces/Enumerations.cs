@@ -4,6 +4,10 @@ namespace Zalvitec.ixleVan.Facade.ReportInterfaces
     {
         Failed = -1,
         Ok = 0,
+        Success = Ok,
+        OK = Ok,
+        Error = Failed,
+        InvalidData = -2
     }
 
     public enum PageOrientation

@@ -56,7 +56,16 @@ namespace Zalvitec.CatalogManager.CoreLibrary.Collections
         {
             lock (_syncRoot)
             {
-                return _backing.Select(i => i.Item).ToList().GetEnumerator();
+                return Snapshot(_backing.Select(i => i.Item).ToList()).GetEnumerator();
+            }
+        }
+
+        // The workflow manager reads the enumerator back as an IEnumerable<T>: an iterator is both.
+        private static IEnumerable<T> Snapshot(List<T> items)
+        {
+            foreach (T item in items)
+            {
+                yield return item;
             }
         }
 

@@ -14,6 +14,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         LinuxFileLevelRestore,
         Cataloging = Catalog,
         LinuxFLR = LinuxFileLevelRestore,
-        GeneralConfigurationOptions = General
+        GeneralConfigurationOptions = General,
+        EmailSettings = Email
     }
 }

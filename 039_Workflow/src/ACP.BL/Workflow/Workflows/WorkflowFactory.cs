@@ -59,7 +59,7 @@ namespace Zalvitec.CatalogManager.Workflow.Workflows
                                 new FileInfo(Assembly.GetEntryAssembly().Location).DirectoryName :
                                 Environment.CurrentDirectory;
 
-            FileInfo configFile = new FileInfo(Path.Combine(appPath, filePath));
+            FileInfo configFile = new FileInfo(Path.Combine(appPath, filePath.Replace('\\', Path.DirectorySeparatorChar)));
             WorkflowConfig config = ReadWorkflowConfig(configFile); 
             
             return new Workflow(config, _ctx.Resolve<IModuleFactory>());

@@ -33,7 +33,7 @@ namespace Zalvitec.CatalogManager.Workflow.Modules
             {
                 result = this._catalogDataMaintainer.DefragCatalogSearchData(timeoutSeconds);
             }
-            catch (System.Data.SqlClient.SqlException)
+            catch (MySqlConnector.MySqlException)
             {
                 throw;
             }

@@ -52,6 +52,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Saved = 10,
 		TaskCompleted = 11,
 		TaskProgress = 12,
-		WriteError = 13
+		WriteError = 13,
+		Email = 14
 	}
 }

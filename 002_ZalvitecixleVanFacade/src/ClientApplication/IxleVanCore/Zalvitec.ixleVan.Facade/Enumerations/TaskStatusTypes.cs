@@ -32,6 +32,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Running = InProgress,
 		Stopped = 6,
 		TaskQueued = 7,
-		UserCanceled = 8
+		UserCanceled = 8,
+		Warning = 9
 	}
 }

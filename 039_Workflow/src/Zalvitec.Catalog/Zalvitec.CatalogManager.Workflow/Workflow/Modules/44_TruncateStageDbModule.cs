@@ -22,7 +22,7 @@ namespace Zalvitec.CatalogManager.Workflow.Modules
             {
                 truncateResult = _catalogDataMaintainer.TruncateStageDatabase();
             }
-            catch (System.Data.SqlClient.SqlException)
+            catch (MySqlConnector.MySqlException)
             {
                 throw;
             }
