@@ -73,7 +73,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("RepositoryTypeEMCDataDomainBoostFriendlyName", "RepositoryTypeEMCDataDomainBoostDescription")]
 		DataDomain = EMCDataDomainBoost,
 		UNC = 9,
-		SelfContainedVdp = 10
+		SelfContainedVdp = 10,
+		BuiltIn = 11
 
 	}
 }
