@@ -29,7 +29,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
                     {
                         return typeof(AddNVSDRepositoryDialogView);
                     }
-                case RepositoryTypes.DDRepository:
+                case RepositoryTypes.DDBoost:
                     {
                         return typeof(AddDDBoostRepositoryDialogView);
                     }

@@ -21,11 +21,11 @@ namespace Zalvitec.ixleVan.Database.Installer
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DatabaseInstallWizardForm));
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
-            this.DBInstallWizard = new Zalvitec.Windows.Forms.Wizard();
-            this.BeginPage = new Zalvitec.Windows.Forms.WizardPage();
-            this.BeginInfoPage = new Zalvitec.Windows.Forms.InfoPage();
-            this.wizardPage3 = new Zalvitec.Windows.Forms.WizardPage();
-            this.ManualInstallPage = new Zalvitec.Windows.Forms.WizardPage();
+            this.DBInstallWizard = new Zalvitec.Windows.Forms.Wizard.Wizard();
+            this.BeginPage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.BeginInfoPage = new Zalvitec.Windows.Forms.Wizard.InfoPage();
+            this.wizardPage3 = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.ManualInstallPage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.lblLoadTypeTables = new System.Windows.Forms.LinkLabel();
             this.label4 = new System.Windows.Forms.Label();
@@ -35,24 +35,24 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.label8 = new System.Windows.Forms.Label();
             this.lblCreateUser = new System.Windows.Forms.Label();
             this.llblCreateDatabase = new System.Windows.Forms.LinkLabel();
-            this.header2 = new Zalvitec.Windows.Forms.Header();
-            this.DBSwitchFailed = new Zalvitec.Windows.Forms.WizardPage();
-            this.infoPage2 = new Zalvitec.Windows.Forms.InfoPage();
-            this.EndPageSwitchDB = new Zalvitec.Windows.Forms.WizardPage();
-            this.infoPage1 = new Zalvitec.Windows.Forms.InfoPage();
-            this.ManualScriptEnd = new Zalvitec.Windows.Forms.WizardPage();
-            this.InfoPageFinish2 = new Zalvitec.Windows.Forms.InfoPage();
-            this.ManualUpdatePage = new Zalvitec.Windows.Forms.WizardPage();
+            this.header2 = new Zalvitec.Windows.Forms.Wizard.Header();
+            this.DBSwitchFailed = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.infoPage2 = new Zalvitec.Windows.Forms.Wizard.InfoPage();
+            this.EndPageSwitchDB = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.infoPage1 = new Zalvitec.Windows.Forms.Wizard.InfoPage();
+            this.ManualScriptEnd = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.InfoPageFinish2 = new Zalvitec.Windows.Forms.Wizard.InfoPage();
+            this.ManualUpdatePage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
             this.pnlUpdateScriptList = new System.Windows.Forms.Panel();
             this.lbxUpgradeScriptList = new System.Windows.Forms.ListBox();
             this.label10 = new System.Windows.Forms.Label();
-            this.ManualUpdateHeader = new Zalvitec.Windows.Forms.Header();
-            this.ManualConnInfoPage = new Zalvitec.Windows.Forms.WizardPage();
+            this.ManualUpdateHeader = new Zalvitec.Windows.Forms.Wizard.Header();
+            this.ManualConnInfoPage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
             this.pnlManualSqlSearch = new System.Windows.Forms.Panel();
             this.label18 = new System.Windows.Forms.Label();
             this.label19 = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.header1 = new Zalvitec.Windows.Forms.Header();
+            this.header1 = new Zalvitec.Windows.Forms.Wizard.Header();
             this.pnlManualConnectionInfo = new System.Windows.Forms.Panel();
             this.label14 = new System.Windows.Forms.Label();
             this.btnManualVerify = new System.Windows.Forms.Button();
@@ -63,14 +63,14 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.lblManualUserName = new System.Windows.Forms.Label();
             this.txtManualUserName = new System.Windows.Forms.TextBox();
             this.lblManualPassword = new System.Windows.Forms.Label();
-            this.EndPageFailed = new Zalvitec.Windows.Forms.WizardPage();
-            this.infoPageFinishFailed = new Zalvitec.Windows.Forms.InfoPage();
-            this.EndPage = new Zalvitec.Windows.Forms.WizardPage();
-            this.infoPageFinish = new Zalvitec.Windows.Forms.InfoPage();
-            this.SwitchToNewDB = new Zalvitec.Windows.Forms.WizardPage();
+            this.EndPageFailed = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.infoPageFinishFailed = new Zalvitec.Windows.Forms.Wizard.InfoPage();
+            this.EndPage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.infoPageFinish = new Zalvitec.Windows.Forms.Wizard.InfoPage();
+            this.SwitchToNewDB = new Zalvitec.Windows.Forms.Wizard.WizardPage();
             this.chkRestartvRangePro = new System.Windows.Forms.CheckBox();
-            this.header3 = new Zalvitec.Windows.Forms.Header();
-            this.DatabaseInstallPage = new Zalvitec.Windows.Forms.WizardPage();
+            this.header3 = new Zalvitec.Windows.Forms.Wizard.Header();
+            this.DatabaseInstallPage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
             this.pnlDatabaseInstall = new System.Windows.Forms.Panel();
             this.panelInstallType = new System.Windows.Forms.Panel();
             this.lblManualInstall = new System.Windows.Forms.Label();
@@ -78,9 +78,9 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.lblAutomaticInstall1 = new System.Windows.Forms.Label();
             this.btnInstall = new System.Windows.Forms.Button();
             this.txtInstallLog = new System.Windows.Forms.RichTextBox();
-            this.DatabaseInstallHeader = new Zalvitec.Windows.Forms.Header();
-            this.ApplicationCredentialsPage = new Zalvitec.Windows.Forms.WizardPage();
-            this.AppCredentialHeader = new Zalvitec.Windows.Forms.Header();
+            this.DatabaseInstallHeader = new Zalvitec.Windows.Forms.Wizard.Header();
+            this.ApplicationCredentialsPage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.AppCredentialHeader = new Zalvitec.Windows.Forms.Wizard.Header();
             this.panel1 = new System.Windows.Forms.Panel();
             this.txtAppPassword = new System.Windows.Forms.TextBox();
             this.txtAppServer = new System.Windows.Forms.TextBox();
@@ -89,8 +89,8 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.label11 = new System.Windows.Forms.Label();
             this.lblAppUser = new System.Windows.Forms.Label();
             this.lblAppPassword = new System.Windows.Forms.Label();
-            this.ConnectionInfoPage = new Zalvitec.Windows.Forms.WizardPage();
-            this.ConnectionInfoHeader = new Zalvitec.Windows.Forms.Header();
+            this.ConnectionInfoPage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.ConnectionInfoHeader = new Zalvitec.Windows.Forms.Wizard.Header();
             this.pnlConnectionInfo = new System.Windows.Forms.Panel();
             this.cboServers = new System.Windows.Forms.ComboBox();
             this.txtPassword = new System.Windows.Forms.TextBox();
@@ -105,7 +105,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.label5 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.pbNetworkActive = new System.Windows.Forms.PictureBox();
-            this.SelectInstallPage = new Zalvitec.Windows.Forms.WizardPage();
+            this.SelectInstallPage = new Zalvitec.Windows.Forms.Wizard.WizardPage();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.rdbSwitchDB = new System.Windows.Forms.RadioButton();
             this.gbAutentication = new System.Windows.Forms.GroupBox();
@@ -116,9 +116,9 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.rbManual = new System.Windows.Forms.RadioButton();
             this.rbSqlServer = new System.Windows.Forms.RadioButton();
             this.rbSqlExpress = new System.Windows.Forms.RadioButton();
-            this.SelectInstallHeader = new Zalvitec.Windows.Forms.Header();
-            this.wizardPage1 = new Zalvitec.Windows.Forms.WizardPage();
-            this.wizardPage2 = new Zalvitec.Windows.Forms.WizardPage();
+            this.SelectInstallHeader = new Zalvitec.Windows.Forms.Wizard.Header();
+            this.wizardPage1 = new Zalvitec.Windows.Forms.Wizard.WizardPage();
+            this.wizardPage2 = new Zalvitec.Windows.Forms.Wizard.WizardPage();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider1)).BeginInit();
             this.DBInstallWizard.SuspendLayout();
             this.BeginPage.SuspendLayout();
@@ -184,7 +184,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.DBInstallWizard.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.DBInstallWizard.Location = new System.Drawing.Point(0, 0);
             this.DBInstallWizard.Name = "DBInstallWizard";
-            this.DBInstallWizard.Pages.AddRange(new Zalvitec.Windows.Forms.WizardPage[] {
+            this.DBInstallWizard.Pages.AddRange(new Zalvitec.Windows.Forms.Wizard.WizardPage[] {
             this.BeginPage,
             this.SelectInstallPage,
             this.ConnectionInfoPage,
@@ -214,7 +214,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.BeginPage.Name = "BeginPage";
             this.BeginPage.Size = new System.Drawing.Size(534, 288);
             this.BeginPage.TabIndex = 1;
-            this.BeginPage.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.BeginPage_CloseFromNext);
+            this.BeginPage.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.BeginPage_CloseFromNext);
             // 
             // BeginInfoPage
             // 
@@ -250,8 +250,8 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.ManualInstallPage.Name = "ManualInstallPage";
             this.ManualInstallPage.Size = new System.Drawing.Size(534, 288);
             this.ManualInstallPage.TabIndex = 6;
-            this.ManualInstallPage.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.ManualInstallPage_CloseFromNext);
-            this.ManualInstallPage.CloseFromBack += new Zalvitec.Windows.Forms.PageEventHandler(this.ManualInstallSelectPage_CloseFromBack);
+            this.ManualInstallPage.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.ManualInstallPage_CloseFromNext);
+            this.ManualInstallPage.CloseFromBack += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.ManualInstallSelectPage_CloseFromBack);
             // 
             // tableLayoutPanel1
             // 
@@ -390,7 +390,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.DBSwitchFailed.Name = "DBSwitchFailed";
             this.DBSwitchFailed.Size = new System.Drawing.Size(534, 288);
             this.DBSwitchFailed.TabIndex = 17;
-            this.DBSwitchFailed.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.DBSwitchFailed_CloseFromNext);
+            this.DBSwitchFailed.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.DBSwitchFailed_CloseFromNext);
             this.DBSwitchFailed.ShowFromNext += new System.EventHandler(this.DBSwitchFailed_ShowFromNext);
             // 
             // infoPage2
@@ -465,8 +465,8 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.ManualUpdatePage.Name = "ManualUpdatePage";
             this.ManualUpdatePage.Size = new System.Drawing.Size(484, 290);
             this.ManualUpdatePage.TabIndex = 8;
-            this.ManualUpdatePage.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.ManualUpdatePage_CloseFromNext);
-            this.ManualUpdatePage.CloseFromBack += new Zalvitec.Windows.Forms.PageEventHandler(this.ManualUpdatePage_CloseFromBack);
+            this.ManualUpdatePage.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.ManualUpdatePage_CloseFromNext);
+            this.ManualUpdatePage.CloseFromBack += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.ManualUpdatePage_CloseFromBack);
             this.ManualUpdatePage.ShowFromNext += new System.EventHandler(this.ManualUpdatePage_ShowFromNext);
             // 
             // pnlUpdateScriptList
@@ -523,7 +523,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.ManualConnInfoPage.Name = "ManualConnInfoPage";
             this.ManualConnInfoPage.Size = new System.Drawing.Size(534, 288);
             this.ManualConnInfoPage.TabIndex = 10;
-            this.ManualConnInfoPage.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.ManualConnInfoPage_CloseFromNext);
+            this.ManualConnInfoPage.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.ManualConnInfoPage_CloseFromNext);
             this.ManualConnInfoPage.ShowFromBack += new System.EventHandler(this.ManualConnInfoPage_ShowFromBack);
             this.ManualConnInfoPage.ShowFromNext += new System.EventHandler(this.ManualConnInfoPage_ShowFromNext);
             // 
@@ -686,7 +686,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.EndPageFailed.Name = "EndPageFailed";
             this.EndPageFailed.Size = new System.Drawing.Size(534, 288);
             this.EndPageFailed.TabIndex = 18;
-            this.EndPageFailed.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.EndPageFailed_CloseFromNext);
+            this.EndPageFailed.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.EndPageFailed_CloseFromNext);
             this.EndPageFailed.ShowFromNext += new System.EventHandler(this.EndPageFailed_ShowFromNext);
             // 
             // infoPageFinishFailed
@@ -737,8 +737,8 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.SwitchToNewDB.Name = "SwitchToNewDB";
             this.SwitchToNewDB.Size = new System.Drawing.Size(534, 288);
             this.SwitchToNewDB.TabIndex = 12;
-            this.SwitchToNewDB.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.SwitchToNewDB_CloseFromNext);
-            this.SwitchToNewDB.CloseFromBack += new Zalvitec.Windows.Forms.PageEventHandler(this.SwitchToNewDB_CloseFromBack);
+            this.SwitchToNewDB.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.SwitchToNewDB_CloseFromNext);
+            this.SwitchToNewDB.CloseFromBack += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.SwitchToNewDB_CloseFromBack);
             // 
             // chkRestartvRangePro
             // 
@@ -778,8 +778,8 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.DatabaseInstallPage.Name = "DatabaseInstallPage";
             this.DatabaseInstallPage.Size = new System.Drawing.Size(534, 288);
             this.DatabaseInstallPage.TabIndex = 4;
-            this.DatabaseInstallPage.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.DatabaseInstallPage_CloseFromNext);
-            this.DatabaseInstallPage.CloseFromBack += new Zalvitec.Windows.Forms.PageEventHandler(this.DatabaseInstallPage_CloseFromBack);
+            this.DatabaseInstallPage.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.DatabaseInstallPage_CloseFromNext);
+            this.DatabaseInstallPage.CloseFromBack += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.DatabaseInstallPage_CloseFromBack);
             this.DatabaseInstallPage.ShowFromNext += new System.EventHandler(this.DatabaseInstallPage_ShowFromNext);
             // 
             // pnlDatabaseInstall
@@ -884,8 +884,8 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.ApplicationCredentialsPage.Name = "ApplicationCredentialsPage";
             this.ApplicationCredentialsPage.Size = new System.Drawing.Size(534, 288);
             this.ApplicationCredentialsPage.TabIndex = 9;
-            this.ApplicationCredentialsPage.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.AppCredentialPage_CloseFromNext);
-            this.ApplicationCredentialsPage.CloseFromBack += new Zalvitec.Windows.Forms.PageEventHandler(this.ApplicationCredentialsPage_CloseFromBack);
+            this.ApplicationCredentialsPage.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.AppCredentialPage_CloseFromNext);
+            this.ApplicationCredentialsPage.CloseFromBack += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.ApplicationCredentialsPage_CloseFromBack);
             this.ApplicationCredentialsPage.ShowFromBack += new System.EventHandler(this.ApplicationCredentialsPage_ShowFromBack);
             this.ApplicationCredentialsPage.ShowFromNext += new System.EventHandler(this.AppCredentialPage_ShowFromNext);
             // 
@@ -990,8 +990,8 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.ConnectionInfoPage.Name = "ConnectionInfoPage";
             this.ConnectionInfoPage.Size = new System.Drawing.Size(534, 288);
             this.ConnectionInfoPage.TabIndex = 3;
-            this.ConnectionInfoPage.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.ConnectionInfoPage_CloseFromNext);
-            this.ConnectionInfoPage.CloseFromBack += new Zalvitec.Windows.Forms.PageEventHandler(this.ConnectionInfoPage_CloseFromBack);
+            this.ConnectionInfoPage.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.ConnectionInfoPage_CloseFromNext);
+            this.ConnectionInfoPage.CloseFromBack += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.ConnectionInfoPage_CloseFromBack);
             this.ConnectionInfoPage.ShowFromBack += new System.EventHandler(this.ConnectionInfoPage_ShowFromBack);
             this.ConnectionInfoPage.ShowFromNext += new System.EventHandler(this.ConnectionInfoPage_ShowFromNext);
             // 
@@ -1157,7 +1157,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             this.SelectInstallPage.Name = "SelectInstallPage";
             this.SelectInstallPage.Size = new System.Drawing.Size(534, 288);
             this.SelectInstallPage.TabIndex = 11;
-            this.SelectInstallPage.CloseFromNext += new Zalvitec.Windows.Forms.PageEventHandler(this.SelectDBPage_CloseFromNext);
+            this.SelectInstallPage.CloseFromNext += new Zalvitec.Windows.Forms.Wizard.PageEventHandler(this.SelectDBPage_CloseFromNext);
             this.SelectInstallPage.ShowFromNext += new System.EventHandler(this.SelectDBPage_ShowFromNext);
             // 
             // groupBox1
@@ -1374,18 +1374,18 @@ namespace Zalvitec.ixleVan.Database.Installer
 
         #endregion
 
-        private Zalvitec.Windows.Forms.Wizard DBInstallWizard;
-        private Zalvitec.Windows.Forms.WizardPage BeginPage;
-        private Zalvitec.Windows.Forms.WizardPage ConnectionInfoPage;
-        private Zalvitec.Windows.Forms.Header ConnectionInfoHeader;
+        private Zalvitec.Windows.Forms.Wizard.Wizard DBInstallWizard;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage BeginPage;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage ConnectionInfoPage;
+        private Zalvitec.Windows.Forms.Wizard.Header ConnectionInfoHeader;
         private System.Windows.Forms.ComboBox cboServers;
         private System.Windows.Forms.TextBox txtPassword;
         private System.Windows.Forms.TextBox txtUserName;
         private System.Windows.Forms.Label lblPassword;
         private System.Windows.Forms.Label lblUserName;
         private System.Windows.Forms.Label label2;
-        private Zalvitec.Windows.Forms.WizardPage DatabaseInstallPage;
-        private Zalvitec.Windows.Forms.InfoPage BeginInfoPage;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage DatabaseInstallPage;
+        private Zalvitec.Windows.Forms.Wizard.InfoPage BeginInfoPage;
         private System.Windows.Forms.Panel pnlConnectionInfo;
         private System.Windows.Forms.PictureBox pbNetworkActive;
         private System.Windows.Forms.Panel pnlSqlSearch;
@@ -1394,26 +1394,26 @@ namespace Zalvitec.ixleVan.Database.Installer
         private System.Windows.Forms.Button btnVerifyConnection;
         private System.Windows.Forms.Button btnRefresh;
         private System.Windows.Forms.Button btnInstall;
-        private Zalvitec.Windows.Forms.Header DatabaseInstallHeader;
+        private Zalvitec.Windows.Forms.Wizard.Header DatabaseInstallHeader;
         private System.Windows.Forms.RichTextBox txtInstallLog;
-        private Zalvitec.Windows.Forms.InfoPage infoPageFinish;
-        private Zalvitec.Windows.Forms.InfoPage infoPageFinishFailed;
-        private Zalvitec.Windows.Forms.WizardPage ManualScriptEnd;
-        private Zalvitec.Windows.Forms.WizardPage ManualInstallPage;
-        private Zalvitec.Windows.Forms.Header header2;
+        private Zalvitec.Windows.Forms.Wizard.InfoPage infoPageFinish;
+        private Zalvitec.Windows.Forms.Wizard.InfoPage infoPageFinishFailed;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage ManualScriptEnd;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage ManualInstallPage;
+        private Zalvitec.Windows.Forms.Wizard.Header header2;
         private System.Windows.Forms.Label lblCredentialText;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.LinkLabel llblCreateTables;
         private System.Windows.Forms.Label lblCreateUser;
         private System.Windows.Forms.LinkLabel llblCreateUser;
-        private Zalvitec.Windows.Forms.InfoPage InfoPageFinish2;
-        private Zalvitec.Windows.Forms.WizardPage ManualUpdatePage;
+        private Zalvitec.Windows.Forms.Wizard.InfoPage InfoPageFinish2;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage ManualUpdatePage;
         private System.Windows.Forms.Label label10;
-        private Zalvitec.Windows.Forms.Header ManualUpdateHeader;
+        private Zalvitec.Windows.Forms.Wizard.Header ManualUpdateHeader;
         private System.Windows.Forms.Panel pnlUpdateScriptList;
         private System.Windows.Forms.ListBox lbxUpgradeScriptList;
-        private Zalvitec.Windows.Forms.WizardPage ApplicationCredentialsPage;
-        private Zalvitec.Windows.Forms.Header AppCredentialHeader;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage ApplicationCredentialsPage;
+        private Zalvitec.Windows.Forms.Wizard.Header AppCredentialHeader;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.TextBox txtAppUser;
         private System.Windows.Forms.TextBox txtAppServer;
@@ -1426,8 +1426,8 @@ namespace Zalvitec.ixleVan.Database.Installer
         private System.Windows.Forms.Label lblAutomaticInstall1;
         private System.Windows.Forms.Panel pnlDatabaseInstall;
         private System.Windows.Forms.Label lblManualInstall;
-        private Zalvitec.Windows.Forms.WizardPage ManualConnInfoPage;
-        private Zalvitec.Windows.Forms.Header header1;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage ManualConnInfoPage;
+        private Zalvitec.Windows.Forms.Wizard.Header header1;
         private System.Windows.Forms.Panel pnlManualConnectionInfo;
         private System.Windows.Forms.Label label14;
         private System.Windows.Forms.Button btnManualVerify;
@@ -1442,8 +1442,8 @@ namespace Zalvitec.ixleVan.Database.Installer
         private System.Windows.Forms.Label label18;
         private System.Windows.Forms.Label label19;
         private System.Windows.Forms.PictureBox pictureBox1;
-        private Zalvitec.Windows.Forms.WizardPage SelectInstallPage;
-        private Zalvitec.Windows.Forms.Header SelectInstallHeader;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage SelectInstallPage;
+        private Zalvitec.Windows.Forms.Wizard.Header SelectInstallHeader;
         private System.Windows.Forms.ErrorProvider errorProvider1;
         private System.Windows.Forms.Panel panelInstallType;
         private System.Windows.Forms.GroupBox groupBox1;
@@ -1461,18 +1461,18 @@ namespace Zalvitec.ixleVan.Database.Installer
         private System.Windows.Forms.LinkLabel lblLoadTypeTables;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.RadioButton rdbSwitchDB;
-        private Zalvitec.Windows.Forms.WizardPage SwitchToNewDB;
-        private Zalvitec.Windows.Forms.Header header3;
-        public Zalvitec.Windows.Forms.WizardPage EndPage;
-        public Zalvitec.Windows.Forms.WizardPage EndPageFailed;
-        private Zalvitec.Windows.Forms.WizardPage EndPageSwitchDB;
-        private Zalvitec.Windows.Forms.InfoPage infoPage1;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage SwitchToNewDB;
+        private Zalvitec.Windows.Forms.Wizard.Header header3;
+        public Zalvitec.Windows.Forms.Wizard.WizardPage EndPage;
+        public Zalvitec.Windows.Forms.Wizard.WizardPage EndPageFailed;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage EndPageSwitchDB;
+        private Zalvitec.Windows.Forms.Wizard.InfoPage infoPage1;
         private System.Windows.Forms.CheckBox chkRestartvRangePro;
         public System.ComponentModel.BackgroundWorker backgroundWorker1;
-        private Zalvitec.Windows.Forms.WizardPage wizardPage1;
-        private Zalvitec.Windows.Forms.WizardPage wizardPage3;
-        private Zalvitec.Windows.Forms.WizardPage DBSwitchFailed;
-        private Zalvitec.Windows.Forms.InfoPage infoPage2;
-        private Zalvitec.Windows.Forms.WizardPage wizardPage2;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage wizardPage1;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage wizardPage3;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage DBSwitchFailed;
+        private Zalvitec.Windows.Forms.Wizard.InfoPage infoPage2;
+        private Zalvitec.Windows.Forms.Wizard.WizardPage wizardPage2;
     }
 }

@@ -13,8 +13,11 @@ using System.Windows.Forms;
 using Zalvitec.DataAccess;
 using Zalvitec.Logging;
 using Zalvitec.Windows.Forms;
+using Zalvitec.Windows.Forms.Wizard;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Database.Installer.Engine;
+using SqlConnection = MySqlConnector.MySqlConnection;
+using Form = Zalvitec.Windows.Forms.Form;
 
 namespace Zalvitec.ixleVan.Database.Installer
 {
@@ -22,8 +25,9 @@ namespace Zalvitec.ixleVan.Database.Installer
     {
         #region Constants
 
-        private const string PathOfUpgradeScripts = "ixleVanProDBUpgradeScripts\\";
+        private const string PathOfUpgradeScripts = "ixleVanProDBUpgradeScripts";
         private const int TimeOutInMilliSeconds = 180000;
+        private const string MasterDatabase = null; // SQL Server's "master": MariaDB has none, so connect without a database
 
         #endregion Constants
 
@@ -145,7 +149,19 @@ namespace Zalvitec.ixleVan.Database.Installer
 
         private static void BackGroundWorkerDoWork(object sender, DoWorkEventArgs e)
         {
-           e.Result = SqlDataSourceEnumerator.Instance.GetDataSources();
+           // MariaDB stands in for SQL Server and has no server browser: this machine is listed when its server answers.
+           DataTable servers = new DataTable();
+           servers.Columns.Add("ServerName");
+           servers.Columns.Add("InstanceName");
+           try
+           {
+               using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", 3306))
+                   servers.Rows.Add(Environment.MachineName, string.Empty);
+           }
+           catch (System.Net.Sockets.SocketException)
+           {
+           }
+           e.Result = servers;
         }
 
         private void EndPage_ShowFromNext(object sender, EventArgs e)
@@ -762,7 +778,7 @@ namespace Zalvitec.ixleVan.Database.Installer
         {
             try
             {
-                _connectionString = new ConnectionString(cboServers.Text, "master");
+                _connectionString = new ConnectionString(cboServers.Text, MasterDatabase);
                 SqlConnection conn = new SqlConnection(_connectionString.ToString(true));
                 conn.Open();
                 return conn;
@@ -781,7 +797,7 @@ namespace Zalvitec.ixleVan.Database.Installer
         {
             try
             {
-                _connectionString = new ConnectionString(cboServers.Text, "master", txtUserName.Text, txtPassword.Text);
+                _connectionString = new ConnectionString(cboServers.Text, MasterDatabase, txtUserName.Text, txtPassword.Text);
                 SqlConnection conn = new SqlConnection(_connectionString.ToString(true));
                 conn.Open();
                 return conn;
@@ -805,7 +821,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             else
             {
                 Cursor oldCursor = Cursor.Current;
-                string db = IsUpgrade ? "ixleVanPro" : "master";
+                string db = IsUpgrade ? "ixleVanPro" : MasterDatabase;
 
                 try
                 {
@@ -1018,7 +1034,7 @@ namespace Zalvitec.ixleVan.Database.Installer
                         txtPassword.Text = dlg.Password;
                         txtUserName.Text = "sa";
                         cboServers.Text = string.Format("{0}\\{1}", Environment.MachineName, "IXLEVANPRO");
-                        _connectionString = GetConnectionString(cboServers.Text, "master", txtUserName.Text, txtPassword.Text);
+                        _connectionString = GetConnectionString(cboServers.Text, MasterDatabase, txtUserName.Text, txtPassword.Text);
                     }
                     else
                     {
@@ -1029,7 +1045,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             else
             {
                 cboServers.Text = string.Format("{0}\\{1}", Environment.MachineName, "IXLEVANPRO");
-                _connectionString = GetConnectionString(cboServers.Text, "master", txtUserName.Text, txtPassword.Text);
+                _connectionString = GetConnectionString(cboServers.Text, MasterDatabase, txtUserName.Text, txtPassword.Text);
             }
 
             SqlExpressEmbeddedInstall sqlExpInstall = new SqlExpressEmbeddedInstall();

@@ -14,26 +14,14 @@ using Zalvitec.ixleVan.Client.JobWizardModule.Properties;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
-using Zalvitec.ixleVan.Facade.Exceptions;
-using Zalvitec.ixleVan.Facade.DAO;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Replication;
 using Zalvitec.ixleVan.Facade;
-using Zalvitec.ixleVan.Client.InventoryModule.Views.Nodes;
-using Zalvitec.ixleVan.Client.InventoryModule.Views.Minimized;
-using Zalvitec.ixleVan.Client.InventoryModule.Views.Nodes.Nonlockable;
-using Zalvitec.ixleVan.Client.Common.Views.Templates;
-using Zalvitec.ixleVan.Client.InventoryModule.Controllers.Nodes;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Presenters;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
-using Zalvitec.ixleVan.Client.InventoryModule.Views.Objects.Sources;
-using Zalvitec.ixleVan.Client.Common.Views.Objects.Locations;
-using Zalvitec.ixleVan.Client.Common.Views.Objects.Targets;
-using Zalvitec.ixleVan.Client.Common.Views.Objects.Recent;
-using Zalvitec.Windows.Minimizable.Objects;
 using Zalvitec.Windows.Forms.Wizard;
 
 

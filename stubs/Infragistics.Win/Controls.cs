@@ -183,7 +183,15 @@ namespace Infragistics.Win.UltraWinEditors
     {
         public UltraTextEditor() { }
         public Appearance Appearance { get; set; } = new Appearance();
-        public new UIElementBorderStyle BorderStyle { get; set; }
+        private UIElementBorderStyle borderStyle = UIElementBorderStyle.Default;
+        /// <summary>None draws no border; the other styles the text box's single or sunken border.</summary>
+        public new UIElementBorderStyle BorderStyle
+        {
+            get { return borderStyle; }
+            set { borderStyle = value; base.BorderStyle = value == UIElementBorderStyle.None ? System.Windows.Forms.BorderStyle.None : value == UIElementBorderStyle.Inset || value == UIElementBorderStyle.InsetSoft || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle; }
+        }
+        /// <summary>The look of NullText, shown while the editor is empty.</summary>
+        public Appearance NullTextAppearance { get; set; } = new Appearance();
         public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
         public EditorButtonsCollection ButtonsRight { get; } = new EditorButtonsCollection();
         public EditorButtonsCollection ButtonsLeft { get; } = new EditorButtonsCollection();
@@ -369,6 +377,8 @@ namespace Infragistics.Win.UltraWinEditors
 
     public class UltraCurrencyEditor : Infragistics.Win.UltraWinMaskedEdit.UltraMaskedEdit
     {
+        public string MaskInput { get { return InputMask; } set { InputMask = value; } }
+        public Infragistics.Win.UltraWinMaskedEdit.MaskMode MaskDisplayMode { get { return DisplayMode; } set { DisplayMode = value; } }
         public new decimal Value { get { decimal.TryParse(Text, System.Globalization.NumberStyles.Currency, null, out decimal d); return d; } set { Text = value.ToString("C"); } }
     }
 }

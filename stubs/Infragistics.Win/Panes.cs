@@ -810,7 +810,8 @@ namespace Infragistics.Win.UltraWinListView
         public bool IsActive { get { return Inner.Focused; } }
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
-        public UltraListViewGroup Group { get; set; }
+        private UltraListViewGroup group;
+        public UltraListViewGroup Group { get { return group; } set { group = value; Inner.Group = value?.Inner; } }
         public bool IsInEditMode { get { return false; } }
         public void Dispose() { Control?.Items.Remove(this); }
         public CheckState CheckState { get { return Inner.Checked ? CheckState.Checked : CheckState.Unchecked; } set { Inner.Checked = value == CheckState.Checked; } }
@@ -845,6 +846,7 @@ namespace Infragistics.Win.UltraWinListView
         public UltraListViewItem this[string key] { get { return All.FirstOrDefault(i => i.Key == key); } }
         public bool Exists(string key) { return All.Any(i => i.Key == key); }
         public bool Contains(UltraListViewItem i) { return owner.Inner.Items.Contains(i.Inner); }
+        public int IndexOf(UltraListViewItem i) { return owner.Inner.Items.IndexOf(i.Inner); }
         public UltraListViewItem Add(string key, object value) { UltraListViewItem i = new UltraListViewItem { Key = key, Value = value }; return Add(i); }
         public UltraListViewItem Add(UltraListViewItem i) { owner.Inner.Items.Add(i.Inner); i.Attach(owner); return i; }
         public void AddRange(UltraListViewItem[] items) { owner.Inner.BeginUpdate(); foreach (UltraListViewItem i in items) Add(i); owner.Inner.EndUpdate(); }
@@ -873,12 +875,50 @@ namespace Infragistics.Win.UltraWinListView
 
     public class UltraListViewGroup
     {
+        internal readonly ListViewGroup Inner = new ListViewGroup();
         public UltraListViewGroup() { }
         public UltraListViewGroup(string key, string text) { Key = key; Text = text; }
-        public string Key { get; set; }
-        public string Text { get; set; }
+        public string Key { get { return Inner.Name; } set { Inner.Name = value; } }
+        public string Text { get { return Inner.Header; } set { Inner.Header = value; } }
         public object Tag { get; set; }
     }
+
+    /// <summary>The groups, by key, kept in the inner ListView's groups in the same order.</summary>
+    public class UltraListViewGroupsCollection : List<UltraListViewGroup>
+    {
+        private readonly UltraListView owner;
+        internal UltraListViewGroupsCollection(UltraListView owner) { this.owner = owner; }
+        public bool Exists(string key) { return Find(g => g.Key == key) != null; }
+        public UltraListViewGroup this[string key] { get { return Find(g => g.Key == key); } }
+        public UltraListViewGroup Add(string key) { return Add(key, key); }
+        public UltraListViewGroup Add(string key, string text) { UltraListViewGroup g = new UltraListViewGroup(key, text); Add(g); return g; }
+        public new void Add(UltraListViewGroup g) { base.Add(g); owner.Inner.Groups.Add(g.Inner); }
+        public new void Clear() { base.Clear(); owner.Inner.Groups.Clear(); }
+        public new void Sort(IComparer<UltraListViewGroup> comparer)
+        {
+            base.Sort(comparer);
+            List<ListViewItem>[] members = this.Select(g => g.Inner.Items.Cast<ListViewItem>().ToList()).ToArray();
+            owner.Inner.BeginUpdate();
+            owner.Inner.Groups.Clear();
+            for (int i = 0; i < Count; i++) { owner.Inner.Groups.Add(this[i].Inner); foreach (ListViewItem item in members[i]) item.Group = this[i].Inner; }
+            owner.Inner.EndUpdate();
+        }
+    }
+
+    public class ViewSettingsTiles
+    {
+        public bool SubItemsVisibleByDefault { get; set; }
+    }
+
+    public class ToolTipDisplayingEventArgs : CancelEventArgs
+    {
+        public ToolTipDisplayingEventArgs(UltraListViewItem item, UltraListViewSubItem subItem, string toolTipText) { Item = item; SubItem = subItem; ToolTipText = toolTipText; }
+        public UltraListViewItem Item { get; }
+        public UltraListViewSubItem SubItem { get; }
+        public bool IsToolTipForSubItem { get { return SubItem != null; } }
+        public string ToolTipText { get; set; }
+    }
+    public delegate void ToolTipDisplayingEventHandler(object sender, ToolTipDisplayingEventArgs e);
 
     public class ViewSettingsDetails
     {
@@ -915,6 +955,7 @@ namespace Infragistics.Win.UltraWinListView
         public DefaultableBoolean HotTracking { get; set; }
         public Image DefaultImage { get; set; }
         public DefaultableBoolean ShowToolTips { get; set; }
+        public bool SubItemsVisibleInToolTipByDefault { get; set; }
     }
 
     public class ItemDoubleClickEventArgs : EventArgs
@@ -980,6 +1021,21 @@ namespace Infragistics.Win.UltraWinListView
             Inner.DragOver += (s, e) => OnDragOver(e);
             Inner.DragEnter += (s, e) => OnDragEnter(e);
             Inner.ItemDrag += (s, e) => OnItemDrag(e);
+            Groups = new UltraListViewGroupsCollection(this);
+            Inner.ShowItemToolTips = true;
+            Inner.ItemMouseHover += (s, e) => OnItemMouseHover((UltraListViewItem)e.Item.Tag);
+        }
+
+        /// <summary>Raises ToolTipDisplaying for the item under the mouse; the text it leaves is the item's tool tip.</summary>
+        private void OnItemMouseHover(UltraListViewItem item)
+        {
+            if (ItemSettings.ShowToolTips == DefaultableBoolean.False) return;
+            string text = item.Text;
+            if (ItemSettings.SubItemsVisibleInToolTipByDefault)
+                foreach (UltraListViewSubItemColumn c in SubItemColumns) text += Environment.NewLine + c.Text + ": " + item.SubItems[c].Text;
+            ToolTipDisplayingEventArgs e = new ToolTipDisplayingEventArgs(item, null, text);
+            ToolTipDisplaying?.Invoke(this, e);
+            item.Inner.ToolTipText = e.Cancel ? string.Empty : e.ToolTipText;
         }
 
         protected virtual void OnItemDrag(ItemDragEventArgs e) { }
@@ -988,7 +1044,8 @@ namespace Infragistics.Win.UltraWinListView
         public UltraListViewSubItemColumnsCollection SubItemColumns { get; }
         public UltraListViewItemsCollection Items { get; }
         public UltraListViewSelectedItemsCollection SelectedItems { get; }
-        public List<UltraListViewGroup> Groups { get; } = new List<UltraListViewGroup>();
+        public UltraListViewGroupsCollection Groups { get; }
+        public ViewSettingsTiles ViewSettingsTiles { get; } = new ViewSettingsTiles();
         public ViewSettingsDetails ViewSettingsDetails { get; }
         public ViewSettingsList ViewSettingsList { get; } = new ViewSettingsList();
         public ViewSettingsList ViewSettingsIcons { get; } = new ViewSettingsList();
@@ -1000,16 +1057,18 @@ namespace Infragistics.Win.UltraWinListView
         public TextRenderingMode TextRenderingMode { get; set; }
         public IUIElementDrawFilter DrawFilter { get; set; }
         public IUIElementCreationFilter CreationFilter { get; set; }
-        public bool ShowGroups { get; set; }
+        public bool ShowGroups { get { return Inner.ShowGroups; } set { Inner.ShowGroups = value; } }
         public override bool AllowDrop { get { return Inner.AllowDrop; } set { Inner.AllowDrop = value; base.AllowDrop = value; } }
         public UltraListViewStyle View
         {
             get { return view; }
             set
             {
+                bool changed = view != value;
                 view = value;
                 Inner.View = value == UltraListViewStyle.Details ? System.Windows.Forms.View.Details : value == UltraListViewStyle.List ? System.Windows.Forms.View.List
                     : value == UltraListViewStyle.Icons ? System.Windows.Forms.View.LargeIcon : value == UltraListViewStyle.Tiles ? System.Windows.Forms.View.Tile : System.Windows.Forms.View.SmallIcon;
+                if (changed) ViewChanged?.Invoke(this, EventArgs.Empty);
             }
         }
         public UltraListViewItem ActiveItem
@@ -1023,6 +1082,8 @@ namespace Infragistics.Win.UltraWinListView
         public event ItemSelectionChangingEventHandler ItemSelectionChanging;
         public event ItemActivatedEventHandler ItemActivated;
         public event ItemCheckStateChangedEventHandler ItemCheckStateChanged;
+        public event EventHandler ViewChanged;
+        public event ToolTipDisplayingEventHandler ToolTipDisplaying;
 
         public UltraListViewItem ItemFromPoint(Point p) { return Inner.GetItemAt(p.X, p.Y)?.Tag as UltraListViewItem; }
         public UltraListViewItem ItemFromPoint(int x, int y) { return ItemFromPoint(new Point(x, y)); }

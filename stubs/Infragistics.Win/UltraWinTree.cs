@@ -157,6 +157,7 @@ namespace Infragistics.Win.UltraWinTree
         public bool Contains(UltraTreeNode node) { return inner.Contains(node); }
         public bool Contains(string key) { return Exists(key); }
         public int IndexOf(UltraTreeNode node) { return inner.IndexOf(node); }
+        public int IndexOf(string key) { return inner.IndexOfKey(key); }
         public UltraTreeNode Add() { return Add(new UltraTreeNode()); }
         public UltraTreeNode Add(string key) { return Add(new UltraTreeNode(key, key)); }
         public UltraTreeNode Add(string key, string text) { return Add(new UltraTreeNode(key, text)); }
@@ -218,8 +219,8 @@ namespace Infragistics.Win.UltraWinTree
 
     public class BeforeCheckEventArgs : CancelableNodeEventArgs
     {
-        public BeforeCheckEventArgs(UltraTreeNode node, bool newValue) : base(node) { NewValue = newValue; }
-        public bool NewValue { get; }
+        public BeforeCheckEventArgs(UltraTreeNode node, CheckState newValue) : base(node) { NewValue = newValue; }
+        public CheckState NewValue { get; set; }
     }
     public delegate void BeforeCheckEventHandler(object sender, BeforeCheckEventArgs e);
 
@@ -350,9 +351,10 @@ namespace Infragistics.Win.UltraWinTree
         {
             base.OnBeforeCheck(e);
             if (!Enabled(EventGroups.BeforeEvents) || !(e.Node is UltraTreeNode n)) return;
-            BeforeCheckEventArgs ce = new BeforeCheckEventArgs(n, !n.Checked);
+            BeforeCheckEventArgs ce = new BeforeCheckEventArgs(n, n.Checked ? CheckState.Unchecked : CheckState.Checked);
             BeforeCheck?.Invoke(this, ce);
-            e.Cancel = ce.Cancel;
+            // a two-state tree: a new value equal to the current one leaves the node as it is
+            e.Cancel = ce.Cancel || (ce.NewValue == CheckState.Checked) == n.Checked;
         }
 
         protected override void OnAfterCheck(TreeViewEventArgs e)
@@ -397,7 +399,20 @@ namespace Infragistics.Win.UltraWinTree
         /// <summary>What lies under a point: the node there, if any.</summary>
         public UIElement UIElement
         {
-            get { return new UIElement(this, ClientRectangle, this) { HitTest = p => new UIElement(this, ClientRectangle, GetNodeAt(p)) }; }
+            get { return new UIElement(this, ClientRectangle, this) { HitTest = HitTestElement }; }
+        }
+
+        /// <summary>The node under a point; left of the node's text (where the plus/minus sign is drawn), its expansion indicator.</summary>
+        private UIElement HitTestElement(Point p)
+        {
+            TreeNode node = GetNodeAt(p);
+            UIElement root = new UIElement(this, ClientRectangle, node);
+            if (node == null || !ShowPlusMinus || node.Nodes.Count == 0) return root;
+            int right = node.Bounds.Left - (CheckBoxes ? 16 : 0) - (ImageList != null ? ImageList.ImageSize.Width + 3 : 0);
+            if (p.X < right - Indent || p.X >= right) return root;
+            ExpansionIndicatorUIElement el = new ExpansionIndicatorUIElement(root) { Control = this, Rect = new Rectangle(right - Indent, node.Bounds.Top, Indent, node.Bounds.Height) };
+            el.AddContext(node);
+            return el;
         }
 
         internal string ImageKeyFor(object img)
@@ -443,4 +458,9 @@ namespace Infragistics.Win.UltraWinTree
     }
 
     public enum UltraTreeAction { None, ExpandNode, CollapseNode, ToggleExpansion, SelectNode }
+
+    public class ExpansionIndicatorUIElement : UIElement
+    {
+        public ExpansionIndicatorUIElement(UIElement parent) : base(parent) { }
+    }
 }

@@ -163,6 +163,7 @@ namespace Infragistics.Win
         public ValueListItem Insert(int index, object dataValue, string displayText) { ValueListItem i = new ValueListItem(dataValue, displayText); Insert(index, i); return i; }
         public void Remove(ValueListItem item) { items.Remove(item); Renumber(); }
         public void RemoveAt(int index) { items.RemoveAt(index); Renumber(); }
+        public void Remove(int index) { RemoveAt(index); }
         public void Clear() { items.Clear(); Renumber(); }
         public bool Contains(ValueListItem item) { return items.Contains(item); }
         public int IndexOf(ValueListItem item) { return items.IndexOf(item); }

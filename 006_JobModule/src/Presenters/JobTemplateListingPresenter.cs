@@ -19,7 +19,6 @@ using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
 using Zalvitec.ixleVan.Client.Common.Services;
 using Zalvitec.ixleVan.Client.Common.UIItems;
-using Zalvitec.ixleVan.Client.Common.Util;
 using Zalvitec.ixleVan.Client.JobModule.Interfaces;
 using Zalvitec.ixleVan.Client.JobModule.Properties;
 using Zalvitec.ixleVan.Client.JobModule.UIItems;
@@ -38,6 +37,7 @@ using JobModule = Zalvitec.ixleVan.Client.JobModule;
 
 namespace Zalvitec.ixleVan.Client.JobModule.Presenters
 {
+    using Resources = Zalvitec.ixleVan.Client.JobModule.Properties.Resources;
     public class JobTemplateListingPresenter : PresenterBase, IDisposable
     {
         public class SelectedJobListingItemsChangedEventArgs : EventArgs

@@ -11,6 +11,7 @@ using Zalvitec.ixleVan.Facade.Jobs;
 
 namespace Zalvitec.ixleVan.Client.JobModule.Services
 {
+    using Resources = Zalvitec.ixleVan.Client.JobModule.Properties.Resources;
     public class JobTemplateService
     {
         #region implementation of singleton
@@ -187,7 +188,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Services
                                                                 string nodeName,
                                                                 bool ignoreMissingRepositories)
         {
-            BackupJobTemplateDTO backupJobTemplateDTO = new BackupJobTemplateDTO
+            BackupJobTemplateDTO backupJobTemplateDTO = new BackupJobTemplateDTO(Guid.NewGuid())
             {
                 Name = backupJobTemplateXmlItem.JobName.Replace(ITEM_NAME_VARIABLE, nodeName),
                 Description = backupJobTemplateXmlItem.JobDescription

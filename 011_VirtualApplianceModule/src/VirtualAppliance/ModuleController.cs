@@ -35,5 +35,18 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance
             }
 
 		}//OnAddingOptionsWorkItem
+
+		// The deployment wizard's launcher (missing in the first commit): the inventory and the options page publish the
+		// appliance to deploy; the wizard's work item reads it from the root work item's state and opens its shell.
+		[EventSubscription("Global::ixleVan//Client/LaunchVADeploymentEvent", ThreadOption.UserInterface)]
+		public void OnLaunchVADeployment(object sender, DataEventArgs<Zalvitec.ixleVan.Facade.DTO.VADeploymentDTO> e)
+		{
+			WorkItem.RootWorkItem.State["DeploymentInitDTO"] = e.Data;
+			using (var wizard = WorkItem.WorkItems.AddNew<DeploymentWizard.VADeploymentWizardWorkItem>())
+			{
+				wizard.Run();
+				wizard.Items.Get<DeploymentWizard.VADeploymentShellView>(WorkspaceNames.VADeploymentWizardModuleSpace).ShowDialog(System.Windows.Forms.Form.ActiveForm);
+			}
+		}
 	}
 }

@@ -117,7 +117,7 @@ namespace Zalvitec.ixleVan.Client.LicensingModule.Presenters
                 return;
 
             // We are only interested in one of the options
-            if (e.ConnectionType == Zalvitec.ixleVan.Facade.Enumerations.ConnectionTypes.Virtualization)
+            if (e.ConnectionType == Zalvitec.ixleVan.Facade.Enumerations.ConnectionTypes.VirtualCenter)
                 ViewInitialized();
         }
 

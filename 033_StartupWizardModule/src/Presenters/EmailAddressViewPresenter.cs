@@ -2,7 +2,6 @@ using System;
 using Zalvitec.ixleVan.Client.StartupWizardModule.Common.Interfaces;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using Zalvitec.ixleVan.Client.Common.UI;
 using Zalvitec.ixleVan.Client.StartupWizardModule.Common;
 using Microsoft.Practices.ObjectBuilder;
 

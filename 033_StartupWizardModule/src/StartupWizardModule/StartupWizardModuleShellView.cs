@@ -8,13 +8,11 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Zalvitec.Windows.Forms.Workspaces;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.Common;
-using Zalvitec.ixleVan.Client.Common.Helpers;
 using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
 
 using Zalvitec.ixleVan.Client.StartupWizardModule.Services;
 using Infragistics.Win;
 
-using Zalvitec.Common.WinForms;
 using Zalvitec.ixleVan.Client.StartupWizardModule.Properties;
 
 namespace Zalvitec.ixleVan.Client.StartupWizardModule
@@ -83,7 +81,7 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule
         private void StartupWizardModuleShellView_Shown(object sender, EventArgs e)
         {
             startupWizardInitializationService.ShowWelcomeScreen = false;
-            this.mainWorkspace.HeaderBackgroundImage = Resources.Background;
+            this.mainWorkspace.HeaderBackgroundImage = Properties.Resources.Background;
         }
 
         private void StartupWizardModuleShellView_Load(object sender, EventArgs e)

@@ -10,6 +10,7 @@ using Microsoft.Practices.ObjectBuilder;
 using Microsoft.Practices.CompositeUI;
 
 using Zalvitec.ixleVan.Client.StartupWizardModule.Common.Constants;
+using WorkspaceNames = Zalvitec.ixleVan.Client.StartupWizardModule.Common.Constants.WorkspaceNames;
 using Zalvitec.ixleVan.Client.StartupWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.StartupWizardModule.Common.Presenters;
 using Zalvitec.ixleVan.Localization.Properties;
@@ -134,15 +135,15 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Views
 		{
 			switch (type)
 			{
-				case RepositoryTypes.FILE:
-				case RepositoryTypes.SQL:
-				case RepositoryTypes.SHAREPOINT:
 				case RepositoryTypes.CIFS:
-				case RepositoryTypes.HPDataProtector:
+				case RepositoryTypes.NFS:
+				case RepositoryTypes.FTP:
+				case RepositoryTypes.SFTP:
+				case RepositoryTypes.NVSD:
+				case RepositoryTypes.DataDomain:
 					comboBoxRepoType.Value = type;
 					break;
-				case RepositoryTypes.ALL:
-				case RepositoryTypes.NONE:
+				case RepositoryTypes.Undefined:
 					break;
 				default:
 					throw new ArgumentOutOfRangeException(string.Format("type {0} not found - SetComboBox(RepositoryTypes type)", type.ToString()));

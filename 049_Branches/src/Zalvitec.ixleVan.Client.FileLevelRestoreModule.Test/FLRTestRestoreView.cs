@@ -7,7 +7,8 @@ using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Presenters;
 using Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items;
 using Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport;
 using Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.NVSD;
-using Zalvitec.Windows.Forms.Controls.SpecializedTree.FSTreeView;
+using static Zalvitec.Windows.Forms.Controls.SpecializedTree.FSTreeView;
+using FileSystemInfo = System.IO.FileSystemInfo;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Test
 {

@@ -8,6 +8,7 @@ using Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.FLR;
 using Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport;
+using FileSystemInfo = System.IO.FileSystemInfo;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Test
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport;
+using FileSystemInfo = System.IO.FileSystemInfo;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Test
 {

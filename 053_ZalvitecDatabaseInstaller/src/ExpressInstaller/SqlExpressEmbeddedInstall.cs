@@ -190,7 +190,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             {
                 if (registryKey == null)
                 {
-                    return true;
+                    return false; // no Windows NT version (not Windows): not the Vista RC1 case
                 }
 
                 // first check the Operation System

@@ -137,10 +137,10 @@ namespace Zalvitec.ixleVan.Client.JobModule.UIItems
         public const string ColumnName = "Name";
         public const string ColumnChecked = "Checked";
 
-        [Grid.ColumnHeader("", 1, 200, Infragistics.Win.HAlign.Left)]
+        [ColumnHeader("", 1, 200, Infragistics.Win.HAlign.Left)]
         public string Name { get; set; }
 
-        [Grid.ColumnHeader("", 0, 20, Infragistics.Win.HAlign.Center)]
+        [ColumnHeader("", 0, 20, Infragistics.Win.HAlign.Center)]
         public bool Checked { get; set; }
 
         public byte TransportTypeId { get; set; }

@@ -253,7 +253,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
                 {
                     statusBox.ClearStatusMessages();
                     statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), null, ixleVanCommonStrings.CloseThisWindowToContinueInTheBackground);
-                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Resources.ConnectedGreen16x16, ixleVanCommonStrings.Connecting);
+                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Properties.Resources.ConnectedGreen16x16, ixleVanCommonStrings.Connecting);
 
                     DoubleArgumentDelegate<ConnectionDTOEventArgs, StatusBox> delegateMethod = AgentDelegate;
                     delegateMethod.BeginInvoke(args, statusBox, null, null);
@@ -278,7 +278,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
         {
             try
             {
-                statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Resources.ConnectionRemove16x16, ixleVanCommonStrings.Uninstalling);
+                statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Properties.Resources.ConnectionRemove16x16, ixleVanCommonStrings.Uninstalling);
                 _connectionService.Remove(args);
                 StatusBoxClose(statusBox);
             }

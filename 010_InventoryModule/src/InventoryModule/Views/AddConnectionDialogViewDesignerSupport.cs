@@ -10,5 +10,14 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
         {
             
         }
+
+        protected void SetClientSize(System.Drawing.Size size)
+        {
+            Size = size;
+            if (ParentForm != null)
+            {
+                ParentForm.ClientSize = size;
+            }
+        }
     }
 }

@@ -185,7 +185,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
         {
             foreach (BackupGroupMemberDTO memberDto in dto.Members)
             {
-                if (memberDto.ID == selectedmember.ID && (memberDto.ChangeState & (PersistenceState.New | PersistenceState.ToBeDeleted)) == 0)
+                if (memberDto.ID == selectedmember.ID && (memberDto.ChangeState & (Zalvitec.Common.DTO.DTOState.New | Zalvitec.Common.DTO.DTOState.ToBeDeleted)) == 0)
                 {
                     memberDto.MarkToBeDeleted();
                     dto.MarkChanged();
@@ -218,7 +218,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
         {
             if (rtNode.BackupGroup != null)
             {
-                return Resources.ZalvitecFolderClosed16x16;
+                return Properties.Resources.ZalvitecFolderClosed16x16;
             }
             if (rtNode.BackupGroupMember != null)
             {

@@ -779,7 +779,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                     statusBox.ClearStatusMessages();
                     statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), null,
                                                            ixleVanCommonStrings.CloseThisWindowToContinueInTheBackground);
-                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Resources.ConnectedGreen16x16,
+                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Properties.Resources.ConnectedGreen16x16,
                                                            ixleVanCommonStrings.Connecting);
 
                     var tdel =
@@ -805,20 +805,20 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                 if (action == ixleVanCommonStrings.UninstallAgent ||
                     _presenter.CanUninstallPhysicalAgent(node.HostConnectionDTO))
                 {
-                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Resources.ConnectionRemove16x16, ixleVanCommonStrings.Uninstalling);
+                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Properties.Resources.ConnectionRemove16x16, ixleVanCommonStrings.Uninstalling);
                     _presenter.UninstallPhysicalAgent(node.HostConnectionDTO);
                 }
                 if (action == ixleVanCommonStrings.UninstallAgent)
                 {
-                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Resources.JobAdd16x16, ixleVanCommonStrings.DisablingJobs);
+                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Properties.Resources.JobAdd16x16, ixleVanCommonStrings.DisablingJobs);
                     _presenter.DisableJobs(node);
                 }
                 else
                 {
-                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Resources.ConnectionAdd16x16, ixleVanCommonStrings.Installing);
+                    statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Properties.Resources.ConnectionAdd16x16, ixleVanCommonStrings.Installing);
                     _presenter.InstallPhysicalAgent(node.HostConnectionDTO);
                 }
-                statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Resources.PhysicalHost16x16, String.Format(ixleVanCommonStrings.TaskReload, "..."));
+                statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Properties.Resources.PhysicalHost16x16, String.Format(ixleVanCommonStrings.TaskReload, "..."));
                 _presenter.RefreshInventory();
                 StatusBoxClose(statusBox);
             }
@@ -865,40 +865,40 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             }
             bool isNotBackingUp = !_presenter.IsBackingUpPhysicalMachine(node.HostConnectionDTO);
             contextMenuPopupMenuTool.Tools.Clear();
-            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(CredentialPropertiesString, ixleVanCommonStrings.CredentialProperties, false, Resources.ConnectionProperties16x16));
-            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(RemoveCredentialsString, ixleVanCommonStrings.RemoveFromInventory, false, Resources.ConnectionRemove16x16));
+            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(CredentialPropertiesString, ixleVanCommonStrings.CredentialProperties, false, Properties.Resources.ConnectionProperties16x16));
+            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(RemoveCredentialsString, ixleVanCommonStrings.RemoveFromInventory, false, Properties.Resources.ConnectionRemove16x16));
             if (((PhysicalMachineInventoryNodeDTO)node.NodeDTO).LocalConnectionState == ClientConnectionState.Unknown)
             {
-                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(InstallAgentString, ixleVanCommonStrings.InstallAgent, false, Resources.PhysicalConfig16x16));
+                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(InstallAgentString, ixleVanCommonStrings.InstallAgent, false, Properties.Resources.PhysicalConfig16x16));
                 FormatContextMenuButtonEnabledState(InstallAgentString, false);
-                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(UninstallAgentString, ixleVanCommonStrings.UninstallAgent, false, Resources.PhysicalConfig16x16));
+                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(UninstallAgentString, ixleVanCommonStrings.UninstallAgent, false, Properties.Resources.PhysicalConfig16x16));
                 FormatContextMenuButtonEnabledState(UninstallAgentString, false);
             }
             else
             {
                 if (((PhysicalMachineInventoryNodeDTO)node.NodeDTO).AgentCanUninstall)
                 {
-                    contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(ReinstallAgentString, ixleVanCommonStrings.ReInstallAgent, false, Resources.PhysicalConfig16x16));
+                    contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(ReinstallAgentString, ixleVanCommonStrings.ReInstallAgent, false, Properties.Resources.PhysicalConfig16x16));
                     FormatContextMenuButtonEnabledState(ReinstallAgentString, isNotBackingUp);
-                    contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(UninstallAgentString, ixleVanCommonStrings.UninstallAgent, false, Resources.PhysicalConfig16x16));
+                    contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(UninstallAgentString, ixleVanCommonStrings.UninstallAgent, false, Properties.Resources.PhysicalConfig16x16));
                     FormatContextMenuButtonEnabledState(UninstallAgentString, isNotBackingUp);
                 }
                 else
                 {
-                    contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(InstallAgentString, ixleVanCommonStrings.InstallAgent, false, Resources.PhysicalConfig16x16));
+                    contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(InstallAgentString, ixleVanCommonStrings.InstallAgent, false, Properties.Resources.PhysicalConfig16x16));
                     FormatContextMenuButtonEnabledState(InstallAgentString, isNotBackingUp);
-                    contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(UninstallAgentString, ixleVanCommonStrings.UninstallAgent, false, Resources.PhysicalConfig16x16));
+                    contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(UninstallAgentString, ixleVanCommonStrings.UninstallAgent, false, Properties.Resources.PhysicalConfig16x16));
                     FormatContextMenuButtonEnabledState(UninstallAgentString, false);
                 }
             }
-            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(BackupString, ixleVanCommonStrings.Backup, true, Resources.BackupVirtualMachine16x16));
+            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(BackupString, ixleVanCommonStrings.Backup, true, Properties.Resources.BackupVirtualMachine16x16));
             FormatContextMenuButtonEnabledState(BackupString,
                                                 isNotBackingUp &&
                                                 ((PhysicalMachineInventoryNodeDTO)node.NodeDTO).LocalConnectionState !=
                                                 ClientConnectionState.Unknown);
-            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(ViewHistoryString, ixleVanCommonStrings.ViewHistory, true, Resources.Job16x16));
+            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(ViewHistoryString, ixleVanCommonStrings.ViewHistory, true, Properties.Resources.Job16x16));
 
-            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(RefreshInventoryString, ixleVanCommonStrings.RefreshInventory, true, Resources.ConnectionRefresh16x16));
+            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(RefreshInventoryString, ixleVanCommonStrings.RefreshInventory, true, Properties.Resources.ConnectionRefresh16x16));
             FormatContextMenuButtonCaption(BackupString, FormatHostName(ixleVanCommonStrings.Backup, node.NodeDTO));
             FormatContextMenuButtonEnabledState(RemoveCredentialsString, false);
             FormatContextMenuButtonEnabledState(CredentialPropertiesString, false);
@@ -925,12 +925,12 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                 contextMenuPopupMenuTool.Tools.Add(addInventoryItemPopupMenuTool);
                 contextMenuPopupMenuTool.Tools.Add(
                     AddContextMenuButton(ViewHistoryString, ixleVanCommonStrings.ViewHistory, true,
-                                         Resources.Job16x16));
+                                         Properties.Resources.Job16x16));
                 if (!contextMenuPopupMenuTool.Tools.Exists(RefreshInventoryString))
                 {
                     contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(RefreshInventoryString,
                                                                             ixleVanCommonStrings.RefreshInventory,
-                                                                            false, Resources.ConnectionRefresh16x16));
+                                                                            false, Properties.Resources.ConnectionRefresh16x16));
                 }
             }
             else
@@ -1332,7 +1332,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             // 
             // pictureBoxConnectionFailed
             // 
-            this.pictureBoxConnectionFailed.Image = Resources.DisconnectedRed16x16;
+            this.pictureBoxConnectionFailed.Image = Properties.Resources.DisconnectedRed16x16;
             this.pictureBoxConnectionFailed.Location = new System.Drawing.Point(12, 13);
             this.pictureBoxConnectionFailed.Name = "pictureBoxConnectionFailed";
             this.pictureBoxConnectionFailed.Size = new System.Drawing.Size(16, 16);
@@ -1382,7 +1382,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             // pictureBoxPartialLoading
             // 
             this.pictureBoxPartialLoading.BackColor = System.Drawing.Color.White;
-            this.pictureBoxPartialLoading.Image = Resources.ConnectingAnimation16x16;
+            this.pictureBoxPartialLoading.Image = Properties.Resources.ConnectingAnimation16x16;
             this.pictureBoxPartialLoading.Location = new System.Drawing.Point(12, 13);
             this.pictureBoxPartialLoading.Name = "pictureBoxPartialLoading";
             this.pictureBoxPartialLoading.Size = new System.Drawing.Size(16, 16);
@@ -1512,7 +1512,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             appearance17.Image = resources.GetObject("appearance17.Image");
             buttonTool18.SharedPropsInternal.AppearancesSmall.Appearance = appearance17;
             buttonTool18.SharedPropsInternal.Caption = RestoreString;
-            appearance18.Image = Resources.ReplicateVirtualMachine16x16;
+            appearance18.Image = Properties.Resources.ReplicateVirtualMachine16x16;
             buttonTool19.SharedPropsInternal.AppearancesSmall.Appearance = appearance18;
             buttonTool19.SharedPropsInternal.Caption = "Replicate";
             popupMenuTool5.InstanceProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.TextOnlyAlways;
@@ -1526,7 +1526,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             appearance19.Image = resources.GetObject("appearance19.Image");
             buttonTool22.SharedPropsInternal.AppearancesSmall.Appearance = appearance19;
             buttonTool22.SharedPropsInternal.Caption = ViewHistoryString;
-            appearance20.Image = Resources.ZalvitecFolderAdd16x16;
+            appearance20.Image = Properties.Resources.ZalvitecFolderAdd16x16;
             buttonTool23.SharedPropsInternal.AppearancesSmall.Appearance = appearance20;
             buttonTool23.SharedPropsInternal.Caption = BackupGroupString;
             buttonTool23.SharedPropsInternal.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.TextOnlyAlways;

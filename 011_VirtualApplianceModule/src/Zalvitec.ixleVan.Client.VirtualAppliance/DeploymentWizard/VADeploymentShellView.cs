@@ -110,7 +110,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard
 			this.mainWorkspace.HeaderFont = new Font("Tahoma", 9.75F, FontStyle.Regular,
 				GraphicsUnit.Point, ((byte)(0)));
 			this.mainWorkspace.HeaderForeFont = Color.White;
-			this.mainWorkspace.HeaderIconImage = Resources.VA48x48;
+			this.mainWorkspace.HeaderIconImage = Properties.Resources.VA48x48;
 			this.mainWorkspace.IsCurrentPageDirty = false;
 			this.mainWorkspace.Location = new Point (0, 0);
 			this.mainWorkspace.Name = "mainWorkspace";

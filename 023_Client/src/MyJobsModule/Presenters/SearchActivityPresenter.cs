@@ -302,7 +302,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                             }
                             else
                             {
-                                var savePointDTO = ((RestoreJobTemplateDTO) jobTemplateDTO).SavePointSet.SavePoints[0];
+                                var savePointDTO = (RestoreSavePointDTO)((RestoreJobTemplateDTO) jobTemplateDTO).SavePointSet.SavePoints[0];
                                 if (savePointDTO.SavePoint != null)
                                 {
                                     upcomingTemplateListItem.Source = string.Format("{0}{1}{2}",
@@ -329,7 +329,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                             else
                             {
                                 var savePointDTO =
-                                    ((PhysicalRestoreJobTemplateDTO) jobTemplateDTO).SavePointSet.SavePoints[
+                                    (PhysicalRestoreSavePointDTO)((PhysicalRestoreJobTemplateDTO) jobTemplateDTO).SavePointSet.SavePoints[
                                         0];
                                 if (savePointDTO.SavePoint != null)
                                 {

@@ -10,6 +10,7 @@ using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Utilities;
 using Zalvitec.ixleVan.Localization;
+using Zalvitec.Common.ExtensionMethods;
 using Zalvitec.ixleVan.Client.MyJobsModule.Presenters;
 using Zalvitec.Logging;
 
@@ -586,6 +587,20 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
             }
 
             return sourceList;
+        }
+
+        private System.Collections.ArrayList GetJobDestination(JobDTO jobDTO)
+        {
+            System.Collections.ArrayList destList = new System.Collections.ArrayList();
+            if (jobDTO != null)
+            {
+                foreach (JobTaskDTO jobTaskDTO in jobDTO.JobTasks)
+                {
+                    GetTaskDestination(jobTaskDTO, destList);
+                }
+            }
+
+            return destList;
         }
 
         protected virtual void NotifyPropertiesChanged(JobTemplateDTO jobTemplateDTO)

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Practices.CompositeUI;
 using Zalvitec.ixleVan.Client.Common.CustomWorkspaces;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
-using Zalvitec.ixleVan.Client.Common.SmartParts;
 using Zalvitec.ixleVan.Client.MyJobsModule.Interfaces;
 using Zalvitec.ixleVan.Client.MyJobsModule.Presenters;
 using Zalvitec.ixleVan.Client.MyJobsModule.Views;

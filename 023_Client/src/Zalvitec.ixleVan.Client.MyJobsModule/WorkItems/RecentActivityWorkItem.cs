@@ -1,7 +1,6 @@
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.Common.CustomWorkspaces;
-using Zalvitec.ixleVan.Client.Common.SmartParts;
 using Zalvitec.ixleVan.Client.MyJobsModule.Interfaces;
 using Zalvitec.ixleVan.Client.MyJobsModule.Presenters;
 using Zalvitec.ixleVan.Client.MyJobsModule.UIItems;

@@ -20,7 +20,6 @@ using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.ixleVan.Client.MyJobsModule.EventAgrs;
 using Zalvitec.ixleVan.Client.MyJobsModule.Interfaces;
 using Zalvitec.ixleVan.Client.MyJobsModule.UIItems;
-using Zalvitec.ixleVan.Client.MyJobsModule.Utilities;
 using Zalvitec.ixleVan.Client.MyJobsModule.Views;
 using Zalvitec.ixleVan.Client.MyJobsModule.WorkItems;
 using Zalvitec.ixleVan.Facade.Enumerations;

@@ -16,9 +16,9 @@ using Zalvitec.ixleVan.Client.Common.EventArguments;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
+using ReportExportType = Zalvitec.ixleVan.Facade.ReportInterfaces.ReportExportType;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 
-using Zalvitec.ixleVan.Reports.Resources;
 using Zalvitec.ixleVan.Reports;
 using Zalvitec.ixleVan.Reports.ReportGenerator;
 using Zalvitec.ixleVan.Reports.Implementations;

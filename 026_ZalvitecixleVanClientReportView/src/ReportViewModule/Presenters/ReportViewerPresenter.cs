@@ -20,7 +20,6 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 
-using Zalvitec.ixleVan.Reports.Resources;
 using Zalvitec.ixleVan.Reports;
 using Zalvitec.ixleVan.Reports.ReportGenerator;
 using Zalvitec.ixleVan.Reports.Implementations;

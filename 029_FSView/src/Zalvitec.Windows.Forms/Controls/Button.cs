@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Infragistics.Win;
 using Infragistics.Win.Misc;
 
 namespace Zalvitec.Windows.Forms.Controls
@@ -15,6 +16,32 @@ namespace Zalvitec.Windows.Forms.Controls
         {
             if (container != null)
                 container.Add(this);
+        }
+
+        private bool _acceptsFocus = true;
+
+        /// <summary>The appearances the button switches between (e.g. collapsed / expanded).</summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public AppearancesCollection Appearances { get; } = new AppearancesCollection();
+
+        /// <summary>Whether the button takes the focus when clicked or tabbed to.</summary>
+        [DefaultValue(true)]
+        public bool AcceptsFocus
+        {
+            get { return _acceptsFocus; }
+            set
+            {
+                _acceptsFocus = value;
+                SetStyle(System.Windows.Forms.ControlStyles.Selectable, value);
+                TabStop = value;
+            }
+        }
+
+        /// <summary>Whether the button is drawn with the system theme.</summary>
+        public new DefaultableBoolean UseOsThemes
+        {
+            get { return base.UseOsThemes ? DefaultableBoolean.True : DefaultableBoolean.False; }
+            set { base.UseOsThemes = value != DefaultableBoolean.False; }
         }
     }
 }

@@ -6,17 +6,14 @@ using System.Windows.Forms;
 namespace Zalvitec.Windows.Forms.Controls
 {
     /// <summary>
-    /// A combo box for a time of day: lists the times of the day every half hour (in the current culture's short time
-    /// format) and accepts any time typed in.
+    /// A combo box for a time of day: its items are the times its designer lists; accepts any time typed in.
     /// </summary>
-    public class ComboTime : System.Windows.Forms.ComboBox
+    public class ComboTime : Infragistics.Win.UltraWinEditors.UltraComboEditor
     {
         public ComboTime()
         {
-            DropDownStyle = ComboBoxStyle.DropDown;
+            DropDownStyle = Infragistics.Win.DropDownStyle.DropDown;
             MaxDropDownItems = 12;
-            for (DateTime time = DateTime.Today; time < DateTime.Today.AddDays(1); time = time.AddMinutes(30))
-                Items.Add(time.ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern, CultureInfo.CurrentCulture));
         }
 
         public ComboTime(IContainer container)

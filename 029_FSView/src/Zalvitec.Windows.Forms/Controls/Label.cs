@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing;
 using Infragistics.Win.Misc;
 
 namespace Zalvitec.Windows.Forms.Controls
@@ -15,6 +16,13 @@ namespace Zalvitec.Windows.Forms.Controls
         {
             if (container != null)
                 container.Add(this);
+        }
+
+        /// <summary>The space around the text (horizontal, vertical).</summary>
+        public new Size Padding
+        {
+            get { return new Size(base.Padding.Left, base.Padding.Top); }
+            set { base.Padding = new System.Windows.Forms.Padding(value.Width, value.Height, value.Width, value.Height); }
         }
     }
 }

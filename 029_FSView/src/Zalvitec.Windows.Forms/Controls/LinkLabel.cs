@@ -1,4 +1,6 @@
 using System.ComponentModel;
+using System.Drawing;
+using Infragistics.Win;
 using Infragistics.Win.FormattedLinkLabel;
 
 namespace Zalvitec.Windows.Forms.Controls
@@ -15,6 +17,16 @@ namespace Zalvitec.Windows.Forms.Controls
         {
             if (container != null)
                 container.Add(this);
+        }
+
+        /// <summary>Whether the label is drawn with the system theme.</summary>
+        public DefaultableBoolean UseOsThemes { get; set; }
+
+        /// <summary>The space around the text (horizontal, vertical).</summary>
+        public new Size Padding
+        {
+            get { return new Size(base.Padding.Left, base.Padding.Top); }
+            set { base.Padding = new System.Windows.Forms.Padding(value.Width, value.Height, value.Width, value.Height); }
         }
     }
 }

@@ -10,6 +10,7 @@ using Zalvitec.ixleVan.Client.LicensingModule.Presenters;
 using Zalvitec.ixleVan.Client.LicensingModule.Interfaces;
 
 using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.ObjectBuilder;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Zalvitec.ixleVan.Client.LicensingModule.WorkItems.Arguments;
 using Zalvitec.ixleVan.Localization.Properties;
@@ -84,11 +85,11 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Views
                 workItemLicControllerControl = rootWorkItem.WorkItems.AddNew<ControlledWorkItem<LicenseVerificationWorkItemController>>("LisensingVerficationController");
             }
 
-            workItemLicControllerControl.Controller.Show(workspaceLicenseVerification, new LicenseInfoViewInputArgs(LicenseInfoViewInputArgs.RenderingType.USER));
+            workItemLicControllerControl.Controller.Show(workspaceLicenseVerification, new LicenseInfoViewInputArgs(LicenseInfoViewInputArgs.RenderingType.Wizard));
 
             WizardContainer = sender as Wizard;
         }
-        private static void CloseView(object sender, PageEventArgs e)
+        private void CloseView(object sender, PageEventArgs e)
         {
             
         }

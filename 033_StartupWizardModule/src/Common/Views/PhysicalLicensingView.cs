@@ -10,6 +10,7 @@ using Zalvitec.ixleVan.Client.LicensingModule.Views;
 using Zalvitec.ixleVan.Client.LicensingModule.Presenters;
 using Zalvitec.ixleVan.Client.LicensingModule.Interfaces;
 using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.LicensingModule.WorkItems.Arguments;
 using Zalvitec.ixleVan.Localization.Properties;
 
@@ -86,11 +87,11 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Views
                 workItemLicControllerControl = rootWorkItem.WorkItems.AddNew<ControlledWorkItem<LicensePhysicalWorkItemController>>("LisensingPhysicalController");
             }
 
-            workItemLicControllerControl.Controller.Show(workspacePhyscialLicensing, new LicenseInfoViewInputArgs(LicenseInfoViewInputArgs.RenderingType.USER));
+            workItemLicControllerControl.Controller.Show(workspacePhyscialLicensing, new LicenseInfoViewInputArgs(LicenseInfoViewInputArgs.RenderingType.Wizard));
 
             WizardContainer = sender as Wizard;
         }
-        private static void CloseView(object sender, PageEventArgs e)
+        private void CloseView(object sender, PageEventArgs e)
         {
             
         }

@@ -11,6 +11,7 @@ using Zalvitec.ixleVan.Client.StartupWizardModule.Common;
 using Zalvitec.ixleVan.Localization.Properties;
 
 using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.ObjectBuilder;
 
 namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Views
 {
@@ -89,6 +90,16 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Views
         private void CloseView(object sender, EventArgs e)
         {
            _presenter.OnSaveConfigForLinixFLR();
+        }
+
+        public void InvalidSettings()
+        {
+            WizardContainer.NextEnabled = false;
+        }
+
+        public void ValidSettings()
+        {
+            WizardContainer.NextEnabled = true;
         }
 
         #endregion  < Private Methods >

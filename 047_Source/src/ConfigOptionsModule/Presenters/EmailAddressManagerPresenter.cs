@@ -9,7 +9,6 @@ using Microsoft.Practices.ObjectBuilder;
 using Microsoft.Practices.ObjectBuilder.Strategies;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 
-using Zalvitec.ixleVan.Client.ConfigOptionsModule.Helpers;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Interfaces;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Items;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Properties;

@@ -9,7 +9,6 @@ using Zalvitec.ixleVan.Client.ConfigOptionsModule.Interfaces;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.WorkItems;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.Common.CustomUIExtentionSites;
-using Zalvitec.ixleVan.Client.Common.Infrastructure.Constants;
 
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 

@@ -1,6 +1,6 @@
 using System;
 
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Facade.DTO;
 
 using Infragistics.Win;

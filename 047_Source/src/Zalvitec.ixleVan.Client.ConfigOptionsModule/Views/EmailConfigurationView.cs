@@ -4,12 +4,9 @@ using System.Windows.Forms;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Presenters;
 using Zalvitec.ixleVan.Facade;
-using Zalvitec.ixleVan.Facade.InterFaces;
 using Microsoft.Practices.CompositeUI;
-using Zalvitec.ixleVan.Client.EventManagers;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Properties;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.ixleVan.Client.ConfigOptionsModule.Configuration.EmailServer;
 
 namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
 {

@@ -11,6 +11,8 @@ using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Interfaces;
+using Controls = Zalvitec.Windows.Forms.Controls;
+using UserControl = Zalvitec.Windows.Forms.UserControl;
 
 namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
 {
@@ -65,11 +67,11 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
         public void Initialize()
         {
             gridAddressBook.DataSource = _presenter.AddressBook;
-            gridAddressBook.HideColumnInBand("ChangeState");
-            gridAddressBook.HideColumnInBand("ID");
-            gridAddressBook.HideColumnInBand("IsPersisted");
-            gridAddressBook.HideColumnInBand("IsActive");
-            gridAddressBook.HideColumnInBand("IsDirty");
+            gridAddressBook.HideColumnInBand("ChangeState", 0);
+            gridAddressBook.HideColumnInBand("ID", 0);
+            gridAddressBook.HideColumnInBand("IsPersisted", 0);
+            gridAddressBook.HideColumnInBand("IsActive", 0);
+            gridAddressBook.HideColumnInBand("IsDirty", 0);
             gridAddressBook.SuppressHeaderContextMenu = true;
             {
                 gridAddressBook.ApplyColumnHeaders(typeof(EmailAddressItem));

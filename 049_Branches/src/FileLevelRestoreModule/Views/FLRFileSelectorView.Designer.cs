@@ -19,17 +19,17 @@ using Zalvitec.Windows.Forms.Controls.SpecializedTree;
 using Zalvitec.Windows.Forms;
 using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Views;
-using Zalvitec.ixleVan.Client.FileLevelRestoreModule.U_Forms;
 using Zalvitec.ixleVan.Localization.Properties;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
+using FileSystemInfo = System.IO.FileSystemInfo;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Views
 {
-	public partial class FLRFileSelectorView : Form, IFLRRestoreView
+	public partial class FLRFileSelectorView : Zalvitec.Windows.Forms.Form, IFLRRestoreView
 	{
 		#region Constants
 
@@ -388,7 +388,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Views
 					                                      			{
 					                                      				FLRCreateNewFolder dlg =
 					                                      					new FLRCreateNewFolder(
-					                                      						BET.IO.Path.GetFileName(parentNode.Path),
+					                                      						System.IO.Path.GetFileName(parentNode.Path),
 					                                      						ixleVanCommonStrings.RenameFolder);
 
 					                                      				if (error != null)
@@ -1030,10 +1030,10 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Views
             int order = 0;
             gridRestoreStatus.SetupColumn(DISPLAY_SRC_FILE, ixleVanCommonStrings.Source, Convert.ToInt32(gridRestoreStatus.Width * 0.3), order++, HAlign.Left);
             gridRestoreStatus.SetupColumn(DST_FOLDER, ixleVanCommonStrings.Destination, Convert.ToInt32(gridRestoreStatus.Width * 0.3), order++, HAlign.Left);
-            gridRestoreStatus.SetupColumnWithEditor(0, STATUS, ixleVanCommonStrings.Status, Convert.ToInt32(gridRestoreStatus.Width * 0.1), order++, HAlign.Center, Zalvitec.Windows.Forms.Controls.Grid.ColumnEditorType.LINK_LABEL);
-            gridRestoreStatus.SetupColumnWithEditor(0, PER_CENT_FINISHED, ixleVanCommonStrings.Finished, Convert.ToInt32(gridRestoreStatus.Width * 0.15), order++, HAlign.Center, Zalvitec.Windows.Forms.Controls.Grid.ColumnEditorType.PROGRESS_BAR);
+            gridRestoreStatus.SetupColumnWithEditor(0, STATUS, ixleVanCommonStrings.Status, Convert.ToInt32(gridRestoreStatus.Width * 0.1), order++, HAlign.Center, Zalvitec.Windows.Forms.Controls.ColumnEditorType.LinkLabel);
+            gridRestoreStatus.SetupColumnWithEditor(0, PER_CENT_FINISHED, ixleVanCommonStrings.Finished, Convert.ToInt32(gridRestoreStatus.Width * 0.15), order++, HAlign.Center, Zalvitec.Windows.Forms.Controls.ColumnEditorType.ProgressBar);
 
-            gridRestoreStatus.SetupColumnWithEditor(0, ACTION, "", Convert.ToInt32(gridRestoreStatus.Width * 0.12), order, HAlign.Center, Zalvitec.Windows.Forms.Controls.Grid.ColumnEditorType.LINK_LABEL);
+            gridRestoreStatus.SetupColumnWithEditor(0, ACTION, "", Convert.ToInt32(gridRestoreStatus.Width * 0.12), order, HAlign.Center, Zalvitec.Windows.Forms.Controls.ColumnEditorType.LinkLabel);
             gridRestoreStatus.HideColumnInBand(SRC_FOLDER, 0);
             gridRestoreStatus.Refresh();
         }

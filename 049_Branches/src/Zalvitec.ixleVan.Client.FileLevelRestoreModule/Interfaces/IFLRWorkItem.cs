@@ -6,6 +6,7 @@ using Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport;
 using Zalvitec.ixleVan.FLR;
+using FileSystemInfo = System.IO.FileSystemInfo;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Interfaces
 {

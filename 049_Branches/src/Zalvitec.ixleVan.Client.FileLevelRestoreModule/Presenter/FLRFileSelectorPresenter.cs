@@ -8,8 +8,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.ObjectBuilder;
-using Zalvitec.Common.Exceptions.Vm;
 using Zalvitec.Common.Utilities;
+using ByteConverter = Zalvitec.Common.Utilities.ByteConverter;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Constants;
@@ -32,8 +32,8 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using Zalvitec.ixleVan.Client.FileLevelRestoreModule.WorkItems;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.Common.Exceptions.Shell;
-using Zalvitec.ixleVan.Client.FileLevelRestoreModule.ViewModels;
 using System.Security.Principal;
+using FileSystemInfo = System.IO.FileSystemInfo;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Presenters
 {

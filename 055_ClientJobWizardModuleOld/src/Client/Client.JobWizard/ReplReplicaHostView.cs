@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Properties;
@@ -16,7 +17,6 @@ using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.Licensing.CoreLibrary.WCF;
 using Zalvitec.ixleVan.Facade.Licensing;
 using Zalvitec.Windows.Forms.Dialogs;
-using Zalvitec.ixleVan.Facade.DTO.Interfaces;
 
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Views

@@ -377,6 +377,12 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
             }
         }
 
+        [Microsoft.Practices.CompositeUI.Commands.CommandHandler(Constants.CommandNames.REMOVE_SAVEPOINT)]
+        public void RemoveSavePointHandler(object sender, EventArgs e)
+        {
+            ShowSavepointDeleteView();
+        }
+
         public void ShowSavepointDeleteView()
         {
             try

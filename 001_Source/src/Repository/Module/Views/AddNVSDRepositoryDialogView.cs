@@ -103,7 +103,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
         {
             if (keyData == Keys.Return)
             {
-                if (FindRootParent(this) is Form && this.buttonOK.Enabled)
+                if (FindRootParent(this) is System.Windows.Forms.Form && this.buttonOK.Enabled)
                 {
                     this.buttonOK.PerformClick();
                     return true;

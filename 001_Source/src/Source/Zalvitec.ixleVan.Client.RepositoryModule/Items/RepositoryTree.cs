@@ -76,12 +76,12 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Items
     {
         public RepositoryTreeRepositoryNode()
         {
-            CIFSNode = CreateNode(ixleVanCommonStrings.WindowsShareCIFS, RepositoryTreeNodeType.ConnectionRepositoryCIFS);
-            SFTPNode = CreateNode(ixleVanCommonStrings.SFTP, RepositoryTreeNodeType.ConnectionRepositorySFTP);
-            FTPNode = CreateNode(ixleVanCommonStrings.FTP, RepositoryTreeNodeType.ConnectionRepositoryFTP);
-            NFSNode = CreateNode(ixleVanCommonStrings.NFS, RepositoryTreeNodeType.ConnectionRepositoryNFS);
-            NVSDNode = CreateNode(ixleVanCommonStrings.NVSD, RepositoryTreeNodeType.ConnectionRepositoryNVSD);
-            DDBNode = CreateNode(ixleVanCommonStrings.DDB, RepositoryTreeNodeType.ConnectionRepositoryDDBOOST);
+            CIFSNode = CreateNode(ixleVanCommonStrings.WindowsShareCIFS, RepositoryTreeNodeType.FolderCIFSNode);
+            SFTPNode = CreateNode(ixleVanCommonStrings.SFTP, RepositoryTreeNodeType.FolderSFTPNode);
+            FTPNode = CreateNode(ixleVanCommonStrings.FTP, RepositoryTreeNodeType.FolderFTPNode);
+            NFSNode = CreateNode(ixleVanCommonStrings.NFS, RepositoryTreeNodeType.FolderNFSNode);
+            NVSDNode = CreateNode(ixleVanCommonStrings.NVSD, RepositoryTreeNodeType.FolderNVSDNode);
+            DDBNode = CreateNode(ixleVanCommonStrings.DDB, RepositoryTreeNodeType.FolderDDBNode);
         }
 
         public RepositoryTree CIFSNode { get; set; }
@@ -98,7 +98,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Items
 
         private static RepositoryTree CreateItemNode(RepositoryDTO dto)
         {
-            return new RepositoryTree(dto.Name, dto, RepositoryTreeNodeType.Repository);
+            return new RepositoryTree(dto.Name, dto, RepositoryTreeNodeType.ItemNode);
         }
 
         public void AddItemNode(System.Collections.Generic.IList<RepositoryDTO> dtos)
@@ -111,16 +111,16 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Items
         {
             switch (dto.Type)
             {
-                case RepositoryTypes.Cifs:
+                case RepositoryTypes.CIFS:
                     CIFSNode.Children.Add(CreateItemNode(dto));
                     break;
-                case RepositoryTypes.Nfs:
+                case RepositoryTypes.NFS:
                     NFSNode.Children.Add(CreateItemNode(dto));
                     break;
-                case RepositoryTypes.Ftp:
+                case RepositoryTypes.FTP:
                     FTPNode.Children.Add(CreateItemNode(dto));
                     break;
-                case RepositoryTypes.Sftp:
+                case RepositoryTypes.SFTP:
                     SFTPNode.Children.Add(CreateItemNode(dto));
                     break;
                 case RepositoryTypes.NVSD:

@@ -2,13 +2,14 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using Zalvitec.ixleVan.Facade.Jobs;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Client.Common.Logic;
 using Zalvitec.ixleVan.Client.JobModule.Properties;
 using Zalvitec.ixleVan.Facade.Enumerations;
 
 namespace Zalvitec.ixleVan.Client.JobModule.UIItems
 {
+    using Resources = Zalvitec.ixleVan.Client.JobModule.Properties.Resources;
     public class JobTemplateListingItem : INotifyPropertyChanged
     {
         private readonly JobTemplateDTO _jobDTO;

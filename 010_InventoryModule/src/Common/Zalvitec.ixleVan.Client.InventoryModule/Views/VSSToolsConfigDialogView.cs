@@ -394,7 +394,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             lvDisksForVSS.ViewSettingsTiles.SubItemsVisibleByDefault = true;
             lvDisksForVSS.ItemSettings.SubItemsVisibleInToolTipByDefault = false;
             lvDisksForVSS.ViewSettingsDetails.ImageList = new ImageList();
-            lvDisksForVSS.ViewSettingsDetails.ImageList.Images.Add(Resources.Repository16x16);
+            lvDisksForVSS.ViewSettingsDetails.ImageList.Images.Add(Properties.Resources.Repository16x16);
 
 
             var mainColumn = this.lvDisksForVSS.MainColumn;
@@ -663,7 +663,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
         protected Zalvitec.Windows.Forms.Controls.Label labelUserPassword;
         protected Zalvitec.Windows.Forms.Controls.Label labelUserName;
         protected Zalvitec.ixleVan.Client.Common.UserControls.ErrorProvider errorProviderConnectionDialog;
-        protected ToolTip toolTipDnsOrIp;
+        protected System.Windows.Forms.ToolTip toolTipDnsOrIp;
         private System.ComponentModel.IContainer components;
 
         #endregion

@@ -27,36 +27,29 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Interfaces
         /// Sets the current state for the action areas
         /// </summary>
         /// <param name="state"></param>
-        void SetState(ViewStates state);
 
-        void RenderRootNode(params BackupGroupDTO[] drawnNodes);
 
         /// <summary>
         /// Updates a node that has been passed.
         /// </summary>
         /// <param name="node"></param>
-        void UpdateNode(BackupGroupDTO node);
 
         /// <summary>
         /// Adds new node to appropriate parent in tree.
         /// </summary>
         /// <param name="node"></param>
-        void AddNode(BackupGroupDTO node);
 
         /// <summary>
         /// Adds new node to appropriate parent in tree.
         /// </summary>
         /// <param name="node"></param>
         /// <param name="isDrawnVisible"></param>
-        void AddNodeForVMView(BackupGroupDTO node, bool isDrawnVisible);
 
         /// <summary>
         /// Removes node from tree
         /// </summary>
         /// <param name="node"></param>
-        void RemoveNode(BackupGroupDTO node);
 
-        void MoveNode(BackupGroupDTO node);
 
         /// <summary>
         /// Removes the root node from the tree
@@ -67,31 +60,24 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Interfaces
         /// <summary>
         /// Expands all the nodes
         /// </summary>
-        void ExpandAll();
 
         /// <summary>
         /// Collapses all the nodes
         /// </summary>
-        void CollapseAll();
 
         /// <summary>
         /// Expands the tree to a specific level
         /// </summary>
         /// <param name="level"></param>
-        void ExpandToLevel(int level);
 
-        void ExpandToLevel(BackupGroupDTO newNode);
 
         /// <summary>
         /// Enables the buttons on the ActionPanel
         /// </summary>
-        void EnableButtons();
 
         void SelectBackupGroupNode(BackupGroupDTO selected);
 
-        bool NodeExists(BackupGroupDTO node);
 
-        void ShowRestoreOption(bool result);
 
         void UpdateData(BindingList<BackupGroupTreeItem> repoRoot);
 

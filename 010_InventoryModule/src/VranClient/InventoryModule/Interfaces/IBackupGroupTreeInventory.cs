@@ -4,7 +4,7 @@ using Zalvitec.ixleVan.Facade.Jobs;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Interfaces
 {
-    public interface IBackupGroupTreeInventory : IInventoryTreeView
+    public interface IBackupGroupTreeInventory
     {
         void SetChecked(BackupGroupMemberDTO node);
 

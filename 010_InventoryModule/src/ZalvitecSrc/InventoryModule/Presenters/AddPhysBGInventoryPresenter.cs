@@ -23,7 +23,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
         internal new IBackupGroupTreeInventory View
         {
             get { return (IBackupGroupTreeInventory)base.View;}
-            set { base.View = value;}
+            set { base.View = (Views.PhysicalInventoryTreeView)value;}
         }
 
         [EventSubscription("Global::ixleVan//Client//BackupGroupEditInitialized", Thread = ThreadOption.UserInterface)]

@@ -321,7 +321,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                 if (contextMenuPopupMenuTool == null) return;
                 contextMenuPopupMenuTool.Tools.Clear();
                 //Regular
-                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(Backup, ixleVanCommonStrings.Backup, true, Resources.BackupVirtualMachine16x16));
+                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(Backup, ixleVanCommonStrings.Backup, true, Properties.Resources.BackupVirtualMachine16x16));
                 bool backupEnabled = true;
                 if (node.Children.Count > 0 && node.BackupGroup.IsPhysicalGroup)
                 {
@@ -339,8 +339,8 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                                                                              && node.Children.Count > 0
                                                                              && !_bgpresenter.IsInJobWizard();
 
-                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(Edit, ixleVanCommonStrings.Edit, true, Resources.ZalvitecFolderEdit16x16));
-                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(Remove, ixleVanCommonStrings.Remove, false, Resources.ZalvitecFolderRemove16x16));
+                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(Edit, ixleVanCommonStrings.Edit, true, Properties.Resources.ZalvitecFolderEdit16x16));
+                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(Remove, ixleVanCommonStrings.Remove, false, Properties.Resources.ZalvitecFolderRemove16x16));
 
                 FormatContextMenuButtonCaption(ixleVanCommonStrings.Backup,
                     String.Format("{0} {1}", ixleVanCommonStrings.Backup, node.Name));
@@ -356,7 +356,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                 if (contextMenuPopupMenuTool == null) return;
                 contextMenuPopupMenuTool.Tools.Clear();
                 //Regular
-                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(Remove, ixleVanCommonStrings.Remove, true, Resources.ZalvitecFolderRemove16x16));
+                contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(Remove, ixleVanCommonStrings.Remove, true, Properties.Resources.ZalvitecFolderRemove16x16));
 
                 FormatContextMenuButtonCaption(ixleVanCommonStrings.Remove,
                     String.Format("{0} {1}", ixleVanCommonStrings.Remove, node.Name));
@@ -368,7 +368,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             if (contextMenuPopupMenuTool == null) return;
             contextMenuPopupMenuTool.Tools.Clear();
             //Regular
-            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(AddBackupGroup, ixleVanCommonStrings.BackupGroupAddTitle, true, Resources.ZalvitecFolderAdd16x16));
+            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(AddBackupGroup, ixleVanCommonStrings.BackupGroupAddTitle, true, Properties.Resources.ZalvitecFolderAdd16x16));
         }
 
         private void FormatContextMenuButtonCaption(string button, string newCaption)
@@ -619,19 +619,19 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             this.toolBarManagerBG.DesignerFlags = 1;
             this.toolBarManagerBG.DockWithinContainer = this;
             this.toolBarManagerBG.ShowFullMenusDelay = 500;
-            appearance2.Image = Resources.BackupVirtualMachine16x16;
+            appearance2.Image = Properties.Resources.BackupVirtualMachine16x16;
             buttonTool1.SharedProps.AppearancesSmall.Appearance = appearance2;
             buttonTool1.SharedProps.Caption = "Backup";
             buttonTool1.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;
-            appearance3.Image = Resources.ZalvitecFolderEdit16x16;
+            appearance3.Image = Properties.Resources.ZalvitecFolderEdit16x16;
             buttonTool2.SharedProps.AppearancesSmall.Appearance = appearance3;
             buttonTool2.SharedProps.Caption = "Edit";
             buttonTool2.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;
-            appearance4.Image = Resources.ZalvitecFolderRemove16x16;
+            appearance4.Image = Properties.Resources.ZalvitecFolderRemove16x16;
             buttonTool3.SharedProps.AppearancesSmall.Appearance = appearance4;
             buttonTool3.SharedProps.Caption = "Remove";
             buttonTool3.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;
-            appearance5.Image = Resources.Job16x16;
+            appearance5.Image = Properties.Resources.Job16x16;
             buttonTool4.SharedProps.AppearancesSmall.Appearance = appearance5;
             buttonTool4.SharedProps.Caption = "View History";
             buttonTool4.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;

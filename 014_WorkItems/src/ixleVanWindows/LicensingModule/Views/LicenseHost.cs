@@ -22,8 +22,6 @@ using Zalvitec.Windows.Forms.Interfaces;
 using Zalvitec.Windows.Forms.Utility;
 using Zalvitec.Windows.Forms.Wizard;
 using Zalvitec.Windows.Forms.Workspaces;
-using Zalvitec.Windows.Forms.Views;
-using Zalvitec.ixleVan.Client.Common.Views;
 
 namespace Zalvitec.ixleVan.Client.LicensingModule.Views
 {

@@ -22,6 +22,7 @@ using Zalvitec.ixleVan.Client.MyJobsModule.Properties;
 
 namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
 {
+	using Resources = Zalvitec.ixleVan.Client.MyJobsModule.Properties.Resources;
 	[SmartPart]
 	public partial class RecentActivityView : MyJobsViewBase, IRecentActivity
 	{

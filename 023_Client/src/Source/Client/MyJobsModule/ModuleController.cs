@@ -36,6 +36,7 @@ using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.MyJobsModule
 {
+    using Resources = Zalvitec.ixleVan.Client.MyJobsModule.Properties.Resources;
     public class ModuleController : WorkItemController, IToolbarController
     {
         #region Class Fields

@@ -10,8 +10,9 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Localization;
+using Zalvitec.Common.ExtensionMethods;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Zalvitec.ixleVan.Client.MyJobsModule.Presenters;
 
@@ -66,7 +67,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
 			}
 		}
 
-		[ColumnHeader("Throughput", 3, 70, HAlign.Right, ColumnEditorType.Numeric)]
+		[ColumnHeader("Throughput", 3, 70, HAlign.Right, ColumnEditorType.None)]
 		public string Throughput
 		{
 			get {

@@ -6,8 +6,9 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Localization;
+using Zalvitec.Common.ExtensionMethods;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
 {

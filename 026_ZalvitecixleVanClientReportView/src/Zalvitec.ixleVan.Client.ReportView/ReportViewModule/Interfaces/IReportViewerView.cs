@@ -3,6 +3,7 @@ using Infragistics.Win.UltraWinTabControl;
 using Zalvitec.ixleVan.Client.ReportViewModule.Constants;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
+using ReportExportType = Zalvitec.ixleVan.Facade.ReportInterfaces.ReportExportType;
 
 namespace Zalvitec.ixleVan.Client.ReportViewModule.Interfaces
 {

@@ -14,7 +14,6 @@ using Zalvitec.ixleVan.Client.ReportWizardModule;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
-using Zalvitec.ixleVan.Facade.ReportObjects;
 using Zalvitec.ixleVan.Localization.Properties;
 using Resources = Zalvitec.ixleVan.Client.ReportViewModule.Properties.Resources;
 

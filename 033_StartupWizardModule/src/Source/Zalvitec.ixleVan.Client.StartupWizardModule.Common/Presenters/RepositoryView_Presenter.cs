@@ -11,11 +11,10 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.ixleVan.Client.StartupWizardModule.Common.Constants;
+using WorkspaceNames = Zalvitec.ixleVan.Client.StartupWizardModule.Common.Constants.WorkspaceNames;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using Zalvitec.ixleVan.Client.RepositoryModule.WorkItems.EventSubscription;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
-using Zalvitec.ixleVan.Facade.Views;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Zalvitec.Common.Utilities;
 using Zalvitec.ixleVan.Facade.Arguments;
@@ -77,7 +76,7 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Presenters
 
                 switch (repoType)
                 {
-                    case RepositoryTypes.LOCAL:
+                    case RepositoryTypes.CIFSOnServer:
                         break;
                    
                     case RepositoryTypes.CIFS:
@@ -116,8 +115,7 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Presenters
                         addSftpRepositoryController.Controller.Show(sftpHWS, SmartPartNames.VIEW_ID_REPOSITORY_DETAIL, sftpEditHostArgs);
                         break;
 
-					case RepositoryTypes.AzureBlob :
-                    case RepositoryTypes.Amazon:
+                    case RepositoryTypes.AmazonS3Service:
                         break;
 
                     case RepositoryTypes.NVSD:
@@ -181,7 +179,7 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Presenters
                 return;
 
             //if (repo is multiple, or none selected, Add; else edit)
-            if (e.Repositories.Count == 1 && e.NodeType == RepositoryTreeNodeType.Repository)
+            if (e.Repositories.Count == 1 && e.NodeType == RepositoryTreeNodeType.ItemNode)
             {
                 View.SetHeaderEdit();
             }
@@ -199,17 +197,17 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Presenters
         {
             switch (type)
             {
-                case RepositoryTreeNodeType.CIFSFolder:
+                case RepositoryTreeNodeType.FolderCIFSNode:
                     return RepositoryTypes.CIFS;
-                case RepositoryTreeNodeType.NFSFolder:
+                case RepositoryTreeNodeType.FolderNFSNode:
                     return RepositoryTypes.NFS;
-                case RepositoryTreeNodeType.SFTPFolder:
+                case RepositoryTreeNodeType.FolderSFTPNode:
                     return RepositoryTypes.FTP;
-                case RepositoryTreeNodeType.FTPFolder:
+                case RepositoryTreeNodeType.FolderFTPNode:
                     return RepositoryTypes.SFTP;
-                case RepositoryTreeNodeType.NVSDFolder:
+                case RepositoryTreeNodeType.FolderNVSDNode:
                     return RepositoryTypes.NVSD;
-                case RepositoryTreeNodeType.DataDomain:
+                case RepositoryTreeNodeType.FolderDDBNode:
                     return RepositoryTypes.DataDomain;
                 default:
                     throw new Exception("Invalid repository node");

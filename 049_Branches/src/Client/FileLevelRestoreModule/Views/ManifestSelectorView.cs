@@ -28,6 +28,7 @@ using TextBox = Zalvitec.Windows.Forms.Controls.TextBox;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Views
 {
+    using Resources = Zalvitec.ixleVan.Client.FileLevelRestoreModule.Properties.Resources;
     /// <summary>
     /// File restore selection dialog
     /// </summary>

@@ -138,7 +138,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.WorkItems
                                                                   if (!CheckLinuxFlrConfiguration()) return null;
 
                                                                   // Make sure we have info to talk to the Linux virtual appliance
-                                                                  var flrOptions = ConfigurationOptionsProvider.GetConfigOptionsDTO(ConfigOptionsTypes.FLRLinux) as ConfigOptionsLinuxFLRDTO;
+                                                                  var flrOptions = ConfigurationOptionsProvider.GetConfigOptionsDTO(ConfigOptionsTypes.LinuxFLR) as ConfigOptionsLinuxFLRDTO;
                                                                   LinuxFlrService.SetLinuxVirtualApplianceInfo(flrOptions);
 
                                                                   // Check if the Linux virtual appliance is reachable over the network
@@ -258,17 +258,17 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.WorkItems
             }
         }
 
-        public void RestoreItems(List<FileSystemTreeSupport.FileSystemInfo> source, string theRestorePath, string[] displaySource, string[] newFileNames)
+        public void RestoreItems(List<System.IO.FileSystemInfo> source, string theRestorePath, string[] displaySource, string[] newFileNames)
         {
             var i = 0;
-            foreach (FileSystemTreeSupport.FileSystemInfo src in source)
+            foreach (System.IO.FileSystemInfo src in source)
             {
                 RestoreItem(src, theRestorePath, displaySource[i], newFileNames == null ? string.Empty : newFileNames[i]);
                 i++;
             }
         }
 
-        public void RestoreItem(FileSystemTreeSupport.FileSystemInfo source, string restorePath, string displaySource, string newFileName)
+        public void RestoreItem(System.IO.FileSystemInfo source, string restorePath, string displaySource, string newFileName)
         {
             try
             {
@@ -375,7 +375,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.WorkItems
                 }
                 else
                 {
-                    RestoreItem((FileSystemTreeSupport.FileSystemInfo)RestoreBin[i], RestorePath, displaySource[i], newFileNames == null ? string.Empty : newFileNames[i]);
+                    RestoreItem((System.IO.FileSystemInfo)RestoreBin[i], RestorePath, displaySource[i], newFileNames == null ? string.Empty : newFileNames[i]);
                 }
             }
 

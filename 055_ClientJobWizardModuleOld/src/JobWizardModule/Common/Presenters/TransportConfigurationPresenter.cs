@@ -13,7 +13,6 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters
     using Zalvitec.Common;
     using Zalvitec.Common.DTO.Authorization;
     using Zalvitec.ixleVan.Facade.DTO;
-    using Zalvitec.ixleVan.Facade.DTO.VMware;
     using Zalvitec.ixleVan.Facade.Interfaces.Providers;
     using Zalvitec.ixleVan.Facade.Jobs;
     using Zalvitec.ixleVan.Client.JobWizardModule.Common.Views;

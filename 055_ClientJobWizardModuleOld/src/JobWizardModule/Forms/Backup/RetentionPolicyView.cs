@@ -4,6 +4,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Backup.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Backup.Presenters;

@@ -8,7 +8,6 @@ using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
-using Zalvitec.ixleVan.Client.JobWizardModule.WorkItems.Backup;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Inventory;

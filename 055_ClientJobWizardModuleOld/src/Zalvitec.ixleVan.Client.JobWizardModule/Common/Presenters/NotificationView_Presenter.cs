@@ -4,8 +4,6 @@ using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.WorkItems;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Constants;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
-using Zalvitec.ixleVan.Client.JobWizardModule.WorkItems.Backup;
-using Zalvitec.ixleVan.Client.JobWizardModule.WorkItems.Replicate;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Jobs;
 

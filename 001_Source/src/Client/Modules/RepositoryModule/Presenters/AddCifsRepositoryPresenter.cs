@@ -161,7 +161,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
             View.UpdateMessage(Guid.NewGuid(),
                                string.Format(CultureInfo.CurrentCulture, ixleVanCommonStrings.AuthenticatingUser,
                                              CIFSValidator.UserName),
-                               Resources.ConnectingAnimation16x16);
+                               Properties.Resources.ConnectingAnimation16x16);
 
             //Cancel any existing connections to server\share
             Networking.CancelConnection(input, false);

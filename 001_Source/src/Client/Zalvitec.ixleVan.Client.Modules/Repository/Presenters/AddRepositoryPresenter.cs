@@ -78,7 +78,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
             RepositoryDTO = (TRepositoryDTO)InputArgs.DTO;
             _existingRepositories = RepositoryService.GetAll();
 
-            if (InputArgs.Mode == AddEditMode.ExistingObject)
+            if (InputArgs.Mode == AddEditMode.Edit)
             {
                 UpdateMode = true;
                 View.UpdateControlForEditMode();
@@ -384,7 +384,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
             }
             else
             {
-                return EncryptionKeyValidationResult.Success;
+                return EncryptionKeyValidationResult.OK;
             }
         }
 
@@ -529,7 +529,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
                 return;
 
             _existingRepositories = RepositoryService.GetAll();
-            if(e.NodeType!= RepositoryTreeNodeType.Repository)
+            if(e.NodeType!= RepositoryTreeNodeType.ItemNode)
             {
                 UpdateMode = false;
                 return;
@@ -582,7 +582,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
         public void SendMsgAddOrUpdateRepositoryHandler(object sender, AddOrUpdateRepositoryEventArgs e)
         {
             if (ShowMessages)
-                View.UpdateMessage(e.ID, e.Message, e.CompletionMessage ? Resources.ConnectedGreen16x16 : Resources.ConnectingAnimation16x16);
+                View.UpdateMessage(e.ID, e.Message, e.CompletionMessage ? Properties.Resources.ConnectedGreen16x16 : Properties.Resources.ConnectingAnimation16x16);
         }
 
         #endregion

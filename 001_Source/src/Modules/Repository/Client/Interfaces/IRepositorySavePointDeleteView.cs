@@ -2,7 +2,6 @@ using System;
 using Zalvitec.Windows.Forms.Interfaces;
 using Zalvitec.ixleVan.Client.RepositoryModule.WorkItems;
 using SavePointDTO = Zalvitec.ixleVan.Facade.DTO.SavePointDTO;
-using SavePointChainDTO = Zalvitec.ixleVan.Facade.DTO.SavePointChainDTO;
 
 
 

@@ -25,7 +25,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
             InitializeComponent();
             this.Header.Description = ixleVanCommonStrings.RemoveRepoDescription;
             Header.Title = ixleVanCommonStrings.RemoveRepo;
-            gridJobList.DisplayLayout.CaptionAppearance.Image = Resources.Exclamation16x16;
+            gridJobList.DisplayLayout.CaptionAppearance.Image = Properties.Resources.Exclamation16x16;
             gridJobList.Text = ixleVanCommonStrings.RemoveRepoWarning;
             cbConfirmRemoveAllSavePoint.Text = ixleVanCommonStrings.RemoveRepoDeleteAllSavepoints;
             Title = ixleVanCommonStrings.RemoveRepo;

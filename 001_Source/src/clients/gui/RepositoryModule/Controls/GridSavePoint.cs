@@ -17,7 +17,7 @@ using WindowsFormsProperties = Zalvitec.Windows.Forms.Properties;
 
 namespace Zalvitec.ixleVan.Client.RepositoryModule.Controls
 {
-	public class GridSavePoint : UserControl
+	public class GridSavePoint : Zalvitec.Windows.Forms.UserControl
 	{
 		#region Column specifications
 

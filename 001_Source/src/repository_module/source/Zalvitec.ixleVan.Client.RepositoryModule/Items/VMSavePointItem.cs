@@ -58,14 +58,14 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Items
 			get { return _savePtDTO.MachineName; }
 		}
 
-		[ColumnHeader("Start Time", 3, ColumnFormatType.DateTimeFull)]
+		[ColumnHeader("Start Time", 3, ColumnFormatType.DateTime)]
 		public DateTime StartTime
 		{
 			get { return _savePtDTO.StartTime; }
 			set { _savePtDTO.StartTime = value; }
 		}
 
-		[ColumnHeader("End Time", 4, ColumnFormatType.DateTimeFull)]
+		[ColumnHeader("End Time", 4, ColumnFormatType.DateTime)]
 		public DateTime EndTime
 		{
 			get { return _savePtDTO.EndTime; }

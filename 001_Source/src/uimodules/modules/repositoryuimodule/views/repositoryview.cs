@@ -180,36 +180,36 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
 
                 switch (repo.NodeType)
                 {
-                    case RepositoryTreeNodeType.Base:
-                        e.Node.LeftImages.Add(Resources.Repository16x16);
+                    case RepositoryTreeNodeType.RootNode:
+                        e.Node.LeftImages.Add(Properties.Resources.Repository16x16);
                         break;
-                    case RepositoryTreeNodeType.CIFS:
-                        e.Node.LeftImages.Add(Resources.CifsRepository16x16);
+                    case RepositoryTreeNodeType.FolderCIFSNode:
+                        e.Node.LeftImages.Add(Properties.Resources.CifsRepository16x16);
                         break;
-                    case RepositoryTreeNodeType.SFTP:
-                        e.Node.LeftImages.Add(Resources.SftpRepository16x16);
+                    case RepositoryTreeNodeType.FolderSFTPNode:
+                        e.Node.LeftImages.Add(Properties.Resources.SftpRepository16x16);
                         break;
-                    case RepositoryTreeNodeType.FTP :
-                        e.Node.LeftImages.Add(Resources.FtpRepository16x16);
+                    case RepositoryTreeNodeType.FolderFTPNode :
+                        e.Node.LeftImages.Add(Properties.Resources.FtpRepository16x16);
                         break;
-                    case RepositoryTreeNodeType.AmazonS3 :
-                        e.Node.LeftImages.Add(Resources.S3Repository16x16);
+                    case RepositoryTreeNodeType.FolderS3Node :
+                        e.Node.LeftImages.Add(Properties.Resources.S3Repository16x16);
                         break;
-                    case RepositoryTreeNodeType.NFS        :
-                        e.Node.LeftImages.Add(Resources.NfsRepository16x16);
+                    case RepositoryTreeNodeType.FolderNFSNode        :
+                        e.Node.LeftImages.Add(Properties.Resources.NfsRepository16x16);
                         break;
-                    case RepositoryTreeNodeType.NVSD       :
-                        e.Node.LeftImages.Add(Resources.NvsdRepository16x16);
+                    case RepositoryTreeNodeType.FolderNVSDNode       :
+                        e.Node.LeftImages.Add(Properties.Resources.NvsdRepository16x16);
                         break;
-                    case RepositoryTreeNodeType.DDBoost    :
-                        e.Node.LeftImages.Add(Resources.DDBRepository16x16);
+                    case RepositoryTreeNodeType.FolderDDBNode    :
+                        e.Node.LeftImages.Add(Properties.Resources.DDBRepository16x16);
                         break;
-                    case RepositoryTreeNodeType.Storage:
+                    case RepositoryTreeNodeType.ItemNode:
 
                         //check if repository is encrypted, show encrypted icon if so.
                         if (!string.IsNullOrEmpty(repo.RepositoryDTO.EncryptionKey))
                         {
-                            e.Node.LeftImages.Add(Resources.Encrypted16x16);
+                            e.Node.LeftImages.Add(Properties.Resources.Encrypted16x16);
 
                         }
 
@@ -224,7 +224,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
                         // check if the repository is read only
                         if (repo.RepositoryDTO.IsReadOnly || repo.ReadOnly)
                         {
-                            e.Node.LeftImages.Add(Resources.ReadOnly16x16);
+                            e.Node.LeftImages.Add(Properties.Resources.ReadOnly16x16);
                         }
                         
                         break;
@@ -291,7 +291,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
                         }
                         else
                         {
-                            _repositoryPresenter.ViewHistory(ActivityTypes.Repository);
+                            _repositoryPresenter.ViewHistory(ActivityTypes.RecentActivityRoot);
                         }
                         break;
                     case NewString:
@@ -435,7 +435,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
                     RepositoryTree repoTree = node.ListObject as RepositoryTree;
                     if (repoTree == null) return;
 
-                    if (repoTree.NodeType != RepositoryTreeNodeType.Storage) return;
+                    if (repoTree.NodeType != RepositoryTreeNodeType.ItemNode) return;
 
                     if (string.IsNullOrEmpty(repoTree.RepositoryDTO.Description)) return;
 
@@ -689,7 +689,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
                     _statusBox.ShowDialog(this);
                     break;
                 case StatusOperation.Update:
-                    _statusBox.UpdateStatusMessage(Guid.NewGuid(), Resources.SavepointRemove16x16, message, null);
+                    _statusBox.UpdateStatusMessage(Guid.NewGuid(), Properties.Resources.SavepointRemove16x16, message, null);
                     break;
                 case StatusOperation.End:
                     _statusBox.Close();
@@ -899,11 +899,11 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
             this.toolBarManagerRepositoryView.ToolbarSettings.FillEntireRow = DefaultableBoolean.True;
             this.toolBarManagerRepositoryView.ToolbarSettings.GrabHandleStyle = GrabHandleStyle.None;
             this.toolBarManagerRepositoryView.ToolbarSettings.ToolDisplayStyle = ToolDisplayStyle.DefaultForToolType;
-            appearance1.Image = Resources.RepositoryRemove16x16;
+            appearance1.Image = Properties.Resources.RepositoryRemove16x16;
             buttonTool5.SharedPropsInternal.AppearancesSmall.Appearance = appearance1;
             buttonTool5.SharedPropsInternal.Caption = "Remove";
             buttonTool5.SharedPropsInternal.CustomizerCaption = "Remove";
-            appearance2.Image = Resources.RepositoryAdd16x16;
+            appearance2.Image = Properties.Resources.RepositoryAdd16x16;
             popupMenuTool3.SharedPropsInternal.AppearancesSmall.Appearance = appearance2;
             popupMenuTool3.SharedPropsInternal.Caption = "Add";
             popupMenuTool3.SharedPropsInternal.CustomizerCaption = "Add";
@@ -914,22 +914,22 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
             buttonTool9,
             buttonTool10,
             buttonTool11});
-            appearance3.Image = Resources.CifsRepository16x16;
+            appearance3.Image = Properties.Resources.CifsRepository16x16;
             buttonTool12.SharedPropsInternal.AppearancesSmall.Appearance = appearance3;
             buttonTool12.SharedPropsInternal.Caption = "Windows Share (CIFS)";
-            appearance4.Image = Resources.SftpRepository16x16;
+            appearance4.Image = Properties.Resources.SftpRepository16x16;
             buttonTool13.SharedPropsInternal.AppearancesSmall.Appearance = appearance4;
             buttonTool13.SharedPropsInternal.Caption = "SFTP";
-            appearance5.Image = Resources.RepositoryProperties16x16;
+            appearance5.Image = Properties.Resources.RepositoryProperties16x16;
             buttonTool14.SharedPropsInternal.AppearancesSmall.Appearance = appearance5;
             buttonTool14.SharedPropsInternal.Caption = "Properties";
             buttonTool14.SharedPropsInternal.Enabled = false;
-            appearance6.Image = Resources.RepositoryAdd16x16;
+            appearance6.Image = Properties.Resources.RepositoryAdd16x16;
             buttonTool15.SharedPropsInternal.AppearancesSmall.Appearance = appearance6;
             buttonTool15.SharedPropsInternal.Caption = "New";
             buttonTool15.SharedPropsInternal.CustomizerCaption = "New";
             buttonTool15.SharedPropsInternal.DisplayStyle = ToolDisplayStyle.ImageAndText;
-            appearance7.Image = Resources.RepositoryRemove16x16;
+            appearance7.Image = Properties.Resources.RepositoryRemove16x16;
             buttonTool16.SharedPropsInternal.AppearancesSmall.Appearance = appearance7;
             buttonTool16.SharedPropsInternal.Caption = "Delete";
             buttonTool16.SharedPropsInternal.DisplayStyle = ToolDisplayStyle.ImageAndText;
@@ -941,22 +941,22 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
             buttonTool18,
             buttonTool19,
             buttonTool20});
-            appearance8.Image = Resources.Job16x16;
+            appearance8.Image = Properties.Resources.Job16x16;
             buttonTool21.SharedPropsInternal.AppearancesSmall.Appearance = appearance8;
             buttonTool21.SharedPropsInternal.Caption = "View History";
-            appearance9.Image = Resources.FtpRepository16x16;
+            appearance9.Image = Properties.Resources.FtpRepository16x16;
             buttonTool22.SharedPropsInternal.AppearancesSmall.Appearance = appearance9;
             buttonTool22.SharedPropsInternal.Caption = "FTP";
-            appearance10.Image = Resources.NvsdRepository16x16;
+            appearance10.Image = Properties.Resources.NvsdRepository16x16;
             buttonTool23.SharedPropsInternal.AppearancesSmall.Appearance = appearance10;
             buttonTool23.SharedPropsInternal.Caption = "NetVault SmartDisk (NVSD)";
-            appearance11.Image = Resources.NfsRepository16x16;
+            appearance11.Image = Properties.Resources.NfsRepository16x16;
             buttonTool24.SharedPropsInternal.AppearancesSmall.Appearance = appearance11;
             buttonTool24.SharedPropsInternal.Caption = "NFS";
             buttonTool25.SharedPropsInternal.Caption = "Refresh";
-            appearance12.Image = Resources.NvsdRepository16x16;
+            appearance12.Image = Properties.Resources.NvsdRepository16x16;
             buttonTool26.SharedPropsInternal.AppearancesLarge.Appearance = appearance12;
-            appearance13.Image = Resources.DDBRepository16x16;
+            appearance13.Image = Properties.Resources.DDBRepository16x16;
             buttonTool26.SharedPropsInternal.AppearancesSmall.Appearance = appearance13;
             buttonTool26.SharedPropsInternal.Caption = "EMC Data Domain Boost (DDB)";
             this.toolBarManagerRepositoryView.Tools.AddRange(new ToolBase[] {

@@ -19,6 +19,7 @@ using Zalvitec.ixleVan.Client.JobModule.Properties;
 
 namespace Zalvitec.ixleVan.Client.JobModule.Views
 {
+	using Resources = Zalvitec.ixleVan.Client.JobModule.Properties.Resources;
 	[SmartPart]
 	public class FailoverSettingsView : BaseConfigView, IFailoverSettingsView
 	{

@@ -1,5 +1,4 @@
 using Zalvitec.ixleVan.Facade.Enumerations;
-using Zalvitec.ixleVan.Facade.DTO.RestoreOptions;
 
 namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Items
 {

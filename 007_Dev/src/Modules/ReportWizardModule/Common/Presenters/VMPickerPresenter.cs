@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.CompositeUI;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
-using Zalvitec.ixleVan.Managers;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;

@@ -30,7 +30,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
             }
             set
             {
-                base.View = value;
+                base.View = (Views.InventoryTreeView)value;
             }
         }
 

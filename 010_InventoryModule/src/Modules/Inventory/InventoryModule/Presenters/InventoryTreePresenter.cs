@@ -1069,6 +1069,12 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
 
         #region Public Methods
 
+        // (missing in the first commit) asks the service to refresh the inventory; the tree follows its refresh events.
+        public void RefreshInventory()
+        {
+            _inventoryService.RefreshInventory();
+        }
+
         public void ChangeDisplayMode(InventoryViewModeType displayMode)
         {
             OnInventoryViewModeChangedEvent(displayMode);

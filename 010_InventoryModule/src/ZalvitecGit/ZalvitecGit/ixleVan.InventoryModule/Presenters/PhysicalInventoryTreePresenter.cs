@@ -399,7 +399,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
             _connectionFailureStepCount = 0;
         }
 
-        internal void OnPhysicalInventoryNodeSelectedChanged(IInventoryNode[] selectedNodeDTOs)
+        internal void OnPhysicalInventoryNodeSelectedChanged(params IInventoryNode[] selectedNodeDTOs)
         {
             if (PhysicalInventoryNodeSelectedChanged != null)
             {
@@ -407,6 +407,12 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
                                                      new DataEventArgs<IInventoryNode[]>(
                                                          selectedNodeDTOs ));
             }
+        }
+
+        // (missing in the first commit) asks the service to refresh the inventory; the tree follows its refresh events.
+        internal void RefreshInventory()
+        {
+            _inventoryService.RefreshInventory();
         }
 
         internal void OnAddBackupJob()

@@ -19,7 +19,6 @@ using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
 using Zalvitec.ixleVan.Client.InventoryModule.Views;
 using Zalvitec.ixleVan.Facade.Arguments;
-using QueryCommands = Zalvitec.ixleVan.Client.Common.QueryCommands;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems;
@@ -320,7 +319,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule
             UIHelper.AddOutlookBarGroup("Inventory",
                     ixleVanCommonStrings.MyInventory,
                     ixleVanCommonStrings.ViewYourVirtualInfrastructure,
-                    Resources.Hierarchy16x16,
+                    Properties.Resources.Hierarchy16x16,
                     mainOutlookBar,
                     inventoryDirectoryView);
 

@@ -52,10 +52,10 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Items
 
                 if (HostStateType == HostConnectionStateTypes.Disconnected)
                 {
-                    return Resources.HostError16x16;
+                    return Properties.Resources.HostError16x16;
                 }
 
-                return Resources.EsxHost16x16; }
+                return Properties.Resources.EsxHost16x16; }
         }
 
         [ColumnHeaderAttribute("HostName", (int)ColumnIndex.Host, 100, Infragistics.Win.HAlign.Left)]
@@ -91,20 +91,20 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Items
                 _licensedFeatures = licensedFeatures;
             }
 
-            _imageCreds = Resources.Blank16x16;
+            _imageCreds = Properties.Resources.Blank16x16;
             _imageLicense = null;
 
             if (!this.HasCredential && !this.HasVcCreds)
             {
-                _imageCreds = Resources.Blank16x16;
+                _imageCreds = Properties.Resources.Blank16x16;
             }
             else if (!this.HasCredential && this.HasVcCreds)
             {
-                _imageCreds = UIHelpers.OverlayImage(this.HostImage, Resources.VirtualCenterOverlay10x10);
+                _imageCreds = UIHelpers.OverlayImage(this.HostImage, Properties.Resources.VirtualCenterOverlay10x10);
             }
             else if (HasCredential)
             {
-                _imageCreds = UIHelpers.OverlayImage(this.HostImage, Resources.CredentialsOverlay10x10);
+                _imageCreds = UIHelpers.OverlayImage(this.HostImage, Properties.Resources.CredentialsOverlay10x10);
             }
 
             //Make sure we have one backup license show the license and not the esx icon
@@ -114,23 +114,23 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Items
             {
                 if (_licensedFeatures.Count == 3)
                 {
-                    _imageLicense = Resources.BackupVirtualMachine16x16;
+                    _imageLicense = Properties.Resources.BackupVirtualMachine16x16;
                 }
                 else if (_licensedFeatures.Count == 2)
                 {
-                    _imageLicense = Resources.BackupReplicationLicense16x16;
+                    _imageLicense = Properties.Resources.BackupReplicationLicense16x16;
                 }
                 else if (_licensedFeatures[0].Feature == FeatureTypes.BaseEdition)
                 {
-                    _imageLicense = Resources.BackupLicense16x16;
+                    _imageLicense = Properties.Resources.BackupLicense16x16;
                 }
                 else if (_licensedFeatures[0].Feature == FeatureTypes.AdvancedEdition)
                 {
-                    _imageLicense = Resources.ReplicationLicense16x16;
+                    _imageLicense = Properties.Resources.ReplicationLicense16x16;
                 }
                 else if (_licensedFeatures[0].Feature == FeatureTypes.BackUpVm)
                 {
-                    _imageLicense = Resources.BackupLicense16x16;
+                    _imageLicense = Properties.Resources.BackupLicense16x16;
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Services;
 using Microsoft.Practices.CompositeUI.WinForms;
@@ -50,7 +51,14 @@ namespace Zalvitec.ixleVan.Client.Shell
         {
             // The modules' work items are in: the shell finishes its start when it loads.
             Shell.Load += Shell.AllWorkItemsLoaded;
-            base.Start();
+
+            // The shell is shown from the message loop (as .NET raises Shown), so that an error in its Load or Shown
+            // handlers (a call to a service that is not running) goes to Application.ThreadException and the shell
+            // stays open; Mono raises them inside Show itself.
+            IntPtr handle = Shell.Handle;
+            Shell.FormClosed += delegate { Application.ExitThread(); };
+            Shell.BeginInvoke(new MethodInvoker(Shell.Show));
+            Application.Run();
         }
     }
 }

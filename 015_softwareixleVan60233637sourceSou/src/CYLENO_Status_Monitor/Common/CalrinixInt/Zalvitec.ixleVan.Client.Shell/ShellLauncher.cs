@@ -30,6 +30,7 @@ namespace Zalvitec.ixleVan.Client.Shell
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             InitializeLogs();
             Logger.Get().EnterProcess();
+            Application.ThreadException += OnThreadException;
             try
             {
                 ShowSplashScreen();
@@ -77,6 +78,16 @@ namespace Zalvitec.ixleVan.Client.Shell
                 Logger.Get().Settings.RemoveTraceDestination(_supportTraceDestination);
                 SupportLogEnabled = false;
             }
+        }
+
+        /// <summary>
+        /// An error the shell's handlers did not handle (e.g. a call to the service that failed): logged, and the shell
+        /// goes on.
+        /// </summary>
+        private static void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            Logger.Get().WriteError("Client exception: {0}", e.Exception.Message);
+            Logger.Get().WriteError(e.Exception);
         }
 
         private static void InitializeLogs()

@@ -97,7 +97,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     return a.FullName.StartsWith("Zalvitec.BET");
                 }
                 );
-            _PhysicalClientMinimumVersion = _maxAssembly.GetName().Version;
+            _PhysicalClientMinimumVersion = (_maxAssembly ?? Assembly.GetExecutingAssembly()).GetName().Version; // Zalvitec.BET builds into this assembly here
         }
 
         #region IDisposable

@@ -2,8 +2,9 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using Infragistics.Win;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Localization;
+using Zalvitec.Common.ExtensionMethods;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
@@ -141,13 +142,13 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
             get { return this.JobDTO.State.GetFriendlyName(); }
         }
 
-        [ColumnHeader("Throughput", 3, 70, HAlign.Center, ColumnEditorType.NONE)]
+        [ColumnHeader("Throughput", 3, 70, HAlign.Center, ColumnEditorType.None)]
         public string Throughput
         {
             get { return this.GetThroughput(); }
         }
 
-        [ColumnHeader("Progress", 4, 70, HAlign.Center, ColumnEditorType.PROGESS)]
+        [ColumnHeader("Progress", 4, 70, HAlign.Center, ColumnEditorType.ProgressBar)]
         public double Progress
         {
             get { return this._jobProgress; }

@@ -1,7 +1,8 @@
 using System;
 
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Localization;
+using Zalvitec.Common.ExtensionMethods;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Client.MyJobsModule.Components;
 

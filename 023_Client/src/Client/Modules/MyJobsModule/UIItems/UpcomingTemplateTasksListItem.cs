@@ -1,4 +1,4 @@
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Localization;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;

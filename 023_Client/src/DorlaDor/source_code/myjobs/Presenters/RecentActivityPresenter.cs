@@ -8,7 +8,7 @@ using Zalvitec.Windows.Forms.Dialogs;
 using Microsoft.Practices.CompositeUI.Commands;
 using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.ixleVan.Client.Common.Interfaces;
-using Zalvitec.ixleVan.Client.Common.Constants;
+using Zalvitec.ixleVan.Client.Common;
 using Microsoft.Practices.ObjectBuilder;
 using Microsoft.Practices.CompositeUI;
 using Zalvitec.ixleVan.Localization.Properties;
@@ -16,7 +16,6 @@ using Zalvitec.ixleVan.Client.MyJobsModule.EventAgrs;
 using Infragistics.Win.UltraWinGrid;
 using Zalvitec.ixleVan.Client.MyJobsModule.UIItems;
 using Zalvitec.ixleVan.Client.MyJobsModule.WorkItems;
-using Zalvitec.ixleVan.Client.Common.Helpers;
 using Zalvitec.ixleVan.Client.MyJobsModule.Components;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Enumerations;
@@ -80,19 +79,19 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
             switch (activityType)
             {
                 case ActivityTypes.RecentJobs:
-                    WorkItem.SmartPartTitle = ixleVanCommonStrings.RecentJobs;
+                    ((MyJobsWorkItemBase)WorkItem).SmartPartTitle = ixleVanCommonStrings.RecentJobs;
                     break;
                 case ActivityTypes.SuccessfulTasks:
-                    WorkItem.SmartPartTitle = ixleVanCommonStrings.RecentJobs + " - " + ixleVanCommonStrings.SuccessfulTasks;
+                    ((MyJobsWorkItemBase)WorkItem).SmartPartTitle = ixleVanCommonStrings.RecentJobs + " - " + ixleVanCommonStrings.SuccessfulTasks;
                     break;
                 case ActivityTypes.FailedTasks:
-                    WorkItem.SmartPartTitle = ixleVanCommonStrings.RecentJobs + " - " + ixleVanCommonStrings.FailedTasks;
+                    ((MyJobsWorkItemBase)WorkItem).SmartPartTitle = ixleVanCommonStrings.RecentJobs + " - " + ixleVanCommonStrings.FailedTasks;
                     break;
                 case ActivityTypes.CanceledTasks:
-                    WorkItem.SmartPartTitle = ixleVanCommonStrings.RecentJobs + " - " + ixleVanCommonStrings.CanceledTasks;
+                    ((MyJobsWorkItemBase)WorkItem).SmartPartTitle = ixleVanCommonStrings.RecentJobs + " - " + ixleVanCommonStrings.CanceledTasks;
                     break;
                 case ActivityTypes.AbortedTasks:
-                    WorkItem.SmartPartTitle = ixleVanCommonStrings.RecentJobs + " - " + ixleVanCommonStrings.AbortedTasks;
+                    ((MyJobsWorkItemBase)WorkItem).SmartPartTitle = ixleVanCommonStrings.RecentJobs + " - " + ixleVanCommonStrings.AbortedTasks;
                     break;
             }
         }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Collections;
 using Microsoft.Practices.CompositeUI.Commands;
@@ -35,11 +36,12 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Scheduling;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Windows.Forms.Controls.RecurrenceScheduler;
+using static Zalvitec.Windows.Forms.Controls.RecurrenceScheduler;
 using Zalvitec.Windows.Forms.Dialogs;
 
 namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 {
+	using Resources = Zalvitec.ixleVan.Client.MyJobsModule.Properties.Resources;
 	public class UpcomingActivityPresenter : MyJobsPresenterBase
 	{
 		private readonly Control[] _tempControlContainer = new Control[4];
@@ -355,25 +357,25 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 						appt.Recurrence = new AppointmentRecurrenceEx();
 						appt.Recurrence.PatternFrequency = GetPatternFrequency(jobTemplateDto);
 						appt.Recurrence.PatternInterval = jobTemplateDto.RecurrenceSchedule.Interval;
-						appt.Recurrence.RangeLimit = jobTemplateDto.RecurrenceSchedule.RangeLimit;
+						appt.Recurrence.RangeLimit = (RecurrenceRangeLimit)jobTemplateDto.RecurrenceSchedule.RangeLimit;
 						appt.Recurrence.RangeMaxOccurrences =
 							jobTemplateDto.RecurrenceSchedule.RangeMaxOccurrences;
-						appt.Recurrence.PatternDaysOfWeek = jobTemplateDto.RecurrenceSchedule.DaysOfWeek;
+						appt.Recurrence.PatternDaysOfWeek = (RecurrencePatternDaysOfWeek)jobTemplateDto.RecurrenceSchedule.DaysOfWeek;
 						appt.Recurrence.RangeStartDate = jobTemplateDto.RecurrenceSchedule.RangeStartDate;
 						appt.Recurrence.RangeEndDate = jobTemplateDto.RecurrenceSchedule.RangeEndDate;
-						appt.Recurrence.PatternType = jobTemplateDto.RecurrenceSchedule.Type;
+						appt.Recurrence.PatternType = (RecurrencePatternType)jobTemplateDto.RecurrenceSchedule.Type;
 
 						if (appt.Recurrence.PatternFrequency == RecurrencePatternFrequency.Monthly)
 						{
 							appt.Recurrence.PatternDayOfMonth = jobTemplateDto.RecurrenceSchedule.DayOfMonth;
-							appt.Recurrence.PatternOccurrenceOfDayInMonth = jobTemplateDto.RecurrenceSchedule.OccurrenceOfDayInMonth;
+							appt.Recurrence.PatternOccurrenceOfDayInMonth = (RecurrencePatternOccurrenceOfDayInMonth)jobTemplateDto.RecurrenceSchedule.OccurrenceOfDayInMonth;
 						}
 
 						if (appt.Recurrence.PatternFrequency == RecurrencePatternFrequency.Yearly)
 						{
 							appt.Recurrence.PatternDayOfMonth = jobTemplateDto.RecurrenceSchedule.DayOfMonth;
 							appt.Recurrence.PatternMonthOfYear = jobTemplateDto.RecurrenceSchedule.MonthOfYear;
-							appt.Recurrence.PatternOccurrenceOfDayInMonth = jobTemplateDto.RecurrenceSchedule.OccurrenceOfDayInMonth;
+							appt.Recurrence.PatternOccurrenceOfDayInMonth = (RecurrencePatternOccurrenceOfDayInMonth)jobTemplateDto.RecurrenceSchedule.OccurrenceOfDayInMonth;
 						}
 
 						if (jobTemplateDto.RecurrenceSchedule.Frequency == ScheduleFrequencyTypes.Interval)

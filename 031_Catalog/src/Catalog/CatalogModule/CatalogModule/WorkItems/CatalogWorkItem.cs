@@ -14,6 +14,7 @@ using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.CatalogModule.WorkItems
 {
+    using Resources = Zalvitec.ixleVan.Client.CatalogModule.Properties.Resources;
     public class CatalogWorkItem : WorkItem, IToolbarController
     {
         public List<TbButton> GetToolbarButtons(string group)

@@ -19,7 +19,6 @@ using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Client.CatalogModule.Components;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Localization;
-using ixleVan.Client.Unified.Common;
 using Zalvitec.Windows.Forms.Dialogs;
 
 namespace Zalvitec.ixleVan.Client.CatalogModule.Presenters
@@ -177,7 +176,7 @@ namespace Zalvitec.ixleVan.Client.CatalogModule.Presenters
 
                     savePointList.RemoveAll(delegate(SavePointDTO x)
                     {
-                        return x.VMName != vm.Name;
+                        return x.MachineName != vm.Name;
                     });
 
                     if (savePointList.Count > 0)

@@ -274,7 +274,7 @@ namespace Zalvitec.ixleVan.Client.CatalogModule.Views
             gridAdvancedRepo.DisplayLayout.Override.AllowColSizing = AllowColSizing.Free;
             var checkCol = gridAdvancedRepo.DisplayLayout.Bands[0].Columns.Add(ColCheckBox, "");
             checkCol.DataType = typeof(bool);
-            checkCol.Style = ColumnStyle.CheckBox;
+            checkCol.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
             checkCol.Header.VisiblePosition = 0;
             checkCol.DefaultCellValue = true;
             checkCol.AllowGroupBy = DefaultableBoolean.False;
@@ -318,7 +318,7 @@ namespace Zalvitec.ixleVan.Client.CatalogModule.Views
             gridAdvancedVM.DisplayLayout.Override.AllowColSizing = AllowColSizing.Free;
             var checkCol = gridAdvancedVM.DisplayLayout.Bands[0].Columns.Add(ColCheckBox, "");
             checkCol.DataType = typeof(bool);
-            checkCol.Style = ColumnStyle.CheckBox;
+            checkCol.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
             checkCol.Header.VisiblePosition = 0;
             checkCol.DefaultCellValue = true;
             checkCol.AllowGroupBy = DefaultableBoolean.False;

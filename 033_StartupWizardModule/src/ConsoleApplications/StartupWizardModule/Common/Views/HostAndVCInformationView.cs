@@ -7,7 +7,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.WinForms;
 using Zalvitec.Windows.Forms.Wizard;
 using Zalvitec.ixleVan.Client.Common;
-using Zalvitec.ixleVan.Client.Common.ContextMenuStrips;
 using Zalvitec.ixleVan.Client.InventoryModule.Presenters;
 using Zalvitec.ixleVan.Client.InventoryModule.Views;
 using Zalvitec.ixleVan.Client.StartupWizardModule.Common.Interfaces;
@@ -20,11 +19,8 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
 using Zalvitec.ixleVan.Client.InventoryModule.WorkItems.Arguments;
-using Zalvitec.ixleVan.Client.Common.ModelViews;
 using Zalvitec.Common.DTO;
-using Zalvitec.ixleVan.Client.InventoryModule.Actions;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
-using Zalvitec.ixleVan.Client.Common.TREE_VIEW_ENUMS;
 
 namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Views
 {

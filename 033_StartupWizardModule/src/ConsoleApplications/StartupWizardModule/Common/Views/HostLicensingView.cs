@@ -6,7 +6,6 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 
 using Zalvitec.ixleVan.Client.Common;
-using Zalvitec.ixleVan.Client.Common.TREE_VIEW_ENUMS;
 using Zalvitec.ixleVan.Client.LicensingModule.WorkItems;
 using Zalvitec.ixleVan.Client.LicensingModule.WorkItems.Arguments;
 using Zalvitec.ixleVan.Client.StartupWizardModule.Common.Constants;
@@ -82,12 +81,12 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Views
                     rootWorkItem.WorkItems.AddNew<ControlledWorkItem<LicenseHostWorkItemController>>("LisensingHostController");
 
          //open
-         licenseHostWorkItemController.Controller.Show(licenseHostWorkspace, new LicenseInfoViewInputArgs(LicenseInfoViewInputArgs.RenderingType.Tablet));
+         licenseHostWorkItemController.Controller.Show(licenseHostWorkspace, new LicenseInfoViewInputArgs(LicenseInfoViewInputArgs.RenderingType.Wizard));
 
          this.WizardContainer = sender as Wizard;
       }
 
-      private static void CloseView(object sender, PageEventArgs e)
+      private void CloseView(object sender, PageEventArgs e)
       {
       }
 

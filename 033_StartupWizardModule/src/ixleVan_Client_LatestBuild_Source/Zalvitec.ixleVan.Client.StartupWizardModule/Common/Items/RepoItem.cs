@@ -1,6 +1,6 @@
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Localization;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Items
 {

@@ -10,7 +10,7 @@ namespace Zalvitec.ixleVan.Service
 {
     /// <summary>
     /// The window the service runs in when started with DEBUG (or DEBUG_DELAYED: it waits for Start):
-    /// the managers' messages, and Start/Stop of the manager controller. Closing it stops the service.
+    /// the managers' messages (also on the console), and Start/Stop of the manager controller. Closing it stops the service.
     /// </summary>
     public class Debugger : Form, IDebugger
     {
@@ -68,11 +68,9 @@ namespace Zalvitec.ixleVan.Service
 
         public void WriteLineText(string text, Color color)
         {
+            Console.WriteLine(text);
             if (!IsHandleCreated)
-            {
-                Console.WriteLine(text);
                 return;
-            }
             BeginInvoke((MethodInvoker)delegate
             {
                 _output.SelectionStart = _output.TextLength;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Zalvitec.ixleVan.Facade.DTO;
-using Zalvitec.ixleVan.Facade.DTO.Criteria;
 
 namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Interfaces
 {

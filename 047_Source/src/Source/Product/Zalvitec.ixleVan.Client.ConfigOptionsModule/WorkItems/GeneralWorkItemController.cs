@@ -76,7 +76,7 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.WorkItems
         /// <returns>Email Data Transfer Object</returns>
         public ConfigOptionsEmailDTO GetEmailDTO()
         {
-            ConfigOptionsBaseDTO baseDTO = ConfigOptionsService.GetConfigOptionsDTO(ConfigOptionsTypes.EmailServer);
+            ConfigOptionsBaseDTO baseDTO = ConfigOptionsService.GetConfigOptionsDTO(ConfigOptionsTypes.Email);
    
             return (baseDTO as ConfigOptionsEmailDTO);
         }
@@ -223,9 +223,9 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.WorkItems
             
             // Add its children
             node.AddChild(new OptionsTreeGroup(WorkItem, NodeNames.DATABASE, "ConfigOptionsDatabase", 
-                (int)TreeNodeDisplayOrder.General, Resources.Database16x16));
+                (int)TreeNodeDisplayOrder.General, Properties.Resources.Database16x16));
 
-            node.AddChild(new OptionsTreeGroup(WorkItem, NodeNames.EMAIL_CONFIGURATION, "ShowEmailConfiguration", 3, Resources.Email16x16));
+            node.AddChild(new OptionsTreeGroup(WorkItem, NodeNames.EMAIL_CONFIGURATION, "ShowEmailConfiguration", 3, Properties.Resources.Email16x16));
 
             // Find the command area for the tree, and add the nodes.
             WorkItem.Parent.UIExtensionSites[e.Data].Add(node);

@@ -17,7 +17,7 @@ using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items
 {
-    public class FLRRestoreTask : INotifyPropertyChanged
+    public partial class FLRRestoreTask : INotifyPropertyChanged
     {
         #region events/delegates
 
@@ -217,7 +217,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items
         #region MVP
         private void MyRestorerTaskProgressChangedHandler(object sender, TaskProgressChangedEventArgs e)
         {
-            double progress = e.PercentCompleted;
+            double progress = (double)e.PercentCompleted;
             if (progress - PercentFinished >= 0.5 || progress >= 100)
                 PercentFinished = progress;
         }
@@ -328,7 +328,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items
                 case SourceDestinationEventArgs.FLRStatus.Success:
                     _userLogger.WriteMessage(status);
                     return;
-                case SourceDestinationEventArgs.FLRStatus.Error:
+                case SourceDestinationEventArgs.FLRStatus.Fail:
                     _userLogger.WriteMessage(status);
                     _userLogger.WriteError(e.ExceptionDuringCopy);
                     _errors++;
@@ -381,7 +381,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items
         #endregion method overrides
     }
 
-    public class FLRRestoreTaskNvsd : FLRRestoreTask
+    public partial class FLRRestoreTaskNvsd : FLRRestoreTask
     {
         private readonly Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.NVSD.NvsdNode _nvsdNode;
         

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using Zalvitec.ixleVan.Facade.DTO;
 using System.Globalization;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.Common.DTO;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Zalvitec.ixleVan.FLR;
-using Zalvitec.ixleVan.FileLevelRestore.VDDK;
 
 namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items
 {

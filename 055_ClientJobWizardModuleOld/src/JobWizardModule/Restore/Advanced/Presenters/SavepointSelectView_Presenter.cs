@@ -11,7 +11,6 @@ using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views;
 using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Constants;
 using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Items;
-using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Methods;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;

@@ -3,7 +3,7 @@ using System.IO;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Localization.Properties;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Items
 {

@@ -139,14 +139,14 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Controls
                     ixleVanCommonStrings.EncryptionKeyDescription5,
                     ixleVanCommonStrings.EncryptionKeyDescription6,
                     ixleVanCommonStrings.EncryptionKeyDescription7);
-            if (result == EncryptionKeyValidationResult.MISMATCH)
+            if (result == EncryptionKeyValidationResult.NotMatch)
             {
                 errorProviderEncryptionControl.SetError(txtConfirmKey, ixleVanCommonStrings.TwoKeysDoNotMatch);
                 errorProviderEncryptionControl.SetError(txtEncryptionKey, ixleVanCommonStrings.TwoKeysDoNotMatch);
 
             }
 
-            if (result == EncryptionKeyValidationResult.INVALID)
+            if (result == EncryptionKeyValidationResult.NotMeetComplexity)
             {
                 errorProviderEncryptionControl.SetError(txtEncryptionKey, encryptionKeyDescription);
                 errorProviderEncryptionControl.SetError(txtConfirmKey, encryptionKeyDescription);

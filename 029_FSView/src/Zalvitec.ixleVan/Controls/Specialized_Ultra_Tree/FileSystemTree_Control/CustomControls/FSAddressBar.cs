@@ -246,7 +246,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
         {
             tBox.KeyDown += OnTextBoxKeyDown;
             tBox.TextChanged += OnTextChanged; 
-            tBox.BorderStyle = BorderStyle.None;
+            tBox.BorderStyle = Infragistics.Win.UIElementBorderStyle.None;
             tBox.BackColor = BackColor;
             return tBox;
         }

@@ -23,7 +23,7 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common
 
         public void AddSmartParts()
         {
-            WizardWorkSpace workspace = Workspaces[Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as WizardWorkSpace;
+            WizardWorkSpace workspace = Workspaces[StartupWizardModule.Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as WizardWorkSpace;
             if (workspace == null)
                 throw new NullReferenceException("Wizard Workspace is NULL; aborting.");
 
@@ -108,7 +108,7 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common
 
         public void RemoveSmartParts()
         {
-            IWorkspace workspace = Workspaces[Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE];
+            IWorkspace workspace = Workspaces[StartupWizardModule.Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE];
             object emailAddressView = SmartParts.Get(Constants.SmartPartNames.EMAILADDRESS_VIEW);
             if (workspace.SmartParts.Contains(emailAddressView))
                 workspace.Close(emailAddressView);

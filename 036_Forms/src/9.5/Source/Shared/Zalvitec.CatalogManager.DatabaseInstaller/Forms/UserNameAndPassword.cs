@@ -8,6 +8,8 @@ using Zalvitec.DataAccessExt;
 using Zalvitec.ixleVanExternals.Localization.Properties;
 using Zalvitec.CatalogManager.DatabaseInstaller.Properties;
 using Zalvitec.CatalogManager.DataAccess.ConnectionStrings;
+using SqlConnection = MySqlConnector.MySqlConnection;
+using SqlCommand = MySqlConnector.MySqlCommand;
 
 namespace Zalvitec.CatalogManager.DatabaseInstaller
 {
@@ -258,7 +260,7 @@ namespace Zalvitec.CatalogManager.DatabaseInstaller
         {
             if (ConnectionStringShouldBeValidated)
             {
-                verifiedLabel.Image = Resources.greencheckmark;
+                verifiedLabel.Image = Properties.Resources.greencheckmark;
                 verifiedLabel.Visible = true;
                 verifyButton.Enabled = false;
             }

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Common;
 using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Constants;
-using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Controllers;
-using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Helpers;
 using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Interfaces;
 using Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport.NVSD;
 using Zalvitec.ixleVan.FLR;

@@ -6,7 +6,6 @@ using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Client.Common.Services;
-using Zalvitec.ixleVan.Facade.Backup;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Backup;

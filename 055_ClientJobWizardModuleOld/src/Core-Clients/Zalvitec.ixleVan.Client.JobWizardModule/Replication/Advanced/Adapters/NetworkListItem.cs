@@ -1,4 +1,4 @@
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
 {

@@ -4,7 +4,7 @@ using Infragistics.Win;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Localization.Properties;
 using Infragistics.Win.UltraWinGrid;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
 {

@@ -20,7 +20,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
             _sourceNetworkAdapterNetworkName = sourceNetworkAdapterNetworkName;
         }
 
-        [Zalvitec.Windows.Forms.Controls.Grid.ColumnHeaderAttribute("", 1, 50, Infragistics.Win.HAlign.Left)]
+        [Zalvitec.Windows.Forms.Controls.ColumnHeaderAttribute("", 1, 50, Infragistics.Win.HAlign.Left)]
         public bool IsMapped { get; set; }
 
         public int SourceNetworkAdapterKey
@@ -29,19 +29,19 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
             set;
         }
 
-        [Zalvitec.Windows.Forms.Controls.Grid.ColumnHeaderAttribute("Source Adapter", 2, 150, Infragistics.Win.HAlign.Left)]
+        [Zalvitec.Windows.Forms.Controls.ColumnHeaderAttribute("Source Adapter", 2, 150, Infragistics.Win.HAlign.Left)]
         public string NetworkAdapterName
         {
             get { return string.Format("Network Adapter {0}", _networkAdapterNumber);}
         }
 
-        [Zalvitec.Windows.Forms.Controls.Grid.ColumnHeaderAttribute("Source Network", 3, 150, Infragistics.Win.HAlign.Left)]
+        [Zalvitec.Windows.Forms.Controls.ColumnHeaderAttribute("Source Network", 3, 150, Infragistics.Win.HAlign.Left)]
         public string SourceNetworkAdapterNetworkName
         {
             get { return _sourceNetworkAdapterNetworkName; }
         }
 
-        [Zalvitec.Windows.Forms.Controls.Grid.ColumnHeaderAttribute("Target Network", 4, 200, Infragistics.Win.HAlign.Left)]
+        [Zalvitec.Windows.Forms.Controls.ColumnHeaderAttribute("Target Network", 4, 200, Infragistics.Win.HAlign.Left)]
         public string TargetNetworkName
         {
             get { return _targetNetworkName; }

@@ -1,7 +1,7 @@
 using Zalvitec.ixleVan.Facade.DTO;
 using Infragistics.Win;
 
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
 {

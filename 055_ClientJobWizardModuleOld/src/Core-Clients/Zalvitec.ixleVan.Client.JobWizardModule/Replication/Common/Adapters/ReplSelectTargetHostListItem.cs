@@ -9,7 +9,7 @@ using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Licensing;
 using System.Collections.Generic;
 
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters

@@ -5,13 +5,10 @@ using Zalvitec.ixleVan.Client.Common;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
-using Zalvitec.ixleVan.Client.Common.ViewInterfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Constants;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Interfaces;
-using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Standard;
-using Zalvitec.ixleVan.Client.RepositoryModule.Commands.SetupRepositoryCommand;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces;
@@ -20,9 +17,6 @@ using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Client.JobWizardModule.Properties;
-using Zalvitec.ixleVan.Client.RepositoryModule.Commands;
-using Zalvitec.ixleVan.Client.Common.Commands;
-using Zalvitec.ixleVan.Client.Common.Commands.CommandTasks;
 using Zalvitec.Windows.Forms.Workspaces;
 
 

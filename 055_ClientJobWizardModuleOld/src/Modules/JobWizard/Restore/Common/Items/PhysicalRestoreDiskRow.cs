@@ -1,5 +1,5 @@
 using System;
-using Zalvitec.Windows.Forms.Controls.Grid;
+using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Localization.Properties;
 

@@ -54,7 +54,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.EventArguments
                 {
                     return RepositoryTypes.DDBoost;
                 }
-                return RepositoryTypes.Unknown;
+                return RepositoryTypes.Undefined;
             }
         }
     }

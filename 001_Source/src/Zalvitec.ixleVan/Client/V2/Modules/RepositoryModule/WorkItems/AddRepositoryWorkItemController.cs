@@ -29,7 +29,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.WorkItems
         }
         public void RunDialog()
         {
-            var input = new AddRepositoryInputArgs( new TRepositoryDTO(), AddEditMode.AddNew);
+            var input = new AddRepositoryInputArgs( new TRepositoryDTO(), AddEditMode.Add);
 
             base.ShowDialog(input);
         }

@@ -723,6 +723,32 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
             }
         }
 
+        // The service calls behind the validation and save steps (missing in the first commit): the connection provider
+        // validates and saves asynchronously and answers through ClientCallBack's SendMsgAddAsync / EndAddAsync.
+        private void ValidateVcConnection(ConnectionDTOEventArgs args)
+        {
+            _connectionService.ValidateAsync(args);
+        }
+
+        private void ValidateHostConnection(ConnectionDTOEventArgs args, bool resolveShellAccount, bool openPorts)
+        {
+            _connectionService.ValidateAsync(args, resolveShellAccount, openPorts);
+        }
+
+        private void SaveConnection(WebServiceConnectionDTO dto)
+        {
+            SubscribeToSaveEvents();
+            _connectionService.SaveAsync(new ConnectionDTOEventArgs(_notificationType, dto) { ID = ClientCallBack.Get().ClientIdentifier });
+        }
+
+        private void MultiValidateComplete(List<WebServiceConnectionDTO> valid)
+        {
+            foreach (WebServiceConnectionDTO dto in valid)
+            {
+                _connectionService.SaveAsync(new ConnectionDTOEventArgs(_notificationType, dto) { ID = ClientCallBack.Get().ClientIdentifier });
+            }
+        }
+
         /// <summary>
         /// Called when [inventory root added handler].
         /// </summary>
@@ -780,15 +806,15 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
         {
             if ((state & AsyncResultArgs.ResultStates.Connecting) == AsyncResultArgs.ResultStates.Connecting)
             {
-                return Resources.ConnectingAnimation16x16;
+                return Properties.Resources.ConnectingAnimation16x16;
             }
             else if ((state & AsyncResultArgs.ResultStates.Success) == AsyncResultArgs.ResultStates.Success)
             {
-                return Resources.ConnectedGreen16x16;
+                return Properties.Resources.ConnectedGreen16x16;
             }
             else if ((state & AsyncResultArgs.ResultStates.Failed) == AsyncResultArgs.ResultStates.Failed)
             {
-                return Resources.DisconnectedRed16x16;
+                return Properties.Resources.DisconnectedRed16x16;
             }
             return null;
         }

@@ -7,22 +7,17 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Practices.CompositeUI.WinForms;
 using Zalvitec.ixleVan.Client.MyJobsModule.Presenters;
 using Zalvitec.ixleVan.Localization.Properties;
-using Resources=Zalvitec.ixleVan.Client.MyJobsModule.Properties.Resources;
 using Zalvitec.ixleVan.Client.MyJobsModule.WorkItems;
 using System.Runtime.Remoting;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Exceptions.Facade;
 using Zalvitec.ixleVan.Exceptions;
-using Zalvitec.ixleVan.Client.MyJobsModule.Commands;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
 using System.IO;
 using Infragistics.Win;
 using Zalvitec.ixleVan.Client.MyJobsModule.UIItems;
 using System.Diagnostics;
 using Zalvitec.ixleVan.Client.Common.DelegateLibrary;
-using Zalvitec.ixleVan.Client.Common.ValueObjects;
-using Zalvitec.ixleVan.Client.Common.HealthStatusColor;
-using Zalvitec.ixleVan.Client.Common.Formatters;
 using Zalvitec.Common;
 using Zalvitec.Common.ErrorHandler;
 using Zalvitec.Windows.Forms.Controls;
@@ -30,6 +25,7 @@ using Zalvitec.Logging;
 
 namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
 {
+    using Resources = Zalvitec.ixleVan.Client.MyJobsModule.Properties.Resources;
     public partial class MyJobsViewBase : UserControl, IMyJobsView, ISaveLayout
     {
         static bool _isInitialLoad = true;
@@ -103,13 +99,13 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
                                 string.Format(ixleVanCommonStrings.ConnectionToServiceLost,
                                               Application.ProductName), e);
 
-                        MessageBox.Show(remotingException.ToUserString(), ixleVanCommonStrings.SystemErrorTitle,
+                        MessageBox.Show(ErrorHandlerBase.ToUserString(remotingException), ixleVanCommonStrings.SystemErrorTitle,
                                         MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                     else
                     {
-                        MessageBox.Show(e.ToUserString(), ixleVanCommonStrings.SystemErrorTitle,
+                        MessageBox.Show(ErrorHandlerBase.ToUserString(e), ixleVanCommonStrings.SystemErrorTitle,
                                         MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     }
                 }

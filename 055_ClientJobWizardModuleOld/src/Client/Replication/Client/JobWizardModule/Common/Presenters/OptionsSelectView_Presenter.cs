@@ -10,7 +10,6 @@ using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Items;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Views;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters;
-using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.WorkItems;
 using Zalvitec.ixleVan.Facade.Jobs;
 using System.Reflection;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Constants;

@@ -33,6 +33,7 @@ using Zalvitec.ixleVan.Client.Common.DelegateLibrary;
 
 namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
 {
+	using Resources = Zalvitec.ixleVan.Client.MyJobsModule.Properties.Resources;
 	[SmartPart]
 	public class UpcomingActivityView : MyJobsViewBase, IUpcomingActivity, IMyJobsView, ISaveLayout, IHiddenSort
 	{		

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using Zalvitec.Common;
-using Zalvitec.ixleVan.Client.Common.BorgRockStar;
 using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Constants;

@@ -7,10 +7,7 @@ using System.Security.Principal;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.Common;
-using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Events;
 using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Interfaces;
-using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.ServiceInterfaces;
-using Zalvitec.ixleVan.Facade.Exceptions;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
@@ -21,19 +18,11 @@ using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Items;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Client.Common.Interfaces;
 using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
-using Zalvitec.ixleVan.Template.Jobs;
-using Zalvitec.ixleVan.Client.InventoryModule.Services;
 using System.Text.RegularExpressions;
 using Zalvitec.Common.DTO;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.Common;
-using Zalvitec.ixleVan.Facade.Repositories.File;
-using Zalvitec.ixleVan.Facade.Repositories.Rdr;
-using Zalvitec.Common.ErrorHandling;
 using Zalvitec.ixleVan.Client.Common.Properties;
-using Zalvitec.Common.File;
-using Zalvitec.ixleVan.Facade.Virtualization.VMware;
-using Zalvitec.ixleVan.Facade.Virtualization;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters
 {

@@ -1,0 +1,35 @@
+using Microsoft.Practices.CompositeUI;
+using Microsoft.Practices.ObjectBuilder;
+using Zalvitec.ixleVan.Client.CatalogModule.WorkItems;
+
+namespace Zalvitec.ixleVan.Client.CatalogModule
+{
+    /// <summary>
+    /// Loads the catalog module: its work item puts Catalog Search in the Tools menu and on the repositories' toolbar.
+    /// </summary>
+    public class CatalogModuleInit : ModuleInit
+    {
+        private readonly WorkItem _rootWorkItem;
+
+        [InjectionConstructor]
+        public CatalogModuleInit([ServiceDependency] WorkItem rootWorkItem)
+        {
+            _rootWorkItem = rootWorkItem;
+        }
+
+        public override void Load()
+        {
+            base.Load();
+            _rootWorkItem.WorkItems.AddNew<CatalogWorkItem>(WorkspaceNames.CATALOG_MODULE).Run();
+        }
+    }
+
+    /// <summary>
+    /// The catalog module's names: its work item and the search window.
+    /// </summary>
+    public class WorkspaceNames
+    {
+        public const string CATALOG_MODULE = "CatalogModule";
+        public const string CATALOG_SEARCH_WORKSPACE = "CatalogSearchWorkspace";
+    }
+}

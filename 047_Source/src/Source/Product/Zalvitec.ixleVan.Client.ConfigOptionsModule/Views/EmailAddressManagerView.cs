@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.ObjectBuilder;
+using Zalvitec.ixleVan.Client.ConfigOptionsModule.Interfaces;
+using Zalvitec.ixleVan.Client.ConfigOptionsModule.Items;
+using Zalvitec.ixleVan.Client.ConfigOptionsModule.Presenters;
+using Zalvitec.ixleVan.Localization.Properties;
+
+namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
+{
+    /// <summary>
+    /// The address book option page: the e-mail addresses (name, address) the notifications go to; add, change,
+    /// remove.
+    /// </summary>
+    [SmartPart]
+    public class EmailAddressManagerView : BaseConfigView, IEmailAddressManagerView
+    {
+        private readonly ListView _list = new ListView { View = View.Details, FullRowSelect = true, CheckBoxes = true, Location = new Point(20, 140), Size = new Size(600, 280), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
+        private readonly TextBox _name = new TextBox { Location = new Point(120, 70), Width = 200 };
+        private readonly TextBox _email = new TextBox { Location = new Point(120, 100), Width = 200 };
+        private EmailAddressManagerPresenter _presenter;
+
+        public EmailAddressManagerView()
+        {
+            ViewHeader.Title = ixleVanCommonStrings.EmailAddressBook;
+            ViewHeader.Description = ixleVanCommonStrings.EmailAddressManagerDescription;
+            _list.Columns.Add(ixleVanCommonStrings.Name, 200);
+            _list.Columns.Add(ixleVanCommonStrings.EmailAddress, 300);
+            _list.SelectedIndexChanged += ListSelectedIndexChanged;
+            Button add = new Button { Text = ixleVanCommonStrings.Add, Location = new Point(340, 69), AutoSize = true };
+            Button update = new Button { Text = "Update", Location = new Point(340, 99), AutoSize = true };
+            Button remove = new Button { Text = ixleVanCommonStrings.Remove, Location = new Point(430, 99), AutoSize = true };
+            add.Click += delegate { _presenter.AddEmailAddress(_name.Text.Trim(), _email.Text.Trim()); };
+            update.Click += UpdateClick;
+            remove.Click += RemoveClick;
+            Controls.AddRange(new Control[]
+            {
+                new Label { Text = ixleVanCommonStrings.Name, AutoSize = true, Location = new Point(20, 73) }, _name,
+                new Label { Text = ixleVanCommonStrings.EmailAddress, AutoSize = true, Location = new Point(20, 103) }, _email,
+                add, update, remove, _list
+            });
+        }
+
+        [CreateNew]
+        public EmailAddressManagerPresenter Presenter
+        {
+            set
+            {
+                _presenter = value;
+                _presenter.View = this;
+            }
+        }
+
+        public void UpdateData(BindingList<EmailAddressItem> data)
+        {
+            _list.Items.Clear();
+            foreach (EmailAddressItem item in data)
+            {
+                ListViewItem row = new ListViewItem(new[] { item.Name, item.Email }) { Tag = item.ID };
+                _list.Items.Add(row);
+            }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            _presenter.InitializeView();
+        }
+
+        private void ListSelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (_list.SelectedItems.Count == 0)
+                return;
+            _name.Text = _list.SelectedItems[0].SubItems[0].Text;
+            _email.Text = _list.SelectedItems[0].SubItems[1].Text;
+        }
+
+        private void UpdateClick(object sender, EventArgs e)
+        {
+            if (_list.SelectedItems.Count > 0)
+                _presenter.UpdateEmailAddress((Guid)_list.SelectedItems[0].Tag, _name.Text.Trim(), _email.Text.Trim());
+        }
+
+        private void RemoveClick(object sender, EventArgs e)
+        {
+            List<Guid> ids = new List<Guid>();
+            foreach (ListViewItem row in _list.CheckedItems)
+                ids.Add((Guid)row.Tag);
+            if (ids.Count == 0)
+                foreach (ListViewItem row in _list.SelectedItems)
+                    ids.Add((Guid)row.Tag);
+            _presenter.RemoveEmailAddress(ids);
+        }
+    }
+}
