@@ -192,6 +192,7 @@ namespace Infragistics.Win.UltraWinEditors
         }
         /// <summary>The look of NullText, shown while the editor is empty.</summary>
         public Appearance NullTextAppearance { get; set; } = new Appearance();
+        public ScrollBars Scrollbars { get { return ScrollBars; } set { ScrollBars = value; } }
         public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
         public EditorButtonsCollection ButtonsRight { get; } = new EditorButtonsCollection();
         public EditorButtonsCollection ButtonsLeft { get; } = new EditorButtonsCollection();
@@ -701,6 +702,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         public Appearance PanelAppearance { get; set; } = new Appearance();
         public UIElementBorderStyle BorderStylePanel { get; set; }
         public UIElementBorderStyle BorderStyle { get; set; }
+        public UIElementButtonStyle ButtonStyle { get; set; }
         public bool UseAppStyling { get; set; }
         public TextRenderingMode TextRenderingMode { get; set; }
         public bool WrapText { get; set; }
@@ -808,6 +810,8 @@ namespace Infragistics.Win.FormattedLinkLabel
         public TextRenderingMode TextRenderingMode { get; set; }
         public bool WrapText { get; set; }
         public bool AutoSizeHeightOnly { get; set; }
+        /// <summary>Where relative links of the value point from.</summary>
+        public string BaseURL { get; set; }
         public new event LinkClickedEventHandler LinkClicked;
 
         public object Value
@@ -826,6 +830,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             base.OnLinkClicked(e);
             string href = null;
             if (value0 != null) { System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(value0, "href=[\"']([^\"']*)[\"']"); if (m.Success) href = m.Groups[1].Value; }
+            if (href != null && !string.IsNullOrEmpty(BaseURL) && !Uri.IsWellFormedUriString(href, UriKind.Absolute) && !System.IO.Path.IsPathRooted(href)) href = System.IO.Path.Combine(BaseURL, href);
             LinkClicked?.Invoke(this, new LinkClickedEventArgs(Text, href ?? (TreatValueAs == TreatValueAs.URL ? value0 : null)));
         }
     }

@@ -48,6 +48,7 @@ namespace Infragistics.Win.UltraWinDock
     public enum ChildPaneStyle { Default, HorizontalSplit, VerticalSplit, TabGroup, SlidingGroup, HasCaption }
     public enum DockAreaLayoutStyle { Default, FillContainer }
     public enum DockedLocation { Floating, DockedLeft, DockedRight, DockedTop, DockedBottom }
+    public enum DragWindowStyle { Default, Outline, OutlineWithIndicators, LayeredWindow, LayeredWindowWithIndicators }
 }
 namespace Infragistics.Win.UltraWinExplorerBar
 {

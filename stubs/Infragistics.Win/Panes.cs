@@ -106,6 +106,7 @@ namespace Infragistics.Win.UltraWinDock
         public void Unpin() { pinned = false; }
         public bool IsFlyoutPaneDisplayed { get { return false; } }
         public void Flyout(bool activate, bool animate) { Show(); if (activate) Activate(); }
+        public void Flyout(bool activate) { Flyout(activate, true); }
         public void Pin() { pinned = true; }
         public void Float() { }
         public void Float(bool b) { }
@@ -300,6 +301,14 @@ namespace Infragistics.Win.UltraWinDock
         public Control HostControl { get { return host; } set { host = value; foreach (DockAreaPane a in DockAreas) AttachArea(a); } }
         public PaneSettings DefaultPaneSettings { get; } = new PaneSettings();
         public WindowStyle WindowStyle { get; set; }
+        public DragWindowStyle DragWindowStyle { get; set; }
+        /// <summary>Moves to the pane after the active one (the navigator's next pane), if there are panes.</summary>
+        public void ShowNavigator()
+        {
+            List<DockableControlPane> panes = ControlPanes.Where(p => !p.Closed).ToList();
+            if (panes.Count == 0) return;
+            panes[(panes.IndexOf(ActivePane) + 1) % panes.Count].Activate();
+        }
         /// <summary>FillContainer: the dock area added last fills the host.</summary>
         public DockAreaLayoutStyle LayoutStyle { get; set; }
         public bool ShowCloseButton { get; set; } = true;
