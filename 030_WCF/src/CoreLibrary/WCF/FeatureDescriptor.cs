@@ -23,7 +23,19 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         ixleVanResources = 16,
         SqlServerPluginAgent = 32,
         ixleVanBackupReplicate = 64,
-        ixleVanPro_Machine = 128
+        ixleVanPro_Machine = 128,
+        // names that other versions of the callers use
+        CpuSockets = EsxBackup,
+        LinuxSockets = 256,
+        MachinesVm = EsxBackup,
+        PhysicalMachine = PhysicalBackup,
+        PhysicalMachines = PhysicalBackup,
+        MachinesPm = PhysicalBackup,
+        VirtualMachineReplication = EsxReplication,
+        RestoreVm = Replication,
+        EnterpriseReplication = Replication,
+        EntVMExpress = 512,
+        EntVirtualCheckpoint = 1024
     }
 
     [DataContract]
@@ -56,7 +68,11 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         ENT = Enterprise,
         [EnumMember]
         ixleVanPro = Professional,
-        Retail = 4
+        Retail = 4,
+        // names that other versions of the callers use
+        Full = Enterprise,
+        LinuxEdition = 5,
+        VMwareEdition = 6
     }
 
     [DataContract]
