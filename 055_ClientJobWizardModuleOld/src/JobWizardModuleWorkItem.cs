@@ -29,6 +29,7 @@ using System.Windows.Forms;
 using Zalvitec.Logging;
 using Zalvitec.Windows.Forms.Workspaces;
 using Zalvitec.ixleVan.Client.JobModule;
+using WorkspaceNames = Zalvitec.ixleVan.Client.Common.WorkspaceNames;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule
 {
@@ -243,7 +244,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
                 if (!JobWizardInitializationService.IsEditWizard)
                 {
                     ActiveJobTemplateService.ActiveJobTemplateDTO = null;
-                    ActiveJobTemplateService.ActiveJobTemplateDTO = new BackupJobTemplateDTO();                    
+                    ActiveJobTemplateService.ActiveJobTemplateDTO = new BackupJobTemplateDTO(Guid.NewGuid());                    
                 }
 
                 Name_DescView<BackupAdvancedWorkItem> descView;
@@ -416,13 +417,13 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
             if (group == "Repositories")
             {
                 buttons.Add(new TbButton(ixleVanCommonStrings.Restore, "RestoreCommand", Shortcut.None,
-                   Resources.RestoreVirtualMachine16x16, false, TbButton.ButtonType.ActionButton, 40));
+                   Properties.Resources.RestoreVirtualMachine16x16, false, TbButton.ButtonType.ActionButton, 40));
 
                 buttons.Add(new TbButton(ixleVanCommonStrings.RestorefromVirtualManifest, "RestoreVirtualManifestCommand", Shortcut.None,
-                    Resources.RestoreVirtualMachine16x16, true, TbButton.ButtonType.ActionButton, 40));
+                    Properties.Resources.RestoreVirtualMachine16x16, true, TbButton.ButtonType.ActionButton, 40));
 
                 buttons.Add(new TbButton(ixleVanCommonStrings.RestorefromPhysicalManifest, "RestorePhysicalManifestCommand", Shortcut.None,
-                    Resources.RestoreVirtualMachine16x16, true, TbButton.ButtonType.ActionButton, 40));
+                    Properties.Resources.RestoreVirtualMachine16x16, true, TbButton.ButtonType.ActionButton, 40));
             }
 
             return buttons;

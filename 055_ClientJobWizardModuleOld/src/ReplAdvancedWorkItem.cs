@@ -50,7 +50,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced
 
             //adding smart parts:
 
-            WizardWorkSpace workspace = Workspaces[Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE]
+            WizardWorkSpace workspace = Workspaces[JobWizardModule.Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE]
                                         as WizardWorkSpace;
 
             if (workspace == null)
@@ -61,43 +61,43 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced
             //add option selection view from last step (backup, restore and replication)
             OptionsSelectView<ReplicationFlagTypes> replOptionsView;
 
-            if (SmartParts.Contains(Common.Constants.SmartPartNames.OPTIONS_VIEW))
+            if (SmartParts.Contains(JobWizardModule.Common.Constants.SmartPartNames.OPTIONS_VIEW))
                 replOptionsView =
-                    SmartParts.Get(Common.Constants.SmartPartNames.OPTIONS_VIEW)
+                    SmartParts.Get(JobWizardModule.Common.Constants.SmartPartNames.OPTIONS_VIEW)
                     as OptionsSelectView<ReplicationFlagTypes>;
             else
                 replOptionsView = SmartParts.AddNew<OptionsSelectView<ReplicationFlagTypes>>(
-                    Common.Constants.SmartPartNames.OPTIONS_VIEW);
+                    JobWizardModule.Common.Constants.SmartPartNames.OPTIONS_VIEW);
 
             RecurrenceScheduleView recView;
-            if (SmartParts.Contains(Common.Constants.SmartPartNames.RECURRENCE_SCHEDULE_VIEW))
+            if (SmartParts.Contains(JobWizardModule.Common.Constants.SmartPartNames.RECURRENCE_SCHEDULE_VIEW))
                 recView =
-                    SmartParts.Get(Common.Constants.SmartPartNames.RECURRENCE_SCHEDULE_VIEW)
+                    SmartParts.Get(JobWizardModule.Common.Constants.SmartPartNames.RECURRENCE_SCHEDULE_VIEW)
                     as RecurrenceScheduleView;
             else
                 recView = SmartParts.AddNew<RecurrenceScheduleView>(
-                    Common.Constants.SmartPartNames.RECURRENCE_SCHEDULE_VIEW);
+                    JobWizardModule.Common.Constants.SmartPartNames.RECURRENCE_SCHEDULE_VIEW);
 
             //viwe for setting job notifications
             NotificationView notificationView;
-            if (SmartParts.Contains(Common.Constants.SmartPartNames.NOTIFICATION_VIEW))
+            if (SmartParts.Contains(JobWizardModule.Common.Constants.SmartPartNames.NOTIFICATION_VIEW))
                 notificationView =
-                    SmartParts.Get(Common.Constants.SmartPartNames.NOTIFICATION_VIEW)
+                    SmartParts.Get(JobWizardModule.Common.Constants.SmartPartNames.NOTIFICATION_VIEW)
                     as NotificationView;
             else
                 notificationView = SmartParts.AddNew<NotificationView>(
-                    Common.Constants.SmartPartNames.NOTIFICATION_VIEW);
+                    JobWizardModule.Common.Constants.SmartPartNames.NOTIFICATION_VIEW);
 
 
             //add summary view generation and selection
             SummaryView summaryView;
-            if (SmartParts.Contains(Common.Constants.SmartPartNames.SUMMARY_VIEW))
+            if (SmartParts.Contains(JobWizardModule.Common.Constants.SmartPartNames.SUMMARY_VIEW))
                 summaryView =
-                    SmartParts.Get(Common.Constants.SmartPartNames.SUMMARY_VIEW)
+                    SmartParts.Get(JobWizardModule.Common.Constants.SmartPartNames.SUMMARY_VIEW)
                     as SummaryView;
             else
                 summaryView =
-                    SmartParts.AddNew<SummaryView>(Common.Constants.SmartPartNames.SUMMARY_VIEW);
+                    SmartParts.AddNew<SummaryView>(JobWizardModule.Common.Constants.SmartPartNames.SUMMARY_VIEW);
 
 
             //Adding new smart parts:
@@ -145,7 +145,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced
 
         public void RemoveSmartParts()
         {
-            IWorkspace workspace = Workspaces[Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE];
+            IWorkspace workspace = Workspaces[JobWizardModule.Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE];
             foreach (object o in workspace.SmartParts)
             {
                 if (o as ReplAdvExpressView != null ||

@@ -20,6 +20,7 @@ using Zalvitec.ixleVan.Facade;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Presenters;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters;
+using Zalvitec.ixleVan.Client.Common.UIItems;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
 using Zalvitec.Windows.Forms.Wizard;
@@ -178,7 +179,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Views
             //setup the valuelist for the Datastore.     
             _gridVmdkMapping.Rows.Band.Columns["TargetDatastore"].ValueList = _cboVmdkMapping;
             _gridVmdkMapping.Rows.Band.Columns["TargetDatastore"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownValidate;				
-            _gridVmdkMapping.DisplayLayout.Bands[0].Columns["Enable"].Header.Appearance.Image = Resources.disk16x16;
+            _gridVmdkMapping.DisplayLayout.Bands[0].Columns["Enable"].Header.Appearance.Image = Properties.Resources.disk16x16;
             _gridVmdkMapping.DisplayLayout.Bands[0].Columns["IsIndependentDisk"].CellClickAction =  CellClickAction.RowSelect;
 			_gridVmdkMapping.DisplayLayout.Bands[0].Columns["HardDiskLabel"].CellClickAction = CellClickAction.RowSelect;
             _gridVmdkMapping.DisplayLayout.Bands[0].Columns["Address"].CellClickAction = CellClickAction.RowSelect;
@@ -260,7 +261,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Views
             {
                 return _wizardContainer ??
                        (_wizardContainer =
-                        _rootWorkItem.Workspaces[Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as Wizard);
+                        _rootWorkItem.Workspaces[JobWizardModule.Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as Wizard);
             }
         }
 

@@ -12,8 +12,10 @@ using Infragistics.Win;
 
 namespace Infragistics.Win.Misc
 {
-    public class UltraLabel : Label
+    public class UltraLabel : Label, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance HotTrackAppearance { get; set; } = new Appearance();
         public new UIElementBorderStyle BorderStyle { get; set; }
@@ -35,8 +37,10 @@ namespace Infragistics.Win.Misc
         }
     }
 
-    public class UltraButton : Button
+    public class UltraButton : Button, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance HotTrackAppearance { get; set; } = new Appearance();
         public Appearance PressedAppearance { get; set; } = new Appearance();
@@ -53,8 +57,10 @@ namespace Infragistics.Win.Misc
     }
 
 
-    public class UltraGroupBox : GroupBox
+    public class UltraGroupBox : GroupBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance ContentAreaAppearance { get; set; } = new Appearance();
         public Appearance HeaderAppearance { get; set; } = new Appearance();
@@ -292,8 +298,10 @@ namespace Infragistics.Win.UltraWinEditors
 
     public enum NumericType { Integer, Double, Decimal }
 
-    public class UltraCheckEditor : CheckBox
+    public class UltraCheckEditor : CheckBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public Appearance Appearance { get; set; } = new Appearance();
         public bool UseAppStyling { get; set; }
         public bool UseOsThemes { get; set; }
@@ -360,8 +368,10 @@ namespace Infragistics.Win.UltraWinEditors
 
     public enum ItemOrigin { TopLeft }
 
-    public class UltraDateTimeEditor : DateTimePicker
+    public class UltraDateTimeEditor : DateTimePicker, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public Appearance Appearance { get; set; } = new Appearance();
         public bool UseAppStyling { get; set; }
         public string MaskInput { get; set; }
@@ -369,8 +379,10 @@ namespace Infragistics.Win.UltraWinEditors
         public DateTime DateTime { get { return base.Value; } set { base.Value = value; } }
     }
 
-    public class UltraPictureBox : PictureBox
+    public class UltraPictureBox : PictureBox, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public Appearance Appearance { get; set; } = new Appearance();
         public new UIElementBorderStyle BorderStyle { get; set; }
         public bool UseAppStyling { get; set; }
@@ -694,8 +706,10 @@ namespace Infragistics.Win.UltraWinStatusBar
     }
     public delegate void PanelClickEventHandler(object sender, PanelClickEventArgs e);
 
-    public class UltraStatusBar : StatusStrip
+    public class UltraStatusBar : StatusStrip, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public UltraStatusBar() { Panels = new PanelsCollection(this); }
         public PanelsCollection Panels { get; }
         public Appearance Appearance { get; set; } = new Appearance();
@@ -719,8 +733,10 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 namespace Infragistics.Win.UltraWinProgressBar
 {
-    public class UltraProgressBar : ProgressBar
+    public class UltraProgressBar : ProgressBar, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public AppearanceBase Appearance { get; set; } = new Appearance();
         public AppearanceBase FillAppearance { get; set; } = new Appearance();
         public DefaultableBoolean UseOsThemes { get; set; }
@@ -750,8 +766,10 @@ namespace Infragistics.Win.UltraWinToolTip
     public enum ToolTipTextStyle { Default, Raw, Formatted }
 
     /// <summary>Gives controls tool tips (a WinForms ToolTip underneath).</summary>
-    public class UltraToolTipManager : Component
+    public class UltraToolTipManager : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private readonly System.Windows.Forms.ToolTip tip = new System.Windows.Forms.ToolTip();
         private readonly Dictionary<Control, UltraToolTipInfo> infos = new Dictionary<Control, UltraToolTipInfo>();
         public UltraToolTipManager() { }
@@ -769,6 +787,8 @@ namespace Infragistics.Win.UltraWinToolTip
         public void ShowToolTip(Control c) { if (infos.TryGetValue(c, out UltraToolTipInfo i)) tip.Show(i.ToolTipText ?? "", c, 0, c.Height); }
         public void ShowToolTip(Control c, Point p) { if (infos.TryGetValue(c, out UltraToolTipInfo i)) tip.Show(i.ToolTipText ?? "", c, c.PointToClient(p)); }
         public void HideToolTip() { foreach (Control c in infos.Keys) tip.Hide(c); }
+        /// <summary>Takes the control's tool tip away.</summary>
+        public void ResetUltraToolTip(Control c) { infos.Remove(c); tip.SetToolTip(c, null); }
     }
 }
 
@@ -796,8 +816,10 @@ namespace Infragistics.Win.FormattedLinkLabel
     public delegate void LinkClickedEventHandler(object sender, LinkClickedEventArgs e);
 
     /// <summary>A link label; formatted text is shown without its tags.</summary>
-    public class UltraFormattedLinkLabel : LinkLabel
+    public class UltraFormattedLinkLabel : LinkLabel, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private string value0;
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance LinkAppearance { get; set; } = new Appearance();

@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinGrid
     public enum FilterEvaluationTrigger { OnCellValueChange }
     public enum FilterOperatorDefaultValue { Default, Equals, NotEquals, LessThan, LessThanOrEqualTo, GreaterThan, GreaterThanOrEqualTo, Like, Match, StartsWith, Contains, EndsWith }
     public enum FilterOperatorLocation { Hidden }
-    public enum FilterUIType { FilterRow }
+    public enum FilterUIType { Default, FilterRow, HeaderIcons }
     public enum FixedRowIndicator { None }
     public enum HeaderClickAction { Default, Select, SortSingle, SortMulti, ExternalSortSingle, ExternalSortMulti }
     public enum LoadStyle { Default, LoadOnDemand, PreloadRows, PreloadRowsWithChildBands }
@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinGrid
     public enum SortIndicator { None, Ascending, Descending, Disabled }
     public enum SpecialRowSeparator { Default, None, FilterRow, TemplateAddRow, FixedRows, SummaryRow, EmptyRows, All }
     public enum TipStyle { Hide }
-    public enum UltraComboStyle { DropDownList }
+    public enum UltraComboStyle { DropDown, DropDownList }
     public enum UpdateMode { OnRowChangeOrLostFocus }
     public enum ViewStyle { SingleBand, MultiBand }
     public enum ViewStyleBand { OutlookGroupBy }

@@ -456,8 +456,10 @@ namespace Infragistics.Win.UltraWinExplorerBar
     }
 
     /// <summary>The panel a control-container group shows.</summary>
-    public class UltraExplorerBarContainerControl : Panel
+    public class UltraExplorerBarContainerControl : Panel, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public UltraExplorerBarGroup Group { get; set; }
     }
 
@@ -513,13 +515,14 @@ namespace Infragistics.Win.UltraWinExplorerBar
             set { if (value && Bar != null) Bar.SelectedGroup = this; }
         }
         public bool Active { get { return Selected; } set { Selected = value; } }
-        /// <summary>The group's surface; its header element is a child.</summary>
+        /// <summary>The group's surface; its header element and (for the shown group) its item area are children.</summary>
         public UIElement UIElement
         {
             get
             {
                 UIElement e = new UIElement(Bar, Bar == null ? Rectangle.Empty : Bar.HeaderRect(this), this);
                 e.ChildElements.Add(new UltraExplorerBarGroupHeaderUIElement(e) { Control = Bar, Rect = e.Rect });
+                if (Bar != null && Bar.SelectedGroup == this) e.ChildElements.Add(new ItemAreaOuterUIElement(e) { Control = Bar, Rect = Bar.ItemAreaRect });
                 return e;
             }
         }
@@ -547,6 +550,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         IEnumerator IEnumerable.GetEnumerator() { return groups.GetEnumerator(); }
     }
 
+    public class ItemAreaOuterUIElement : UIElement { public ItemAreaOuterUIElement(UIElement parent) : base(parent) { } }
     public class UltraExplorerBarGroupHeaderUIElement : UIElement { public UltraExplorerBarGroupHeaderUIElement(UIElement parent) : base(parent) { } }
     public class NavigationOverflowButtonAreaUIElement : UIElement { public NavigationOverflowButtonAreaUIElement(UIElement parent) : base(parent) { } }
     public class NavigationOverflowQuickCustomizeButtonUIElement : UIElement { public NavigationOverflowQuickCustomizeButtonUIElement(UIElement parent) : base(parent) { } }
@@ -686,6 +690,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 
         protected override void OnClientSizeChanged(EventArgs e) { base.OnClientSizeChanged(e); foreach (Control b in headers.Controls) b.Width = Math.Max(50, ClientSize.Width - 6); }
 
+        internal Rectangle ItemAreaRect { get { return content.Bounds; } }
+
         internal Rectangle HeaderRect(UltraExplorerBarGroup g)
         {
             foreach (Control b in headers.Controls) if (b.Tag == g) return RectangleToClient(b.RectangleToScreen(b.ClientRectangle));
@@ -757,6 +763,8 @@ namespace Infragistics.Win.UltraWinListView
         public DefaultableBoolean VisibleInTilesView { get; set; }
         public DefaultableBoolean VisibleInToolTip { get; set; }
         public Sorting Sorting { get; set; }
+        /// <summary>The editor of the column's values (null: the default; this list view edits none).</summary>
+        public object Editor { get; set; }
     }
     public class UltraListViewMainColumn : UltraListViewColumnBase { }
     public class UltraListViewSubItemColumn : UltraListViewColumnBase { }
@@ -1275,8 +1283,10 @@ namespace Infragistics.Win.UltraWinSchedule
     public class Owner { public string Key { get; set; } public string Name { get; set; } public bool Visible { get; set; } = true; }
 
     /// <summary>The calendar data the views share: appointments, selection, active day.</summary>
-    public class UltraCalendarInfo : Component
+    public class UltraCalendarInfo : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         internal event EventHandler AppointmentsChanged;
         public UltraCalendarInfo() { Appointments = new AppointmentsCollection { Info = this }; }
         public UltraCalendarInfo(IContainer c) : this() { c?.Add(this); }
@@ -1311,8 +1321,10 @@ namespace Infragistics.Win.UltraWinSchedule
         }
     }
 
-    public class UltraCalendarLook : Component
+    public class UltraCalendarLook : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public UltraCalendarLook() { }
         public UltraCalendarLook(IContainer c) { c?.Add(this); }
         public ViewStyle ViewStyle { get; set; }
@@ -1483,6 +1495,8 @@ namespace Infragistics.Win.UltraWinSchedule
         public bool AllowNull { get; set; }
         public CalendarCombo.DateButtonsCollection DateButtons { get; } = new CalendarCombo.DateButtonsCollection();
         public new object Value { get { return base.Value; } set { if (value is DateTime d) base.Value = d; } }
+        /// <summary>The date shown; a date string sets the date (other text leaves it as it is).</summary>
+        public override string Text { get { return base.Text; } set { if (DateTime.TryParse(value, out DateTime d)) base.Value = d; } }
         public void BeginInit() { }
         public void EndInit() { }
     }

@@ -25,6 +25,10 @@ namespace Infragistics.Win.UltraWinGrid
     public enum GroupBySummaryDisplayStyle { Text, SummaryCells, SummaryCellsAlwaysBelowDescription }
     public enum GroupByBoxStyle { Full, Compact }
     public enum GroupByButtonConnectorStyle { Standard, None }
+    public enum PosChanged { Moved, Sized, Swapped, HiddenStateChanged }
+    /// <summary>The element of a column header's check box (this stand-in grid draws none, so its hit tests never give one).</summary>
+    public class HeaderCheckBoxUIElement : UIElement { public HeaderCheckBoxUIElement(UIElement parent) : base(parent) { } }
+    public enum GroupByMode { Default, Date, FirstCharacter, FirstNCharacters, Hour, Minute, Month, OutlookDate, Quarter, Second, Text, Value, Year }
     public enum SummaryDisplayAreas { Default, None, Top, Bottom, GroupByRowsFooter, InGroupByRows, RootRowsFootersOnly, TopFixed, BottomFixed, HideDataRowFootersForGroupByRows }
     public enum Nullable { Automatic, Null, EmptyString, Nothing, Disallow }
     public enum AllowMultiCellOperation { None, Copy, Cut, Delete, Paste, Undo, Redo, All }
@@ -115,7 +119,7 @@ namespace Infragistics.Win.UltraWinGrid
         public bool Hidden { get; set; }
         public string Prompt { get; set; }
         public GroupByBoxStyle Style { get; set; }
-        public GroupByButtonConnectorStyle ButtonConnectorStyle { get; set; }
+        public UIElementBorderStyle ButtonConnectorStyle { get; set; }
         public UIElementBorderStyle ButtonBorderStyle { get; set; }
         public bool ShowBandLabels { get; set; }
     }
@@ -362,6 +366,7 @@ namespace Infragistics.Win.UltraWinGrid
         public int Index { get; internal set; }
         public UltraGridBand Band { get; internal set; }
         public ColumnHeader Header { get; }
+        public GroupByMode GroupByMode { get; set; }
         internal PropertyDescriptor Property;
         public bool IsBound { get { return Property != null; } }
         private bool hidden;
@@ -1076,6 +1081,8 @@ namespace Infragistics.Win.UltraWinGrid
     public class AfterColPosChangedEventArgs : EventArgs
     {
         public AfterColPosChangedEventArgs(ColumnHeader[] headers) { ColumnHeaders = headers; }
+        public AfterColPosChangedEventArgs(PosChanged posChanged, ColumnHeader[] headers) : this(headers) { PosChanged = posChanged; }
+        public PosChanged PosChanged { get; }
         public ColumnHeader[] ColumnHeaders { get; }
     }
     public delegate void AfterColPosChangedEventHandler(object sender, AfterColPosChangedEventArgs e);
@@ -1731,6 +1738,12 @@ namespace Infragistics.Win.UltraWinGrid
         public event EventHandler AfterRowsDeleted;
 
         protected override void OnCellChange(CellEventArgs e) { CellChange?.Invoke(this, e); }
+        protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e) { base.OnColumnWidthChanged(e); OnColPosChanged(PosChanged.Sized, e.Column); }
+        protected override void OnColumnDisplayIndexChanged(DataGridViewColumnEventArgs e) { base.OnColumnDisplayIndexChanged(e); OnColPosChanged(PosChanged.Moved, e.Column); }
+        private void OnColPosChanged(PosChanged how, DataGridViewColumn dc)
+        {
+            if (dc.Tag is UltraGridColumn c) AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(how, new[] { c.Header }));
+        }
         protected override void OnBeforeCellUpdate(BeforeCellUpdateEventArgs e) { BeforeCellUpdate?.Invoke(this, e); }
         protected override void OnAfterCellUpdate(CellEventArgs e) { AfterCellUpdate?.Invoke(this, e); AfterRowUpdate?.Invoke(this, new RowEventArgs(e.Cell.Row)); }
         protected override void OnDoubleClickRow(DoubleClickRowEventArgs e) { DoubleClickRow?.Invoke(this, e); }
@@ -1767,7 +1780,19 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraCombo()
         {
             DisplayLayout = new UltraGridLayout();
-            DropDownStyle = ComboBoxStyle.DropDownList;
+            base.DropDownStyle = ComboBoxStyle.DropDownList;
+        }
+
+        public new UltraComboStyle DropDownStyle
+        {
+            get { return base.DropDownStyle == ComboBoxStyle.DropDownList ? UltraComboStyle.DropDownList : UltraComboStyle.DropDown; }
+            set { base.DropDownStyle = value == UltraComboStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
+        }
+
+        public new Infragistics.Win.AutoCompleteMode AutoCompleteMode
+        {
+            get { return base.AutoCompleteMode == System.Windows.Forms.AutoCompleteMode.None ? Infragistics.Win.AutoCompleteMode.None : (Infragistics.Win.AutoCompleteMode)Enum.Parse(typeof(Infragistics.Win.AutoCompleteMode), base.AutoCompleteMode.ToString()); }
+            set { base.AutoCompleteMode = value == Infragistics.Win.AutoCompleteMode.Default ? System.Windows.Forms.AutoCompleteMode.None : (System.Windows.Forms.AutoCompleteMode)Enum.Parse(typeof(System.Windows.Forms.AutoCompleteMode), value.ToString()); }
         }
 
         public UltraGridLayout DisplayLayout { get; }

@@ -46,8 +46,13 @@ namespace Infragistics.Win.UltraWinTree
         private readonly HashSet<EventGroups> disabled = new HashSet<EventGroups>();
         public void SetEnabled(EventGroups group, bool enabled) { if (enabled) disabled.Remove(group); else disabled.Add(group); }
         public bool IsEnabled(EventGroups group) { return !disabled.Contains(group) && !disabled.Contains(EventGroups.AllEvents); }
-        public bool AllEventsEnabled { get { return disabled.Count == 0; } set { disabled.Clear(); if (!value) disabled.Add(EventGroups.AllEvents); } }
+        public bool AllEventsEnabled { get { return disabled.Count == 0 && disabledIds.Count == 0; } set { disabled.Clear(); disabledIds.Clear(); if (!value) disabled.Add(EventGroups.AllEvents); } }
+        private readonly HashSet<TreeEventIds> disabledIds = new HashSet<TreeEventIds>();
+        public void SetEnabled(TreeEventIds id, bool enabled) { if (enabled) disabledIds.Remove(id); else disabledIds.Add(id); }
+        public bool IsEnabled(TreeEventIds id) { return !disabledIds.Contains(id) && !disabled.Contains(EventGroups.AllEvents); }
     }
+
+    public enum TreeEventIds { BeforeSelect, AfterSelect, BeforeExpand, AfterExpand, BeforeCollapse, AfterCollapse, BeforeCheck, AfterCheck, BeforeActivate, AfterActivate }
 
     /// <summary>The images shown left of a node's text (an Image, an image-list index or key).</summary>
     public class ImagesCollection : List<object>
@@ -302,7 +307,7 @@ namespace Infragistics.Win.UltraWinTree
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         {
             base.OnBeforeSelect(e);
-            if (!Enabled(EventGroups.BeforeEvents) || !(e.Node is UltraTreeNode n)) return;
+            if (!Enabled(EventGroups.BeforeEvents) || !EventManager.IsEnabled(TreeEventIds.BeforeSelect) || !(e.Node is UltraTreeNode n)) return;
             BeforeSelectEventArgs be = new BeforeSelectEventArgs(new SelectedNodesCollection(null, new[] { n }));
             BeforeSelect?.Invoke(this, be);
             if (!be.Cancel && BeforeActivate != null) { CancelableNodeEventArgs ca = new CancelableNodeEventArgs(n); BeforeActivate(this, ca); be.Cancel = ca.Cancel; }
@@ -407,6 +412,7 @@ namespace Infragistics.Win.UltraWinTree
         {
             TreeNode node = GetNodeAt(p);
             UIElement root = new UIElement(this, ClientRectangle, node);
+            if (node != null && node.Bounds.Contains(p)) { UIElement text = new NodeTextUIElement(root) { Control = this, Rect = node.Bounds }; text.AddContext(node); return text; }
             if (node == null || !ShowPlusMinus || node.Nodes.Count == 0) return root;
             int right = node.Bounds.Left - (CheckBoxes ? 16 : 0) - (ImageList != null ? ImageList.ImageSize.Width + 3 : 0);
             if (p.X < right - Indent || p.X >= right) return root;
@@ -462,5 +468,10 @@ namespace Infragistics.Win.UltraWinTree
     public class ExpansionIndicatorUIElement : UIElement
     {
         public ExpansionIndicatorUIElement(UIElement parent) : base(parent) { }
+    }
+
+    public class NodeTextUIElement : UIElement
+    {
+        public NodeTextUIElement(UIElement parent) : base(parent) { }
     }
 }

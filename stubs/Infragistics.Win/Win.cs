@@ -139,7 +139,7 @@ namespace Infragistics.Win
         public object DataValue { get; set; }
         private string displayText;
         public string DisplayText { get { return displayText ?? (DataValue == null ? "" : DataValue.ToString()); } set { displayText = value; } }
-        public Appearance Appearance { get; } = new Appearance();
+        public Appearance Appearance { get; set; } = new Appearance();
         public object Tag { get; set; }
         public bool CheckState { get; set; }
         public int Index { get; internal set; }

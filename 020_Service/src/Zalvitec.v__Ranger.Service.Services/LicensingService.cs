@@ -241,7 +241,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 }
 
                 // Trial Flow
-                if (readRegistryFailed == false && _featureTrackerMap.Count == 0)
+                if (readRegistryFailed == false && _featureTrackerMap.Count == 0 && !string.IsNullOrEmpty(originalLic)) // no trial licence ships here: nothing to install
                 {
                     // Try with Trial License
                     var newLicense = SaveNewLicense(originalLic);

@@ -18,6 +18,7 @@ using Infragistics.Practices.CompositeUI.WinForms;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
+using ReportExportType = Zalvitec.ixleVan.Facade.ReportInterfaces.ReportExportType;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 
 using Zalvitec.ixleVan.Reports;
@@ -126,13 +127,13 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.Presenters
             if (!IsToolConfigured(Constants.CommandNames.REPORT_SAVE_PDF, ultraToolbarsManagerWorkspace.Tools, parentTool))
             {
                 UIHelper.AddPopupButtonTool(ultraToolbarsManagerWorkspace.Tools, parentTool.Tools, Controller.WorkItem, "PDF", Constants.CommandNames.REPORT_SAVE_PDF, Shortcut.None,
-                Resources.save_acrobat16x16);
+                Properties.Resources.save_acrobat16x16);
             }
 
             if (!IsToolConfigured(Constants.CommandNames.REPORT_SAVE_EXCEL, ultraToolbarsManagerWorkspace.Tools, parentTool))
             {
                 UIHelper.AddPopupButtonTool(ultraToolbarsManagerWorkspace.Tools, parentTool.Tools, Controller.WorkItem, "Excel", Constants.CommandNames.REPORT_SAVE_EXCEL, Shortcut.None,
-                Resources.save_excel16x16);
+                Properties.Resources.save_excel16x16);
             }
         }
 

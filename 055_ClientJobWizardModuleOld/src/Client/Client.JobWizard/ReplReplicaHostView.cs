@@ -401,7 +401,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Views
 
                 if (column != null && column.Key == "HostLicenseImage")
                 {
-                    ImageUIElement element = new ImageUIElement(parent, Resources.Credentials12x12);
+                    ImageUIElement element = new ImageUIElement(parent, Properties.Resources.Credentials12x12);
                     Rectangle rectangle = parent.RectInsideBorders;
                     element.Rect = rectangle;
                     parent.ChildElements.Add(element);

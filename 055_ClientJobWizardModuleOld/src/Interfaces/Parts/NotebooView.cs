@@ -354,7 +354,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views
                             control.Visible = false;
                         }
                         _statusBox.UpdateStatusMessage(Guid.Empty,
-                                                       Resources.ConnectingAnimation16x16,
+                                                       Properties.Resources.ConnectingAnimation16x16,
                                                        ixleVanCommonStrings.CheckingManifest,
                                                        null);
                         try
@@ -492,7 +492,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views
 
             //Add a RemoveSavePoint Column for the Delete Button
             gridSelected.DisplayLayout.Bands[0].Columns.Insert(5, RemoveSavePointString);
-            gridSelected.DisplayLayout.Bands[0].Columns[RemoveSavePointString].Style = ColumnStyle.Button;
+            gridSelected.DisplayLayout.Bands[0].Columns[RemoveSavePointString].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Button;
             gridSelected.DisplayLayout.Bands[0].Columns[RemoveSavePointString].ButtonDisplayStyle =
                 ButtonDisplayStyle.Always;
             gridSelected.DisplayLayout.Bands[0].Columns[RemoveSavePointString].Width = 40;

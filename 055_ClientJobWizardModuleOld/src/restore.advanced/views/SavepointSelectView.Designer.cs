@@ -472,7 +472,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views
                 gridSavepoints.SetupColumn(1, RepositoryString, ixleVanCommonStrings.SavepointName, 100, 1);
                 gridSavepoints.SetupColumn(1, OriginalString, ixleVanCommonStrings.SizeMB, 80, 2);
                 gridSavepoints.SetupColumn(1, SpaceSavingTechTypeIDString, ixleVanCommonStrings.Type, 80, 3);
-                gridSavepoints.SetupColumn(1, StartedString, "", 130, 4, HAlign.Default, Grid.ColumnFormatType.DateTime, "", true);
+                gridSavepoints.SetupColumn(1, StartedString, "", 130, 4, HAlign.Default, ColumnFormatType.DateTime, "", true);
                 gridSavepoints.DisplayLayout.Bands[1].Columns[CheckString].CellClickAction = CellClickAction.Edit;
                 gridSavepoints.DisplayLayout.Bands[1].SortedColumns.Add(StartedString, false);
 
@@ -480,7 +480,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views
                 gridSavepoints.SetupColumn(2, RepositoryString, ixleVanCommonStrings.SavepointName, 100, 1);
                 gridSavepoints.SetupColumn(2, OriginalString, ixleVanCommonStrings.SizeMB, 80, 2);
                 gridSavepoints.SetupColumn(2, SpaceSavingTechTypeIDString, ixleVanCommonStrings.Type, 80, 3);
-                gridSavepoints.SetupColumn(2, StartedString, "", 130, 4, HAlign.Default, Grid.ColumnFormatType.DateTime, "", true);
+                gridSavepoints.SetupColumn(2, StartedString, "", 130, 4, HAlign.Default, ColumnFormatType.DateTime, "", true);
                 gridSavepoints.DisplayLayout.Bands[2].Columns[CheckString].CellClickAction = CellClickAction.Edit;
                 gridSavepoints.DisplayLayout.Bands[2].SortedColumns.Add(StartedString, false);
 

@@ -438,21 +438,21 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 
             if (checkJobCompleted.Checked)
             {
-                values.Add((int)JobStatus.Completed);
+                values.Add((int)JobStatusTypes.Completed);
             }
 
             if (checkJobFailed.Checked)
             {
-                values.Add((int)JobStatus.Failed);
+                values.Add((int)JobStatusTypes.Failed);
             }
             if (checkJobCancelled.Checked)
             {
-                values.Add((int)JobStatus.Canceled);
+                values.Add((int)JobStatusTypes.Canceled);
             }
 
             if (checkJobAborted.Checked)
             {
-                values.Add((int)JobStatus.Aborted);
+                values.Add((int)JobStatusTypes.Aborted);
             }
 
             if (filterData.ContainsKey(FilterNames.FILTER_JOB_STATUS))
@@ -473,22 +473,22 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 
             if (checkTaskSuccessful.Checked)
             {
-                values.Add((int)TaskStatus.Completed);
+                values.Add((int)TaskStatusTypes.Completed);
             }
 
             if (checkTaskFailed.Checked)
             {
-                values.Add((int)TaskStatus.Failed);
+                values.Add((int)TaskStatusTypes.Failed);
             }
 
             if (checkTaskCanceled.Checked)
             {
-                values.Add((int)TaskStatus.Canceled);
+                values.Add((int)TaskStatusTypes.Canceled);
             }
 
             if (checkTaskAborted.Checked)
             {
-                values.Add((int)TaskStatus.Aborted);
+                values.Add((int)TaskStatusTypes.Aborted);
             }
 
             if (filterData.ContainsKey(FilterNames.FILTER_TASK_STATUS))

@@ -35,7 +35,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule
                 throw new InvalidOperationException(ixleVanCommonStrings.ReportWizardShellException);
             }
 
-            _view.WizardTitle = String.Format("{0} - {1}", ixleVanCommonStrings.ReportWizard, _ParentWorkItem.ReportDTO.Type.GetDescription());
+            _view.WizardTitle = String.Format("{0} - {1}", ixleVanCommonStrings.ReportWizard, ReadableDescriptionAttribute.GetDescription(_ParentWorkItem.ReportDTO.Type));
 
             _ParentWorkItem.RemoveSmartParts();
             _ParentWorkItem.AddSmartParts();

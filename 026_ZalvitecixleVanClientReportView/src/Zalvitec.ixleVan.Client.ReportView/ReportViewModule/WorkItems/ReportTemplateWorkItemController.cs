@@ -233,7 +233,7 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.WorkItems
         private void ExtendUI()
         {
             UIExtensionSite site = WorkItem.UIExtensionSites[UIExtensionSiteNames.MAIN_EXPLORER_BAR];
-            UIHelper.AddOutlookBarGroup("My Reports", ixleVanCommonStrings.MyReports, ixleVanCommonStrings.ManageAndViewYourReports, Resources.Report16x16, site, _view);
+            UIHelper.AddOutlookBarGroup("My Reports", ixleVanCommonStrings.MyReports, ixleVanCommonStrings.ManageAndViewYourReports, Properties.Resources.Report16x16, site, _view);
 
             var dockWorkspace = WorkItem.Workspaces[WorkspaceNames.DockMainWorkSpace] as UltraDockWorkspace;
             if (dockWorkspace != null)

@@ -47,12 +47,12 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.WorkItems
             List<TbButton> toolbarButtons = new List<TbButton>();
             if (ActiveGroup == "My Reports")
             {
-                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.Print, "Print Report", Shortcut.None, Resources.printer, false, TbButton.ButtonType.Normal));
-                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.PrintPreview, "Report Print Layout", Shortcut.None, Resources.PrintLayout16x16, false, TbButton.ButtonType.Normal));
-                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.PageSetup, "Report Page Setup", Shortcut.None, Resources.PageSetup16x16, false, TbButton.ButtonType.Normal));
-                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.Save, "Report Save", Shortcut.None, Resources.disk, false, TbButton.ButtonType.Popup));
-                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.Refresh, "Report Refresh", Shortcut.None, Resources.ReportRefresh16x16, false, TbButton.ButtonType.Normal));
-                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.CloseReport, "Report Close", Shortcut.None, Resources.cancel, false, TbButton.ButtonType.Normal));
+                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.Print, "Print Report", Shortcut.None, Properties.Resources.printer, false, TbButton.ButtonType.Normal));
+                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.PrintPreview, "Report Print Layout", Shortcut.None, Properties.Resources.PrintLayout16x16, false, TbButton.ButtonType.Normal));
+                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.PageSetup, "Report Page Setup", Shortcut.None, Properties.Resources.PageSetup16x16, false, TbButton.ButtonType.Normal));
+                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.Save, "Report Save", Shortcut.None, Properties.Resources.disk, false, TbButton.ButtonType.Popup));
+                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.Refresh, "Report Refresh", Shortcut.None, Properties.Resources.ReportRefresh16x16, false, TbButton.ButtonType.Normal));
+                toolbarButtons.Add(new TbButton(ixleVanCommonStrings.CloseReport, "Report Close", Shortcut.None, Properties.Resources.cancel, false, TbButton.ButtonType.Normal));
             }
             return toolbarButtons;
         }

@@ -102,6 +102,16 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
         {
             get { return !this.gbManual.Enabled; }
         }
+
+        public void InvalidSettings()
+        {
+            _wizardContainer.NextEnabled = false;
+        }
+
+        public void ValidSettings()
+        {
+            _wizardContainer.NextEnabled = true;
+        }
         #endregion
 
         #region Private Methods
@@ -238,7 +248,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
         {
             // Show the VA if we're doing transports that need it or we're doing auto selection
             if (_shouldUseVa || !gbManual.Enabled)
-                ShowAddVaPanel(!_presenter.IsVaConfigured(showMessage: false));
+                ShowAddVaPanel(!_presenter.IsVaConfigured(false));
             else
                 ShowAddVaPanel(false);
 

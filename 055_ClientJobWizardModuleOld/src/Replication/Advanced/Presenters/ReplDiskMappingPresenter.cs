@@ -11,6 +11,7 @@ using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Items;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters;
+using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Replication;
 using Zalvitec.ixleVan.Facade.VirtualMachine;

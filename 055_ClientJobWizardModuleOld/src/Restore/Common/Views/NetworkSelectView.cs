@@ -100,7 +100,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Views
             gridOptions.SetupColumn(1, RestoreToNetworkNameString, Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.RestoreToNetwork, 100, 2);
 
             gridOptions.DisplayLayout.Bands[1].Columns[RestoreToNetworkNameString].CellClickAction = CellClickAction.Edit;
-            gridOptions.DisplayLayout.Bands[1].Columns[RestoreToNetworkNameString].Style = ColumnStyle.DropDownList;
+            gridOptions.DisplayLayout.Bands[1].Columns[RestoreToNetworkNameString].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
             gridOptions.DisplayLayout.Bands[1].Columns[RestoreToNetworkNameString].ButtonDisplayStyle = ButtonDisplayStyle.Always;
             gridOptions.DisplayLayout.Bands[1].ColHeadersVisible = false;
             gridOptions.DisplayLayout.Bands[0].Columns[RestoreAsString].MaxLength = 80;

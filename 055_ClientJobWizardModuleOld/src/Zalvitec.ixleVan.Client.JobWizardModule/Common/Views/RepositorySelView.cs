@@ -28,6 +28,7 @@ using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Client.Common.EventArguments;
 using Zalvitec.ixleVan.Client.Common.UIItems;
 using System.Linq;
+using WorkspaceNames = Zalvitec.ixleVan.Client.JobWizardModule.Common.Constants.WorkspaceNames;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
 {

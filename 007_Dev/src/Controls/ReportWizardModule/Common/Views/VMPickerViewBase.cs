@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
@@ -153,7 +154,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 
             var column = gridviewVirtualMachines.DisplayLayout.Bands[0].Columns.Add(colCheckBox, ixleVanCommonStrings.Include);
             column.DataType = typeof(bool);
-            column.Style = ColumnStyle.CheckBox;
+            column.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
             column.Header.VisiblePosition = 0;
 
             ReportDTO reportDTO = ((ReportWizardCommonWorkItem)this._presenter._workItem).ReportDTO;

@@ -79,7 +79,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Views
             _gridNetworkMapping.DataSource = _networkMappingRowList;
             _gridNetworkMapping.InitializeLayout += GridNetworkMappingInitializeLayout;
 
-            _gridNetworkMapping.DisplayLayout.Bands[0].Columns["IsMapped"].Header.Appearance.Image = Resources.network16x16;
+            _gridNetworkMapping.DisplayLayout.Bands[0].Columns["IsMapped"].Header.Appearance.Image = Properties.Resources.network16x16;
             _gridNetworkMapping.DisplayLayout.Bands[0].Columns["IsMapped"].CellClickAction = CellClickAction.Edit;
             _gridNetworkMapping.DisplayLayout.Bands[0].Columns["TargetNetworkName"].ValueList = _cboNetworkMapping;
             _gridNetworkMapping.DisplayLayout.Bands[0].Columns["TargetNetworkName"].Style = ColumnStyle.DropDownList;
@@ -351,7 +351,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Views
             {
                 return _wizardContainer ??
                        (_wizardContainer =
-                        _rootWorkItem.Workspaces[Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as Wizard);
+                        _rootWorkItem.Workspaces[JobWizardModule.Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as Wizard);
             }
         }
 

@@ -126,7 +126,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Presenters
                 }
             }
 
-            _hosts = _workItem.Items.Get<List<IHostSystem>>(Constants.WORKITEM_HOSTS);
+            _hosts = _workItem.Items.Get<List<IHostSystem>>(Common.Constants.Constants.WORKITEM_HOSTS);
             if (_hosts == null)
             {
                 LoadHosts();
@@ -140,11 +140,11 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Presenters
         private void LoadHosts()
         {
             List<IHostSystem> hosts = _inventoryService.GetAllHostSystemsOnlyWithLatestDataStores();
-            if (_workItem.Items.Contains(Constants.WORKITEM_HOSTS))
+            if (_workItem.Items.Contains(Common.Constants.Constants.WORKITEM_HOSTS))
             {
-                _workItem.Items.Remove(_workItem.Items.Get<List<IHostSystem>>(Constants.WORKITEM_HOSTS));
+                _workItem.Items.Remove(_workItem.Items.Get<List<IHostSystem>>(Common.Constants.Constants.WORKITEM_HOSTS));
             }
-            _workItem.Items.Add(hosts, Constants.WORKITEM_HOSTS);
+            _workItem.Items.Add(hosts, Common.Constants.Constants.WORKITEM_HOSTS);
             _hosts = hosts;
         }
 

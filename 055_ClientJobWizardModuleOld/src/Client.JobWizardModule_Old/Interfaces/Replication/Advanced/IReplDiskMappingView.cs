@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters;
+using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Interfaces

@@ -4,6 +4,7 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Items;
 using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters;
+using Zalvitec.ixleVan.Client.Common.UIItems;
 using Zalvitec.Windows.Forms.Controls;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Interfaces

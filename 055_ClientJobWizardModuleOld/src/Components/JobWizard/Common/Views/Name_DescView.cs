@@ -72,7 +72,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
                 if (_wizardContainer == null)
                 {
                     _wizardContainer =
-                        rootWorkItem.Workspaces[Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as Wizard;
+                        rootWorkItem.Workspaces[JobWizardModule.Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as Wizard;
                 }
 
                 return _wizardContainer;

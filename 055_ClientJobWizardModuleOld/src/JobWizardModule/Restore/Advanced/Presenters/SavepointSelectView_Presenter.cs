@@ -456,17 +456,17 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Presenters
         {
             List<IHostSystem> hosts = _inventoryService.GetAllHostSystemsOnlyWithLatestDataStores();
 
-            if (_workItem.Items.Contains(Constants.WORKITEM_HOSTS))
+            if (_workItem.Items.Contains(Common.Constants.Constants.WORKITEM_HOSTS))
             {
-                _workItem.Items.Remove(_workItem.Items.Get<List<IHostSystem>>(Constants.WORKITEM_HOSTS));
+                _workItem.Items.Remove(_workItem.Items.Get<List<IHostSystem>>(Common.Constants.Constants.WORKITEM_HOSTS));
             }
 
-            _workItem.Items.Add(hosts, Constants.WORKITEM_HOSTS);
+            _workItem.Items.Add(hosts, Common.Constants.Constants.WORKITEM_HOSTS);
         }
 
         private List<IHostSystem> Hosts
         {
-            get { return _workItem.Items.Get<List<IHostSystem>>(Constants.WORKITEM_HOSTS); }
+            get { return _workItem.Items.Get<List<IHostSystem>>(Common.Constants.Constants.WORKITEM_HOSTS); }
         }
 
         private DateTime? FindMaxDateAmongSelectedSavepoints()

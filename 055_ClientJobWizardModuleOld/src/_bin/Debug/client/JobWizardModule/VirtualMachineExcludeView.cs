@@ -15,6 +15,7 @@ using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.Windows.Forms.Utility;
 using Zalvitec.Windows.Forms.Wizard;
+using DelegateLibrary = Zalvitec.ixleVan.Client.Common.DelegateLibrary;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Views
 {

@@ -22,6 +22,8 @@ using Microsoft.Practices.CompositeUI.UIElements;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Localization.Properties;
+using SmartPartNames = Zalvitec.ixleVan.Client.JobWizardModule.Common.Constants.SmartPartNames;
+using WorkspaceNames = Zalvitec.ixleVan.Client.Common.WorkspaceNames;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced
 {

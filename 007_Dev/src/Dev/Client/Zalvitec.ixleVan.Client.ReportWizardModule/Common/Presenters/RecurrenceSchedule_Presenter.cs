@@ -60,17 +60,17 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Presenters
                 RecurrenceDTO recurrenceDTO = new RecurrenceDTO()
                 {
                     DayOfMonth = recurrenceSchedulerControl.Recurrence.PatternDayOfMonth,
-                    DaysOfWeek = recurrenceSchedulerControl.Recurrence.PatternDaysOfWeek,
-                    Frequency = recurrenceSchedulerControl.Recurrence.PatternFrequency,
+                    DaysOfWeek = (Zalvitec.ixleVan.Facade.Scheduling.ScheduleDaysOfWeekTypes)recurrenceSchedulerControl.Recurrence.PatternDaysOfWeek,
+                    Frequency = (Zalvitec.ixleVan.Facade.Scheduling.ScheduleFrequencyTypes)recurrenceSchedulerControl.Recurrence.PatternFrequency,
                     Interval = recurrenceSchedulerControl.Recurrence.PatternInterval,
                     MonthOfYear = recurrenceSchedulerControl.Recurrence.PatternMonthOfYear,
-                    OccurrenceOfDayInMonth = recurrenceSchedulerControl.Recurrence.PatternOccurrenceOfDayInMonth,
-                    Type = recurrenceSchedulerControl.Recurrence.PatternType,
-                    RangeLimit = recurrenceSchedulerControl.Recurrence.RangeLimit,
+                    OccurrenceOfDayInMonth = (Zalvitec.ixleVan.Facade.Scheduling.ScheduleDayInMonthTypes)recurrenceSchedulerControl.Recurrence.PatternOccurrenceOfDayInMonth,
+                    Type = (Zalvitec.ixleVan.Facade.Scheduling.ScheduleTypes)recurrenceSchedulerControl.Recurrence.PatternType,
+                    RangeLimit = (Zalvitec.ixleVan.Facade.Scheduling.ScheduleRangeLimitTypes)recurrenceSchedulerControl.Recurrence.RangeLimit,
                     RangeStartDate = recurrenceSchedulerControl.Recurrence.RangeStartDate,
                     RangeEndDate = recurrenceSchedulerControl.Recurrence.RangeEndDate,
                     RangeMaxOccurrences = recurrenceSchedulerControl.Recurrence.RangeMaxOccurrences,
-                    FirstDayOfWeek = recurrenceSchedulerControl.Recurrence.PatternOccurrenceOfDayInMonth,
+                    FirstDayOfWeek = (Zalvitec.ixleVan.Facade.Scheduling.FirstDayOfWeekTypes)recurrenceSchedulerControl.Recurrence.PatternOccurrenceOfDayInMonth,
                     IntervalDay = recurrenceSchedulerControl.Recurrence.IntervalDay,
                     IntervalHour = recurrenceSchedulerControl.Recurrence.IntervalHour,
                     IntervalMinute = recurrenceSchedulerControl.Recurrence.IntervalMinute
@@ -120,17 +120,17 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Presenters
                 {
                     appointmentRecurrenceEx2.OccurrenceStartTime = recurrenceDTO.StartTime;
                     appointmentRecurrenceEx2.PatternDayOfMonth = recurrenceDTO.DayOfMonth;
-                    appointmentRecurrenceEx2.PatternFrequency = recurrenceDTO.Frequency;
-                    appointmentRecurrenceEx2.PatternDaysOfWeek = recurrenceDTO.DaysOfWeek;
+                    appointmentRecurrenceEx2.PatternFrequency = (Zalvitec.Windows.Forms.Controls.RecurrenceScheduler.RecurrencePatternFrequencyEx)recurrenceDTO.Frequency;
+                    appointmentRecurrenceEx2.PatternDaysOfWeek = (Infragistics.Win.UltraWinSchedule.RecurrencePatternDaysOfWeek)recurrenceDTO.DaysOfWeek;
                     appointmentRecurrenceEx2.PatternInterval = recurrenceDTO.Interval;
                     appointmentRecurrenceEx2.PatternMonthOfYear = recurrenceDTO.MonthOfYear;
-                    appointmentRecurrenceEx2.PatternOccurrenceOfDayInMonth = recurrenceDTO.OccurrenceOfDayInMonth;
-                    appointmentRecurrenceEx2.PatternType = recurrenceDTO.Type;
-                    appointmentRecurrenceEx2.RangeLimit = recurrenceDTO.RangeLimit;
+                    appointmentRecurrenceEx2.PatternOccurrenceOfDayInMonth = (Infragistics.Win.UltraWinSchedule.RecurrencePatternOccurrenceOfDayInMonth)recurrenceDTO.OccurrenceOfDayInMonth;
+                    appointmentRecurrenceEx2.PatternType = (Infragistics.Win.UltraWinSchedule.RecurrencePatternType)recurrenceDTO.Type;
+                    appointmentRecurrenceEx2.RangeLimit = (Infragistics.Win.UltraWinSchedule.RecurrenceRangeLimit)recurrenceDTO.RangeLimit;
                     appointmentRecurrenceEx2.RangeStartDate = recurrenceDTO.RangeStartDate;
                     appointmentRecurrenceEx2.RangeEndDate = recurrenceDTO.RangeEndDate;
                     appointmentRecurrenceEx2.RangeMaxOccurrences = recurrenceDTO.RangeMaxOccurrences;
-                    appointmentRecurrenceEx2.PatternOccurrenceOfDayInMonth = recurrenceDTO.FirstDayOfWeek;
+                    appointmentRecurrenceEx2.PatternOccurrenceOfDayInMonth = (Infragistics.Win.UltraWinSchedule.RecurrencePatternOccurrenceOfDayInMonth)recurrenceDTO.FirstDayOfWeek;
                     appointmentRecurrenceEx2.IntervalDay = recurrenceDTO.IntervalDay;
                     appointmentRecurrenceEx2.IntervalHour = recurrenceDTO.IntervalHour;
                     appointmentRecurrenceEx2.IntervalMinute = recurrenceDTO.IntervalMinute;

@@ -97,7 +97,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
                 ////save options
                 if (optionSendReportAs.CheckedIndex == 0)
                 {
-                    ((ReportWizardCommonWorkItem)_presenter._workItem).ReportDTO.ExportType = ReportExportType.Pdf;
+                    ((ReportWizardCommonWorkItem)_presenter._workItem).ReportDTO.ExportType = ReportExportType.PDF;
                 }
 
                 if (optionSendReportAs.CheckedIndex == 1)
@@ -126,7 +126,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 
             ReportDTO dto = ((ReportWizardCommonWorkItem)_presenter._workItem).ReportDTO;
 
-            if (dto.ExportType == ReportExportType.Pdf)
+            if (dto.ExportType == ReportExportType.PDF)
             {
                 optionSendReportAs.CheckedIndex = 0;
             }

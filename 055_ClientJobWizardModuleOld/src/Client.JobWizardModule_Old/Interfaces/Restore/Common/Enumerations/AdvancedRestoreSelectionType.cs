@@ -12,6 +12,11 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Enumerations
         [ReadableDescription("AdvancedVirtualRestoreSelectionTypeRestoreFromManifestFriendlyName", "AdvancedVirtualRestoreSelectionTypeRestoreFromManifestDescription")]
         RestoreFromManifest,
         [ReadableDescription("AdvancedPhysicalRestoreSelectionTypeRestoreFromManifestFriendlyName", "AdvancedPhysicalRestoreSelectionTypeRestoreFromManifestDescription")]
-        RestoreFromPhysicalManifest
+        RestoreFromPhysicalManifest,
+        // the names another version of the mode page uses for a restore from save points (files or whole volumes)
+        [ReadableDescription("AdvancedRestoreSelectionTypeRestoreFromSavePointFriendlyName", "AdvancedRestoreSelectionTypeRestoreFromSavePointDescription")]
+        RestoreFile = RestoreFromSavePoint,
+        [ReadableDescription("AdvancedRestoreSelectionTypeRestoreFromSavePointFriendlyName", "AdvancedRestoreSelectionTypeRestoreFromSavePointDescription")]
+        RestoreVolume = RestoreFromSavePoint
     }
 }

@@ -582,7 +582,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Presenters
 			string cannotBackupNote = virtualMachine.ConnectionState == VirtualMachineConnectionStateTypes.Connected
 								? string.Empty
 								: string.Format(ixleVanCommonStrings.CannotBackupVM,
-												Zalvitec.ixleVan.Facade.Enumerations.LocalizeConnectionState.Localize(
+												EnumHelper.GetReadableDescription(
 													virtualMachine.ConnectionState));
 
 			string modemNote = virtualMachine.ConnectionState == VirtualMachineConnectionStateTypes.Connected
@@ -658,7 +658,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Presenters
 				}
 				else
 				{
-					notes = string.Format(ixleVanCommonStrings.CannotBackupPhysicalMachine, physicalMachine.LocalConnectionState.GetReadableDescription());
+					notes = string.Format(ixleVanCommonStrings.CannotBackupPhysicalMachine, EnumHelper.GetReadableDescription(physicalMachine.LocalConnectionState));
 				}
 			}
 

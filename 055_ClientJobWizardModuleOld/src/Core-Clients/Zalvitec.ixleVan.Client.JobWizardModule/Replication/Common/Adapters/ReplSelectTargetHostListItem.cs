@@ -56,7 +56,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
         {
             get
             {
-                return Resources.EsxHost16x16;
+                return Properties.Resources.EsxHost16x16;
             }
         }
 

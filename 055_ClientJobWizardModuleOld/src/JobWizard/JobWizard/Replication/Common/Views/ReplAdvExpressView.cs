@@ -54,7 +54,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Views
                 return _wizardContainer ??
                        (_wizardContainer =
                         _rootWorkItem.Workspaces[
-                            Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as
+                            JobWizardModule.Constants.WorkSpaceNames.MAIN_SHELL_WORKSPACE] as
                         Wizard);
             }
         }

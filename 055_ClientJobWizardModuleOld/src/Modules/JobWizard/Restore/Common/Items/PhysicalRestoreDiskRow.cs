@@ -16,7 +16,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Items
             decimal size = (decimal)phyiscalDiskdto.SizeInKB / 1024 / 1024;
             CapacityInGB = size;
             _id = phyiscalDiskdto.ID;
-            _totalSpace = phyiscalDiskdto.SizeInKB == -1 ? ixleVanCommonStrings.NA : string.Format("{0:00.00} GB {1}", size, ixleVanCommonStrings.total);
+            _totalSpace = (long)phyiscalDiskdto.SizeInKB == -1 ? ixleVanCommonStrings.NA : string.Format("{0:00.00} GB {1}", size, ixleVanCommonStrings.total);
             _origDto = phyiscalDiskdto;
             _diskName = PhysicalDiskDTO.Name;
             _devicefile = PhysicalDiskDTO.DeviceFile;

@@ -24,6 +24,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Views
     using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Items;
     using Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters;
     using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters;
+    using Zalvitec.ixleVan.Client.Common.UIItems;
     using Infragistics.Win;
     using Infragistics.Win.UltraWinGrid;
     using Infragistics.Win.UltraWinEditors;
@@ -32,6 +33,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Views
     using Microsoft.Practices.CompositeUI.SmartParts;
     using Microsoft.Practices.CompositeUI.Utility;
     using Microsoft.Practices.ObjectBuilder;
+using Constants = Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Constants.Constants;
 
 	[SmartPart]
 	public class DestinationSelectView : WizardPage
@@ -303,11 +305,11 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Views
             savePointBand.Columns["RestoreAs"].ShowInkButton = ShowInkButton.Never;
             this.gridOptions.DisplayLayout.Bands[SavePointBand].Columns["RestoreAs"].MaxLength = 80;
 
-            savePointBand.Columns["Destination"].Style = ColumnStyle.DropDownList;
+            savePointBand.Columns["Destination"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
             savePointBand.Columns["Destination"].ShowInkButton = ShowInkButton.Never;
             savePointBand.Columns["Destination"].ButtonDisplayStyle = Infragistics.Win.UltraWinGrid.ButtonDisplayStyle.Always;
 
-            savePointBand.Columns["PrimaryDatastoreName"].Style = ColumnStyle.DropDownList;
+            savePointBand.Columns["PrimaryDatastoreName"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
             savePointBand.Columns["PrimaryDatastoreName"].ButtonDisplayStyle = Infragistics.Win.UltraWinGrid.ButtonDisplayStyle.Always;
             savePointBand.Columns["PrimaryDatastoreName"].ShowInkButton = ShowInkButton.Never;
 
@@ -315,7 +317,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Views
             this.gridOptions.SetupColumn(DiskBand, "RestoreToDatastoreName", ixleVanCommonStrings.RestoreToDatastore, 145, 2);
 
             this.gridOptions.DisplayLayout.Bands[DiskBand].Columns["RestoreToDatastoreName"].CellClickAction = CellClickAction.Edit;
-            this.gridOptions.DisplayLayout.Bands[DiskBand].Columns["RestoreToDatastoreName"].Style = ColumnStyle.DropDownList;
+            this.gridOptions.DisplayLayout.Bands[DiskBand].Columns["RestoreToDatastoreName"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
             this.gridOptions.DisplayLayout.Bands[DiskBand].Columns["RestoreToDatastoreName"].ShowInkButton = ShowInkButton.Never;
             this.gridOptions.DisplayLayout.Bands[DiskBand].Columns["RestoreToDatastoreName"].ButtonDisplayStyle = Infragistics.Win.UltraWinGrid.ButtonDisplayStyle.Always;
 

@@ -113,6 +113,14 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters
 			_jobDTO = _activeJobTemplateService.ActiveJobTemplateDTO;
 		}
 
+		/// <summary>
+		/// Initializes the view with the active job template
+		/// </summary>
+		internal void InitializeView()
+		{
+			getJobTemplate();
+		}
+
 		#endregion
 
 		#region FlagTypesList
