@@ -967,7 +967,7 @@ namespace Infragistics.Win.UltraWinListView
         public Appearance SelectedAppearance { get; set; } = new Appearance();
         public Appearance ActiveAppearance { get; set; } = new Appearance();
         public Appearance HotTrackingAppearance { get; set; } = new Appearance();
-        public DefaultableBoolean HideSelection { get; set; }
+        public bool HideSelection { get; set; }
         public ItemSelectionType SelectionType { get; set; }
         public DefaultableBoolean HotTracking { get; set; }
         public Image DefaultImage { get; set; }

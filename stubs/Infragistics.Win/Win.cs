@@ -283,6 +283,11 @@ namespace Infragistics.Win
         public TextUIElement(UIElement parent, string text) : base(parent) { Text = text; }
     }
 
+    public class ButtonUIElement : UIElement
+    {
+        public ButtonUIElement(UIElement parent) : base(parent) { }
+    }
+
     public class EditorWithTextUIElement : UIElement
     {
         public EditorWithTextUIElement(UIElement parent) : base(parent) { }

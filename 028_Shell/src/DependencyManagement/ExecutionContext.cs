@@ -35,6 +35,8 @@ namespace Zalvitec.Shell.DependencyManagement
 		gui = 27,
 		replicate = 28,
 		target = 29,
-		AdapterContext = 30
+		AdapterContext = 30,
+		ESX = 31,
+		VMA = 32
 	}
 }

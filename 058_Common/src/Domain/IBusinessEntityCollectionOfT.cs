@@ -4,5 +4,6 @@ namespace Zalvitec.Common.Domain
 
     public interface IBusinessEntityCollection<T> : IBusinessEntityCollection, IEnumerable<T>
     {
+        new T this[int index] { get; }
     }
 }

@@ -127,7 +127,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Caching
         {
             lock (_items)
             {
-                if (_items.Count == 0) return null;
+                if (_items.Count == 0) return new object[0];
                 return _items.Values.Select(item => item.Value).ToArray();
             }
         }

@@ -35,7 +35,9 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         RestoreVm = Replication,
         EnterpriseReplication = Replication,
         EntVMExpress = 512,
-        EntVirtualCheckpoint = 1024
+        EntVirtualCheckpoint = 1024,
+        Conversion = 1025,
+        None = 1026
     }
 
     [DataContract]

@@ -26,6 +26,8 @@ namespace Zalvitec.ixleVan.Facade.DTO
         Physical = PhysicalMachine,
         [ReadableDescription("InventorySourceTypesESXHostFriendlyName", "InventorySourceTypesESXHostDescription")]
         Host = EsxHost,
-        VM = 6
+        VM = 6,
+        VMWARE = 7,
+        VirtualSERVER = 8
     }
 }

@@ -17,6 +17,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         [ReadableDescriptionAttribute("ClientConnectionStateConnectedKey", "ClientConnectionStateConnectedDescription")]
         Success = Connected,
         ConnectionFailure = 4,
-        DisconnectedNoCredentials = 5
+        DisconnectedNoCredentials = 5,
+        Connecting = 6,
+        OutOfDate = 7
     }
 }

@@ -16,6 +16,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         Save,
         CreateSavePoint,
         SaveAndRunNow,
-        SaveJobTemplateOnly
+        SaveJobTemplateOnly,
+        RunInThePast
     }
 }

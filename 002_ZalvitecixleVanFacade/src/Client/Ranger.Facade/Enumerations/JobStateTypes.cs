@@ -20,6 +20,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         Finished = Completed,
         Failed = Error,
         Stopped = 5,
-        Disposed = 6
+        Disposed = 6,
+        Locked = 7
     }
 }

@@ -145,7 +145,8 @@ namespace Zalvitec.ixleVan.Facade.Jobs
         Exports = 5,
         File = 6,
         XRollback = 7,
-        ixleVanFlex = 8
+        ixleVanFlex = 8,
+        Rolled = 9
     }
 
     [Serializable]

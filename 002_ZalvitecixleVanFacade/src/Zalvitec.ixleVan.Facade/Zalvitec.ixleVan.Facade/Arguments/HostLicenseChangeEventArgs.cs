@@ -12,6 +12,9 @@ namespace Zalvitec.ixleVan.Facade.Arguments
             AddFail = 1,
             RemoveSuccess = 2,
             RemoveFail = 3,
+            Error = 4,
+            Info = 5,
+            Warning = 6
         }
 
         private readonly string _hostConnectionName;

@@ -32,6 +32,7 @@ namespace Zalvitec.BET.Packages.Wrappers
 
         public static string GetShortPath(string path)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return path;
             StringBuilder s = new StringBuilder(MAX_PATH);
             GetShortPathName(path, s, MAX_PATH);
             return s.ToString();

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using Gurock.SmartInspect;
 
@@ -30,6 +31,13 @@ namespace Zalvitec.Logging
         public bool LogThreadOnly { get; protected set; }
 
         public int ThreadId { get; private set; }
+
+        public virtual bool IsMemoryDestination { get { return false; } }
+
+        public void GetLogContents(Stream stream)
+        {
+            _smartInspect.Dispatch("mem", 0, stream);
+        }
 
         public Session Session(string sessionName)
         {
@@ -91,5 +99,7 @@ namespace Zalvitec.Logging
     {
         public MemoryTraceDestination(LogLevel level, int maxSize)
             : base(level, "mem(maxsize=" + maxSize + ")") { }
+
+        public override bool IsMemoryDestination { get { return true; } }
     }
 }

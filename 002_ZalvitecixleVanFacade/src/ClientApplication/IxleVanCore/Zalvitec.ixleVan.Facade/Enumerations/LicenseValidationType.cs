@@ -51,6 +51,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Legacy = 8,
 		Lunar = 9,
 		ServerLicenseNoLongerValidFeaturesLocked = 10,
-		ServerLicenseAndEventlogHeartbeatNotFoundFeaturesLocked = 11
+		ServerLicenseAndEventlogHeartbeatNotFoundFeaturesLocked = 11,
+		SocketsError = 12
 	}
 }

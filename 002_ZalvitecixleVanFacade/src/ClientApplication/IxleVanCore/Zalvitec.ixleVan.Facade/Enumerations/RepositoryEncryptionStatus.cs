@@ -8,6 +8,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		NoEncryption,
 		EncryptionNotMatch,
 		EncryptionMatch,
-		EmptyRepository
+		EmptyRepository,
+		HasNoLocalMetaData
 	}
 }

@@ -29,6 +29,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		ConfigValid,
 		ConfigInvalid,
 		NotFound,
-		UsageError
+		UsageError,
+		Conflict,
+		Overwrite
 	}
 }

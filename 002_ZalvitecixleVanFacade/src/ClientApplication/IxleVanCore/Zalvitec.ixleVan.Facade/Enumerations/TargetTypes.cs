@@ -9,7 +9,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Client = 4,
 		Console = 5,
 		Service = 6,
-		Unknown = 7
+		Unknown = 7,
+		ESX = 8,
+		ROBO = 9,
+		VMA = 10
 
 	}
 }

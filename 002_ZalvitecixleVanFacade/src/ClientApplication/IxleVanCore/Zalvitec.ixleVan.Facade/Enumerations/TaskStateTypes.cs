@@ -24,6 +24,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TaskStateTypeNotSetFriendlyName", "TaskStateTypeNotSetDescription")] None = NotSet,
 		[ReadableDescription("TaskStateTypeRunningFriendlyName", "TaskStateTypeRunningDescription")] Working = Running,
 		Ready = Queued,
-		Stopped = 6
+		Stopped = 6,
+		Cancelled = 7,
+		Verifying = 8
 	}
 }

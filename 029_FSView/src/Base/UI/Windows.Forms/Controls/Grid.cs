@@ -608,6 +608,11 @@ namespace Zalvitec.Windows.Forms.Controls
             DisplayLayout.Bands[bandIndex].Columns[columnName].Hidden = true;
         }
 
+        public void HideColumnInBand(string columnName, UltraGridBand band)
+        {
+            band.Columns[columnName].Hidden = true;
+        }
+
         public void ShowColumnInBand(string columnName, int bandIndex)
         {
             DisplayLayout.Bands[bandIndex].Columns[columnName].Hidden = false;
