@@ -1409,7 +1409,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
             private List<RootNodeItem> _rootNodes = new List<RootNodeItem>();
         }
         public enum RootNode
-        { DesktopNode, LocalSharesNode, NvsdNode }
+        { DesktopNode, LocalSharesNode, NvsdNode, Network }
 
         public enum RootNodeItemLoadStates
         {

@@ -5,6 +5,20 @@ namespace Zalvitec.ixleVan.Client.Common
 		Unloaded,
 		Loading,
 		Loaded,
-        Refreshing
+        Refreshing,
+		DisconnectedWhileLoading,
+		FinishedLoading,
+		HostLoad,
+		HostLoadWithReload,
+		Idle,
+		LoadingCompletedWithInventory,
+		LoadingPartialInventory,
+		NoconnectionRegistered,
+		Normal,
+		NormalLoaded,
+		PartialConnectionLoad,
+		PartialLoadAndDisplayLoaded,
+		RefreshingInventory,
+		Reloading
 	}
 }

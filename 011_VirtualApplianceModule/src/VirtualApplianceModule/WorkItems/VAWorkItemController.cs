@@ -103,7 +103,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.WorkItems
             "ShowVAConfiguration", 4, null);
 
             virtualAppliance.AddChild(new OptionsTreeGroup(this.WorkItem,
-                NodeNames.CONFIGURATION, "ShowVAConfiguration", 1, Resources.VA16x16));
+                NodeNames.CONFIGURATION, "ShowVAConfiguration", 1, Properties.Resources.VA16x16));
 
             WorkItem.Parent.UIExtensionSites[e.Data].Add(virtualAppliance);
         }

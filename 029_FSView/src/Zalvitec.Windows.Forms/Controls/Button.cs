@@ -37,6 +37,13 @@ namespace Zalvitec.Windows.Forms.Controls
             }
         }
 
+        /// <summary>Whether the button is the form's default (accept) button.</summary>
+        public new bool IsDefault
+        {
+            get { return base.IsDefault; }
+            set { base.IsDefault = value; }
+        }
+
         /// <summary>Whether the button is drawn with the system theme.</summary>
         public new DefaultableBoolean UseOsThemes
         {

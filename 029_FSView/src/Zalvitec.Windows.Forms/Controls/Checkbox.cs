@@ -18,6 +18,13 @@ namespace Zalvitec.Windows.Forms.Controls
                 container.Add(this);
         }
 
+        /// <summary>Whether an ampersand in the text marks the mnemonic key.</summary>
+        public bool UseMnemonics
+        {
+            get { return UseMnemonic; }
+            set { UseMnemonic = value; }
+        }
+
         /// <summary>The back colour the designer serializes (the same as BackColor).</summary>
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
         public Color BackColorInternal

@@ -42,6 +42,37 @@ namespace Zalvitec.Windows.Forms.Controls
 
         public Size PreferredDropDownSize { get; set; }
 
+        /// <summary>Whether no selection is allowed.</summary>
+        public Infragistics.Win.DefaultableBoolean AllowNull { get; set; }
+
+        /// <summary>The check box column settings of the drop-down.</summary>
+        public CheckedListSettingsInfo CheckedListSettings { get; } = new CheckedListSettingsInfo();
+
+        public class CheckedListSettingsInfo
+        {
+            public string CheckStateMember { get; set; }
+        }
+
+        /// <summary>Raised before the list drops down; cancelling keeps it closed.</summary>
+        public event CancelEventHandler BeforeDropDown;
+
+        protected override void OnDropDown(EventArgs e)
+        {
+            var args = new CancelEventArgs();
+            if (BeforeDropDown != null)
+                BeforeDropDown(this, args);
+            if (args.Cancel)
+                DroppedDown = false;
+            else
+                base.OnDropDown(e);
+        }
+
+        /// <summary>Clears the selection.</summary>
+        public void Reset()
+        {
+            Value = null;
+        }
+
         /// <summary>Binds the data source again (and selects the first row if so asked).</summary>
         public void DataBind()
         {

@@ -16,5 +16,11 @@ namespace Zalvitec.Windows.Forms.Controls
             if (container != null)
                 container.Add(this);
         }
+
+        /// <summary>The border style of the header.</summary>
+        public Infragistics.Win.UIElementBorderStyle HeaderBorderStyle { get; set; }
+
+        /// <summary>Whether the header text wraps.</summary>
+        public bool WrapText { get; set; }
     }
 }

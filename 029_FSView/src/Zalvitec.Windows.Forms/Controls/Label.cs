@@ -24,5 +24,12 @@ namespace Zalvitec.Windows.Forms.Controls
             get { return new Size(base.Padding.Left, base.Padding.Top); }
             set { base.Padding = new System.Windows.Forms.Padding(value.Width, value.Height, value.Width, value.Height); }
         }
+
+        /// <summary>The space between the border and the text (horizontal, vertical): the same as Padding.</summary>
+        public Size InnerBorderPadding
+        {
+            get { return Padding; }
+            set { Padding = value; }
+        }
     }
 }

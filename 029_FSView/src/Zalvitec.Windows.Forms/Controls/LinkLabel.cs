@@ -22,6 +22,13 @@ namespace Zalvitec.Windows.Forms.Controls
         /// <summary>Whether the label is drawn with the system theme.</summary>
         public DefaultableBoolean UseOsThemes { get; set; }
 
+        /// <summary>When the links are underlined.</summary>
+        public UnderlineLink UnderlineLinks
+        {
+            get { return UnderlineLink.WhenHovered; }
+            set { LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline; }
+        }
+
         /// <summary>The space around the text (horizontal, vertical).</summary>
         public new Size Padding
         {

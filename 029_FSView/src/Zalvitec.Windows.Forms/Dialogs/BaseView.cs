@@ -82,6 +82,19 @@ namespace Zalvitec.Windows.Forms.Dialogs
             }
         }
 
+        /// <summary>Shows the content without the header and buttons frame.</summary>
+        [DefaultValue(false)]
+        public bool ShowContentAsPanel { get; set; }
+
+        /// <summary>The nearest parent of <paramref name="control"/> that is a <typeparamref name="T"/>.</summary>
+        public T FindAncestor<T>(Control control) where T : class
+        {
+            for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+                if (parent is T)
+                    return parent as T;
+            return null;
+        }
+
         /// <summary>The outermost parent of <paramref name="control"/>.</summary>
         public Control FindRootParent(Control control)
         {

@@ -51,6 +51,10 @@ namespace Zalvitec.Windows.Forms.Wizard
             set { _description.Text = value; }
         }
 
+        /// <summary>The page count text (not shown).</summary>
+        [DefaultValue("")]
+        public string PageCount { get; set; }
+
         [DefaultValue(null)]
         public Image Image
         {

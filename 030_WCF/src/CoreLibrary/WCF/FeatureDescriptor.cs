@@ -27,7 +27,7 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         // names that other versions of the callers use
         CpuSockets = EsxBackup,
         LinuxSockets = 256,
-        MachinesVm = EsxBackup,
+        MachinesVm = 2048,
         PhysicalMachine = PhysicalBackup,
         PhysicalMachines = PhysicalBackup,
         MachinesPm = PhysicalBackup,
@@ -37,7 +37,12 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         EntVMExpress = 512,
         EntVirtualCheckpoint = 1024,
         Conversion = 1025,
-        None = 1026
+        None = 1026,
+        ixleVan_Core_Product = 1027,
+        ixleVanVMExplorer = 1028,
+        BaseEdition = 1029,
+        AdvancedEdition = 1030,
+        BackUpVm = 1031
     }
 
     [DataContract]

@@ -35,6 +35,16 @@ namespace Zalvitec.ixleVan.Client.Common.UIItems
 
         Disabled,
 
-        Search
+        Search,
+
+        ALL,
+
+        Backup,
+
+        BackupGroup,
+
+        Historical,
+
+        MyActivities
     }
 }

@@ -19,6 +19,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         ConnectionFailure = 4,
         DisconnectedNoCredentials = 5,
         Connecting = 6,
-        OutOfDate = 7
+        OutOfDate = 7,
+        [ReadableDescriptionAttribute("ClientConnectionStateConnectedWithWarningKey", "ClientConnectionStateConnectedWithWarningDescription")]
+        WarningConnected = ConnectedWithWarning,
+        ServerUnavailable = 8
     }
 }

@@ -26,6 +26,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         [ReadableDescription("ConnectionTypeHostFriendlyName", "ConnectionTypeHostDescription")]
         HostConnection = Host,
         [ReadableDescription("ConnectionTypePhysicalMachineFriendlyName", "ConnectionTypePhysicalMachineDescription")]
-        PhysicalConnection = PhysicalMachine
+        PhysicalConnection = PhysicalMachine,
+        [ReadableDescription("ConnectionTypeVirtualCenterFriendlyName", "ConnectionTypeVirtualCenterDescription")]
+        VMware = VirtualCenter,
+        Agent = 3
     }
 }

@@ -12,5 +12,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         Unknown,
 
         NotResponding,
+
+        Off,
     }
 }

@@ -9,6 +9,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 
         VirtualMachinesAndTemplates,
         HostAndClusters = HostsAndClusters,
-        VmAndTemplates = VirtualMachinesAndTemplates
+        VmAndTemplates = VirtualMachinesAndTemplates,
+        Default = HostsAndClusters,
+        Alarms = 2,
+        VirtualMachineList = 3
     }
 }

@@ -96,7 +96,9 @@ namespace Zalvitec.ixleVan.Facade.Arguments
             Completed = 0x2,
             Message = 0x4,
             Running = 0x8,
-            Exception = 0x10
+            Exception = 0x10,
+            Success = Completed,
+            Connecting = 0x20
         }
     }
 }

@@ -14,7 +14,15 @@ namespace Zalvitec.ixleVan.Facade.Arguments
             RemoveFail = 3,
             Error = 4,
             Info = 5,
-            Warning = 6
+            Warning = 6,
+            Added = AddSuccess,
+            Removed = RemoveFail,
+            LimitReached = 7,
+            Changed = 8,
+            LicenseAccepted = 9,
+            LicenseAggregationChanged = 10,
+            LicenseScheduled = 11,
+            IllegalHost = 12
         }
 
         private readonly string _hostConnectionName;

@@ -55,7 +55,11 @@ namespace Zalvitec.ixleVan.Facade.Repositories {
 			Started = 0,
 			Running = 1,
 			Error = 2,
-			Complete = 3
+			Complete = 3,
+			Completed = Complete,
+			SavePointProcessed = 4,
+			SavePointErrored = 5,
+			Done = 6
 		}
 	}
 }

@@ -53,6 +53,8 @@ namespace Zalvitec.Windows.Forms.Controls
       }
     }
     public bool IndeterminateAncestors { get; set; }
+    public Infragistics.Win.UltraWinScrollBar.ScrollBarLook ScrollBarLook { get; set; }
+    public void RefreshSort () { Sort (); }
     public bool SelectChildrenforParent { get; set; }
     public void AdjustAllCheckboxes ()
     {

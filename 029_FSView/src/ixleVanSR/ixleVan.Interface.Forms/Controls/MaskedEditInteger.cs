@@ -22,6 +22,9 @@ namespace Zalvitec.Windows.Forms.Controls
 			this.InitializeComponent();
 		}
 
+		/// <summary>Whether the value may be empty.</summary>
+		public bool Nullable { get; set; }
+
 		protected override void Dispose(bool disposing)
 		{
 			if( disposing && components != null )

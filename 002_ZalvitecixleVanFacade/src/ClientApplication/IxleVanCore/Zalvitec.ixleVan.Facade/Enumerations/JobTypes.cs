@@ -12,6 +12,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Restore,
 		// names that other versions of the callers use for the same values
 		[ReadableDescription("JobTypeReplicationFriendlyName", "JobTypeReplicationDescription")]
-		Replicate = Replication
+		Replicate = Replication,
+		[ReadableDescription("JobTypeBackupFriendlyName", "JobTypeBackupDescription")]
+		StandardJob = Backup
 	}
 }

@@ -53,6 +53,14 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		TaskCompleted = 11,
 		TaskProgress = 12,
 		WriteError = 13,
-		Email = 14
+		Email = 14,
+		Deleted = Remove,
+		Ended = Finished,
+		Clear = 15,
+		Delete = 16,
+		Insert = 17,
+		Modify = 18,
+		Refresh = 19,
+		Rebuild = 20
 	}
 }

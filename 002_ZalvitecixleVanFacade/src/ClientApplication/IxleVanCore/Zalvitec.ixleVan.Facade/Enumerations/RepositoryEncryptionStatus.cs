@@ -9,6 +9,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		EncryptionNotMatch,
 		EncryptionMatch,
 		EmptyRepository,
-		HasNoLocalMetaData
+		HasNoLocalMetaData,
+		// names that other versions of the callers use for the same values
+		PasswordVerified = EncryptionMatch,
+		PasswordEmpty = NoEncryption,
+		EncryptInvalid = EncryptionNotMatch
 	}
 }

@@ -31,6 +31,11 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		NotFound,
 		UsageError,
 		Conflict,
-		Overwrite
+		Overwrite,
+		// names that other versions of the callers use for the same values
+		New = IsNew,
+		ExistingRepo = ConfigActive,
+		ExistingRepoInDBNotSync = ConfigInactive,
+		ExistingRepoPathNotSync = ConfigOldPath
 	}
 }

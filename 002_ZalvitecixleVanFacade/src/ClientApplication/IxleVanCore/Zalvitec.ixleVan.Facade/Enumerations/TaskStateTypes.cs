@@ -26,6 +26,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Ready = Queued,
 		Stopped = 6,
 		Cancelled = 7,
-		Verifying = 8
+		Verifying = 8,
+		Failed = 9
 	}
 }

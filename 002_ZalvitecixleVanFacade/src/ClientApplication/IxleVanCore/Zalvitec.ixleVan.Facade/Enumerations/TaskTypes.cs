@@ -10,6 +10,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Restore,
 		[ReadableDescription("TaskTypeReplicationFriendlyName", "TaskTypeReplicationDescription")]
 		Replication,
-		VCB = 3
+		VCB = 3,
+		DataCopy = 4
 	}
 }

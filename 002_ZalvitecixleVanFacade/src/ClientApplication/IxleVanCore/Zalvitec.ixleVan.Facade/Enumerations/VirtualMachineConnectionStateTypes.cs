@@ -12,6 +12,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Unknown,
 		NotResponding,
 		orphaned = Orphaned,
-		Ready = Connected
+		Ready = Connected,
+		Accessible = Connected
 	}
 }

@@ -373,7 +373,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.UserControls
 
             if (listObject != null && listObject.VirtualApplianceConfigDTO.ClusterDefault)
             {
-                e.Row.Cells["HostName"].Appearance.Image = Resources.ClusterSharedVa16x16;
+                e.Row.Cells["HostName"].Appearance.Image = Properties.Resources.ClusterSharedVa16x16;
                 e.Row.Cells["HostName"].Appearance.ImageHAlign = HAlign.Right;
                 e.Row.Cells["HostName"].ToolTipText = ixleVanCommonStrings.ClusterSharedVaTooltip;
             }
@@ -455,7 +455,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.UserControls
             // viewHeader
             // 
             this.viewHeader.Description = "Deploy and Configure Virtual Appliances for ixleVan";
-            this.viewHeader.Image = Resources.VA32x32;
+            this.viewHeader.Image = Properties.Resources.VA32x32;
             this.viewHeader.Size = new System.Drawing.Size(631, 64);
             this.viewHeader.Title = "Virtual Appliance Configuration";
             // 
@@ -651,7 +651,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.UserControls
             ultraToolbar1});
             appearance14.Image = "Server-Add.gif";
             buttonTool4.SharedPropsInternal.AppearancesLarge.Appearance = appearance14;
-            appearance15.Image = Resources.VAAdd16x16;
+            appearance15.Image = Properties.Resources.VAAdd16x16;
             buttonTool4.SharedPropsInternal.AppearancesSmall.Appearance = appearance15;
             buttonTool4.SharedPropsInternal.Caption = "Add";
             buttonTool4.SharedPropsInternal.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;
@@ -659,7 +659,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.UserControls
             buttonTool4.Tag = ((short)(0));
             appearance16.Image = "Server-Delete.gif";
             buttonTool5.SharedPropsInternal.AppearancesLarge.Appearance = appearance16;
-            appearance17.Image = Resources.VARemove16x16;
+            appearance17.Image = Properties.Resources.VARemove16x16;
             buttonTool5.SharedPropsInternal.AppearancesSmall.Appearance = appearance17;
             buttonTool5.SharedPropsInternal.Caption = "Remove";
             buttonTool5.SharedPropsInternal.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;
@@ -667,7 +667,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.UserControls
             buttonTool5.Tag = ((short)(1));
             appearance18.Image = "Server-Configuration.gif";
             buttonTool6.SharedPropsInternal.AppearancesLarge.Appearance = appearance18;
-            appearance19.Image = Resources.VAConfigure16x16;
+            appearance19.Image = Properties.Resources.VAConfigure16x16;
             buttonTool6.SharedPropsInternal.AppearancesSmall.Appearance = appearance19;
             buttonTool6.SharedPropsInternal.Caption = "Edit";
             buttonTool6.SharedPropsInternal.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;

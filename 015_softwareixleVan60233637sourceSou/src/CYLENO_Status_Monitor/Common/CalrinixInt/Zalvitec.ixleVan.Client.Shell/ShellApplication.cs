@@ -20,6 +20,12 @@ namespace Zalvitec.ixleVan.Client.Shell
         /// </summary>
         public static readonly Type[] Modules = new Type[]
         {
+            typeof(Zalvitec.ixleVan.Client.RepositoryModule.RepositoryModuleInit),
+            typeof(Zalvitec.ixleVan.Client.InventoryModule.InventoryDirectoryInit),
+            typeof(Zalvitec.ixleVan.Client.VirtualAppliance.VirtualApplianceModuleInit),
+            typeof(Zalvitec.ixleVan.Client.LicensingModule.LicensingModuleInit),
+            typeof(Zalvitec.ixleVan.Client.StartupWizardModule.StartupWizardModuleInit),
+            typeof(Zalvitec.ixleVan.Client.ConfigOptionsModule.OptionsInit)
         };
 
         protected override void AddServices()
@@ -45,6 +51,38 @@ namespace Zalvitec.ixleVan.Client.Shell
         {
             base.AfterShellCreated();
             Shell.AddServices();
+            // the modules add their groups (views) to the shell's explorer bar through this site
+            RootWorkItem.UIExtensionSites.RegisterSite(UIExtensionSiteNames.MAIN_EXPLORER_BAR,
+                new Zalvitec.ixleVan.Client.Common.CustomUIExtentionSites.OutlookExplorerBarUIAdapter(Shell.MainExplorerBar));
+            // and their menus (Tools) to the shell's main menu bar
+            RootWorkItem.UIExtensionSites.RegisterSite(UIExtensionSiteNames.MAIN_MENU, new MainMenuUIAdapter(Shell.MainToolBarManager, Shell.MainMenu));
+        }
+
+        /// <summary>Adds a menu (tool) to the main menu bar; a menu whose key is there already is shared.</summary>
+        private class MainMenuUIAdapter : Microsoft.Practices.CompositeUI.UIElements.UIElementAdapter<Infragistics.Win.UltraWinToolbars.ToolBase>
+        {
+            private readonly Infragistics.Win.UltraWinToolbars.UltraToolbarsManager _manager;
+            private readonly Infragistics.Win.UltraWinToolbars.UltraToolbar _menu;
+
+            public MainMenuUIAdapter(Infragistics.Win.UltraWinToolbars.UltraToolbarsManager manager, Infragistics.Win.UltraWinToolbars.UltraToolbar menu)
+            {
+                _manager = manager;
+                _menu = menu;
+            }
+
+            protected override Infragistics.Win.UltraWinToolbars.ToolBase Add(Infragistics.Win.UltraWinToolbars.ToolBase tool)
+            {
+                if (_manager.Tools.Exists(tool.Key))
+                    return _manager.Tools[tool.Key];
+                _manager.Tools.Add(tool);
+                _menu.Tools.AddTool(tool.Key);
+                return tool;
+            }
+
+            protected override void Remove(Infragistics.Win.UltraWinToolbars.ToolBase tool)
+            {
+                _menu.Tools.Remove(tool.Key);
+            }
         }
 
         protected override void Start()

@@ -41,5 +41,6 @@ namespace Zalvitec.ixleVan.Client.Common.CustomWorkspaces
 
         public string GroupKey { get; set; }
         public bool VisibleInGroup { get; set; }
+        public System.Drawing.Size PreferredSize { get; set; }
     }
 }

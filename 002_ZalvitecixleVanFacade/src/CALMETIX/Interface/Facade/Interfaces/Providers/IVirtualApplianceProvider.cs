@@ -59,6 +59,9 @@ namespace Zalvitec.ixleVan.Facade.Interfaces.Providers
         Success = Ok,
         IncorrectVersion = IncompatibleVersion,
         NoReplicationCacheExists = MissingDataDisk,
-        OperationFailed = -4
+        OperationFailed = -4,
+        GeneralFailure = OperationFailed,
+        MissingDataDisks = MissingDataDisk,
+        UnsupportedApplianceVersion = IncompatibleVersion
     }
 }
