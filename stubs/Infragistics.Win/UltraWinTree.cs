@@ -377,11 +377,24 @@ namespace Infragistics.Win.UltraWinTree
                 dataSource = value;
                 base.Nodes.Clear();
                 if (!(ListBindingHelper.GetList(value, DataMember ?? "") is IEnumerable list)) return;
-                foreach (object item in list)
+                AddDataNodes(Nodes, list);
+            }
+        }
+
+        // A bound item shows its first text column; its list properties are its child bands.
+        private void AddDataNodes(TreeNodesCollection nodes, IEnumerable list)
+        {
+            foreach (object item in list)
+            {
+                PropertyDescriptorCollection columns = TypeDescriptor.GetProperties(item);
+                PropertyDescriptor text = columns.Cast<PropertyDescriptor>().FirstOrDefault(c => c.PropertyType == typeof(string));
+                UltraTreeNode n = new UltraTreeNode { ListObject = item, Text = Convert.ToString(text != null ? text.GetValue(item) : item) };
+                nodes.Add(n);
+                InitializeDataNode?.Invoke(this, new InitializeDataNodeEventArgs(n, false));
+                foreach (PropertyDescriptor band in columns)
                 {
-                    UltraTreeNode n = new UltraTreeNode { ListObject = item, Text = Convert.ToString(item) };
-                    Nodes.Add(n);
-                    InitializeDataNode?.Invoke(this, new InitializeDataNodeEventArgs(n, false));
+                    if (typeof(IList).IsAssignableFrom(band.PropertyType) && band.GetValue(item) is IEnumerable children)
+                        AddDataNodes(n.Nodes, children);
                 }
             }
         }
