@@ -44,7 +44,6 @@ using Zalvitec.Threading;
 using Zalvitec.BET.Interfaces;
 using IDiskMountWatcher = Zalvitec.ixleVan.Facade.Interfaces.IDiskMountWatcher;
 using TransportTypes = Zalvitec.ixleVan.Facade.Enumerations.TransportTypes;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

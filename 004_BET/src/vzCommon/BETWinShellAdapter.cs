@@ -24,7 +24,6 @@ namespace Zalvitec.BET
     using Zalvitec.Shell.DependencyManagement;
     using Zalvitec.Shell.Interfaces;
     using Zalvitec.Logging;
-    using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
     public class BETWinShellAdapter : WinShellAdapter
     {

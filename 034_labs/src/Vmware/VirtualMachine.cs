@@ -24,7 +24,6 @@ using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
 using Zalvitec.Vmware.Exceptions;
 using Zalvitec.Vmware.Vim;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Core.Domain.Vmware
 {

@@ -2,7 +2,6 @@ using System;
 using System.Timers;
 using Zalvitec.Common;
 using Zalvitec.Logging;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 
 namespace Zalvitec.ixleVan.Service

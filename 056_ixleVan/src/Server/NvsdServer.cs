@@ -12,7 +12,6 @@ using Zalvitec.Logging;
 using Zalvitec.ixleVan.Localization.Properties;
 using System.Text;
 using System.Runtime.Serialization;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.NVSD
 {

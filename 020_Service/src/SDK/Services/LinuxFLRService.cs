@@ -13,7 +13,6 @@ using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Interfaces;
 using Zalvitec.Licensing.CoreLibrary.WCF;
 using Zalvitec.Logging;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 using Zalvitec.Shell;
 using Zalvitec.Shell.Commands;
 using Zalvitec.Shell.Commands.Unix;

@@ -12,7 +12,6 @@ namespace Zalvitec.ixleVan.Service.Services
     using Zalvitec.CatalogManager.Consumable.Capture;
     using Zalvitec.CatalogManager.Consumable.Results;
     using Zalvitec.Logging;
-    using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
     using Zalvitec.ixleVan.Database.DataManager.Interface;
     using Zalvitec.ixleVan.Facade.DTO;
     using Zalvitec.ixleVan.Facade.Enumerations;

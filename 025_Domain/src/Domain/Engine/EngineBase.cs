@@ -24,7 +24,6 @@ using Zalvitec.ixleVan.Exceptions.Domain;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.VirtualizationService;
 using Zalvitec.Vmware;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {

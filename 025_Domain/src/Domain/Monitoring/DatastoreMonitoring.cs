@@ -12,7 +12,6 @@ using Zalvitec.ixleVan.VirtualizationService;
 
 using Zalvitec.Logging;
 using Zalvitec.Loggers;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Monitoring
 {

@@ -40,7 +40,6 @@ using Zalvitec.Loggers;
 using Zalvitec.Licensing.CoreLibrary;
 using Zalvitec.Shell.Commands;
 using Zalvitec.Shell.Interfaces;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {

@@ -37,7 +37,6 @@ using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using ExecutionContext = Zalvitec.Shell.DependencyManagement.ExecutionContext;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

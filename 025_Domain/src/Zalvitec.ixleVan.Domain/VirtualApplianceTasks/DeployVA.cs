@@ -20,7 +20,6 @@ using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.VirtualizationService;
 using ManagedObjectReference = Zalvitec.Vmware.Vim20.ManagedObjectReference;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain
 {

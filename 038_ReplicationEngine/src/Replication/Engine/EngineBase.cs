@@ -43,7 +43,6 @@ using Zalvitec.Vmware.Vim;
 using AutoMapper;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.Vmware;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Core.Replication
 {

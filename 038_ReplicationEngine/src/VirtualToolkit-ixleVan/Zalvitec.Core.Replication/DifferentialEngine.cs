@@ -20,7 +20,6 @@ using Zalvitec.ixleVan.Exceptions.Facade;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.Vmware.Vim;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Core.Replication
 {

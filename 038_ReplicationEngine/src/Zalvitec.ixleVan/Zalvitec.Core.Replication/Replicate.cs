@@ -26,7 +26,6 @@ using System.IO;
 using Zalvitec.Common.ErrorHandler;
 using Zalvitec.Loggers;
 using HostConnection = Zalvitec.Core.Domain.Vmware.HostConnection;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Core.Replication
 {

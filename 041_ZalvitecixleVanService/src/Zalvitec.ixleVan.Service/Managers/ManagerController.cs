@@ -24,7 +24,6 @@ using Zalvitec.Common;
 using Zalvitec.DataAccess;
 
 using Zalvitec.Logging;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 using Zalvitec.ixleVan.Database.DataAccess;
 using Zalvitec.ixleVan.Facade.Arguments;

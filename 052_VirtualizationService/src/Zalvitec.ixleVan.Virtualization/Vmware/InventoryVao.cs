@@ -15,7 +15,6 @@ using Zalvitec.Vmware.Vim20;
 using Zalvitec.Vmware.Vim40;
 using Zalvitec.Vmware.Vim50;
 using ConnectionDTO = Zalvitec.Common.DTO.Authorization.WebServiceConnectionDTO;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 {

@@ -12,7 +12,6 @@ using Zalvitec.Vmware.Vim25;
 using Zalvitec.Vmware.Vim40;
 using Zalvitec.Vmware.Vim50;
 using ManagedObjectReference=Zalvitec.Vmware.Vim20.ManagedObjectReference;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.Vmware.Vim
 {

@@ -15,7 +15,6 @@ using Newtonsoft.Json.Linq;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.Common.DTO;
 using Zalvitec.Logging;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 using static PAConstants.PhysicalApplianceMessageDefs;
 
 namespace Zalvitec.BET.PhysicalAppliance

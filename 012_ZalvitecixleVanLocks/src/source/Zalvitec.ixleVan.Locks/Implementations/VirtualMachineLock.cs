@@ -12,7 +12,6 @@ using Zalvitec.ixleVan.Locks.Enumerations;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Locks.Mutex;
 using Zalvitec.ixleVan.Localization.Properties;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Locks.Implementations
 {

@@ -45,7 +45,6 @@ using Zalvitec.Common;
 using Zalvitec.Shell.Commands.Unix;
 using Zalvitec.Shell.Interfaces;
 using Zalvitec.TaskFramework;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 using VimServiceFacade = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.VimServiceFacade;
 using VimConnector = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.VimConnector;
 

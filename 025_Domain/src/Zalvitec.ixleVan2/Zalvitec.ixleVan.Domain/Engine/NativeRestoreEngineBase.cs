@@ -44,7 +44,6 @@ namespace Zalvitec.ixleVan.Domain.Engine
     using ExecutionContext = Zalvitec.Shell.DependencyManagement.ExecutionContext;
     using ManagedObjectReference = Zalvitec.Vmware.Vim20.ManagedObjectReference;
     using VirtualMachineDisk = Zalvitec.ixleVan.Facade.VirtualMachine.VirtualMachineDisk;
-    using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
     internal abstract class NativeRestoreEngineBase : RestoreEngineBase
     {

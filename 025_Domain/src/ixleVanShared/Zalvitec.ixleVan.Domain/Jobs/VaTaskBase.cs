@@ -12,7 +12,6 @@ using Zalvitec.ixleVan.Domain.Inventory;
 using Zalvitec.Logging;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.VirtualizationService;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

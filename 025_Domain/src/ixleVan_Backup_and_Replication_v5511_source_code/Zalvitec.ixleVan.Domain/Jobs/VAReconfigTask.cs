@@ -18,7 +18,6 @@ using Zalvitec.Common;
 using System.Collections;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.Logging;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

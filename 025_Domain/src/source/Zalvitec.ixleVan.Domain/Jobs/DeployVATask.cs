@@ -28,7 +28,6 @@ using Zalvitec.BET;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.BET.LinuxVA;
 using AutoMapper;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

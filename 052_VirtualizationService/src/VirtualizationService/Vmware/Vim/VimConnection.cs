@@ -15,7 +15,6 @@ using Zalvitec.Vmware.Vim;
 using Zalvitec.Vmware.Vim20;
 using Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query;
 using VimVersion = Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.VimVersion;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim

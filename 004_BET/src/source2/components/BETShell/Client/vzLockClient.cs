@@ -6,7 +6,6 @@ using Zalvitec.Common.ErrorHandler.BET;
 using Zalvitec.Common.Exceptions;
 using Zalvitec.Common.FileSystem.Unix;
  using Zalvitec.Logging;
- using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
  using Zalvitec.Server.VzLock;
  using Zalvitec.Shell;
  using Zalvitec.Shell.Arguments;

@@ -13,7 +13,6 @@ using Zalvitec.CatalogManager;
 using Zalvitec.Interfaces;
 using Zalvitec.Licensing.CoreLibrary.WCF;
 using Zalvitec.Logging;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 using ConnectionFactory = Zalvitec.Common.Domain.Authorization.ConnectionFactory;
 using Zalvitec.TaskFramework;
 using Zalvitec.ixleVan.Exceptions.Domain;

@@ -23,7 +23,6 @@ using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Localization.Properties;
 using ExecutionContext = Zalvitec.Shell.DependencyManagement.ExecutionContext;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {

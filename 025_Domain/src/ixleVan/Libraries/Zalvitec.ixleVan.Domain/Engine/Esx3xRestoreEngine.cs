@@ -46,7 +46,6 @@ using Zalvitec.ixleVan.Exceptions;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Localization.Properties;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 using VirtualMachineDisk = Zalvitec.ixleVan.Facade.VirtualMachine.VirtualMachineDisk;
 
 namespace Zalvitec.ixleVan.Domain.Engine

@@ -20,7 +20,6 @@ using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.Common;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {

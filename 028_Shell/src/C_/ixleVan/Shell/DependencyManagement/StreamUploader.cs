@@ -5,7 +5,6 @@ using Zalvitec.Common.Exceptions.Shell;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Interfaces;
 using Jscape.Sftp;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 
 namespace Zalvitec.Shell.DependencyManagement

@@ -7,7 +7,6 @@ using Zalvitec.Common.Exceptions;
 using Zalvitec.Common.Types;
 using Zalvitec.Logging;
 using Zalvitec.Shell.Arguments;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 namespace Zalvitec.Shell.Commands.StatusMonitoring
 {
     /// <summary>

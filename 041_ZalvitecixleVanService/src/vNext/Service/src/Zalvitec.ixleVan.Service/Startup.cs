@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Zalvitec.Common;
 using Zalvitec.Logging;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 using Zalvitec.ixleVan.Service.ConstantsEnums;
 using Logger = Zalvitec.Logging.Logger;
 using System.ServiceProcess;

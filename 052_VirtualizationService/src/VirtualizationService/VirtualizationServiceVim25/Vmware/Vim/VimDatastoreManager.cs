@@ -17,7 +17,6 @@ using Cookie = System.Net.Cookie;
 using ManagedObjectReference = Zalvitec.Vmware.Vim20.ManagedObjectReference;
 using RetrieveResult = Zalvitec.Vmware.Vim40.RetrieveResult;
 using ServicePointManager = System.Net.ServicePointManager;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 {

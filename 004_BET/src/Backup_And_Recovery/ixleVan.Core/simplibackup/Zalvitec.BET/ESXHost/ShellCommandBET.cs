@@ -6,7 +6,6 @@ using Zalvitec.Common;
 using Zalvitec.Common.FileSystem;
 
 using Zalvitec.Logging;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 using Zalvitec.Shell;
 using Zalvitec.Shell.DependencyManagement;

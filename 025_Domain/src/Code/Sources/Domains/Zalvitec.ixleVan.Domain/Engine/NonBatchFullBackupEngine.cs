@@ -27,7 +27,6 @@ using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.VirtualMachine;
 using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Exceptions.Facade;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 
 namespace Zalvitec.ixleVan.Domain.Engine

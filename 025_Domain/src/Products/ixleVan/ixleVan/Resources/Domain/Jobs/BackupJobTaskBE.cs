@@ -56,7 +56,6 @@ using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Locks.Interfaces;
 using Zalvitec.ixleVan.Localization.Properties;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Jobs
 {

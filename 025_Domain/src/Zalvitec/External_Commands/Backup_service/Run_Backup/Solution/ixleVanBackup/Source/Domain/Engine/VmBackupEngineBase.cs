@@ -46,7 +46,6 @@ using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
 using ManagedObjectReference = Zalvitec.Vmware.Vim20.ManagedObjectReference;
 using Vim50 = Zalvitec.Vmware.Vim50;
-using AppConfigHelper = Zalvitec.Common.AppConfigHelper;
 
 namespace Zalvitec.ixleVan.Domain.Engine
 {
