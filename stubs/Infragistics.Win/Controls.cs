@@ -28,6 +28,12 @@ namespace Infragistics.Win.Misc
         public bool UseHotTracking { get; set; }
         public DefaultableBoolean UseFlatMode { get; set; }
         public Size ImageSize { get; set; }
+        /// <summary>The space around the text (horizontal, vertical).</summary>
+        public new Size Padding
+        {
+            get { return new Size(base.Padding.Left, base.Padding.Top); }
+            set { base.Padding = new System.Windows.Forms.Padding(value.Width, value.Height, value.Width, value.Height); }
+        }
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
@@ -74,6 +80,7 @@ namespace Infragistics.Win.Misc
         public bool UseOsThemes { get; set; }
         public TextRenderingMode TextRenderingMode { get; set; }
         public bool SupportThemes { get; set; }
+        public string StyleSetName { get; set; }
         protected override void OnCreateControl() { base.OnCreateControl(); Appearance.ApplyTo(this); }
     }
 
@@ -175,7 +182,8 @@ namespace Infragistics.Win.UltraWinEditors
         public EditorButton(string key) { Key = key; }
         public string Text { get; set; }
         public event EditorButtonEventHandler Click;
-        public void PerformClick() { Click?.Invoke(this, new EditorButtonEventArgs(this, null)); }
+        public void PerformClick() { PerformClick(null); }
+        internal void PerformClick(object context) { Click?.Invoke(this, new EditorButtonEventArgs(this, context)); }
     }
     public class EditorButtonsCollection : List<EditorButtonBase>
     {
@@ -308,6 +316,9 @@ namespace Infragistics.Win.UltraWinEditors
         public TextRenderingMode TextRenderingMode { get; set; }
         public UIElementBorderStyle BorderStyle { get; set; }
         public GlyphStyle GlyphStyle { get; set; }
+        /// <summary>Raised when the checked value changes (with CheckedChanged).</summary>
+        public event EventHandler CheckedValueChanged;
+        protected override void OnCheckedChanged(EventArgs e) { base.OnCheckedChanged(e); CheckedValueChanged?.Invoke(this, e); }
         protected override void OnCreateControl() { base.OnCreateControl(); Appearance.ApplyTo(this); }
     }
 
@@ -801,6 +812,7 @@ namespace Infragistics.Win.UltraWinScrollBar
         public Appearance ButtonAppearance { get; set; } = new Appearance();
         public Appearance ThumbAppearance { get; set; } = new Appearance();
         public Appearance TrackAppearance { get; set; } = new Appearance();
+        public Appearance AppearanceHorizontal { get; set; } = new Appearance();
     }
 }
 

@@ -947,6 +947,7 @@ namespace Infragistics.Win.UltraWinListView
         public bool FullRowSelect { get { return Owner.Inner.FullRowSelect; } set { Owner.Inner.FullRowSelect = value; } }
         public bool AllowColumnSizing { get; set; }
         public bool AllowColumnMoving { get; set; }
+        public bool AllowColumnSorting { get; set; }
         public CheckBoxStyle CheckBoxStyle { get { return Owner.Inner.CheckBoxes ? CheckBoxStyle.CheckBox : CheckBoxStyle.None; } set { Owner.Inner.CheckBoxes = value == CheckBoxStyle.CheckBox; } }
         public DefaultableBoolean ColumnsShowSortIndicators { get; set; }
         public DefaultableBoolean ColumnHeadersVisible { get; set; }
@@ -1064,6 +1065,7 @@ namespace Infragistics.Win.UltraWinListView
         public UltraListViewGroupsCollection Groups { get; }
         public ViewSettingsTiles ViewSettingsTiles { get; } = new ViewSettingsTiles();
         public ViewSettingsDetails ViewSettingsDetails { get; }
+        public Infragistics.Win.UltraWinScrollBar.ScrollBarLook ScrollBarLook { get; set; } = new Infragistics.Win.UltraWinScrollBar.ScrollBarLook();
         public ViewSettingsList ViewSettingsList { get; } = new ViewSettingsList();
         public ViewSettingsList ViewSettingsIcons { get; } = new ViewSettingsList();
         public ItemSettings ItemSettings { get; } = new ItemSettings();

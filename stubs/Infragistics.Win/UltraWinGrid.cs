@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinGrid
         public bool ColHeadersVisible { get; set; } = true;
         private bool hidden;
         public bool Hidden { get { return hidden; } set { hidden = value; Layout?.Grid?.RebuildDisplay(); } }
-        public string Header { get; set; }
+        public BandHeader Header { get; } = new BandHeader();
         public bool CardView { get; set; }
         public bool GroupHeadersVisible { get; set; }
         public bool AutoPreviewEnabled { get; set; }
@@ -292,6 +292,12 @@ namespace Infragistics.Win.UltraWinGrid
 
         public void SortColumns() { Layout?.Grid?.ApplySorting(); }
         public void PerformAutoResizeColumns(bool sizeHiddenColumns, PerformAutoSizeType type) { Layout?.Grid?.AutoResizeColumns(); }
+    }
+
+    /// <summary>The caption over a band's rows.</summary>
+    public class BandHeader
+    {
+        public string Caption { get; set; }
     }
 
     public class ColumnsCollection : IEnumerable<UltraGridColumn>, IEnumerable
@@ -381,7 +387,7 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance CellAppearance { get; set; } = new Appearance();
         public Appearance CellButtonAppearance { get; set; } = new Appearance();
         public ColumnStyle Style { get; set; }
-        public object ValueList { get; set; }
+        public IValueList ValueList { get; set; }
         public Activation CellActivation { get; set; }
         public CellClickAction CellClickAction { get; set; }
         public ButtonDisplayStyle ButtonDisplayStyle { get; set; }
@@ -401,7 +407,9 @@ namespace Infragistics.Win.UltraWinGrid
         public string NullText { get; set; }
         public Nullable Nullable { get; set; }
         public object Tag { get; set; }
-        public object Editor { get; set; }
+        private EmbeddableEditorBase editor;
+        /// <summary>The editor of the column's cells (a text editor unless set).</summary>
+        public EmbeddableEditorBase Editor { get { return editor ?? (editor = new EditorWithText()); } set { editor = value; } }
         public Component EditorComponent { get; set; }
         public Component EditorControl { get { return EditorComponent; } set { EditorComponent = value; } }
         public string MaskInput { get; set; }
@@ -837,10 +845,10 @@ namespace Infragistics.Win.UltraWinGrid
         public object Tag { get; set; }
         public bool Hidden { get; set; }
         public ColumnStyle Style { get; set; }
-        public object ValueList { get; set; }
-        public object Editor { get; set; }
-        public object EditorResolved { get { return Editor ?? Column.Editor; } }
-        public object ValueListResolved { get { return ValueList ?? Column.ValueList; } }
+        public IValueList ValueList { get; set; }
+        public EmbeddableEditorBase Editor { get; set; }
+        public EmbeddableEditorBase EditorResolved { get { return Editor ?? Column.Editor; } }
+        public IValueList ValueListResolved { get { return ValueList ?? Column.ValueList; } }
         public void Dispose() { }
         public Component EditorComponent { get; set; }
         public bool IsInEditMode { get { return Row.Grid != null && Row.Grid.IsCurrentCellInEditMode && Row.Grid.ActiveCell == this; } }
@@ -1396,7 +1404,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal void InvalidateRow(UltraGridRow row) { int i = display.IndexOf(row); if (i >= 0 && i < base.RowCount) InvalidateRow(i); }
         internal void AutoResizeColumn(UltraGridColumn c) { foreach (DataGridViewColumn dc in base.Columns) if (dc.Tag == c) AutoResizeColumn(dc.Index, DataGridViewAutoSizeColumnMode.AllCells); }
 
-        private UltraGridCell CellAt(int rowIndex, int colIndex)
+        internal UltraGridCell CellAt(int rowIndex, int colIndex)
         {
             UltraGridRow r = DisplayRowAt(rowIndex);
             if (r == null || colIndex < 0 || colIndex >= base.Columns.Count) return null;
@@ -1426,12 +1434,18 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
             if (cell == null) return;
             object newValue = e.Value;
-            if ((cell.ValueList ?? cell.Column.ValueList) is IValueList vl && e.Value is string s) newValue = vl.GetValue(s) ?? s;
+            IValueList vl = cell.ValueListResolved;
+            if (vl != null && e.Value is string s)
+            {
+                newValue = vl.GetValue(s) ?? s;
+                vl.SelectedItemIndex = vl is ValueList list ? Array.FindIndex(list.ValueListItems.All, i => i.DisplayText == s) : vl is UltraCombo combo ? combo.FindStringExact(s) : -1;
+            }
             BeforeCellUpdateEventArgs be = new BeforeCellUpdateEventArgs(cell, newValue);
             OnBeforeCellUpdate(be);
             if (be.Cancel) return;
             try { cell.Value = newValue; }
             catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is OverflowException) { return; }
+            if (vl != null) OnCellChange(new CellEventArgs(cell)); // a choice from a list counts as changed once made
             OnAfterCellUpdate(new CellEventArgs(cell));
         }
 
@@ -1469,6 +1483,7 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
             if (cell == null) return;
             Image img = cell.Appearance.GetImage(ImageList as ImageList) ?? cell.Row.Appearance.GetImage(ImageList as ImageList) ?? cell.Column.CellAppearance.GetImage(ImageList as ImageList);
+            if (img == null && cell.EditorResolved is EditorWithCombo combo && combo.HasButtonsLeft) img = combo.ButtonsLeft[0].Appearance.GetImage(ImageList as ImageList);
             if (img == null) return;
             e.PaintBackground(e.ClipBounds, true);
             int size = Math.Min(16, e.CellBounds.Height - 2);
@@ -1484,7 +1499,7 @@ namespace Infragistics.Win.UltraWinGrid
             base.OnCurrentCellDirtyStateChanged(e);
             if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell) CommitEdit(DataGridViewDataErrorContexts.Commit);
             UltraGridCell cell = CurrentCell == null ? null : CellAt(CurrentCell.RowIndex, CurrentCell.ColumnIndex);
-            if (cell != null && IsCurrentCellDirty) OnCellChange(new CellEventArgs(cell));
+            if (cell != null && IsCurrentCellDirty && cell.ValueListResolved == null) OnCellChange(new CellEventArgs(cell));
         }
         protected virtual void OnCellChange(CellEventArgs e) { }
 
@@ -1767,11 +1782,57 @@ namespace Infragistics.Win.UltraWinGrid
             BeforeEnterEditMode?.Invoke(this, ce);
             e.Cancel = ce.Cancel;
         }
-        protected override void OnCellEndEdit(DataGridViewCellEventArgs e) { base.OnCellEndEdit(e); AfterExitEditMode?.Invoke(this, EventArgs.Empty); }
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            base.OnCellEndEdit(e);
+            CellAt(e.RowIndex, e.ColumnIndex)?.EditorResolved.ExitEditMode();
+            AfterExitEditMode?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>The cell's editor takes the editing box; a value list offers its texts as the box's suggestions.</summary>
+        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+        {
+            base.OnEditingControlShowing(e);
+            if (CurrentCell == null) return;
+            UltraGridCell cell = CellAt(CurrentCell.RowIndex, CurrentCell.ColumnIndex);
+            if (cell == null) return;
+            cell.EditorResolved.EnterEditMode(EditorElement(cell, CurrentCell.RowIndex, CurrentCell.ColumnIndex), e.Control);
+            if (e.Control is TextBox box)
+            {
+                IValueList vl = cell.ValueListResolved;
+                box.AutoCompleteMode = vl == null ? System.Windows.Forms.AutoCompleteMode.None : System.Windows.Forms.AutoCompleteMode.SuggestAppend;
+                if (vl == null) return;
+                AutoCompleteStringCollection texts = new AutoCompleteStringCollection();
+                if (vl is ValueList list) foreach (ValueListItem i in list.ValueListItems) texts.Add(i.DisplayText);
+                else if (vl is UltraCombo combo) foreach (object i in combo.Items) texts.Add(i.ToString());
+                box.AutoCompleteCustomSource = texts;
+                box.AutoCompleteSource = AutoCompleteSource.CustomSource;
+            }
+        }
+
+        /// <summary>A click on the left of a cell whose editor has left buttons clicks the first of them.</summary>
+        protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            base.OnCellMouseClick(e);
+            UltraGridCell cell = e.RowIndex < 0 || e.ColumnIndex < 0 ? null : CellAt(e.RowIndex, e.ColumnIndex);
+            if (cell != null && cell.EditorResolved is EditorWithCombo combo && combo.HasButtonsLeft && e.X < 18 && combo.ButtonsLeft[0] is Infragistics.Win.UltraWinEditors.EditorButton button)
+            {
+                combo.ElementBeingEdited = EditorElement(cell, e.RowIndex, e.ColumnIndex);
+                button.PerformClick(cell);
+            }
+        }
+
+        /// <summary>The editor's element of a cell (its OwnerContext the cell's element).</summary>
+        private EditorWithTextUIElement EditorElement(UltraGridCell cell, int rowIndex, int colIndex)
+        {
+            UIElement cellEl = new CellUIElement(null) { Control = this, Rect = GetCellDisplayRectangle(colIndex, rowIndex, false) };
+            cellEl.AddContext(cell); cellEl.AddContext(cell.Column);
+            return new EditorWithTextUIElement(cellEl) { Control = this, Rect = cellEl.Rect };
+        }
     }
 
     /// <summary>A drop-down list whose items are the rows of a bound list (a ComboBox underneath).</summary>
-    public class UltraCombo : ComboBox, ISupportInitialize
+    public class UltraCombo : ComboBox, ISupportInitialize, IValueList
     {
         private object dataSource;
         private string dataMember;
@@ -1795,6 +1856,13 @@ namespace Infragistics.Win.UltraWinGrid
             set { base.AutoCompleteMode = value == Infragistics.Win.AutoCompleteMode.Default ? System.Windows.Forms.AutoCompleteMode.None : (System.Windows.Forms.AutoCompleteMode)Enum.Parse(typeof(System.Windows.Forms.AutoCompleteMode), value.ToString()); }
         }
 
+        /// <summary>The width of the drop-down list; 0 makes it as wide as the combo.</summary>
+        public new int DropDownWidth
+        {
+            get { return base.DropDownWidth; }
+            set { base.DropDownWidth = value > 0 ? value : Width; }
+        }
+
         public UltraGridLayout DisplayLayout { get; }
         public new object DataSource { get { return dataSource; } set { SetDataBinding(value, dataMember); } }
         public new string DataMember { get { return dataMember; } set { dataMember = value; } }
@@ -1810,6 +1878,15 @@ namespace Infragistics.Win.UltraWinGrid
         public string NullText { get; set; }
         public ShowInkButton ShowInkButton { get; set; }
         public DropDownSearchMethod DropDownSearchMethod { get; set; }
+        public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
+        /// <summary>The case typed letters take.</summary>
+        public CharacterCasing CharacterCasing { get; set; }
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (CharacterCasing == CharacterCasing.Upper) e.KeyChar = char.ToUpper(e.KeyChar);
+            else if (CharacterCasing == CharacterCasing.Lower) e.KeyChar = char.ToLower(e.KeyChar);
+            base.OnKeyPress(e);
+        }
 
         public event RowSelectedEventHandler RowSelected;
         public event InitializeLayoutEventHandler InitializeLayout;
@@ -1831,6 +1908,7 @@ namespace Infragistics.Win.UltraWinGrid
             BeginUpdate();
             Items.Clear();
             if (list != null) foreach (object o in list) Items.Add(new ComboRowItem(this, o));
+            Rows = new RowsCollection(null, DisplayLayout.Bands[0], list, null);
             EndUpdate();
         }
 
@@ -1875,6 +1953,19 @@ namespace Infragistics.Win.UltraWinGrid
             RowSelected?.Invoke(this, new RowSelectedEventArgs(SelectedRow));
             ValueChanged?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>As a cell's value list: the text of the row whose ValueMember value is the cell's value.</summary>
+        public string GetText(object dataValue)
+        {
+            foreach (ComboRowItem i in Items) if (Equals(Read(i.Item, ValueMember), dataValue)) return i.ToString();
+            return dataValue == null ? "" : dataValue.ToString();
+        }
+        public object GetValue(string text)
+        {
+            foreach (ComboRowItem i in Items) if (i.ToString() == text) return string.IsNullOrEmpty(ValueMember) ? text : Read(i.Item, ValueMember);
+            return null;
+        }
+        public int SelectedItemIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
 
         public void BeginInit() { }
         public void EndInit() { }

@@ -188,6 +188,7 @@ namespace Infragistics.Win
         public ValueListSortStyle SortStyle { get; set; }
         public Appearance Appearance { get; } = new Appearance();
         public int SelectedIndex { get; set; } = -1;
+        public int SelectedItemIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
         public ValueListItem SelectedItem { get { return SelectedIndex >= 0 && SelectedIndex < ValueListItems.Count ? ValueListItems[SelectedIndex] : null; } }
         public object Tag { get; set; }
         public ValueListItem FindByDataValue(object dataValue)
@@ -207,6 +208,8 @@ namespace Infragistics.Win
     {
         string GetText(object dataValue);
         object GetValue(string text);
+        /// <summary>The index of the chosen entry (-1: none).</summary>
+        int SelectedItemIndex { get; set; }
     }
 
     public class ValueListsCollection : List<ValueList>
@@ -288,7 +291,14 @@ namespace Infragistics.Win
         public ButtonUIElement(UIElement parent) : base(parent) { }
     }
 
-    public class EditorWithTextUIElement : UIElement
+    /// <summary>The element an editor shows a value in; OwnerContext is what the owner gave it (a grid's cell element).</summary>
+    public class EmbeddableUIElementBase : UIElement
+    {
+        public EmbeddableUIElementBase(UIElement parent) : base(parent) { OwnerContext = parent; }
+        public object OwnerContext { get; set; }
+    }
+
+    public class EditorWithTextUIElement : EmbeddableUIElementBase
     {
         public EditorWithTextUIElement(UIElement parent) : base(parent) { }
     }

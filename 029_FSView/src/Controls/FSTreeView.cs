@@ -377,6 +377,22 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
 
         }
 
+        /// <summary>The top node of the tree (the desktop): the parent when no folder is selected.</summary>
+        public FSNode Virtual
+        {
+            get { return this.RootNodes.Count > 0 ? this.RootNodes[0].Node : null; }
+        }
+
+        public void MkDir(string path)
+        {
+            System.IO.Directory.CreateDirectory(path);
+        }
+
+        public void MvDir(FSNode node, string newPath)
+        {
+            System.IO.Directory.Move(node.Path, newPath);
+        }
+
         public void RefreshTree()
         {
             if (this.InvokeRequired)
@@ -1409,7 +1425,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
             private List<RootNodeItem> _rootNodes = new List<RootNodeItem>();
         }
         public enum RootNode
-        { DesktopNode, LocalSharesNode, NvsdNode, Network }
+        { DesktopNode, LocalSharesNode, NvsdNode, Network, Categories = DesktopNode }
 
         public enum RootNodeItemLoadStates
         {

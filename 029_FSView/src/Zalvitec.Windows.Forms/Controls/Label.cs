@@ -18,13 +18,6 @@ namespace Zalvitec.Windows.Forms.Controls
                 container.Add(this);
         }
 
-        /// <summary>The space around the text (horizontal, vertical).</summary>
-        public new Size Padding
-        {
-            get { return new Size(base.Padding.Left, base.Padding.Top); }
-            set { base.Padding = new System.Windows.Forms.Padding(value.Width, value.Height, value.Width, value.Height); }
-        }
-
         /// <summary>The space between the border and the text (horizontal, vertical): the same as Padding.</summary>
         public Size InnerBorderPadding
         {

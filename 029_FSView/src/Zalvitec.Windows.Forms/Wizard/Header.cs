@@ -27,6 +27,7 @@ namespace Zalvitec.Windows.Forms.Wizard
             _title.Location = new Point(12, 8);
             _title.AutoSize = true;
 
+            _title.BackColor = _description.BackColor = Color.Transparent;
             _description.Location = new Point(24, 26);
             _description.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
             _description.Size = new Size(Width - 24 - _image.Width, Height - 30);

@@ -21,6 +21,7 @@ namespace Zalvitec.Windows.Forms.Wizard
         private readonly System.Windows.Forms.Button _cancelButton = new System.Windows.Forms.Button();
         private WizardPage _currentPage;
         private bool _nextEnabled = true;
+        private bool _shown;
         private string _pageTitle = string.Empty;
         private string _pageDescription = string.Empty;
 
@@ -300,6 +301,18 @@ namespace Zalvitec.Windows.Forms.Wizard
                 ActivatePage(_pages[0], true);
         }
 
+        /// <summary>A wizard starts at its first page when it is first shown.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && !_shown && _pages.Count > 0)
+            {
+                _shown = true;
+                if (_currentPage != _pages[0])
+                    ActivatePage(_pages[0], true);
+            }
+        }
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
@@ -339,7 +352,7 @@ namespace Zalvitec.Windows.Forms.Wizard
                     item.Visible = false;
                     _owner.Controls.Add(item);
                 }
-                if (_owner._currentPage == null && _owner.IsHandleCreated)
+                if (_owner._currentPage == null && _owner.Visible)
                     _owner.ActivatePage(item, true);
                 else
                     _owner.UpdateButtons();

@@ -175,7 +175,7 @@ namespace Zalvitec.Windows.Forms.Workspaces
                 index = Pages.Count;
             Pages.Insert(index, page);
 
-            if (Page == null || info.Position == WizardPagePosition.Start)
+            if (info.Position == WizardPagePosition.Start)
                 ActivatePage(page, true);
         }
 

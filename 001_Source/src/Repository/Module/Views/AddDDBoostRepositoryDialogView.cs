@@ -26,6 +26,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
 
         public AddDDBoostRepositoryDialogView()
         {
+            Size = new System.Drawing.Size(410, 517);
             _table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2 };
             _table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 140));
             _table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));

@@ -254,6 +254,12 @@ namespace Zalvitec.ixleVan.Localization.Properties {
             }
         }
         
+        public static string DirectoryName {
+            get {
+                return ResourceManager.GetString("DirectoryName", resourceCulture);
+            }
+        }
+        
         public static string Disable {
             get {
                 return ResourceManager.GetString("Disable", resourceCulture);

@@ -1649,7 +1649,9 @@ namespace Zalvitec.Windows.Forms.Controls
             Weekly,
             Monthly,
             Yearly,
-            Interval
+            Interval,
+            by_minute = Interval,
+            None
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Text;
 namespace Zalvitec.Win32
 {
     /// <summary>
-    /// The Win32 calls the product makes (profile files, network connections, logons).
+    /// The Win32 calls the product makes (profile files, network connections, logons, the shell's file properties).
     /// </summary>
     public static class Library
     {
@@ -54,5 +54,42 @@ namespace Zalvitec.Win32
 
         [DllImport("kernel32.dll", SetLastError = true)]
         public static extern bool CloseHandle(IntPtr handle);
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        public struct ShellExecuteInfo
+        {
+            public int Size;
+            public uint Mask;
+            public IntPtr Window;
+            public string Verb;
+            public string File;
+            public string Parameters;
+            public string Directory;
+            public int Show;
+            public IntPtr InstApp;
+            public IntPtr IDList;
+            public string Class;
+            public IntPtr KeyClass;
+            public uint HotKey;
+            public IntPtr Icon;
+            public IntPtr Process;
+        }
+
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        public static extern bool ShellExecuteEx(ref ShellExecuteInfo info);
+
+        /// <summary>
+        /// Shows the shell's Properties dialog of a file or folder.
+        /// </summary>
+        public static bool ShowFileProperties(string path)
+        {
+            ShellExecuteInfo info = new ShellExecuteInfo();
+            info.Size = Marshal.SizeOf(info);
+            info.Mask = 0x0000000C; // SEE_MASK_INVOKEIDLIST: the "properties" verb is the shell's, not the file type's
+            info.Verb = "properties";
+            info.File = path;
+            info.Show = 5; // SW_SHOW
+            return ShellExecuteEx(ref info);
+        }
     }
 }

@@ -284,6 +284,11 @@ namespace Zalvitec.Windows.Forms.Controls
             }
         }
 
+        public void SetupColumn(string columnName, string caption)
+        {
+            SetupColumn(columnName, caption, DisplayLayout.Bands[0].Columns[(columnName)].Header.VisiblePosition);
+        }
+
         public void SetupColumn(string columnName, string caption, int visiblePosition)
         {
             DisplayLayout.Bands[0].Columns[(columnName)].PerformAutoResize(Infragistics.Win.UltraWinGrid.PerformAutoSizeType.VisibleRows);

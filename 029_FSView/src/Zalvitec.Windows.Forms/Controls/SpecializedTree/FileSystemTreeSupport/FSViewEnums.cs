@@ -4,7 +4,8 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
     public enum FSViewOrientation
     {
         Horizontal,
-        Vertical
+        Vertical,
+        HorizontalSplit = Horizontal
     }
 
     /// <summary>What a file-system view shows: the list, the tree and the list, or the tree.</summary>

@@ -8,6 +8,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
         public static readonly char DirectorySeparatorChar = System.IO.Path.DirectorySeparatorChar;
         public static string Combine(string path1, string path2) { return System.IO.Path.Combine(path1, path2); }
         public static string GetFileName(string path) { return System.IO.Path.GetFileName(path); }
+        public static string GetTempPath() { return System.IO.Path.GetTempPath(); }
     }
 
     public static class File
@@ -19,6 +20,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
     {
         public static bool Exists(string path) { return System.IO.Directory.Exists(path); }
         public static DirectoryInfo CreateDirectory(string path) { return System.IO.Directory.CreateDirectory(path); }
+        public static void Delete(string path) { System.IO.Directory.Delete(path); }
     }
 
     public static class FileUtility

@@ -275,6 +275,13 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
         }
 
 
+        //reload the tree and the list after a folder under node changed
+        public void RefreshNode(FSNode node)
+        {
+            TreeView.RefreshTree();
+            ListView.RefreshListView();
+        }
+
         public void SetReferencedNode(string nodePath)
         {
             bool async = ListView.AsyncGetChildren;

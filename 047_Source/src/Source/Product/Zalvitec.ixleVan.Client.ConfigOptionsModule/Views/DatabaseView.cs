@@ -30,7 +30,7 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
             _purgeBefore.Value = DateTime.Today.AddMonths(-3);
             Button purge = new Button { Text = "Purge", Location = new Point(360, 159), AutoSize = true };
             purge.Click += PurgeClick;
-            Controls.AddRange(new Control[]
+            basePanel.Controls.AddRange(new Control[]
             {
                 new Label { Text = ixleVanCommonStrings.DatabaseServerColon, AutoSize = true, Location = new Point(20, 80) }, _server,
                 new Label { Text = ixleVanCommonStrings.DatabaseUser, AutoSize = true, Location = new Point(20, 105) }, _user,

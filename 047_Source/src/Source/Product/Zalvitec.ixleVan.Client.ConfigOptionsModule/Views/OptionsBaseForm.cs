@@ -42,7 +42,7 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
             System.Windows.Forms.Button ok = new System.Windows.Forms.Button { Text = ixleVanCommonStrings.OK, Anchor = AnchorStyles.Right | AnchorStyles.Top, Location = new Point(690, 8) };
             System.Windows.Forms.Button cancel = new System.Windows.Forms.Button { Text = ixleVanCommonStrings.Cancel, DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Top, Location = new Point(775, 8) };
             ok.Click += OkClick;
-            System.Windows.Forms.Panel buttons = new System.Windows.Forms.Panel { Dock = DockStyle.Bottom, Height = 40 };
+            System.Windows.Forms.Panel buttons = new System.Windows.Forms.Panel { Dock = DockStyle.Bottom, Height = 40, Width = ClientSize.Width };
             buttons.Controls.Add(ok);
             buttons.Controls.Add(cancel);
             AcceptButton = ok;
