@@ -377,6 +377,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
             }
             #endregion
 
+            // the inventory and welcome pages go before the page shown above (the workspace appends Middle pages)
+            info.Index = 0;
             InventoryNodeSelView backupInventoryView;
             if (this.JobWizardInitializationService.ShowInventoryNodeScreen)
             {

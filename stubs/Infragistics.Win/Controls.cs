@@ -553,6 +553,13 @@ namespace Infragistics.Win.UltraWinTabControl
         private UltraTab lastSelected;
         private bool syncing;
         public UltraTabControl() { Tabs = new UltraTabsCollection(this); }
+        // the designers add the shared-controls page to the control: it is no tab page, it holds the controls shared by the tabs
+        protected override Control.ControlCollection CreateControlsInstance() { return new TabControlControls(this); }
+        private class TabControlControls : TabControl.ControlCollection
+        {
+            public TabControlControls(TabControl owner) : base(owner) { }
+            public override void Add(Control value) { if (!(value is UltraTabSharedControlsPage)) base.Add(value); }
+        }
         public UltraTabsCollection Tabs { get; }
         public UltraTabSharedControlsPage SharedControlsPage { get; set; } = new UltraTabSharedControlsPage();
         public Control.ControlCollection SharedControls { get { return SharedControlsPage.Controls; } }

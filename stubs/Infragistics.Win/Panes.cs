@@ -78,7 +78,8 @@ namespace Infragistics.Win.UltraWinDock
         public bool Closed
         {
             get { return closed; }
-            set { if (closed != value) { if (value) Close(); else Show(); } }
+            // set by code (a workspace hiding its smart part): no closing listeners to ask, as a user's Close has
+            set { if (closed != value) { if (value) { closed = true; DockAreaPane?.Layout(); Manager?.OnPaneHidden(this); } else Show(); } }
         }
         public bool Pinned { get { return pinned; } set { pinned = value; } }
         public bool IsVisible { get { return !closed; } }

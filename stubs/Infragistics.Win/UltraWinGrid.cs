@@ -253,7 +253,8 @@ namespace Infragistics.Win.UltraWinGrid
         public ColumnFiltersCollection ColumnFilters { get; }
         public SummarySettingsCollection Summaries { get; }
         public UltraGridOverride Override { get; set; } = new UltraGridOverride();
-        public bool ColHeadersVisible { get; set; } = true;
+        private bool colHeadersVisible = true;
+        public bool ColHeadersVisible { get { return colHeadersVisible; } set { colHeadersVisible = value; Layout?.Grid?.RebuildColumns(); } }
         private bool hidden;
         public bool Hidden { get { return hidden; } set { hidden = value; Layout?.Grid?.RebuildDisplay(); } }
         public BandHeader Header { get; } = new BandHeader();
@@ -829,6 +830,21 @@ namespace Infragistics.Win.UltraWinGrid
         public int GetHashCode(object o) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o); }
     }
 
+    /// <summary>The one column of a list of plain values (strings, numbers): the item itself.</summary>
+    internal sealed class ValuePropertyDescriptor : PropertyDescriptor
+    {
+        private readonly Type type;
+        internal ValuePropertyDescriptor(Type type) : base("Value", null) { this.type = type; }
+        public override Type ComponentType { get { return typeof(object); } }
+        public override Type PropertyType { get { return type; } }
+        public override bool IsReadOnly { get { return true; } }
+        public override object GetValue(object component) { return component; }
+        public override void SetValue(object component, object value) { }
+        public override bool CanResetValue(object component) { return false; }
+        public override void ResetValue(object component) { }
+        public override bool ShouldSerializeValue(object component) { return false; }
+    }
+
     /// <summary>One value of a row: read from and written to the list item's property.</summary>
     public class UltraGridCell
     {
@@ -1132,7 +1148,8 @@ namespace Infragistics.Win.UltraWinGrid
         private string dataMember = "";
         private RowsCollection rows;
         private List<UltraGridRow> display = new List<UltraGridRow>();
-        private bool suppressEvents, bound;
+        private bool suppressEvents, bound, initializing;
+        private List<string> boundShape;
         private UltraGridRow activeRow;
         private IBindingList watchedList;
 
@@ -1179,7 +1196,7 @@ namespace Infragistics.Win.UltraWinGrid
         public void SetDataBinding(object source, string member, bool hideNewColumns, bool hideNewBands)
         {
             dataSource = source; dataMember = member ?? "";
-            Bind(hideNewColumns);
+            if (!initializing) Bind(hideNewColumns);
         }
 
         public void DataBind() { Bind(false); }
@@ -1187,9 +1204,10 @@ namespace Infragistics.Win.UltraWinGrid
         public void UpdateData() { EndEdit(); }
         public void BeginUpdate() { suppressEvents = true; SuspendLayout(); }
         public void EndUpdate() { EndUpdate(true); }
-        public void EndUpdate(bool invalidate) { suppressEvents = false; ResumeLayout(); if (invalidate) RebuildDisplay(); }
-        public virtual void BeginInit() { }
-        public virtual void EndInit() { }
+        public void EndUpdate(bool invalidate) { suppressEvents = false; ResumeLayout(); if (invalidate) ReloadRows(); } // re-reads the rows (and child rows) the update changed
+        /// <summary>The designer's layout (bands, columns) is complete at EndInit: binding waits for it.</summary>
+        public virtual void BeginInit() { initializing = true; }
+        public virtual void EndInit() { initializing = false; if (dataSource != null) Bind(false); }
 
         private void Bind(bool hideNewColumns)
         {
@@ -1197,7 +1215,8 @@ namespace Infragistics.Win.UltraWinGrid
             IList list = null;
             if (dataSource != null)
             {
-                try { list = ListBindingHelper.GetList(dataSource, dataMember) as IList; } catch { list = null; }
+                string member = dataMember == "" && dataSource is IListSource ls && ls.ContainsListCollection ? ListBindingHelper.GetListItemProperties(dataSource).Cast<PropertyDescriptor>().Select(p => p.Name).FirstOrDefault() ?? "" : dataMember; // a DataSet: its first table
+                try { list = ListBindingHelper.GetList(dataSource, member) as IList; } catch { list = null; }
                 if (list == null && ListBindingHelper.GetList(dataSource) is IEnumerable en && !(en is string)) list = en.Cast<object>().ToList();
             }
             BoundList = list;
@@ -1216,10 +1235,15 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridBand band0 = DisplayLayout.Bands[0];
             PropertyDescriptorCollection props = list == null ? (dataSource == null ? null : ListBindingHelper.GetListItemProperties(dataSource, dataMember, null)) : ListBindingHelper.GetListItemProperties(list);
             if (props == null) return;
-            AddColumns(band0, props, hideNewColumns, 0);
+            Type itemType = list == null ? null : ListBindingHelper.GetListItemType(list);
+            if (itemType == typeof(string) || (itemType != null && itemType.IsPrimitive)) props = new PropertyDescriptorCollection(new PropertyDescriptor[] { new ValuePropertyDescriptor(itemType) });
+            List<string> shape = props.Cast<PropertyDescriptor>().Select(p => p.Name).ToList();
+            if (boundShape != null && !boundShape.All(shape.Contains)) { DisplayLayout.Bands.Clear(); band0 = DisplayLayout.Bands[0]; }
+            boundShape = shape;
+            AddColumns(band0, props, hideNewColumns, 0, new PropertyDescriptor[0]);
         }
 
-        private void AddColumns(UltraGridBand band, PropertyDescriptorCollection props, bool hide, int depth)
+        private void AddColumns(UltraGridBand band, PropertyDescriptorCollection props, bool hide, int depth, PropertyDescriptor[] path)
         {
             foreach (UltraGridColumn c in band.Columns) c.Property = null;
             foreach (PropertyDescriptor pd in props)
@@ -1236,8 +1260,11 @@ namespace Infragistics.Win.UltraWinGrid
                         child.Key = pd.Name;
                     }
                     child.ChildProperty = pd;
+                    if (band.Columns.Exists(pd.Name)) band.Columns[pd.Name].Hidden = true; // a child list shows as a band, not a column
                     Type itemType = ItemTypeOf(pd.PropertyType);
-                    if (itemType != null) AddColumns(child, TypeDescriptor.GetProperties(itemType), hide, depth + 1);
+                    PropertyDescriptor[] childPath = path.Concat(new[] { pd }).ToArray();
+                    PropertyDescriptorCollection childProps = itemType != null ? TypeDescriptor.GetProperties(itemType) : BoundList is ITypedList typed ? typed.GetItemProperties(childPath) : null; // a DataSet relation: the child table's columns
+                    if (childProps != null) AddColumns(child, childProps, hide, depth + 1, childPath);
                     continue;
                 }
                 UltraGridColumn col = band.Columns.FirstOrDefault(c => string.Equals(c.Key, pd.Name, StringComparison.OrdinalIgnoreCase));
@@ -1323,6 +1350,7 @@ namespace Infragistics.Win.UltraWinGrid
                     base.Columns.Add(dc);
                 }
                 shownColumns = cols;
+                RebuildDisplay(); // clearing the columns cleared the rows
             }
             bool anySort = DisplayLayout.Override.HeaderClickAction == HeaderClickAction.SortMulti || DisplayLayout.Override.HeaderClickAction == HeaderClickAction.SortSingle
                 || band.Override.HeaderClickAction == HeaderClickAction.SortMulti || band.Override.HeaderClickAction == HeaderClickAction.SortSingle;
@@ -1372,8 +1400,8 @@ namespace Infragistics.Win.UltraWinGrid
             bool old = suppressEvents; suppressEvents = true;
             try
             {
-                display = list;
-                if (base.RowCount != list.Count) { base.Rows.Clear(); base.RowCount = list.Count; }
+                display = base.Columns.Count > 0 ? list : new List<UltraGridRow>(); // a DataGridView holds no rows without columns
+                if (base.RowCount != display.Count) { base.Rows.Clear(); base.RowCount = display.Count; }
                 ClearSelection();
                 foreach (UltraGridRow r in selected) { int i = display.IndexOf(r); if (i >= 0) base.Rows[i].Selected = true; }
                 int ai = active == null ? -1 : display.IndexOf(active);

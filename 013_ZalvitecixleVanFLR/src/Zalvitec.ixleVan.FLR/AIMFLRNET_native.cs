@@ -1,6 +1,7 @@
 // Plain stand-in for the native half of Zalvitec.ixleVan.FLR (the C++/CLI part over the USDI disk-image driver):
 // mounting a volume of a mounted disk image at a drive letter or folder goes through the volume mount point
-// calls; the shell notifications and the driver's unmount of an image are plain.
+// calls; the shell notifications and the driver's unmount of an image are plain. Opening a save point's disk image
+// needs the USDI disk image service, which this machine has not: the controller answers that status.
 using System;
 using System.Runtime.InteropServices;
 
@@ -34,6 +35,19 @@ namespace Zalvitec.ixleVan.FLR {
             }
             is_mounted = false;
             return true;
+        }
+    }
+}
+
+namespace Zalvitec.ixleVan.FLR {
+    public partial class Controller {
+        /// <summary>
+        /// Opens the virtual disk uuid of a save point (relativePath in repository repositoryId, reached with the
+        /// connect options and user) through the USDI disk image service; the container holds its disk images and volumes.
+        /// </summary>
+        public ControllerReturnObject Mount(string uuid, string connectOptions, string user, string relativePath, Guid repositoryId)
+        {
+            return new ControllerReturnObject(getRmstatusString(0xc0b00102), null);
         }
     }
 }

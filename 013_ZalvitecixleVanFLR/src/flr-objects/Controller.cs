@@ -7,7 +7,7 @@ namespace Zalvitec.ixleVan.FLR
     ///  A controller for Guest VMs, for performing
     /// individual file level restores (FLR).
     /// </summary>
-    public class Controller : IDisposable
+    public partial class Controller : IDisposable
     {
         private Process process;
         DiskImageContainer container;

@@ -74,6 +74,8 @@ namespace Zalvitec
                 List<ListControlPair> pairs = new List<ListControlPair>();
                 foreach (T value in Enum.GetValues(typeof(T)))
                 {
+                    if (pairs.Exists(pair => pair.ValueMember.Equals(value)))
+                        continue; // a second name (alias) of a value already listed
                     pairs.Add(new ListControlPair(value));
                 }
                 return pairs;

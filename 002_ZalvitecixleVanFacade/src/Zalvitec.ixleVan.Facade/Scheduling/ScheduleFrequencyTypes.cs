@@ -11,6 +11,7 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
         Yearly,
         Interval,
         YearlyRecurring = Yearly,
-        PolledInterval = Interval
+        PolledInterval = Interval,
+        Cycle = 5
     }
 }

@@ -9,6 +9,9 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
         LimitByNumberOfOccurrences,
         LimitByDate,
         AfterDateRangeMarker = LimitByNumberOfOccurrences,
-        EndByDateMarker = LimitByDate
+        EndByDateMarker = LimitByDate,
+        NoEndDate = NoLimit,
+        NumberOfOccurrences = LimitByNumberOfOccurrences,
+        EndByDate = LimitByDate
     }
 }

@@ -57,7 +57,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             if (value.GetType() == typeof(string))
             {
                 // don't put quotes on functions like DATEADD
-                if (value.ToString().IndexOf("DATEADD", StringComparison.CurrentCulture) != -1)
+                if (value.ToString().IndexOf("TIMESTAMPADD", StringComparison.CurrentCulture) != -1)
                 {
                     clause.Append(value.ToString());
                 }
@@ -70,12 +70,12 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             else if (value.GetType() == typeof(List<string>))
             {
                 List<string> list = (List<string>)value;
-                if (list[0].IndexOf("DATEADD", StringComparison.CurrentCulture) != -1)
+                if (list[0].IndexOf("TIMESTAMPADD", StringComparison.CurrentCulture) != -1)
                 {
                     // don't put quotes on functions like DATEADD
                     clause.Append(list[0]);
                 }
-                else if (name == @"j.JobStatusId" || name == "t.TaskStatusId" || name == "DATEDIFF(minute, t.StartTime, t.EndTime)")
+                else if (name == @"j.JobStatusId" || name == "t.TaskStatusId" || name == "TIMESTAMPDIFF(minute, t.StartTime, t.EndTime)")
                 {
                     // add numeric id for job status filter - no quotes!
                     clause.Append("(");

@@ -337,7 +337,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 				{
 					return ReportResponse.Failed;
 				}
-				conn = new System.Data.SqlClient.SqlConnection(connStr.ToString());
+				conn = new MySqlConnector.MySqlConnection(connStr.ToString());
 				if (conn == null)
 				{
 					return ReportResponse.Failed;

@@ -103,7 +103,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
                 if (attribute != null)
                 {
                     // Add the enum's numerical value and friendlyname
-                    _enumFriendlyNamesAndValues.Add((int) (field.GetValue(null)), attribute.Description);
+                    _enumFriendlyNamesAndValues[(int) (field.GetValue(null))] = attribute.Description;
                 }
             }
         }

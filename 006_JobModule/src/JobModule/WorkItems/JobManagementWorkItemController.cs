@@ -21,9 +21,9 @@ namespace Zalvitec.ixleVan.Client.JobModule.WorkItems
     /// </summary>
     public class JobManagementWorkItemController : WorkItemController
     {
-        private const string ShowJobConfigurationCommand = "ConfigOptionsJobConfiguration";
-        private const string ShowTaskFailoverCommand = "ConfigOptionsTaskFailover";
-        private const string ShowCatalogCommand = "ConfigOptionsCatalog";
+        private const string ShowJobConfigurationCommand = CommandNames.SHOW_JOB_CONFIGURATION;
+        private const string ShowTaskFailoverCommand = CommandNames.SHOW_TASKFAILOVER;
+        private const string ShowCatalogCommand = CommandNames.SHOW_CATALOG;
 
         [ServiceDependency]
         public IConfigurationOptionsProvider ConfigOptionsService { get; set; }

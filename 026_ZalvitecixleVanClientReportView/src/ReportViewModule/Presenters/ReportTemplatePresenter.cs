@@ -7,6 +7,7 @@ using Zalvitec.ixleVan.Client.ReportViewModule.WorkItems;
 using Microsoft.Practices.CompositeUI;
 using Zalvitec.ixleVan.Client.ReportViewModule.Interfaces;
 using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Client.ReportViewModule.Views;

@@ -39,7 +39,6 @@ namespace Zalvitec.Windows.Forms.Wizard
             foreach (var button in new[] { _backButton, _nextButton, _cancelButton })
             {
                 button.Size = new Size(75, 23);
-                button.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
                 _buttonPanel.Controls.Add(button);
             }
             _backButton.Text = "< &Back";
@@ -154,14 +153,20 @@ namespace Zalvitec.Windows.Forms.Wizard
                 return;
 
             int index = _pages.IndexOf(_currentPage);
-            if (IsLastPage(_currentPage))
+            if (IsLastPage(_currentPage) && !_currentPage.HideFinishButton)
             {
                 Finish();
                 return;
             }
 
-            var e = new PageEventArgs(_pages[index + 1], index + 1);
+            // a page that hides Finish adds the pages after it when Next is pressed
+            var e = new PageEventArgs(index + 1 < _pages.Count ? _pages[index + 1] : null, index + 1);
             _currentPage.OnCloseFromNext(this, e);
+            if (!e.Cancel && (e.Page == null || !_pages.Contains(e.Page)))
+            {
+                index = _pages.IndexOf(_currentPage) + 1;
+                e.Page = index < _pages.Count ? _pages[index] : null;
+            }
             if (e.Cancel || e.Page == null || e.Page == _currentPage)
                 return;
             ActivatePage(e.Page, true);
@@ -277,9 +282,8 @@ namespace Zalvitec.Windows.Forms.Wizard
                 return;
             int index = _pages.IndexOf(_currentPage);
             _backButton.Enabled = index > 0;
-            _nextButton.Text = IsLastPage(_currentPage) ? "&Finish" : "&Next >";
+            _nextButton.Text = IsLastPage(_currentPage) && !_currentPage.HideFinishButton ? "&Finish" : "&Next >";
             _nextButton.Enabled = _nextEnabled;
-            _nextButton.Visible = !(IsLastPage(_currentPage) && _currentPage.HideFinishButton);
             System.Windows.Forms.Form form = FindForm();
             if (form != null && ShowOutlineOnNext)
                 form.AcceptButton = _nextButton;

@@ -42,7 +42,9 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         ixleVanVMExplorer = 1028,
         BaseEdition = 1029,
         AdvancedEdition = 1030,
-        BackUpVm = 1031
+        BackUpVm = 1031,
+        ESX = EsxBackup,
+        DataProtection = Backup
     }
 
     [DataContract]

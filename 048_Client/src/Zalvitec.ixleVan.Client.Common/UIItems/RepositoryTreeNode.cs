@@ -22,7 +22,9 @@ namespace Zalvitec.ixleVan.Client.Common.UIItems
 
         FolderNVSDNode = 7,
 
-        FolderDDBNode = 8
+        FolderDDBNode = 8,
+
+        Repository = 9
 
     }
 

@@ -95,13 +95,13 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Presenters
 					foreach (string path in _localPaths)
 					{
 						if (Directory.Exists(path))
-							Directory.Delete(path);
+							System.IO.Directory.Delete(path);
 					}
 				}
 
 				if (Directory.Exists(MountPath))
 				{
-					Directory.Delete(MountPath);
+					System.IO.Directory.Delete(MountPath);
 				}
 			}
 			catch (Exception ex)
@@ -240,7 +240,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Presenters
 		            else
 		            {
 		                string uniqueId = now.ToString("yyyyMMddhhmmssffff", CultureInfo.CurrentCulture);
-		                _mountPath = string.Format(CultureInfo.CurrentCulture, "{0}FileLevelRestore{1}{2}{1}", Path.GetTempPath(),
+		                _mountPath = string.Format(CultureInfo.CurrentCulture, "{0}FileLevelRestore{1}{2}{1}", System.IO.Path.GetTempPath(),
 		                                           Path.DirectorySeparatorChar,
 		                                           uniqueId);
 		            }

@@ -70,7 +70,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Views
             virtualMachineGrid.DisplayLayout.MaxRowScrollRegions = 1;
             virtualMachineGrid.DisplayLayout.GroupByBox.Hidden = true;
 
-            virtualMachineGrid.DrawFilter = new Zalvitec.Windows.Forms.Utility.DrawFilter_HideFocusRectangle();
+            virtualMachineGrid.DrawFilter = new Zalvitec.Windows.Forms.Controls.NoFocusRectangle();
 
             virtualMachineGrid.SuppressHeaderContextMenu = true;
 
@@ -153,7 +153,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Views
                 this.Invoke(new SingleArgumentDelegate<string>(this.ShowColumn), new object[] { columnName });
                 return;
             }
-            virtualMachineGrid.ShowColumnInBand(columnName, virtualMachineGrid.DisplayLayout.Bands[0]);
+            virtualMachineGrid.ShowColumnInBand(columnName, 0);
         }
 
         public void ShowRefreshUI()

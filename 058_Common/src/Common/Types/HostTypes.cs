@@ -5,6 +5,7 @@ namespace Zalvitec.Common.Types
         ESX, ESXi,
         ESXServer = ESX,
         EmbeddedHost = ESXi,
+        ESXEMBEDDED = ESXi,
         Host = ESX,
         Standalone = 2,
         Virtual = 3

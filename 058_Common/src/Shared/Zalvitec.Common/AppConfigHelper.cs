@@ -25,6 +25,10 @@ namespace Zalvitec.Common {
             return (ushort)GetValueInternal(key, defaultValue, delegate(string input) { return Convert.ToUInt16(input); });
         }
 
+        public static T GetValue<T>(string key, T defaultValue) {
+            return (T)GetValueInternal(key, defaultValue, delegate(string input) { return Convert.ChangeType(input, typeof(T)); });
+        }
+
         private delegate object Converter(string input);
 
         private static object GetValueInternal(string key, object defaultValue, Converter theConverter) {

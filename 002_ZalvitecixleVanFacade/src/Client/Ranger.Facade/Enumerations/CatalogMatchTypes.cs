@@ -9,5 +9,6 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 
         [ReadableDescription("CatalogMatchTypeFolderFriendlyName", "CatalogMatchTypeFolderDescription")]
         Folder,
+        VM,
     }
 }

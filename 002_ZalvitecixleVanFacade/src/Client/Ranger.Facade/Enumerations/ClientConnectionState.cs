@@ -22,6 +22,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         OutOfDate = 7,
         [ReadableDescriptionAttribute("ClientConnectionStateConnectedWithWarningKey", "ClientConnectionStateConnectedWithWarningDescription")]
         WarningConnected = ConnectedWithWarning,
-        ServerUnavailable = 8
+        ServerUnavailable = 8,
+        [ReadableDescriptionAttribute("ClientConnectionStateConnectedKey", "ClientConnectionStateConnectedDescription")]
+        OnlineClientConnection = Connected,
+        [ReadableDescriptionAttribute("ClientConnectionStateDisconnectedKey", "ClientConnectionStateDisconnectedDescription")]
+        OfflineClientConnection = Disconnected
     }
 }

@@ -41,6 +41,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         ForceFullForRepositoryChange = RepositoryModified,
         [ReadableDescription("ForceBackupCaseEnableQuiescingFriendlyName", "ForceBackupCaseEnableQuiescingDescription")]
         ForceFullForChangedToQuiesced = EnableQuiescing,
-        ForceFullForInvalidSavePoint = 128
+        ForceFullForInvalidSavePoint = 128,
+        ForceByCataloging = 256
     }
 }

@@ -17,6 +17,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         CreateSavePoint,
         SaveAndRunNow,
         SaveJobTemplateOnly,
-        RunInThePast
+        RunInThePast,
+        Backup,
+        Restore,
+        Creating
     }
 }

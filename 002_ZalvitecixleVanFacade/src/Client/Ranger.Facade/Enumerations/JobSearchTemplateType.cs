@@ -15,5 +15,18 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 
         [ReadableDescription("JobSearchTemplateTypeDisabledFriendlyName", "JobSearchTemplateTypeDisabledDescription")]
         Disabled = 4,
+
+        // names that other versions of the callers use for the same values
+        [ReadableDescription("JobSearchTemplateTypeHistoricFriendlyName", "JobSearchTemplateTypeHistoricDescription")]
+        Recent = Historic,
+        [ReadableDescription("JobSearchTemplateTypeHistoricFriendlyName", "JobSearchTemplateTypeHistoricDescription")]
+        SearchResult = Historic,
+        [ReadableDescription("JobSearchTemplateTypeScheduledFriendlyName", "JobSearchTemplateTypeScheduledDescription")]
+        UpcomingRecurring = Scheduled,
+        [ReadableDescription("JobSearchTemplateTypeOnDemandFriendlyName", "JobSearchTemplateTypeOnDemandDescription")]
+        UpcomingNonRecurring = OnDemand,
+        Local = 5,
+        IndividualVM = 6,
+        VMGroup = 7,
     }
 }

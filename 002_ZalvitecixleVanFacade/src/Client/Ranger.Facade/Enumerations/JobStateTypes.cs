@@ -21,6 +21,11 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         Failed = Error,
         Stopped = 5,
         Disposed = 6,
-        Locked = 7
+        Locked = 7,
+        [ReadableDescription("JobStateTypeQueuedFriendlyName", "JobStateTypeQueuedDescription")]
+        Waiting = Queued,
+        [ReadableDescription("JobStateTypeQueuedFriendlyName", "JobStateTypeQueuedDescription")]
+        Awaiting = Queued,
+        Aborted = Stopped
     }
 }

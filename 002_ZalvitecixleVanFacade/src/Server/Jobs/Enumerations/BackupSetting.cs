@@ -157,7 +157,11 @@ namespace Zalvitec.ixleVan.Facade.Jobs
 
         [XmlEnum("Differential"), ReadableDescription("ReplicationTechnologyTypeDifferentialFriendlyName", "ReplicationTechnologyTypeDifferentialDescription")]
         Differential,
-        HybridReplication
+        HybridReplication,
+        [ReadableDescription("ReplicationTechnologyTypeDifferentialFriendlyName", "ReplicationTechnologyTypeDifferentialDescription")]
+        Zalvitec = Differential,
+        Veeam = HybridReplication,
+        Hybrid = HybridReplication
     }
 
     [Serializable]
@@ -178,6 +182,9 @@ namespace Zalvitec.ixleVan.Facade.Jobs
         LegacyRestore,
         Physical,
         Virtual,
-        Both
+        Both,
+        QuickRestore = NativeRestore,
+        AdvancedRestore = ManifestRestore,
+        WorkstationRestore = 6
     }
 }

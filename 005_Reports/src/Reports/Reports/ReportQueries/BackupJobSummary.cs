@@ -14,19 +14,19 @@ namespace Zalvitec.ixleVan.Reports.ReportQueries
         public const string DESCRIPTION = "";
 
         public const string QUERY = @"select	tv.Name, isc.Address, r.DisplayName, j.JobStatusId, isc.InventorySourceConnectionTypeId,
-		            j.StartTime, j.EndTime, DATEDIFF(minute, j.StartTime, j.EndTime) as DurationMinutes,
-		            (select count(*) from task where task.JobId = j.JobId and task.TaskStatusId = 0) as NumberSuccess,
-		            (select count(*) from task where task.JobId = j.JobId and task.TaskStatusId = 1) as NumberFailed,
-		            (select count(*) from task where task.JobId = j.JobId and task.TaskStatusId = 3) as NumberCanceled,
-		            (select count(*) from task where task.JobId = j.JobId and task.TaskStatusId = 2) as NumberAborted
+		            j.StartTime, j.EndTime, TIMESTAMPDIFF(minute, j.StartTime, j.EndTime) as DurationMinutes,
+		            (select count(*) from Task where Task.JobId = j.JobId and Task.TaskStatusId = 0) as NumberSuccess,
+		            (select count(*) from Task where Task.JobId = j.JobId and Task.TaskStatusId = 1) as NumberFailed,
+		            (select count(*) from Task where Task.JobId = j.JobId and Task.TaskStatusId = 3) as NumberCanceled,
+		            (select count(*) from Task where Task.JobId = j.JobId and Task.TaskStatusId = 2) as NumberAborted
 		
-                    from	TemplateVersion as tv with(nolock)
-                    inner join Job as j with(nolock) on j.TemplateVersionId = tv.TemplateVersionId
-                    left join Task as t with(nolock) on t.JobId = j.JobId
-                    left join BackupTask as bt with(nolock) on bt.TaskId = t.TaskId
-					left join BackupTemplateTask as btt with(nolock) ON btt.TemplateVersionId = j.TemplateVersionId
-                    inner join Repository as r with(nolock) on isnull(bt.RepositoryId,btt.RepositoryId) = r.RepositoryId
-                    left join InventorySourceConnection as isc with(nolock) on isnull(bt.InventorySourceConnectionId,btt.InventorySourceConnectionId) = isc.InventorySourceConnectionId
+                    from	TemplateVersion as tv
+                    inner join Job as j on j.TemplateVersionId = tv.TemplateVersionId
+                    left join Task as t on t.JobId = j.JobId
+                    left join BackupTask as bt on bt.TaskId = t.TaskId
+					left join BackupTemplateTask as btt ON btt.TemplateVersionId = j.TemplateVersionId
+                    inner join Repository as r on ifnull(bt.RepositoryId,btt.RepositoryId) = r.RepositoryId
+                    left join InventorySourceConnection as isc on ifnull(bt.InventorySourceConnectionId,btt.InventorySourceConnectionId) = isc.InventorySourceConnectionId
 
                     where	j.JobTypeId = 0";
 

@@ -13,19 +13,19 @@ namespace Zalvitec.ixleVan.Reports.ReportQueries
         public const string DESCRIPTION = "";
 
         public const string QUERY = @"select	tv.Name, isc.Address as SourceHost, isc2.Address as TargetHost, j.JobStatusId, 
-		            j.StartTime, j.EndTime, DATEDIFF(minute, j.StartTime, j.EndTime) as DurationMinutes,
-		            (select count(*) from task where task.JobId = j.JobId and task.TaskStatusId = 0) as NumberSuccess,
-		            (select count(*) from task where task.JobId = j.JobId and task.TaskStatusId = 1) as NumberFailed,
-		            (select count(*) from task where task.JobId = j.JobId and task.TaskStatusId = 3) as NumberCanceled,
-		            (select count(*) from task where task.JobId = j.JobId and task.TaskStatusId = 2) as NumberAborted
+		            j.StartTime, j.EndTime, TIMESTAMPDIFF(minute, j.StartTime, j.EndTime) as DurationMinutes,
+		            (select count(*) from Task where Task.JobId = j.JobId and Task.TaskStatusId = 0) as NumberSuccess,
+		            (select count(*) from Task where Task.JobId = j.JobId and Task.TaskStatusId = 1) as NumberFailed,
+		            (select count(*) from Task where Task.JobId = j.JobId and Task.TaskStatusId = 3) as NumberCanceled,
+		            (select count(*) from Task where Task.JobId = j.JobId and Task.TaskStatusId = 2) as NumberAborted
 		
-                    from	TemplateVersion as tv with(nolock)
-                    inner join Job as j with(nolock) on j.TemplateVersionId = tv.TemplateVersionId
-                    left join Task as t with(nolock) on t.JobId = j.JobId
-                    left join ReplicateTask as rt with(nolock) on rt.TaskId = t.TaskId
-					left join ReplicateTemplateTask as rtt with(nolock) ON rtt.TemplateVersionId = j.TemplateVersionId
-                    left join InventorySourceConnection as isc with(nolock) on isnull(rt.InventorySourceConnectionId,rtt.SourceConnectionId) = isc.InventorySourceConnectionId
-					left join InventorySourceConnection as isc2 with(nolock) on isnull(nullif(rtt.TargetHostConnectionId,'00000000-0000-0000-0000-000000000000'),rtt.TargetVcConnectionId) = isc2.InventorySourceConnectionId 
+                    from	TemplateVersion as tv
+                    inner join Job as j on j.TemplateVersionId = tv.TemplateVersionId
+                    left join Task as t on t.JobId = j.JobId
+                    left join ReplicateTask as rt on rt.TaskId = t.TaskId
+					left join ReplicateTemplateTask as rtt ON rtt.TemplateVersionId = j.TemplateVersionId
+                    left join InventorySourceConnection as isc on ifnull(rt.InventorySourceConnectionId,rtt.SourceConnectionId) = isc.InventorySourceConnectionId
+					left join InventorySourceConnection as isc2 on ifnull(nullif(rtt.TargetHostConnectionId,'00000000-0000-0000-0000-000000000000'),rtt.TargetVcConnectionId) = isc2.InventorySourceConnectionId 
 
                     where	j.JobTypeId = 1";
 

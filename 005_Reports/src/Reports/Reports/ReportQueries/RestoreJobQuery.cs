@@ -13,15 +13,15 @@ namespace Zalvitec.ixleVan.Reports.ReportQueries
         public const string DESCRIPTION = "";
 
         public const string QUERY = @"select j.JobStatusId, t.TaskStatusId, t.VmName, isc.InventorySourceConnectionTypeId, isc.Address, r.DisplayName,
-					t.StartTime, t.EndTime, DATEDIFF( minute, t.StartTime, t.EndTime ) as DurationMinutes,
+					t.StartTime, t.EndTime, TIMESTAMPDIFF( minute, t.StartTime, t.EndTime ) as DurationMinutes,
 					t.Error 
-					from Task as t with(nolock)
-					inner join Job as j with(nolock) on t.JobId = j.JobId
-					inner join RestoreTask as rt with(nolock) on rt.TaskId = t.TaskId
-					left join RestoreTemplateTask as rtt with(nolock) ON rtt.TemplateVersionId = j.TemplateVersionId
-					left join InventorySourceConnection as isc with(nolock) on isnull(rt.InventorySourceConnectionId,rtt.InventorySourceConnectionId) = isc.InventorySourceConnectionId
-					left join SavePoint as sp with(nolock) on sp.SavePointId = rt.SavePointId
-					left join Repository as r with(nolock) on sp.RepositoryId = r.RepositoryId
+					from Task as t
+					inner join Job as j on t.JobId = j.JobId
+					inner join RestoreTask as rt on rt.TaskId = t.TaskId
+					left join RestoreTemplateTask as rtt ON rtt.TemplateVersionId = j.TemplateVersionId
+					left join InventorySourceConnection as isc on ifnull(rt.InventorySourceConnectionId,rtt.InventorySourceConnectionId) = isc.InventorySourceConnectionId
+					left join SavePoint as sp on sp.SavePointId = rt.SavePointId
+					left join Repository as r on sp.RepositoryId = r.RepositoryId
 					where j.JobTypeId = 2";
 
         public RestoreJobQuery()

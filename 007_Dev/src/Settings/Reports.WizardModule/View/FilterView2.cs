@@ -301,7 +301,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
                     filterData.Remove(FilterNames.FILTER_START_TIME);
                 }
 
-                string dateAdd = "DATEADD(" + selectedTime + @", -" + amount + @", GETDATE())";
+                string dateAdd = "TIMESTAMPADD(" + selectedTime + @", -" + amount + @", NOW())";
                 filterData[FilterNames.FILTER_START_TIME] = new InputFilter
                 {
                     Condition = ">=",
@@ -326,7 +326,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
                 {
                     Condition = ">=",
                     JoinBy = "and",
-                    Value = dateLowerBound.DateTime.ToString(dtfi)
+                    Value = dateLowerBound.DateTime.ToString("yyyy-MM-dd HH:mm:ss", dtfi)
                 };
 
                 if (filterData.ContainsKey(FilterNames.FILTER_END_TIME))
@@ -338,7 +338,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
                 {
                     Condition = "<=",
                     JoinBy = "and",
-                    Value = dateUpperBound.DateTime.AddDays(1).ToString(dtfi)
+                    Value = dateUpperBound.DateTime.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss", dtfi)
                 };
             }
         }
@@ -651,7 +651,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
                     if (value != null)
                     {
                         int firstIndex = value.IndexOf('-');
-                        int secondIndex = value.IndexOf("GETDATE", StringComparison.CurrentCulture);
+                        int secondIndex = value.IndexOf("NOW", StringComparison.CurrentCulture);
                         int amount = secondIndex - 3 - firstIndex;
                         var result = value.Substring(firstIndex + 1, amount);
 

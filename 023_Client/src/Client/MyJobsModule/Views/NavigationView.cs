@@ -10,8 +10,10 @@ using Zalvitec.ixleVan.Localization.Properties;
 namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
 {
     /// <summary>
-    /// The My Jobs navigation (the content of the "MyJobs" explorer bar group): current, recent and upcoming activity with
-    /// their filters, and the job search. Selecting a node shows its view (the presenter publishes local://ChangeView).
+    /// The My Jobs navigation (the content of the "MyJobs" explorer bar group): current jobs, recent jobs (successful,
+    /// failed, canceled, aborted tasks), upcoming jobs (scheduled, on demand, disabled) and the job search, each node with
+    /// the activity type its view's presenter loads. Selecting a node shows its view (the presenter publishes
+    /// local://ChangeView).
     /// </summary>
     public class NavigationView : UserControl
     {
@@ -26,18 +28,16 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
             _tree.Dock = DockStyle.Fill;
             _tree.HideSelection = false;
             _tree.BorderStyle = BorderStyle.None;
-            _current = AddNode(null, ixleVanCommonStrings.CurrentJobs, ActivityTypes.CurrentActivityFilterByAll);
-            AddNode(_current, ixleVanCommonStrings.Backup, ActivityTypes.CurrentActivityFilterByBackup);
-            AddNode(_current, ixleVanCommonStrings.Replication, ActivityTypes.CurrentActivityFilterByReplication);
-            _recent = AddNode(null, ixleVanCommonStrings.RecentJobs, ActivityTypes.RecentActivityFilterByAll);
-            AddNode(_recent, ixleVanCommonStrings.Backup, ActivityTypes.RecentActivityFilterByBackup);
-            AddNode(_recent, ixleVanCommonStrings.Replication, ActivityTypes.RecentActivityFilterByReplication);
-            AddNode(_recent, ixleVanCommonStrings.Successful, ActivityTypes.RecentActivityFilterBySuccess);
-            AddNode(_recent, ixleVanCommonStrings.Failed, ActivityTypes.RecentActivityFilterByFailed);
-            _upcoming = AddNode(null, ixleVanCommonStrings.UpcomingJobs, ActivityTypes.UpcomingActivityFilterByAll);
-            AddNode(_upcoming, ixleVanCommonStrings.Backup, ActivityTypes.UpcomingActivityFilterByBackup);
-            AddNode(_upcoming, ixleVanCommonStrings.Replication, ActivityTypes.UpcomingActivityFilterByReplication);
-            AddNode(null, ixleVanCommonStrings.JobSearch, ActivityTypes.JobSearch);
+            _current = AddNode(null, ixleVanCommonStrings.CurrentJobs, ActivityTypes.CurrentJobsAll);
+            _recent = AddNode(null, ixleVanCommonStrings.RecentJobs, ActivityTypes.RecentJobs);
+            AddNode(_recent, ixleVanCommonStrings.SuccessfulTasks, ActivityTypes.SuccessfulTasks);
+            AddNode(_recent, ixleVanCommonStrings.FailedTasks, ActivityTypes.FailedTasks);
+            AddNode(_recent, ixleVanCommonStrings.CanceledTasks, ActivityTypes.CanceledTasks);
+            AddNode(_recent, ixleVanCommonStrings.AbortedTasks, ActivityTypes.AbortedTasks);
+            _upcoming = AddNode(null, ixleVanCommonStrings.UpcomingJobs, ActivityTypes.MyJobs);
+            AddNode(_upcoming, ixleVanCommonStrings.OnDemandJobs, ActivityTypes.MyNextJobs);
+            AddNode(_upcoming, ixleVanCommonStrings.DisabledJobs, ActivityTypes.MyDisabledJobs);
+            AddNode(null, ixleVanCommonStrings.JobSearch, ActivityTypes.SearchActivity);
             _tree.ExpandAll();
             _tree.AfterSelect += delegate(object sender, TreeViewEventArgs e)
                                      {
@@ -86,7 +86,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
         /// </summary>
         public void SetSelectionType(MyJobsChangeViewEventArgs e)
         {
-            Select(ActivityTypes.JobSearch, e);
+            Select(ActivityTypes.SearchActivity, new MyJobsChangeViewEventArgs(ActivityTypes.SearchActivity) { JobViewSearchObj = e.JobViewSearchObj });
         }
 
         /// <summary>
@@ -132,45 +132,49 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
         {
             switch (activityType)
             {
-                case ActivityTypes.CurrentActivityFilterByBackup:
-                case ActivityTypes.CurrentActivityFilterByReplication:
+                case ActivityTypes.RecentJobs:
+                case ActivityTypes.SuccessfulTasks:
+                case ActivityTypes.FailedTasks:
+                case ActivityTypes.CanceledTasks:
+                case ActivityTypes.AbortedTasks:
+                case ActivityTypes.MyJobs:
+                case ActivityTypes.MyNextJobs:
+                case ActivityTypes.MyDisabledJobs:
+                case ActivityTypes.SearchActivity:
+                    return activityType;
+                case ActivityTypes.RecentActivityRoot:
                 case ActivityTypes.RecentActivityFilterByAll:
                 case ActivityTypes.RecentActivityFilterByBackup:
                 case ActivityTypes.RecentActivityFilterByReplication:
+                case ActivityTypes.Completed:
+                case ActivityTypes.CompletedWithErrors:
+                case ActivityTypes.Recently:
+                case ActivityTypes.HistoricalActivity:
+                    return ActivityTypes.RecentJobs;
                 case ActivityTypes.RecentActivityFilterBySuccess:
+                    return ActivityTypes.SuccessfulTasks;
                 case ActivityTypes.RecentActivityFilterByFailed:
+                case ActivityTypes.Failed:
+                    return ActivityTypes.FailedTasks;
+                case ActivityTypes.Upcoming:
                 case ActivityTypes.UpcomingActivityFilterByAll:
                 case ActivityTypes.UpcomingActivityFilterByBackup:
                 case ActivityTypes.UpcomingActivityFilterByReplication:
-                case ActivityTypes.JobSearch:
-                    return activityType;
-                case ActivityTypes.Completed:
-                case ActivityTypes.CompletedWithErrors:
-                case ActivityTypes.RecentJobs:
-                case ActivityTypes.Recently:
-                case ActivityTypes.HistoricalActivity:
-                case ActivityTypes.RecentActivityRoot:
-                    return ActivityTypes.RecentActivityFilterByAll;
-                case ActivityTypes.SuccessfulTasks:
-                    return ActivityTypes.RecentActivityFilterBySuccess;
-                case ActivityTypes.Failed:
-                case ActivityTypes.FailedTasks:
-                    return ActivityTypes.RecentActivityFilterByFailed;
-                case ActivityTypes.Upcoming:
                 case ActivityTypes.Scheduled:
+                case ActivityTypes.ActiveJob:
+                case ActivityTypes.Templates:
+                    return ActivityTypes.MyJobs;
                 case ActivityTypes.OnDemand:
+                    return ActivityTypes.MyNextJobs;
                 case ActivityTypes.Disabled:
                 case ActivityTypes.DisabledJob:
-                case ActivityTypes.MyNextJobs:
-                case ActivityTypes.MyDisabledJobs:
-                case ActivityTypes.Templates:
-                    return ActivityTypes.UpcomingActivityFilterByAll;
+                    return ActivityTypes.MyDisabledJobs;
                 case ActivityTypes.Search:
-                case ActivityTypes.SearchActivity:
+                case ActivityTypes.JobSearch:
                 case ActivityTypes.LaunchSearch:
-                    return ActivityTypes.JobSearch;
+                    return ActivityTypes.SearchActivity;
                 default:
-                    return ActivityTypes.CurrentActivityFilterByAll;
+                    return ActivityTypes.CurrentJobsAll;
             }
         }
 

@@ -110,7 +110,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule
         [EventPublication("Global::ixleVan//SelectRepositoryNode")]
         public event EventHandler<SavePointGuidEventArgs> OnSelectRepositoryNode;
 
-        [EventSubscription("local://ChangeView", ThreadOption.Background)]
+        [EventSubscription("local://ChangeView", ThreadOption.UserInterface)]
         public void JobViewChangedHandler(object sender, MyJobsChangeViewEventArgs e)
         {
             if (sender is NavigationPresenter)
@@ -119,6 +119,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule
 
                 switch (e.ActivityTypes)
                 {
+                    case ActivityTypes.CurrentJobsAll:
                     case ActivityTypes.CurrentActivityFilterByAll:
                         _selectedActivityId = _currentActivityId;
                         break;
@@ -128,6 +129,11 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule
                     case ActivityTypes.CurrentActivityFilterByReplication:
                         _selectedActivityId = _currentActivityId;
                         break;
+                    case ActivityTypes.RecentJobs:
+                    case ActivityTypes.SuccessfulTasks:
+                    case ActivityTypes.FailedTasks:
+                    case ActivityTypes.CanceledTasks:
+                    case ActivityTypes.AbortedTasks:
                     case ActivityTypes.RecentActivityFilterByAll:
                         _selectedActivityId = _recentActivityId;
                         break;
@@ -143,6 +149,9 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule
                     case ActivityTypes.RecentActivityFilterByFailed:
                         _selectedActivityId = _recentActivityId;
                         break;
+                    case ActivityTypes.MyJobs:
+                    case ActivityTypes.MyNextJobs:
+                    case ActivityTypes.MyDisabledJobs:
                     case ActivityTypes.UpcomingActivityFilterByAll:
                         _selectedActivityId = _upcomingActivityId;
                         break;
@@ -152,6 +161,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule
                     case ActivityTypes.UpcomingActivityFilterByReplication:
                         _selectedActivityId = _upcomingActivityId;
                         break;
+                    case ActivityTypes.SearchActivity:
                     case ActivityTypes.JobSearch:
                         _selectedActivityId = _searchId;
                         break;
@@ -173,7 +183,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule
             }
         }
 
-        [EventSubscription("Global::ixleVan/Client/ChangeView", ThreadOption.Background)]
+        [EventSubscription("Global::ixleVan/Client/ChangeView", ThreadOption.UserInterface)]
         public void ChangeViewEventHandler(object sender, MyJobsChangeViewEventArgs e)
         {
             string selectedActivityId = Guid.Empty.ToString();

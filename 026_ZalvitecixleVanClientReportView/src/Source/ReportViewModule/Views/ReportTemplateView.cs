@@ -11,6 +11,7 @@ using Zalvitec.ixleVan.Client.ReportViewModule.Constants;
 using Zalvitec.ixleVan.Client.ReportViewModule.Interfaces;
 using Zalvitec.ixleVan.Client.ReportViewModule.Presenters;
 using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
 
 namespace Zalvitec.ixleVan.Client.ReportViewModule.Views
@@ -693,7 +694,7 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.Views
 
 		private static ReportType GetReportType(ReportNodeType nodeType)
 		{
-			ReportType reportType = ReportType.None;
+			ReportType reportType = (ReportType)(-1); // none of them (the facade's ReportType has no None)
 			switch (nodeType)
 			{
 				case ReportNodeType.BackupReport:

@@ -20,17 +20,6 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.Constants
         ReplicateJobSummaryReport        
     }
 
-    public enum ReportType
-    {
-        None,
-        Backup,
-        Restore,
-        Replicate,
-        BackupJobSummary,
-        RestoreJobSummary,
-        ReplicateJobSummary
-    }
-
     public enum ReportExportType
     {
         PDF,

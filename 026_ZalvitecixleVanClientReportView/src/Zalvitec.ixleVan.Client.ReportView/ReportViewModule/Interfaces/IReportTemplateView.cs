@@ -1,5 +1,6 @@
 using Zalvitec.ixleVan.Client.ReportViewModule.Constants;
 using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
 
 namespace Zalvitec.ixleVan.Client.ReportViewModule.Interfaces
 {

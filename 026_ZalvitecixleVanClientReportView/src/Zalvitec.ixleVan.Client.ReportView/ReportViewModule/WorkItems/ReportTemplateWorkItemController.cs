@@ -12,6 +12,7 @@ using Zalvitec.ixleVan.Client.ReportViewModule.Constants;
 using Zalvitec.ixleVan.Client.ReportViewModule.Views;
 using Zalvitec.ixleVan.Client.ReportWizardModule;
 using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
 using Zalvitec.ixleVan.Localization.Properties;

@@ -13,7 +13,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
     public class FSDesktopNode : FSDirectoryNode, ISymbolicLink
     {
         private readonly string _fakePath;
-        public FSDesktopNode() : base(SpecialDirectories.Desktop)
+        public FSDesktopNode() : base(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory))
         {
             Type shellType = System.Type.GetTypeFromProgID("Shell.Application") ?? typeof(Shell32.ShellClass);
             
@@ -22,7 +22,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
             SourceFromBase = systemShell.NameSpace(Shell32.ShellSpecialFolderConstants.ssfDESKTOP);
             
             Caption = Source.Title;
-            Path = SpecialDirectories.Desktop;
+            Path = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             _fakePath = Source.Title;
             using (Icon ic = IconExtractor.GetDesktopIcon())
             {

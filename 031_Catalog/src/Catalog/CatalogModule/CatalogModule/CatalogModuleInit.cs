@@ -20,16 +20,7 @@ namespace Zalvitec.ixleVan.Client.CatalogModule
         public override void Load()
         {
             base.Load();
-            _rootWorkItem.WorkItems.AddNew<CatalogWorkItem>(WorkspaceNames.CATALOG_MODULE).Run();
+            _rootWorkItem.WorkItems.AddNew<CatalogWorkItem>("CatalogModule").Run();
         }
-    }
-
-    /// <summary>
-    /// The catalog module's names: its work item and the search window.
-    /// </summary>
-    public class WorkspaceNames
-    {
-        public const string CATALOG_MODULE = "CatalogModule";
-        public const string CATALOG_SEARCH_WORKSPACE = "CatalogSearchWorkspace";
     }
 }

@@ -1,26 +1,40 @@
 using System;
 using System.Windows.Forms;
+using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.Windows.Forms.Wizard;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters;
+using Zalvitec.ixleVan.Client.InventoryModule.Views;
+using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
 {
     /// <summary>
-    /// The job wizard's inventory selection page.
+    /// The job wizard's inventory selection page: the inventory tree, whose selection reaches the presenter through
+    /// the InventorySelectedChanged event.
     /// </summary>
     [SmartPart]
     public class InventoryNodeSelView : WizardPage, IInventoryNodeSelView
     {
         private InventoryNodeSelView_Presenter _presenter;
         private Zalvitec.Windows.Forms.Wizard.Wizard _wizardContainer;
+        private WorkItem _workItem;
+        private InventoryTreeView _inventoryTree;
 
         public InventoryNodeSelView()
         {
             Name = "InventoryNodeSelView";
+            AccessibleName = ixleVanCommonStrings.InventoryNodeSelectViewName;
+            AccessibleDescription = ixleVanCommonStrings.InventoryNodeSelectViewDescription;
+        }
+
+        [ServiceDependency]
+        public WorkItem WorkItem
+        {
+            set { _workItem = value; }
         }
 
         [CreateNew]
@@ -38,6 +52,12 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
             _wizardContainer = wizard;
             base.OnShowFromNext(wizard);
             _presenter.InitializeView();
+            if (_inventoryTree == null)
+            {
+                _inventoryTree = _workItem.SmartParts.AddNew<InventoryTreeView>();
+                _inventoryTree.Dock = DockStyle.Fill;
+                Controls.Add(_inventoryTree);
+            }
         }
 
         protected internal override void OnShowFromBack(Zalvitec.Windows.Forms.Wizard.Wizard wizard)

@@ -61,6 +61,11 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Insert = 17,
 		Modify = 18,
 		Refresh = 19,
-		Rebuild = 20
+		Rebuild = 20,
+		Done = Finished,
+		Update = Edit,
+		Modified = Edit,
+		Failed = 21,
+		Create = Add
 	}
 }

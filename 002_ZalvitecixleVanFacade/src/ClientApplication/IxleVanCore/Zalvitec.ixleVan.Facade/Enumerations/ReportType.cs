@@ -28,6 +28,20 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		 [ReadableDescription("RestoreJobSummaryReport", "RestoreJobSummaryReport")]
 		 RestoreJobSummary = RestoreJobSummaryReport,
 		 [ReadableDescription("ReplicateJobSummaryReport", "ReplicateJobSummaryReport")]
-		 ReplicateJobSummary = ReplicateJobSummaryReport
+		 ReplicateJobSummary = ReplicateJobSummaryReport,
+		 [ReadableDescription("BackupTaskReport", "BackupTaskReport")]
+		 BackupStatus = BackupReport,
+		 [ReadableDescription("ReplicateTaskReport", "ReplicateTaskReport")]
+		 ReplicationTask = ReplicateReport,
+		 [ReadableDescription("ReplicateTaskReport", "ReplicateTaskReport")]
+		 ReplicationJobTask = ReplicateReport,
+		 [ReadableDescription("ReplicateJobSummaryReport", "ReplicateJobSummaryReport")]
+		 ReplicationJob = ReplicateJobSummaryReport,
+		 JobReport = 6,
+		 VmActivity = 7,
+		 UsageTracking = 8,
+		 ReplicationJobTaskDetails = 9,
+		 [ReadableDescription("BackupJobSummaryReport", "BackupJobSummaryReport")]
+		 BackupSummary = BackupJobSummaryReport
 	}
 }

@@ -74,7 +74,11 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		DataDomain = EMCDataDomainBoost,
 		UNC = 9,
 		SelfContainedVdp = 10,
-		BuiltIn = 11
+		BuiltIn = 11,
+		VMwareSecondaryDatastore = 12,
+		VCloudSecondaryDatastore = 13,
+		[ReadableDescription("RepositoryTypeNetVaultSmartDiskFriendlyName", "RepositoryTypeNetVaultSmartDiskDescription")]
+		NVSDProxy = NetVaultSmartDisk
 
 	}
 }

@@ -21,6 +21,10 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		ESX3 = 8,
 		Imported = 9,
 		IncrementalReplication = 10,
-		VMware = 11
+		VMware = 11,
+		[ReadableDescriptionAttribute("SavePointTypeManifestSavePointFriendlyName", "SavePointTypeManifestSavePointDescription")]
+		BackupPoint = ManifestSavePoint,
+		[ReadableDescriptionAttribute("SavePointTypeLegacySavePointFriendlyName", "SavePointTypeLegacySavePointDescription")]
+		LegacyRecovery = LegacySavePoint
 	}
 }

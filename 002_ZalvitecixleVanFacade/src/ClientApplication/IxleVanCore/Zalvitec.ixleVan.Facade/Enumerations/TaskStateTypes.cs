@@ -27,6 +27,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Stopped = 6,
 		Cancelled = 7,
 		Verifying = 8,
-		Failed = 9
+		Failed = 9,
+		Aborted = Stopped
 	}
 }

@@ -33,6 +33,15 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		Stopped = 6,
 		TaskQueued = 7,
 		UserCanceled = 8,
-		Warning = 9
+		Warning = 9,
+		[ReadableDescription("TaskStatusTypeCanceledFriendlyName", "TaskStatusTypeCanceledDescription")]
+		Cancel = Canceled,
+		[ReadableDescription("TaskStatusTypeFailedFriendlyName", "TaskStatusTypeFailedDescription")]
+		Exception = Failed,
+		[ReadableDescription("TaskStatusTypeAbortedFriendlyName", "TaskStatusTypeAbortedDescription")]
+		Abort = Aborted,
+		[ReadableDescription("TaskStatusTypeSuccessFriendlyName", "TaskStatusTypeSuccessDescription")]
+		Completed = Success,
+		CompleteWithErrors = Warning
 	}
 }

@@ -11,6 +11,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TaskTypeReplicationFriendlyName", "TaskTypeReplicationDescription")]
 		Replication,
 		VCB = 3,
-		DataCopy = 4
+		DataCopy = 4,
+		Verify = 5
 	}
 }

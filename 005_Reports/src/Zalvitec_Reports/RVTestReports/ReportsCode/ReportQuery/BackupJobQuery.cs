@@ -19,15 +19,15 @@ namespace Zalvitec.ixleVan.Reports.ReportQueries
         public const string NAME = "Backup Task Report", DESCRIPTION = "";
 
         public const string QUERY = @"select j.JobStatusId, t.TaskStatusId, t.VmName, isc.InventorySourceConnectionTypeId, isc.Address, r.DisplayName,
-                     t.StartTime, t.EndTime, DATEDIFF( minute, t.StartTime, t.EndTime ) as DurationMinutes,
+                     t.StartTime, t.EndTime, TIMESTAMPDIFF( minute, t.StartTime, t.EndTime ) as DurationMinutes,
 	                 sp.SpaceSavingTypeId, sp.SizeInMbOriginal, sp.SizeInMbStored, t.Error 
-	            from Task as t with(nolock)
-	            inner join Job as j with(nolock) on t.JobId = j.JobId
-	            inner join BackupTask as bt with(nolock) on bt.TaskId = t.TaskId
-	            inner join Repository as r with(nolock) on bt.RepositoryId = r.RepositoryId
-		        left join BackupTemplateTask as btt with(nolock) ON btt.TemplateVersionId = j.TemplateVersionId
-	            left join InventorySourceConnection as isc with(nolock) on isnull(bt.InventorySourceConnectionId,btt.InventorySourceConnectionId) = isc.InventorySourceConnectionId
-	            left join SavePoint as sp with(nolock) on sp.SavePointId = bt.SavePointId
+	            from Task as t
+	            inner join Job as j on t.JobId = j.JobId
+	            inner join BackupTask as bt on bt.TaskId = t.TaskId
+	            inner join Repository as r on bt.RepositoryId = r.RepositoryId
+		        left join BackupTemplateTask as btt ON btt.TemplateVersionId = j.TemplateVersionId
+	            left join InventorySourceConnection as isc on ifnull(bt.InventorySourceConnectionId,btt.InventorySourceConnectionId) = isc.InventorySourceConnectionId
+	            left join SavePoint as sp on sp.SavePointId = bt.SavePointId
 	            where j.JobTypeId = 0";
 
 

@@ -9,8 +9,8 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Constants
         public static readonly string FILTER_REPLICATION_TARGET_HOST_NAME = "isc2.Address";
         public static readonly string FILTER_REPOSITORY_NAME = "DisplayName";
         public static readonly string FILTER_REPOSITORY_ID = "r.RepositoryID";
-        public static readonly string FILTER_DURATION_MINUTES_TASK = "ISNULL(t.StartTime, 0)=0 or DATEDIFF(minute, t.StartTime, t.EndTime)";
-        public static readonly string FILTER_DURATION_MINUTES_JOB = "ISNULL(j.EndTime, 0)=0 or DATEDIFF(minute, j.StartTime, j.EndTime)";
+        public static readonly string FILTER_DURATION_MINUTES_TASK = "IFNULL(t.StartTime, 0)=0 or TIMESTAMPDIFF(minute, t.StartTime, t.EndTime)";
+        public static readonly string FILTER_DURATION_MINUTES_JOB = "IFNULL(j.EndTime, 0)=0 or TIMESTAMPDIFF(minute, j.StartTime, j.EndTime)";
         public static readonly string FILTER_JOB_STATUS = "JobStatusId";
         public static readonly string FILTER_TASK_STATUS = "t.TaskStatusId";
         public static readonly string FILTER_VM_NAME = "t.VmName";

@@ -25,6 +25,12 @@ namespace Zalvitec.ixleVan.Client.Shell
             typeof(Zalvitec.ixleVan.Client.VirtualAppliance.VirtualApplianceModuleInit),
             typeof(Zalvitec.ixleVan.Client.LicensingModule.LicensingModuleInit),
             typeof(Zalvitec.ixleVan.Client.StartupWizardModule.StartupWizardModuleInit),
+            typeof(Zalvitec.ixleVan.Client.MyJobsModule.JobViewModuleInit),
+            typeof(Zalvitec.ixleVan.Client.JobModule.JobModuleInit),
+            typeof(Zalvitec.ixleVan.Client.CatalogModule.CatalogModuleInit),
+            typeof(Zalvitec.ixleVan.Client.FileLevelRestoreModule.FileLevelRestoreModuleInit),
+            typeof(Zalvitec.ixleVan.Client.ReportViewModule.ReportViewModuleInit),
+            typeof(Zalvitec.ixleVan.Client.JobWizardModule.JobWizardModuleInit),
             typeof(Zalvitec.ixleVan.Client.ConfigOptionsModule.OptionsInit)
         };
 

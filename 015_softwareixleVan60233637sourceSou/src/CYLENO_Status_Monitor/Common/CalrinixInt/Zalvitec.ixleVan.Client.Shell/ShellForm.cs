@@ -65,6 +65,9 @@ namespace Zalvitec.ixleVan.Client.Shell
         [EventPublication("Global::ixleVan//FirstTimeRun", PublicationScope.Global)]
         public event EventHandler FirstTimeRun;
 
+        [EventPublication("Global::ixleVan//ActiveGroupChanged", PublicationScope.Global)]
+        public event EventHandler<ActiveGroupChangedEventArgs> ActiveGroupChanged;
+
         [EventPublication("Global::ixleVan//ApplicationClosing", PublicationScope.Global)]
         public event EventHandler ApplicaionClosing;
 
@@ -133,6 +136,7 @@ namespace Zalvitec.ixleVan.Client.Shell
                 _workItem.Items.AddNew<OutlookExplorerBar>(UIExtensionSiteNames.MAIN_EXPLORER_BAR);
             outlookExplorerBar.Name = "MainExplorerBar";
             outlookExplorerBar.Dock = DockStyle.Fill;
+            outlookExplorerBar.ActiveGroupChanged += (sender, e) => ActiveGroupChanged?.Invoke(this, new ActiveGroupChangedEventArgs(e.Group.Key, DockWorkspace.CurrentGroup));
 		    
             _workItem.Workspaces["OutlookWS"].Show(outlookExplorerBar);
 
@@ -274,6 +278,10 @@ namespace Zalvitec.ixleVan.Client.Shell
 
         public void AllWorkItemsLoaded(object sender, EventArgs e)
         {
+            // every module's panes show as it loads: keep only the selected group's
+            DockWorkspace.HideAllGroups();
+            ActiveGroupChanged?.Invoke(this, new ActiveGroupChangedEventArgs(outlookExplorerBar.SelectedGroup.Key, null));
+
             // Disable import button if the cache is still loading - this should never happen, as the splash form does not
             // finish until the cache is complete.
             if (MainToolBarManager.Tools.Exists(LEGACY_IMPORT_WIZARD))
@@ -310,6 +318,7 @@ namespace Zalvitec.ixleVan.Client.Shell
 			_workItem.Services.AddNew<LinuxFLRService, ILinuxFLRProvider>();	
 			_workItem.Services.AddNew<DiagnosticsService, IDiagnosticsProvider>();
 			_workItem.Services.AddNew<RestoreDiskService, IRestoreDiskProvider>();
+			_workItem.Services.AddNew<Zalvitec.ixleVan.Client.JobWizardModule.Services.LegacyRestoreService, ILegacyRestoreProvider>();
 		}
 
 		private void ClearToolbarButtons(string group, WorkItem workItem)

@@ -41,7 +41,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Services
         {
             string path = Path.Combine(Path.Combine(Path.Combine(Path.GetTempPath(), "ixleVanFLR"), vmdkMountPath), volumeIndex.ToString());
             Directory.CreateDirectory(path);
-            if (!selectedVolume.SetMountPath(path))
+            if (!selectedVolume.SetMountPath(path + "\\"))
                 throw new InvalidOperationException(string.Format("Unable to mount volume {0} at {1}", volumeIndex, path));
         }
 

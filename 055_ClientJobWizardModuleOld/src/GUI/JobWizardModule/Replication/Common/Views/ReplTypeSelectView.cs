@@ -38,8 +38,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Views
         {
             InitializeComponent();
 
-            label1.Text = ReplicationTechnologyTypes.Zalvitec.GetDescription();
-            label3.Text = ReplicationTechnologyTypes.Veeam.GetDescription();
+            label1.Text = ReadableDescriptionAttribute.GetDescription(ReplicationTechnologyTypes.Zalvitec);
+            label3.Text = ReadableDescriptionAttribute.GetDescription(ReplicationTechnologyTypes.Veeam);
 
             _workItem = workItem as IReplicationWorkItem;
 

@@ -13,7 +13,7 @@ namespace Zalvitec.ixleVan.Reports.ColumnHandlers
         public const string SECOND = "second";
         public string KeyWord
         {
-            get { return "DATEDIFF"; }
+            get { return "TIMESTAMPDIFF"; }
         }
 
         public QueryColumnResponse GetColumn(String units, IQueryColumn startColumn, IQueryColumn endColumn)

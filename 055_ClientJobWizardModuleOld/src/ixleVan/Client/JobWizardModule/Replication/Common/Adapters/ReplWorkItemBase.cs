@@ -608,7 +608,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
                             //we need remove failover options other than CBT, so user can't uncheck it when creating express replicate job
                             ReplicationJobTemplate.TransportFailoverList.RemoveAll(transportTypeDto =>
                                                                                     !transportTypeDto.TransportTypeId.
-                                                                                        Equals(TransportType.CBT));
+                                                                                        Equals((byte)TransportTypes.VaBasedNetwork));
                         }
                     }
                 }

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Autofac;
+using Xunit;
+using Zalvitec.ixleVan.Database.DataManager;
+using Zalvitec.ixleVan.Database.DataManager.Interface;
+using Zalvitec.ixleVan.Reports;
+using Zalvitec.ixleVan.Reports.Implementations;
+
+namespace ixleVan.Tests.Reports
+{
+    public class ReportQueryTests
+    {
+        /// <summary>
+        /// A backup task report run as the service runs one (ReportService.SaveReport, then GetOutputData), with the
+        /// filters the e-mail notification (job id) and the report wizard (status, duration, "over the last") add,
+        /// as a saved report reads them back (lists of strings), over a backup job inserted into the main database.
+        /// </summary>
+        [Fact]
+        public void BackupTaskReport_WithFilters_GivesTheJobsLongTask()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (var container = builder.Build())
+            {
+                string job = Guid.NewGuid().ToString(), vm = "web-" + job.Substring(0, 8), t1 = Guid.NewGuid().ToString(), t2 = Guid.NewGuid().ToString(), repo = Guid.NewGuid().ToString();
+                Execute(container, string.Format(@"insert into Job (JobId, JobStateId, JobStatusId, JobTypeId, StartTime, EndTime) values ('{0}', 2, 0, 0, now() - interval 2 hour, now());
+                        insert into Repository (RepositoryId, RepositoryTypeId, DisplayName, IsDeleted) values ('{1}', 0, 'reports-repo', 1);
+                        insert into Task (TaskId, JobId, TaskStatusId, VmName, StartTime, EndTime) values ('{2}', '{0}', 0, '{3}', now() - interval 50 minute, now() - interval 5 minute), ('{4}', '{0}', 0, 'short', now() - interval 5 minute, now());
+                        insert into BackupTask (TaskId, RepositoryId) values ('{2}', '{1}'), ('{4}', '{1}');", job, repo, t1, vm, t2));
+
+                var service = new ReportService(new ReportTemplateFactory(), null, container.Resolve<IReportTemplateXmlDataManager>());
+                var report = new ReportTemplateFactory().GetReportTemplateByType("Backup Task Report");
+                report.InputFilters.Add("JobStatusId", new InputFilter { Condition = "in", JoinBy = "and", Value = new List<string> { "0" } });
+                report.InputFilters.Add("IFNULL(t.StartTime, 0)=0 or TIMESTAMPDIFF(minute, t.StartTime, t.EndTime)", new InputFilter { Condition = ">=", JoinBy = "and", Value = new List<string> { "30" } });
+                report.InputFilters.Add("j.StartTime", new InputFilter { Condition = ">=", JoinBy = "and", Value = new List<string> { "TIMESTAMPADD(day, -7, NOW())" } });
+                report.InputFilters.Add("j.JobId", new InputFilter { Condition = "=", Value = job });
+                service.SaveReport(report);
+
+                DataTable rows = service.GetOutputData(report.Id);
+                service.RemoveReport(report.Id);
+                // the client's job views read every job: leave none of these partial rows behind
+                Execute(container, string.Format("delete from BackupTask where TaskId in ('{1}', '{2}'); delete from Task where JobId = '{0}'; delete from Job where JobId = '{0}'; delete from Repository where RepositoryId = '{3}';", job, t1, t2, repo));
+
+                Assert.Equal(1, rows.Rows.Count);
+                Assert.Equal(vm, rows.Rows[0]["VmName"]);
+                Assert.Equal("reports-repo", rows.Rows[0]["DisplayName"]);
+                Assert.Equal(45L, Convert.ToInt64(rows.Rows[0]["DurationMinutes"]));
+            }
+        }
+
+        private static void Execute(IContainer container, string sql)
+        {
+            using (var connection = container.Resolve<Zalvitec.DataAccess.SqlDatabase>().CreateConnection())
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
+    }
+}
