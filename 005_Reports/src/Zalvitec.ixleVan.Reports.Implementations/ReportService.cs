@@ -1039,7 +1039,7 @@ namespace Zalvitec.ixleVan.Reports
                 ConfigOptionsEmailDTO options = _configOptionsService.GetConfigOptionsDTO(ConfigOptionsTypes.EmailSettings) as ConfigOptionsEmailDTO;
                 if (options.LimitEmailNotifications)
                 {
-                    if (jobDTO.JobTasks.Find(task => (task.Status.Status == TaskStatusTypes.Failed || task.Status.Status == TaskStatusTypes.Warning || task.Status.Status == TaskStatusTypes.Error)) == null)
+                    if (jobDTO.JobTasks.Find(task => (task.Status.Status == TaskStatusTypes.Failed || task.Status.Status == TaskStatusTypes.Warning || task.Status.Status == TaskStatusTypes.Failed)) == null)
                     {
                         return;
                     }
@@ -1065,7 +1065,7 @@ namespace Zalvitec.ixleVan.Reports
                     case JobTypes.Restore:
                         reportDTO = this._reportTemplateFactory.GetReportTemplateByType("Restore Task Report");
                         break;
-                    case JobTypes.Replicate:
+                    case JobTypes.Replication:
                         reportDTO = this._reportTemplateFactory.GetReportTemplateByType("Replicate Task Report");
                         break;
                 }

@@ -738,7 +738,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
                     }
                     else
                     {
-                        result = (from job in jobListings where JobService.GetCurrentTemplateVersionId(job.TemplateVersionID) == jobDto.TemplateVersionId select job).Select(job => job.State.Equals(JobStateTypes.Awaiting) || job.State.Equals(JobStateTypes.Running)).FirstOrDefault();
+                        result = (from job in jobListings where JobService.GetCurrentTemplateVersionId(job.TemplateVersionID) == jobDto.TemplateVersionId select job).Select(job => job.State.Equals(JobStateTypes.Queued) || job.State.Equals(JobStateTypes.Running)).FirstOrDefault();
                     }
                 }
             }
@@ -966,7 +966,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
             Logger.Get().WriteObject("Event argument dump for JobTemplateEventArgs:", e, false);
             switch (e.NotificationType)
             {
-                case NotificationTypes.Create:
+                case NotificationTypes.Add:
                     //filter restore job to update virtual vms if replication is selected
                     if (e.JobTemplate is RestoreJobTemplateBaseDTO &&
                         e.JobTemplate.JobAction == JobActionTypes.Restore)
@@ -991,7 +991,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
                     }
                     _jobTemplateListingItems.Add(new JobTemplateListingItem(e.JobTemplate));
                     break;
-                case NotificationTypes.Update:
+                case NotificationTypes.Edit:
                     if (e.JobTemplate is BackupJobTemplateDTO || e.JobTemplate is ReplicationJobTemplateDTO)
                     {
                         var items = _jobTemplateListingItems.Where(item => item.ID == e.JobTemplate.ID);

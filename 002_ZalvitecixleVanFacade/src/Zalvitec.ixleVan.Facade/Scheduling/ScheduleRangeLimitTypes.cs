@@ -8,10 +8,5 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
         NoLimit,
         LimitByNumberOfOccurrences,
         LimitByDate,
-        AfterDateRangeMarker = LimitByNumberOfOccurrences,
-        EndByDateMarker = LimitByDate,
-        NoEndDate = NoLimit,
-        NumberOfOccurrences = LimitByNumberOfOccurrences,
-        EndByDate = LimitByDate
     }
 }

@@ -37,7 +37,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.WorkItems
             if (dto != null)
             {
                 ConnectionService.Remove(new HostConnectionDTOEventArgs(
-                    NotificationTypes.Removed, connection, false));
+                    NotificationTypes.Remove, connection, false));
             }
             else
             {

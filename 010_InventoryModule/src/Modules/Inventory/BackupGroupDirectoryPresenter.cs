@@ -162,7 +162,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
             
             JobSearchTemplateDTO dto = new JobSearchTemplateDTO(Guid.NewGuid());
             dto.MarkChanged();
-            dto.JobType = JobTypes.StandardJob;
+            dto.JobType = JobTypes.Backup;
             dto.BackupGroupID = bgdto.ID;
             dto.IsEnabled = true;
 

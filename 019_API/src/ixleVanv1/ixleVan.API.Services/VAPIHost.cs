@@ -254,7 +254,7 @@ namespace ixleVan.API.Services {
                 switch (jobState) {
                     case Common.Enumerations.JobStateType.Completed:
                         //get -1 status jobs which are all statuses
-                        jobDtos = this.jobService.GetRecentJobs(startTime, endTime, TaskStatusTypes.None);
+                        jobDtos = this.jobService.GetRecentJobs(startTime, endTime, TaskStatusTypes.Unknown);
                         break;
                     case Common.Enumerations.JobStateType.Running:
                         //get the jobs
@@ -270,7 +270,7 @@ namespace ixleVan.API.Services {
                         break;
                     case Common.Enumerations.JobStateType.All:
                         //get the jobs
-                        jobDtos.AddRange(this.jobService.GetRecentJobs(startTime, endTime, TaskStatusTypes.None));
+                        jobDtos.AddRange(this.jobService.GetRecentJobs(startTime, endTime, TaskStatusTypes.Unknown));
                         jobDtos.AddRange(this.jobService.GetJobListingsByTaskState(TaskStateTypes.InProgress));
                         jobDtos.AddRange(this.jobService.GetJobListingsByTaskState(TaskStateTypes.Starting));
                         jobDtos.AddRange(this.jobService.GetJobListingsByTaskState(TaskStateTypes.Paused));
@@ -330,7 +330,7 @@ namespace ixleVan.API.Services {
                     case Common.Enumerations.JobStateType.Completed:
                         //get completed
                         for (int i = -1; i <= 3; i++) {
-                            List<Zalvitec.ixleVan.Facade.Jobs.JobDTO> recentJobs = this.jobService.GetRecentJobs(new DateTime(2009, 1, 1), DateTime.Now, TaskStatusTypes.None);
+                            List<Zalvitec.ixleVan.Facade.Jobs.JobDTO> recentJobs = this.jobService.GetRecentJobs(new DateTime(2009, 1, 1), DateTime.Now, TaskStatusTypes.Unknown);
                             if (recentJobs != null) {
                                 jobDtos.AddRange(recentJobs);
                             }

@@ -286,13 +286,13 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 
                 switch (jobTemplateDTO.Type)
                 {
-                    case JobTypes.VM_File_Level_Backup:
+                    case JobTypes.Backup:
                         upcomingTemplateListItem.Source =
                             ((BackupJobTemplateDTO) jobTemplateDTO).InventoryNodeName;
                         upcomingTemplateListItem.Destination =
                             ((BackupJobTemplateDTO) jobTemplateDTO).IncludedRepositories[0].Name;
                         break;
-                    case JobTypes.VM_File_Level_Restore:
+                    case JobTypes.Restore:
                         if (jobTemplateDTO is RestoreJobTemplateDTO)
                         {
                             if (((RestoreJobTemplateDTO) jobTemplateDTO).SavePointSet.SavePoints.Count > 1)
@@ -348,7 +348,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                             }
                         }
                         break;
-                    case JobTypes.VM_Replication:
+                    case JobTypes.Replication:
                         upcomingTemplateListItem.Source = BuildReplicationTaskName(((ReplicationJobTemplateDTO)jobTemplateDTO).InventoryNodeName,
                              ConnectionService.GetConnection(((ReplicationJobTemplateDTO)jobTemplateDTO).SourceConnectionId));
 
@@ -362,7 +362,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                     DateTime nextOccurrence = JobService.FillNextOccurrence(
                         jobTemplateDTO.RecurrenceSchedule);
                     jobTemplateDTO.RecurrenceSchedule.NextRecurrence = nextOccurrence;
-                    if (jobTemplateDTO.RecurrenceSchedule.RangeLimit != ScheduleRangeLimitTypes.NoEndDate)
+                    if (jobTemplateDTO.RecurrenceSchedule.RangeLimit != ScheduleRangeLimitTypes.NoLimit)
                     {
                         if (jobTemplateDTO.RecurrenceSchedule.NextRecurrence >
                             jobTemplateDTO.RecurrenceSchedule.RangeEndDate.AddDays(1))

@@ -299,7 +299,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
             {
                 if (listObject is CurrentJobListItem)
                 {
-                    enableCancel = (listObject as CurrentJobListItem).JobDTO.State.Equals(JobStateTypes.Waiting) ||
+                    enableCancel = (listObject as CurrentJobListItem).JobDTO.State.Equals(JobStateTypes.Queued) ||
                                    (listObject as CurrentJobListItem).JobDTO.State.Equals(JobStateTypes.Running);
                 }
                 else if (listObject is CurrentTasksListItem)
@@ -383,7 +383,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                     JobDTO jobDto in
                         files.Where(
                             jobDto =>
-                            jobDto.State.Equals(JobStateTypes.Waiting) || jobDto.State.Equals(JobStateTypes.Running)))
+                            jobDto.State.Equals(JobStateTypes.Queued) || jobDto.State.Equals(JobStateTypes.Running)))
                 {
                     AddItemToBindingList(jobDto);
                 }
@@ -467,7 +467,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
         
         internal override void MyJobsJobChanged(object sender, JobChangedEventArgs e)
         {
-            if (e.NotificationType.Equals(NotificationTypes.Completed) || e.NotificationType.Equals(NotificationTypes.Failed)) // Remove item, job is completed..
+            if (e.NotificationType.Equals(NotificationTypes.Finished) || e.NotificationType.Equals(NotificationTypes.Failed)) // Remove item, job is completed..
             {
                 // Make sure there is an item to remove
                 if (_jobData.Count.Equals(0) == false)
@@ -488,7 +488,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                 }
             }
             else if (e.NotificationType.Equals(NotificationTypes.Created) ||
-                     e.NotificationType.Equals(NotificationTypes.Modified))
+                     e.NotificationType.Equals(NotificationTypes.Edit))
             {
                 // Update or Add item
                 CurrentJobListItem listItem = _jobData.Find(e.Job) as CurrentJobListItem;

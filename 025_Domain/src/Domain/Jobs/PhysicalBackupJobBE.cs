@@ -345,7 +345,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 {
                     foreach (var task in _tasks)
                     {
-                        if (task.Status.Status == TaskStatusTypes.Running)
+                        if (task.Status.Status == TaskStatusTypes.InProgress)
                         {
                             _userLogger.WriteMessage(string.Format(ixleVanCommonStrings.Canceling, task.ID));
                         }

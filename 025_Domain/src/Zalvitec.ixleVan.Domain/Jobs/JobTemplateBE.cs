@@ -239,12 +239,12 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             switch (ChangeState)
             {
                 case DTOState.ToBeAdded:
-                    return NotificationTypes.Added;
+                    return NotificationTypes.Add;
                 case DTOState.ToBeDeleted:
                 case DTOState.Deleted:
-                    return NotificationTypes.Removed;
+                    return NotificationTypes.Remove;
                 default:
-                    return NotificationTypes.Changed;
+                    return NotificationTypes.Edit;
             }
         }
 

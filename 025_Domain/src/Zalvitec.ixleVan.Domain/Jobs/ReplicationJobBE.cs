@@ -158,7 +158,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                         task.Failover = false;
                         task.SynchronizeBeforeFailover = false;
                         task.IsFailedOver = IsFailedOver;
-                        task.Status.State = TaskStateTypes.Ready;
+                        task.Status.State = TaskStateTypes.Queued;
                         task.Priority = _baseConvertedDTO.Priority;
                         task.RunImmediateIgnoreLocks = true;
                         task.OnTaskFinished += OnTaskFinished;
@@ -191,7 +191,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             if (_tasks.Count == 0)
             {
                 SetCompleted(JobStatusTypes.Completed);
-                DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Completed, GetDTOCopy()));
+                DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Finished, GetDTOCopy()));
             }
 
             Save();
@@ -321,7 +321,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                         task.Failover = failover;
                         task.SynchronizeBeforeFailover = synchronizeBeforeFailover;
                         task.IsFailedOver = IsFailedOver;
-                        task.Status.State = TaskStateTypes.Ready;
+                        task.Status.State = TaskStateTypes.Queued;
                         task.Priority = _baseConvertedDTO.Priority;
                         task.RunImmediateIgnoreLocks = _baseConvertedDTO.RunImmediateIgnoreLocks;
                         task.OnTaskFinished += OnTaskFinished;
@@ -356,12 +356,12 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             if (virtualMachineToReplicateNode == null && !preserveReplica)
             {
                 SetCompleted(JobStatusTypes.Failed, ixleVanCommonStrings.ReplicationJobVMsNull);
-                DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Completed, GetDTOCopy()));
+                DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Finished, GetDTOCopy()));
             }
             else if (_tasks.Count == 0)
             {
                 SetCompleted(JobStatusTypes.Completed);
-                DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Completed, GetDTOCopy()));
+                DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Finished, GetDTOCopy()));
             }
 
             Save();
@@ -498,7 +498,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
             try
             {
-                if (replicationTaskBE != null && replicationTaskBE.Failover && replicationTaskBE.Status.Status == TaskStatusTypes.Complete)
+                if (replicationTaskBE != null && replicationTaskBE.Failover && replicationTaskBE.Status.Status == TaskStatusTypes.Success)
                     IndicateReplicationJobTemplateOfFailover();
 
                 //Sending notification that the job is completed before the ending the user log
@@ -511,7 +511,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 Save();
                 //DO NOT close the user log
 
-                jobEventArgs = new JobChangedEventArgs(NotificationTypes.Completed, GetDTOCopy());
+                jobEventArgs = new JobChangedEventArgs(NotificationTypes.Finished, GetDTOCopy());
                 DomainEvents.OnJobChanged(jobEventArgs);
                 jobEventArgs.EmailProcessingDone.WaitOne(60000);
             }

@@ -248,7 +248,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
                         if (Status.Status != TaskStatusTypes.Failed)
                         {
-                            Status.Status = TaskStatusTypes.Succeeded;
+                            Status.Status = TaskStatusTypes.Success;
                         }
                     }
                     catch (Exception e)

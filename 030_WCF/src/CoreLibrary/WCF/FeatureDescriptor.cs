@@ -43,8 +43,6 @@ namespace Zalvitec.Licensing.CoreLibrary.WCF
         BaseEdition = 1029,
         AdvancedEdition = 1030,
         BackUpVm = 1031,
-        ESX = EsxBackup,
-        DataProtection = Backup
     }
 
     [DataContract]

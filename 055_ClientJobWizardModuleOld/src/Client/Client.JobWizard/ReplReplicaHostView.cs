@@ -369,7 +369,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Views
                         List<LicenseFeature> licensedFeatures = ((ReplSelectTargetHostListItem) row.ListObject).LicensedFeatures;
                         if (licensedFeatures != null)
                         {
-                            LicenseFeature licResult = licensedFeatures.Find(x => x.Feature == FeatureTypes.ESX);
+                            LicenseFeature licResult = licensedFeatures.Find(x => x.Feature == FeatureTypes.EsxBackup);
                             if (licResult != null)
                             {
                                 row.Activate();

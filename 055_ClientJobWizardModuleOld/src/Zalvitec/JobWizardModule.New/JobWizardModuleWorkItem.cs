@@ -273,7 +273,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
                 initializationService.ShowWelcomeScreen = false;
                 initializationService.ShowInventoryNodeScreen = false;
                 initializationService.IsEditWizard = false;
-                initializationService.JobType = JobTypes.Recovery;
+                initializationService.JobType = JobTypes.Restore;
                 initializationService.DefaultSelectedHostRefID = defaultHostRefID;
                 initializationService.IsPhysicalMachine = isPhysical;
 
@@ -446,7 +446,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
 
                 initializationService.ShowInventoryNodeScreen = false;
                 initializationService.IsEditWizard = true;
-                initializationService.JobType = JobTypes.Recovery;
+                initializationService.JobType = JobTypes.Restore;
 
                 activeJobTemplateService.ActiveJobTemplateDTO = jobService.GetCurrentJobTemplateByID(id);
                 
@@ -605,7 +605,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
                         this.EditBackupJobTemplate(e.ID);
                         return;
 
-                    case JobTypes.Recovery:
+                    case JobTypes.Restore:
                         this.EditRestoreJobTemplate(e.ID);
                         return;
 

@@ -298,7 +298,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                     return BackupTemplateData.GetBackupJobTemplateByTemplateVersionId(key);
                 case JobTypes.Restore:
                     return RestoreTemplateData.GetRestoreJobTemplateByTemplateVersionId(key);
-                case JobTypes.Replicate:
+                case JobTypes.Replication:
                     return ReplicationTemplateData.GetReplicationJobTemplateByTemplateVersionId(key);
                 default:
                     return null;

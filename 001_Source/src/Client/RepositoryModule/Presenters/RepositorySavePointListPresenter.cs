@@ -118,7 +118,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
         [EventSubscription("Global::ixleVan//RepositoryChanged", ThreadOption.UserInterface)]
         public void RepositoryChangedHandler(object sender, RepositoryEventArgs e)
         {
-            if (e.NotificationType == NotificationTypes.Delete || e.NotificationType == NotificationTypes.Clear)
+            if (e.NotificationType == NotificationTypes.Remove || e.NotificationType == NotificationTypes.Clear)
             {
                 Clear();
             }
@@ -136,7 +136,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
 
                 switch (e.NotificationType)
                 {
-                    case NotificationTypes.Delete:
+                    case NotificationTypes.Remove:
                         _data.Remove(e.SavePointTemplate);
                         foreach (SavePointDTO activeSavePoint in _activeSavePointService.ActiveSavePoints)
                         {
@@ -173,7 +173,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
         {
             switch (e.NotificationType)
             {
-                case NotificationTypes.Delete:
+                case NotificationTypes.Remove:
                     _data.Remove(e.SavePointTemplate);
                     break;
                 case NotificationTypes.Refresh:

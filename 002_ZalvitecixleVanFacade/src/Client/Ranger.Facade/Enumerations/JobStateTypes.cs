@@ -16,16 +16,8 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         [ReadableDescription("JobStateTypeCompletedWithWarningFriendlyName", "JobStateTypeCompletedWithWarningDescription")]
         CompletedWithWarning,
         Error,
-        [ReadableDescription("JobStateTypeCompletedFriendlyName", "JobStateTypeCompletedDescription")]
-        Finished = Completed,
-        Failed = Error,
         Stopped = 5,
         Disposed = 6,
         Locked = 7,
-        [ReadableDescription("JobStateTypeQueuedFriendlyName", "JobStateTypeQueuedDescription")]
-        Waiting = Queued,
-        [ReadableDescription("JobStateTypeQueuedFriendlyName", "JobStateTypeQueuedDescription")]
-        Awaiting = Queued,
-        Aborted = Stopped
     }
 }

@@ -157,11 +157,9 @@ namespace Zalvitec.ixleVan.Facade.Jobs
 
         [XmlEnum("Differential"), ReadableDescription("ReplicationTechnologyTypeDifferentialFriendlyName", "ReplicationTechnologyTypeDifferentialDescription")]
         Differential,
-        HybridReplication,
-        [ReadableDescription("ReplicationTechnologyTypeDifferentialFriendlyName", "ReplicationTechnologyTypeDifferentialDescription")]
-        Zalvitec = Differential,
-        Veeam = HybridReplication,
-        Hybrid = HybridReplication
+
+        [ReadableDescription("ReplicationTechnologyTypeHybridReplicationFriendlyName", "ReplicationTechnologyTypeHybridReplicationDescription")]
+        HybridReplication
     }
 
     [Serializable]

@@ -473,7 +473,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 
             if (checkTaskSuccessful.Checked)
             {
-                values.Add((int)TaskStatusTypes.Completed);
+                values.Add((int)TaskStatusTypes.Success);
             }
 
             if (checkTaskFailed.Checked)

@@ -1979,7 +1979,7 @@ namespace Zalvitec.ixleVan.Service.Services
                                 case TaskStatusTypes.Failed:
                                     failed += 1;
                                     break;
-                                case TaskStatusTypes.Cancelled:
+                                case TaskStatusTypes.Canceled:
                                     canceled += 1;
                                     break;
                                 case TaskStatusTypes.Aborted:

@@ -249,11 +249,11 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                     case ActivityTypes.Failed:
                         return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Failed);
                     case ActivityTypes.CompletedWithErrors:
-                        return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.CompleteWithErrors);
+                        return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Warning);
                     case ActivityTypes.Completed:
                         return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Success);
                     case ActivityTypes.Exceptions:
-                        return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Exception);
+                        return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Failed);
                 }
             }
             catch (Exception exc)

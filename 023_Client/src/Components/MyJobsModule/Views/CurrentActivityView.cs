@@ -984,11 +984,11 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
                             UpdateGridRowOnUnSuccessfulStatus(row, DefaultableBoolean.True, Color.Salmon,
                                                               _jobTaskFailedProgressBar);
                             break;
-                        case Facade.Enumerations.TaskStatusTypes.Cancel:
+                        case Facade.Enumerations.TaskStatusTypes.Canceled:
                             UpdateGridRowOnUnSuccessfulStatus(row, DefaultableBoolean.False, Color.DarkGoldenrod,
                                                               _jobTaskCanceledProgressBar);
                             break;
-                        case Facade.Enumerations.TaskStatusTypes.Abort:
+                        case Facade.Enumerations.TaskStatusTypes.Aborted:
                             UpdateGridRowOnUnSuccessfulStatus(row, DefaultableBoolean.True, Color.DarkSalmon,
                                                               _jobTaskAbortedProgressBar);
                             break;

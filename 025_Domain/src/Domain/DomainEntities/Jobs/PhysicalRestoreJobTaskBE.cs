@@ -213,7 +213,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 currenablewindow += 10;
                 if (CancelCheck(currenablewindow)) return;
                 
-                if (Status.Status != TaskStatusTypes.Error)
+                if (Status.Status != TaskStatusTypes.Failed)
                 {
                     Status.Status = TaskStatusTypes.Success;
                 }
@@ -329,13 +329,13 @@ namespace Zalvitec.ixleVan.Domain.Jobs
         private void InitFailTask(string errorMessage)
         {
             Status.Error = errorMessage;
-            Status.Status = TaskStatusTypes.Error;
+            Status.Status = TaskStatusTypes.Failed;
 
             int lastChild = Status.ChildTasks.Count;
 
             if (lastChild > 0)
             {
-                Status.ChildTasks[lastChild - 1].Status = TaskStatusTypes.Error;
+                Status.ChildTasks[lastChild - 1].Status = TaskStatusTypes.Failed;
                 Status.ChildTasks[lastChild - 1].Error = errorMessage;
             }
         }

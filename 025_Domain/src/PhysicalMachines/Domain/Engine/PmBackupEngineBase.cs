@@ -388,7 +388,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 _databaseTransactionManager.CommitTransaction();
 
                 // only pass back a successful status if we haven't had a previous status
-                if (BackupJobTask.Status.Status != TaskStatusTypes.Error)
+                if (BackupJobTask.Status.Status != TaskStatusTypes.Failed)
                 {
                     BackupJobTask.Status.Status = TaskStatusTypes.Success;
                 }

@@ -288,7 +288,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 			    }
 			}
 
-		    if (State.Equals(JobStateTypes.Failed))
+		    if (State.Equals(JobStateTypes.Error))
 		    {
                 return;
 		    }

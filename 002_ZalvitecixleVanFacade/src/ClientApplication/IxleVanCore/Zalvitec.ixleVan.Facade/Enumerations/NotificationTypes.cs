@@ -42,10 +42,6 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		/// Not used
 		/// </summary>
 		NotUsed,
-		Added = Add,
-		Changed = Edit,
-		Removed = Remove,
-		Completed = Finished,
 		ChangeState = 7,
 		CompletedTaskIteration = 8,
 		Created = 9,
@@ -54,18 +50,11 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		TaskProgress = 12,
 		WriteError = 13,
 		Email = 14,
-		Deleted = Remove,
-		Ended = Finished,
 		Clear = 15,
-		Delete = 16,
 		Insert = 17,
 		Modify = 18,
 		Refresh = 19,
 		Rebuild = 20,
-		Done = Finished,
-		Update = Edit,
-		Modified = Edit,
 		Failed = 21,
-		Create = Add
 	}
 }

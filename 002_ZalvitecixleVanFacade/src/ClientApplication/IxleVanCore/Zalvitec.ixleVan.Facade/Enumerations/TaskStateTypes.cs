@@ -23,11 +23,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("TaskStateTypePausedFriendlyName", "TaskStateTypePausedDescription")] Suspended = Paused,
 		[ReadableDescription("TaskStateTypeNotSetFriendlyName", "TaskStateTypeNotSetDescription")] None = NotSet,
 		[ReadableDescription("TaskStateTypeRunningFriendlyName", "TaskStateTypeRunningDescription")] Working = Running,
-		Ready = Queued,
 		Stopped = 6,
 		Cancelled = 7,
 		Verifying = 8,
 		Failed = 9,
-		Aborted = Stopped
 	}
 }

@@ -393,7 +393,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
 
             switch (e.NotificationType)
             {
-                case NotificationTypes.Added:
+                case NotificationTypes.Add:
                     lock (_connections)
                     {
                         _connections.Add(e.ConnectionDTO.Host.ToUpperInvariant(), e.ConnectionDTO);
@@ -410,7 +410,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
                     }
                     break;
 
-                case NotificationTypes.Removed:
+                case NotificationTypes.Remove:
                     lock (_connections)
                     {
                         if (_connections.ContainsKey(e.ConnectionDTO.Host.ToUpperInvariant()))
@@ -430,7 +430,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
                     }
                     break;
 
-                case NotificationTypes.Changed:
+                case NotificationTypes.Edit:
                     lock (_connections)
                     {
                         if (_connections.ContainsKey(e.ConnectionDTO.Host.ToUpperInvariant()))
@@ -793,7 +793,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
                 if (inventoryNode != null)
                 {
                     RemoveConnection(this,
-                                     new ConnectionRemoveEventArgs(NotificationTypes.Removed,
+                                     new ConnectionRemoveEventArgs(NotificationTypes.Remove,
                                                                    connectionInfos.Count == 0 ? null : connectionInfos[0],
                                                                    inventoryNode));
                 }

@@ -307,11 +307,11 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
 
             switch (e.NotificationType)
             {
-                case NotificationTypes.Added:
+                case NotificationTypes.Add:
                     lock (_connections)
                         _connections.Add(e.ConnectionDTO.Host.ToUpperInvariant(), e.ConnectionDTO);
                     break;
-                case NotificationTypes.Removed:
+                case NotificationTypes.Remove:
                     lock (_connections)
                     {
                         if (_connections.ContainsKey(e.ConnectionDTO.Host.ToUpperInvariant()))
@@ -320,7 +320,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
                         }
                     }
                     break;
-                case NotificationTypes.Changed:
+                case NotificationTypes.Edit:
                     lock (_connections)
                     {
                         if (_connections.ContainsKey(e.ConnectionDTO.Host.ToUpperInvariant()))
@@ -475,7 +475,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
             {
                 if (inventoryNode != null)
                 {
-                    RemoveConnection(this, new ConnectionRemoveEventArgs (NotificationTypes.Removed, connectionInfos.Count == 0 ? null : connectionInfos[0], inventoryNode));
+                    RemoveConnection(this, new ConnectionRemoveEventArgs (NotificationTypes.Remove, connectionInfos.Count == 0 ? null : connectionInfos[0], inventoryNode));
                 }
             }
             catch (Exception ex)

@@ -354,7 +354,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
                     }
                 }
 
-                this._jobProgress = this.JobDTO.State.Equals(JobStateTypes.Aborted) ? 100 : this._taskArray.Count.Equals(0) ? 0 : Convert.ToDouble((totalPercentComplete / this._taskArray.Count));
+                this._jobProgress = this.JobDTO.State.Equals(JobStateTypes.Stopped) ? 100 : this._taskArray.Count.Equals(0) ? 0 : Convert.ToDouble((totalPercentComplete / this._taskArray.Count));
             }
         }
         #endregion

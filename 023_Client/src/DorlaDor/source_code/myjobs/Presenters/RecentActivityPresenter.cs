@@ -481,7 +481,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                     listItem.JobTaskDTO = e.JobTask;
 
                 if (e.JobTask.Status.State == TaskStateTypes.Finished
-                    || e.JobTask.Status.State == TaskStateTypes.Aborted)
+                    || e.JobTask.Status.State == TaskStateTypes.Stopped)
                 {
                     this.RefreshDetail(null, null);
                 }
@@ -529,7 +529,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                         statusType = TaskStatusTypes.Aborted;
                         break;
                     case ActivityTypes.CanceledTasks:
-                        statusType = TaskStatusTypes.Cancelled;
+                        statusType = TaskStatusTypes.Canceled;
                         break;
                 }
 

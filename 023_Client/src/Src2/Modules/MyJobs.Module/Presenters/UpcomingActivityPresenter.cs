@@ -184,21 +184,21 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 
 			switch (jobTemplateDto.RecurrenceSchedule.RangeLimit)
 			{
-				case ScheduleRangeLimitTypes.NoEndDate:
+				case ScheduleRangeLimitTypes.NoLimit:
 					while (startTime < DateTime.Now.AddDays(400))
 					{
 						startTime = RunAddSingleAppointmentMethod(jobTemplateDto, startTime);
 					}
 					break;
 
-				case ScheduleRangeLimitTypes.NumberOfOccurrences:
+				case ScheduleRangeLimitTypes.LimitByNumberOfOccurrences:
 					for (int index = 0; index < maxOccurrences; index++)
 					{
 						startTime = RunAddSingleAppointmentMethod(jobTemplateDto, startTime);
 					}
 					break;
 
-				case ScheduleRangeLimitTypes.EndByDate:
+				case ScheduleRangeLimitTypes.LimitByDate:
 					while (startTime < jobTemplateDto.RecurrenceSchedule.RangeEndDate.AddHours(23).AddMinutes(59))
 					{
 						startTime = RunAddSingleAppointmentMethod(jobTemplateDto, startTime);
@@ -970,16 +970,16 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 			{
 				switch (e.NotificationType)
 				{
-					case NotificationTypes.Create:
+					case NotificationTypes.Add:
 
 						_jobTemplateData.Add(new UpcomingTemplateListItem(e.JobTemplate, ConnectionService));
 						_toolBarjobDTO = e.JobTemplate;
 						break;
-					case NotificationTypes.Update:
+					case NotificationTypes.Edit:
 
 						_toolBarjobDTO = e.JobTemplate;
 						break;
-					case NotificationTypes.Delete:
+					case NotificationTypes.Remove:
 
 						_jobTemplateData.Remove(e.JobTemplate);
 						_toolBarjobDTO = null;
@@ -1004,7 +1004,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 				var foundItem = _jobTemplateData.FindById(templateVersionId) as UpcomingTemplateListItem;
 				switch (e.NotificationType)
 				{
-					case NotificationTypes.Create:
+					case NotificationTypes.Add:
 						if(_selectedTemplate.TemplateVersionId == templateVersionId)
 						{
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Edit, ixleVanCommonStrings.Edit, false, true);
@@ -1014,7 +1014,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 						}
 
 						break;
-					case NotificationTypes.Update:
+					case NotificationTypes.Edit:
 						if (foundItem != null)
 						{
 							if (foundItem.JobTemplateDTO.RecurrenceSchedule != null)
@@ -1040,7 +1040,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Disable, ixleVanCommonStrings.Disable, false, _selectedTemplate.IsEnabled);
 						}
 						break;
-					case NotificationTypes.Done:
+					case NotificationTypes.Finished:
 						if (foundItem != null)
 						{
 							if (foundItem.JobTemplateDTO.RecurrenceSchedule != null)

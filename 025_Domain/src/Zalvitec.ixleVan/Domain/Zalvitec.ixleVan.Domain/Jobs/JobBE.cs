@@ -165,7 +165,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             StartedOn = DateTime.Now;
             State =  JobStateTypes.Running;
             Status =  JobStatusTypes.Running;
-            DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Changed, GetDTOCopy()));
+            DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Edit, GetDTOCopy()));
             _userLogger.WriteMessage(ixleVanCommonStrings.SystemTime + StartedOn);
             _userLogger.WriteMessage(ixleVanCommonStrings.Thejobhasstarted);
         }
@@ -178,7 +178,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
         public void SetCompleted(JobStatusTypes status, String errorMessage)
         {
             FinishedOn =  DateTime.Now;
-            State = JobStateTypes.Finished;
+            State = JobStateTypes.Completed;
             Status = status;
             if (status == JobStatusTypes.Error)
             {

@@ -114,11 +114,11 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters {
             }
 
             if (item.Vc == String.Empty) {
-                _connectionService.Remove(new HostConnectionDTOEventArgs(NotificationTypes.Deleted, item.NodeDTO, true));
+                _connectionService.Remove(new HostConnectionDTOEventArgs(NotificationTypes.Remove, item.NodeDTO, true));
                 _mainHostList.Remove(item);
             }
             else {
-                _connectionService.Remove(new HostConnectionDTOEventArgs(NotificationTypes.Deleted, item.NodeDTO, false));
+                _connectionService.Remove(new HostConnectionDTOEventArgs(NotificationTypes.Remove, item.NodeDTO, false));
                 item.NodeDTO = null;
             }
         }

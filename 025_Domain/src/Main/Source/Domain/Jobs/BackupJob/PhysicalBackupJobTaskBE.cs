@@ -296,7 +296,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                         return;
                     }
 
-                    Status.Status = TaskStatusTypes.Complete;
+                    Status.Status = TaskStatusTypes.Success;
                     StartCataloging();
                 }
             }
@@ -319,7 +319,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 this.FinishedOn = this.Status.Completed = DateTime.Now;
                 if (IsCanceled)
                 {
-                    Status.Status = TaskStatusTypes.Cancelled;
+                    Status.Status = TaskStatusTypes.Canceled;
                 }
                 this.Status.State = TaskStateTypes.Stopped;
                 if (taskValidated && !IsCanceled)
@@ -859,7 +859,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             if (_catalogEngine == null)
                 return;
 
-            if (!Status.Status.Equals(TaskStatusTypes.Complete) || !SavePointId.HasValue)
+            if (!Status.Status.Equals(TaskStatusTypes.Success) || !SavePointId.HasValue)
                 return;
 
             List<CatalogDTO> toDeleteCatalogDatas = _catalogEngine.ActivateCatalog(SavePointId.Value);

@@ -549,13 +549,13 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
 
             //if number of occurences calculated is greater than limit then set the next sceudle retention to minvalue.
             //this indicates the recurrece has ended so look at removing the schedule
-            if ((RangeLimit == ScheduleRangeLimitTypes.AfterDateRangeMarker) && (numOccurrences > RangeMaxOccurrences))
+            if ((RangeLimit == ScheduleRangeLimitTypes.LimitByNumberOfOccurrences) && (numOccurrences > RangeMaxOccurrences))
             {
                 nextOccurrence = DateTime.MinValue;
             }
 
             //the same as above but if the next occurrenc is later than the input end date
-            if (RangeLimit == ScheduleRangeLimitTypes.EndByDateMarker)
+            if (RangeLimit == ScheduleRangeLimitTypes.LimitByDate)
             {
                 if (Frequency.Equals(ScheduleFrequencyTypes.PolledInterval))
                 {
@@ -578,13 +578,13 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
 
         public DateTime GetEndOfRecurrence()
         {
-            if (RangeLimit == ScheduleRangeLimitTypes.AfterDateRangeMarker)
+            if (RangeLimit == ScheduleRangeLimitTypes.LimitByNumberOfOccurrences)
             {
                 DateTime nextAfterMax = GetNextOccurrence(RangeStartDate);
                 TimeSpan diff = (nextAfterMax - RangeStartDate);
                 return RangeStartDate.Add(new TimeSpan(diff.Ticks * RangeMaxOccurrences));
             }
-            else if (RangeLimit == ScheduleRangeLimitTypes.EndByDateMarker)
+            else if (RangeLimit == ScheduleRangeLimitTypes.LimitByDate)
             {
                 return new DateTime(RangeEndDate.Year, RangeEndDate.Month, RangeEndDate.Day, StartTime.Hour, StartTime.Minute, 0);
             }

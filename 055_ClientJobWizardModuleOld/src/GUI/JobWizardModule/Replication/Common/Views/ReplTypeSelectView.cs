@@ -38,8 +38,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Views
         {
             InitializeComponent();
 
-            label1.Text = ReadableDescriptionAttribute.GetDescription(ReplicationTechnologyTypes.Zalvitec);
-            label3.Text = ReadableDescriptionAttribute.GetDescription(ReplicationTechnologyTypes.Veeam);
+            label1.Text = ReadableDescriptionAttribute.GetDescription(ReplicationTechnologyTypes.Differential);
+            label3.Text = ReadableDescriptionAttribute.GetDescription(ReplicationTechnologyTypes.HybridReplication);
 
             _workItem = workItem as IReplicationWorkItem;
 
@@ -80,7 +80,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Views
 
             if (workItemBase.IsInEditMode)
             {
-                if (_presenter.OriginalReplType == ReplicationTechnologyTypes.Veeam.ToString())
+                if (_presenter.OriginalReplType == ReplicationTechnologyTypes.HybridReplication.ToString())
                 {
                     radioDiffReplication.Enabled = false;
                     radioDiffReplication.Checked = false;
@@ -112,10 +112,10 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Views
                     // On New viewing Select Last chose Type.
                     switch (_workItem.ReplicationJobTemplate.ReplicationTechnologyType)
                     {
-                        case ReplicationTechnologyTypes.Zalvitec:
+                        case ReplicationTechnologyTypes.Differential:
                             radioDiffReplication.Checked = true;
                             break;
-                        case ReplicationTechnologyTypes.Veeam:
+                        case ReplicationTechnologyTypes.HybridReplication:
                             radioHybridReplication.Checked = true;
                             break;
                         default:
@@ -143,7 +143,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Views
 
             if (!_workItem.IsInEditMode)
             {
-                _workItem.ReplicationJobTemplate.ReplicationTechnologyType = ReplicationTechnologyTypes.Zalvitec;
+                _workItem.ReplicationJobTemplate.ReplicationTechnologyType = ReplicationTechnologyTypes.Differential;
             }
         }
 
@@ -163,7 +163,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Views
             if (radioDiffReplication.Checked)
             {
                 _workItem.ReplicationJobTemplate.ReplicationTechnologyType =
-                    ReplicationTechnologyTypes.Zalvitec;
+                    ReplicationTechnologyTypes.Differential;
             }
         }
 
@@ -172,7 +172,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Views
             if (radioHybridReplication.Checked)
             {
                 _workItem.ReplicationJobTemplate.ReplicationTechnologyType =
-                    ReplicationTechnologyTypes.Veeam;
+                    ReplicationTechnologyTypes.HybridReplication;
             }
         }
 

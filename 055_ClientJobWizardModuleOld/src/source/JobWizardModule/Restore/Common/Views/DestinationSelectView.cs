@@ -1265,7 +1265,7 @@ using Constants = Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Constan
                         {
                             hostStatus = HostStatus.LicensedForBoth;
                         }
-                        else if (feature[0].Feature == FeatureTypes.DataProtection)
+                        else if (feature[0].Feature == FeatureTypes.Backup)
                         {
                             hostStatus = HostStatus.LicensedForBackup;
                         }

@@ -124,7 +124,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
             {
                 case JobTypes.Backup:
                     return GetBackupTasksByJobIdAndTaskStatus(jobId, taskStatusType);
-                case JobTypes.Replicate:
+                case JobTypes.Replication:
                     return GetReplicationByJobIdAndTaskStatus(jobId, taskStatusType);
                 case JobTypes.Restore:
                     return GetRestoreTasksByJobIdAndTaskStatus(jobId, taskStatusType);

@@ -95,7 +95,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
             switch (e.CurrentStatus)
             {
                 case SavePointDeleteStatusChangedEventArgs.Status.SavePointProcessed:
-                    if (e.NotificationType == NotificationTypes.Ended)
+                    if (e.NotificationType == NotificationTypes.Finished)
                         View.RemoveSavePointFromList(e.SavePointTemplate);
                     break;
                 case SavePointDeleteStatusChangedEventArgs.Status.SavePointErrored:

@@ -407,7 +407,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters
         {
             get
             {
-                if (ReplicationJobTemplate.ReplicationTechnologyType == ReplicationTechnologyTypes.Hybrid)
+                if (ReplicationJobTemplate.ReplicationTechnologyType == ReplicationTechnologyTypes.HybridReplication)
                     return true;
                 
                 return false;

@@ -281,7 +281,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                         _backupJobTask.Status.Status = TaskStatusTypes.Canceled;
                         break;
                     case BackupResults.StatusType.Fail:
-                        _backupJobTask.Status.Status = TaskStatusTypes.Fail;
+                        _backupJobTask.Status.Status = TaskStatusTypes.Failed;
                         break;
                     case BackupResults.StatusType.Pass:
                         _backupJobTask.Status.Status = TaskStatusTypes.Success;
