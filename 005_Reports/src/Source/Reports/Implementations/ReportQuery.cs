@@ -425,6 +425,8 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                 return true;
             }
             _inInitailized = true;
+            // not serialized: a query that came over from the service has no list yet
+            _queryColumns = _queryColumns ?? new List<IQueryColumn>();
 
             Dictionary<string, IQueryColumn> columns = GetColumns();
 
