@@ -11,6 +11,7 @@ namespace ixleVan.Tests.API
     /// The vAPI service (003) hosts the WCF services VAPIHost and VApiService (019); the cmdlets (008) reach VAPIHost through
     /// VAPIHostClientFactory, over basicHttp at the address their configuration names.
     /// </summary>
+    [Collection("ixleVan service on 8090")]
     public class VAPIHostTests
     {
         /// <summary>

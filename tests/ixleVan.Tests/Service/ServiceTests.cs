@@ -14,6 +14,7 @@ namespace ixleVan.Tests.Service
     /// The ixleVan service (build/Service, 041 Startup) started as a service (mono-service) against the MariaDB schema,
     /// reached over Remoting as the client's proxies reach it: the provider's URI after Protocol/TCP_Port's address.
     /// </summary>
+    [Collection("ixleVan service on 8090")]
     public class ServiceTests
     {
         // build/Service/App.config: Protocol tcp, TCP_Port 8090 (LocalSettings.ServiceLocation with the same settings)

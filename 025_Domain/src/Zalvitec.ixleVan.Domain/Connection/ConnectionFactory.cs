@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Vmware;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Facade.Connection;
@@ -38,7 +40,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
             public void SaveBulk(params ConnectionDTO[] connectionInfoArray)
             {
                 foreach (ConnectionDTO connection in connectionInfoArray)
-                    _data.Save((WebServiceConnectionDTO)connection);
+                    _data.Save(Encrypt((WebServiceConnectionDTO)connection));
             }
 
             public void Append(params ConnectionDTO[] connectionInfoArray)
@@ -54,17 +56,46 @@ namespace Zalvitec.ixleVan.Domain.Connection
 
             public ConnectionDTO[] ReadBulk()
             {
-                return _data.GetInventorySources().ToArray();
+                return _data.GetInventorySources().Select(Decrypt).ToArray();
             }
 
             public ConnectionDTO SearchForConnectionById(Guid connectionId)
             {
-                return _data.GetInventorySource(connectionId);
+                return Decrypt(_data.GetInventorySource(connectionId));
             }
 
             public ConnectionDTO[] SearchForConnectionByAddress(string connectionAddress)
             {
-                return _data.GetInventorySource(connectionAddress).ToArray();
+                return _data.GetInventorySource(connectionAddress).Select(Decrypt).ToArray();
+            }
+
+            // The database keeps the passwords encrypted (with 034's Connection key); the connections carry them in clear.
+            private static WebServiceConnectionDTO Encrypt(WebServiceConnectionDTO connection)
+            {
+                CredentialsDTO web = connection.WebServiceCredentials;
+                if (!string.IsNullOrEmpty(web.Password))
+                    web.EncryptedPassword = Zalvitec.Core.Domain.Vmware.Connection.EncryptPassword(web.Password);
+                var host = connection as HostConnectionDTO;
+                if (host != null && !string.IsNullOrEmpty(host.SshCredentials.Password))
+                    host.SshCredentials.EncryptedPassword = Zalvitec.Core.Domain.Vmware.Connection.EncryptPassword(host.SshCredentials.Password);
+                if (host != null && !string.IsNullOrEmpty(host.SshCredentials.RootPassword))
+                    host.SshCredentials.EncryptedRootPassword = Zalvitec.Core.Domain.Vmware.Connection.EncryptPassword(host.SshCredentials.RootPassword);
+                return connection;
+            }
+
+            private static ConnectionDTO Decrypt(ConnectionDTO inventorySource)
+            {
+                var connection = inventorySource as WebServiceConnectionDTO;
+                if (connection == null)
+                    return inventorySource;
+                if (connection.WebServiceCredentials.EncryptedPassword != null)
+                    connection.WebServiceCredentials.Password = Zalvitec.Core.Domain.Vmware.Connection.DecryptPassword(connection.WebServiceCredentials.EncryptedPassword);
+                var host = connection as HostConnectionDTO;
+                if (host != null && host.SshCredentials.EncryptedPassword != null)
+                    host.SshCredentials.Password = Zalvitec.Core.Domain.Vmware.Connection.DecryptPassword(host.SshCredentials.EncryptedPassword);
+                if (host != null && host.SshCredentials.EncryptedRootPassword != null)
+                    host.SshCredentials.RootPassword = Zalvitec.Core.Domain.Vmware.Connection.DecryptPassword(host.SshCredentials.EncryptedRootPassword);
+                return connection;
             }
         }
     }
