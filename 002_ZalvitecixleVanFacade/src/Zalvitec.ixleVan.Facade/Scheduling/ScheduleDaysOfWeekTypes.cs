@@ -21,6 +21,5 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
                         Tuesday | Wednesday |
                         Thursday | Friday,
         AllWeekendDays = Sunday | Saturday,
-        EveryDay = All
     }
 }

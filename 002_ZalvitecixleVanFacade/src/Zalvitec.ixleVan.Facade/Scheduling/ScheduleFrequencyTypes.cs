@@ -10,8 +10,6 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
         Monthly,
         Yearly,
         Interval,
-        YearlyRecurring = Yearly,
-        PolledInterval = Interval,
         Cycle = 5
     }
 }

@@ -7,6 +7,5 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
     {
         Explicit,
         Calculated,
-        By = Explicit
     }
 }

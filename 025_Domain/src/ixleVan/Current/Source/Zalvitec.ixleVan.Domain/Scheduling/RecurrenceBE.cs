@@ -366,7 +366,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                         numOccurrences++;
                         TimeSpan timeInterval = new TimeSpan(Interval, 0, 0, 0);
 
-                        if (DaysOfWeek == ScheduleDaysOfWeekTypes.EveryDay)
+                        if (DaysOfWeek == ScheduleDaysOfWeekTypes.All)
                         {
                             while (nextOccurrence < referenceDateTime)
                             {
@@ -445,7 +445,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
 
                     switch (ScheduleType)
                     {
-                        case ScheduleTypes.By:
+                        case ScheduleTypes.Explicit:
                             //Modifier date times so that days and hours are comparable between referenceDate and scheduleDate
                             DateTime compareDateTime = new DateTime(nextOccurrence.Year, nextOccurrence.Month, DayOfMonth, nextOccurrence.Hour, nextOccurrence.Minute, 0);
 
@@ -485,10 +485,10 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
 
                     break;
 
-                case ScheduleFrequencyTypes.YearlyRecurring:
+                case ScheduleFrequencyTypes.Yearly:
                     switch (ScheduleType)
                     {
-                        case ScheduleTypes.By:
+                        case ScheduleTypes.Explicit:
                             if (Interval < 1)
                                 return DateTime.MinValue;
 
@@ -516,14 +516,14 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                         case ScheduleTypes.Calculated:
                             //Modifier date times so that days and hours are comparable between referenceDate and scheduleDate
                             DateTime firstDayOfMonth = new DateTime(nextOccurrence.Year, MonthOfYear, 1, nextOccurrence.Hour, nextOccurrence.Minute, 0);
-                            nextOccurrence = GetNextOccurenceforCalculated(firstDayOfMonth, ScheduleFrequencyTypes.YearlyRecurring);
+                            nextOccurrence = GetNextOccurenceforCalculated(firstDayOfMonth, ScheduleFrequencyTypes.Yearly);
                             numOccurrences++;
 
                             //Naive approach, but it works
                             while (nextOccurrence < referenceDateTime)
                             {
                                 firstDayOfMonth = new DateTime(nextOccurrence.Year, MonthOfYear, 1, nextOccurrence.Hour, nextOccurrence.Minute, 0);
-                                nextOccurrence = GetNextOccurenceforCalculated(firstDayOfMonth, ScheduleFrequencyTypes.YearlyRecurring);
+                                nextOccurrence = GetNextOccurenceforCalculated(firstDayOfMonth, ScheduleFrequencyTypes.Yearly);
                                 numOccurrences++;
                             }
                             break;
@@ -531,7 +531,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
 
                     break;
 
-                case ScheduleFrequencyTypes.PolledInterval:
+                case ScheduleFrequencyTypes.Interval:
                     TimeSpan interval = new TimeSpan(IntervalDay, IntervalHour, IntervalMinute, 0);
                     if (interval != new TimeSpan(0, 0, 0, 0))
                     {
@@ -557,7 +557,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
             //the same as above but if the next occurrenc is later than the input end date
             if (RangeLimit == ScheduleRangeLimitTypes.LimitByDate)
             {
-                if (Frequency.Equals(ScheduleFrequencyTypes.PolledInterval))
+                if (Frequency.Equals(ScheduleFrequencyTypes.Interval))
                 {
                     if (nextOccurrence.Date > RangeEndDate.Date)
                     {
@@ -639,7 +639,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                     DaysInNextMonth = firstDayOfMonth.AddMonths(Interval);
                     break;
 
-                case ScheduleFrequencyTypes.YearlyRecurring:
+                case ScheduleFrequencyTypes.Yearly:
                     DaysInNextMonth = firstDayOfMonth.AddYears(1);
                     break;
             }
