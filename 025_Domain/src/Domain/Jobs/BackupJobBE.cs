@@ -405,14 +405,14 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 else if (vms.Count == 0)
                 {
                     _userLogger.WriteMessage(ixleVanCommonStrings.Backupjobfoundnovirtual);
-                    SetCompleted(JobStatusTypes.CompletedSuccessfully);
+                    SetCompleted(JobStatusTypes.Success);
                 }
                 DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.TaskCompleted, GetDTOCopy()));
             }
             else if (vmCount == 0)
             {
                 _userLogger.WriteMessage(ixleVanCommonStrings.Backupjobcontainednovirtual);
-                SetCompleted(JobStatusTypes.CompletedSuccessfully);
+                SetCompleted(JobStatusTypes.Success);
                 DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.TaskCompleted, GetDTOCopy()));
             }
             else if (errors > 0)
@@ -421,7 +421,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             }
             else if (_tasks.Count == 0)
             {
-                SetCompleted(JobStatusTypes.CompletedSuccessfully);
+                SetCompleted(JobStatusTypes.Success);
             }
 
             Save();
@@ -655,7 +655,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
                 lock (_cancelLock)
                 {
-                    SetCompleted(_cancel ? JobStatusTypes.Cancelled : JobStatusTypes.CompletedSuccessfully);
+                    SetCompleted(_cancel ? JobStatusTypes.Canceled : JobStatusTypes.Success);
                 }
             }
             _userLogger.WriteMessage(ixleVanCommonStrings.Alltaskshavecompletedfor);

@@ -108,13 +108,13 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             if (validMachinesForBackup == null || jobTasksFailedToCreate == validMachinesForBackup.Count)
             {
                 if (validMachinesForBackup == null)
-                    SetCompleted(JobStatusTypes.Completed, ixleVanCommonStrings.BackupJobPhysMachineIsNull);
+                    SetCompleted(JobStatusTypes.Success, ixleVanCommonStrings.BackupJobPhysMachineIsNull);
                 else if (validMachinesForBackup.Count > 0)
-                    SetCompleted(JobStatusTypes.Completed, ixleVanCommonStrings.BackupJobAllPhysicalMachinesTasksFailed);
+                    SetCompleted(JobStatusTypes.Success, ixleVanCommonStrings.BackupJobAllPhysicalMachinesTasksFailed);
                 else if (validMachinesForBackup.Count == 0)
                 {
                     _userLogger.WriteMessage(ixleVanCommonStrings.Backupjobfoundnophysicalmachines);
-                    SetCompleted(JobStatusTypes.Completed, ixleVanCommonStrings.Backupjobfoundnophysicalmachines);
+                    SetCompleted(JobStatusTypes.Success, ixleVanCommonStrings.Backupjobfoundnophysicalmachines);
                 }
                 DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.WriteError, GetDTOCopy()));
             }
@@ -415,7 +415,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 lock (_cancelLock)
                 {
                     SetCompleted(_cancel
-                        ? JobStatusTypes.Cancelled
+                        ? JobStatusTypes.Canceled
                         : JobStatusTypes.Success);
                 }
             }

@@ -80,7 +80,7 @@ namespace Zalvitec.ixleVan.Domain.Repositories
 
             var matchingManifests = manifestInfo.Where(m => m.JobTemplateID == jobTemplateID 
                             && m.VirtualMachineIdentifier == vmIdentifier 
-                                && m.SpaceSavingTechnologyType == SpaceSavingTechnologyTypes.Standard).OrderByDescending(m => m.DateTimeStamp);
+                                && m.SpaceSavingTechnologyType == SpaceSavingTechnologyTypes.None).OrderByDescending(m => m.DateTimeStamp);
             return matchingManifests.FirstOrDefault();
         }
 

@@ -190,7 +190,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
             if (_tasks.Count == 0)
             {
-                SetCompleted(JobStatusTypes.Completed);
+                SetCompleted(JobStatusTypes.Success);
                 DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Finished, GetDTOCopy()));
             }
 
@@ -360,7 +360,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             }
             else if (_tasks.Count == 0)
             {
-                SetCompleted(JobStatusTypes.Completed);
+                SetCompleted(JobStatusTypes.Success);
                 DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Finished, GetDTOCopy()));
             }
 
@@ -504,7 +504,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 //Sending notification that the job is completed before the ending the user log
                 lock (_cancelLock)
                 {
-                    SetCompleted(_cancel ? JobStatusTypes.Canceled : JobStatusTypes.Completed);
+                    SetCompleted(_cancel ? JobStatusTypes.Canceled : JobStatusTypes.Success);
                 }
 
                 _userLogger.WriteMessage(ixleVanCommonStrings.Alltaskshavecompletedfor);

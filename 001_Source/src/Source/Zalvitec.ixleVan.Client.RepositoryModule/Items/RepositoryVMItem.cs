@@ -106,7 +106,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Items
             get
             {
                 SpaceSavingTechnologyTypes type = SavePointDTO.SpaceSavingTechTypeID;
-                if (type == SpaceSavingTechnologyTypes.Full)
+                if (type == SpaceSavingTechnologyTypes.None)
                 {
                     return ixleVanCommonStrings.Full;
                 }

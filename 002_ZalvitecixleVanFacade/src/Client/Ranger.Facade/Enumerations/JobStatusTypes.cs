@@ -22,14 +22,6 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         [ReadableDescription("JobStatusTypeUnknownFriendlyName", "JobStatusTypeUnknownDescription")]
         Unknown,
         // names that other versions of the callers use for the same values
-        [ReadableDescription("JobStatusTypeCanceledFriendlyName", "JobStatusTypeCanceledDescription")]
-        Cancelled = Canceled,
-        [ReadableDescription("JobStatusTypeSuccessFriendlyName", "JobStatusTypeSuccessDescription")]
-        CompletedSuccessfully = Success,
-        [ReadableDescription("JobStatusTypeSuccessFriendlyName", "JobStatusTypeSuccessDescription")]
-        Completed = Success,
-        [ReadableDescription("JobStatusTypeFailedFriendlyName", "JobStatusTypeFailedDescription")]
-        Error = Failed,
         Running = 6,
         CompletedWithErrors = 7
     }

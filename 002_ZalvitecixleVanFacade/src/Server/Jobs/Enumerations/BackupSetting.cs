@@ -132,14 +132,6 @@ namespace Zalvitec.ixleVan.Facade.Jobs
 
         [XmlEnum("Differential"), ReadableDescription("SpaceSavingTechnologyTypeDifferentialFriendlyName", "SpaceSavingTechnologyTypeDifferentialDescription")]
         Differential,
-        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
-        Full = None,
-        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
-        FULL = None,
-        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
-        Normal = None,
-        [XmlEnum("None"), ReadableDescription("SpaceSavingTechnologyTypeNoneFriendlyName", "SpaceSavingTechnologyTypeNoneDescription")]
-        Standard = None,
         Compression = 3,
         CompressionAndDeduplication = 4,
         Exports = 5,

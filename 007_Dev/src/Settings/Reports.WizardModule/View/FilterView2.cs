@@ -438,7 +438,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 
             if (checkJobCompleted.Checked)
             {
-                values.Add((int)JobStatusTypes.Completed);
+                values.Add((int)JobStatusTypes.Success);
             }
 
             if (checkJobFailed.Checked)

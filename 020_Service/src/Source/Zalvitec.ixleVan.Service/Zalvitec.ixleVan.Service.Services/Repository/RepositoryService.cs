@@ -1293,7 +1293,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 {
                     switch (savePointDTO.SpaceSavingTechTypeID)
                     {
-                        case SpaceSavingTechnologyTypes.Full:
+                        case SpaceSavingTechnologyTypes.None:
                             {
                                 // Delete all incremental and differential snapshot backups, that were created after this
                                 // Virtual full in the Full series.

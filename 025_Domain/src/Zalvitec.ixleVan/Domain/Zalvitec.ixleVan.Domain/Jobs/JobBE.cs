@@ -180,7 +180,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             FinishedOn =  DateTime.Now;
             State = JobStateTypes.Completed;
             Status = status;
-            if (status == JobStatusTypes.Error)
+            if (status == JobStatusTypes.Failed)
             {
                 Error = errorMessage;
             }

@@ -103,7 +103,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
         protected void GetBaseLineCatalogData()
         {
             if (_backupTaskBe.PreviousSavePoints == null) return;
-            if (_backupTaskBe.TaskManifest.SpaceSavingTechnologyType.Equals(SpaceSavingTechnologyTypes.FULL)) return;
+            if (_backupTaskBe.TaskManifest.SpaceSavingTechnologyType.Equals(SpaceSavingTechnologyTypes.None)) return;
 
             List<SavePointBE> sortedSavePoints = new List<SavePointBE>();
 

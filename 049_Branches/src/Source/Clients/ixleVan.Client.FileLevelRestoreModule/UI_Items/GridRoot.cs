@@ -88,7 +88,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.UI_Items
             get
             {
                 SpaceSavingTechnologyTypes type = DTO.SpaceSavingTechTypeID;
-                return ((type == SpaceSavingTechnologyTypes.Full) ?  "Full" : DTO.SpaceSavingTechTypeID.ToString());
+                return ((type == SpaceSavingTechnologyTypes.None) ?  "Full" : DTO.SpaceSavingTechTypeID.ToString());
             }
         }
 

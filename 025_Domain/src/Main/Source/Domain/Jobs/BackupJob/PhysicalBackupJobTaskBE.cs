@@ -257,9 +257,9 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                     }
                     _userLogger.WriteMessage(backuptypeMsg + ixleVanCommonStrings.Abackupwillbe, typeText);
 
-                    if (type == BackupTypes.Full || BackupType == SpaceSavingTechnologyTypes.Normal)
+                    if (type == BackupTypes.Full || BackupType == SpaceSavingTechnologyTypes.None)
                     {
-                        TaskManifest.SpaceSavingTechnologyType = SpaceSavingTechnologyTypes.Normal;
+                        TaskManifest.SpaceSavingTechnologyType = SpaceSavingTechnologyTypes.None;
                     }
                     else if (BackupType == SpaceSavingTechnologyTypes.Incremental)
                     {
@@ -469,7 +469,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             TaskManifest.SetIndex = lastPrimaryPoint.Manifest.SetIndex + 1;
             _logger.WriteObject("Retrieved last successful save point.", lastPrimaryPoint, true);
 
-            if (template.SpaceSavingTechnologyTypes == SpaceSavingTechnologyTypes.Normal)
+            if (template.SpaceSavingTechnologyTypes == SpaceSavingTechnologyTypes.None)
             {
                 return BackupTypes.Full;
             }

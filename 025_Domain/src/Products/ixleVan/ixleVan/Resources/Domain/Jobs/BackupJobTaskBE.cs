@@ -461,9 +461,9 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                     else aAn = "A ";
 
                     _userLogger.WriteMessage(aAn + ixleVanCommonStrings.Abackupwillbe, backupTypeString);
-                    if (backupType == BackupTypes.Full || BackupType == SpaceSavingTechnologyTypes.Full)
+                    if (backupType == BackupTypes.Full || BackupType == SpaceSavingTechnologyTypes.None)
                     {
-                        TaskManifest.SpaceSavingTechnologyType = SpaceSavingTechnologyTypes.Full;
+                        TaskManifest.SpaceSavingTechnologyType = SpaceSavingTechnologyTypes.None;
                     }
                     else if (BackupType == SpaceSavingTechnologyTypes.Incremental)
                     {
@@ -748,7 +748,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             }
 
             //What if the user just wants a full backup   
-            if(template.SpaceSavingTechnologyTypes == SpaceSavingTechnologyTypes.Full)
+            if(template.SpaceSavingTechnologyTypes == SpaceSavingTechnologyTypes.None)
                 return BackupTypes.Full;
 
             #region check for the backup policy
@@ -788,7 +788,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             //Don't try to run >d/i with an open snapshot if we're not using vmdk's
             if (HasOpenSnapshots == true &&
                 UseVddk == false &&
-                template.SpaceSavingTechnologyTypes != SpaceSavingTechnologyTypes.Full
+                template.SpaceSavingTechnologyTypes != SpaceSavingTechnologyTypes.None
                 )
             {
                 _userLogger.WriteMessage(ixleVanCommonStrings.Opensnapshotsarenotsupported,
@@ -1469,7 +1469,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 else if (_engine is VmIncrementalBackupEngine || _engine is PmIncrementalBackupEngine)
                     return SpaceSavingTechnologyTypes.Incremental;
                 else if (_engine is VmFullBackupEngine || _engine is PmFullBackupEngine)
-                    return SpaceSavingTechnologyTypes.Full;
+                    return SpaceSavingTechnologyTypes.None;
                 else throw new ApplicationException("Unknown engine type");
             }
         }
