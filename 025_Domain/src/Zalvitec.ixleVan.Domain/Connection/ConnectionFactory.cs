@@ -40,7 +40,11 @@ namespace Zalvitec.ixleVan.Domain.Connection
             public void SaveBulk(params ConnectionDTO[] connectionInfoArray)
             {
                 foreach (ConnectionDTO connection in connectionInfoArray)
+                {
+                    // a connection the service has just made is saved as new, one read back as changed
+                    connection.MarkChanged();
                     _data.Save(Encrypt((WebServiceConnectionDTO)connection));
+                }
             }
 
             public void Append(params ConnectionDTO[] connectionInfoArray)
