@@ -5,6 +5,9 @@ using System.Linq;
 using System.Threading;
 using Xunit;
 using Zalvitec.Common;
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.Common.DTO.Authorization.Vmware;
+using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 
@@ -23,6 +26,45 @@ namespace ixleVan.Tests.Service
         [Fact]
         public void ServiceListsRepositoriesAndConfigurationOptions()
         {
+            WithService(service =>
+            {
+                var options = Provider<IConfigurationOptionsProvider>();
+                var repositories = Provider<IRepositoryProvider>();
+
+                Assert.Equal(new Version("6.0.0.0"), WhenStarted(service, options.GetDBVersionNumber));
+                Assert.NotNull(repositories.GetAll());
+                foreach (var type in new[] { ConfigOptionsTypes.General, ConfigOptionsTypes.Timeout, ConfigOptionsTypes.Resources, ConfigOptionsTypes.Email, ConfigOptionsTypes.Catalog })
+                {
+                    Assert.NotNull(options.GetConfigOptionsDTO(type));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Adding a vCenter as the client's Add Connection dialog does (validate, then save) against the stand-in
+        /// vCenter (stubs/Zalvitec.Vmware.Vim, user root/vmware): the service keeps it, its password encrypted.
+        /// </summary>
+        [Fact]
+        public void AddVirtualCenter_ValidatedAndSaved_IsAmongTheConnections()
+        {
+            WithService(service =>
+            {
+                var connections = Provider<IConnectionProvider>();
+                string host = "127.0.0.1";
+                WhenStarted(service, connections.GetAllVirtualConnections);
+                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO(host, new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
+
+                connections.ValidateAsync(args);
+                connections.SaveAsync(args);
+
+                var saved = connections.GetAllVirtualConnections().Single(c => c.Host == host);
+                Assert.Equal("vmware", saved.WebServiceCredentials.Password);
+                connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, saved));
+            });
+        }
+
+        private static void WithService(Action<Process> test)
+        {
             string exe = FindServiceExe();
             string lockFile = Path.Combine(Path.GetTempPath(), "ixlevan-service-test.lock");
             File.Delete(lockFile);
@@ -35,15 +77,7 @@ namespace ixleVan.Tests.Service
             {
                 try
                 {
-                    var options = Provider<IConfigurationOptionsProvider>();
-                    var repositories = Provider<IRepositoryProvider>();
-
-                    Assert.Equal(new Version("6.0.0.0"), WhenStarted(service, options.GetDBVersionNumber));
-                    Assert.NotNull(repositories.GetAll());
-                    foreach (var type in new[] { ConfigOptionsTypes.General, ConfigOptionsTypes.Timeout, ConfigOptionsTypes.Resources, ConfigOptionsTypes.Email, ConfigOptionsTypes.Catalog })
-                    {
-                        Assert.NotNull(options.GetConfigOptionsDTO(type));
-                    }
+                    test(service);
                 }
                 finally
                 {
