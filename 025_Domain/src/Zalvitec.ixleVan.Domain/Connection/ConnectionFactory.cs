@@ -5,6 +5,7 @@ using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Vmware;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Facade.Connection;
+using VmwareConnection = Zalvitec.Core.Domain.Vmware.Connection;
 
 namespace Zalvitec.ixleVan.Domain.Connection
 {
@@ -78,12 +79,12 @@ namespace Zalvitec.ixleVan.Domain.Connection
             {
                 CredentialsDTO web = connection.WebServiceCredentials;
                 if (!string.IsNullOrEmpty(web.Password))
-                    web.EncryptedPassword = Zalvitec.Core.Domain.Vmware.Connection.EncryptPassword(web.Password);
+                    web.EncryptedPassword = VmwareConnection.EncryptPassword(web.Password);
                 var host = connection as HostConnectionDTO;
                 if (host != null && !string.IsNullOrEmpty(host.SshCredentials.Password))
-                    host.SshCredentials.EncryptedPassword = Zalvitec.Core.Domain.Vmware.Connection.EncryptPassword(host.SshCredentials.Password);
+                    host.SshCredentials.EncryptedPassword = VmwareConnection.EncryptPassword(host.SshCredentials.Password);
                 if (host != null && !string.IsNullOrEmpty(host.SshCredentials.RootPassword))
-                    host.SshCredentials.EncryptedRootPassword = Zalvitec.Core.Domain.Vmware.Connection.EncryptPassword(host.SshCredentials.RootPassword);
+                    host.SshCredentials.EncryptedRootPassword = VmwareConnection.EncryptPassword(host.SshCredentials.RootPassword);
                 return connection;
             }
 
@@ -93,12 +94,12 @@ namespace Zalvitec.ixleVan.Domain.Connection
                 if (connection == null)
                     return inventorySource;
                 if (connection.WebServiceCredentials.EncryptedPassword != null)
-                    connection.WebServiceCredentials.Password = Zalvitec.Core.Domain.Vmware.Connection.DecryptPassword(connection.WebServiceCredentials.EncryptedPassword);
+                    connection.WebServiceCredentials.Password = VmwareConnection.DecryptPassword(connection.WebServiceCredentials.EncryptedPassword);
                 var host = connection as HostConnectionDTO;
                 if (host != null && host.SshCredentials.EncryptedPassword != null)
-                    host.SshCredentials.Password = Zalvitec.Core.Domain.Vmware.Connection.DecryptPassword(host.SshCredentials.EncryptedPassword);
+                    host.SshCredentials.Password = VmwareConnection.DecryptPassword(host.SshCredentials.EncryptedPassword);
                 if (host != null && host.SshCredentials.EncryptedRootPassword != null)
-                    host.SshCredentials.RootPassword = Zalvitec.Core.Domain.Vmware.Connection.DecryptPassword(host.SshCredentials.EncryptedRootPassword);
+                    host.SshCredentials.RootPassword = VmwareConnection.DecryptPassword(host.SshCredentials.EncryptedRootPassword);
                 return connection;
             }
         }
