@@ -6,6 +6,8 @@ if ! mariadb-admin ping >/dev/null 2>&1; then
   (service mariadb start || service mysql start) >/dev/null 2>&1 || (mysqld_safe >/dev/null 2>&1 &)
   for i in $(seq 1 30); do mariadb-admin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
+# this machine as the ESX host and the SFTP server
+bash build/host.sh
 # a fresh main database, from the scripts the installer (053) runs
 DB=053_ZalvitecDatabaseInstaller/src
 mariadb -e "DROP DATABASE IF EXISTS ixleVanPro"

@@ -149,7 +149,7 @@ namespace Zalvitec.Vmware.StandIn
             if (ds == null)
             {
                 ds = Add("Datastore", "datastore-" + (++_next), name, Find(((V.ManagedObjectReference)dc["datastoreFolder"]).Value), "childEntity");
-                string uuid = Guid.NewGuid().ToString("N").Substring(0, 24);
+                string uuid = Attr(c, "uuid", Guid.NewGuid().ToString("N").Substring(0, 24));
                 string type = Attr(c, "type", "VMFS");
                 long capacity = Num(c, "capacityGB", 500) << 30;
                 ds["_used"] = capacity - (Num(c, "freeGB", 400) << 30);
