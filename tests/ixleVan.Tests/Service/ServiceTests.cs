@@ -63,7 +63,7 @@ namespace ixleVan.Tests.Service
             });
         }
 
-        private static void WithService(Action<Process> test)
+        internal static void WithService(Action<Process> test)
         {
             string exe = FindServiceExe();
             string lockFile = Path.Combine(Path.GetTempPath(), "ixlevan-service-test.lock");
@@ -90,13 +90,13 @@ namespace ixleVan.Tests.Service
             }
         }
 
-        private static T Provider<T>()
+        internal static T Provider<T>()
         {
             return (T)Activator.GetObject(typeof(T), ServiceLocation + URICreator.GetURI(typeof(T)));
         }
 
         // The managers are published once the service has started: ask until they answer.
-        private static TResult WhenStarted<TResult>(Process service, Func<TResult> call)
+        internal static TResult WhenStarted<TResult>(Process service, Func<TResult> call)
         {
             DateTime until = DateTime.Now.AddMinutes(3);
             while (true)
