@@ -1,21 +1,23 @@
 #!/bin/bash
 # This machine as the ESX host and the SFTP repository server (../shared/BUILD.md, "The hosts"): Debian's sshd on
-# 127.0.0.1:2222 with password login for the user that the host connections and the SFTP repositories carry
+# 127.0.0.1:2222 (and 127.0.0.2:2222, the address of a second host) with password login for the user that the host connections and the SFTP repositories carry
 # (ixlevan / ixlevan, made here; root's own password is left alone), bash as its shell, the sftp subsystem.
 # The stand-in vCenter's datastores are folders under /vmfs/volumes/<uuid> (VimStandInInventory.xml), the SFTP
 # repository's folder is /srv/ixlevan-repo.
 set -euo pipefail
 id ixlevan >/dev/null 2>&1 || useradd -m -s /bin/bash ixlevan
 echo 'ixlevan:ixlevan' | chpasswd
-mkdir -p /run/sshd /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c4 /srv/ixlevan-repo
+mkdir -p /run/sshd /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c4 /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5 /srv/ixlevan-repo
 ln -sfn 4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/datastore1
 ln -sfn 4e6f8a2b1c3d5e7f90a1b2c4 /vmfs/volumes/datastore2
+ln -sfn 4e6f8a2b1c3d5e7f90a1b2c5 /vmfs/volumes/datastore3
 chown -R ixlevan /vmfs/volumes /srv/ixlevan-repo
 ls /etc/ssh/ssh_host_*_key >/dev/null 2>&1 || ssh-keygen -A
 run=${TMPDIR:-/tmp}
 cat > $run/ixlevan-sshd_config <<CONF
 Port 2222
 ListenAddress 127.0.0.1
+ListenAddress 127.0.0.2
 PasswordAuthentication yes
 KbdInteractiveAuthentication yes
 UsePAM yes

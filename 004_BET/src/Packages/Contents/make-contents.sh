@@ -1,6 +1,7 @@
 #!/bin/sh
 # Builds the embedded package payloads (Packages.Contents.*) as plain stand-ins: each package carries one
-# small shell script, vzversion, in the layout its package class installs. The real host-side tools replace them.
+# small shell script, vzversion, in the layout its package class installs, and the stand-in tools in tools/<package>/
+# (one file a tool, each saying at its top what it stands in for). The real host-side tools replace them.
 # Run from this folder: sh make-contents.sh
 set -e
 RELEASE=202612100000
@@ -24,7 +25,9 @@ le32() { # the 4 bytes of a little-endian Int32
 for pkg in cygwin cygwin-ixlevan; do
 	script "$pkg" > "$WORK/vzversion"
 	rel='vzbin\vzversion'
-	{ le32 ${#rel}; printf '%s' "$rel"; le32 $(wc -c < "$WORK/vzversion"); cat "$WORK/vzversion"; } | gzip -n9 > "$pkg.zip"
+	{ le32 ${#rel}; printf '%s' "$rel"; le32 $(wc -c < "$WORK/vzversion"); cat "$WORK/vzversion"
+	  for f in tools/$pkg/*; do [ -f "$f" ] || continue; r="vzbin\\${f##*/}"; le32 ${#r}; printf '%s' "$r"; le32 $(wc -c < "$f"); cat "$f"; done
+	} | gzip -n9 > "$pkg.zip"
 	metadata "$pkg.zip.metadata" "$rel" "$WORK/vzversion"
 done
 
@@ -33,6 +36,7 @@ for pkg in linux24 linux26-64 vzva vautil vzlock restoreos; do
 	dir=$RELEASE; [ "$pkg" = vzlock ] && dir=vzlr1
 	rm -rf "$WORK/t"; mkdir -p "$WORK/t/$dir"
 	script "$pkg" > "$WORK/t/$dir/vzversion"; chmod 755 "$WORK/t/$dir/vzversion"
+	for f in tools/$pkg/*; do [ -f "$f" ] && cp "$f" "$WORK/t/$dir/" && chmod 755 "$WORK/t/$dir/${f##*/}"; done
 	tar -C "$WORK/t" --owner=0 --group=0 --mtime=@0 -cf - "$dir" | gzip -n9 > "$pkg.tar.gz"
 	metadata "$pkg.tar.gz.metadata" vzversion "$WORK/t/$dir/vzversion"
 done
