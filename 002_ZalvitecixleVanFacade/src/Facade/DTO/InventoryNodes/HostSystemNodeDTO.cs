@@ -6,7 +6,7 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 namespace Zalvitec.ixleVan.Facade.DTO
 {
     [Serializable]
-    public class HostSystemNodeDTO : InventoryNodeDTO, Zalvitec.ixleVan.Facade.Interfaces.IHostSystem
+    public class HostSystemNodeDTO : InventoryNodeDTO, Zalvitec.ixleVan.Facade.Interfaces.IHostSystem, Zalvitec.ixleVan.Facade.Interfaces.IInventoryClientConnection, Zalvitec.ixleVan.Facade.Interfaces.IVirtualMachineContainer
     {
         private List<DatastoreDTO> _datastores = new List<DatastoreDTO>();
         private List<NetworkDTO> _networks = new List<NetworkDTO>();

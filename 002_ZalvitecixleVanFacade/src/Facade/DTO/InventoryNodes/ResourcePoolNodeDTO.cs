@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Zalvitec.ixleVan.Facade.DTO
 {
     [Serializable]
-    public class ResourcePoolNodeDTO : InventoryNodeDTO
+    public class ResourcePoolNodeDTO : InventoryNodeDTO, Zalvitec.ixleVan.Facade.Interfaces.IVirtualMachineContainer
     {
         private List<string> _virtualMachineVirtualizationObjectRefIDs = new List<string>();
 

@@ -4,7 +4,7 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 namespace Zalvitec.ixleVan.Facade.DTO
 {
     [Serializable]
-    public class VirtualCenterRootNodeDTO : InventoryNodeDTO
+    public class VirtualCenterRootNodeDTO : InventoryNodeDTO, Zalvitec.ixleVan.Facade.Interfaces.IInventoryClientConnection
     {
         public VirtualCenterRootNodeDTO()
         {

@@ -2401,7 +2401,7 @@ namespace Zalvitec.ixleVan.Service.Services
         {
             ThreadStart ts;
 
-            if (e.ConnectionType == ConnectionTypes.Host)
+            if (e.ConnectionType == ConnectionTypes.PhysicalMachine)
             {
                 ts = delegate { LoadPhysicalConnectionInventoryAsync(e.ConnectionDTO, null); };
             }

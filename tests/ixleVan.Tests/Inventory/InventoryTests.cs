@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using Xunit;
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.Common.DTO.Authorization.Vmware;
+using Zalvitec.ixleVan.Facade.Arguments;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using static ixleVan.Tests.Service.ServiceTests;
+
+namespace ixleVan.Tests.Inventory
+{
+    /// <summary>
+    /// My Inventory through the ixleVan service (over Remoting, as the client reads it) on the stand-in vCenter/ESX host
+    /// (stubs/Zalvitec.Vmware.Vim, VimStandInInventory.xml).
+    /// </summary>
+    [Collection("ixleVan service on 8090")]
+    public class InventoryTests
+    {
+        [Fact]
+        public void AddVirtualCenter_TreeReadsBackToTheVirtualMachines()
+        {
+            WithService(service =>
+            {
+                var connections = Provider<IConnectionProvider>();
+                var inventory = Provider<IInventoryProvider>();
+                WhenStarted(service, connections.GetAllVirtualConnections);
+                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
+                connections.ValidateAsync(args);
+                connections.SaveAsync(args);
+                try
+                {
+                    InventoryNodeDTO root = Loaded(() => inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault(), n => n.Children.Count > 0);
+
+                    Assert.Equal(ClientConnectionState.Connected, ((VirtualCenterRootNodeDTO)root).LocalConnectionState);
+                    InventoryNodeDTO datacenter = root.Flatten().Single(n => n is DatacenterNodeDTO);
+                    Assert.Equal("Datacenter", datacenter.Name);
+                    HostSystemNodeDTO host = datacenter.Flatten().OfType<HostSystemNodeDTO>().Single(h => h.Name == "127.0.0.1");
+                    Assert.Equal(new[] { "db01", "web01" }, host.Flatten().OfType<VirtualMachineNodeDTO>().Select(v => v.Name).OrderBy(n => n));
+                }
+                finally
+                {
+                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.1")));
+                }
+            });
+        }
+
+        // The inventory loads in the background after a connection is saved: ask until it is there.
+        private static T Loaded<T>(Func<T> read, Func<T, bool> done) where T : class
+        {
+            DateTime until = DateTime.Now.AddMinutes(1);
+            T value = read();
+            while ((value == null || !done(value)) && DateTime.Now < until)
+            {
+                Thread.Sleep(500);
+                value = read();
+            }
+            Assert.True(value != null && done(value), "the inventory did not load");
+            return value;
+        }
+    }
+}
