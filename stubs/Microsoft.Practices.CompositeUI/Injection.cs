@@ -112,7 +112,7 @@ namespace Microsoft.Practices.CompositeUI
 			return chosen.Invoke(ResolveParameters(workItem, chosen.GetParameters(), type));
 		}
 
-		/// <summary>Injects properties and methods, and wires publications, subscriptions, command handlers and state handlers.</summary>
+		/// <summary>Injects properties (public static ones too, as ObjectBuilder does) and methods, and wires publications, subscriptions, command handlers and state handlers.</summary>
 		private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, object> builtUp = new System.Runtime.CompilerServices.ConditionalWeakTable<object, object>();
 
 		public static void BuildUp(WorkItem workItem, object item, string id)
@@ -125,7 +125,7 @@ namespace Microsoft.Practices.CompositeUI
 				builtUp.Add(item, workItem);
 			}
 			Type type = item.GetType();
-			foreach (PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Public))
+			foreach (PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public))
 			{
 				if (!property.CanWrite || property.GetIndexParameters().Length > 0 || property.GetSetMethod() == null)
 					continue;

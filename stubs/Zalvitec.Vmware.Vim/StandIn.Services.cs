@@ -216,16 +216,21 @@ namespace Zalvitec.Vmware.StandIn
         public void EnableRuleset(V.ManagedObjectReference _this, string id) => Ruleset(_this, id, true);
         public void DisableRuleset(V.ManagedObjectReference _this, string id) => Ruleset(_this, id, false);
 
-        public void LogUserEvent(V.ManagedObjectReference _this, V.ManagedObjectReference entity, string msg)
+        public void LogUserEvent(V.ManagedObjectReference _this, V.ManagedObjectReference entity, string msg) => Post(new V.Event { fullFormattedMessage = msg }, Get(entity));
+
+        /// <summary>Posts an event on the EventManager: its latestEvent, which the product's monitors wait on.</summary>
+        void Post(V.Event e, Mo mo)
         {
-            var mo = Get(entity);
-            var events = (List<V.Event>)Get(_this)["_events"] ?? new List<V.Event>();
-            var e = new V.Event { key = events.Count + 1, chainId = events.Count + 1, createdTime = DateTime.Now, userName = UserName, fullFormattedMessage = msg };
-            if (mo.Type == "VirtualMachine") e.vm = new V.VmEventArgument { vm = mo.Ref, name = mo.Name };
-            if (mo.Type == "HostSystem") e.host = new V.HostEventArgument { host = mo.Ref, name = mo.Name };
+            var manager = Find("eventManager");
+            var events = (List<V.Event>)manager["_events"] ?? new List<V.Event>();
+            e.key = e.chainId = events.Count + 1; e.createdTime = DateTime.Now; e.userName = UserName;
+            if (mo?.Type == "VirtualMachine") e.vm = new V.VmEventArgument { vm = mo.Ref, name = mo.Name };
+            if (mo?.Type == "HostSystem") e.host = new V.HostEventArgument { host = mo.Ref, name = mo.Name };
+            if (mo?.Type == "VirtualMachine" && Find(Runtime(mo).host?.Value) is Mo host) e.host = new V.HostEventArgument { host = host.Ref, name = host.Name };
+            e.fullFormattedMessage = e.fullFormattedMessage ?? e.GetType().Name + " " + mo?.Name;
             events.Add(e);
-            Get(_this)["_events"] = events;
-            Get(_this)["latestEvent"] = e;
+            manager["_events"] = events;
+            manager["latestEvent"] = e;
         }
 
         #endregion

@@ -168,6 +168,7 @@ namespace Zalvitec.Vmware.StandIn
                 throw Fault("InvalidLogin", "Cannot complete login due to an incorrect user name or password.");
             _sessions.Remove(_caller);
             _sessions.Add(_caller, userName);
+            if (Find("eventManager")["latestEvent"] == null) Post(new V.Event { fullFormattedMessage = "User " + userName + " logged in" }, null);
             return new V.UserSession { key = Guid.NewGuid().ToString(), userName = userName, fullName = userName, loginTime = DateTime.Now, lastActiveTime = DateTime.Now, locale = locale ?? "en", messageLocale = locale ?? "en" };
         }
 
@@ -284,7 +285,8 @@ namespace Zalvitec.Vmware.StandIn
                 if (sets.Count > 0 || string.IsNullOrEmpty(version))
                     return new V.UpdateSet { version = (++_updateVersion).ToString(), filterSet = sets.Count == 0 ? null : sets.ToArray() };
                 TimeSpan left = until - DateTime.Now;
-                if (left <= TimeSpan.Zero) throw new WebException("The operation has timed out", WebExceptionStatus.Timeout);
+                // nothing changed until just before the caller's timeout: an empty update set keeps its wait alive
+                if (left <= TimeSpan.FromSeconds(1)) return new V.UpdateSet { version = version, filterSet = new V.PropertyFilterUpdate[0] };
                 Monitor.Wait(Gate, left > TimeSpan.FromSeconds(5) ? TimeSpan.FromSeconds(5) : left);
                 _caller = caller;
             }

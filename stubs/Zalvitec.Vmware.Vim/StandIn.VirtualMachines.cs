@@ -206,7 +206,7 @@ namespace Zalvitec.Vmware.StandIn
         static V.VirtualMachineRuntimeInfo Runtime(Mo vm) => (V.VirtualMachineRuntimeInfo)vm["runtime"];
 
         public V.ManagedObjectReference CreateVM_Task(V.ManagedObjectReference _this, V.VirtualMachineConfigSpec config, V.ManagedObjectReference pool, V.ManagedObjectReference host)
-            => Task("CreateVM_Task", _this, () => NewVm(config, Get(_this), Get(pool), host == null ? null : Get(host)).Ref);
+            => Task("CreateVM_Task", _this, () => { var vm = NewVm(config, Get(_this), Get(pool), host == null ? null : Get(host)); Post(new V.VmCreatedEvent(), vm); return vm.Ref; });
 
         public V.ManagedObjectReference ReconfigVM_Task(V.ManagedObjectReference _this, V.VirtualMachineConfigSpec spec) => Task("ReconfigVM_Task", _this, () =>
         {
@@ -226,7 +226,7 @@ namespace Zalvitec.Vmware.StandIn
             if (spec.extraConfig != null)
                 c.extraConfig = (c.extraConfig ?? new V.OptionValue[0]).Where(o => !spec.extraConfig.Any(n => n.key == o.key)).Concat(spec.extraConfig.Where(n => n.value != null && n.value as string != "")).ToArray();
             ApplyDevices(vm, spec.deviceChange);
-            Changed(vm);
+            Changed(vm); Post(new V.VmReconfiguredEvent { configSpec = spec }, vm);
             return null;
         });
 
@@ -251,7 +251,7 @@ namespace Zalvitec.Vmware.StandIn
                 }
                 foreach (var ds in All("Datastore")) UpdateFree(ds);
             }
-            Changed(vm);
+            Changed(vm); Post(new V.VmRelocatedEvent(), vm);
             return null;
         });
 
@@ -274,7 +274,7 @@ namespace Zalvitec.Vmware.StandIn
                 }
                 c.files.vmPathName = path;
                 c.template = asTemplate;
-                Changed(vm);
+                Changed(vm); Post(new V.VmRegisteredEvent(), vm);
                 return vm.Ref;
             }
             finally { _files[path] = 3 << 10; }
@@ -295,6 +295,7 @@ namespace Zalvitec.Vmware.StandIn
             var vm = Vm(_this);
             if (Runtime(vm).powerState != V.VirtualMachinePowerState.poweredOff) throw Fault("InvalidPowerState", "The attempted operation cannot be performed in the current state (Powered on).");
             _unregistered[Config(vm).files.vmPathName] = Config(vm);
+            Post(new V.VmRemovedEvent(), vm);
             Remove(vm);
         }
 
@@ -307,6 +308,7 @@ namespace Zalvitec.Vmware.StandIn
             foreach (var d in Disks(Config(mo))) for (var b = d.backing as V.VirtualDeviceFileBackingInfo; b != null; b = Parent(b)) DeleteDisk(b.fileName);
             foreach (var f in _files.Keys.Where(k => k.StartsWith(dir + "/")).ToList()) _files.Remove(f);
             _dirs.Remove(dir);
+            Post(new V.VmRemovedEvent(), mo);
             Remove(mo);
             UpdateFree(DsName(dir));
             return null;
@@ -333,7 +335,7 @@ namespace Zalvitec.Vmware.StandIn
             var vm = Vm(_this);
             if (Runtime(vm).powerState == V.VirtualMachinePowerState.poweredOn) throw Fault("InvalidPowerState", "The attempted operation cannot be performed in the current state (Powered on).");
             if (Config(vm).template) throw Fault("NotSupported", "The operation is not supported on the object (template).");
-            PowerOn(vm); Changed(vm);
+            PowerOn(vm); Changed(vm); Post(new V.VmPoweredOnEvent(), vm);
             return null;
         });
 
@@ -341,7 +343,7 @@ namespace Zalvitec.Vmware.StandIn
         {
             var vm = Vm(_this);
             if (Runtime(vm).powerState == V.VirtualMachinePowerState.poweredOff) throw Fault("InvalidPowerState", "The attempted operation cannot be performed in the current state (Powered off).");
-            PowerOff(vm); Changed(vm);
+            PowerOff(vm); Changed(vm); Post(new V.VmPoweredOffEvent(), vm);
             return null;
         });
 
@@ -349,7 +351,7 @@ namespace Zalvitec.Vmware.StandIn
         {
             var vm = Vm(_this);
             if (((V.GuestInfo)vm["guest"]).toolsStatus != "toolsOk") throw Fault("ToolsUnavailable", "Cannot complete operation because VMware Tools is not running in this virtual machine.");
-            PowerOff(vm); Changed(vm);
+            PowerOff(vm); Changed(vm); Post(new V.VmPoweredOffEvent(), vm);
         }
 
         public void Reload(V.ManagedObjectReference _this) => Changed(Vm(_this));
@@ -377,7 +379,7 @@ namespace Zalvitec.Vmware.StandIn
         {
             var mo = Get(_this);
             mo["name"] = newName;
-            if (mo.Type == "VirtualMachine") { Config(mo).name = newName; Changed(mo); }
+            if (mo.Type == "VirtualMachine") { Config(mo).name = newName; Changed(mo); Post(new V.VmRenamedEvent { newName = newName }, mo); }
             return null;
         });
 

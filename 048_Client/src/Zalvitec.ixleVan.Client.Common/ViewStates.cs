@@ -6,19 +6,20 @@ namespace Zalvitec.ixleVan.Client.Common
 		Loading,
 		Loaded,
         Refreshing,
-		DisconnectedWhileLoading,
-		FinishedLoading,
-		HostLoad,
-		HostLoadWithReload,
 		Idle,
 		LoadingCompletedWithInventory,
 		LoadingPartialInventory,
 		NoconnectionRegistered,
-		Normal,
 		NormalLoaded,
-		PartialConnectionLoad,
-		PartialLoadAndDisplayLoaded,
 		RefreshingInventory,
-		Reloading
+		// names the inventory views use for the same states: the virtual tree's, then the physical tree's
+		DisconnectedWhileLoading = Idle,
+		FinishedLoading = LoadingCompletedWithInventory,
+		PartialLoadAndDisplayLoaded = LoadingPartialInventory,
+		PartialConnectionLoad = RefreshingInventory,
+		Normal = NoconnectionRegistered,
+		Reloading = NormalLoaded,
+		HostLoad = Refreshing,
+		HostLoadWithReload = Loading
 	}
 }

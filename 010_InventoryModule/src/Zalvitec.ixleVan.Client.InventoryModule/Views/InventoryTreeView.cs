@@ -270,7 +270,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             {
                 switch (state)
                 {
-                    case ViewStates.DisconnectedWhileLoading:
+                    case ViewStates.Idle:
                         EnableAddButton(true);
                         this.panelInventory.Visible = false;
                         this.panelUnloaded.Visible = true;
@@ -278,7 +278,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                         _presenter.OnInventoryNodeSelectedChanged(new IInventoryNode[0]);
                         break;
 
-                    case ViewStates.FinishedLoading:
+                    case ViewStates.LoadingCompletedWithInventory:
                         EnableAddButton(true);
                         this.panelInventory.Visible = true;
                         this.panelUnloaded.Visible = false;
@@ -288,14 +288,14 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                         EnableViewButton(true);
                         break;
 
-                    case ViewStates.PartialConnectionLoad:
+                    case ViewStates.RefreshingInventory:
                         this.EnableAddButton(false);
                         this.panelPartialLoading.Visible = true;
                         this.EnableRefreshButton(false);
 
                         break;
 
-                    case ViewStates.PartialLoadAndDisplayLoaded:
+                    case ViewStates.LoadingPartialInventory:
                         this.EnableAddButton(false);
                         this.panelInventory.Visible = true;
                         this.panelUnloaded.Visible = false;

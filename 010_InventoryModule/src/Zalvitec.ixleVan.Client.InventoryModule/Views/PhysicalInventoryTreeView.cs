@@ -188,26 +188,26 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             }
             switch (state)
             {
-                case ViewStates.Normal:
+                case ViewStates.NoconnectionRegistered:
                     EnableAddButton(true);
                     panelInventory.Visible = false;
                     panelUnloaded.Visible = true;
                     panelPartialLoading.Visible = false;
                     _presenter.OnPhysicalInventoryNodeSelectedChanged();
                     break;
-                case ViewStates.Reloading:
+                case ViewStates.NormalLoaded:
                     EnableAddButton(true);
                     panelInventory.Visible = true;
                     panelUnloaded.Visible = false;
                     panelPartialLoading.Visible = false;
                     EnableRefreshButton(true);
                     break;
-                case ViewStates.HostLoad:
+                case ViewStates.Refreshing:
                     EnableAddButton(false);
                     panelPartialLoading.Visible = true;
                     EnableRefreshButton(false);
                     break;
-                case ViewStates.HostLoadWithReload:
+                case ViewStates.Loading:
                     EnableAddButton(false);
                     panelInventory.Visible = true;
                     panelUnloaded.Visible = false;

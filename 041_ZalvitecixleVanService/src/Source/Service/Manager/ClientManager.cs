@@ -389,16 +389,36 @@ namespace Zalvitec.ixleVan.Service.Managers
             var callBacks = GetClientCallBacks();
             foreach (var callbackRef in callBacks)
             {
+                // one queue a client, drained by one pool thread at a time: each client gets its callbacks in the order they were raised
+                Queue<Action<IClientCallback>> queue = _callbackQueues.GetOrCreateValue(callbackRef);
+                lock (queue)
+                {
+                    queue.Enqueue(callbackAction);
+                    if (queue.Count > 1)
+                        continue;
+                }
                 ThreadPool.QueueUserWorkItem(delegate
                 {
-                    try
+                    while (true)
                     {
-                        callbackAction(callbackRef);
-                    }
-                    catch (Exception e)
-                    {
-                        Logger.Get().WriteError("CM DCb error: {0}", e.Message);
-                        Logger.Get().WriteError(e);
+                        Action<IClientCallback> action;
+                        lock (queue)
+                            action = queue.Peek();
+                        try
+                        {
+                            action(callbackRef);
+                        }
+                        catch (Exception e)
+                        {
+                            Logger.Get().WriteError("CM DCb error: {0}", e.Message);
+                            Logger.Get().WriteError(e);
+                        }
+                        lock (queue)
+                        {
+                            queue.Dequeue();
+                            if (queue.Count == 0)
+                                break;
+                        }
                     }
                 });
             }
@@ -454,6 +474,7 @@ namespace Zalvitec.ixleVan.Service.Managers
 
         private readonly Dictionary<Guid, IClientCallback> _clients = new Dictionary<Guid, IClientCallback>();
         private readonly Object _clientLocker = new Object();
+        private readonly System.Runtime.CompilerServices.ConditionalWeakTable<IClientCallback, Queue<Action<IClientCallback>>> _callbackQueues = new System.Runtime.CompilerServices.ConditionalWeakTable<IClientCallback, Queue<Action<IClientCallback>>>();
 
         #endregion
     }
