@@ -834,8 +834,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                     if (!Failover && !TestFailover)
                     {
                         _licenseValidationType = _licensingService.CheckFeatureState(FeatureTypes.Replication);
-                        if ((_licenseValidationType != LicenseValidationType.ServerLicenseNoLongerValidFeaturesLocked &&
-                             _licenseValidationType != LicenseValidationType.ServerLicenseAndEventlogHeartbeatNotFoundFeaturesLocked) ||
+                        if ((_licenseValidationType != LicenseValidationType.Valid &&
+                             _licenseValidationType != LicenseValidationType.TrialValid) ||
                             !_licensingService.IsHostLicensedForFeature(_sourceVm.ParentHostSystemNodeBE.Name,
                                                                         _sourceVm.ParentHostSystemNodeBE.ConnectionName,
                                                                         FeatureTypes.Replication))

@@ -26,7 +26,7 @@ namespace Zalvitec.BET.TargetDevice
             UserName = StringFactory.CreateReadOnlySecureString(username);
             MoRef = moRef;
             VixTimeoutInSeconds = -1;
-            Context = ExecutionContext.IxleVan;
+            Context = ExecutionContext.Local;
         }
 
         public string Port {
@@ -50,7 +50,7 @@ namespace Zalvitec.BET.TargetDevice
             {
                 switch (Context)
                 {
-                    case ExecutionContext.IxleVan:
+                    case ExecutionContext.Local:
                         return new IxlevanCygwinPackage().VddkPath;
                     case ExecutionContext.VeeamZip:
                         return new VzvaPackage().VddkPath;
@@ -65,7 +65,7 @@ namespace Zalvitec.BET.TargetDevice
             {
                 switch (Context)
                 {
-                    case ExecutionContext.IxleVan:
+                    case ExecutionContext.Local:
                         return string.Format("{0}:{1}:{1}/plugins32", new IxlevanCygwinPackage().RemoteInstalledPath, VDDKLibDirectory);
                     case ExecutionContext.VeeamZip:
                         return string.Format("{0}:{1}:{1}/plugins32", new VzvaPackage().RemoteInstalledPath, VDDKLibDirectory);

@@ -7,8 +7,6 @@ namespace Zalvitec.BET.ESXHost.Commands
     {
         Full = 1,
         IncrementalOrDifferential = 2,
-        Incremental = IncrementalOrDifferential,
-        Partial = 3,
         VDDK = 4
     }
 }

@@ -12,8 +12,10 @@ script() { # name
 	printf '#!/bin/sh\n# ixleVan stand-in tool (%s package)\necho "ixleVan %s tools release %s"\n' "$1" "$1" "$RELEASE"
 }
 
-metadata() { # out, relative file name, file
-	printf 'Release:  %s\r\nSourceURL:  stand-in\r\n%s\t%s\r\n' "$RELEASE" "$(sha1sum "$3" | cut -c1-40)" "$2" > "$1"
+metadata() { # out, then each file's relative name and path
+	out=$1; shift
+	printf 'Release:  %s\r\nSourceURL:  stand-in\r\n' "$RELEASE" > "$out"
+	while [ $# -gt 1 ]; do printf '%s\t%s\r\n' "$(sha1sum "$2" | cut -c1-40)" "$1" >> "$out"; shift 2; done
 }
 
 le32() { # the 4 bytes of a little-endian Int32
@@ -28,7 +30,9 @@ for pkg in cygwin cygwin-ixlevan; do
 	{ le32 ${#rel}; printf '%s' "$rel"; le32 $(wc -c < "$WORK/vzversion"); cat "$WORK/vzversion"
 	  for f in tools/$pkg/*; do [ -f "$f" ] || continue; r="vzbin\\${f##*/}"; le32 ${#r}; printf '%s' "$r"; le32 $(wc -c < "$f"); cat "$f"; done
 	} | gzip -n9 > "$pkg.zip"
-	metadata "$pkg.zip.metadata" "$rel" "$WORK/vzversion"
+	set -- "$rel" "$WORK/vzversion"
+	for f in tools/$pkg/*; do [ -f "$f" ] && set -- "$@" "vzbin\\${f##*/}" "$f"; done
+	metadata "$pkg.zip.metadata" "$@"
 done
 
 # TarGzippedPackage: extracted in RemoteBasePath, files under RemoteInstalledPath (release folder, or vzlr1 for vzlock)
@@ -38,5 +42,7 @@ for pkg in linux24 linux26-64 vzva vautil vzlock restoreos; do
 	script "$pkg" > "$WORK/t/$dir/vzversion"; chmod 755 "$WORK/t/$dir/vzversion"
 	for f in tools/$pkg/*; do [ -f "$f" ] && cp "$f" "$WORK/t/$dir/" && chmod 755 "$WORK/t/$dir/${f##*/}"; done
 	tar -C "$WORK/t" --owner=0 --group=0 --mtime=@0 -cf - "$dir" | gzip -n9 > "$pkg.tar.gz"
-	metadata "$pkg.tar.gz.metadata" vzversion "$WORK/t/$dir/vzversion"
+	set -- vzversion "$WORK/t/$dir/vzversion"
+	for f in tools/$pkg/*; do [ -f "$f" ] && set -- "$@" "${f##*/}" "$f"; done
+	metadata "$pkg.tar.gz.metadata" "$@"
 done

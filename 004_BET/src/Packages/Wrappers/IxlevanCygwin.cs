@@ -10,7 +10,7 @@ namespace Zalvitec.BET.Packages.Wrappers
     {
         private const string VDDK_FOLDER = "vddk";
         public IxlevanCygwinPackage()
-            : this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Northwind Shared\\ixleVan"))
+            : this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles) is var common && common.Length > 0 ? common : AppDomain.CurrentDomain.BaseDirectory, "Northwind Shared", "ixleVan"))
         {
         }
 

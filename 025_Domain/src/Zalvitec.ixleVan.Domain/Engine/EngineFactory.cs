@@ -27,7 +27,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 			{
 				case BackupTypes.Full:
 					return BuildFullBackupEngine(task, targetRepositoryId, logger);
-				case BackupTypes.Incremental:
+				case BackupTypes.IncrementalOrDifferential:
 					return task.BackupType != SpaceSavingTechnologyTypes.Differential ? BuildIncrementalBackupEngine(task, targetRepositoryId, logger) : BuildDifferentialBackupEngine(task, targetRepositoryId, logger);
 				default:
 					return null;

@@ -364,7 +364,7 @@ namespace Zalvitec.ixleVan.Domain.Licensing
 
             if (!ValidateFeatureLicense())
             {
-                state = LicenseValidationType.Unknown;
+                state = LicenseValidationType.NotYetDetermined;
             }
 
             if (IsTrial)
@@ -555,7 +555,7 @@ namespace Zalvitec.ixleVan.Domain.Licensing
             {
                 return String.Format("[FeatureHostTracker: Feature:{0}, State:{1}, CpusAllowed:{2}, CpusUsed:{3}, CpusAvailable:{4}, IsTerm:{11}, IsTrial:{5}, TrialDaysLeft:{6}, Extension:{7}, Expiration:{10}, #ofHostsLicensed:{8}, IsLegacy:{9}]",
                     this.Feature,
-                    (IsLegacy) ? LicenseValidationType.Legacy : CheckState(),
+                    (IsLegacy) ? LicenseValidationType.Valid : CheckState(),
                     this.CpusAllowed,
                     this.CpuSocketsUsedByHosts,
                     this.AvailableCpuSockets,
@@ -590,7 +590,7 @@ namespace Zalvitec.ixleVan.Domain.Licensing
                 //Check the expiration date on the term license
                 if (DateTime.Today.Subtract(Descriptor.Term.ExpirationDate).TotalDays > 0)
                 {
-                    return LicenseValidationType.TermExpired;
+                    return LicenseValidationType.ValidExpired;
                 }
 
                 return LicenseValidationType.Valid;

@@ -31,6 +31,8 @@ namespace Zalvitec.BET.DependencyManagement
                     throw new FileNotFoundException("The package is not embedded in this build.", package.EmbeddedFileName);
                 ZipPackage.Deserialize(stream, package.RemoteInstalledPath);
             }
+            if (Environment.OSVersion.Platform == PlatformID.Unix) // the tools are scripts here: make them executable
+                System.Diagnostics.Process.Start("chmod", "-R u+x \"" + package.RemoteInstalledPath + "\"").WaitForExit();
         }
 
         protected override bool FilesAlreadyPresent(Package package)

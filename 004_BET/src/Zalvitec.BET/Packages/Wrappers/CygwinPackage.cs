@@ -4,13 +4,14 @@ using System.Text;
 using Zalvitec.BET.Interfaces;
 using Zalvitec.Common.Utilities;
 using Zalvitec.Shell.DependencyManagement;
+using Zalvitec.Shell.Interfaces;
 using System.IO;
 using System.Runtime.InteropServices;
 
 namespace Zalvitec.BET.Packages.Wrappers
 {
     [Serializable]
-    public abstract class CygwinPackage : ZipPackage, IDdBoostPackage
+    public abstract class CygwinPackage : ZipPackage, IDdBoostPackage, IBetPackage
     {
         private const string DDB_Folder = "ddb";
         private const int MAX_PATH = 255;
@@ -45,7 +46,7 @@ namespace Zalvitec.BET.Packages.Wrappers
 
         public string BetPath
         {
-            get { return GetShortPath(Path.Combine(RemoteInstalledPath, "vzbin\\")); }
+            get { return GetShortPath(Path.Combine(RemoteInstalledPath, "vzbin" + Path.DirectorySeparatorChar)); }
         }
 
         public string DdbPath

@@ -99,7 +99,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 }
 
                 ShellCommandVmbatchBackup command =
-                    CreateBaseCommand(BackupTypes.Incremental, Zalvitec.Common.Types.BitTypes.None);
+                    CreateBaseCommand(BackupTypes.IncrementalOrDifferential, Zalvitec.Common.Types.BitTypes.None);
                 command.DoNotUseVmBatch = true;
 
                 Zalvitec.Common.DiskInformation disk = diskInfoItem.Value;

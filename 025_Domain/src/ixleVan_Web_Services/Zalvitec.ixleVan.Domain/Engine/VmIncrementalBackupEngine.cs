@@ -92,7 +92,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
         /// <returns>Command to run</returns>
         protected override ShellCommandVmbatchBackup BuildBackupCommand()
         {
-            ShellCommandVmbatchBackup backupCommand = CreateBaseCommand(Zalvitec.BET.ESXHost.Commands.BackupTypes.Incremental, SourceVm.ParentHostSystemNodeBE.GetCommandBitVersion());
+            ShellCommandVmbatchBackup backupCommand = CreateBaseCommand(Zalvitec.BET.ESXHost.Commands.BackupTypes.IncrementalOrDifferential, SourceVm.ParentHostSystemNodeBE.GetCommandBitVersion());
 
             SystemLogger.WriteDebug("Source VM has {0} disks.", SourceVm.Disks.Count);
 

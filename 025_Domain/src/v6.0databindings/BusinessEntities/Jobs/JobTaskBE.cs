@@ -85,7 +85,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 	    public JobTaskTransportTypes CurrentTransportType { get; set; }
 	    public List<JobTaskTransportTypes> TransportList { get; set; }
 	    public ExecutionContext TaskContext { get; set; }
-        public bool UseVddk { get { return CurrentTransportType != JobTaskTransportTypes.Network; } }
+        public bool UseVddk { get { return CurrentTransportType != JobTaskTransportTypes.COS; } }
         public abstract bool IsTaskThreadAlive { get; }
 
 
@@ -320,7 +320,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             JobTaskTransportTypes useTransport = UseSslLanConnection() ? JobTaskTransportTypes.VmtarSsl : JobTaskTransportTypes.Nbdssl;
             if (virtualMachine.ParentHostSystemNodeBE.GetHostType() != HostTypes.ESX)
             {
-                return JobTaskTransportTypes.Network;
+                return JobTaskTransportTypes.COS;
             }
             return useTransport;
         }

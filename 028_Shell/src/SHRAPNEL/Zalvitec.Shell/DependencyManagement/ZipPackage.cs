@@ -95,7 +95,7 @@ namespace Zalvitec.Shell.DependencyManagement
 
 		private static void WriteContentToFile(FileInfo outputFile, byte[] contentBytes)
 		{
-			using (FileStream outputFileStream = outputFile.OpenWrite())
+			using (FileStream outputFileStream = outputFile.Create())
 			{
 				outputFileStream.Write(contentBytes, 0, contentBytes.Length);
 				outputFileStream.Close();

@@ -15,7 +15,6 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		// names that other versions of the callers use for the same values
 		[ReadableDescription("JobTaskTransportTypeFiberVDDKFriendlyName", "JobTaskTransportTypeFiberVDDKDescription")] San = SanVDDK,
 		[ReadableDescription("JobTaskTransportTypeNetworkVDDKFriendlyName", "JobTaskTransportTypeNetworkVDDKDescription")] Lan = NetworkVDDK,
-		[ReadableDescription("JobTaskTransportTypeNetworkVDDKFriendlyName", "JobTaskTransportTypeNetworkVDDKDescription")] Network = NetworkVDDK,
 		[ReadableDescription("JobTaskTransportTypeNbdONLYFriendlyName", "JobTaskTransportTypeNbdOnlyDescription")] Nbd = NetworkNbdOnlyVDDK,
 		[ReadableDescription("JobTaskTransportTypeSslONLYFriendlyName", "JobTaskTransportTypeSslONLYDescription")] Nbdssl = NetworkSslOnlyVDDK,
 		[ReadableDescription("JobTaskTransportTypeSslONLYFriendlyName", "JobTaskTransportTypeSslONLYDescription")] NbdSsl = NetworkSslOnlyVDDK,
@@ -24,7 +23,6 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		[ReadableDescription("JobTaskTransportTypeCOSFriendlyName", "JobTaskTransportTypeCOSDescription")] CosAgent = COS,
 		Direct = 7,
 		Directly = Direct,
-		Const = 8,
 		DISKMOUNT = 9
 	}
 }

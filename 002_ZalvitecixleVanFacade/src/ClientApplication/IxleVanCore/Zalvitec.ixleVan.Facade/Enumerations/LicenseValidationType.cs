@@ -43,15 +43,6 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		/// <summary>
 		/// Licensed but Version Obsolete no valid license
 		/// </summary>
-		ValidObsolete = 6,
-		Unknown = NotYetDetermined,
-		Trial = TrialValid,
-		TermExpired = ValidExpired,
-		Community = 7,
-		Legacy = 8,
-		Lunar = 9,
-		ServerLicenseNoLongerValidFeaturesLocked = 10,
-		ServerLicenseAndEventlogHeartbeatNotFoundFeaturesLocked = 11,
-		SocketsError = 12
+		ValidObsolete = 6
 	}
 }

@@ -15,7 +15,7 @@ namespace Zalvitec.BET.DependencyManagement
     {
         public IDependencyManager CreateDependencyManager()
         {
-            return new LocalDependencyManager(ExecutionContext.Unknown);
+            return new LocalDependencyManager(ExecutionContext.Local);
         }
 
         public IDependencyManager CreatePhysicalDependencyManager()
@@ -25,7 +25,7 @@ namespace Zalvitec.BET.DependencyManagement
 
         public IDependencyManager CreateDependencyManager(SshShellCommandContext ctx)
         {
-            ExecutionContext executionContext = ExecutionContext.Linux24Host;
+            ExecutionContext executionContext = ExecutionContext.Linux24;
             using (SshAdapter adapter = new SshAdapter(ctx))
             {
                 string vaVersion;
@@ -46,11 +46,11 @@ namespace Zalvitec.BET.DependencyManagement
                 adapter.Execute(cmd);
                 if (IsLinux24Host(cmd))
                 {
-                    executionContext = ExecutionContext.Linux24Host;
+                    executionContext = ExecutionContext.Linux24;
                 }
                 else if (IsLinux24_64Host(cmd))
                 {
-                    executionContext = ExecutionContext.Linux24_64Host;
+                    executionContext = ExecutionContext.Linux26_64bit;
                 }
             }
 

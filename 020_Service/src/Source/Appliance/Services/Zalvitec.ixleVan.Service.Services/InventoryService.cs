@@ -1749,7 +1749,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 foreach (FeatureTypes feature in _licensingService.AvailableFeatures)
                 {
                     LicenseValidationType result = _licensingService.CheckFeatureState(feature);
-                    if (result == LicenseValidationType.SocketsError || result == LicenseValidationType.ValidExpired)
+                    if (result == LicenseValidationType.TrialExpired || result == LicenseValidationType.ValidExpired)
                     {
                         var licensesChanged = new Dictionary<string, int>();
                         int totalLicensesRemoved = 0;

@@ -536,7 +536,7 @@ namespace Zalvitec.Shell
                     }
                     if (condition != string.Empty)
                     {
-                        shell.SendRaw(condition);
+                        shell.Send(condition);
                         if (condition == "QUIT") break;
                     }
                     response = shell.Wait(expect, timeout);

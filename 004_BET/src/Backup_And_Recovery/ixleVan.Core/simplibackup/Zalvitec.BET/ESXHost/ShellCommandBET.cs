@@ -73,13 +73,13 @@ namespace Zalvitec.BET.ESXHost {
       /// </summary>
       public override Package RequiredPackage() {
          switch (ExecutionContext) {
-            case Zalvitec.Shell.DependencyManagement.ExecutionContext.Ixlevan:
+            case Zalvitec.Shell.DependencyManagement.ExecutionContext.Local:
                return new IxlevanCygwinPackage();
 
             case Zalvitec.Shell.DependencyManagement.ExecutionContext.Linux24:
                return new Linux24Package();
 
-            case Zalvitec.Shell.DependencyManagement.ExecutionContext.Linux26:
+            case Zalvitec.Shell.DependencyManagement.ExecutionContext.Linux26_64bit:
                return new Linux26_64BETPackage();
 
             case Zalvitec.Shell.DependencyManagement.ExecutionContext.Windows2003:

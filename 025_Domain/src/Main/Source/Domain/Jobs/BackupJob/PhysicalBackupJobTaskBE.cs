@@ -536,7 +536,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             }
 
             // Spacesaving backup
-            return BackupTypes.Incremental;
+            return BackupTypes.IncrementalOrDifferential;
         }
 
         /// <summary>
@@ -586,8 +586,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 }
 
                 _licenseValidationType = _licensingService.CheckFeatureState(FeatureTypes.ixleVanResources);
-                if ((_licenseValidationType != LicenseValidationType.Trial
-                    && _licenseValidationType != LicenseValidationType.Lunar)
+                if ((_licenseValidationType != LicenseValidationType.Valid
+                    && _licenseValidationType != LicenseValidationType.TrialValid)
                     || !_licensingService.IsHostLicensedForFeature(SourcePhysMachine.Name, null, FeatureTypes.ixleVanResources))
                 {
                     string errorMessage = string.Format(ixleVanCommonStrings.IsNotLicensedForFeature,

@@ -851,7 +851,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             }
 
             //This will cause what ever the user has in the interface (Differential/Incremental)
-            return BackupTypes.Partial;
+            return BackupTypes.IncrementalOrDifferential;
         }
 
         /// <summary>
@@ -1033,8 +1033,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 #region license check
                 _licenseValidationType = _licensingService.CheckFeatureState(FeatureTypes.ixleVanReplication);
 
-                if ((_licenseValidationType != LicenseValidationType.Community &&
-                    _licenseValidationType != LicenseValidationType.Trial) ||
+                if ((_licenseValidationType != LicenseValidationType.Valid &&
+                    _licenseValidationType != LicenseValidationType.TrialValid) ||
                     !_licensingService.IsHostLicensedForFeature(SourceVm.ParentHostSystemNodeBE.Name, SourceVm.ParentHostSystemNodeBE.ConnectionName,
                                                                FeatureTypes.ixleVanReplication))
                 {

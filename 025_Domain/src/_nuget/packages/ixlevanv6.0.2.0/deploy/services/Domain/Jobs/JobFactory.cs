@@ -575,7 +575,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                                          this.LockDescriptorFactory,
                                          this.AdapterFactory,
                                          DependencyManagers,
-                                         LicenseValidationType.Unknown,
+                                         LicenseValidationType.NotYetDetermined,
                                          LicenseService,
                                          ConfigurationOptionsService,
 										 DiskMountData,

@@ -532,7 +532,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         private BackupResults RunLanShellCommand(IProgressable task, bool isFailover)
         {
-            bool isHostNodeESX = SourceVm.ParentHostSystemNodeBE.GetHostType() == HostTypes.ESXi;
+            bool isHostNodeESX = SourceVm.ParentHostSystemNodeBE.GetHostType() == HostTypes.ESX;
             if (isHostNodeESX || SourceVm.HostConnection == null)
             {
                 if (SourceVm.HostConnection == null && !isHostNodeESX)
@@ -557,7 +557,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
                 UserLogger.WriteMessage(ixleVanCommonStrings.BackuptaskwillbeattemptedCOS);
 
-                BackupJobTask.CurrentTransportType = JobTaskTransportTypes.Const;
+                BackupJobTask.CurrentTransportType = JobTaskTransportTypes.COS;
             }
 
             // If VM is Windows Server 2008 and the host is 4.1 or greater log a W2K8 message.
@@ -1562,6 +1562,9 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         private void CheckBackupResults(BackupResults commandResults)
         {
+            if (commandResults == null)
+                throw new BackupCommandException(ixleVanCommonStrings.Unknownerrorduringbackup);
+
             switch (commandResults.Status)
             {
                 case BackupResults.StatusType.Fail:
