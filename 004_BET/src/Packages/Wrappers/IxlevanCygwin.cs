@@ -10,7 +10,7 @@ namespace Zalvitec.BET.Packages.Wrappers
     {
         private const string VDDK_FOLDER = "vddk";
         public IxlevanCygwinPackage()
-            : this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Northwind Shared\\ixleVan"))
+            : this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Northwind Shared", "ixleVan"))
         {
         }
 

@@ -31,6 +31,10 @@ namespace Zalvitec.BET.DependencyManagement
                     throw new FileNotFoundException("The package is not embedded in this build.", package.EmbeddedFileName);
                 ZipPackage.Deserialize(stream, package.RemoteInstalledPath);
             }
+            // the tools run as programs here: give them the execute bit the Windows archive does not carry
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                using (var chmod = System.Diagnostics.Process.Start("chmod", "-R a+x \"" + package.RemoteInstalledPath + "\""))
+                    chmod.WaitForExit();
         }
 
         protected override bool FilesAlreadyPresent(Package package)

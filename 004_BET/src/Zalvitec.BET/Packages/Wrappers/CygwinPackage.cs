@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 namespace Zalvitec.BET.Packages.Wrappers
 {
     [Serializable]
-    public abstract class CygwinPackage : ZipPackage, IDdBoostPackage
+    public abstract class CygwinPackage : ZipPackage, Zalvitec.Shell.Interfaces.IBetPackage, IDdBoostPackage
     {
         private const string DDB_Folder = "ddb";
         private const int MAX_PATH = 255;
@@ -45,7 +45,7 @@ namespace Zalvitec.BET.Packages.Wrappers
 
         public string BetPath
         {
-            get { return GetShortPath(Path.Combine(RemoteInstalledPath, "vzbin\\")); }
+            get { return GetShortPath(Path.Combine(RemoteInstalledPath, "vzbin" + Path.DirectorySeparatorChar)); }
         }
 
         public string DdbPath

@@ -15,7 +15,7 @@ namespace Zalvitec.BET.DependencyManagement
     {
         public IDependencyManager CreateDependencyManager()
         {
-            return new LocalDependencyManager(ExecutionContext.Unknown);
+            return new LocalDependencyManager(ExecutionContext.Ixlevan);
         }
 
         public IDependencyManager CreatePhysicalDependencyManager()
