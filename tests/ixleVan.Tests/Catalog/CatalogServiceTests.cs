@@ -6,6 +6,9 @@ using System.Net.Sockets;
 using System.Threading;
 using Autofac;
 using Xunit;
+using Zalvitec.BET;
+using Zalvitec.BET.DependencyManagement;
+using Zalvitec.CatalogManager.Consumable.Capture;
 using Zalvitec.CatalogManager.Consumable;
 using Zalvitec.CatalogManager.Consumable.Results;
 using Zalvitec.CatalogManager.DataAccess;
@@ -193,6 +196,70 @@ namespace ixleVan.Tests.Catalog
             }
 
             Assert.Equal(new[] { catalogId }, _fixture.Container.Resolve<IReadCatalogData>().GetCatalogForCabinet(cabinet).ToArray());
+        }
+        /// <summary>
+        /// B6, C1, R14: a save point's disk image (a raw ext2 image in the repository folder, as the backup tool writes it)
+        /// captured as the ixleVan service's CatalogService does (the capture tool from the local cygwin package), saved by the
+        /// save workflow, found by name once activated, then removed by the delete workflow.
+        /// </summary>
+        [Fact]
+        public void SaveCatalog_OfASavePointsDiskImage_ItsFilesAreFoundUntilTheCatalogIsDeleted()
+        {
+            // the capture's working folder and tools lie under the current folder (the service's), whose path the capture's
+            // answer carries: a folder without dots
+            string work = Path.Combine(Path.GetTempPath(), "catalog-" + Guid.NewGuid().ToString("N"));
+            string files = Path.Combine(work, "files");
+            Directory.CreateDirectory(Path.Combine(files, "docs"));
+            File.WriteAllText(Path.Combine(files, "docs", "report.txt"), "quarterly report");
+            Directory.CreateDirectory(Path.Combine(work, "repo", "vm"));
+            Run("mke2fs", string.Format("-q -t ext2 -d \"{0}\" \"{1}\" 1M", files, Path.Combine(work, "repo", "vm", "FLAT0001")));
+
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = work;
+            try
+            {
+                var adapters = new BETAdapterFactory(new DependencyManagers(new DependencyManagerFactory()));
+                using (ICatalogManager client = new ClientFactory(adapters).CreateCatalogService())
+                {
+                    SaveResult saved = client.SaveCatalog(new[] { new CatalogDescriptor(new Guid[0], 0) },
+                        new SavePointInfo(Path.Combine(work, "repo"), "", "vm", "FLAT0001", "mbr:gpt:ntfs")).Single();
+                    Assert.True(saved.Success, saved.ErrorMessage);
+                    Guid[] cabinet = { saved.CatalogID };
+
+                    // the save workflow runs queued: activate once it has made the catalog, then search
+                    Func<SearchResultItem[]> search = () => client.Search(new SearchCriteria("report", new string[0], new string[0], cabinet)).Found.ToArray();
+                    SearchResultItem[] found = new SearchResultItem[0];
+                    for (DateTime until = DateTime.Now.AddSeconds(30); found.Length == 0 && DateTime.Now < until; Thread.Sleep(250))
+                    {
+                        client.ActivateCatalog(cabinet);
+                        found = search();
+                    }
+                    SearchResultItem item = Assert.Single(found);
+                    Assert.Equal("report.txt", item.FileFolderName);
+                    Assert.Equal(@"\docs\", item.FileFolderPath);
+                    Assert.Equal(16, item.DataSize);
+
+                    Assert.True(client.DeleteCatalog(cabinet).Success);
+                    for (DateTime until = DateTime.Now.AddSeconds(30); found.Length > 0 && DateTime.Now < until; Thread.Sleep(250))
+                        found = search();
+                    Assert.Empty(found);
+                    Assert.Empty(_fixture.Container.Resolve<IReadCatalogData>().GetCatalogForCabinet(saved.CatalogID));
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+                Directory.Delete(work, true);
+            }
+        }
+
+        private static void Run(string program, string arguments)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+            }
         }
     }
 }
