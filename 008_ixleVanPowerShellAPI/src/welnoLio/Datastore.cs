@@ -4,8 +4,6 @@ namespace ixleVan.API.PowerShell.vAPIService
     using System;
     using BackupJob = ixleVan.API.Services.JobService.Backup.BackupJob;
     using CatalogSearch = ixleVan.API.Services.CatalogService.CatalogSearch;
-    using ConfigOptionsLinuxFLR = ixleVan.API.Services.Common.ConfigOptionsLinuxFLR;
-    using ConfigOptionsTimeout = ixleVan.API.Services.Common.ConfigOptionsTimeout;
     using Connection = ixleVan.API.Types.Common.Connection;
     using DiskMapping = ixleVan.API.Types.Common.DiskMapping;
     using FileMapEntryLine = ixleVan.API.Services.RepositoryService.FileMapEntryLine;

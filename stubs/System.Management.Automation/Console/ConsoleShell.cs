@@ -535,7 +535,7 @@ namespace Microsoft.PowerShell
             {
                 return Convert(((object[])value)[0], type);
             }
-            string text = value.ToString();
+            string text = value is object[] ? string.Join(" ", (object[])value) : value.ToString();
             if (underlying == typeof(string))
             {
                 return text;

@@ -7,6 +7,19 @@ namespace ixleVan.API.Services.Mapping
 {
     public class ConfigOptionsCatalogDTOMapper : ConfigOptionsBaseDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            ConfigOptionsCatalog desc = descriptor as ConfigOptionsCatalog;
+
+            if (desc == null)
+                throw new ArgumentException("Can only convert from ConfigOptionsCatalog.");
+
+            ConfigOptionsCatalogDTO dto = new ConfigOptionsCatalogDTO();
+            dto.CatalogEnabled = desc.CatalogEnabled;
+
+            return (dto as T);
+        }
+
         public override T FromDTO<T>(DTOBase dto, bool thin)
         {
             ConfigOptionsCatalogDTO foreignDTO = dto as ConfigOptionsCatalogDTO;

@@ -7,6 +7,22 @@ namespace ixleVan.API.Services.Mapping
 {
     public class ConfigOptionsEmailDTOMapper : ConfigOptionsBaseDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            ConfigOptionsEmail desc = descriptor as ConfigOptionsEmail;
+
+            if (desc == null)
+                throw new ArgumentException("Can only convert from ConfigOptionsEmail.");
+
+            ConfigOptionsEmailDTO dto = new ConfigOptionsEmailDTO();
+            dto.SMTPServer = desc.SMTPServer;
+            dto.Port = desc.Port;
+            dto.FromEmail = desc.FromEmail;
+            dto.LimitEmailNotifications = desc.LimitEmailNotifications;
+
+            return (dto as T);
+        }
+
         public override T FromDTO<T>(DTOBase dto, bool thin)
         {
             ConfigOptionsEmailDTO foreignDTO = dto as ConfigOptionsEmailDTO;

@@ -7,6 +7,20 @@ namespace ixleVan.API.Services.Mapping
 {
     public class ConfigOptionsGeneralDTOMapper : ConfigOptionsBaseDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            ConfigOptionsGeneral desc = descriptor as ConfigOptionsGeneral;
+
+            if (desc == null)
+                throw new ArgumentException("Can only convert from ConfigOptionsGeneral.");
+
+            ConfigOptionsGeneralDTO dto = new ConfigOptionsGeneralDTO();
+            dto.MinimumSpaceHost = desc.MinimumSpaceHost;
+            dto.FirstTimeRun = desc.FirstTimeRun;
+
+            return (dto as T);
+        }
+
         public override T FromDTO<T>(DTOBase dto, bool thin)
         {
             ConfigOptionsGeneralDTO foreignDTO = dto as ConfigOptionsGeneralDTO;

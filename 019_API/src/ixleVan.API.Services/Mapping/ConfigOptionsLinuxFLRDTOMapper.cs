@@ -7,6 +7,19 @@ namespace ixleVan.API.Services.Mapping
 {
     public class ConfigOptionsLinuxFLRDTOMapper : ConfigOptionsBaseDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            ConfigOptionsLinuxFLR desc = descriptor as ConfigOptionsLinuxFLR;
+
+            if (desc == null)
+                throw new ArgumentException("Can only convert from ConfigOptionsLinuxFLR.");
+
+            ConfigOptionsLinuxFLRDTO dto = new ConfigOptionsLinuxFLRDTO();
+            dto.VirtualApplianceUUID = desc.VirtualApplianceUUID;
+
+            return (dto as T);
+        }
+
         public override T FromDTO<T>(DTOBase dto, bool thin)
         {
             ConfigOptionsLinuxFLRDTO foreignDTO = dto as ConfigOptionsLinuxFLRDTO;

@@ -7,6 +7,24 @@ namespace ixleVan.API.Services.Mapping
 {
     public class ConfigOptionsResourcesDTOMapper : ConfigOptionsBaseDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            ConfigOptionsResources desc = descriptor as ConfigOptionsResources;
+
+            if (desc == null)
+                throw new ArgumentException("Can only convert from ConfigOptionsResources.");
+
+            ConfigOptionsResourcesDTO dto = new ConfigOptionsResourcesDTO();
+            dto.NumberTasksIxleVan = desc.NumberTasksIxleVan;
+            dto.NumberTasksLUN = desc.NumberTasksLUN;
+            dto.NumberTasksHost = desc.NumberTasksHost;
+            dto.NumberTasksRepository = desc.NumberTasksRepository;
+            dto.NumberTasksLocal = desc.NumberTasksLocal;
+            dto.NumberTasksVA = desc.NumberTasksVA;
+
+            return (dto as T);
+        }
+
         public override T FromDTO<T>(DTOBase dto, bool thin)
         {
             ConfigOptionsResourcesDTO foreignDTO = dto as ConfigOptionsResourcesDTO;

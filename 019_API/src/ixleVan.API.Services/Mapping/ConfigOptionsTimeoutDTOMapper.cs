@@ -7,6 +7,19 @@ namespace ixleVan.API.Services.Mapping
 {
     public class ConfigOptionsTimeoutDTOMapper : ConfigOptionsBaseDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            ConfigOptionsTimeout desc = descriptor as ConfigOptionsTimeout;
+
+            if (desc == null)
+                throw new ArgumentException("Can only convert from ConfigOptionsTimeout.");
+
+            ConfigOptionsTimeoutDTO dto = new ConfigOptionsTimeoutDTO();
+            dto.TaskTimeout = desc.TaskTimeout;
+
+            return (dto as T);
+        }
+
         public override T FromDTO<T>(DTOBase dto, bool thin)
         {
             ConfigOptionsTimeoutDTO foreignDTO = dto as ConfigOptionsTimeoutDTO;

@@ -5,8 +5,6 @@ namespace ixleVan.API.PowerShell.vAPIService {
     using System.Xml.Serialization;
     using System;
     using System.Runtime.Serialization;
-    using ConfigOptionsLinuxFLR = ixleVan.API.Services.Common.ConfigOptionsLinuxFLR;
-    using ConfigOptionsTimeout = ixleVan.API.Services.Common.ConfigOptionsTimeout;
     using PowerStates = ixleVan.API.Types.Inventory.PowerStates;
     using VMConnectionStates = ixleVan.API.Types.Common.VMConnectionStates;
     
@@ -864,6 +862,52 @@ namespace ixleVan.API.PowerShell.vAPIService {
                 if ((object.ReferenceEquals(this.SMTPServerField, value) != true)) {
                     this.SMTPServerField = value;
                     this.RaisePropertyChanged("SMTPServer");
+                }
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ConfigOptionsLinuxFLR", Namespace="http://schemas.datacontract.org/2004/07/ixleVan.API.Services.Common")]
+    public class ConfigOptionsLinuxFLR : ConfigOptionsBase {
+        
+        [System.Runtime.Serialization.OptionalField()]
+        private string VirtualApplianceUUIDField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string VirtualApplianceUUID {
+            get {
+                return this.VirtualApplianceUUIDField;
+            }
+            set {
+                if ((object.Equals(this.VirtualApplianceUUIDField, value) != true)) {
+                    this.VirtualApplianceUUIDField = value;
+                    this.RaisePropertyChanged("VirtualApplianceUUID");
+                }
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ConfigOptionsTimeout", Namespace="http://schemas.datacontract.org/2004/07/ixleVan.API.Services.Common")]
+    public class ConfigOptionsTimeout : ConfigOptionsBase {
+        
+        [System.Runtime.Serialization.OptionalField()]
+        private int TaskTimeoutField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int TaskTimeout {
+            get {
+                return this.TaskTimeoutField;
+            }
+            set {
+                if ((object.Equals(this.TaskTimeoutField, value) != true)) {
+                    this.TaskTimeoutField = value;
+                    this.RaisePropertyChanged("TaskTimeout");
                 }
             }
         }
