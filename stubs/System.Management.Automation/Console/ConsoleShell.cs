@@ -561,7 +561,11 @@ namespace Microsoft.PowerShell
 
         private static void Print(object item)
         {
-            if (item == null || item is string || item.GetType().IsPrimitive || item is Guid || item is DateTime || item.GetType().IsEnum)
+            if (item == null)
+            {
+                return;
+            }
+            if (item is string || item.GetType().IsPrimitive || item is Guid || item is DateTime || item.GetType().IsEnum)
             {
                 Console.WriteLine(item);
                 return;

@@ -1,0 +1,163 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using ixleVan.Tests.Service;
+using Xunit;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+
+namespace ixleVan.Tests.API
+{
+    /// <summary>
+    /// The cmdlets (008) as a user runs them: lines typed into the PowerShell console (stubs/System.Management.Automation)
+    /// after Add-PSSnapin, against the vAPI service (003) and the ixleVan service, both running.
+    /// </summary>
+    [Collection("ixleVan service on 8090")]
+    public class ConsoleTests : IClassFixture<ConsoleTests.Services>
+    {
+        /// <summary>The ixleVan service (as ServiceTests starts it) and the vAPI service (mono VAPIService.exe DEBUG).</summary>
+        public class Services : IDisposable
+        {
+            private readonly ManualResetEvent _started = new ManualResetEvent(false);
+            private readonly ManualResetEvent _stop = new ManualResetEvent(false);
+            private readonly Thread _service;
+            private readonly Process _vapi;
+
+            public Services()
+            {
+                _service = new Thread(() => ServiceTests.WithService(service =>
+                {
+                    ServiceTests.WhenStarted(service, ServiceTests.Provider<IConfigurationOptionsProvider>().GetDBVersionNumber);
+                    _started.Set();
+                    _stop.WaitOne();
+                }));
+                _service.Start();
+                Assert.True(_started.WaitOne(TimeSpan.FromMinutes(4)), "the ixleVan service did not start");
+                string exe = Find(Path.Combine("build", "VAPIService", "bin"), "VAPIService.exe");
+                _vapi = Process.Start(new ProcessStartInfo("mono", exe + " DEBUG")
+                {
+                    WorkingDirectory = Path.GetDirectoryName(exe),
+                    UseShellExecute = false,
+                    RedirectStandardInput = true,
+                    RedirectStandardOutput = true
+                });
+                _vapi.StandardOutput.ReadLine();   // "vApi Service running... Hit any key to end."
+            }
+
+            public void Dispose()
+            {
+                _vapi.Kill();
+                _vapi.WaitForExit();
+                _stop.Set();
+                _service.Join();
+            }
+        }
+
+        private static string Find(string folder, string file)
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                if (Directory.Exists(Path.Combine(dir.FullName, folder)))
+                {
+                    return new DirectoryInfo(Path.Combine(dir.FullName, folder)).GetFiles(file, SearchOption.AllDirectories)
+                        .OrderByDescending(f => f.LastWriteTimeUtc).First().FullName;
+                }
+            }
+            throw new FileNotFoundException(file);
+        }
+
+        /// <summary>Types the lines into the console after Add-PSSnapin, in the folder that holds ixleVan.dll; returns what it printed.</summary>
+        private static string Session(params string[] lines)
+        {
+            string console = Find(Path.Combine("stubs", "System.Management.Automation", "Console", "bin"), "PowerShell.exe");
+            var start = new ProcessStartInfo("mono", console)
+            {
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true
+            };
+            using (Process shell = Process.Start(start))
+            {
+                shell.StandardInput.WriteLine("Add-PSSnapin ixleVan.API.PowerShell");
+                foreach (string line in lines)
+                {
+                    shell.StandardInput.WriteLine(line);
+                }
+                shell.StandardInput.Close();
+                string output = shell.StandardOutput.ReadToEnd();
+                shell.WaitForExit();
+                return output;
+            }
+        }
+
+        /// <summary>
+        /// A1: a CIFS repository whose share is missing is refused with the service's message; the repositories' save
+        /// points come through a pipeline that binds each repository's Id by property name.
+        /// </summary>
+        [Fact]
+        public void Repositories()
+        {
+            string output = Session(
+                "Add-CifsRepository -Server 127.0.0.1 -ShareName noshare -DomainName WORKGROUP -User nobody -Password none -Name cifs1",
+                "Get-Repository | Get-RepositorySavePoint",
+                "Get-RepositoryJob");
+
+            Assert.Contains("Add-CifsRepository : Unable to Add Repository.", output);
+            Assert.Contains("Get-RepositoryJob : Cannot process command because of one or more missing mandatory parameters: RepositoryID.", output);
+        }
+
+        /// <summary>A2: the stand-in vCenter added with positional values is among the connections.</summary>
+        [Fact]
+        public void ConnectionsAndInventory()
+        {
+            string output = Session(
+                "Add-VirtualCenter 127.0.0.1 administrator vmware",
+                "$c = Get-Connection",
+                "$c",
+                "Update-Inventory");
+
+            Assert.Matches(@"ConnectionType +: VirtualCenter\s+Host +: 127\.0\.0\.1\s+User +: administrator", output);
+            Assert.DoesNotContain("Update-Inventory :", output);
+        }
+
+        /// <summary>A3: schedules and flags made in the console, values converted to the parameters' types.</summary>
+        [Fact]
+        public void Jobs()
+        {
+            string output = Session(
+                "New-WeeklySchedule -ExecutionDays 'Monday,Friday' -StartTime '2027-01-04 01:30' -Interval 2",
+                "New-IntervalSchedule 0 6 0 '2027-01-04 01:30'",
+                "New-BackupFlag -UseCompression $true -EnableGuestQuiescing",
+                "Run-JobsNow");
+
+            Assert.Matches(@"ExecutionDays +: Monday, Friday\s", output);
+            Assert.Matches(@"Frequency +: Weekly\s", output);
+            Assert.Matches(@"Interval +: 2\s", output);
+            Assert.Matches(@"IntervalHour +: 6\s", output);
+            Assert.Contains("UseCompression, EnableGuestQuiescing", output);
+            Assert.Contains("Run-JobsNow : Cannot process command because of one or more missing mandatory parameters: TemplateIds.", output);
+        }
+
+        /// <summary>
+        /// A7: the mail server and the resources saved through the service; Set-Resources takes the current resources
+        /// from Get-ConfigOption by property name and keeps the one given on its command line.
+        /// </summary>
+        [Fact]
+        public void Configuration()
+        {
+            string output = Session(
+                "New-SMTPServer -SMTPServer 127.0.0.1 -Port 2525 -FromEmail ixlevan@localhost",
+                "Get-ConfigOption Email",
+                "Get-ConfigOption Resources | Set-Resources -NumberTasksIxleVan 7",
+                "Get-ConfigOption Resources",
+                "Set-Resources -Timeout 1000");
+
+            Assert.Matches(@"Port +: 2525\s+SMTPServer +: 127\.0\.0\.1", output);
+            Assert.Matches(@"NumberTasksLUN +: 3\s", output);
+            Assert.Matches(@"NumberTasksIxleVan +: 7\s", output);
+            Assert.Contains("Set-Resources : Task Timout needs to be in the range 1-999 hours", output);
+        }
+    }
+}
