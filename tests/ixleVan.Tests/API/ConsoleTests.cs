@@ -140,6 +140,43 @@ namespace ixleVan.Tests.API
             Assert.Contains("Run-JobsNow : Cannot process command because of one or more missing mandatory parameters: TemplateIds.", output);
         }
 
+        /// <summary>A4: an appliance that isn't configured can't be removed: the service's message comes back.</summary>
+        [Fact]
+        public void VirtualAppliance()
+        {
+            string output = Session(
+                "Get-VirtualApplianceConfig",
+                "Remove-VirtualApplianceConfiguration -VAId 7d3c4a52-1111-4222-8333-944455556666");
+
+            Assert.Equal("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance 7d3c4a52-1111-4222-8333-944455556666 could not be found.", output.Trim());
+        }
+
+        /// <summary>A5: the appliance for Linux file-level restore is kept in the configuration; Dismount-LinuxVolume unmounts all.</summary>
+        [Fact]
+        public void LinuxFileLevelRestore()
+        {
+            string output = Session(
+                "Add-VirtualAppforLinuxFLRVA 564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01",
+                "Get-ConfigOption LinuxFLR",
+                "Dismount-LinuxVolume");
+
+            Assert.Matches(@"VirtualApplianceUUID +: 564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01\s", output);
+            Assert.Contains("Volume unmounted.", output);
+            Assert.DoesNotContain("Dismount-LinuxVolume :", output);
+        }
+
+        /// <summary>A6: the catalog's status, search and removal reach the service (no save point here has a catalog).</summary>
+        [Fact]
+        public void Catalog()
+        {
+            string output = Session(
+                "Get-CatalogStatus -Savepoints 7d3c4a52-1111-4222-8333-944455556666",
+                "Get-CatalogSearchData -SearchText '*.txt'",
+                "Remove-Catalog 7d3c4a52-1111-4222-8333-944455556666");
+
+            Assert.Equal("", output.Trim());
+        }
+
         /// <summary>
         /// A7: the mail server and the resources saved through the service; Set-Resources takes the current resources
         /// from Get-ConfigOption by property name and keeps the one given on its command line.
@@ -152,12 +189,16 @@ namespace ixleVan.Tests.API
                 "Get-ConfigOption Email",
                 "Get-ConfigOption Resources | Set-Resources -NumberTasksIxleVan 7",
                 "Get-ConfigOption Resources",
-                "Set-Resources -Timeout 1000");
+                "Set-Resources -Timeout 1000",
+                "Update-GlobalTransportFailover VA-Network,COS",
+                "Get-GlobalTransportFailover");
 
             Assert.Matches(@"Port +: 2525\s+SMTPServer +: 127\.0\.0\.1", output);
             Assert.Matches(@"NumberTasksLUN +: 3\s", output);
             Assert.Matches(@"NumberTasksIxleVan +: 7\s", output);
             Assert.Contains("Set-Resources : Task Timout needs to be in the range 1-999 hours", output);
+            Assert.Matches(@"Name +: VaBasedNetwork\s+Rank +: 0\s", output);
+            Assert.Matches(@"Name +: Cos\s+Rank +: 1\s", output);
         }
     }
 }
