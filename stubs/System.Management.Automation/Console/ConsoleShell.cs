@@ -335,7 +335,14 @@ namespace Microsoft.PowerShell
                     {
                         if (input != null)
                         {
-                            BindPipeline(item);
+                            try
+                            {
+                                BindPipeline(item);
+                            }
+                            catch (ArgumentException e)
+                            {
+                                throw new ArgumentException(_name + " : " + e.Message);
+                            }
                         }
                         Call("ProcessRecord");
                     }

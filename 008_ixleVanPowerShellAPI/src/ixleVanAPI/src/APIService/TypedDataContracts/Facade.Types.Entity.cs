@@ -66,7 +66,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(ConfigOptionsAddressBook[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMDisks[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMDisks))]
-    [System.Runtime.Serialization.KnownTypeAttribute(typeof(RestoreJob))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.Services.JobService.Restore.RestoreJob))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(CatalogSearch[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(CatalogSearch))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMReplicationTask))]
@@ -195,7 +195,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(PhysicalDisk))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(PhysicalDiskPartition[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(PhysicalDiskPartition))]
-    [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMRestoreTask))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.Services.JobService.Restore.VMRestoreTask))]
     [System.SerializableAttribute()]
     public class Entity : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
