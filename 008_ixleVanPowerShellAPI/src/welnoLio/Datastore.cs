@@ -4,8 +4,6 @@ namespace ixleVan.API.PowerShell.vAPIService
     using System;
     using BackupJob = ixleVan.API.Services.JobService.Backup.BackupJob;
     using CatalogSearch = ixleVan.API.Services.CatalogService.CatalogSearch;
-    using ConfigOptionsLinuxFLR = ixleVan.API.Services.Common.ConfigOptionsLinuxFLR;
-    using ConfigOptionsTimeout = ixleVan.API.Services.Common.ConfigOptionsTimeout;
     using Connection = ixleVan.API.Types.Common.Connection;
     using DiskMapping = ixleVan.API.Types.Common.DiskMapping;
     using FileMapEntryLine = ixleVan.API.Services.RepositoryService.FileMapEntryLine;
@@ -129,8 +127,8 @@ namespace ixleVan.API.PowerShell.vAPIService
     [KnownTypeAttribute(typeof(TransportConfiguration))]
     [KnownTypeAttribute(typeof(RestoreJobTemplate))]
     [KnownTypeAttribute(typeof(RestoreFlags))]
-    [KnownTypeAttribute(typeof(RestoreJob))]
-    [KnownTypeAttribute(typeof(VMRestoreTask))]
+    [KnownTypeAttribute(typeof(ixleVan.API.Services.JobService.Restore.RestoreJob))]
+    [KnownTypeAttribute(typeof(ixleVan.API.Services.JobService.Restore.VMRestoreTask))]
     [KnownTypeAttribute(typeof(RestoreSavePoint[]))]
     [KnownTypeAttribute(typeof(RestoreSavePoint))]
     [KnownTypeAttribute(typeof(NetworkAdapter[]))]

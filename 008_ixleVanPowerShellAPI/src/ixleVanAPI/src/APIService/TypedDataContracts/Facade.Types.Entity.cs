@@ -2,8 +2,6 @@ namespace ixleVan.API.PowerShell.vAPIService {
     using System.Runtime.Serialization;
     using BackupJob = ixleVan.API.Services.JobService.Backup.BackupJob;
     using CatalogSearch = ixleVan.API.Services.CatalogService.CatalogSearch;
-    using ConfigOptionsLinuxFLR = ixleVan.API.Services.Common.ConfigOptionsLinuxFLR;
-    using ConfigOptionsTimeout = ixleVan.API.Services.Common.ConfigOptionsTimeout;
     using Connection = ixleVan.API.Types.Common.Connection;
     using DiskMapping = ixleVan.API.Types.Common.DiskMapping;
     using FileMapEntryLine = ixleVan.API.Services.RepositoryService.FileMapEntryLine;
@@ -68,7 +66,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(ConfigOptionsAddressBook[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMDisks[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMDisks))]
-    [System.Runtime.Serialization.KnownTypeAttribute(typeof(RestoreJob))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.Services.JobService.Restore.RestoreJob))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(CatalogSearch[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(CatalogSearch))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMReplicationTask))]
@@ -197,7 +195,7 @@ namespace ixleVan.API.PowerShell.vAPIService {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(PhysicalDisk))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(PhysicalDiskPartition[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(PhysicalDiskPartition))]
-    [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMRestoreTask))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.Services.JobService.Restore.VMRestoreTask))]
     [System.SerializableAttribute()]
     public class Entity : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         

@@ -3,8 +3,6 @@ namespace ixleVan.API.PowerShell.vAPIService {
     using System;
     using BackupJob = ixleVan.API.Services.JobService.Backup.BackupJob;
     using CatalogSearch = ixleVan.API.Services.CatalogService.CatalogSearch;
-    using ConfigOptionsLinuxFLR = ixleVan.API.Services.Common.ConfigOptionsLinuxFLR;
-    using ConfigOptionsTimeout = ixleVan.API.Services.Common.ConfigOptionsTimeout;
     using Connection = ixleVan.API.Types.Common.Connection;
     using DiskMapping = ixleVan.API.Types.Common.DiskMapping;
     using FileMapEntryLine = ixleVan.API.Services.RepositoryService.FileMapEntryLine;
@@ -103,8 +101,8 @@ namespace ixleVan.API.PowerShell.vAPIService {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(BackupJobTemplate))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(JobTemplate[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(Zalvitec.ixleVan.Facade.Jobs.SpaceSavingTechnologyTypes))]
-    [System.Runtime.Serialization.KnownTypeAttribute(typeof(VMRestoreTask))]
-    [System.Runtime.Serialization.KnownTypeAttribute(typeof(RestoreJob))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.Services.JobService.Restore.VMRestoreTask))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ixleVan.API.Services.JobService.Restore.RestoreJob))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VirtualAppliance))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VirtualApplianceConnection[]))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(VirtualApplianceConnection))]
