@@ -50,6 +50,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
         {
             _presenter.InitializeView();
             _scheduled.Checked = _presenter.CheckForRecurrence();
+            _presenter.TogglePublicationScreen(_scheduled.Checked);
             _presenter.UpdateRecurrenceScheduleSettings(_recurrenceScheduler);
         }
 
