@@ -677,7 +677,15 @@ namespace Infragistics.Win.UltraWinStatusBar
         public int Width { get { return Label.Width; } set { Label.AutoSize = false; Label.Width = value; } }
         public int MinWidth { get; set; }
         public bool Visible { get { return Label.Visible; } set { Label.Visible = value; } }
-        public bool Enabled { get { return Label.Enabled; } set { Label.Enabled = value; } }
+        // a disabled panel still takes clicks (the shell's logging panels are turned on by a click): it shows greyed
+        private bool enabled = true;
+        public bool Enabled { get { return enabled; } set { enabled = value; ShowImage(); } }
+        internal void ShowImage()
+        {
+            Image img = Appearance.Image as Image;
+            Label.Image = img == null || enabled ? img : ToolStripRenderer.CreateDisabledImage(img);
+            Label.ForeColor = enabled ? SystemColors.ControlText : SystemColors.GrayText;
+        }
         public string ToolTipText { get { return Label.ToolTipText; } set { Label.ToolTipText = value; } }
         public object Tag { get; set; }
         public Appearance Appearance { get; set; } = new Appearance();
@@ -701,7 +709,8 @@ namespace Infragistics.Win.UltraWinStatusBar
         public void Add(UltraStatusPanel p)
         {
             p.Index = panels.Count; panels.Add(p);
-            p.Label.Click += (s, e) => owner.OnPanelClick(p);
+            p.Label.MouseUp += (s, e) => owner.OnPanelClick(p, e.Button);
+            p.ShowImage();
             owner.Items.Add(p.Label);
         }
         public void AddRange(UltraStatusPanel[] range) { foreach (UltraStatusPanel p in range) Add(p); }
@@ -740,10 +749,10 @@ namespace Infragistics.Win.UltraWinStatusBar
         public bool WrapText { get; set; }
         public event PanelClickEventHandler PanelClick;
         public event PanelEventHandler ButtonClick;
-        internal void OnPanelClick(UltraStatusPanel p)
+        internal void OnPanelClick(UltraStatusPanel p, MouseButtons button)
         {
-            PanelClick?.Invoke(this, new PanelClickEventArgs(p, MouseButtons.Left));
-            if (p.Style == PanelStyle.Button) ButtonClick?.Invoke(this, new PanelEventArgs(p));
+            PanelClick?.Invoke(this, new PanelClickEventArgs(p, button));
+            if (p.Style == PanelStyle.Button && button == MouseButtons.Left) ButtonClick?.Invoke(this, new PanelEventArgs(p));
         }
     }
 

@@ -100,6 +100,9 @@ namespace Zalvitec.ixleVan.Client.Shell
             DockWorkspace.BeforeDockChange += DockWorkspace_BeforeDockChange;
             DockWorkspace.BeforeToggleDockState += DockWorkspace_BeforeToggleDockState;
 
+            // the Workspace menu: save, load and reset the dock layout
+            new WorkspaceManager(MainMenu, DockWorkspace, true, true, this);
+
             splitContainer1.SplitterDistance = _leftPanelDefaultSplitterDistance;
             //set title
             this.Text = ixleVanCommonStrings.ProductTitle;

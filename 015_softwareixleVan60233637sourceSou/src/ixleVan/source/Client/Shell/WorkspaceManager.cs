@@ -17,7 +17,7 @@ namespace Zalvitec.ixleVan.Client.Shell
 
 	    private const int    MAX_DISPLAYED_WORKSPACES = 10;
 		private const string DEFAULT_EXT              = ".vzw";
-		private const string DEFAULT_WORKSPACE_DIR    = "\\Zalvitec\\ixleVan\\Workspaces\\";
+		private const string DEFAULT_WORKSPACE_DIR    = "/Zalvitec/ixleVan/Workspaces/";
 		private const string DEFAULT_WORKSPACE_NAME   = "default.vzw"; 
 
 	    #endregion

@@ -53,6 +53,8 @@ namespace Zalvitec.ixleVan.Client.Shell.ReportBug
         {
             if (!String.IsNullOrEmpty(filePath))
             {
+                // the desktop folder the wizard writes to may not exist (Mono: $HOME/Desktop)
+                Directory.CreateDirectory(Path.GetDirectoryName(filePath));
                 StreamWriter sw = File.CreateText(filePath);
                 try
                 {
