@@ -382,12 +382,12 @@ namespace Infragistics.Win.UltraWinDock
         public void EndInit() { }
         public void SaveAsXML(string file) { using (System.IO.Stream s = System.IO.File.Create(file)) SaveAsXML(s); }
         public void LoadFromXML(string file) { using (System.IO.Stream s = System.IO.File.OpenRead(file)) LoadFromXML(s); }
-        /// <summary>The layout: each dock area's side and size, and which of its panes are closed.</summary>
+        /// <summary>The layout: each dock area's side and size, with its panes (which panes show is the workspace's: not loaded).</summary>
         public void SaveAsXML(System.IO.Stream s)
         {
             new System.Xml.Linq.XElement("DockLayout", DockAreas.Select(a => new System.Xml.Linq.XElement("Area",
                 new System.Xml.Linq.XAttribute("Location", a.DockedLocation), new System.Xml.Linq.XAttribute("Width", a.Size.Width), new System.Xml.Linq.XAttribute("Height", a.Size.Height),
-                a.Panes.OfType<DockableControlPane>().Select(p => new System.Xml.Linq.XElement("Pane", new System.Xml.Linq.XAttribute("Key", p.Key ?? ""), new System.Xml.Linq.XAttribute("Closed", p.Closed)))))).Save(s);
+                a.Panes.Select(p => new System.Xml.Linq.XElement("Pane", new System.Xml.Linq.XAttribute("Key", p.Key ?? "")))))).Save(s);
         }
         public void LoadFromXML(System.IO.Stream s)
         {
@@ -397,8 +397,6 @@ namespace Infragistics.Win.UltraWinDock
                 DockAreaPane a = DockAreas[i];
                 a.DockedLocation = (DockedLocation)Enum.Parse(typeof(DockedLocation), (string)areas[i].Attribute("Location"));
                 a.Size = new Size((int)areas[i].Attribute("Width"), (int)areas[i].Attribute("Height"));
-                foreach (System.Xml.Linq.XElement p in areas[i].Elements("Pane"))
-                    if (a.Panes[(string)p.Attribute("Key")] is DockableControlPane pane) pane.Closed = (bool)p.Attribute("Closed");
             }
         }
     }
