@@ -234,19 +234,10 @@ namespace Zalvitec.ixleVan.Service.Managers
             lock (_clientLocker)
             {
                 _clients.TryGetValue(message.ID, out clientCallback);
-                if (clientCallback != null)
-                {
-                    try
-                    {
-                        callbackAction(clientCallback);
-                    }
-                    catch (Exception ex)
-                    {
-                        Logger.Get().WriteError("CM OAS error: {0}", ex.Message);
-                        Logger.Get().WriteError(ex);
-                    }
-                }
             }
+            // in the client's queue, behind its other callbacks: the caller (the client's own call) is not held up by it
+            if (clientCallback != null)
+                Deliver(clientCallback, callbackAction, "CM OAS error: {0}");
         }
 
         public void OnInventoryRootAdded(IInventoryNode e)
@@ -389,39 +380,44 @@ namespace Zalvitec.ixleVan.Service.Managers
             var callBacks = GetClientCallBacks();
             foreach (var callbackRef in callBacks)
             {
-                // one queue a client, drained by one pool thread at a time: each client gets its callbacks in the order they were raised
-                Queue<Action<IClientCallback>> queue = _callbackQueues.GetOrCreateValue(callbackRef);
-                lock (queue)
-                {
-                    queue.Enqueue(callbackAction);
-                    if (queue.Count > 1)
-                        continue;
-                }
-                ThreadPool.QueueUserWorkItem(delegate
-                {
-                    while (true)
-                    {
-                        Action<IClientCallback> action;
-                        lock (queue)
-                            action = queue.Peek();
-                        try
-                        {
-                            action(callbackRef);
-                        }
-                        catch (Exception e)
-                        {
-                            Logger.Get().WriteError("CM DCb error: {0}", e.Message);
-                            Logger.Get().WriteError(e);
-                        }
-                        lock (queue)
-                        {
-                            queue.Dequeue();
-                            if (queue.Count == 0)
-                                break;
-                        }
-                    }
-                });
+                Deliver(callbackRef, callbackAction, "CM DCb error: {0}");
             }
+        }
+
+        // One queue a client, drained by one pool thread at a time: each client gets its callbacks in the order they were raised.
+        private void Deliver(IClientCallback callbackRef, Action<IClientCallback> callbackAction, string error)
+        {
+            Queue<Action<IClientCallback>> queue = _callbackQueues.GetOrCreateValue(callbackRef);
+            lock (queue)
+            {
+                queue.Enqueue(callbackAction);
+                if (queue.Count > 1)
+                    return;
+            }
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                while (true)
+                {
+                    Action<IClientCallback> action;
+                    lock (queue)
+                        action = queue.Peek();
+                    try
+                    {
+                        action(callbackRef);
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.Get().WriteError(error, e.Message);
+                        Logger.Get().WriteError(e);
+                    }
+                    lock (queue)
+                    {
+                        queue.Dequeue();
+                        if (queue.Count == 0)
+                            break;
+                    }
+                }
+            });
         }
 
         private IClientCallback[] GetClientCallBacks()

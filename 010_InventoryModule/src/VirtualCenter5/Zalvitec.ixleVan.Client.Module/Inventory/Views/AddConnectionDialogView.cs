@@ -557,6 +557,20 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
+        /// <summary>
+        /// Closes the status box shown while connecting (statusBox_Closed then closes the dialog with its result),
+        /// else the dialog.
+        /// </summary>
+        public override void Close(DialogResult result)
+        {
+            if (InvokeRequired)
+                Invoke(new SingleArgumentDelegate<DialogResult>(Close), new object[] { result });
+            else if (_statusBox.Visible && _statusBox.DialogResult == DialogResult.None)
+                _statusBox.DialogResult = result;
+            else
+                base.Close(result);
+        }
+
         private void statusBox_Closed(object sender, EventArgs e)
         {
             if (InvokeRequired)
