@@ -2389,6 +2389,8 @@ namespace Zalvitec.ixleVan.Service.Services
                 default:
                     if (e is EnteredMaintenanceModeEventArgs || e is ExitMaintenanceModeEventArgs)
                         HostMaintenanceModeChangedEvent(dto as HostSystemNodeDTO, e is EnteredMaintenanceModeEventArgs);
+                    else if (e is VmReconfiguredEventArgs)
+                        VmReconfiguredEvent(dto as VirtualMachineNodeDTO, (VmReconfiguredEventArgs)e);
                     else
                         InventoryNodeRenamedEvent(dto);
                     if (dto != null) _clientManager.OnInventoryNodeChanged(dto);
