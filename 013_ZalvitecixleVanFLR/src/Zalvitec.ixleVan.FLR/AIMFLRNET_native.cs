@@ -1,21 +1,37 @@
-// Plain stand-in for the native half of Zalvitec.ixleVan.FLR (the C++/CLI part over the USDI disk-image driver):
-// mounting a volume of a mounted disk image at a drive letter or folder goes through the volume mount point
-// calls; the shell notifications and the driver's unmount of an image are plain. Opening a save point's disk image
-// needs the USDI disk image service, which this machine has not: the controller answers that status.
+// Plain stand-in for the native half of Zalvitec.ixleVan.FLR (the C++/CLI part over the USDI disk-image driver): it
+// opens a save point's disk image through the USDI disk image service stand-in (stubs/USDI), which holds one volume; a
+// volume mounted at a folder (drive letters are Windows') shows the image's files there, read-only; unmounting the
+// image removes them. The shell notifications are plain.
 using System;
-using System.Runtime.InteropServices;
+using System.Collections.Generic;
 
 namespace Zalvitec.ixleVan.FLR {
     public partial class Volume {
-        private unsafe bool DoMount(string path)
+        // the disk image of each opened volume (by the volume's guid)
+        private static readonly Dictionary<ValueType, string> Images = new Dictionary<ValueType, string>();
+
+        internal static Volume Open(string image)
         {
-            IntPtr nativePath = Marshal.StringToHGlobalUni(path);
-            IntPtr nativeVolume = Marshal.StringToHGlobalUni(string.Format("\\\\?\\Volume{{{0}}}\\", guid));
-            try {
-                return Module1.SetVolumeMountPointW((char*)nativePath.ToPointer(), (char*)nativeVolume.ToPointer()) != 0;
-            } finally {
-                Marshal.FreeHGlobal(nativePath);
-                Marshal.FreeHGlobal(nativeVolume);
+            Volume volume = new Volume(System.Guid.NewGuid());
+            lock (Images)
+                Images[volume.guid] = image;
+            return volume;
+        }
+
+        private bool DoMount(string path)
+        {
+            string image;
+            lock (Images)
+                Images.TryGetValue(guid, out image);
+            return image != null && path.Length > 3 && Usdi.DiskImageService.Mount(image, path);
+        }
+
+        // the driver takes the volume's files away; the mount point is gone with them
+        internal void Release()
+        {
+            if (mount_path != null) {
+                Usdi.DiskImageService.Unmount(mount_path);
+                mount_path = null;
             }
         }
 
@@ -31,6 +47,7 @@ namespace Zalvitec.ixleVan.FLR {
     public partial class DiskImage {
         public virtual bool Unmount(bool force) {
             foreach (Volume volume in this) {
+                volume.Release();
                 volume.Unmounted();
             }
             is_mounted = false;
@@ -47,7 +64,15 @@ namespace Zalvitec.ixleVan.FLR {
         /// </summary>
         public ControllerReturnObject Mount(string uuid, string connectOptions, string user, string relativePath, Guid repositoryId)
         {
-            return new ControllerReturnObject(getRmstatusString(0xc0b00102), null);
+            string image = Usdi.DiskImageService.Open(user, relativePath, uuid);
+            if (image == null)
+                return new ControllerReturnObject(getRmstatusString(0xc0b00103), null);
+
+            DiskImage diskImage = new DiskImage(0);
+            diskImage.AddLast(Volume.Open(image));
+            container = new DiskImageContainer(repositoryId);
+            container.AddLast(diskImage);
+            return new ControllerReturnObject(null, container);
         }
     }
 }
