@@ -409,14 +409,18 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
         {
             _shouldBeEnabled = enable;
             ToolBase button = _workItem.GetToolbarButton(JobListWorkItem.JobListAction.EnableDisable);
+            // the button is there once the Inventory toolbar was built (GetToolbarButton: else null)
             if (enable)
             {
-                button.SharedProps.AppearancesSmall.Appearance.Image = Resources.JobStart16x16;
-                button.SharedProps.Caption = ixleVanCommonStrings.Enable;
+                if (button != null)
+                {
+                    button.SharedProps.AppearancesSmall.Appearance.Image = Resources.JobStart16x16;
+                    button.SharedProps.Caption = ixleVanCommonStrings.Enable;
+                }
 
                 SetButtonEnable(JobListWorkItem.JobListAction.RunNow, false);
             }
-            else
+            else if (button != null)
             {
                 button.SharedProps.AppearancesSmall.Appearance.Image = Resources.JobDisabled16x16;
                 button.SharedProps.Caption = ixleVanCommonStrings.Disable;

@@ -257,6 +257,7 @@ namespace Zalvitec.ixleVan.Service.Managers
 					AddManager(RepositoryManager);
 					AddManager(RestoreDiskManager);	
 					AddManager(PhysicalDataManager);
+					AddManager(LegacyRestoreManager);
 			
 					StartManagers();
 

@@ -86,6 +86,7 @@ namespace Zalvitec.ixleVan.Service
             RegisterDiagnosticsManager(builder);
             RegisterRestoreDiskManager(builder);
             RegisterPhysicalDataManager(builder);
+            RegisterLegacyRestoreManager(builder);
 
             // A single instance of the aggregate is created and reference shared with the controller
             builder.Register(ctx =>
@@ -142,6 +143,13 @@ namespace Zalvitec.ixleVan.Service
             builder.Register(ctx =>
                 new PhysicalDataManager(ctx.Resolve<IPhysicalDataService>()))
                 .As<IPhysicalDataManager>().SingleInstance();
+        }
+
+        static void RegisterLegacyRestoreManager(ContainerBuilder builder)
+        {
+            builder.Register(ctx =>
+                new LegacyRestoreManager())
+                .As<ILegacyRestoreManager>().SingleInstance();
         }
 
         static void RegisterManagerController(ContainerBuilder builder)

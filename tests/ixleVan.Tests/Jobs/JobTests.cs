@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using Zalvitec.ixleVan.Facade.Repositories;
+using static ixleVan.Tests.Service.ServiceTests;
+
+namespace ixleVan.Tests.Jobs
+{
+    /// <summary>
+    /// My Jobs and the job wizards through the service, as the client's services call it over Remoting.
+    /// </summary>
+    [Collection("ixleVan service on 8090")]
+    public class JobTests
+    {
+        /// <summary>
+        /// M11: a job search saved from My Jobs' search view is among the saved searches, runs, is updated and removed.
+        /// </summary>
+        [Fact]
+        public void JobSearch_SavedFoundUpdatedAndRemoved()
+        {
+            WithService(service =>
+            {
+                var jobs = Provider<IJobProvider>();
+                WhenStarted(service, jobs.GetAllJobSearchTemplates);
+                var search = new JobSearchTemplateDTO(Guid.NewGuid())
+                {
+                    Name = "failed backups",
+                    JobSearchTemplateType = JobSearchTemplateType.SearchResult,
+                    JobType = JobTypes.Backup,
+                    TaskStatusType = TaskStatusTypes.Failed,
+                    FromDate = DateTime.Today.AddDays(-7),
+                    ToDate = DateTime.Today.AddDays(1),
+                };
+
+                // as SearchActivityPresenter saves, updates and removes them
+                search.MarkChanged();
+                jobs.SaveJobSearchTemplate(search);
+                var saved = jobs.GetAllJobSearchTemplates().Single(s => s.ID == search.ID);
+                Assert.Equal("failed backups", saved.Name);
+                Assert.Equal(TaskStatusTypes.Failed, saved.TaskStatusType);
+                Assert.Empty(jobs.JobSearch(saved));
+
+                saved.Name = "failed restores";
+                saved.JobType = JobTypes.Restore;
+                saved.MarkChanged();
+                jobs.UpdateJobSearchTemplate(saved);
+                Assert.Equal(JobTypes.Restore, jobs.GetJobSearchTemplateById(search.ID).JobType);
+
+                saved.MarkToBeDeleted();
+                jobs.RemoveJobSearchTemplate(saved);
+                Assert.DoesNotContain(jobs.GetAllJobSearchTemplates(), s => s.ID == search.ID);
+            });
+        }
+
+        /// <summary>
+        /// JW7: a legacy .info manifest (the legacy file's XML with the VM's .vmx) gives the restore wizard a legacy save
+        /// point whose configuration is read from that .vmx.
+        /// </summary>
+        [Fact]
+        public void LegacyInfoManifest_GivesALegacySavePointWithTheVmxDevices()
+        {
+            string info = Path.Combine(Path.GetTempPath(), "web01.info");
+            var legacy = new LegacyFileDTO
+            {
+                VmName = "web01",
+                VmConfigPath = "[datastore1] web01/web01.vmx",
+                VmSize = 2048L << 20,
+                VmSourceHost = "127.0.0.2",
+                VmCreatedOn = new DateTime(2009, 5, 1, 22, 0, 0),
+                VmEndedOn = new DateTime(2009, 5, 1, 22, 30, 0),
+                VmConfig = "memsize = \"1024\"\nnumvcpus = \"2\"\nscsi0.virtualDev = \"lsilogic\"\n" +
+                           "scsi0:0.present = \"true\"\nscsi0:0.fileName = \"web01.vmdk\"\n" +
+                           "ethernet0.addressType = \"generated\"\nethernet0.generatedAddress = \"00:0c:29:aa:bb:cc\"\n" +
+                           "uuid.bios = \"56 4d 12 34\"\n",
+            };
+            File.WriteAllText(info, legacy.ToXml());
+            WithService(service =>
+            {
+                var legacyRestore = Provider<ILegacyRestoreProvider>();
+                WhenStarted(service, Provider<IRepositoryProvider>().GetAll);
+
+                var savePoint = (VirtualSavePointDTO)legacyRestore.UpdateLegacySavePoint(info, "ixlevan", "ixlevan", null);
+
+                Assert.Equal(SavePointTypes.LegacySavePoint, savePoint.SavePointTypeID);
+                Assert.Equal("web01", savePoint.MachineName);
+                Assert.Equal(2048, savePoint.SizeInMbOriginal);
+                Assert.Equal("web01.vmdk", savePoint.VirtualMachineConfig.GetDisks().Single().StubFileName);
+                Assert.Equal("00:0c:29:aa:bb:cc", savePoint.VirtualMachineConfig.GetAdapters().Single().macAddress);
+            });
+            File.Delete(info);
+        }
+    }
+}
