@@ -11,6 +11,31 @@ namespace ixleVan.API.Services.Mapping
 	public class VMEntityDTOMapper : EntityDTOMapper
 	{
 		/// <summary>
+		/// Maps a VMEntity instance to a VirtualMachineNodeDTO.
+		/// </summary>
+		public override T ToDTO<T>(object descriptor)
+		{
+			VMEntity vm = descriptor as VMEntity;
+			Zalvitec.ixleVan.Facade.DTO.VirtualMachineNodeDTO iNodeDTO = base.ToDTO<T>(descriptor) as Zalvitec.ixleVan.Facade.DTO.VirtualMachineNodeDTO;
+			if (vm == null || iNodeDTO == null)
+				throw new ArgumentException("Can only return VirtualMachineNodeDTO from VMEntity.");
+
+			PowerStateDTODescriptorMapperHelper.MapEntityToDTO(vm, iNodeDTO);
+
+			iNodeDTO.GuestFullName = vm.GuestFullName;
+			iNodeDTO.GuestID = vm.GuestID;
+			iNodeDTO.IsVssEnabled = vm.IsVssEnabled;
+			iNodeDTO.LogDirectory = vm.LogDirectory;
+			iNodeDTO.Quiesce = vm.Quiesce;
+			iNodeDTO.SnapshotDirectory = vm.SnapshotDirectory;
+			iNodeDTO.SuspendDirectory = vm.SuspendDirectory;
+			iNodeDTO.UUID = vm.UUID;
+			iNodeDTO.VMPathName = vm.VMPathName;
+
+			return iNodeDTO as T;
+		}
+
+		/// <summary>
 		/// Maps a VirtualMachineNodeDTO to a VMEntity instance.
 		/// </summary>
 		/// <typeparam name="T">Must be of type Reference.</typeparam>

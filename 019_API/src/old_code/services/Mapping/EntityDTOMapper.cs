@@ -59,6 +59,20 @@ namespace ixleVan.API.Services.Mapping
         return d as T;
       }
 
+        public override T ToDTO<T>( object descriptor )
+        {
+            Entity entity = descriptor as Entity;
+
+            if ( entity == null )
+                throw new ArgumentException( "Could not convert the descriptor passed to Entity for Mapping." );
+
+            // an InventoryNodeDTO asked for: the node type of the entity's own type
+            if ( typeof( T ).IsAbstract )
+                return InventoryNodeDTOFactory.Create( entity ) as T;
+
+            return MapEntityToDTO( entity, Activator.CreateInstance<T>() as InventoryNodeDTO ) as T;
+        }
+
         private static InventoryNodeDTO MapEntityToDTO( Entity descriptor, InventoryNodeDTO dto )
         {
             dto.ConnectionName = descriptor.OriginatingConnection;
