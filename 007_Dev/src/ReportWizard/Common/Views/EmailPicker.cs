@@ -1,15 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.ReportWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.ReportWizardModule.Common.Presenters;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 
 namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 {
     /// <summary>
-    /// The publication page's address book: the report's mail recipients, checked, and a box to add more.
+    /// The publication page's address book: the report's mail recipients, checked, the address book's other entries, and a box to add more.
     /// </summary>
     [SmartPart]
     public class EmailPicker : Form, IEmailPicker
@@ -51,8 +54,22 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
             Controls.Add(buttons);
             AcceptButton = ok;
             CancelButton = cancel;
-            Load += delegate { _presenter.InitializeView(); };
+            Load += delegate
+            {
+                _presenter.InitializeView();
+                // the address book's entries, to pick from
+                foreach (ConfigOptionsAddressBookDTO entry in ConfigOptionsService.GetAddressBook())
+                {
+                    if (!_emails.Items.Contains(entry.Email))
+                    {
+                        _emails.Items.Add(entry.Email, false);
+                    }
+                }
+            };
         }
+
+        [ServiceDependency]
+        public IConfigurationOptionsProvider ConfigOptionsService { get; set; }
 
         [CreateNew]
         public EmailPicker_Presenter Presenter

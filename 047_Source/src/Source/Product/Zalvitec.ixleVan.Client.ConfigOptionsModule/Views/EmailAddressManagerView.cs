@@ -19,9 +19,9 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
     [SmartPart]
     public class EmailAddressManagerView : BaseConfigView, IEmailAddressManagerView
     {
-        private readonly ListView _list = new ListView { View = View.Details, FullRowSelect = true, CheckBoxes = true, Location = new Point(20, 140), Size = new Size(600, 280), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
-        private readonly TextBox _name = new TextBox { Location = new Point(120, 70), Width = 200 };
-        private readonly TextBox _email = new TextBox { Location = new Point(120, 100), Width = 200 };
+        private readonly ListView _list = new ListView { View = View.Details, FullRowSelect = true, CheckBoxes = true, Location = new Point(20, 80), Size = new Size(600, 280), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
+        private readonly TextBox _name = new TextBox { Location = new Point(120, 10), Width = 200 };
+        private readonly TextBox _email = new TextBox { Location = new Point(120, 40), Width = 200 };
         private EmailAddressManagerPresenter _presenter;
 
         public EmailAddressManagerView()
@@ -31,16 +31,17 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
             _list.Columns.Add(ixleVanCommonStrings.Name, 200);
             _list.Columns.Add(ixleVanCommonStrings.EmailAddress, 300);
             _list.SelectedIndexChanged += ListSelectedIndexChanged;
-            Button add = new Button { Text = ixleVanCommonStrings.Add, Location = new Point(340, 69), AutoSize = true };
-            Button update = new Button { Text = "Update", Location = new Point(340, 99), AutoSize = true };
-            Button remove = new Button { Text = ixleVanCommonStrings.Remove, Location = new Point(430, 99), AutoSize = true };
+            Button add = new Button { Text = ixleVanCommonStrings.Add, Location = new Point(340, 9), AutoSize = true };
+            Button update = new Button { Text = "Update", Location = new Point(340, 39), AutoSize = true };
+            Button remove = new Button { Text = ixleVanCommonStrings.Remove, Location = new Point(430, 39), AutoSize = true };
             add.Click += delegate { _presenter.AddEmailAddress(_name.Text.Trim(), _email.Text.Trim()); };
             update.Click += UpdateClick;
             remove.Click += RemoveClick;
-            Controls.AddRange(new Control[]
+            // on the page's panel (the header above it is hidden where the e-mail configuration page holds this one)
+            basePanel.Controls.AddRange(new Control[]
             {
-                new Label { Text = ixleVanCommonStrings.Name, AutoSize = true, Location = new Point(20, 73) }, _name,
-                new Label { Text = ixleVanCommonStrings.EmailAddress, AutoSize = true, Location = new Point(20, 103) }, _email,
+                new Label { Text = ixleVanCommonStrings.Name, AutoSize = true, Location = new Point(20, 13) }, _name,
+                new Label { Text = ixleVanCommonStrings.EmailAddress, AutoSize = true, Location = new Point(20, 43) }, _email,
                 add, update, remove, _list
             });
         }
