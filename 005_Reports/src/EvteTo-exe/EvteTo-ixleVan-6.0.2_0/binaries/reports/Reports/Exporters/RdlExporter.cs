@@ -46,7 +46,7 @@ namespace Zalvitec.ixleVan.Reports.Exporters {
                 var rdlGen = new RdlGenerator(theme, inputData, columnNames) { ExportFileType = ExportType };
                 MemoryStream memoryStream = rdlGen.GenerateRdl();
 
-                var rViewer = new ReportViewer();
+                var rViewer = new { LocalReport = new LocalReport() }; // the local report alone renders it: no viewer window (the service has no display)
                 rViewer.LocalReport.EnableExternalImages = true;
                 rViewer.LocalReport.LoadReportDefinition(memoryStream);
                 rViewer.LocalReport.DataSources.Add(new ReportDataSource("MyData", inputData));
