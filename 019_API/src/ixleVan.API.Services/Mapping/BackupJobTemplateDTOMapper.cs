@@ -11,6 +11,38 @@ namespace ixleVan.API.Services.Mapping
     public class BackupJobTemplateDTOMapper : JobTemplateDTOMapper
     {
         /// <summary>
+        /// Converts a <see cref="BackupJobTemplate"/> back into a <see cref="BackupJobTemplateDTO"/>
+        /// </summary>
+        public override T ToDTO<T>(object descriptor)
+        {
+            BackupJobTemplate desc = descriptor as BackupJobTemplate;
+
+            if (desc == null)
+                throw new ArgumentException("Can only operate on BackupJobTemplate and return BackupJobTemplateDTO.");
+
+            BackupJobTemplateDTO foreignDTO = (BackupJobTemplateDTO)MapToDTO(desc, new BackupJobTemplateDTO(new Guid(desc.Id)));
+
+            foreignDTO.IncludedRepositories = desc.TargetRepositories.ConvertAll(repo => repo.ToDTO<Zalvitec.ixleVan.Facade.DTO.RepositoryDTO>());
+            foreignDTO.ExcludedVms = desc.ExcludedVMs;
+            foreignDTO.IncludedDisks = desc.IncludedDisks;
+            foreignDTO.Flags = (BackupFlagTypes)Enum.Parse(typeof(BackupFlagTypes), desc.Flags.ToString());
+            foreignDTO.RetentionPolicySavePoints = desc.RetentionPolicySavePoints;
+            foreignDTO.SpaceSavingCountThreshold = desc.SpaceSavingCountThreshhold;
+            foreignDTO.SpaceSavingPercentSizeThreshold = desc.SpaceSavingPercentSizeThreshhold;
+            foreignDTO.SpaceSavingTechnologyTypes = (SpaceSavingTechnologyTypes)Enum.Parse(typeof(SpaceSavingTechnologyTypes), desc.SpaceSavingTechnologyType.ToString());
+            foreignDTO.InventorySourceName = desc.InventorySourceName;
+            foreignDTO.InventorySourceId = desc.InventorySourceId;
+            foreignDTO.InventoryNodeVirtualizationObjectId = desc.InventoryNodeVirtualizationObjectId;
+            foreignDTO.InventoryNodeName = desc.InventoryNodeName;
+
+            foreignDTO.BackupGroupId = desc.BackupGroupID;
+
+            foreignDTO.TransportConfiguration = TransportConfigurationDTOMapper.ToDTO(desc.TransportConfiguration);
+
+            return (foreignDTO as T);
+        }
+
+        /// <summary>
         /// Converts from <param name="dto"/> to <typeparamref name="T"/>
         /// </summary>
         /// <param name="dto">The passed in DTO</param>

@@ -57,5 +57,40 @@ namespace ixleVan.API.Services.Mapping
             }
             return (desc as T);
         }
+
+        /// <summary>
+        /// Assigns the values of <param name="desc"/> to <param name="foreignDTO"/>, for the ToDTO of each template type
+        /// </summary>
+        protected static JobTemplateDTO MapToDTO(JobTemplate desc, JobTemplateDTO foreignDTO)
+        {
+            if (desc == null)
+                throw new ArgumentException("Can only convert from JobTemplate.");
+
+            foreignDTO.CreatedDate = desc.CreateDate;
+            foreignDTO.Description = desc.Description;
+            foreignDTO.IsCurrent = desc.IsCurrent;
+            foreignDTO.IsDeleted = desc.IsDeleted;
+            foreignDTO.IsEnabled = desc.IsEnabled;
+            foreignDTO.Name = desc.JobName;
+            foreignDTO.NotificationList = desc.NotificationList;
+
+            if (desc.Schedule != null)
+            {
+                foreignDTO.RecurrenceSchedule = desc.Schedule.ToDTO<Zalvitec.ixleVan.Facade.Scheduling.RecurrenceDTO>();
+            }
+
+            foreignDTO.TemplateVersionId = desc.TemplateVersionID;
+
+            switch (desc.JobAction)
+            {
+                case JobActionType.RunOnSchedule:
+                    foreignDTO.JobAction = Zalvitec.ixleVan.Facade.Enumerations.JobActionTypes.RunOnSchedule;
+                    break;
+                case JobActionType.RunNow:
+                    foreignDTO.JobAction = Zalvitec.ixleVan.Facade.Enumerations.JobActionTypes.RunNow;
+                    break;
+            }
+            return foreignDTO;
+        }
     }
 }

@@ -6,6 +6,15 @@ namespace ixleVan.API.Services.Mapping
 {
     public class CifsRepositoryDTOMapper : RepositoryDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            CifsRepository repo = descriptor as CifsRepository;
+            CIFSRepositoryDTO cifsDTO = (CIFSRepositoryDTO)MapToDTO(repo, new CIFSRepositoryDTO());
+            cifsDTO.DomainName = repo.DomainName;
+            cifsDTO.ShareName = repo.ShareName;
+            return cifsDTO as T;
+        }
+
         public override T FromDTO<T>(Zalvitec.Common.DTO.DTOBase dto, bool thin)
         {
             if ((dto is CIFSRepositoryDTO) == false)

@@ -6,6 +6,15 @@ namespace ixleVan.API.Services.Mapping
 {
     public class SftpRepositoryDTOMapper : RepositoryDTOMapper
     {
+        public override T ToDTO<T>(object descriptor)
+        {
+            var sftpRepo = descriptor as SftpRepository;
+            var sftp = (SFTPRepositoryDTO)MapToDTO(sftpRepo, new SFTPRepositoryDTO());
+            sftp.Port = sftpRepo.Port;
+            sftp.Timeout = sftpRepo.Timeout;
+            return sftp as T;
+        }
+
         public override T FromDTO<T>(DTOBase dto, bool thin)
         {
             if (!(dto is SFTPRepositoryDTO))

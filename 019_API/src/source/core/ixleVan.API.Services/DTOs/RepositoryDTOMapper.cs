@@ -39,6 +39,26 @@ namespace ixleVan.API.Services.Mapping {
 
             return repository as T;
         }
+
+        //Assigns the repository's values to the given DTO, for the ToDTO of the mappers of each repository type
+        protected static RepositoryDTO MapToDTO(Types.Storage.Repository repository, RepositoryDTO repositoryDto) {
+            if (repository == null) {
+                throw new ArgumentException("Can only convert types of Repository to RepositoryDTO");
+            }
+
+            repositoryDto.ID = new Guid(repository.Id);
+            repositoryDto.CreatedDate = repository.CreatedDate;
+            repositoryDto.Description = repository.Description;
+            repositoryDto.HostName = repository.HostName;
+            repositoryDto.IsDeleted = repository.IsDeleted;
+            repositoryDto.Name = repository.Name;
+            repositoryDto.TargetDirectory = repository.TargetDirectory;
+            repositoryDto.UpdatedDate = repository.UpdatedDate;
+            repositoryDto.UserName = repository.UserName;
+            repositoryDto.IsReadOnly = repository.IsReadOnly;
+
+            return repositoryDto;
+        }
     }
 
     public class DdbRepositoryDTOMapper : RepositoryDTOMapper {
@@ -58,6 +78,15 @@ namespace ixleVan.API.Services.Mapping {
 
             return someRepository as T;
         }
+
+        public override T ToDTO<T>(object descriptor) {
+            Types.Storage.DdbRepository repository = descriptor as Types.Storage.DdbRepository;
+            DDBoostRepositoryDTO repositoryDto = (DDBoostRepositoryDTO)MapToDTO(repository, new DDBoostRepositoryDTO());
+
+            repositoryDto.StorageUnit = repository.StorageUnit;
+
+            return repositoryDto as T;
+        }
     }
 
     public class NvsdRepositoryDTOMapper : RepositoryDTOMapper {
@@ -76,6 +105,16 @@ namespace ixleVan.API.Services.Mapping {
             repository.RepositoryType = RepositoryType.NVSD;
 
             return repository as T;
+        }
+
+        public override T ToDTO<T>(object descriptor) {
+            Types.Storage.NvsdRepository repository = descriptor as Types.Storage.NvsdRepository;
+            NVSDRepositoryDTO repositoryDto = (NVSDRepositoryDTO)MapToDTO(repository, new NVSDRepositoryDTO());
+
+            repositoryDto.Port = repository.Port;
+            repositoryDto.Timeout = repository.Timeout;
+
+            return repositoryDto as T;
         }
     }
 }
