@@ -8,6 +8,7 @@ if ! mariadb-admin ping >/dev/null 2>&1; then
 fi
 # this machine as the ESX host and the SFTP server
 bash build/host.sh
+bash build/vmdisks.sh
 # a fresh main database, from the scripts the installer (053) runs
 DB=053_ZalvitecDatabaseInstaller/src
 mariadb -e "DROP DATABASE IF EXISTS ixleVanPro"
