@@ -32,6 +32,7 @@ namespace Zalvitec.Vmware.StandIn
             doc.Load(inventoryFile);
             _version = Attr(doc.DocumentElement, "version", _version);
             _apiVersion = Attr(doc.DocumentElement, "apiVersion", _version.Substring(0, 3));
+            _address = Attr(doc.DocumentElement, "address", _address);
             foreach (XmlNode n in doc.DocumentElement.ChildNodes)
             {
                 if (n.Name == "user") _users[Attr(n, "name")] = new User { Password = Attr(n, "password", ""), Login = true, Id = (int)Num(n, "id", 500 + _users.Count), Shell = true };
@@ -126,6 +127,37 @@ namespace Zalvitec.Vmware.StandIn
                 }
             }
             LoadPool(n, dc, host, pool);
+            if ((string)host["_ip"] != _address) AgentObjects(host, dc, cr);
+        }
+
+        /// <summary>
+        /// The objects a host answers with when reached directly (as ESX, API type HostAgent): ha-folder-root holding
+        /// ha-datacenter, whose host folder holds the host's compute resource and whose VM folder holds the host's VMs.
+        /// </summary>
+        void AgentObjects(Mo host, Mo dc, Mo cr)
+        {
+            var ha = new Dictionary<string, Mo>();
+            Mo Ha(string type, string id, Mo parent, string prop) { var mo = new Mo { Type = type, Id = id }; mo["name"] = id; if (parent != null) { mo["parent"] = parent.Ref; AddRef(parent, prop, mo); } ha[id] = mo; return mo; }
+            var root = Ha("Folder", "ha-folder-root", null, null);
+            var hdc = Ha("Datacenter", "ha-datacenter", root, "childEntity");
+            hdc["vmFolder"] = Ha("Folder", "ha-folder-vm", hdc, null).Ref;
+            var hostFolder = Ha("Folder", "ha-folder-host", hdc, null);
+            hdc["hostFolder"] = hostFolder.Ref;
+            hostFolder["childEntity"] = new[] { cr.Ref };
+            foreach (string f in new[] { "datastoreFolder", "networkFolder" }) hdc[f] = dc[f];
+            hdc["datastore"] = host["datastore"]; hdc["network"] = host["network"];
+            ha["ha-host"] = host;
+            ha["ha-root-pool"] = Find(((V.ManagedObjectReference)cr["resourcePool"]).Value);
+            ha["firewallSystem"] = Find(((V.ManagedObjectReference)host["configManager.firewallSystem"]).Value);
+            host["_ha"] = ha;
+            host["_haAlias"] = new Dictionary<string, string> { { dc.Id, "ha-datacenter" }, { ((V.ManagedObjectReference)dc["vmFolder"]).Value, "ha-folder-vm" }, { ((V.ManagedObjectReference)dc["hostFolder"]).Value, "ha-folder-host" } };
+        }
+
+        /// <summary>The host whose address the caller's Url names (not the vCenter's): the stand-in answers as that host.</summary>
+        Mo AgentFor(System.Web.Services.Protocols.SoapHttpClientProtocol svc)
+        {
+            string address = Uri.TryCreate(svc.Url, UriKind.Absolute, out Uri url) ? url.Host : _address;
+            return address == _address ? null : _mos.Values.FirstOrDefault(m => m.Type == "HostSystem" && (string)m["_ip"] == address && m["_ha"] != null);
         }
 
         void LoadPool(XmlNode n, Mo dc, Mo host, Mo pool)

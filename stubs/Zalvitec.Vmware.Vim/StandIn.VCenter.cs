@@ -33,7 +33,9 @@ namespace Zalvitec.Vmware.StandIn
         readonly Dictionary<string, Mo> _mos = new Dictionary<string, Mo>();
         readonly ConditionalWeakTable<SoapHttpClientProtocol, string> _sessions = new ConditionalWeakTable<SoapHttpClientProtocol, string>();
         SoapHttpClientProtocol _caller;
-        string _version = "5.0.0", _apiVersion = "5.0", _instanceUuid = Guid.NewGuid().ToString();
+        string _version = "5.0.0", _apiVersion = "5.0", _instanceUuid = Guid.NewGuid().ToString(), _address = "127.0.0.1";
+        // the host the caller reaches directly (its VimService's Url names the host's address): the stand-in then answers as that ESX host
+        Mo _agent;
         int _next = 100;
         Mo _root, _si;
 
@@ -59,6 +61,7 @@ namespace Zalvitec.Vmware.StandIn
                 if (method != "RetrieveServiceContent" && method != "Login" && method != "CurrentTime" && !vc._sessions.TryGetValue(svc, out _))
                     throw Fault("NotAuthenticated", "The session is not authenticated.");
                 vc._caller = svc;
+                vc._agent = vc.AgentFor(svc);
                 try { return VimConvert.To(m.Invoke(vc, a), ns); }
                 catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
                 finally { Monitor.PulseAll(Gate); }
@@ -97,12 +100,18 @@ namespace Zalvitec.Vmware.StandIn
 
         Mo Get(V.ManagedObjectReference r, string expectType = null)
         {
-            if (r == null || r.Value == null || !_mos.TryGetValue(r.Value, out Mo mo))
+            Mo mo = Find(r?.Value);
+            if (mo == null)
                 throw Fault("ManagedObjectNotFound", "The object " + (r == null ? "(null)" : r.type + ":" + r.Value) + " has already been deleted or has not been completely created");
             return mo;
         }
 
-        Mo Find(string id) { _mos.TryGetValue(id ?? "", out Mo mo); return mo; }
+        Mo Find(string id)
+        {
+            if (_agent != null && id != null && ((Dictionary<string, Mo>)_agent["_ha"]).TryGetValue(id, out Mo ha)) return ha;
+            _mos.TryGetValue(id ?? "", out Mo mo);
+            return mo;
+        }
         IEnumerable<Mo> All(string type) => _mos.Values.Where(m => m.Type == type).ToList();
 
         static readonly Dictionary<string, string> Base = new Dictionary<string, string>
@@ -122,6 +131,18 @@ namespace Zalvitec.Vmware.StandIn
 
         /// <summary>Value of a property path: a stored key, or a walk through the fields of the nearest stored parent.</summary>
         internal object Read(Mo mo, string path)
+        {
+            object value = ReadStored(mo, path);
+            if (_agent == null) return value;
+            // as an ESX host: the datacenter and its folders are the host's ha-* objects; the VM folder holds the host's VMs
+            var alias = (Dictionary<string, string>)_agent["_haAlias"];
+            if (path == "childEntity" && mo.Id == "ha-folder-vm")
+                return All("VirtualMachine").Where(x => ((V.VirtualMachineRuntimeInfo)x["runtime"]).host?.Value == _agent.Id).Select(x => x.Ref).ToArray();
+            if (value is V.ManagedObjectReference r && alias.TryGetValue(r.Value, out string id)) return new V.ManagedObjectReference { type = r.type, Value = id };
+            return value;
+        }
+
+        object ReadStored(Mo mo, string path)
         {
             if (mo.P.TryGetValue(path, out object v)) return v;
             string[] parts = path.Split('.');
@@ -143,7 +164,7 @@ namespace Zalvitec.Vmware.StandIn
 
         public V.ServiceContent RetrieveServiceContent(V.ManagedObjectReference _this)
         {
-            var c = new V.ServiceContent { rootFolder = _root.Ref, about = About() };
+            var c = new V.ServiceContent { rootFolder = _agent != null ? Find("ha-folder-root").Ref : _root.Ref, about = About() };
             foreach (FieldInfo f in typeof(V.ServiceContent).GetFields())
                 if (f.FieldType == typeof(V.ManagedObjectReference) && f.GetValue(c) == null)
                 {
@@ -155,7 +176,11 @@ namespace Zalvitec.Vmware.StandIn
             return c;
         }
 
-        V.AboutInfo About() => new V.AboutInfo
+        V.AboutInfo About() => _agent != null ? new V.AboutInfo
+        {
+            name = "VMware ESXi", fullName = "VMware ESXi " + _agent["config.product.version"] + " build-0 (in-memory stand-in)", vendor = "VMware, Inc.",
+            version = (string)_agent["config.product.version"], build = "0", osType = "vmnix-x86", productLineId = "embeddedEsx", apiType = "HostAgent", apiVersion = _apiVersion, instanceUuid = null,
+        } : new V.AboutInfo
         {
             name = "VMware vCenter Server", fullName = "VMware vCenter Server (in-memory stand-in)", vendor = "VMware, Inc.",
             version = _version, build = "0", osType = "linux-x64", productLineId = "vpx", apiType = "VirtualCenter", apiVersion = _apiVersion, instanceUuid = _instanceUuid,
@@ -287,8 +312,9 @@ namespace Zalvitec.Vmware.StandIn
                 TimeSpan left = until - DateTime.Now;
                 // nothing changed until just before the caller's timeout: an empty update set keeps its wait alive
                 if (left <= TimeSpan.FromSeconds(1)) return new V.UpdateSet { version = version, filterSet = new V.PropertyFilterUpdate[0] };
+                Mo agent = _agent;
                 Monitor.Wait(Gate, left > TimeSpan.FromSeconds(5) ? TimeSpan.FromSeconds(5) : left);
-                _caller = caller;
+                _caller = caller; _agent = agent;
             }
         }
 

@@ -32,6 +32,8 @@ namespace Zalvitec.Vmware.StandIn
         Mo NewVm(V.VirtualMachineConfigSpec spec, Mo folder, Mo pool, Mo host)
         {
             if (string.IsNullOrEmpty(spec.name)) throw Fault("InvalidArgument", "A specified parameter was not correct: spec.name");
+            if (folder?.Id == "ha-folder-vm" && _agent != null) folder = Find(((Dictionary<string, string>)_agent["_haAlias"]).First(a => a.Value == "ha-folder-vm").Key);
+            if (host == null && _agent != null) host = _agent;
             if (host == null) host = pool?["owner"] is V.ManagedObjectReference owner ? Find(((V.ManagedObjectReference[])Find(owner.Value)["host"])[0].Value) : All("HostSystem").First();
             if (pool == null) pool = Find(((V.ManagedObjectReference)Find(((V.ManagedObjectReference)host["parent"]).Value)["resourcePool"]).Value);
             string path = spec.files?.vmPathName;

@@ -48,6 +48,36 @@ namespace ixleVan.Tests.Inventory
             });
         }
 
+        /// <summary>
+        /// An ESX host added directly, as the Add Connection dialog does (the stand-in's host 127.0.0.2 answers as an ESX
+        /// host; the shell user ixlevan on this machine's sshd, root/vmware for the host's API): its tree reads back to its VM.
+        /// </summary>
+        [Fact]
+        public void AddEsxHost_TreeReadsBackToTheVirtualMachines()
+        {
+            WithService(service =>
+            {
+                var connections = Provider<IConnectionProvider>();
+                var inventory = Provider<IInventoryProvider>();
+                WhenStarted(service, connections.GetAllVirtualConnections);
+                var host = new HostConnectionDTO("127.0.0.2", new SshCredentialsDTO("ixlevan", "ixlevan", "vmware", 1, 2222), new WebServiceCredentialsDTO("root", "vmware", 1));
+                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, host);
+                connections.ValidateAsync(args, false, false);
+                connections.SaveAsync(args);
+                try
+                {
+                    InventoryNodeDTO root = Loaded(() => inventory.GetViewAsHostsAndClusters("127.0.0.2").FirstOrDefault(), n => n.Flatten().OfType<VirtualMachineNodeDTO>().Any());
+
+                    HostSystemNodeDTO esx = root.Flatten().OfType<HostSystemNodeDTO>().Single();
+                    Assert.Equal("app01", esx.Flatten().OfType<VirtualMachineNodeDTO>().Single().Name);
+                }
+                finally
+                {
+                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.2")));
+                }
+            });
+        }
+
         // The inventory loads in the background after a connection is saved: ask until it is there.
         private static T Loaded<T>(Func<T> read, Func<T, bool> done) where T : class
         {
