@@ -9,6 +9,7 @@ using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using Zalvitec.ixleVan.Facade.Jobs;
 using static ixleVan.Tests.Service.ServiceTests;
 
 namespace ixleVan.Tests.Inventory
@@ -23,28 +24,44 @@ namespace ixleVan.Tests.Inventory
         [Fact]
         public void AddVirtualCenter_TreeReadsBackToTheVirtualMachines()
         {
-            WithService(service =>
+            WithVirtualCenter((inventory, root) =>
             {
-                var connections = Provider<IConnectionProvider>();
-                var inventory = Provider<IInventoryProvider>();
-                WhenStarted(service, connections.GetAllVirtualConnections);
-                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
-                connections.ValidateAsync(args);
-                connections.SaveAsync(args);
-                try
-                {
-                    InventoryNodeDTO root = Loaded(() => inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault(), n => n.Children.Count > 0);
+                Assert.Equal(ClientConnectionState.Connected, ((VirtualCenterRootNodeDTO)root).LocalConnectionState);
+                InventoryNodeDTO datacenter = root.Flatten().Single(n => n is DatacenterNodeDTO);
+                Assert.Equal("Datacenter", datacenter.Name);
+                HostSystemNodeDTO host = datacenter.Flatten().OfType<HostSystemNodeDTO>().Single(h => h.Name == "127.0.0.1");
+                Assert.Equal(new[] { "db01", "web01" }, host.Flatten().OfType<VirtualMachineNodeDTO>().Select(v => v.Name).OrderBy(n => n));
+            });
+        }
 
-                    Assert.Equal(ClientConnectionState.Connected, ((VirtualCenterRootNodeDTO)root).LocalConnectionState);
-                    InventoryNodeDTO datacenter = root.Flatten().Single(n => n is DatacenterNodeDTO);
-                    Assert.Equal("Datacenter", datacenter.Name);
-                    HostSystemNodeDTO host = datacenter.Flatten().OfType<HostSystemNodeDTO>().Single(h => h.Name == "127.0.0.1");
-                    Assert.Equal(new[] { "db01", "web01" }, host.Flatten().OfType<VirtualMachineNodeDTO>().Select(v => v.Name).OrderBy(n => n));
-                }
-                finally
-                {
-                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.1")));
-                }
+        /// <summary>
+        /// A backup group made as the Add Backup Group dialog makes it (a VM of the vCenter as member), saved, read back
+        /// with its member's inventory node; then its member removed, then the group.
+        /// </summary>
+        [Fact]
+        public void BackupGroup_SavedAndReadBack_MemberAndGroupRemoved()
+        {
+            WithVirtualCenter((inventory, root) =>
+            {
+                var jobs = Provider<IJobProvider>();
+                var vm = root.Flatten().OfType<VirtualMachineNodeDTO>().Single(v => v.Name == "web01");
+                var group = new BackupGroupDTO(Guid.NewGuid()) { BackupGroupName = "web servers" };
+                var member = new BackupGroupMemberDTO(Guid.NewGuid()) { NodeName = vm.Name, InvNodeRefID = vm.VirtualizationObjectRefID, InvSrcConnID = Provider<IConnectionProvider>().GetAllVirtualConnections().Single(c => c.Host == "127.0.0.1").ID };
+                member.MarkChanged();
+                group.Members.Add(member);
+                group.MarkChanged();
+                jobs.SaveBackupGroup(group, true);
+
+                BackupGroupDTO saved = jobs.GetAllBackupGroups().Single(g => g.ID == group.ID);
+                Assert.Equal("web servers", saved.BackupGroupName);
+                Assert.Equal("web01", inventory.GetInventoryNodesForBackupGroup(saved).Cast<InventoryNodeDTO>().Single().Name);
+
+                saved.Members.Single().MarkToBeDeleted();
+                saved.MarkChanged();
+                jobs.SaveBackupGroup(saved, true);
+                Assert.Empty(jobs.GetBackupGroupById(group.ID).Members);
+                jobs.RemoveBackupGroup(jobs.GetBackupGroupById(group.ID));
+                Assert.DoesNotContain(jobs.GetAllBackupGroups(), g => g.ID == group.ID);
             });
         }
 
@@ -74,6 +91,28 @@ namespace ixleVan.Tests.Inventory
                 finally
                 {
                     connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.2")));
+                }
+            });
+        }
+
+        // The stand-in vCenter added as the Add Connection dialog adds it (validate, save), its tree loaded; removed after.
+        private static void WithVirtualCenter(Action<IInventoryProvider, InventoryNodeDTO> test)
+        {
+            WithService(service =>
+            {
+                var connections = Provider<IConnectionProvider>();
+                var inventory = Provider<IInventoryProvider>();
+                WhenStarted(service, connections.GetAllVirtualConnections);
+                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
+                connections.ValidateAsync(args);
+                connections.SaveAsync(args);
+                try
+                {
+                    test(inventory, Loaded(() => inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault(), n => n.Children.Count > 0));
+                }
+                finally
+                {
+                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.1")));
                 }
             });
         }
