@@ -1497,9 +1497,22 @@ namespace Infragistics.Win.UltraWinSchedule
         public string NullDateLabel { get; set; }
         public bool AllowNull { get; set; }
         public CalendarCombo.DateButtonsCollection DateButtons { get; } = new CalendarCombo.DateButtonsCollection();
-        public new object Value { get { return base.Value; } set { if (value is DateTime d) base.Value = d; } }
-        /// <summary>The date shown; a date string sets the date (other text leaves it as it is).</summary>
-        public override string Text { get { return base.Text; } set { if (DateTime.TryParse(value, out DateTime d)) base.Value = d; } }
+        private bool isNull;
+        private DateTimePickerFormat shownFormat;
+        private string shownCustomFormat;
+        /// <summary>The date, or null (no date: the box shows blank) once null or empty text was set.</summary>
+        public new object Value
+        {
+            get { return isNull ? null : (object)base.Value; }
+            set
+            {
+                if (value is DateTime d) { if (isNull) { isNull = false; base.CustomFormat = shownCustomFormat; base.Format = shownFormat; } base.Value = d; }
+                else if (value == null && !isNull) { isNull = true; shownFormat = base.Format; shownCustomFormat = base.CustomFormat; base.CustomFormat = " "; base.Format = DateTimePickerFormat.Custom; }
+            }
+        }
+        /// <summary>The date shown; a date string sets the date, null or empty text clears it (other text leaves it as it is).</summary>
+        public override string Text { get { return isNull ? string.Empty : base.Text; } set { if (DateTime.TryParse(value, out DateTime d)) Value = d; else if (string.IsNullOrEmpty(value)) Value = null; } }
+        protected override void OnValueChanged(EventArgs e) { if (isNull) { isNull = false; base.CustomFormat = shownCustomFormat; base.Format = shownFormat; } base.OnValueChanged(e); }
         public void BeginInit() { }
         public void EndInit() { }
     }
