@@ -1,11 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Autofac;
 using ixleVan.Tests.Service;
 using Xunit;
+using Zalvitec.ixleVan.Database.DataManager;
+using Zalvitec.ixleVan.Database.DataManager.Interface;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using Zalvitec.ixleVan.Facade.Jobs;
+using Zalvitec.ixleVan.Facade.Repositories;
+using Zalvitec.ixleVan.Facade.Scheduling;
 
 namespace ixleVan.Tests.API
 {
@@ -16,9 +25,21 @@ namespace ixleVan.Tests.API
     [Collection("ixleVan service on 8090")]
     public class ConsoleTests : IClassFixture<ConsoleTests.Services>
     {
-        /// <summary>The ixleVan service (as ServiceTests starts it) and the vAPI service (mono VAPIService.exe DEBUG).</summary>
+        private readonly Services _services;
+
+        public ConsoleTests(Services services)
+        {
+            _services = services;
+        }
+
+        /// <summary>
+        /// The ixleVan service (as ServiceTests starts it) and the vAPI service (mono VAPIService.exe DEBUG), started
+        /// after two repositories with a template each are in the database (the service loads the templates it saves).
+        /// </summary>
         public class Services : IDisposable
         {
+            public readonly BackupJobTemplateDTO ForRepositories = SaveRepositoryAndTemplate();
+            public readonly BackupJobTemplateDTO ForJobs = SaveRepositoryAndTemplate();
             private readonly ManualResetEvent _started = new ManualResetEvent(false);
             private readonly ManualResetEvent _stop = new ManualResetEvent(false);
             private readonly Thread _service;
@@ -93,19 +114,73 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A1: a CIFS repository whose share is missing is refused with the service's message; the repositories' save
-        /// points come through a pipeline that binds each repository's Id by property name.
+        /// A CIFS repository as the service keeps one once verified, and a backup job template into it, saved through
+        /// the data managers (the cmdlets can't add a repository here: the service's check of the share and its
+        /// manifest need the back-end tools).
+        /// </summary>
+        private static BackupJobTemplateDTO SaveRepositoryAndTemplate()
+        {
+            var repository = new CIFSRepositoryDTO(Guid.NewGuid())
+            {
+                Name = "repo-" + Guid.NewGuid().ToString("N").Substring(0, 8),
+                Type = RepositoryTypes.CIFS,
+                HostName = "127.0.0.1",
+                ShareName = "backups",
+                TargetDirectory = "ixlevan",
+                UserName = "operator",
+                UserPassword = "secret",
+                CreatedDate = DateTime.Now
+            };
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (IContainer data = builder.Build())
+            {
+                repository.MarkChanged();
+                data.Resolve<IRepositoryDataManager>().Save(repository);
+                var template = new BackupJobTemplateDTO(Guid.NewGuid())
+                {
+                    CreatedDate = DateTime.Now,
+                    Name = "nightly-" + Guid.NewGuid().ToString("N").Substring(0, 8),
+                    IsEnabled = true,
+                    InventoryNodeVirtualizationObjectId = "vm-112",
+                    InventoryNodeName = "web01",
+                    Flags = BackupFlagTypes.Compression,
+                    ExcludedVms = new List<string>(),
+                    IncludedDisks = new List<int>(),
+                    IncludedRepositories = new List<RepositoryDTO> { repository },
+                    RetentionPolicySavePoints = 7,
+                    RecurrenceSchedule = new RecurrenceDTO { StartTime = new DateTime(2027, 1, 4, 1, 30, 0), Frequency = ScheduleFrequencyTypes.Daily, Interval = 1, RangeStartDate = new DateTime(2027, 1, 4) },
+                    NotificationList = new List<string>(),
+                    JobAction = JobActionTypes.RunOnSchedule,
+                    TransportConfiguration = new TransportConfigurationDTO(true, false, false, false, false)
+                };
+                template.MarkChanged();
+                data.Resolve<ITemplateDataManager>().Save(template);
+                return template;
+            }
+        }
+
+        /// <summary>
+        /// A1: a CIFS repository whose share is missing is refused with the service's message; a kept repository is
+        /// listed, its save points come through a pipeline that binds its Id by property name, and it is removed
+        /// (marked deleted).
         /// </summary>
         [Fact]
         public void Repositories()
         {
+            Guid id = _services.ForRepositories.IncludedRepositories[0].ID;
+
             string output = Session(
                 "Add-CifsRepository -Server 127.0.0.1 -ShareName noshare -DomainName WORKGROUP -User nobody -Password none -Name cifs1",
-                "Get-Repository | Get-RepositorySavePoint",
-                "Get-RepositoryJob");
+                "Get-Repository -Id " + id + " | Get-RepositorySavePoint",
+                "Get-Repository -Id " + id,
+                "Remove-Repository " + id,
+                "Get-Repository -Id " + id);
 
             Assert.Contains("Add-CifsRepository : Unable to Add Repository.", output);
-            Assert.Contains("Get-RepositoryJob : Cannot process command because of one or more missing mandatory parameters: RepositoryID.", output);
+            Assert.DoesNotContain("Get-RepositorySavePoint :", output);
+            Assert.Matches(@"Id +: " + id + @"\s+IsDeleted +: False\s", output);
+            Assert.Matches(@"Id +: " + id + @"\s+IsDeleted +: True\s", output);
         }
 
         /// <summary>A2: the stand-in vCenter added with positional values is among the connections.</summary>
@@ -122,15 +197,27 @@ namespace ixleVan.Tests.API
             Assert.DoesNotContain("Update-Inventory :", output);
         }
 
-        /// <summary>A3: schedules and flags made in the console, values converted to the parameters' types.</summary>
+        /// <summary>
+        /// A3: schedules and flags made in the console, values converted to the parameters' types; a saved template
+        /// goes by value through a pipeline into Update-BackupJobTemplate, is disabled, enabled and removed.
+        /// </summary>
         [Fact]
         public void Jobs()
         {
+            Guid id = _services.ForJobs.ID;
+
             string output = Session(
                 "New-WeeklySchedule -ExecutionDays 'Monday,Friday' -StartTime '2027-01-04 01:30' -Interval 2",
                 "New-IntervalSchedule 0 6 0 '2027-01-04 01:30'",
                 "New-BackupFlag -UseCompression $true -EnableGuestQuiescing",
-                "Run-JobsNow");
+                "Run-JobsNow",
+                "$t = Get-JobTemplate -ID " + id,
+                "$t | Update-BackupJobTemplate -JobDescription 'from the console' -NumberOfSavePoints 3",
+                "Disable-Job " + id,
+                "Get-JobTemplate -ID " + id,
+                "Enable-Job " + id,
+                "Remove-JobTemplate " + id,
+                "Get-JobTemplate -ID " + id);
 
             Assert.Matches(@"ExecutionDays +: Monday, Friday\s", output);
             Assert.Matches(@"Frequency +: Weekly\s", output);
@@ -138,6 +225,11 @@ namespace ixleVan.Tests.API
             Assert.Matches(@"IntervalHour +: 6\s", output);
             Assert.Contains("UseCompression, EnableGuestQuiescing", output);
             Assert.Contains("Run-JobsNow : Cannot process command because of one or more missing mandatory parameters: TemplateIds.", output);
+            Assert.Matches(@"RetentionPolicySavePoints +: 3\s", output);
+            Assert.Matches(@"Description +: from the console\s+Id +: " + id + @"\s+IsCurrent +: True\s+IsDeleted +: False\s+IsEnabled +: False\s", output);
+            Assert.DoesNotContain("Enable-Job :", output);
+            Assert.DoesNotContain("Remove-JobTemplate :", output);
+            Assert.Contains("Get-JobTemplate : ", output);
         }
 
         /// <summary>A4: an appliance that isn't configured can't be removed: the service's message comes back.</summary>
