@@ -199,7 +199,8 @@ namespace ixleVan.Tests.API
 
         /// <summary>
         /// A3: schedules and flags made in the console, values converted to the parameters' types; a saved template
-        /// goes by value through a pipeline into Update-BackupJobTemplate, is disabled, enabled and removed.
+        /// goes by value through a pipeline into Update-BackupJobTemplate, is disabled, enabled, run (its job listed)
+        /// and removed.
         /// </summary>
         [Fact]
         public void Jobs()
@@ -216,6 +217,8 @@ namespace ixleVan.Tests.API
                 "Disable-Job " + id,
                 "Get-JobTemplate -ID " + id,
                 "Enable-Job " + id,
+                "Run-JobsNow " + id,
+                "Get-Job -JobTemplateIDs " + id,
                 "Remove-JobTemplate " + id,
                 "Get-JobTemplate -ID " + id);
 
@@ -228,6 +231,8 @@ namespace ixleVan.Tests.API
             Assert.Matches(@"RetentionPolicySavePoints +: 3\s", output);
             Assert.Matches(@"Description +: from the console\s+Id +: " + id + @"\s+IsCurrent +: True\s+IsDeleted +: False\s+IsEnabled +: False\s", output);
             Assert.DoesNotContain("Enable-Job :", output);
+            Assert.DoesNotContain("Run-JobsNow : Unable", output);
+            Assert.DoesNotContain("Get-Job :", output);
             Assert.DoesNotContain("Remove-JobTemplate :", output);
             Assert.Contains("Get-JobTemplate : ", output);
         }

@@ -27,7 +27,8 @@ namespace ixleVan.API.Services.Mapping
             vapiObject.JobName = jobDTO.Name;
             vapiObject.Description = jobDTO.Description;
             vapiObject.JobState = (Enumerations.JobStateType)Enum.Parse(typeof(Zalvitec.ixleVan.Facade.Enumerations.JobStateTypes), jobDTO.State.ToString());
-            vapiObject.JobStatus = (Enumerations.JobStatusType)Enum.Parse(typeof(Enumerations.JobStatusType), jobDTO.Status.ToString());
+            // a status the API doesn't name (Running, CompletedWithErrors) is an unexpected one for it
+            vapiObject.JobStatus = Enum.IsDefined(typeof(Enumerations.JobStatusType), jobDTO.Status.ToString()) ? (Enumerations.JobStatusType)Enum.Parse(typeof(Enumerations.JobStatusType), jobDTO.Status.ToString()) : Enumerations.JobStatusType.Unknown;
             vapiObject.StartedOn = jobDTO.StartedOn;
             vapiObject.CompletedOn = jobDTO.FinishedOn;
             vapiObject.JobTasks = jobDTO.JobTasks.ConvertAll<JobService.Task>(delegate(JobTaskDTO task) { return DescriptorMapper.FromDTO<JobService.Task>(task, thin); });
