@@ -383,6 +383,8 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         internal RootToolsCollection(UltraToolbarsManager m) { OwnerManager = m; }
         protected override void Attach(ToolBase tool) { tool.Manager = OwnerManager; if (tool is PopupMenuTool pm) pm.Tools.SetManager(OwnerManager); }
+        /// <summary>Removing a root tool removes its instances from the toolbars too.</summary>
+        public new void Remove(ToolBase tool) { base.Remove(tool); foreach (UltraToolbar t in OwnerManager.Toolbars) t.Tools.Remove(tool.Key); }
     }
 
     public class ToolbarSettings
