@@ -473,10 +473,9 @@ namespace Infragistics.Win.UltraWinToolbars
         public DefaultableBoolean UseLargeImages { get; set; }
     }
 
-    public class ToolClickEventArgs : EventArgs
+    public class ToolClickEventArgs : ToolEventArgs
     {
-        public ToolClickEventArgs(ToolBase tool, object listToolItem) { Tool = tool; ListToolItem = listToolItem; }
-        public ToolBase Tool { get; }
+        public ToolClickEventArgs(ToolBase tool, object listToolItem) : base(tool) { ListToolItem = listToolItem; }
         public object ListToolItem { get; }
     }
     public delegate void ToolClickEventHandler(object sender, ToolClickEventArgs e);
