@@ -617,7 +617,7 @@ namespace Zalvitec.ixleVan.Reports
                     xmlReader.XmlResolver = null;
                     ReportDTO reportDTO = new ReportDTO();
 
-                    xmlReader.Read();
+                    xmlReader.MoveToContent(); // past the XML declaration the writer puts first (SQL Server's xml column dropped it; MariaDB keeps the text)
                     if (xmlReader.LocalName == ReportTemplateString)
                         xmlReader.Read();
                     if (xmlReader.LocalName == TypeString)

@@ -19,6 +19,7 @@ using Zalvitec.ixleVan.Service.Services;
 
 namespace ixleVan.Tests.Reports
 {
+    [Collection("reports cache")] // the report caches are shared: the restart here flushes them
     public class ReportMailTests
     {
         /// <summary>The SMTP server on this machine (build/test.sh starts Python's smtpd debugging server, which prints what it receives here).</summary>
@@ -26,8 +27,8 @@ namespace ixleVan.Tests.Reports
         private const string SmtpLog = "/tmp/ixlevan-smtp.log";
 
         /// <summary>
-        /// A scheduled report whose time has come (the schedule cache hands it to ReportService.Refresh) is run and
-        /// mailed, through the mail server set as Tools > Options > Email configuration sets it, to the addresses its
+        /// A scheduled report, kept across a restart of the service, whose time has come (the schedule cache hands it to
+        /// ReportService.Refresh) is run and mailed, through the mail server set as Tools > Options > Email configuration sets it, to the addresses its
         /// publication names.
         /// </summary>
         [Fact]
@@ -47,9 +48,14 @@ namespace ixleVan.Tests.Reports
                 ReportDTO report = new ReportTemplateFactory().GetReportTemplateByType("Backup Task Report");
                 string subject = "Nightly backups " + Guid.NewGuid();
                 report.Name = subject;
+                report.InputFilters.Add("j.StartTime", new InputFilter { Condition = ">=", JoinBy = "and", Value = "TIMESTAMPADD(day, -7, NOW())" });
                 report.Publishers.Add(new EmailPublisher { Subject = subject, Body = "The backup tasks.", NotificationList = new EmailList { "ops@example.com", "lead@example.com" } });
                 report.Recurrence = new RecurrenceDTO { Type = ScheduleTypes.Calculated, Frequency = ScheduleFrequencyTypes.Daily, Interval = 1, StartTime = DateTime.Now.AddHours(1), RangeStartDate = DateTime.Today, RangeLimit = ScheduleRangeLimitTypes.NoLimit };
                 service.SaveReport(report);
+                // the ixleVan service restarts: its reports come back from the database
+                service.Reset();
+                service = new ReportService(new ReportTemplateFactory(), options, container.Resolve<IReportTemplateXmlDataManager>());
+                service.Initialize();
 
                 var recurrence = new ScheduleFactory().CreateRecurrenceCollection((RecurrenceDTO)report.Recurrence).First();
                 service.Refresh(report.Id.ToString(), recurrence, CacheItemRemovedReason.Expired);

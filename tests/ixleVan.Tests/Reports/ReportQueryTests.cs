@@ -10,6 +10,7 @@ using Zalvitec.ixleVan.Reports.Implementations;
 
 namespace ixleVan.Tests.Reports
 {
+    [Collection("reports cache")]
     public class ReportQueryTests
     {
         /// <summary>
