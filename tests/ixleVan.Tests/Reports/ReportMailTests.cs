@@ -48,7 +48,7 @@ namespace ixleVan.Tests.Reports
                 ReportDTO report = new ReportTemplateFactory().GetReportTemplateByType("Backup Task Report");
                 string subject = "Nightly backups " + Guid.NewGuid();
                 report.Name = subject;
-                report.InputFilters.Add("j.StartTime", new InputFilter { Condition = ">=", JoinBy = "and", Value = "TIMESTAMPADD(day, -7, NOW())" });
+                report.ReportQuery.InputFilters.Add("j.StartTime", new InputFilter { Condition = ">=", JoinBy = "and", Value = "TIMESTAMPADD(day, -7, NOW())" });
                 report.Publishers.Add(new EmailPublisher { Subject = subject, Body = "The backup tasks.", NotificationList = new EmailList { "ops@example.com", "lead@example.com" } });
                 report.Recurrence = new RecurrenceDTO { Type = ScheduleTypes.Calculated, Frequency = ScheduleFrequencyTypes.Daily, Interval = 1, StartTime = DateTime.Now.AddHours(1), RangeStartDate = DateTime.Today, RangeLimit = ScheduleRangeLimitTypes.NoLimit };
                 service.SaveReport(report);
