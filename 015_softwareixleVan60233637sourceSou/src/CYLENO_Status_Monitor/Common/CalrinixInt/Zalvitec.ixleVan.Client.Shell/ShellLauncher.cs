@@ -47,6 +47,8 @@ namespace Zalvitec.ixleVan.Client.Shell
             {
                 ServiceManager.Get().Stop();
                 Logger.Get().LeaveProcess();
+                // closes the log files (as the service's start does): the support log's last block is written
+                ((LoggerBase)Logger.Get()).Dispose();
             }
         }
 
