@@ -893,7 +893,7 @@ namespace Infragistics.Win.UltraWinGrid
                 OriginalValue = Value;
                 if (Column.Property != null && Row.ListObject != null && !Column.Property.IsReadOnly)
                     Column.Property.SetValue(Row.ListObject, ConvertTo(value, Column.Property.PropertyType));
-                else unboundValue = value;
+                else unboundValue = value != null && Column.DataType != typeof(string) ? ConvertTo(value, Column.DataType) : value; // as the column's type (a CheckState in a bool column)
                 DataChanged = true;
                 Row.Grid?.InvalidateRow(Row);
             }
