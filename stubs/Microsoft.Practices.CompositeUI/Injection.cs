@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Linq;
 using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.ObjectBuilder;
@@ -125,8 +126,12 @@ namespace Microsoft.Practices.CompositeUI
 				builtUp.Add(item, workItem);
 			}
 			Type type = item.GetType();
-			foreach (PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public))
+			PropertyInfo[] properties = type.GetProperties(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
+			foreach (PropertyInfo property in properties)
 			{
+				// a property hidden by a derived class's property of the same name ('new') is not injected: the derived one is
+				if (properties.Any(p => p.Name == property.Name && p.DeclaringType.IsSubclassOf(property.DeclaringType)))
+					continue;
 				if (!property.CanWrite || property.GetIndexParameters().Length > 0 || property.GetSetMethod() == null)
 					continue;
 				object value;
