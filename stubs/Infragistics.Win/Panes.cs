@@ -657,7 +657,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
             content.Controls.Clear();
             if (selected != null)
             {
-                if (selected.Container != null) { selected.Container.Dock = System.Windows.Forms.DockStyle.Fill; content.Controls.Add(selected.Container); }
+                if (selected.Container != null) { selected.Container.Dock = System.Windows.Forms.DockStyle.Fill; selected.Container.Visible = true; content.Controls.Add(selected.Container); }
                 else
                 {
                     ListBox items = new ListBox { Dock = System.Windows.Forms.DockStyle.Fill, IntegralHeight = false };
