@@ -1,7 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using Autofac;
 using Xunit;
+using Zalvitec.ixleVan.Database.DataManager;
+using Zalvitec.ixleVan.Database.DataManager.Interface;
+using Zalvitec.ixleVan.Facade.Jobs;
+using Zalvitec.ixleVan.Facade.Scheduling;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
@@ -16,6 +23,53 @@ namespace ixleVan.Tests.Jobs
     [Collection("ixleVan service on 8090")]
     public class JobTests
     {
+        /// <summary>
+        /// M4, M6 (JW1's result): a backup job template saved as the wizard saves it is listed, runs now (a job of it is
+        /// recorded) and is removed.
+        /// </summary>
+        [Fact]
+        public void JobTemplate_SavedRunNowAndRemoved()
+        {
+            // the repository the wizard's repository page offers (kept as the repository dialog keeps it)
+            var repository = new CIFSRepositoryDTO(Guid.NewGuid())
+            {
+                Name = "jobs-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.CIFS, HostName = "127.0.0.2",
+                ShareName = "backups", TargetDirectory = "ixlevan", UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
+            };
+            repository.MarkChanged();
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (var data = builder.Build())
+                data.Resolve<IRepositoryDataManager>().Save(repository);
+            var template = new BackupJobTemplateDTO(Guid.NewGuid())
+            {
+                CreatedDate = DateTime.Now, Name = "web tier", IsEnabled = true, ExcludedVms = new List<string>(),
+                InventoryNodeVirtualizationObjectId = "datacenter-2", InventoryNodeName = "Lab", InventorySourceId = Guid.NewGuid(),
+                SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.Incremental, IncludedDisks = new List<int>(),
+                IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 3,
+                RecurrenceSchedule = new RecurrenceDTO { StartTime = DateTime.Today.AddHours(22), Frequency = ScheduleFrequencyTypes.Daily, Interval = 1, RangeStartDate = DateTime.Today },
+                NotificationList = new List<string>(), JobAction = JobActionTypes.RunOnSchedule,
+                TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
+            };
+            WithService(service =>
+            {
+                var jobs = Provider<IJobProvider>();
+                WhenStarted(service, jobs.GetJobTemplateListings);
+
+                template.MarkChanged();
+                jobs.SaveJobTemplate(template);
+                Assert.Contains(jobs.GetJobTemplateListings(JobTypes.Backup), t => t.ID == template.ID);
+
+                jobs.RunJobTemplateNow(template.ID);
+                for (int i = 0; i < 30 && jobs.GetAllJobsByTemplateId(template.ID).Count == 0; i++)
+                    Thread.Sleep(1000);
+                Assert.NotEmpty(jobs.GetAllJobsByTemplateId(template.ID));
+
+                jobs.RemoveJobTemplate(template.ID);
+                Assert.DoesNotContain(jobs.GetJobTemplateListings(), t => t.ID == template.ID);
+            });
+        }
+
         /// <summary>
         /// M11: a job search saved from My Jobs' search view is among the saved searches, runs, is updated and removed.
         /// </summary>
