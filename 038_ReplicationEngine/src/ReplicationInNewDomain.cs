@@ -110,7 +110,7 @@ namespace Zalvitec.Core.Replication
                 var uri = Assembly.GetExecutingAssembly().CodeBase;
                 var builder = new UriBuilder(uri);
                 var path = Uri.UnescapeDataString(builder.Path);
-                return Path.GetDirectoryName(path) + @"\";
+                return Path.GetDirectoryName(path) + Path.DirectorySeparatorChar;
             }
         }
 

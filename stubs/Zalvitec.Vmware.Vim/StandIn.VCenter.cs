@@ -9,6 +9,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Web.Services.Protocols;
 using System.Xml;
@@ -24,6 +25,13 @@ namespace Zalvitec.Vmware.StandIn
         public V.ManagedObjectReference Ref => new V.ManagedObjectReference { type = Type, Value = Id };
         public object this[string k] { get { P.TryGetValue(k, out object v); return v; } set { P[k] = value; } }
         public string Name => this["name"] as string;
+    }
+
+    /// <summary>The first AppDomain's vCenter, as the other AppDomains of the process call it.</summary>
+    public sealed class Shared : MarshalByRefObject
+    {
+        public object Invoke(SoapHttpClientProtocol svc, string ns, string method, object[] args) => VCenter.InvokeHere(svc, ns, method, args);
+        public override object InitializeLifetimeService() => null;
     }
 
     internal sealed partial class VCenter
@@ -48,9 +56,30 @@ namespace Zalvitec.Vmware.StandIn
         /// <summary>Answers one VimService call: arguments into the Vim50 types, the call, the result back into the caller's version.</summary>
         internal static object Invoke(SoapHttpClientProtocol svc, string ns, string method, object[] args)
         {
+            // one vCenter a process: another AppDomain (the replication engine's) calls the first AppDomain's, published below
+            string first = Environment.GetEnvironmentVariable("VIM_STANDIN_DOMAIN");
+            string here = System.Diagnostics.Process.GetCurrentProcess().Id + ":" + AppDomain.CurrentDomain.Id + ":";
+            if (_shared == null && first != null && first.StartsWith(System.Diagnostics.Process.GetCurrentProcess().Id + ":") && !first.StartsWith(here))
+                _shared = (Shared)new BinaryFormatter().Deserialize(new MemoryStream(Convert.FromBase64String(first.Substring(first.LastIndexOf(':') + 1))));
+            return _shared != null ? _shared.Invoke(svc, ns, method, args) : InvokeHere(svc, ns, method, args);
+        }
+
+        static Shared _shared;
+
+        internal static object InvokeHere(SoapHttpClientProtocol svc, string ns, string method, object[] args)
+        {
             lock (Gate)
             {
-                if (_instance == null) _instance = new VCenter(InventoryPath());
+                if (_instance == null)
+                {
+                    _instance = new VCenter(InventoryPath());
+                    if (AppDomain.CurrentDomain.IsDefaultAppDomain())
+                    {
+                        var bytes = new MemoryStream();
+                        new BinaryFormatter().Serialize(bytes, System.Runtime.Remoting.RemotingServices.Marshal(new Shared()));
+                        Environment.SetEnvironmentVariable("VIM_STANDIN_DOMAIN", System.Diagnostics.Process.GetCurrentProcess().Id + ":" + AppDomain.CurrentDomain.Id + ":" + Convert.ToBase64String(bytes.ToArray()));
+                    }
+                }
                 var vc = _instance;
                 object[] a = args.Select(x => VimConvert.To(x, VimConvert.Canonical)).ToArray();
                 MethodInfo m = typeof(VCenter).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)

@@ -44,7 +44,7 @@ namespace Zalvitec.Vmware.StandIn
                 uuid = spec.uuid ?? Guid.NewGuid().ToString(), instanceUuid = Guid.NewGuid().ToString(), annotation = spec.annotation, changeVersion = DateTime.Now.ToString("o"),
                 modified = DateTime.Now, files = new V.VirtualMachineFileInfo { vmPathName = path, snapshotDirectory = Dir(path) + "/", suspendDirectory = Dir(path) + "/", logDirectory = Dir(path) + "/" },
                 hardware = new V.VirtualHardware { numCPU = spec.numCPUsSpecified || spec.numCPUs > 0 ? Math.Max(1, spec.numCPUs) : 1, memoryMB = (int)(spec.memoryMBSpecified || spec.memoryMB > 0 ? spec.memoryMB : 256), device = DefaultDevices() },
-                flags = new V.VirtualMachineFlagInfo(), tools = new V.ToolsConfigInfo(), extraConfig = spec.extraConfig, changeTrackingEnabled = spec.changeTrackingEnabled, changeTrackingEnabledSpecified = true,
+                flags = new V.VirtualMachineFlagInfo(), tools = new V.ToolsConfigInfo(), extraConfig = spec.extraConfig ?? new V.OptionValue[0], changeTrackingEnabled = spec.changeTrackingEnabled, changeTrackingEnabledSpecified = true,
                 cpuAllocation = new V.ResourceAllocationInfo { reservation = 0, limit = -1, shares = new V.SharesInfo { level = V.SharesLevel.normal, shares = 1000 } },
                 memoryAllocation = new V.ResourceAllocationInfo { reservation = 0, limit = -1, shares = new V.SharesInfo { level = V.SharesLevel.normal, shares = 10240 } },
             };
