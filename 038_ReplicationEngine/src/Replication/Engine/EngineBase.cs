@@ -728,7 +728,7 @@ namespace Zalvitec.Core.Replication
             }
 
             _currentExecutingCommand.InputString =
-                cmd.ToString().Replace("\n", string.Empty).Replace("'", "'\\''");
+                cmd.ToString().Replace(Environment.NewLine, "\r");
 
             try
             {
