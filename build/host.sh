@@ -7,10 +7,10 @@
 set -euo pipefail
 id ixlevan >/dev/null 2>&1 || useradd -m -s /bin/bash ixlevan
 echo 'ixlevan:ixlevan' | chpasswd
-mkdir -p /run/sshd /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c4 /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5 /srv/ixlevan-repo
+mkdir -p /run/sshd /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c4 /vmfs/volumes/4e6f8a2b-1c3d5e7f-90a1-00000000b2c5 /srv/ixlevan-repo
 ln -sfn 4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/datastore1
 ln -sfn 4e6f8a2b1c3d5e7f90a1b2c4 /vmfs/volumes/datastore2
-ln -sfn 4e6f8a2b1c3d5e7f90a1b2c5 /vmfs/volumes/datastore3
+ln -sfn 4e6f8a2b-1c3d5e7f-90a1-00000000b2c5 /vmfs/volumes/datastore3
 chown -R ixlevan /vmfs/volumes /srv/ixlevan-repo
 ls /etc/ssh/ssh_host_*_key >/dev/null 2>&1 || ssh-keygen -A
 run=${TMPDIR:-/tmp}
