@@ -355,10 +355,11 @@ namespace Infragistics.Win.UltraWinEditors
                 ValueChanged?.Invoke(this, EventArgs.Empty);
             }
         }
+        private object unlistedValue; // a value set that no item carries: nothing is checked, and it reads back as set
         public object Value
         {
-            get { return CheckedItem?.DataValue; }
-            set { ValueListItem i = list.FindByDataValue(value); CheckedIndex = i == null ? -1 : i.Index; }
+            get { return CheckedItem != null ? CheckedItem.DataValue : unlistedValue; }
+            set { ValueListItem i = list.FindByDataValue(value); unlistedValue = i == null ? value : null; CheckedIndex = i == null ? -1 : i.Index; }
         }
         public event EventHandler ValueChanged;
         private void Refill()
@@ -368,7 +369,7 @@ namespace Infragistics.Win.UltraWinEditors
             foreach (ValueListItem item in Items)
             {
                 int idx = i++;
-                RadioButton rb = new RadioButton { Text = item.DisplayText, AutoSize = true, Checked = idx == checkedIndex, Enabled = Enabled && !ReadOnly };
+                RadioButton rb = new RadioButton { Text = item.DisplayText, AutoSize = true, Checked = idx == checkedIndex, Enabled = !ReadOnly }; // a disabled parent (the set or a panel above it) disables them itself
                 rb.CheckedChanged += (s, e) => { if (rb.Checked) CheckedIndex = idx; };
                 Controls.Add(rb);
             }

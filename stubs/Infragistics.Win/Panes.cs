@@ -1497,7 +1497,7 @@ namespace Infragistics.Win.UltraWinSchedule
         public string NullDateLabel { get; set; }
         public bool AllowNull { get; set; }
         public CalendarCombo.DateButtonsCollection DateButtons { get; } = new CalendarCombo.DateButtonsCollection();
-        public new object Value { get { return base.Value; } set { if (value is DateTime d) base.Value = d; } }
+        public new object Value { get { return base.Value; } set { if (value is DateTime d) base.Value = d < MinDate ? MinDate : d; } } // an unset date (DateTime.MinValue) shows as the earliest the picker holds
         /// <summary>The date shown; a date string sets the date (other text leaves it as it is).</summary>
         public override string Text { get { return base.Text; } set { if (DateTime.TryParse(value, out DateTime d)) base.Value = d; } }
         public void BeginInit() { }
