@@ -1521,7 +1521,7 @@ namespace Infragistics.Win.UltraWinSchedule
             get { return isNull ? null : (object)base.Value; }
             set
             {
-                if (value is DateTime d) { if (isNull) { isNull = false; base.CustomFormat = shownCustomFormat; base.Format = shownFormat; } base.Value = d; }
+                if (value is DateTime d) { if (isNull) { isNull = false; base.CustomFormat = shownCustomFormat; base.Format = shownFormat; } base.Value = d < MinDate ? MinDate : d; } // an unset date (DateTime.MinValue) shows as the earliest the picker holds
                 else if (value == null && !isNull) { isNull = true; shownFormat = base.Format; shownCustomFormat = base.CustomFormat; base.CustomFormat = " "; base.Format = DateTimePickerFormat.Custom; }
             }
         }
