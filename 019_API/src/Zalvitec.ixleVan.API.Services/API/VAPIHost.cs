@@ -367,6 +367,8 @@ namespace ixleVan.API.Services
 			switch (result.Status)
 			{
 			    case RepositoryStatusTypes.NotFound:
+			    case RepositoryStatusTypes.IsNew:
+			    case RepositoryStatusTypes.ConfigActive:
 			        repositoryService.Save(repo);
 			        break;
 			    case RepositoryStatusTypes.UsageError:

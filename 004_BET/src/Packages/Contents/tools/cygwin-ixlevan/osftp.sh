@@ -37,7 +37,7 @@ r_rm() { # repository files or folders (recursively)
 }
 r_ls() { # the names in a repository folder; fails if it is none
 	if [ -z "$SFTP_HOST" ]; then [ -d "$1" ] && ls -A "$1"; return; fi
-	echo "ls -1a \"$1\"" | sftp_batch 2>/dev/null | sed -n 's|.*/||p' | grep -v '^\.\.\?$'
+	echo "@ls -1a \"$1\"" | sftp_batch 2>/dev/null | sed -n 's|.*/||p' | grep -v '^\.\.\?$'
 }
 r_exists() { # repository file
 	if [ -z "$SFTP_HOST" ]; then [ -e "$1" ]; return; fi
