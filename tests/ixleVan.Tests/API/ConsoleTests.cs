@@ -38,7 +38,6 @@ namespace ixleVan.Tests.API
         /// </summary>
         public class Services : IDisposable
         {
-            public readonly BackupJobTemplateDTO ForRepositories = SaveRepositoryAndTemplate();
             public readonly BackupJobTemplateDTO ForJobs = SaveRepositoryAndTemplate();
             private readonly ManualResetEvent _started = new ManualResetEvent(false);
             private readonly ManualResetEvent _stop = new ManualResetEvent(false);
@@ -115,8 +114,7 @@ namespace ixleVan.Tests.API
 
         /// <summary>
         /// A CIFS repository as the service keeps one once verified, and a backup job template into it, saved through
-        /// the data managers (the cmdlets can't add a repository here: the service's check of the share and its
-        /// manifest need the back-end tools).
+        /// the data managers (no CIFS share here for the cmdlets to add one on).
         /// </summary>
         private static BackupJobTemplateDTO SaveRepositoryAndTemplate()
         {
@@ -161,25 +159,29 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A1: a CIFS repository whose share is missing is refused with the service's message; a kept repository is
-        /// listed, its save points come through a pipeline that binds its Id by property name, and it is removed
-        /// (marked deleted).
+        /// A1: an SFTP repository added on this machine (build/host.sh) is listed; a CIFS repository whose share is
+        /// missing is refused with the service's message; the SFTP one's save points come through a pipeline that
+        /// binds its Id by property name, and it is removed (marked deleted).
         /// </summary>
         [Fact]
         public void Repositories()
         {
-            Guid id = _services.ForRepositories.IncludedRepositories[0].ID;
+            string name = "sftp-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-            string output = Session(
+            string added = Session(
+                "Add-SftpRepository -Server 127.0.0.1 -Port 2222 -TargetDirectory /srv/ixlevan-repo/" + name + " -User ixlevan -Password ixlevan -Name " + name,
                 "Add-CifsRepository -Server 127.0.0.1 -ShareName noshare -DomainName WORKGROUP -User nobody -Password none -Name cifs1",
+                "Get-Repository SFTP");
+            string id = System.Text.RegularExpressions.Regex.Match(added, @"Id +: (\S+)\s+IsDeleted +: False\s+IsReadOnly +: False\s+Name +: " + name + @"\s").Groups[1].Value;
+            string output = Session(
                 "Get-Repository -Id " + id + " | Get-RepositorySavePoint",
-                "Get-Repository -Id " + id,
                 "Remove-Repository " + id,
                 "Get-Repository -Id " + id);
 
-            Assert.Contains("Add-CifsRepository : Unable to Add Repository.", output);
+            Assert.Contains("Add-CifsRepository : Unable to Add Repository.", added);
+            Assert.DoesNotContain("Add-SftpRepository :", added);
+            Assert.NotEqual("", id);
             Assert.DoesNotContain("Get-RepositorySavePoint :", output);
-            Assert.Matches(@"Id +: " + id + @"\s+IsDeleted +: False\s", output);
             Assert.Matches(@"Id +: " + id + @"\s+IsDeleted +: True\s", output);
         }
 
