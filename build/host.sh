@@ -1,11 +1,16 @@
 #!/bin/bash
 # This machine as the ESX host and the SFTP repository server (../shared/BUILD.md, "The hosts"): Debian's sshd on
 # 127.0.0.1:2222 (and 127.0.0.2:2222, the address of a second host) with password login for the user that the host connections and the SFTP repositories carry
-# (ixlevan / ixlevan, made here; root's own password is left alone), bash as its shell, the sftp subsystem.
+# (ixlevan / ixlevan, made here with root's rights; root's own password is left alone), bash as its shell, the sftp subsystem.
 # The stand-in vCenter's datastores are folders under /vmfs/volumes/<uuid> (VimStandInInventory.xml), the SFTP
 # repository's folder is /srv/ixlevan-repo.
 set -euo pipefail
-id ixlevan >/dev/null 2>&1 || useradd -m -s /bin/bash ixlevan
+# as an ESX login is, the host connection's user acts as root (installing the host tools chowns them to root)
+if [ "$(id -u ixlevan 2>/dev/null)" != 0 ]; then
+  userdel -f ixlevan >/dev/null 2>&1 || true
+  useradd -o -u 0 -g 0 -M -d /home/ixlevan -s /bin/bash ixlevan
+fi
+mkdir -p /home/ixlevan
 echo 'ixlevan:ixlevan' | chpasswd
 mkdir -p /run/sshd /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c4 /vmfs/volumes/4e6f8a2b-1c3d5e7f-90a1-00000000b2c5 /srv/ixlevan-repo
 ln -sfn 4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/datastore1
@@ -19,6 +24,7 @@ Port 2222
 ListenAddress 127.0.0.1
 ListenAddress 127.0.0.2
 PasswordAuthentication yes
+PermitRootLogin yes
 KbdInteractiveAuthentication yes
 UsePAM yes
 PidFile $run/ixlevan-sshd.pid

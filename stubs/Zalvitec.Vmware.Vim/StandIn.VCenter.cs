@@ -107,7 +107,7 @@ namespace Zalvitec.Vmware.StandIn
 
         Mo Add(string type, string id, string name, Mo parent, string childProp)
         {
-            var mo = new Mo { Type = type, Id = id ?? ((type == "HostSystem" ? "host" : type.ToLowerInvariant()) + "-" + (++_next)) };
+            var mo = new Mo { Type = type, Id = id ?? ((type == "HostSystem" ? "host" : type == "VirtualMachine" ? "vm" : type.ToLowerInvariant()) + "-" + (++_next)) };
             if (name != null) mo["name"] = name;
             if (parent != null) { mo["parent"] = parent.Ref; AddRef(parent, childProp, mo); }
             _mos[mo.Id] = mo;

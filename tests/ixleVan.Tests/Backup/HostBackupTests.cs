@@ -23,6 +23,7 @@ namespace ixleVan.Tests.Backup
     /// through the adapter the service builds (BETModule's adapter factory, which installs the host tool package first),
     /// with an SFTP repository on the same sshd.
     /// </summary>
+    [Collection("ESX host over SSH")]
     public class HostBackupTests
     {
         private const string Disk = "/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c4/db01/db01-flat.vmdk";

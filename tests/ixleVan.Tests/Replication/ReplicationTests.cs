@@ -17,6 +17,7 @@ namespace ixleVan.Tests.Replication
     /// an AppDomain of its own, the source VM db01 on this machine as the ESX host (build/host.sh, build/vmdisks.sh), the
     /// replica on the stand-in vCenter's second host (127.0.0.2, datastore3).
     /// </summary>
+    [Collection("ESX host over SSH")]
     public class ReplicationTests
     {
         private const string Db01 = "564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a02";
