@@ -30,7 +30,9 @@ namespace Zalvitec.Vmware.StandIn
     /// <summary>The first AppDomain's vCenter, as the other AppDomains of the process call it.</summary>
     public sealed class Shared : MarshalByRefObject
     {
-        public object Invoke(SoapHttpClientProtocol svc, string ns, string method, object[] args) => VCenter.InvokeHere(svc, ns, method, args);
+        // the proxy of a caller's VimService is held, so that the same proxy (its session's key) comes back with its next call
+        static readonly HashSet<SoapHttpClientProtocol> Held = new HashSet<SoapHttpClientProtocol>();
+        public object Invoke(SoapHttpClientProtocol svc, string ns, string method, object[] args) { lock (Held) Held.Add(svc); return VCenter.InvokeHere(svc, ns, method, args); }
         public override object InitializeLifetimeService() => null;
     }
 
@@ -49,14 +51,14 @@ namespace Zalvitec.Vmware.StandIn
         {
             string p = Environment.GetEnvironmentVariable("VIM_STANDIN_INVENTORY");
             if (string.IsNullOrEmpty(p)) p = ConfigurationManager.AppSettings["VimStandInInventory"];
-            if (string.IsNullOrEmpty(p)) p = Path.Combine(Path.GetDirectoryName(typeof(VCenter).Assembly.Location), "VimStandInInventory.xml");
+            if (string.IsNullOrEmpty(p)) p = Path.Combine(Path.GetDirectoryName(new Uri(typeof(VCenter).Assembly.CodeBase).LocalPath), "VimStandInInventory.xml");
             return p;
         }
 
         /// <summary>Answers one VimService call: arguments into the Vim50 types, the call, the result back into the caller's version.</summary>
         internal static object Invoke(SoapHttpClientProtocol svc, string ns, string method, object[] args)
         {
-            // one vCenter a process: another AppDomain (the replication engine's) calls the first AppDomain's, published below
+            // one vCenter a process: another AppDomain (the replication engine's) calls the one of the AppDomain that made it first
             string first = Environment.GetEnvironmentVariable("VIM_STANDIN_DOMAIN");
             string here = System.Diagnostics.Process.GetCurrentProcess().Id + ":" + AppDomain.CurrentDomain.Id + ":";
             if (_shared == null && first != null && first.StartsWith(System.Diagnostics.Process.GetCurrentProcess().Id + ":") && !first.StartsWith(here))
@@ -73,7 +75,8 @@ namespace Zalvitec.Vmware.StandIn
                 if (_instance == null)
                 {
                     _instance = new VCenter(InventoryPath());
-                    if (AppDomain.CurrentDomain.IsDefaultAppDomain())
+                    string first = Environment.GetEnvironmentVariable("VIM_STANDIN_DOMAIN");
+                    if (first == null || !first.StartsWith(System.Diagnostics.Process.GetCurrentProcess().Id + ":"))
                     {
                         var bytes = new MemoryStream();
                         new BinaryFormatter().Serialize(bytes, System.Runtime.Remoting.RemotingServices.Marshal(new Shared()));

@@ -7,7 +7,9 @@ using Zalvitec.BET.DependencyManagement;
 using Zalvitec.Common.DTO.Authorization;
 using Zalvitec.Core.Replication;
 using Zalvitec.Core.Replication.Enums;
+using Zalvitec.Core.Domain.Vmware;
 using Zalvitec.Core.Replication.Interfaces;
+using PowerStateTypes = Zalvitec.ixleVan.Facade.Enumerations.PowerStateTypes;
 using Zalvitec.ixleVan.Domain.Replication;
 
 namespace ixleVan.Tests.Replication
@@ -25,8 +27,45 @@ namespace ixleVan.Tests.Replication
         [Fact]
         public void Replicate_ThenFailover_TheReplicaHoldsTheSourceDisksAndRunsInsteadOfTheSource()
         {
-            var progress = Run(Configuration("", false));
-            Assert.True(progress.Status == ReplicationStatusTypes.Success, progress.Error);
+            Zalvitec.Core.Domain.Vmware.DtoMapper.CreateMaps();
+            string source = "/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c4/db01/db01-flat.vmdk";
+            byte[] original = File.ReadAllBytes(source);
+            string replicaUuid = null;
+            Vm("127.0.0.1", Db01).PowerOn();
+            try
+            {
+                // B3: the first run makes the replica on the second host with the source's disk
+                var first = Run(Configuration("", false), out replicaUuid);
+                Assert.True(first.Status == ReplicationStatusTypes.Success, first.Error);
+                VirtualMachine replica = Vm("127.0.0.2", replicaUuid);
+                Assert.Equal("db01_replica", replica.Name);
+                string replicaDisk = Directory.GetFiles("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica", "*-flat.vmdk").Single();
+                Assert.Equal(original, File.ReadAllBytes(replicaDisk));
+
+                // a second run sends the changes
+                File.WriteAllBytes(source, original.Select((b, i) => i >= 4096 && i < 8192 ? (byte)0x5a : b).ToArray());
+                var second = Run(Configuration(replicaUuid, false), out _);
+                Assert.True(second.Status == ReplicationStatusTypes.Success, second.Error);
+                Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(replicaDisk));
+
+                // M8: failover powers the source off and the replica on
+                var failover = Run(Configuration(replicaUuid, true), out _);
+                Assert.True(failover.Status == ReplicationStatusTypes.Success, failover.Error);
+                Assert.Equal(PowerStateTypes.PoweredOff, Vm("127.0.0.1", Db01).PowerState);
+                Assert.Equal(PowerStateTypes.PoweredOn, Vm("127.0.0.2", replicaUuid).PowerState);
+            }
+            finally
+            {
+                File.WriteAllBytes(source, original);
+                Directory.Delete("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica", true);
+            }
+        }
+
+        private static VirtualMachine Vm(string host, string uuid)
+        {
+            var api = new VcConnection { Host = "127.0.0.1", ApiUser = "root", ApiPassword = "vmware", ApiPort = 443 };
+            HostSystem system = HostSystem.Load(new HostConnection { Host = host, ApiUser = "root", ApiPassword = "vmware", ApiPort = 443 }, api);
+            return system.VirtualMachines.Single(v => v.Uuid == uuid);
         }
 
         private static ReplicationConfiguration Configuration(string targetVm, bool failover)
@@ -46,22 +85,24 @@ namespace ixleVan.Tests.Replication
             };
         }
 
-        private static IReplicationProgress Run(ReplicationConfiguration config)
+        private static IReplicationProgress Run(ReplicationConfiguration config, out string targetUuid)
         {
             var notifier = new Notifier();
             using (IReplicate replicate = new ReplicationFactory().CreateAsNewDomain())
             {
                 replicate.Execute(config, notifier, new DependencyManagers(new DependencyManagerFactory()));
             }
+            targetUuid = notifier.Target ?? config.TargetVirtualMachineUuid;
             return notifier.Last;
         }
 
         private sealed class Notifier : MarshalByRefObject, IReplicationProgressNotifier
         {
             public IReplicationProgress Last;
+            public string Target;
             public void ReplicationUserLogUpdate() { }
             public void ReplicationProgressChanged(ReplicationProgressChangedEventArgs args) { Last = args.Progress; }
-            public void OnVmTargetCreated(VmTargetCreatedEventArgs args) { }
+            public void OnVmTargetCreated(VmTargetCreatedEventArgs args) { Target = args.Uuid; }
             public void OnFailoverToLan() { }
             public void StartWatchingMountedDisk(string stubPath, string host, string user, string password, int currentTransportType, string vmMoRefId, string snapshotMoRefId, string vmParentHostVersion, string vixTmpDir, IHostSshCredentials credentials, string virtualApplianceUuid) { }
             public void StopWatchingMountedDisk(bool diskWasUnmounted, string stubPath, string host, string user, string password, int currentTransportType, string vmMoRefId, string snapshotMoRefId, string vmParentHostVersion, string vixTmpDir) { }
