@@ -54,6 +54,8 @@ namespace Routrek.SSHC
         public SSHException(string message) : base(message) { }
 
         public SSHException(string message, Exception innerException) : base(message, innerException) { }
+
+        protected SSHException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
     }
 
     public interface ISSHChannelEventReceiver

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 using Zalvitec.BET.DependencyManagement;
 using Zalvitec.Common.DTO.Authorization;
@@ -15,7 +16,7 @@ using Zalvitec.ixleVan.Domain.Replication;
 namespace ixleVan.Tests.Replication
 {
     /// <summary>
-    /// B3, M8: replication as the replication task runs it once its validation (the licence check) has passed: the engine in
+    /// B3, M9, M3, M8: replication as the replication task runs it once its validation (the licence check) has passed: the engine in
     /// an AppDomain of its own, the source VM db01 on this machine as the ESX host (build/host.sh, build/vmdisks.sh), the
     /// replica on the stand-in vCenter's second host (127.0.0.2, datastore3).
     /// </summary>
@@ -48,6 +49,25 @@ namespace ixleVan.Tests.Replication
                 Assert.True(second.Status == ReplicationStatusTypes.Success, second.Error);
                 Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(replicaDisk));
 
+                // M9, M3: a test failover powers the replica on from a new snapshot and waits; resume reverts it to that snapshot
+                int snapshots = Snapshots(Vm("127.0.0.2", replicaUuid));
+                var notifier = new Notifier();
+                ReplicationConfiguration test = Configuration(replicaUuid, false);
+                test.TestFailover = true;
+                using (IReplicate replicate = new ReplicationFactory().CreateAsNewDomain())
+                {
+                    var run = new Thread(() => replicate.Execute(test, notifier, new DependencyManagers(new DependencyManagerFactory())));
+                    run.Start();
+                    for (DateTime until = DateTime.Now.AddMinutes(1); notifier.Last?.State != ReplicationStateTypes.Paused && DateTime.Now < until; Thread.Sleep(200)) { }
+                    Assert.Equal(PowerStateTypes.PoweredOn, Vm("127.0.0.2", replicaUuid).PowerState);
+                    Assert.Equal(snapshots + 1, Snapshots(Vm("127.0.0.2", replicaUuid)));
+                    replicate.ResumeTestFailover();
+                    run.Join();
+                }
+                Assert.True(notifier.Last.Status == ReplicationStatusTypes.Success, notifier.Last.Error);
+                Assert.Equal(PowerStateTypes.PoweredOff, Vm("127.0.0.2", replicaUuid).PowerState);
+                Assert.Equal(snapshots, Snapshots(Vm("127.0.0.2", replicaUuid)));
+
                 // M8: failover powers the source off and the replica on
                 var failover = Run(Configuration(replicaUuid, true), out _);
                 Assert.True(failover.Status == ReplicationStatusTypes.Success, failover.Error);
@@ -59,6 +79,12 @@ namespace ixleVan.Tests.Replication
                 File.WriteAllBytes(source, original);
                 Directory.Delete("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica", true);
             }
+        }
+
+        private static int Snapshots(VirtualMachine vm)
+        {
+            vm.Refresh();
+            return vm.RootSnapshot == null ? 0 : vm.RootSnapshot.Count();
         }
 
         private static VirtualMachine Vm(string host, string uuid)
