@@ -77,7 +77,10 @@ namespace ixleVan.Tests.Replication
             finally
             {
                 File.WriteAllBytes(source, original);
-                Directory.Delete("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica", true);
+                if (Directory.Exists("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica"))
+                {
+                    Directory.Delete("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica", true);
+                }
             }
         }
 
