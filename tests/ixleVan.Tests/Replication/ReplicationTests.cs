@@ -40,7 +40,7 @@ namespace ixleVan.Tests.Replication
                 Assert.True(first.Status == ReplicationStatusTypes.Success, first.Error);
                 VirtualMachine replica = Vm("127.0.0.2", replicaUuid);
                 Assert.Equal("db01_replica", replica.Name);
-                string replicaDisk = Directory.GetFiles("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica", "*-flat.vmdk").Single();
+                string replicaDisk = Directory.GetFiles("/vmfs/volumes/" + Datastore3 + "/db01_replica", "*-flat.vmdk").Single();
                 Assert.Equal(original, File.ReadAllBytes(replicaDisk));
 
                 // a second run sends the changes
@@ -77,9 +77,9 @@ namespace ixleVan.Tests.Replication
             finally
             {
                 File.WriteAllBytes(source, original);
-                if (Directory.Exists("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica"))
+                if (Directory.Exists("/vmfs/volumes/" + Datastore3 + "/db01_replica"))
                 {
-                    Directory.Delete("/vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c5/db01_replica", true);
+                    Directory.Delete("/vmfs/volumes/" + Datastore3 + "/db01_replica", true);
                 }
             }
         }
