@@ -12,6 +12,8 @@ if [ "$(id -u ixlevan 2>/dev/null)" != 0 ]; then
 fi
 mkdir -p /home/ixlevan
 echo 'ixlevan:ixlevan' | chpasswd
+# the second host's name, as the stand-in inventory gives it (the service looks it up)
+grep -q '^127.0.0.2 ' /etc/hosts || echo '127.0.0.2 esx2.localdomain esx2' >> /etc/hosts
 mkdir -p /run/sshd /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/4e6f8a2b1c3d5e7f90a1b2c4 /vmfs/volumes/4e6f8a2b-1c3d5e7f-90a1-00000000b2c5 /srv/ixlevan-repo
 ln -sfn 4e6f8a2b1c3d5e7f90a1b2c3 /vmfs/volumes/datastore1
 ln -sfn 4e6f8a2b1c3d5e7f90a1b2c4 /vmfs/volumes/datastore2
