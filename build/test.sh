@@ -9,6 +9,8 @@ fi
 # this machine as the ESX host and the SFTP server
 bash build/host.sh
 bash build/vmdisks.sh
+# the mail server on this machine: Python's smtpd debugging server prints each mail it takes into /tmp/ixlevan-smtp.log
+(exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null || (setsid python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >> /tmp/ixlevan-smtp.log 2>&1 < /dev/null &)
 # a fresh main database, from the scripts the installer (053) runs
 DB=053_ZalvitecDatabaseInstaller/src
 mariadb -e "DROP DATABASE IF EXISTS ixleVanPro"
