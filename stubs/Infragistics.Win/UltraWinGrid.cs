@@ -1514,10 +1514,11 @@ namespace Infragistics.Win.UltraWinGrid
             if (img == null && cell.EditorResolved is EditorWithCombo combo && combo.HasButtonsLeft) img = combo.ButtonsLeft[0].Appearance.GetImage(ImageList as ImageList);
             if (img == null) return;
             e.PaintBackground(e.ClipBounds, true);
+            bool sel = (e.State & DataGridViewElementStates.Selected) != 0;
+            using (Brush back = new SolidBrush(sel ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor)) e.Graphics.FillRectangle(back, e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width - 1, e.CellBounds.Height - 1); // the selection's colour under its text
             int size = Math.Min(16, e.CellBounds.Height - 2);
             e.Graphics.DrawImage(img, e.CellBounds.X + 2, e.CellBounds.Y + (e.CellBounds.Height - size) / 2, size, size);
             Rectangle textRect = new Rectangle(e.CellBounds.X + size + 4, e.CellBounds.Y, e.CellBounds.Width - size - 4, e.CellBounds.Height);
-            bool sel = (e.State & DataGridViewElementStates.Selected) != 0;
             TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font ?? Font, textRect, sel ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
             e.Handled = true;
         }

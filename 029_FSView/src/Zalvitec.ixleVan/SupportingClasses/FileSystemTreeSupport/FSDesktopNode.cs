@@ -15,7 +15,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
         private readonly string _fakePath;
         public FSDesktopNode() : base(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory))
         {
-            Type shellType = System.Type.GetTypeFromProgID("Shell.Application") ?? typeof(Shell32.ShellClass);
+            Type shellType = Environment.OSVersion.Platform == PlatformID.Win32NT ? System.Type.GetTypeFromProgID("Shell.Application") : typeof(Shell32.ShellClass); // Mono names a COM type it cannot make
             
             Shell32.IShellDispatch4 systemShell = (Shell32.IShellDispatch4)Activator.CreateInstance(shellType);
             
@@ -128,7 +128,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
 
         private static bool ExcludedDesktopFolder(Shell32.FolderItem item)
         {
-            Type shellType = System.Type.GetTypeFromProgID("Shell.Application") ?? typeof(Shell32.ShellClass);
+            Type shellType = Environment.OSVersion.Platform == PlatformID.Win32NT ? System.Type.GetTypeFromProgID("Shell.Application") : typeof(Shell32.ShellClass); // Mono names a COM type it cannot make
             Shell32.IShellDispatch4 systemShell = (Shell32.IShellDispatch4)Activator.CreateInstance(shellType);
             bool itemIsRooted = System.IO.Path.IsPathRooted(item.Path);
 
