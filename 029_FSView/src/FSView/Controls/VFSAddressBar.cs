@@ -7,7 +7,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
 {
     public class VFSAddressBar : FSAddressBar
     {
-        private List<string> items;
+        private List<string> items = new List<string>(); // filled by Initialize, which the base constructor calls before this one runs
 
         private FSNode _jail;
         protected FSNode Jail
