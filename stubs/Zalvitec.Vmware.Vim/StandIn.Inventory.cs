@@ -77,6 +77,7 @@ namespace Zalvitec.Vmware.StandIn
                         if (g.Name != "portgroup") continue;
                         var pg = Add("DistributedVirtualPortgroup", "dvportgroup-" + (++_next), Attr(g, "name"), netFolder, "childEntity");
                         pg["key"] = pg.Id;
+                        pg["summary.name"] = pg.Name; pg["summary.accessible"] = true;
                         pg["config.distributedVirtualSwitch"] = dvs.Ref;
                         pg["config.defaultPortConfig.blocked.inherited"] = true;
                         AddRef(dvs, "portgroup", pg); AddRef(dc, "network", pg);
@@ -123,6 +124,7 @@ namespace Zalvitec.Vmware.StandIn
                 if (c.Name == "network")
                 {
                     var net = All("Network").FirstOrDefault(x => x.Name == Attr(c, "name")) ?? Add("Network", "network-" + (++_next), Attr(c, "name"), Find(((V.ManagedObjectReference)dc["networkFolder"]).Value), "childEntity");
+                    net["summary.name"] = net.Name; net["summary.accessible"] = true;
                     AddRef(net, "host", host); AddRef(host, "network", net); AddRef(cr, "network", net); AddRef(dc, "network", net);
                 }
             }

@@ -80,6 +80,7 @@ namespace ixleVan.API.Services
                 setupJobTemplate(job);
 
                 WriteDebug("JobTemplateDTO created");
+                job.MarkChanged();
                 jobService.SaveJobTemplate(job);
                 WriteDebug("Saved");
                 if (runJobNow)

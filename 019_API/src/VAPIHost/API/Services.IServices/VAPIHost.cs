@@ -149,6 +149,7 @@ namespace ixleVan.API.Services
 
 				WriteDebug("JobTemplateDTO created");
 
+				job.MarkChanged();
 				jobService.SaveJobTemplate(new[] { job });
 
 				WriteDebug("Saved");
