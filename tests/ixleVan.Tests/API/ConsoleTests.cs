@@ -200,7 +200,8 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A3: schedules and flags made in the console, values converted to the parameters' types; a saved template
+        /// A3: a backup template for the stand-in vCenter into a kept repository, added from values held in variables;
+        /// schedules and flags made in the console, values converted to the parameters' types; a saved template
         /// goes by value through a pipeline into Update-BackupJobTemplate, is disabled, enabled, run (its job listed)
         /// and removed.
         /// </summary>
@@ -208,7 +209,15 @@ namespace ixleVan.Tests.API
         public void Jobs()
         {
             Guid id = _services.ForJobs.ID;
+            string name = "console-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
+            string added = Session(
+                "Add-VirtualCenter 127.0.0.1 administrator vmware",
+                "$vc = Get-InventoryEntity VirtualCenter -Block $true",
+                "$r = Get-Repository -Id " + _services.ForJobs.IncludedRepositories[0].ID,
+                "$s = New-DailySchedule -StartTime '2027-01-04 01:30' -WeekdayOnly $false",
+                "$f = New-BackupFlag -UseCompression $true",
+                "Add-BackupJobTemplate -JobName " + name + " -JobEntity $vc -TargetRepository $r -JobSchedule $s -Flags $f -NumberOfSavePoints 3 -SpaceSavingTechnologyTypeFlag None");
             string output = Session(
                 "New-WeeklySchedule -ExecutionDays 'Monday,Friday' -StartTime '2027-01-04 01:30' -Interval 2",
                 "New-IntervalSchedule 0 6 0 '2027-01-04 01:30'",
@@ -224,6 +233,8 @@ namespace ixleVan.Tests.API
                 "Remove-JobTemplate " + id,
                 "Get-JobTemplate -ID " + id);
 
+            Assert.Matches(@"InventoryNodeVirtualizationObjectId +: group-d1\s", added);
+            Assert.Matches(@"JobName +: " + name + @"\s", added);
             Assert.Matches(@"ExecutionDays +: Monday, Friday\s", output);
             Assert.Matches(@"Frequency +: Weekly\s", output);
             Assert.Matches(@"Interval +: 2\s", output);
