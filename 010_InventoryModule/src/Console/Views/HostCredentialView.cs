@@ -10,6 +10,7 @@ using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.ixleVan.Client.InventoryModule.Interfaces;
 using Zalvitec.ixleVan.Client.InventoryModule.Items;
 using Zalvitec.ixleVan.Facade.Arguments;
+using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Views
@@ -47,7 +48,24 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
         {
             Initialize(hosts);
             Header.Visible = false;
-            Buttons.Visible = false;
+            ShowAddButton(ConnectionTypes.Host);
+        }
+
+        // The wizard's list has no OK / Cancel: its one button adds a connection (CredentialPresenterBase.ShowAddDialog).
+        private void ShowAddButton(ConnectionTypes type)
+        {
+            buttonCancel.Visible = false;
+            buttonOK.Text = ixleVanCommonStrings.Add;
+            buttonOK.DialogResult = DialogResult.None;
+            buttonOK.Enabled = true;
+            buttonOK.Click -= AddClicked;
+            buttonOK.Click += AddClicked;
+            buttonOK.Tag = type;
+        }
+
+        private void AddClicked(object sender, System.EventArgs e)
+        {
+            Presenter.ShowAddDialog((ConnectionTypes)buttonOK.Tag);
         }
 
         public void SortGrid()
@@ -124,7 +142,10 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
 
         public void ShowNextButtonEnabled(bool enabled)
         {
-            buttonOK.Enabled = enabled;
+            if (buttonOK.DialogResult != DialogResult.None)
+            {
+                buttonOK.Enabled = enabled;
+            }
         }
     }
 }

@@ -11,6 +11,7 @@ using Zalvitec.ixleVan.Client.InventoryModule.Items;
 using Zalvitec.ixleVan.Client.InventoryModule.Presenters;
 using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule.Views
@@ -43,7 +44,17 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
         {
             SetData(mainlist);
             Header.Visible = false;
-            Buttons.Visible = false;
+            // The wizard's list has no OK / Cancel: its one button adds a vCenter (CredentialPresenterBase.ShowAddDialog).
+            buttonCancel.Visible = false;
+            buttonOK.Text = ixleVanCommonStrings.Add;
+            buttonOK.DialogResult = DialogResult.None;
+            buttonOK.Click -= AddClicked;
+            buttonOK.Click += AddClicked;
+        }
+
+        private void AddClicked(object sender, System.EventArgs e)
+        {
+            Presenter.ShowAddDialog(ConnectionTypes.VirtualCenter);
         }
 
         public void SetData(BindingList<InventoryVCItem> mainlist)
@@ -89,7 +100,10 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
 
         public void SyncToolbarButtons()
         {
-            buttonOK.Enabled = _items != null && _items.Count > 0;
+            if (buttonOK.DialogResult != DialogResult.None)
+            {
+                buttonOK.Enabled = _items != null && _items.Count > 0;
+            }
         }
     }
 }
