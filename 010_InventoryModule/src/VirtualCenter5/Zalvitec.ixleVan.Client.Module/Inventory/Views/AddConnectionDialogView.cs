@@ -26,8 +26,8 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
         private const string DEFAULT_API_PORT = "443";
         private const string DEFAULT_AGENT_PORT = "51000";
         private const int FORM_WIDTH = 386;
-        private const int FORM_HEIGHT_VIRTUALCENTER = 215;
-        private const int FORM_HEIGHT_HOST = 261;
+        private const int FORM_HEIGHT_VIRTUALCENTER = 255;
+        private const int FORM_HEIGHT_HOST = 301;
 
         private readonly Dictionary<string, Control> _parameterToControlMapping = new Dictionary<string, Control>();
         private readonly Size vcStatusBoxSize = new Size(240,135);
