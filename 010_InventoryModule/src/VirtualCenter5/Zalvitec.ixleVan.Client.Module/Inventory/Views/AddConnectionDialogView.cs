@@ -354,6 +354,8 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
 
             // Handle the Form Events from this view
             buttonOK.Click += btnConnect_Click;
+            // Connect closes the dialog only once connected (statusBox_Closed), not on its click
+            buttonOK.DialogResult = DialogResult.None;
             _statusBox.Closed += new EventHandler(statusBox_Closed);
 
             // Localization of the UI controls
