@@ -35,9 +35,9 @@ r_rm() { # repository files or folders (recursively)
 		printf -- '-rm "%s"\n-rmdir "%s"\n' "$f" "$f"
 	done | sftp_batch >/dev/null 2>&1
 }
-r_ls() { # the names in a repository folder; fails if it is none
+r_ls() { # the names in a repository folder; fails if it is none (or a file)
 	if [ -z "$SFTP_HOST" ]; then [ -d "$1" ] && ls -A "$1"; return; fi
-	echo "ls -1a \"$1\"" | sftp_batch 2>/dev/null | sed -n 's|.*/||p' | grep -v '^\.\.\?$'
+	echo "ls -1a \"$1/\"" | sftp_batch 2>/dev/null | sed -n '/^sftp>/d; s|.*/||p' | grep -v '^\.\.\?$'
 }
 r_exists() { # repository file
 	if [ -z "$SFTP_HOST" ]; then [ -e "$1" ]; return; fi
