@@ -2,9 +2,11 @@
 // rule set, the connection type's name ("VirtualCenter", "Host", "PhysicalMachine"), "Host_Root" for an ESX host
 // logged into as root, or the default set (VSS tools). An ESX host's ordinary login must not be root (root goes in
 // the root password); the views map the results' keys (DnsOrIP, PortNumber, UserName, ...) to their controls.
+using System;
 using System.Text.RegularExpressions;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
+using Zalvitec.ixleVan.Facade.Enumerations;
 
 namespace Zalvitec.ixleVan.Client.InventoryModule
 {
@@ -44,6 +46,15 @@ namespace Zalvitec.ixleVan.Client.InventoryModule
 
         public ValidationResults Validate(string ruleset)
         {
+            // the callers name the rule set by ConnectionTypes.ToString(), which may give one of the type's other names
+            // for the same value (HOST, HostConnection ...): read it as the name the rule sets carry
+            string[] parts = (ruleset ?? string.Empty).Split(new[] { '_' }, 2);
+            ConnectionTypes type;
+            if (parts[0].Length > 0 && Enum.TryParse(parts[0], out type))
+            {
+                ruleset = Array.Find(new[] { "VirtualCenter", "Host", "PhysicalMachine" }, name => Enum.Parse(typeof(ConnectionTypes), name).Equals(type))
+                          + (parts.Length > 1 ? "_" + parts[1] : string.Empty);
+            }
             return Validation.Validate(this, ruleset ?? string.Empty);
         }
     }
