@@ -136,6 +136,7 @@ namespace ixleVan.API.Services
 
 				WriteDebug("JobTemplateDTO created");
 
+				job.MarkChanged();
 				templateList[0] = job;
 
 				jobService.SaveJobTemplate(templateList);

@@ -22,7 +22,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 	[Serializable]
 	public class VMwareConfig : VirtualMachineConfig<VMwareXMLStorage>
 	{
-		readonly Regex DatastoreURL = new Regex(@"(/vmfs/volumes/)(?<refid>.*)", RegexOptions.IgnoreCase);
+		static readonly Regex DatastoreURL = new Regex(@"(/vmfs/volumes/)(?<refid>.*)", RegexOptions.IgnoreCase);
 
 		public VMwareConfig(VirtualMachineConfigInfo configInfo, IEnumerable<VirtualMachineFileLayoutSnapshotLayout> snapshotLayouts, string currentSnapshot, SnapshotDTO rootSnapshot, IEnumerable<VirtualMachineFileLayoutDiskLayout> diskLayouts)
 		{

@@ -17,7 +17,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
     [Serializable()]
     public class VMwareConfig40 : VirtualMachineConfig<VMwareXMLStorage40>
     {
-        private readonly Regex DatastoreURL = new Regex(@"(/vmfs/volumes/)(?<refid>.*)", RegexOptions.IgnoreCase);
+        private static readonly Regex DatastoreURL = new Regex(@"(/vmfs/volumes/)(?<refid>.*)", RegexOptions.IgnoreCase);
 
         public VMwareConfig40(VirtualMachineConfigInfo configInfo, IEnumerable<VirtualMachineFileLayoutSnapshotLayout> snapshotLayouts, string currentSnapshot, SnapshotDTO rootSnapshot, IEnumerable<VirtualMachineFileLayoutDiskLayout> diskLayouts, VirtualMachineFileLayoutEx fileLayoutsEx)
         {

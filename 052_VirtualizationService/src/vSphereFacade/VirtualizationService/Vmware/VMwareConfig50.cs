@@ -18,7 +18,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 	public class VMwareConfig50 : VirtualMachineConfig<VMwareXMLStorage50>
     {
         private static readonly XmlSerializer _serializer = new XmlSerializer(typeof(VMwareXMLStorage50), VMwareXMLStorage50.SerializiableTypes);
-		private readonly Regex DatastoreURL = new Regex(@"(/vmfs/volumes/)(?<refid>.*)",RegexOptions.IgnoreCase);
+		private static readonly Regex DatastoreURL = new Regex(@"(/vmfs/volumes/)(?<refid>.*)",RegexOptions.IgnoreCase);
 
         public VMwareConfig50(VirtualMachineConfigInfo configInfo, IEnumerable<VirtualMachineFileLayoutSnapshotLayout> snapshotLayouts, string currentSnapshot, SnapshotDTO rootSnapshot, IEnumerable<VirtualMachineFileLayoutDiskLayout> diskLayouts, VirtualMachineFileLayoutEx fileLayoutsEx)
         {
