@@ -854,7 +854,7 @@ namespace Infragistics.Win.UltraWinListView
         internal void Attach(UltraListView lv)
         {
             Control = lv;
-            if (pending != null) { for (int i = 0; i < pending.Length && i < lv.SubItemColumns.Count; i++) SubItems[lv.SubItemColumns[i]].Value = pending[i]; pending = null; }
+            if (pending != null) { for (int i = 0; i < pending.Length && i < lv.SubItemColumns.Count; i++) SubItems[lv.SubItemColumns[i]].Value = pending[i] is UltraListViewSubItem ? ((UltraListViewSubItem)pending[i]).Value : pending[i]; pending = null; }
             Sync();
         }
 

@@ -15,7 +15,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
         SplitView,
         TreeView,
         List = ListView,
-        Tree = TreeView,
+        Tree = SplitView, // the folder tree with its list of the selected folder's files (the file-level restore source)
         ShowFilesAndFolders = SplitView,
         ExplorerBrowser = SplitView
     }
