@@ -202,9 +202,9 @@ namespace Zalvitec.ixleVan.Client.StartupWizardModule.Common.Presenters
                 case RepositoryTreeNodeType.FolderNFSNode:
                     return RepositoryTypes.NFS;
                 case RepositoryTreeNodeType.FolderSFTPNode:
-                    return RepositoryTypes.FTP;
-                case RepositoryTreeNodeType.FolderFTPNode:
                     return RepositoryTypes.SFTP;
+                case RepositoryTreeNodeType.FolderFTPNode:
+                    return RepositoryTypes.FTP;
                 case RepositoryTreeNodeType.FolderNVSDNode:
                     return RepositoryTypes.NVSD;
                 case RepositoryTreeNodeType.FolderDDBNode:
