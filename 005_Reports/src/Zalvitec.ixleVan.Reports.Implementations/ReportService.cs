@@ -1022,7 +1022,8 @@ namespace Zalvitec.ixleVan.Reports
 
         void DomainEvents_JobChanged(object sender, JobChangedEventArgs e)
         {
-            if (e.NotificationType == NotificationTypes.Email)
+            // a job's end is raised as TaskCompleted (backup), ChangeState (restore) or Finished (replication), the job completed
+            if (e.NotificationType == NotificationTypes.Email || (e.Job.State == JobStateTypes.Completed && (e.NotificationType == NotificationTypes.TaskCompleted || e.NotificationType == NotificationTypes.ChangeState || e.NotificationType == NotificationTypes.Finished)))
             {
                 SendEmailNotification(e.Job, e.Job.JobType);
             }
