@@ -1191,7 +1191,7 @@ namespace Infragistics.Win.UltraWinSchedule
 {
     public enum RecurrencePatternFrequency { Daily, Weekly, Monthly, Yearly }
     public enum RecurrencePatternType { ExplicitDate, CalculatedDate, Default, Weekdays }
-    public enum RecurrenceRangeLimit { NoLimit, NoEndDate, AfterMaxOccurrences, AfterDate, EndDate }
+    public enum RecurrenceRangeLimit { NoLimit, NoEndDate = NoLimit, AfterMaxOccurrences, AfterDate, EndDate = AfterDate } // the product casts these to ScheduleRangeLimitTypes (NoLimit, LimitByNumberOfOccurrences, LimitByDate)
     public enum RecurrencePatternOccurrenceOfDayInMonth { First, Second, Third, Fourth, Last }
     [Flags]
     public enum RecurrencePatternDaysOfWeek { None = 0, Sunday = 1, Monday = 2, Tuesday = 4, Wednesday = 8, Thursday = 16, Friday = 32, Saturday = 64, Weekday = 62, WeekendDay = 65, All = 127 }
