@@ -10,6 +10,35 @@ namespace ixleVan.API.Services.Mapping
 {
     public class ReplicationJobTemplateDTOMapper : JobTemplateDTOMapper
     {
+        /// <summary>
+        /// Converts a <see cref="ReplicationJobTemplate"/> back into a <see cref="ReplicationJobTemplateDTO"/>
+        /// </summary>
+        public override T ToDTO<T>(object descriptor)
+        {
+            ReplicationJobTemplate desc = descriptor as ReplicationJobTemplate;
+
+            if (desc == null)
+                throw new ArgumentException("Can only operate on ReplicationJobTemplate and return ReplicationJobTemplateDTO.");
+
+            ReplicationJobTemplateDTO foreignDTO = (ReplicationJobTemplateDTO)MapToDTO(desc, new ReplicationJobTemplateDTO(new Guid(desc.Id)));
+
+            foreignDTO.ReplicaTemplateName = desc.ReplicaTemplateName;
+            foreignDTO.SourceConnectionId = desc.SourceConnectionId;
+            foreignDTO.TargetVcConnectionId = desc.TargetVcConnectionId;
+            foreignDTO.TargetHostConnectionId = desc.TargetHostConnectionId;
+            foreignDTO.InventoryNodeVirtualizationObjectId = desc.InventoryNodeVirtualizationObjectId;
+            foreignDTO.InventoryNodeName = desc.InventoryNodeName;
+            foreignDTO.SourceVirtualMachineUuid = desc.SourceVirtualMachineUuid;
+            foreignDTO.SeededVirtualMachineUuid = desc.SeededVirtualMachineUuid;
+            foreignDTO.PrimaryTargetDatastoreUuid = desc.PrimaryTargetDatastoreUuid;
+            foreignDTO.LastSnapshotUuid = desc.LastSnapshotUuid;
+            foreignDTO.Flags = (ReplicationFlagTypes)Enum.Parse(typeof(ReplicationFlagTypes), desc.Flags.ToString());
+            foreignDTO.ReplicationTechnologyType = (ReplicationTechnologyTypes)Enum.Parse(typeof(ReplicationTechnologyTypes), desc.ReplicationTechnologyType.ToString());
+            // the network and disk mappings and the transport failover list are set by the caller (UpdateReplicationJob)
+
+            return (foreignDTO as T);
+        }
+
         public override T FromDTO<T>(Zalvitec.Common.DTO.DTOBase dto, bool thin)
         {            
             ReplicationJobTemplate vapiObject = base.FromDTO<ReplicationJobTemplate>(dto, thin);
