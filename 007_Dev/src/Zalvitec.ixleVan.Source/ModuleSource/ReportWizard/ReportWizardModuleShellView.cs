@@ -115,7 +115,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule
         	// StartupWizardModuleShellView
         	// 
         	this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-        	this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        	this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
         	this.ClientSize = new System.Drawing.Size(655, 529);
         	this.ControlBox = false;
         	this.Controls.Add(this.mainWorkspace);
