@@ -7,7 +7,9 @@ namespace Zalvitec.Common
     public static class EnvironmentHelper
     {
         public static Guid WmiUuid { get { return new Guid(GetWmiProperty("uuid", WmiComputerSystemProduct)); } }
-        public static string WmiVendor { get { return GetWmiProperty("vendor", WmiComputerSystemProduct); } }
+        // on Mono, WMI is not implemented: the same vendor is the firmware's (DMI), where the machine has it
+        public static string WmiVendor { get { return Environment.OSVersion.Platform != PlatformID.Unix ? GetWmiProperty("vendor", WmiComputerSystemProduct) : System.IO.File.Exists(DmiSystemVendor) ? System.IO.File.ReadAllText(DmiSystemVendor) : string.Empty; } }
+        private const string DmiSystemVendor = "/sys/class/dmi/id/sys_vendor";
         private const string WmiComputerSystemProduct = "Win32_ComputerSystemProduct ";
 
         public static bool IsLocalMachineVmwareVirtualMachine()
