@@ -141,6 +141,7 @@ namespace Zalvitec.Vmware.StandIn
         Mo Find(string id)
         {
             if (_agent != null && id != null && ((Dictionary<string, Mo>)_agent["_ha"]).TryGetValue(id, out Mo ha)) return ha;
+            if (_agent != null && long.TryParse(id, out _)) id = "vm-" + id;
             _mos.TryGetValue(id ?? "", out Mo mo);
             return mo;
         }
@@ -169,10 +170,14 @@ namespace Zalvitec.Vmware.StandIn
             // as an ESX host: the datacenter and its folders are the host's ha-* objects; the VM folder holds the host's VMs
             var alias = (Dictionary<string, string>)_agent["_haAlias"];
             if (path == "childEntity" && mo.Id == "ha-folder-vm")
-                return All("VirtualMachine").Where(x => ((V.VirtualMachineRuntimeInfo)x["runtime"]).host?.Value == _agent.Id).Select(x => x.Ref).ToArray();
+                return All("VirtualMachine").Where(x => ((V.VirtualMachineRuntimeInfo)x["runtime"]).host?.Value == _agent.Id).Select(x => Out(x.Ref)).ToArray();
+            if (value is V.ManagedObjectReference[] refs) return refs.Select(Out).ToArray();
             if (value is V.ManagedObjectReference r && alias.TryGetValue(r.Value, out string id)) return new V.ManagedObjectReference { type = r.type, Value = id };
-            return value;
+            return value is V.ManagedObjectReference vm ? Out(vm) : value;
         }
+
+        /// <summary>As an ESX host: a VM's id is a number (vm-124 is 124), as ESX names its VMs.</summary>
+        V.ManagedObjectReference Out(V.ManagedObjectReference r) => _agent != null && r.type == "VirtualMachine" ? new V.ManagedObjectReference { type = r.type, Value = r.Value.Replace("vm-", "") } : r;
 
         object ReadStored(Mo mo, string path)
         {
@@ -308,7 +313,7 @@ namespace Zalvitec.Vmware.StandIn
                 {
                     var props = Props(mo, spec.propSet);
                     if (props.Count == 0 && !(spec.propSet ?? new V.PropertySpec[0]).Any(p => IsA(mo.Type, p.type))) continue;
-                    result.Add(new V.ObjectContent { obj = mo.Ref, propSet = props.Count == 0 ? null : props.ToArray() });
+                    result.Add(new V.ObjectContent { obj = Out(mo.Ref), propSet = props.Count == 0 ? null : props.ToArray() });
                 }
             return result.Count == 0 ? null : result.ToArray();
         }
@@ -360,13 +365,13 @@ namespace Zalvitec.Vmware.StandIn
                 var state = props.ToDictionary(p => p.name, p => Text(p.val));
                 now[mo.Id] = state;
                 if (!f.Seen.TryGetValue(mo.Id, out var before))
-                    updates.Add(new V.ObjectUpdate { kind = V.ObjectUpdateKind.enter, obj = mo.Ref, changeSet = props.Select(p => new V.PropertyChange { name = p.name, op = V.PropertyChangeOp.assign, val = p.val }).ToArray() });
+                    updates.Add(new V.ObjectUpdate { kind = V.ObjectUpdateKind.enter, obj = Out(mo.Ref), changeSet = props.Select(p => new V.PropertyChange { name = p.name, op = V.PropertyChangeOp.assign, val = p.val }).ToArray() });
                 else
                 {
                     var changed = props.Where(p => !before.TryGetValue(p.name, out string t) || t != state[p.name])
                         .Select(p => new V.PropertyChange { name = p.name, op = V.PropertyChangeOp.assign, val = p.val })
                         .Concat(before.Keys.Where(k => !state.ContainsKey(k)).Select(k => new V.PropertyChange { name = k, op = V.PropertyChangeOp.assign })).ToArray();
-                    if (changed.Length > 0) updates.Add(new V.ObjectUpdate { kind = V.ObjectUpdateKind.modify, obj = mo.Ref, changeSet = changed });
+                    if (changed.Length > 0) updates.Add(new V.ObjectUpdate { kind = V.ObjectUpdateKind.modify, obj = Out(mo.Ref), changeSet = changed });
                 }
             }
             foreach (string gone in f.Seen.Keys.Where(k => !now.ContainsKey(k)))
