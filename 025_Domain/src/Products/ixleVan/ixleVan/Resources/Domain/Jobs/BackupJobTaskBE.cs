@@ -1277,13 +1277,13 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                                 this.UseAutoTransportSelection() &&
                                 _licensingService.IsLicensePro() == false)
                             {
-                                TaskContext = ExecutionContext.Default;
+                                TaskContext = ExecutionContext.Local;
                                 _userLogger.WriteWarning(ixleVanCommonStrings.VaNotLicensed);
                             }
                             #endregion setup the networks that are available
                             #region local backup lock
 
-                            if (TaskContext == ExecutionContext.Default)
+                            if (TaskContext == ExecutionContext.Local)
                             {
                                 if (!descriptors.ContainsKey(_localTasksGuid))
                                 {
@@ -1634,7 +1634,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                     _targetDeviceFactory.BuildVddkDevice(disk.StubFileName, vmNode.PreferredConnection.Host,
                                                                vmNode.PreferredConnection.WebServiceCredentials,
                                                                (int)CurrentTransportType, vmNode.ManagedObjectReference.Value, "",
-                                                               vmNode.ParentHostSystemNodeBE.Version, ExecutionContext.Default, false);
+                                                               vmNode.ParentHostSystemNodeBE.Version, ExecutionContext.Local, false);
 
                 String stubFile = device.BuildCommandParameter();
 
