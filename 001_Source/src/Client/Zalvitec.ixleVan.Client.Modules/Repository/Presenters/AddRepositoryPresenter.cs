@@ -266,7 +266,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
                         //for new add existingRepository, which also has same repository name/hostname/path combination
                         //cancel the add.
 
-                        if (!UpdateMode)
+                        if (!UpdateMode && resultDTO.RepositoryToOverwrite != null)
                         {
                             ShowMessages = false;
                             CancelAdd(resultDTO.RepositoryToOverwrite.IsReadOnly ? ixleVanCommonStrings.RepositoryExistAsReadOnlyNotice : ixleVanCommonStrings.RepositoryExistNotice);
