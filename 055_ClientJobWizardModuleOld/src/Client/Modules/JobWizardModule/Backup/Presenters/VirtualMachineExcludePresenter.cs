@@ -313,7 +313,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Presenters
 
 		internal void SetExclusionList(List<string> excludedVirtualMachineUUIDs)
 		{
-			BackupJobTemplate.ExcludedVms.Clear();
+			BackupJobTemplate.ExcludedVms = new List<string>();
 			BackupJobTemplate.ExcludedVms.AddRange(excludedVirtualMachineUUIDs);
 			BackupJobTemplate.ExcludedVms.AddRange(_excludedTemplateUuids);
 			OnNotifyVirtualMachineExclusionListModified();
