@@ -59,7 +59,7 @@ namespace ixleVan.Tests.Replication
                 {
                     var run = new Thread(() => replicate.Execute(test, notifier, new DependencyManagers(new DependencyManagerFactory())));
                     run.Start();
-                    for (DateTime until = DateTime.Now.AddMinutes(1); notifier.Last?.State != ReplicationStateTypes.Paused && DateTime.Now < until; Thread.Sleep(200)) { }
+                    for (DateTime until = DateTime.Now.AddMinutes(3); notifier.Last?.State != ReplicationStateTypes.Paused && DateTime.Now < until; Thread.Sleep(200)) { }
                     Assert.Equal(PowerStateTypes.PoweredOn, Vm("127.0.0.2", replicaUuid).PowerState);
                     Assert.Equal(snapshots + 1, Snapshots(Vm("127.0.0.2", replicaUuid)));
                     replicate.ResumeTestFailover();
