@@ -367,16 +367,10 @@ namespace Zalvitec.Windows.Forms.Wizard
                 WizardPage page = this[index];
                 base.RemoveItem(index);
                 _owner.Controls.Remove(page);
+                // the current page removed: the next page inserted is shown (a wizard reused clears its pages first)
                 if (_owner._currentPage == page)
-                {
                     _owner._currentPage = null;
-                    if (Count > 0)
-                        _owner.ActivatePage(this[Math.Min(index, Count - 1)], false);
-                }
-                else
-                {
-                    _owner.UpdateButtons();
-                }
+                _owner.UpdateButtons();
             }
         }
 
