@@ -103,6 +103,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
         {
             try
             {
+                activeJobTemplateService.ActiveJobTemplateDTO.MarkChanged();
                 jobService.SaveJobTemplate(new JobTemplateDTO[] { activeJobTemplateService.ActiveJobTemplateDTO });
             }
             catch (System.Data.SqlClient.SqlException ex)
