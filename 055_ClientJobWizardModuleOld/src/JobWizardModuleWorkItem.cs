@@ -244,7 +244,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
                 if (!JobWizardInitializationService.IsEditWizard)
                 {
                     ActiveJobTemplateService.ActiveJobTemplateDTO = null;
-                    ActiveJobTemplateService.ActiveJobTemplateDTO = new BackupJobTemplateDTO(Guid.NewGuid());                    
+                    ActiveJobTemplateService.ActiveJobTemplateDTO = new BackupJobTemplateDTO(Guid.NewGuid()) { TransportConfiguration = new TransportConfigurationDTO() };                    
                 }
 
                 Name_DescView<BackupAdvancedWorkItem> descView;
