@@ -1,5 +1,6 @@
 #!/bin/sh
-# ixleVan stand-in (cygwin-ixlevan package): the repository access the repository tools share, sourced by them. A
+# ixleVan stand-in (cygwin-ixlevan and linux24 packages): the repository access the repository and host tools share,
+# sourced by them. A
 # repository target is osftp:host:port:timeout:/folder (OSFTP_USERNAME, OSFTP_PASSWORD; reached with sshpass and sftp)
 # or a local folder (a CIFS share, cifs:..., can't be reached); the callers escape its colons (\:) and may pass the variables' names in lower case.
 OSFTP_USERNAME=${OSFTP_USERNAME:-$osftp_username}
@@ -47,4 +48,8 @@ r_exists() { # repository file
 r_free() { # free bytes of the repository's file system
 	if [ -z "$SFTP_HOST" ]; then df -k -P "$1" | awk 'NR==2 { print $4 * 1024 }'; return; fi
 	echo "df \"$1\"" | sftp_batch | awk '$1 ~ /^[0-9]+$/ { print $3 * 1024; exit }'
+}
+r_mv() { # repository file, new name
+	if [ -z "$SFTP_HOST" ]; then mv "$1" "$2"; return; fi
+	echo "rename \"$1\" \"$2\"" | sftp_batch >/dev/null 2>&1
 }
