@@ -30,27 +30,7 @@ namespace ixleVan.Tests.Jobs
         [Fact]
         public void JobTemplate_SavedRunNowAndRemoved()
         {
-            // the repository the wizard's repository page offers (kept as the repository dialog keeps it)
-            var repository = new CIFSRepositoryDTO(Guid.NewGuid())
-            {
-                Name = "jobs-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.CIFS, HostName = "127.0.0.2",
-                ShareName = "backups", TargetDirectory = "ixlevan", UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
-            };
-            repository.MarkChanged();
-            var builder = new ContainerBuilder();
-            builder.RegisterModule(new DataManagerModule());
-            using (var data = builder.Build())
-                data.Resolve<IRepositoryDataManager>().Save(repository);
-            var template = new BackupJobTemplateDTO(Guid.NewGuid())
-            {
-                CreatedDate = DateTime.Now, Name = "web tier", IsEnabled = true, ExcludedVms = new List<string>(),
-                InventoryNodeVirtualizationObjectId = "datacenter-2", InventoryNodeName = "Lab", InventorySourceId = Guid.NewGuid(),
-                SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.Incremental, IncludedDisks = new List<int>(),
-                IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 3,
-                RecurrenceSchedule = new RecurrenceDTO { StartTime = DateTime.Today.AddHours(22), Frequency = ScheduleFrequencyTypes.Daily, Interval = 1, RangeStartDate = DateTime.Today },
-                NotificationList = new List<string>(), JobAction = JobActionTypes.RunOnSchedule,
-                TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
-            };
+            var template = NewBackupTemplate("web tier", new List<string>());
             WithService(service =>
             {
                 var jobs = Provider<IJobProvider>();
@@ -68,6 +48,32 @@ namespace ixleVan.Tests.Jobs
                 jobs.RemoveJobTemplate(template.ID);
                 Assert.DoesNotContain(jobs.GetJobTemplateListings(), t => t.ID == template.ID);
             });
+        }
+
+        /// <summary>A backup job template of the Lab datacenter into a CIFS repository, as the wizard makes it.</summary>
+        internal static BackupJobTemplateDTO NewBackupTemplate(string name, List<string> notificationList)
+        {
+            // the repository the wizard's repository page offers (kept as the repository dialog keeps it)
+            var repository = new CIFSRepositoryDTO(Guid.NewGuid())
+            {
+                Name = "repo-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.CIFS, HostName = "127.0.0.2",
+                ShareName = "backups", TargetDirectory = "ixlevan", UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
+            };
+            repository.MarkChanged();
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (var data = builder.Build())
+                data.Resolve<IRepositoryDataManager>().Save(repository);
+            return new BackupJobTemplateDTO(Guid.NewGuid())
+            {
+                CreatedDate = DateTime.Now, Name = name, IsEnabled = true, ExcludedVms = new List<string>(),
+                InventoryNodeVirtualizationObjectId = "datacenter-2", InventoryNodeName = "Lab", InventorySourceId = Guid.NewGuid(),
+                SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.Incremental, IncludedDisks = new List<int>(),
+                IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 3,
+                RecurrenceSchedule = new RecurrenceDTO { StartTime = DateTime.Today.AddHours(22), Frequency = ScheduleFrequencyTypes.Daily, Interval = 1, RangeStartDate = DateTime.Today },
+                NotificationList = notificationList, JobAction = JobActionTypes.RunOnSchedule,
+                TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
+            };
         }
 
         /// <summary>

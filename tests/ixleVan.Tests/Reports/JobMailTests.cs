@@ -16,6 +16,7 @@ using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Facade.Scheduling;
 using Zalvitec.ixleVan.Service.Services;
+using ixleVan.Tests.Jobs;
 using static ixleVan.Tests.Service.ServiceTests;
 
 namespace ixleVan.Tests.Reports
@@ -30,34 +31,18 @@ namespace ixleVan.Tests.Reports
         [Fact]
         public void BackupJob_WhenItEnds_MailsItsNotificationList()
         {
-            var repository = new CIFSRepositoryDTO(Guid.NewGuid())
-            {
-                Name = "mail-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.CIFS, HostName = "127.0.0.2",
-                ShareName = "backups", TargetDirectory = "ixlevan", UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
-            };
-            repository.MarkChanged();
             var builder = new ContainerBuilder();
             builder.RegisterModule(new DataManagerModule());
             builder.RegisterModule(new ServicesModule());
             using (var data = builder.Build())
             {
-                data.Resolve<IRepositoryDataManager>().Save(repository);
                 var options = data.Resolve<IConfigurationOptionsService>();
                 options.GetConfigOptionsDTO(ConfigOptionsTypes.Email);
                 options.SaveConfigOptions(new ConfigOptionsEmailDTO("127.0.0.1", 2525, "ixlevan@example.com", false));
                 options.SaveConfigOptionsToDB();
             }
             string name = "mailed " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var template = new BackupJobTemplateDTO(Guid.NewGuid())
-            {
-                CreatedDate = DateTime.Now, Name = name, IsEnabled = true, ExcludedVms = new List<string>(),
-                InventoryNodeVirtualizationObjectId = "datacenter-2", InventoryNodeName = "Lab", InventorySourceId = Guid.NewGuid(),
-                SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.Incremental, IncludedDisks = new List<int>(),
-                IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 3,
-                RecurrenceSchedule = new RecurrenceDTO { StartTime = DateTime.Today.AddHours(22), Frequency = ScheduleFrequencyTypes.Daily, Interval = 1, RangeStartDate = DateTime.Today },
-                NotificationList = new List<string> { "ops@example.com" }, JobAction = JobActionTypes.RunOnSchedule,
-                TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
-            };
+            var template = JobTests.NewBackupTemplate(name, new List<string> { "ops@example.com" });
             WithService(service =>
             {
                 var jobs = Provider<IJobProvider>();
