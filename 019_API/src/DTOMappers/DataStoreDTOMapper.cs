@@ -38,5 +38,33 @@ namespace ixleVan.API.Services.Mapping
 
 			return store as T;
 		}
+
+		/// <summary>
+		/// Maps a Datastore object back into a DatastoreDTO.
+		/// </summary>
+		public override T ToDTO<T>(object descriptor)
+		{
+			if (descriptor == null)
+				return default(T);
+
+			Datastore store = descriptor as Datastore;
+			if (store == null)
+				throw new ArgumentException("Can only return DatastoreDTO from Datastore.");
+
+			Zalvitec.ixleVan.Facade.DTO.DatastoreDTO dtoStore = new Zalvitec.ixleVan.Facade.DTO.DatastoreDTO();
+			dtoStore.CapacityInKB = store.Capacity;
+			dtoStore.FreeSpaceInKB = store.FreeSpace;
+			dtoStore.IsNas = store.IsNas;
+			dtoStore.IsVmfs = store.IsVmfs;
+			dtoStore.Path = store.Path;
+			dtoStore.URL = store.URL;
+
+			dtoStore.Tag = store.Tag;
+			dtoStore.VirtualizationObjectRefID = store.VirtualizationObjectRefID;
+			dtoStore.ZalvitecID = store.ZalvitecID;
+			dtoStore.Name = store.Name;
+
+			return dtoStore as T;
+		}
 	}
 }

@@ -326,7 +326,8 @@ namespace ixleVan.API.Services
 						job.SavePointSet.SavePoints[i].Repository = repositories.Where(repo => repo.ID == ((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).SavePoint.RepositoryID).FirstOrDefault();
 						((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).SavePoint = (VirtualSavePointDTO)repositoryService.GetSavePoint(((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).SavePoint.ID);
 					}
-					((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).Connection = cred;
+					if (cred != null)
+						((RestoreSavePointDTO)job.SavePointSet.SavePoints[i]).Connection = cred;
 				}
 				if (transportConfig == null)
 				{

@@ -93,5 +93,37 @@ namespace ixleVan.API.Services.Mapping
             descriptor.HasCatalogData = savePointDTO.HasCatalogData;
             return descriptor as T;
         }
+
+        /// <summary>
+        /// Converts a <see cref="SavePointDescriptor"/> back into a <see cref="VirtualSavePointDTO"/> (the manifest is not
+        /// mapped back: the callers take the save point itself from the service)
+        /// </summary>
+        public override T ToDTO<T>(object descriptor)
+        {
+            var savePoint = descriptor as SavePointDescriptor;
+
+            if (savePoint == null)
+                throw new ArgumentException("Can only convert from SavePoint.");
+
+            var savePointDTO = new VirtualSavePointDTO(new Guid(savePoint.Id));
+            savePointDTO.EndTime = savePoint.EndTime;
+            savePointDTO.InventorySourceConnectionID = savePoint.InventorySourceID;
+            savePointDTO.InventorySourceName = savePoint.InventorySourceName;
+            savePointDTO.FileName = savePoint.FileName;
+            savePointDTO.IsDeleted = savePoint.IsDeleted;
+            savePointDTO.RepositoryID = savePoint.RepositoryID;
+            savePointDTO.RootSavePointID = savePoint.RootSavePointID;
+            savePointDTO.SizeInMbOriginal = savePoint.SizeInMbOriginal;
+            savePointDTO.SizeInMbStored = savePoint.SizeInMbStored;
+            savePointDTO.SpaceSavingTechTypeID = (SpaceSavingTechnologyLibraryTypes)Enum.Parse(typeof(SpaceSavingTechnologyLibraryTypes), savePoint.SpaceSavingTechTypeID.ToString());
+            savePointDTO.StartTime = savePoint.StartTime;
+            savePointDTO.MachineName = savePoint.VmName;
+            savePointDTO.SavePointTypeID = (SavePointTypeLibraryTypes)Enum.Parse(typeof(SavePointTypeLibraryTypes), savePoint.SavePointTypeID.ToString());
+            savePointDTO.VMPath = savePoint.VMPath ?? string.Empty;
+            savePointDTO.VMUUID = savePoint.VmUuid;
+            savePointDTO.VirtualMachineConfig = savePoint.VirtualMachineConfig;
+            savePointDTO.HasCatalogData = savePoint.HasCatalogData;
+            return savePointDTO as T;
+        }
     }
 }

@@ -26,5 +26,21 @@ namespace ixleVan.API.Services.Mapping
             networkDescriptor.Name = networkDTO.Name;
             return networkDescriptor as T;
         }
+
+        public override T ToDTO<T>(object descriptor)
+        {
+            NetworkDescriptor networkDescriptor = descriptor as NetworkDescriptor;
+
+            if (networkDescriptor == null)
+                throw new ArgumentException("Mapper only work on types NetworkNodeDTO or Network");
+
+            NetworkDTO networkDTO = new NetworkDTO();
+            networkDTO.Accessible = networkDescriptor.Accessible;
+            networkDTO.Tag = networkDescriptor.Tag;
+            networkDTO.VirtualizationObjectRefID = networkDescriptor.VirtualizationObjectRefID;
+            networkDTO.ZalvitecID = networkDescriptor.ZalvitecID;
+            networkDTO.Name = networkDescriptor.Name;
+            return networkDTO as T;
+        }
     }
 }

@@ -10,6 +10,28 @@ namespace ixleVan.API.Services.Mapping
 {
     public class RestoreJobTemplateDTOMapper : JobTemplateDTOMapper
     {
+        /// <summary>
+        /// Converts a <see cref="RestoreJobTemplateDescriptor"/> back into a <see cref="RestoreJobTemplateDTO"/>
+        /// </summary>
+        public override T ToDTO<T>(object descriptor)
+        {
+            RestoreJobTemplateDescriptor desc = descriptor as RestoreJobTemplateDescriptor;
+
+            if (desc == null)
+                throw new ArgumentException("Can only operate on RestoreJobTemplate and return RestoreJobTemplateDTO.");
+
+            RestoreJobTemplateDTO restoreDTO = (RestoreJobTemplateDTO)MapToDTO(desc, new RestoreJobTemplateDTO(new Guid(desc.Id)));
+
+            restoreDTO.Flags = (RestoreFlagTypes)Enum.Parse(typeof(RestoreFlagTypes), desc.RestoreFlags.ToString());
+            restoreDTO.SavePointSet = new RestoreSavePointSetDTO();
+            foreach (RestoreSavePointDescriptor savepoint in desc.SavePointList)
+            {
+                restoreDTO.SavePointSet.SavePoints.Add(global::ixleVan.API.Services.Mapping.NonDTO.RestoreSavePointDTOMapper.ToDTO(savepoint));
+            }
+
+            restoreDTO.TransportConfiguration = TransportConfigurationDTOMapper.ToDTO(desc.TransportConfiguration);
+            return restoreDTO as T;
+        }
 
         /// <summary>
         /// Given a dto return a descriptor. If thin is true a thin object will be returned.
