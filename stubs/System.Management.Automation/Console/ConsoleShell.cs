@@ -1,7 +1,7 @@
 // Stand-in for the Windows PowerShell console (powershell.exe): loads a snap-in's assembly (Add-PSSnapin <name> finds it
 // among the assemblies of the current folder; an assembly path on the command line loads it at once), finds its cmdlets
 // by their Cmdlet attribute and runs the lines typed or piped in: `Verb-Noun -Name value <positional> -Switch`, quoted
-// strings, a,b,c arrays, `$x = ...`, `$x`, and `A | B` pipelines bound by value and by property name. It prints each
+// strings, a,b,c arrays, `$x = ...`, `$x`, `$x[0]`, and `A | B` pipelines bound by value and by property name. It prints each
 // output object's public properties and each error's message ("Verb-Noun : message").
 using System;
 using System.Collections;
@@ -222,11 +222,12 @@ namespace Microsoft.PowerShell
                 case "null": return null;
             }
             object value;
-            if (!Variables.TryGetValue(word.Substring(1), out value))
+            string[] index = word.Substring(1).TrimEnd(']').Split('[');   // $x or $x[n]
+            if (!Variables.TryGetValue(index[0], out value))
             {
                 throw new ArgumentException("The variable '" + word + "' cannot be retrieved because it has not been set.");
             }
-            return value;
+            return index.Length == 1 ? value : Enumerate(value).ElementAtOrDefault(int.Parse(index[1]));
         }
 
         #endregion

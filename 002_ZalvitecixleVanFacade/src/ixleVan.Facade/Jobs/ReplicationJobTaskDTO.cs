@@ -14,11 +14,15 @@ namespace Zalvitec.ixleVan.Facade.Jobs
     {
         public ReplicationJobTaskDTO(Guid parentJobID, string taskName, JobTaskStatusDTO status)
             : base(parentJobID, taskName, status)
-        { }
+        {
+            TaskType = TaskTypes.Replication;
+        }
 
         public ReplicationJobTaskDTO(Guid id)
             : base(id)
-        { }
+        {
+            TaskType = TaskTypes.Replication;
+        }
 
         public Guid TemplateVersionID { get; set; }
 
