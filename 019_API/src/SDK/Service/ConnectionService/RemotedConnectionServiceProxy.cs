@@ -68,6 +68,8 @@ namespace ixleVan.API.Services.ConnectionService
                 try
                 {
                     SiAuto.Main.LogDebug( "Adding connection to exs host, don't care about result..." );
+                    // the service answers the client whose identifier the args carry: ClientCallBack's
+                    ServiceManager.Get().RegisterClient( ClientCallBack.Get() );
                     ClientCallBack.Get().EndAddAsync +=
                         RemotedConnectionServiceProxy_EndAddAsync;
 
