@@ -63,6 +63,13 @@ namespace ixleVan.Tests.API
                     RedirectStandardOutput = true
                 });
                 _vapi.StandardOutput.ReadLine();   // "vApi Service running... Hit any key to end."
+
+                // the ESX host that restores and replicas go to, added before the vCenter that also lists it
+                Session("Add-EsxHost 127.0.0.2 ixlevan -RootPassword vmware -UserPassword ixlevan -Port 2222");
+                for (int i = 0; i < 60 && !ServiceTests.Provider<IConnectionProvider>().GetHostConnections().Any(c => c.Host == "127.0.0.2"); i++)
+                {
+                    Thread.Sleep(500);
+                }
             }
 
             public void Dispose()
@@ -248,6 +255,68 @@ namespace ixleVan.Tests.API
             Assert.DoesNotContain("Get-Job :", output);
             Assert.DoesNotContain("Remove-JobTemplate :", output);
             Assert.Contains("Get-JobTemplate : ", output);
+        }
+
+        /// <summary>
+        /// A3: a restore template for a save point of app01 (kept as a backup keeps it, its VM's configuration from the
+        /// service) to the ESX host, and a replication template of web01 picked from the vCenter's VMs; each is updated from
+        /// the console (the restore template through a pipeline); the replication runs now and its job is listed.
+        /// </summary>
+        [Fact]
+        public void RestoreAndReplicationTemplates()
+        {
+            Guid repository = _services.ForJobs.IncludedRepositories[0].ID;
+            var host = ServiceTests.Provider<IConnectionProvider>().GetHostConnections().Single(c => c.Host == "127.0.0.2");
+            var savePoint = new VirtualSavePointDTO(Guid.NewGuid())
+            {
+                VMUUID = "564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a03", MachineName = "app01", VMPath = "[datastore3] app01/app01.vmx", HostName = "127.0.0.2",
+                VirtualMachineConfig = ServiceTests.Provider<IInventoryProvider>().GetVirtualMachineConfiguration("564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a03", host),
+                InventorySourceConnectionID = host.ID, InventorySourceName = "127.0.0.2", InventorySourceType = InventorySourceTypes.Host,
+                RepositoryID = repository, StartTime = DateTime.Now.AddMinutes(-5), EndTime = DateTime.Now, FileName = "app01.info",
+                ManifestFileDTO = new ManifestFileDTO { Version = ManifestFileDTO.CURRENT_VERSION, VirtualMachineIdentifier = "564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a03", RelativePath = "app01" }
+            };
+            savePoint.MarkChanged();
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (IContainer data = builder.Build())
+            {
+                data.Resolve<ISavePointDataManager>().Save(savePoint);
+            }
+
+            string added = Session(
+                "Add-VirtualCenter 127.0.0.1 administrator vmware",
+                "$sp = Get-RepositorySavePoint -Id " + repository,
+                "Add-RestoreJobTemplate -JobName restore-app01 -SavePoint $sp -TargetHost 127.0.0.2 -PrimaryDatastore datastore3",
+                "$vms = Get-InventoryEntity VirtualMachine -Block $true",
+                "$hosts = Get-InventoryEntity EsxHost",
+                "$f = New-ReplicationFlag",
+                "Add-ReplicationJobTemplate -JobName replica-web01 -JobEntity $vms[1] -TargetHost $hosts[1] -ReplicateName web01_replica -Type Differential -PrimaryDatastore datastore3 -Flags $f");
+            var ids = System.Text.RegularExpressions.Regex.Matches(added, @"\nId +: (\S+)").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToArray();
+            string output = Session(
+                "$t = Get-JobTemplate -ID " + ids[0],
+                "$t | Update-RestoreJobTemplate -JobName restore-app01-b -JobDescription 'restore from the console'",
+                "Get-JobTemplate -ID " + ids[0],
+                "$t = Get-JobTemplate -ID " + ids[1],
+                "Update-ReplicationJobTemplate $t -JobDescription 'replica from the console'",
+                "Get-JobTemplate -ID " + ids[1],
+                "Run-JobsNow " + ids[1]);
+            // the job's task saves its state as it goes (a replication task saved as a backup one stopped the service)
+            string jobs = "";
+            for (int i = 0; i < 10 && !jobs.Contains("JobState"); i++)
+            {
+                Thread.Sleep(3000);
+                jobs = Session("Get-Job -JobTemplateIDs " + ids[1]);
+            }
+
+            Assert.Matches(@"JobType +: Restore\s", added);
+            Assert.Matches(@"InventoryNodeName +: web01\s", added);
+            Assert.Matches(@"PrimaryTargetDatastoreUuid +: 4e6f8a2b-1c3d5e7f-90a1-00000000b2c5\s", added);
+            Assert.Equal(2, ids.Length);
+            Assert.DoesNotContain("Update-RestoreJobTemplate :", output);
+            Assert.Matches(@"Description +: restore from the console\s+Id +: " + ids[0] + @"\s[\s\S]*JobName +: restore-app01-b\s", output);
+            Assert.Matches(@"Description +: replica from the console\s+Id +: " + ids[1] + @"\s", output);
+            Assert.Matches(@"JobState +: \w+\s+JobStatus +: \w+\s+ParentJobTemplateID", jobs);
+            Assert.DoesNotContain("Get-Job :", jobs);
         }
 
         /// <summary>A4: an appliance that isn't configured can't be removed: the service's message comes back.</summary>
