@@ -319,6 +319,21 @@ namespace ixleVan.Tests.API
             Assert.DoesNotContain("Get-Job :", jobs);
         }
 
+        /// <summary>A8: IVApiService answers over WCF (basicHttp at the vAPI service's second endpoint) with the kept repositories.</summary>
+        [Fact]
+        public void VApiService_OverWcf_ListsTheRepositories()
+        {
+            var factory = new System.ServiceModel.ChannelFactory<ixleVan.API.IVApiService>(new System.ServiceModel.BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, "http://localhost:8733/vAPI/VApiService");
+            try
+            {
+                Assert.Contains(factory.CreateChannel().GetRepositoryAll(), r => r.Name == _services.ForJobs.IncludedRepositories[0].Name);
+            }
+            finally
+            {
+                factory.Abort();
+            }
+        }
+
         /// <summary>A4: an appliance that isn't configured can't be removed: the service's message comes back.</summary>
         [Fact]
         public void VirtualAppliance()
