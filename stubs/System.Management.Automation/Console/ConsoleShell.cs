@@ -1,8 +1,8 @@
 // Stand-in for the Windows PowerShell console (powershell.exe): loads a snap-in's assembly (Add-PSSnapin <name> finds it
 // among the assemblies of the current folder; an assembly path on the command line loads it at once), finds its cmdlets
 // by their Cmdlet attribute and runs the lines typed or piped in: `Verb-Noun -Name value <positional> -Switch`, quoted
-// strings, a,b,c arrays, `$x = ...`, `$x`, `$x[0]`, and `A | B` pipelines bound by value and by property name. It prints each
-// output object's public properties and each error's message ("Verb-Noun : message").
+// strings, a,b,c arrays, `$x = ...`, `$x`, `$x[0]`, `$x.Name`, and `A | B` pipelines bound by value and by property
+// name. It prints each output object's public properties and each error's message ("Verb-Noun : message").
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -222,12 +222,18 @@ namespace Microsoft.PowerShell
                 case "null": return null;
             }
             object value;
-            string[] index = word.Substring(1).TrimEnd(']').Split('[');   // $x or $x[n]
+            string[] path = word.Substring(1).Split('.');   // $x, $x[n], $x.Property
+            string[] index = path[0].TrimEnd(']').Split('[');
             if (!Variables.TryGetValue(index[0], out value))
             {
                 throw new ArgumentException("The variable '" + word + "' cannot be retrieved because it has not been set.");
             }
-            return index.Length == 1 ? value : Enumerate(value).ElementAtOrDefault(int.Parse(index[1]));
+            value = index.Length == 1 ? value : Enumerate(value).ElementAtOrDefault(int.Parse(index[1]));
+            foreach (string property in path.Skip(1))
+            {
+                value = value == null ? null : value.GetType().GetProperty(property).GetValue(value, null);
+            }
+            return value;
         }
 
         #endregion
