@@ -60,6 +60,13 @@ namespace Infragistics.Win.Misc
         public bool UseHotTracking { get; set; }
         public Size ImageSize { get; set; }
         protected override void OnCreateControl() { base.OnCreateControl(); Appearance.ApplyTo(this); if (Appearance.Image is Image img) Image = img; }
+        /// <summary>Mono's button draws no text below 22 pixels high (the views' buttons are often 21): the text is drawn here then.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Height < 22 && Image == null && !string.IsNullOrEmpty(Text))
+                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+        }
     }
 
 
