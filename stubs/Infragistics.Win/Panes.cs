@@ -155,9 +155,10 @@ namespace Infragistics.Win.UltraWinDock
             set
             {
                 location = value;
-                Area.Dock = value == DockedLocation.DockedLeft ? System.Windows.Forms.DockStyle.Left : value == DockedLocation.DockedRight ? System.Windows.Forms.DockStyle.Right
+                // an area that fills the host (FillContainer) keeps filling it when a loaded layout names its side
+                Area.Dock = Fill ? System.Windows.Forms.DockStyle.Fill : value == DockedLocation.DockedLeft ? System.Windows.Forms.DockStyle.Left : value == DockedLocation.DockedRight ? System.Windows.Forms.DockStyle.Right
                     : value == DockedLocation.DockedTop ? System.Windows.Forms.DockStyle.Top : value == DockedLocation.DockedBottom ? System.Windows.Forms.DockStyle.Bottom : System.Windows.Forms.DockStyle.Fill;
-                splitter.Dock = Area.Dock;
+                if (!Fill) splitter.Dock = Area.Dock;
             }
         }
         public new Size Size { get { return Area.Size; } set { Area.Size = value; base.Size = value; } }

@@ -88,14 +88,18 @@ namespace Infragistics.Win.UltraWinToolbars
         public UltraToolbarsManager ToolbarsManager { get { return Manager; } }
         public UltraToolbar OwningToolbar { get; internal set; }
         public PopupMenuTool OwningMenu { get; internal set; }
-        public InstanceProps InstanceProps { get; } = new InstanceProps();
+        public InstanceProps InstanceProps { get; private set; } = new InstanceProps();
         public bool IsRootTool { get { return Manager != null && Manager.Tools.Contains(this); } }
         /// <summary>The position in the collection it was last placed in.</summary>
         public int Index { get { ToolsCollection c = OwningMenu?.Tools ?? OwningToolbar?.Tools ?? (ToolsCollection)Manager?.Tools; return c == null ? -1 : c.IndexOf(this); } }
-        /// <summary>Raised when this tool is clicked (besides the manager's ToolClick).</summary>
-        public event ToolClickEventHandler ToolClick;
+        /// <summary>Raised when this tool is clicked (besides the manager's ToolClick); a further placement's handlers are its root's.</summary>
+        public event ToolClickEventHandler ToolClick { add { if (placedFrom != null) placedFrom.ToolClick += value; else toolClick += value; } remove { if (placedFrom != null) placedFrom.ToolClick -= value; else toolClick -= value; } }
+        private ToolClickEventHandler toolClick;
+        private ToolBase placedFrom;
+        /// <summary>Another placement of this tool in a collection that holds it already: its own instance properties.</summary>
+        internal ToolBase Placement() { ToolBase t = (ToolBase)MemberwiseClone(); t.InstanceProps = new InstanceProps(); t.toolClick = null; t.placedFrom = this; return t; }
         public event BeforeToolDropdownEventHandler BeforeToolDropdown;
-        internal void RaiseToolClick(ToolClickEventArgs e) { ToolClick?.Invoke(this, e); }
+        internal void RaiseToolClick(ToolClickEventArgs e) { toolClick?.Invoke(this, e); }
         internal void RaiseBeforeToolDropdown(BeforeToolDropdownEventArgs e) { BeforeToolDropdown?.Invoke(this, e); }
 
         /// <summary>The shared properties: the root tool's when this is a placement of it.</summary>
@@ -351,7 +355,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>Places the root tool with this key here.</summary>
         public ToolBase AddTool(string key) { return Add(RootFor(key)); }
         public void AddToolRange(string[] keys) { foreach (string k in keys) AddTool(k); }
-        public ToolBase InsertTool(int index, string key) { return Insert(index, RootFor(key)); }
+        public ToolBase InsertTool(int index, string key) { ToolBase root = RootFor(key); return Insert(index, tools.Contains(root) ? root.Placement() : root); }
         public void Remove(ToolBase tool) { tools.Remove(tool); Manager?.Invalidate(); }
         public void Remove(string key) { tools.RemoveAll(t => t.Key == key); Manager?.Invalidate(); }
         public void RemoveAt(int index) { tools.RemoveAt(index); Manager?.Invalidate(); }
