@@ -472,7 +472,9 @@ namespace Infragistics.Win.UltraWinTabControl
         private string text0;
         public string Key { get; set; }
         public string Text { get { return TabPage?.Text ?? text0; } set { text0 = value; if (TabPage != null) TabPage.Text = value; } }
-        public UltraTabPageControl TabPage { get; set; }
+        // a tab made with its text before its page (Tabs.Add(key, text)) shows that text on the page
+        private UltraTabPageControl tabPage;
+        public UltraTabPageControl TabPage { get { return tabPage; } set { tabPage = value; if (value != null && text0 != null) value.Text = text0; } }
         public int Index { get { return Control == null ? -1 : Control.Tabs.IndexOf(this); } }
         public UltraTabControl Control { get; internal set; }
         public object Tag { get; set; }

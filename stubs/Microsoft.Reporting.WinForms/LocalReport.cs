@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.Reporting.WinForms.LocalReport (Microsoft Report Viewer), not served by any registry:
-// it keeps the report definition and renders the data sources as plain tables: "PDF" (text pages), "Excel"
-// (an XML spreadsheet, one worksheet per data source), "Image" (PNG pages, one stream per page).
+// it keeps the report definition and renders the data sources as plain tables, as the definition's table lays them out
+// (its header row's texts over its detail row's fields): "PDF" (text pages), "Excel" (an XML spreadsheet, one worksheet
+// per data source), "Image" (PNG pages, one stream per page).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,6 +12,8 @@ using System.IO;
 using System.Linq;
 using System.Security;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 
 namespace Microsoft.Reporting.WinForms
 {
@@ -97,13 +100,41 @@ namespace Microsoft.Reporting.WinForms
             }
         }
 
+        /// <summary>
+        /// A data source as the definition's table for it (DataSetName) shows it: the header row's texts as the columns, each
+        /// detail cell's "=Fields!Name.Value" from the row; the data source as it is where the definition has no such table.
+        /// </summary>
+        internal DataTable Rendered(ReportDataSource source)
+        {
+            DataTable data = source.Value as DataTable;
+            XElement table = data == null || string.IsNullOrEmpty(ReportDefinition) ? null : XDocument.Parse(ReportDefinition).Descendants()
+                .FirstOrDefault(e => e.Name.LocalName == "Table" && e.Elements().Any(d => d.Name.LocalName == "DataSetName" && d.Value == source.Name));
+            if (table == null)
+                return data;
+
+            List<string> headers = CellValues(table, "Header");
+            List<string> fields = CellValues(table, "Details").Select(v => Regex.Match(v, @"^=Fields!(\w+)\.Value$").Groups[1].Value).ToList();
+            var rendered = new DataTable(source.Name);
+            for (int i = 0; i < headers.Count && i < fields.Count; i++)
+                rendered.Columns.Add(headers[i], data.Columns.Contains(fields[i]) ? data.Columns[fields[i]].DataType : typeof(string));
+            foreach (DataRow row in data.Rows)
+                rendered.Rows.Add(fields.Take(rendered.Columns.Count).Select(f => data.Columns.Contains(f) ? row[f] : DBNull.Value).ToArray());
+            return rendered;
+        }
+
+        private static List<string> CellValues(XElement table, string rows)
+        {
+            return table.Elements().Where(e => e.Name.LocalName == rows).Descendants().Where(e => e.Name.LocalName == "Textbox")
+                .Select(t => (string)t.Elements().FirstOrDefault(v => v.Name.LocalName == "Value") ?? string.Empty).ToList();
+        }
+
         /// <summary>Each data source as a plain text table: its name, the column names, one line per row.</summary>
         private List<string> Lines()
         {
             var lines = new List<string>();
             foreach (ReportDataSource source in DataSources)
             {
-                DataTable table = source.Value as DataTable;
+                DataTable table = Rendered(source);
                 lines.Add(source.Name);
                 if (table == null)
                     continue;
@@ -129,7 +160,7 @@ namespace Microsoft.Reporting.WinForms
             var xml = new StringBuilder("<?xml version=\"1.0\"?>\n<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">\n");
             foreach (ReportDataSource source in DataSources)
             {
-                DataTable table = source.Value as DataTable;
+                DataTable table = Rendered(source);
                 xml.AppendFormat("<Worksheet ss:Name=\"{0}\"><Table>\n", SecurityElement.Escape(source.Name));
                 if (table != null)
                 {

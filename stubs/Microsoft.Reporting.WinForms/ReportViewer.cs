@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Reporting.WinForms (the Report Viewer control, Microsoft Report Viewer 2008/2010), not served by any registry:
-// a plain renderer that shows the report's data sources as plain tables and exports them to a file.
+// a plain renderer that shows the report's data sources as plain tables (as its definition's table lays them out) and exports them to a file.
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
@@ -101,7 +101,7 @@ namespace Microsoft.Reporting.WinForms
                     AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells,
                     Width = Math.Max(ClientSize.Width - 25, 100),
                     Height = Math.Max(ClientSize.Height - 40, 100),
-                    DataSource = source.Value
+                    DataSource = (object)LocalReport.Rendered(source) ?? source.Value
                 };
                 _tables.Controls.Add(grid);
             }
