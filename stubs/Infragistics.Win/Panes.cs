@@ -1049,6 +1049,7 @@ namespace Infragistics.Win.UltraWinListView
             Inner.MouseUp += (s, e) => OnMouseUp(e);
             Inner.MouseMove += (s, e) => OnMouseMove(e);
             Inner.MouseClick += (s, e) => OnMouseClick(e);
+            Inner.Click += (s, e) => OnClick(e);
             Inner.MouseDoubleClick += (s, e) => OnMouseDoubleClick(e);
             Inner.KeyDown += (s, e) => OnKeyDown(e);
             Inner.DragDrop += (s, e) => OnDragDrop(e);

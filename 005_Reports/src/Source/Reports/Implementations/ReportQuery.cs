@@ -31,7 +31,6 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         private Dictionary<string, IInputFilter> _inputFilters = new Dictionary<string, IInputFilter>();
 
-        [NonSerialized]
         private List<IQueryColumn> _queryColumns = new List<IQueryColumn>();
         private readonly List<string> _columnNames = new List<string>();
         
