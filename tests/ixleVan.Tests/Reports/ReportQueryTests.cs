@@ -51,7 +51,7 @@ namespace ixleVan.Tests.Reports
             }
         }
 
-        private static void Execute(IContainer container, string sql)
+        internal static void Execute(IContainer container, string sql)
         {
             using (var connection = container.Resolve<Zalvitec.DataAccess.SqlDatabase>().CreateConnection())
             using (var command = connection.CreateCommand())
