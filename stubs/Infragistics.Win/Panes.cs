@@ -143,7 +143,7 @@ namespace Infragistics.Win.UltraWinDock
         private DockedLocation location;
         private readonly DockablePanesCollection panes;
         private ChildPaneStyle childPaneStyle;
-        public DockAreaPane() { panes = new DockablePanesCollection(this); }
+        public DockAreaPane() { panes = new DockablePanesCollection(this); splitter.SplitterMoved += (s, e) => base.Size = Area.Size; }
         public DockAreaPane(DockedLocation location) : this() { DockedLocation = location; }
         public DockAreaPane(DockedLocation location, string key) : this(location) { Key = key; }
 
@@ -180,6 +180,7 @@ namespace Infragistics.Win.UltraWinDock
             if (Area.Height < 50 && (location == DockedLocation.DockedTop || location == DockedLocation.DockedBottom)) Area.Height = base.Size.Height > 0 ? base.Size.Height : 200;
             host.Controls.Add(splitter);
             host.Controls.Add(Area);
+            host.SizeChanged += (s, e) => FitIn();
             if (Fill) Area.BringToFront(); else { splitter.SendToBack(); Area.SendToBack(); }
             Layout();
         }
@@ -211,6 +212,19 @@ namespace Infragistics.Win.UltraWinDock
             Area.ResumeLayout(true);
             Area.Visible = shown.Count > 0;
             splitter.Visible = shown.Count > 0 && Area.Dock != System.Windows.Forms.DockStyle.Fill;
+            FitIn();
+        }
+
+        /// <summary>Keeps the area (its size as set, loaded or dragged) within its host: a layout saved in a larger window would push its top or side out of sight.</summary>
+        private void FitIn()
+        {
+            Control host = Area.Parent;
+            if (host == null || Area.Dock == System.Windows.Forms.DockStyle.Fill) return;
+            if (base.Size.IsEmpty) base.Size = Area.Size;
+            if (Area.Dock == System.Windows.Forms.DockStyle.Top || Area.Dock == System.Windows.Forms.DockStyle.Bottom)
+                Area.Height = Math.Min(base.Size.Height, Math.Max(50, host.ClientSize.Height - splitter.Height));
+            else
+                Area.Width = Math.Min(base.Size.Width, Math.Max(50, host.ClientSize.Width - splitter.Width));
         }
     }
 
