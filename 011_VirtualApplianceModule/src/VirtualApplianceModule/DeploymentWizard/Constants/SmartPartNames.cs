@@ -11,6 +11,6 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Constants
         public const string VAD_IPCONFIG_VIEW = "VADIPConfigView";
         public const string VAD_CONFIRMATION_VIEW = "VADConfirmationView";
         public const string VAD_INVENTORY_TREE = "VADInventoryTree";
-        public const string VAD_CONFIGURATION = "VADConfiguration";
+        public const string VAD_CONFIGURATION = "VAConfiguration";
     }
 }

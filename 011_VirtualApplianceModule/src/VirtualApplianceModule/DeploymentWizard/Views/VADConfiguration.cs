@@ -39,6 +39,14 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard
             Buttons.Visible = dialog;
         }
 
+        // VADConfigurationPresenter.Initialize does not call the view's (it needs the views AddViews makes): they are
+        // made as the view loads, in the wizard's page and in the Edit dialog alike.
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            Initialize();
+        }
+
         public void SetOKButton(bool enable)
         {
             buttonOK.Enabled = enable;
