@@ -385,11 +385,13 @@ namespace Zalvitec.Vmware.StandIn
             lease["info"] = new V.HttpNfcLeaseInfo
             {
                 lease = lease.Ref, entity = vm.Ref, leaseTimeout = 300, totalDiskCapacityInKB = Disks(Config(vm)).Sum(d => d.capacityInKB),
-                deviceUrl = Disks(Config(vm)).Select((d, i) => new V.HttpNfcLeaseDeviceUrl { key = "/" + vm.Id + "/VirtualLsiLogicController0:" + d.unitNumber, importKey = "/" + Config(vm).name + "/VirtualLsiLogicController0:" + d.unitNumber, url = "https://*/nfc/" + lease.Id + "/disk-" + i + ".vmdk", disk = true, diskSpecified = true, targetId = ((V.VirtualDeviceFileBackingInfo)d.backing).fileName }).ToArray(),
+                deviceUrl = Disks(Config(vm)).Select((d, i) => new V.HttpNfcLeaseDeviceUrl { key = "/" + vm.Id + "/VirtualLsiLogicController0:" + d.unitNumber, importKey = "/" + Config(vm).name + "/VirtualLsiLogicController0:" + d.unitNumber, url = "http://*:8904/nfc/" + lease.Id + "/disk-" + i + ".vmdk", disk = true, diskSpecified = true, targetId = ((V.VirtualDeviceFileBackingInfo)d.backing).fileName }).ToArray(),
             };
             lease["state"] = LeaseState("ready");
             lease["initializeProgress"] = 100;
             lease["_vm"] = vm.Ref;
+            vm["_ip"] = ApplianceAddress;
+            StartFileAccess();
             return lease.Ref;
         }
 

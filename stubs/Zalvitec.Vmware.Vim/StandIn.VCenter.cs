@@ -90,7 +90,7 @@ namespace Zalvitec.Vmware.StandIn
                 MethodInfo m = typeof(VCenter).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
                     .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == a.Length);
                 if (m == null) throw Fault("NotSupported", method + " is not supported by this vCenter");
-                if (method != "RetrieveServiceContent" && method != "Login" && method != "CurrentTime" && !vc._sessions.TryGetValue(svc, out _))
+                if (method != "RetrieveServiceContent" && method != "Login" && !vc._sessions.TryGetValue(svc, out _))
                     throw Fault("NotAuthenticated", "The session is not authenticated.");
                 vc._caller = svc;
                 vc._agent = vc.AgentFor(svc);
@@ -231,7 +231,9 @@ namespace Zalvitec.Vmware.StandIn
             _sessions.Remove(_caller);
             _sessions.Add(_caller, userName);
             if (Find("eventManager")["latestEvent"] == null) Post(new V.Event { fullFormattedMessage = "User " + userName + " logged in" }, null);
-            return new V.UserSession { key = Guid.NewGuid().ToString(), userName = userName, fullName = userName, loginTime = DateTime.Now, lastActiveTime = DateTime.Now, locale = locale ?? "en", messageLocale = locale ?? "en" };
+            string key = Guid.NewGuid().ToString();
+            _caller.CookieContainer?.Add(new Uri(_caller.Url), new Cookie("vmware_soap_session", key, "/"));
+            return new V.UserSession { key = key, userName = userName, fullName = userName, loginTime = DateTime.Now, lastActiveTime = DateTime.Now, locale = locale ?? "en", messageLocale = locale ?? "en" };
         }
 
         public void Logout(V.ManagedObjectReference _this) => _sessions.Remove(_caller);

@@ -62,6 +62,8 @@ namespace Zalvitec.Vmware.StandIn
             _files[Dir(path) + "/" + spec.name + ".nvram"] = 8 << 10;
             _dirs.Add(Dir(path));
             ApplyDevices(vm, spec.deviceChange);
+            c.datastoreUrl = All("Datastore").Where(x => x.Name == DsName(path) || Disks(c).Any(d => DsName(((V.VirtualDeviceFileBackingInfo)d.backing).fileName) == x.Name))
+                .Select(x => new V.VirtualMachineConfigInfoDatastoreUrlPair { name = x.Name, url = ((V.DatastoreInfo)x["info"]).url }).ToArray();
             Changed(vm);
             return vm;
         }

@@ -35,9 +35,10 @@ for pkg in cygwin cygwin-ixlevan; do
 	metadata "$pkg.zip.metadata" "$@"
 done
 
-# TarGzippedPackage: extracted in RemoteBasePath, files under RemoteInstalledPath (release folder, or vzlr1 for vzlock)
+# TarGzippedPackage: extracted in RemoteBasePath, files under RemoteInstalledPath (release folder, or vzlr1 for vzlock;
+# vautil, the appliance utilities VzvaPackage extracts in /root/vautil, in the top folder)
 for pkg in linux24 linux26-64 vzva vautil vzlock restoreos; do
-	dir=$RELEASE; [ "$pkg" = vzlock ] && dir=vzlr1
+	dir=$RELEASE; [ "$pkg" = vzlock ] && dir=vzlr1; [ "$pkg" = vautil ] && dir=.  # vautil: the tools at /root/vautil itself
 	rm -rf "$WORK/t"; mkdir -p "$WORK/t/$dir"
 	script "$pkg" > "$WORK/t/$dir/vzversion"; chmod 755 "$WORK/t/$dir/vzversion"
 	for f in tools/$pkg/*; do [ -f "$f" ] && cp "$f" "$WORK/t/$dir/" && chmod 755 "$WORK/t/$dir/${f##*/}"; done

@@ -1,0 +1,91 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.Common.DTO.Authorization.Vmware;
+using Zalvitec.ixleVan.Facade.Arguments;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using static ixleVan.Tests.Service.ServiceTests;
+
+namespace ixleVan.Tests.Catalog
+{
+    [Collection("ixleVan service on 8090")]
+    public class ApplianceDeploymentTests
+    {
+        /// <summary>
+        /// V2: an appliance OVA (made here: its descriptor and one disk) deployed through the service, as the deploy
+        /// wizard's Finish asks it, to the stand-in vCenter's first host: the VM is created with the OVA's disk uploaded
+        /// under the datastore's folder, powered on, reached over SSH at its guest address (the appliance stand-in,
+        /// build/appliance.sh), and the appliance's configuration is kept.
+        /// </summary>
+        [Fact]
+        public void DeployOva_TheVmIsCreatedWithItsDisk_AndTheApplianceIsKept()
+        {
+            string work = Path.Combine(Path.GetTempPath(), "va-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            byte[] disk = Enumerable.Range(0, 65536).Select(i => (byte)(i * 13)).ToArray();
+            File.WriteAllBytes(Path.Combine(work, "va-disk1.vmdk"), disk);
+            File.WriteAllText(Path.Combine(work, "va.ovf"), @"<Envelope xmlns=""http://schemas.dmtf.org/ovf/envelope/1"" xmlns:ovf=""http://schemas.dmtf.org/ovf/envelope/1"" xmlns:rasd=""http://schemas.dmtf.org/wbem/wscim/1/cim-schema/2/CIM_ResourceAllocationSettingData"">
+  <References><File ovf:id=""file1"" ovf:href=""va-disk1.vmdk"" ovf:size=""65536""/></References>
+  <DiskSection><Info>Disks</Info><Disk ovf:diskId=""vmdisk1"" ovf:fileRef=""file1"" ovf:capacity=""1"" ovf:capacityAllocationUnits=""byte * 2^20""/></DiskSection>
+  <VirtualSystem ovf:id=""ixleVan-va""><Info>appliance</Info><VirtualHardwareSection><Info>Hardware</Info>
+    <Item><rasd:InstanceID>1</rasd:InstanceID><rasd:ResourceType>3</rasd:ResourceType><rasd:VirtualQuantity>1</rasd:VirtualQuantity></Item>
+    <Item><rasd:InstanceID>2</rasd:InstanceID><rasd:ResourceType>4</rasd:ResourceType><rasd:VirtualQuantity>512</rasd:VirtualQuantity></Item>
+    <Item><rasd:Connection>VM Network</rasd:Connection><rasd:InstanceID>3</rasd:InstanceID><rasd:ResourceType>10</rasd:ResourceType></Item>
+  </VirtualHardwareSection></VirtualSystem>
+</Envelope>");
+            using (Process tar = Process.Start("tar", "-C \"" + work + "\" -cf \"" + Path.Combine(work, "va.ova") + "\" va.ovf va-disk1.vmdk"))
+                tar.WaitForExit();
+            WithService(service =>
+            {
+                var connections = Provider<IConnectionProvider>();
+                var inventory = Provider<IInventoryProvider>();
+                var appliances = Provider<IVirtualApplianceProvider>();
+                WhenStarted(service, connections.GetAllVirtualConnections);
+                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
+                connections.ValidateAsync(args);
+                connections.SaveAsync(args);
+                string vmDir = null;
+                try
+                {
+                    HostSystemNodeDTO host = null;
+                    for (DateTime until = DateTime.Now.AddMinutes(1); host == null && DateTime.Now < until; Thread.Sleep(500))
+                        host = inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault()?.Flatten().OfType<HostSystemNodeDTO>().FirstOrDefault(h => h.Name == "127.0.0.1");
+                    Assert.NotNull(host);
+                    DatastoreDTO datastore = inventory.GetDatastoresForHost(host).Single(d => d.Name == "datastore1");
+                    var deployment = new VADeploymentDTO(Guid.NewGuid())
+                    {
+                        VAName = "va01", FileLocation = Path.Combine(work, "va.ova"), SelectedHostNodeDTO = host, VADatastore = datastore,
+                        SelectedNetwork = inventory.GetNetworksForHost(host).First(), Password = "ixlevan", UseDHCP = true, CPUAllocation = 1,
+                        MemorySizeInMB = 512, MemoryType = "MB", PowerOnVA = true, VAonHost = true
+                    };
+
+                    appliances.DeployOVA(deployment);
+                    DeploymentStatusDTO status = null;
+                    for (DateTime until = DateTime.Now.AddMinutes(3); DateTime.Now < until && status?.Status != "Completed" && status?.Status != "error"; Thread.Sleep(1000))
+                        status = appliances.GetDeploymentStatus(deployment.ID);
+                    Assert.True(status?.Status == "Completed", status == null ? "the deployment did not start" : status.Status + ": " + status.ErrorMessage);
+
+                    VirtualApplianceDTO va = appliances.GetAllVirtualAppliance().Single(a => a.Name == "va01");
+                    VirtualMachineNodeDTO vm = inventory.GetVirtualMachineByUuid(va.VirtualApplianceUUID);
+                    Assert.Equal("va01", vm.Name);
+                    vmDir = Path.Combine("/vmfs/volumes", datastore.UUID, "va01");
+                    Assert.Equal(disk, File.ReadAllBytes(Path.Combine(vmDir, "va01-flat.vmdk")));
+                    appliances.RemoveVirtualAppliances(new[] { va }.ToList(), true, out string error);
+                    Assert.True(string.IsNullOrEmpty(error), error);
+                }
+                finally
+                {
+                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.1")));
+                    Directory.Delete(work, true);
+                    if (vmDir != null && Directory.Exists(vmDir)) Directory.Delete(vmDir, true);
+                }
+            });
+        }
+    }
+}
