@@ -27,8 +27,13 @@ namespace Zalvitec.Vmware.StandIn
         static void Store(Stream from, string file)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            // unbuffered: the caller may leave the request open after its last bytes (its length is the whole OVA's)
-            using (var to = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.ReadWrite, 1)) from.CopyTo(to);
+            // each part written through at once: the caller may leave the request open after its last bytes (the length
+            // it gives is the whole OVA's)
+            using (var to = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+            {
+                var buffer = new byte[81920];
+                for (int n; (n = from.Read(buffer, 0, buffer.Length)) > 0; to.Flush()) to.Write(buffer, 0, n);
+            }
         }
 
         void StartFileAccess()
@@ -51,10 +56,11 @@ namespace Zalvitec.Vmware.StandIn
                         var disk = Disks(Config(vm)).ElementAt(int.Parse(parts[3].Substring(5, parts[3].Length - 10)));
                         file = LocalFile(Flat(((V.VirtualDeviceFileBackingInfo)disk.backing).fileName));
                     }
-                    ThreadPool.QueueUserWorkItem(_ =>
+                    // read at once (a thread of its own): the caller breaks the connection soon after its last bytes
+                    new Thread(() =>
                     {
                         try { Store(ctx.Request.InputStream, file); ctx.Response.Close(); } catch (Exception) { }
-                    });
+                    }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
         }
