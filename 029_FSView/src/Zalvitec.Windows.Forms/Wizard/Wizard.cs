@@ -356,7 +356,11 @@ namespace Zalvitec.Windows.Forms.Wizard
                     item.Visible = false;
                     _owner.Controls.Add(item);
                 }
-                if (_owner._currentPage == null && _owner.Visible)
+                // a page added to a shown wizard with none current is shown once the adding is done (a form's Load adding
+                // its pages may still choose the current page: a page is not shown before the wizard is made)
+                if (_owner._currentPage == null && _owner.Visible && _owner.IsHandleCreated)
+                    _owner.BeginInvoke(new MethodInvoker(() => { if (_owner._currentPage == null && Contains(item)) _owner.ActivatePage(item, true); }));
+                else if (_owner._currentPage == null && _owner.Visible)
                     _owner.ActivatePage(item, true);
                 else
                     _owner.UpdateButtons();

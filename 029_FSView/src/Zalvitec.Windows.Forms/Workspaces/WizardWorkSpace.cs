@@ -175,8 +175,10 @@ namespace Zalvitec.Windows.Forms.Workspaces
                 index = Pages.Count;
             Pages.Insert(index, page);
 
+            // a page shown at the start becomes the current one once the showing is done, if it is still the first
+            // (the deployment wizard shows its pages at the start, last page first, in its shell's Load)
             if (info.Position == WizardPagePosition.Start)
-                ActivatePage(page, true);
+                BeginInvoke(new MethodInvoker(() => { if (Pages.IndexOf(page) == 0 && CurrentPageIndex != 0) ActivatePage(page, true); }));
         }
 
         void IComposableWorkspace<Control, WizardSmartPartInfo>.OnHide(Control smartPart)
