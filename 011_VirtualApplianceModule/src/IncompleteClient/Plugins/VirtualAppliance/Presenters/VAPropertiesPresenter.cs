@@ -156,6 +156,11 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.Presenters
                         View.UpdateControlLayoutForEditVA();
                         View.SetupViewForVAConfiguration(VADeploymentDTO);
                     }
+                    else
+                    {
+                        View.UpdateControlLayoutForEditVA();
+                        View.SetupViewForDeploymentWizard(VADeploymentDTO);
+                    }
                 }
             }
             else
