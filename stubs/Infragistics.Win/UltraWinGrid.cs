@@ -439,6 +439,7 @@ namespace Infragistics.Win.UltraWinGrid
     public class SortedColumnsCollection : IEnumerable<UltraGridColumn>, IEnumerable
     {
         private readonly List<UltraGridColumn> columns = new List<UltraGridColumn>();
+        internal readonly List<UltraGridColumn> GroupBy = new List<UltraGridColumn>();
         private readonly UltraGridBand band;
         internal SortedColumnsCollection(UltraGridBand band) { this.band = band; }
         public int Count { get { return columns.Count; } }
@@ -449,13 +450,15 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridColumn Add(UltraGridColumn column, bool descending, bool groupBy)
         {
             columns.Remove(column);
+            GroupBy.Remove(column);
+            if (groupBy) GroupBy.Add(column);
             column.SortIndicator = descending ? SortIndicator.Descending : SortIndicator.Ascending;
             columns.Add(column);
             band.Layout?.Grid?.ApplySorting();
             return column;
         }
-        public void Remove(UltraGridColumn column) { columns.Remove(column); column.SortIndicator = SortIndicator.None; band.Layout?.Grid?.ApplySorting(); }
-        public void Clear() { foreach (UltraGridColumn c in columns) c.SortIndicator = SortIndicator.None; columns.Clear(); }
+        public void Remove(UltraGridColumn column) { columns.Remove(column); GroupBy.Remove(column); column.SortIndicator = SortIndicator.None; band.Layout?.Grid?.ApplySorting(); }
+        public void Clear() { foreach (UltraGridColumn c in columns) c.SortIndicator = SortIndicator.None; columns.Clear(); GroupBy.Clear(); }
         public bool Exists(string key) { return columns.Any(c => c.Key == key); }
         public int IndexOf(string key) { return columns.FindIndex(c => c.Key == key); }
         public int IndexOf(UltraGridColumn c) { return columns.IndexOf(c); }
@@ -614,7 +617,19 @@ namespace Infragistics.Win.UltraWinGrid
         public int Index { get { return ParentCollection == null ? -1 : ParentCollection.IndexOf(this); } }
         public int ListIndex { get { return Index; } }
         public int VisibleIndex { get { return Grid == null ? -1 : Grid.DisplayIndexOf(this); } }
-        public UltraGridRow ParentRow { get { return ParentCollection?.ParentRow; } }
+        public UltraGridRow ParentRow { get { return ParentCollection?.ParentRow ?? GroupByParent(); } }
+
+        // The stand-in shows no group-by rows: a data row of a band grouped by columns (SortedColumns added with groupBy)
+        // has the group of its values as its parent, as in the real grid (its rows: the rows of that group).
+        private UltraGridRow GroupByParent()
+        {
+            List<UltraGridColumn> by = Band?.SortedColumns.GroupBy;
+            if (by == null || by.Count == 0 || IsGroupByRow || ParentCollection == null) return null;
+            UltraGridColumn column = by[by.Count - 1];
+            var group = new UltraGridGroupByRow(Grid, Band) { Column = column, Value = GetCellValue(column) };
+            group.Rows = new RowsCollection(Grid, Band, ParentCollection.Where(r => by.All(c => Equals(r.GetCellValue(c), GetCellValue(c)))).Select(r => r.ListObject).ToList(), group);
+            return group;
+        }
         public RowsCollection ParentCollectionObj { get { return ParentCollection; } }
         public bool Activated { get { return IsActiveRow; } set { if (value) Activate(); } }
         public CellsCollection Cells { get { return cells ?? (cells = new CellsCollection(this)); } }
