@@ -8,6 +8,8 @@ if ! mariadb-admin ping >/dev/null 2>&1; then
 fi
 # this machine as the ESX host and the SFTP server
 bash build/host.sh
+# the virtual appliance stand-in: sshd on 127.0.0.3:22 with the appliance's /etc laid over (overlayfs, own mount namespace)
+bash build/appliance.sh
 bash build/vmdisks.sh
 # the mail server on this machine: Python's smtpd debugging server prints each mail it takes into /tmp/ixlevan-smtp.log
 (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null || (setsid python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >> /tmp/ixlevan-smtp.log 2>&1 < /dev/null &)
