@@ -307,6 +307,7 @@ namespace Infragistics.Win.UltraWinTree
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         {
             base.OnBeforeSelect(e);
+            if (rebinding) return;
             if (!Enabled(EventGroups.BeforeEvents) || !EventManager.IsEnabled(TreeEventIds.BeforeSelect) || !(e.Node is UltraTreeNode n)) return;
             BeforeSelectEventArgs be = new BeforeSelectEventArgs(new SelectedNodesCollection(null, new[] { n }));
             BeforeSelect?.Invoke(this, be);
@@ -317,6 +318,7 @@ namespace Infragistics.Win.UltraWinTree
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
+            if (rebinding) return;
             if (!Enabled(EventGroups.AfterEvents)) return;
             AfterSelect?.Invoke(this, new SelectEventArgs(SelectedNodes));
             if (e.Node is UltraTreeNode n) AfterActivate?.Invoke(this, new NodeEventArgs(n));
@@ -325,6 +327,7 @@ namespace Infragistics.Win.UltraWinTree
         protected override void OnBeforeExpand(TreeViewCancelEventArgs e)
         {
             base.OnBeforeExpand(e);
+            if (rebinding) return;
             if (!Enabled(EventGroups.BeforeEvents) || !(e.Node is UltraTreeNode n)) return;
             CancelableNodeEventArgs ce = new CancelableNodeEventArgs(n);
             BeforeExpand?.Invoke(this, ce);
@@ -334,6 +337,7 @@ namespace Infragistics.Win.UltraWinTree
         protected override void OnAfterExpand(TreeViewEventArgs e)
         {
             base.OnAfterExpand(e);
+            if (rebinding) return;
             if (Enabled(EventGroups.AfterEvents) && e.Node is UltraTreeNode n) AfterExpand?.Invoke(this, new NodeEventArgs(n));
         }
 
@@ -375,15 +379,47 @@ namespace Infragistics.Win.UltraWinTree
             set
             {
                 dataSource = value;
+                foreach (IBindingList l in boundLists) l.ListChanged -= BoundListChanged;
+                boundLists.Clear();
                 base.Nodes.Clear();
                 if (!(ListBindingHelper.GetList(value, DataMember ?? "") is IEnumerable list)) return;
                 AddDataNodes(Nodes, list);
             }
         }
+        private readonly List<IBindingList> boundLists = new List<IBindingList>();
+        private bool rebinding;
+        private HashSet<object> expanded = new HashSet<object>();
+
+        // The control follows its bound lists: a change in one binds the nodes again, keeping the expanded and selected items.
+        private void BoundListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (rebinding) return;
+            // a node left without children (its list cleared, refilled next) shows no expansion: it stays expanded
+            List<UltraTreeNode> old = AllNodes(Nodes).ToList();
+            expanded = new HashSet<object>(old.Where(n => n.IsExpanded || (!n.HasNodes && expanded.Contains(n.ListObject))).Select(n => n.ListObject));
+            object selected = (SelectedNode as UltraTreeNode)?.ListObject;
+            rebinding = true;
+            BeginUpdate();
+            try
+            {
+                DataSource = dataSource;
+                foreach (UltraTreeNode n in AllNodes(Nodes))
+                {
+                    if (expanded.Contains(n.ListObject)) n.Expand();
+                    if (selected != null && n.ListObject == selected) SelectedNode = n;
+                }
+            }
+            finally { EndUpdate(); rebinding = false; }
+        }
+        private static IEnumerable<UltraTreeNode> AllNodes(TreeNodesCollection nodes)
+        {
+            foreach (UltraTreeNode n in nodes) { yield return n; foreach (UltraTreeNode c in AllNodes(n.Nodes)) yield return c; }
+        }
 
         // A bound item shows its first text column; its list properties are its child bands.
         private void AddDataNodes(TreeNodesCollection nodes, IEnumerable list)
         {
+            if (list is IBindingList bound && !boundLists.Contains(bound)) { bound.ListChanged += BoundListChanged; boundLists.Add(bound); }
             foreach (object item in list)
             {
                 PropertyDescriptorCollection columns = TypeDescriptor.GetProperties(item);

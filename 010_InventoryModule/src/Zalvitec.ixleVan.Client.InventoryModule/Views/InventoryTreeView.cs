@@ -1260,6 +1260,9 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                 case ReplicateString:
                     ReplicateNode();
                     break;
+                case RestoreString:
+                    RestoreNode();
+                    break;
                 case ViewHistoryString:
                     ViewHistory();
                     break;
@@ -1367,6 +1370,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(VADeployString, Localization.Properties.ixleVanCommonStrings.VirtualApplianceDeployment, true, Properties.Resources.VAAdd16x16));
             contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(BackupString, Localization.Properties.ixleVanCommonStrings.Backup, true, Properties.Resources.BackupVirtualMachine16x16));
             contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(ReplicateString, Localization.Properties.ixleVanCommonStrings.Replicate, false, Properties.Resources.ReplicateVirtualMachine16x16));
+            contextMenuPopupMenuTool.Tools.Add(AddContextMenuButton(RestoreString, Localization.Properties.ixleVanCommonStrings.Restore, false, Properties.Resources.RestoreVirtualMachine16x16));
 
             if (node.NodeDTO is VirtualMachineNodeDTO)
             {
@@ -1409,6 +1413,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             this.FormatContextMenuButtonVisibility(AddCredentialsString, false);
             this.FormatContextMenuButtonVisibility(VAConfigurationString, false);
             this.FormatContextMenuButtonVisibility(VADeployString, false);
+            this.FormatContextMenuButtonVisibility(RestoreString, false);
 
             this.FormatContextMenuButtonEnabledState(RemoveCredentialsString, false);
             this.FormatContextMenuButtonEnabledState(CredentialPropertiesString, false);
@@ -1723,6 +1728,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
 
         public void ShowRestoreOption(bool result)
         {
+            FormatContextMenuButtonVisibility(RestoreString, result);
         }
 
         /// <summary>
