@@ -1252,7 +1252,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                     break;
                 case VirtualMachinesAndTemplatesString:
                     e.Tool.OwningMenu.SharedProps.AppearancesSmall.Appearance.Image = Zalvitec.ixleVan.Client.InventoryModule.Properties.Resources.VirtualMachinesAndTemplates16x16;
-                    _presenter.ChangeDisplayMode(InventoryViewModeType.VirtualMachineList);
+                    _presenter.ChangeDisplayMode(InventoryViewModeType.VirtualMachinesAndTemplates);
                     break;
                 case BackupString:
                     BackupNode();
