@@ -133,6 +133,12 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>The WinForms item showing this tool.</summary>
         internal abstract ToolStripItem CreateItem(UltraToolbarsManager m, bool onMenu);
 
+        // Mono leaves a toolbar's overflow open after a click in a menu shown from it: close the menus the item stands in.
+        protected static void CloseMenus(ToolStripItem item)
+        {
+            for (ToolStripItem i = item; i != null && (i.GetCurrentParent() ?? i.Owner) is ToolStripDropDown menu; i = menu.OwnerItem) menu.Close();
+        }
+
         protected void Setup(ToolStripItem item, UltraToolbarsManager m, bool onMenu)
         {
             item.Text = CaptionResolved.Replace("&&", "\u0001").Replace("\u0001", "&&");
@@ -157,7 +163,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             ToolStripItem item = onMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
             Setup(item, m, onMenu);
-            item.Click += (s, e) => m.OnToolClick(this);
+            item.Click += (s, e) => { CloseMenus(item); m.OnToolClick(this); };
             return item;
         }
     }
@@ -198,6 +204,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 bool group = !string.IsNullOrEmpty(OptionSetKey);
                 if (!group || !Checked) Checked = group ? true : !Checked;
+                CloseMenus(item);
                 m.OnToolClick(this);
             };
             return item;
