@@ -1521,6 +1521,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
             {
                 this.FormatContextMenuButtonEnabledState(BackupString, false);
                 this.FormatContextMenuButtonEnabledState(ReplicateString, false);
+                this.FormatContextMenuButtonEnabledState(RestoreString, false);
             }
         }
 
