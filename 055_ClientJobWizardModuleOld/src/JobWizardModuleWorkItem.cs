@@ -244,7 +244,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
                 if (!JobWizardInitializationService.IsEditWizard)
                 {
                     ActiveJobTemplateService.ActiveJobTemplateDTO = null;
-                    ActiveJobTemplateService.ActiveJobTemplateDTO = new BackupJobTemplateDTO(Guid.NewGuid()) { TransportConfiguration = new TransportConfigurationDTO() };                    
+                    ActiveJobTemplateService.ActiveJobTemplateDTO = new BackupJobTemplateDTO(Guid.NewGuid()) { TransportConfiguration = new TransportConfigurationDTO(), IncludedRepositories = new List<RepositoryDTO>(),
+                        ExcludedVms = new List<string>(), RetentionPolicySavePoints = -1, IsEnabled = true }; // -1: the retention page sets its defaults                    
                 }
 
                 Name_DescView<BackupAdvancedWorkItem> descView;

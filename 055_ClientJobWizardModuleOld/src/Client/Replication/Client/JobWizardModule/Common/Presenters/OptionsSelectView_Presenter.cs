@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using Infragistics.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.EventBroker;
@@ -48,6 +49,17 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters
 		{
 			_workItem = workItem;
 			_workItem.Items.Add(this);
+
+			// one row for each option of T: its single-bit values that have a readable description, each value once
+			foreach (T flag in Enum.GetValues(typeof(T)))
+			{
+				int value = Convert.ToInt32(flag);
+				if (value != 0 && (value & (value - 1)) == 0 && !_flagTypesList.Any(item => item.FlagType.Equals(flag))
+					&& Attribute.IsDefined(typeof(T).GetField(flag.ToString()), typeof(Zalvitec.ixleVan.Localization.ReadableDescriptionAttribute)))
+				{
+					_flagTypesList.Add(new FlagListingItem<T>(flag, false));
+				}
+			}
 		}
 
 		#endregion
