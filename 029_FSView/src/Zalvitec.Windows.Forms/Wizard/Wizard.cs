@@ -18,7 +18,7 @@ namespace Zalvitec.Windows.Forms.Wizard
         private readonly Panel _buttonPanel = new Panel();
         private readonly System.Windows.Forms.Button _backButton = new System.Windows.Forms.Button();
         private readonly System.Windows.Forms.Button _nextButton = new System.Windows.Forms.Button();
-        private readonly System.Windows.Forms.Button _cancelButton = new System.Windows.Forms.Button();
+        private readonly Zalvitec.Windows.Forms.Controls.Button _cancelButton = new Zalvitec.Windows.Forms.Controls.Button(); // the product's button: the schedule page casts the form's CancelButton to it
         private WizardPage _currentPage;
         private bool _nextEnabled = true;
         private bool _shown;
@@ -287,6 +287,8 @@ namespace Zalvitec.Windows.Forms.Wizard
             System.Windows.Forms.Form form = FindForm();
             if (form != null && ShowOutlineOnNext)
                 form.AcceptButton = _nextButton;
+            if (form != null)
+                form.CancelButton = _cancelButton;
         }
 
         private void LayoutButtons()
