@@ -50,6 +50,44 @@ namespace ixleVan.Tests.Jobs
             });
         }
 
+        /// <summary>
+        /// JW1, JW2 (M7): a backup template as the wizard finishes it (one VM, its disks, incremental, compression, daily)
+        /// is read back with its values as the edit wizard opens it; the edit (differential, weekly) is the current version.
+        /// </summary>
+        [Fact]
+        public void BackupTemplate_SavedReadBackAndEdited()
+        {
+            var template = NewBackupTemplate("nightly web01", new List<string>());
+            template.InventoryNodeVirtualizationObjectId = "vm-112";
+            template.IncludedDisks.AddRange(new[] { 0, 1 });
+            template.Flags = BackupFlagTypes.UseCompression;
+            WithService(service =>
+            {
+                var jobs = Provider<IJobProvider>();
+                WhenStarted(service, jobs.GetJobTemplateListings);
+
+                template.MarkChanged();
+                jobs.SaveJobTemplate(template);
+                var saved = (BackupJobTemplateDTO)jobs.GetCurrentJobTemplateByID(template.ID);
+                Assert.Equal(SpaceSavingTechnologyTypes.Incremental, saved.SpaceSavingTechnologyTypes);
+                Assert.Equal(BackupFlagTypes.UseCompression, saved.Flags);
+                Assert.Equal(new[] { 0, 1 }, saved.IncludedDisks.OrderBy(d => d));
+                Assert.Equal(template.IncludedRepositories[0].ID, saved.IncludedRepositories.Single().ID);
+                Assert.Equal(ScheduleFrequencyTypes.Daily, saved.RecurrenceSchedule.Frequency);
+
+                saved.SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.Differential;
+                saved.RecurrenceSchedule.Frequency = ScheduleFrequencyTypes.Weekly;
+                saved.RecurrenceSchedule.DaysOfWeek = ScheduleDaysOfWeekTypes.Monday | ScheduleDaysOfWeekTypes.Friday;
+                saved.MarkChanged();
+                jobs.SaveJobTemplate(saved);
+                var edited = (BackupJobTemplateDTO)jobs.GetCurrentJobTemplateByID(template.ID);
+                Assert.NotEqual(saved.TemplateVersionId, edited.TemplateVersionId);
+                Assert.Equal(SpaceSavingTechnologyTypes.Differential, edited.SpaceSavingTechnologyTypes);
+                Assert.Equal(ScheduleDaysOfWeekTypes.Monday | ScheduleDaysOfWeekTypes.Friday, edited.RecurrenceSchedule.DaysOfWeek);
+                jobs.RemoveJobTemplate(template.ID);
+            });
+        }
+
         /// <summary>A backup job template of the Lab datacenter into a CIFS repository, as the wizard makes it.</summary>
         internal static BackupJobTemplateDTO NewBackupTemplate(string name, List<string> notificationList)
         {
