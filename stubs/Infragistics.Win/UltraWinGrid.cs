@@ -1928,6 +1928,10 @@ namespace Infragistics.Win.UltraWinGrid
         {
             dataSource = source; dataMember = member;
             list = source == null ? null : ListBindingHelper.GetList(source, member ?? "") as IList;
+            // a column for each property of the bound rows, as the grid makes them (an empty list has them too)
+            if (list != null)
+                foreach (PropertyDescriptor pd in ListBindingHelper.GetListItemProperties(list))
+                    if (!DisplayLayout.Bands[0].Columns.Exists(pd.Name)) DisplayLayout.Bands[0].Columns.Add(pd.Name);
             InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
             Refill();
         }
