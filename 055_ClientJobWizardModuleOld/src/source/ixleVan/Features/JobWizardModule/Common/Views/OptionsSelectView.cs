@@ -93,6 +93,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
 
             linkModify.Enabled = AppConfigHelper.GetValue<bool>(AppConfigEnableJobLevelFailover, false);
             linkModify.Text = ixleVanCommonStrings.Modify;
+            linkModify.BringToFront(); // above the transport failover label, which a long failover list widens over it
         }
         
         private void gridJobTemplateFlags_InitializeRow(object sender, InitializeRowEventArgs e)
