@@ -106,6 +106,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
             this.messageLabel.Name = "messageLabel";
             this.messageLabel.Visible = false;
             // JobWizardModuleShellView
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font; // scales with its pages, which are laid out for 6x13 and scale by the font
             this.ClientSize = new System.Drawing.Size(655, 529);
             this.ControlBox = false;
             this.Controls.Add(this.mainWorkspace);
