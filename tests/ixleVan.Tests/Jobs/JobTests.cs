@@ -13,6 +13,7 @@ using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Repositories;
+using Zalvitec.ixleVan.Facade.Replication;
 using static ixleVan.Tests.Service.ServiceTests;
 
 namespace ixleVan.Tests.Jobs
@@ -84,6 +85,40 @@ namespace ixleVan.Tests.Jobs
                 Assert.NotEqual(saved.TemplateVersionId, edited.TemplateVersionId);
                 Assert.Equal(SpaceSavingTechnologyTypes.Differential, edited.SpaceSavingTechnologyTypes);
                 Assert.Equal(ScheduleDaysOfWeekTypes.Monday | ScheduleDaysOfWeekTypes.Friday, edited.RecurrenceSchedule.DaysOfWeek);
+                jobs.RemoveJobTemplate(template.ID);
+            });
+        }
+
+        /// <summary>
+        /// JW3-JW5: a replication template as its wizard finishes it (web01 to the second host's datastore, its disk and network
+        /// mappings, its task failover order) is read back with them as the edit wizard opens it.
+        /// </summary>
+        [Fact]
+        public void ReplicationTemplate_SavedAndReadBackWithItsMappingsAndFailoverOrder()
+        {
+            var template = new ReplicationJobTemplateDTO
+            {
+                Name = "repl web01", CreatedDate = DateTime.Now, SourceConnectionId = Guid.NewGuid(), TargetVcConnectionId = Guid.NewGuid(),
+                InventoryNodeVirtualizationObjectId = "vm-112", InventoryNodeName = "web01", SourceVirtualMachineUuid = "564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01",
+                ReplicaTemplateName = "web01_Replica", PrimaryTargetDatastoreUuid = "datastore3-uuid", TargetHostMoRefId = "host-122",
+                DiskMappings = new List<ReplicationDiskMapping> { new ReplicationDiskMapping(2000, "datastore3-uuid") },
+                NetworkMappings = new List<ReplicationNetworkMapping> { new ReplicationNetworkMapping(4000, "VM Network") },
+                TransportFailoverList = new List<TransportTypeDTO> { new TransportTypeDTO { TransportTypeId = 1, Rank = 0 }, new TransportTypeDTO { TransportTypeId = 2, Rank = 1 } },
+                RecurrenceSchedule = new RecurrenceDTO { StartTime = DateTime.Today.AddHours(23), Frequency = ScheduleFrequencyTypes.Daily, Interval = 1, RangeStartDate = DateTime.Today },
+                JobAction = JobActionTypes.RunOnSchedule
+            };
+            WithService(service =>
+            {
+                var jobs = Provider<IJobProvider>();
+                WhenStarted(service, jobs.GetJobTemplateListings);
+
+                template.MarkChanged();
+                jobs.SaveJobTemplate(template);
+                var saved = (ReplicationJobTemplateDTO)jobs.GetCurrentJobTemplateByID(template.ID);
+                Assert.Equal("web01_Replica", saved.ReplicaTemplateName);
+                Assert.Equal("datastore3-uuid", saved.DiskMappings.Single().TargetDatastoreUuid);
+                Assert.Equal("VM Network", saved.NetworkMappings.Single().TargetNetworkName);
+                Assert.Equal(new byte[] { 1, 2 }, saved.TransportFailoverList.OrderBy(t => t.Rank).Select(t => t.TransportTypeId));
                 jobs.RemoveJobTemplate(template.ID);
             });
         }
