@@ -38,10 +38,15 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
             _import.Visible = allowImport;
             _importAsReadOnly.Visible = allowImportAsReadOnly;
             _update.Visible = allowUpdate;
+            // a control's Visible reads false while its form is not shown: the choices allowed are kept by their Tag
+            _overwrite.Tag = allowOverwrite;
+            _import.Tag = allowImport;
+            _importAsReadOnly.Tag = allowImportAsReadOnly;
+            _update.Tag = allowUpdate;
             foreach (RadioButton choice in new[] { _import, _importAsReadOnly, _update, _overwrite })
             {
                 choices.Controls.Add(choice);
-                if (choice.Visible && !_import.Checked && !_importAsReadOnly.Checked && !_update.Checked && !_overwrite.Checked)
+                if ((bool)choice.Tag && !_import.Checked && !_importAsReadOnly.Checked && !_update.Checked && !_overwrite.Checked)
                 {
                     choice.Checked = true;
                 }
@@ -66,9 +71,9 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
         {
             get
             {
-                if (_import.Visible && _import.Checked) return Actions.Import;
-                if (_importAsReadOnly.Visible && _importAsReadOnly.Checked) return Actions.ImportAsReadOnly;
-                if ((_overwrite.Visible && _overwrite.Checked) || (_update.Visible && _update.Checked)) return Actions.Overwrite;
+                if ((bool)_import.Tag && _import.Checked) return Actions.Import;
+                if ((bool)_importAsReadOnly.Tag && _importAsReadOnly.Checked) return Actions.ImportAsReadOnly;
+                if (((bool)_overwrite.Tag && _overwrite.Checked) || ((bool)_update.Tag && _update.Checked)) return Actions.Overwrite;
                 return Actions.None;
             }
         }

@@ -260,7 +260,11 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
                 switch (resultDTO.Status)
                 {
                     case RepositoryStatusTypes.New:
-                        SaveRepository();
+                        // a location that already holds save points (not known to this database) may be imported
+                        if (resultDTO.ExistingSavePoints != null && resultDTO.ExistingSavePoints.Count > 0)
+                            ConfirmChange(string.Format(ixleVanCommonStrings.PromptOverwriteRepository, ixleVanCommonStrings.ixleVanShortName), resultDTO.ExistingSavePoints);
+                        else
+                            SaveRepository();
                         break;
                     case RepositoryStatusTypes.ExistingRepo:
                         //for new add existingRepository, which also has same repository name/hostname/path combination
