@@ -19,7 +19,8 @@ namespace ixleVan.Tests.Jobs
         /// <summary>
         /// R9: an SFTP repository folder on this machine that already holds a save point (its global manifest, the save
         /// point's manifest and VM configuration, as a backup's SavepointCreator writes them), unknown to the database, is
-        /// verified as the Add SFTP dialog verifies it (new, its save point listed) and imported with its save point.
+        /// verified as the Add SFTP dialog verifies it (new, its save point listed) and imported with its save point, whose
+        /// files are found whole (R16: the check before a file-level restore from it).
         /// </summary>
         [Fact]
         public void RepositoryHoldingASavePoint_IsImportedWithIt()
@@ -44,6 +45,7 @@ namespace ixleVan.Tests.Jobs
                 SavePointDTO savePoint = repositories.GetAllSavePointsByRepositoryID(imported.ID).Single();
                 Assert.Equal("web01", savePoint.MachineName);
                 Assert.Equal("vm-124", ((VirtualSavePointDTO)savePoint).VMUUID);
+                repositories.VerifySavepointIntegrity(imported.ID, savePoint.ID);
             });
         }
 
@@ -52,7 +54,7 @@ namespace ixleVan.Tests.Jobs
         {
             string folder = "/srv/ixlevan-repo/" + Guid.NewGuid().ToString("N").Substring(0, 8);
             DateTime started = DateTime.Today.AddHours(-2);
-            string path = vm + "_vm-124/" + vm + "_" + started.ToString("yyyyMMddHHmmss"), name = vm + "_" + started.ToString("yyyyMMddHHmmss") + "_F";
+            string stamp = started.ToString("yyyyMMdd_HHmmss"), path = vm + "_vm-124/" + vm + "_" + stamp, name = vm + "_" + stamp + "_F";
             Directory.CreateDirectory(Path.Combine(folder, path));
             var task = Guid.NewGuid();
             var global = new GlobalManifestFileDTO { Version = GlobalManifestFileDTO.CURRENT_VERSION, ixleVanVersion = "6.0.0.0", DateCreated = started, LastModified = started, RepositoryUUID = repositoryId, EncryptionKey = string.Empty };
@@ -63,10 +65,10 @@ namespace ixleVan.Tests.Jobs
                 VirtualMachineIdentifier = "vm-124", DateTimeStamp = started, SpaceSavingTechnologyType = SpaceSavingTechnologyTypes.None, RelativePath = path,
                 InventorySourceConnectionHostAddress = "127.0.0.1", InventorySourceType = InventorySourceTypes.VMWARE, Key = string.Empty
             };
-            var config = new VMwareConfig(new VirtualMachineConfigInfo { name = vm, files = new VirtualMachineFileInfo { vmPathName = "[datastore1] " + vm + "/" + vm + ".vmx" } }, null, null, null, null);
+            var config = new VMwareConfig(new VirtualMachineConfigInfo { name = vm, guestFullName = "Microsoft Windows Server 2008 (64-bit)", files = new VirtualMachineFileInfo { vmPathName = "[datastore1] " + vm + "/" + vm + ".vmx" } }, null, null, null, null);
             File.WriteAllText(Path.Combine(folder, "GlobalManifest"), global.ToXml());
-            File.WriteAllText(Path.Combine(folder, path, name + ".Manifest"), manifest.ToXml());
-            File.WriteAllText(Path.Combine(folder, path, name + ".VmConfig"), config.ToXml());
+            File.WriteAllText(Path.Combine(folder, path, name + ".Manifest.metadata"), manifest.ToXml());
+            File.WriteAllText(Path.Combine(folder, path, name + ".VmConfig.metadata"), config.ToXml());
             return folder;
         }
     }

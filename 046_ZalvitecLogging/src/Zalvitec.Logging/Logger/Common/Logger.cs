@@ -772,6 +772,7 @@ namespace Zalvitec.Logging
         {
             logText = string.Empty;
             string path = (job ? LoggerUserJobPath : LoggerUserTaskPath) + (backup ? @"Backup\" : @"Restore\");
+            path = path.Replace('\\', Path.DirectorySeparatorChar); // the log writer makes the folders so (Windows separators)
             string logFile = string.Empty;
             FileStream fs = null;
 
