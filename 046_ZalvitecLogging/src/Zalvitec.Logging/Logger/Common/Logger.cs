@@ -810,6 +810,7 @@ namespace Zalvitec.Logging
 
         public string ReadUserLog(string path, Guid id)
         {
+            path = path.Replace('\\', Path.DirectorySeparatorChar); // the log writer makes the folders so (Windows separators)
             FileStream fs = null;
 
             try
