@@ -223,15 +223,18 @@ namespace Infragistics.Win.UltraWinToolbars
     public class ComboBoxTool : ToolBase
     {
         private int selectedIndex = -1;
+        private ValueList valueList = new ValueList();
         public ComboBoxTool(string key) : base(key) { }
-        public ValueList ValueList { get; set; } = new ValueList();
+        /// <summary>A toolbar's instance of the tool shares the root tool's list and selection (as the designer sets them on the root).</summary>
+        private ComboBoxTool Shared { get { return RootTool as ComboBoxTool ?? this; } }
+        public ValueList ValueList { get { return Shared.valueList; } set { valueList = value; } }
         public Infragistics.Win.DropDownStyle DropDownStyle { get; set; }
         public int SelectedIndex
         {
-            get { return selectedIndex; }
-            set { if (selectedIndex != value) { selectedIndex = value; Manager?.Invalidate(); Manager?.OnToolValueChanged(this); } }
+            get { return Shared.selectedIndex; }
+            set { if (Shared.selectedIndex != value) { Shared.selectedIndex = value; Manager?.Invalidate(); Manager?.OnToolValueChanged(this); } }
         }
-        public ValueListItem SelectedItem { get { return selectedIndex >= 0 && selectedIndex < ValueList.ValueListItems.Count ? ValueList.ValueListItems[selectedIndex] : null; } }
+        public ValueListItem SelectedItem { get { return SelectedIndex >= 0 && SelectedIndex < ValueList.ValueListItems.Count ? ValueList.ValueListItems[SelectedIndex] : null; } }
         public object Value
         {
             get { return SelectedItem?.DataValue; }
@@ -247,8 +250,8 @@ namespace Infragistics.Win.UltraWinToolbars
             ToolStripComboBox c = new ToolStripComboBox { Name = Key, Tag = this, Enabled = EnabledResolved, Visible = VisibleResolved, DropDownStyle = ComboBoxStyle.DropDownList };
             if (InstanceProps.Width > 0) c.Width = InstanceProps.Width;
             foreach (ValueListItem i in ValueList.ValueListItems) c.Items.Add(i.DisplayText);
-            if (selectedIndex < c.Items.Count) c.SelectedIndex = selectedIndex;
-            c.SelectedIndexChanged += (s, e) => { selectedIndex = c.SelectedIndex; m.OnToolValueChanged(this); };
+            if (SelectedIndex < c.Items.Count) c.SelectedIndex = SelectedIndex;
+            c.SelectedIndexChanged += (s, e) => { Shared.selectedIndex = c.SelectedIndex; m.OnToolValueChanged(this); };
             return c;
         }
     }

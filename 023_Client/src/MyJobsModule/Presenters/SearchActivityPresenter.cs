@@ -174,7 +174,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                     Logger.Get().WriteError(ee);
                 }
 
-                if (sender.GetType().Module.Name.Contains("RepositoryModule"))
+                if (sender.GetType().Namespace.Contains("RepositoryModule")) // the modules are one assembly here
                 {
                     if (e.RepositoryDTOSearch != null)
                     {
@@ -185,7 +185,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                         return;
                     }
                 }
-                if (sender.GetType().Module.Name.Contains("InventoryModule"))
+                if (sender.GetType().Namespace.Contains("InventoryModule"))
                 {
                     if (e.SearchHost != null)
                     {

@@ -466,6 +466,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
                 }
             }
 
+            _data = savePoints; // the list shown is the one the save point handlers change
             View.RefreshData(savePoints);
         }
 

@@ -188,7 +188,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule
         {
             string selectedActivityId = Guid.Empty.ToString();
 
-            if(e.ActivityTypes == ActivityTypes.JobSearch)
+            if(e.ActivityTypes == ActivityTypes.JobSearch || e.ActivityTypes == ActivityTypes.SearchActivity)
                 selectedActivityId = _searchId;
 
             if (e.ActivityTypes == ActivityTypes.UpcomingActivityFilterByAll ||

@@ -152,7 +152,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
             WorkItem.RootWorkItem.Services.Get<SwitchSelectedGroup>().SwitchGroup("MyJobs");
             if (ChangeView != null)
             {
-                ChangeView(this, new MyJobsChangeViewEventArgs(ActivityTypes.RecentActivityRoot, dto));
+                ChangeView(this, new MyJobsChangeViewEventArgs(ActivityTypes.SearchActivity, dto)); // the job search, the repository chosen
             }
         }
 
