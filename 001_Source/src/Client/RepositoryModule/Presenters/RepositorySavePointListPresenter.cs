@@ -438,16 +438,16 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
             switch (filter)
             {
                 case VMs:
-                    View.RefreshData(vmSavePoints);
+                    View.RefreshData(_data = vmSavePoints);
                     break;
                 case PhysicalMachines:
-                    View.RefreshData(physicalSavePoints);
+                    View.RefreshData(_data = physicalSavePoints);
                     break;
                 case Hosts:
-                    View.RefreshData(vmSavePoints);
+                    View.RefreshData(_data = vmSavePoints);
                     break;
                 default:
-                    View.RefreshData(allSavePoints);
+                    View.RefreshData(_data = allSavePoints);
                     break;
             }
         }
@@ -466,8 +466,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
                 }
             }
 
-            _data = savePoints; // the list shown is the one the save point handlers change
-            View.RefreshData(savePoints);
+            View.RefreshData(_data = savePoints); // the list shown is the one the save point handlers change
         }
 
         private void Clear()
