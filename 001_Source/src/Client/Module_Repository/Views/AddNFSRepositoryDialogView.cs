@@ -43,6 +43,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
             _mapValidationParamToControl[ExportDirectoryString] = tbExportDirectory;
             _mapValidationParamToControl[TargetDirectoryString] = tbTargetDirectory;
 
+            buttonOK.DialogResult = DialogResult.None; // the presenter closes the dialog once the repository is added
             buttonOK.Click += btnAdd_Click;
             tbRepoName.TextChanged += tbRepoName_TextChanged;
             tbHostName.TextChanged += ValueChanged;

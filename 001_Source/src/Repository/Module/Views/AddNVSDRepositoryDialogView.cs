@@ -39,6 +39,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
             _mapValidationParamToControl[PortString] = this.nudPort;
             _mapValidationParamToControl[TimeoutString] = this.nudTimeOut;
            
+            this.buttonOK.DialogResult = DialogResult.None; // the presenter closes the dialog once the repository is added
             this.buttonOK.Click += new System.EventHandler(this.btnAdd_Click);
             this.tbRepoName.TextChanged += new System.EventHandler(this.tbRepoName_TextChanged);
             this.tbHostName.TextChanged += new EventHandler(ValueChanged);

@@ -114,20 +114,29 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
                     {
                         continue;
                     }
-                    View.RemovingRepository(StatusOperation.Start, ixleVanCommonStrings.RemoveRepo);
-                    try
+                    object deleteSavePoints = workItem.State["DeleteSavePoints"];
+                    RepositoryDTO repository = item.RepositoryDTO;
+                    // the removal runs beside the status box, which the view shows modally until the removal closes it
+                    System.Threading.ThreadPool.QueueUserWorkItem(state =>
                     {
-                        object deleteSavePoints = workItem.State["DeleteSavePoints"];
-                        if (deleteSavePoints is bool && (bool)deleteSavePoints)
+                        try
                         {
-                            RepositoryService.DeleteAll(item.RepositoryDTO);
+                            if (deleteSavePoints is bool && (bool)deleteSavePoints)
+                            {
+                                RepositoryService.DeleteAll(repository);
+                            }
+                            RepositoryService.Remove(repository.ID);
                         }
-                        RepositoryService.Remove(item.RepositoryDTO.ID);
-                    }
-                    finally
-                    {
-                        View.RemovingRepository(StatusOperation.End, ixleVanCommonStrings.RemoveRepo);
-                    }
+                        catch (Exception ex)
+                        {
+                            Zalvitec.Logging.Logger.Get().WriteError(ex);
+                        }
+                        finally
+                        {
+                            View.RemovingRepository(StatusOperation.End, ixleVanCommonStrings.RemoveRepo);
+                        }
+                    });
+                    View.RemovingRepository(StatusOperation.Start, ixleVanCommonStrings.RemoveRepo);
                 }
             }
             InitializeView();

@@ -3,7 +3,7 @@
 # sourced by them. A
 # repository target is osftp:host:port:timeout:/folder (OSFTP_USERNAME, OSFTP_PASSWORD; reached with sshpass and sftp)
 # or ftp:host:port:/folder: (FTP_USERNAME, FTP_PASSWORD; reached with curl)
-# or a local folder (a CIFS share, cifs:..., can't be reached); the callers escape its colons (\:) and may pass the variables' names in lower case.
+# or a local folder (a CIFS share, cifs:..., an NFS or DD Boost server, nfs:..., ddb:..., can't be reached); the callers escape its colons (\:) and may pass the variables' names in lower case.
 OSFTP_USERNAME=${OSFTP_USERNAME:-$osftp_username}
 OSFTP_PASSWORD=${OSFTP_PASSWORD:-$osftp_password}
 FTP_USERNAME=${FTP_USERNAME:-$ftp_username}
@@ -14,6 +14,8 @@ target() { # the -o value: sets REPO (folder) and SFTP (user@host and port, empt
 	osftp:*) SFTP_HOST=$(echo "$t" | cut -d: -f2); SFTP_PORT=$(echo "$t" | cut -d: -f3); REPO=$(echo "$t" | cut -d: -f5-) ;;
 	ftp:*) SFTP_HOST=; FTP_HOST=$(echo "$t" | cut -d: -f2); FTP_PORT=$(echo "$t" | cut -d: -f3); REPO=$(echo "$t" | cut -d: -f4) ;;
 	cifs:*) echo "FATAL cifs_cant_connect: no CIFS share can be reached here ($t)"; exit 1 ;;
+	nfs:*) echo "FATAL nfs_mountd_connect: no NFS server can be reached here ($t)"; exit 1 ;;
+	ddb:*) echo "FATAL ddb_error: no DD Boost server can be reached here ($t)"; exit 1 ;;
 	*) SFTP_HOST=; REPO=$t ;;
 	esac
 	REPO=${REPO%/}
