@@ -267,6 +267,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
                             SaveRepository();
                         break;
                     case RepositoryStatusTypes.ExistingRepo:
+                    case RepositoryStatusTypes.Conflict: // the service's name for a location this database already holds, active
                         //for new add existingRepository, which also has same repository name/hostname/path combination
                         //cancel the add.
 
