@@ -1005,6 +1005,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 				switch (e.NotificationType)
 				{
 					case NotificationTypes.Add:
+					case NotificationTypes.Created: // the service's name for a job just started
 						if(_selectedTemplate.TemplateVersionId == templateVersionId)
 						{
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Edit, ixleVanCommonStrings.Edit, false, true);
@@ -1064,6 +1065,14 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Remove, ixleVanCommonStrings.Remove, true, true);
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Disable, ixleVanCommonStrings.Disable, false, _selectedTemplate.IsEnabled);
 						}
+						break;
+					case NotificationTypes.ChangeState:
+					case NotificationTypes.CompletedTaskIteration:
+					case NotificationTypes.TaskProgress:
+					case NotificationTypes.TaskCompleted:
+					case NotificationTypes.Saved:
+					case NotificationTypes.WriteError:
+						// a running job's progress: the list of upcoming jobs shows none of it (the other views take it)
 						break;
 					default:
 						throw new ArgumentOutOfRangeException();
