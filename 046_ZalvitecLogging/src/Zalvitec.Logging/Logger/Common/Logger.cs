@@ -772,6 +772,7 @@ namespace Zalvitec.Logging
         {
             logText = string.Empty;
             string path = (job ? LoggerUserJobPath : LoggerUserTaskPath) + (backup ? @"Backup\" : @"Restore\");
+            path = path.Replace('\\', Path.DirectorySeparatorChar); // the log writer makes the folders so (Windows separators)
             string logFile = string.Empty;
             FileStream fs = null;
 
@@ -809,6 +810,7 @@ namespace Zalvitec.Logging
 
         public string ReadUserLog(string path, Guid id)
         {
+            path = path.Replace('\\', Path.DirectorySeparatorChar); // the log writer makes the folders so (Windows separators)
             FileStream fs = null;
 
             try

@@ -260,9 +260,14 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
                 switch (resultDTO.Status)
                 {
                     case RepositoryStatusTypes.New:
-                        SaveRepository();
+                        // a location that already holds save points (not known to this database) may be imported
+                        if (resultDTO.ExistingSavePoints != null && resultDTO.ExistingSavePoints.Count > 0)
+                            ConfirmChange(string.Format(ixleVanCommonStrings.PromptOverwriteRepository, ixleVanCommonStrings.ixleVanShortName), resultDTO.ExistingSavePoints);
+                        else
+                            SaveRepository();
                         break;
                     case RepositoryStatusTypes.ExistingRepo:
+                    case RepositoryStatusTypes.Conflict: // the service's name for a location this database already holds, active
                         //for new add existingRepository, which also has same repository name/hostname/path combination
                         //cancel the add.
 
