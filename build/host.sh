@@ -33,3 +33,18 @@ PidFile $run/ixlevan-sshd.pid
 Subsystem sftp internal-sftp
 CONF
 (exec 3<>/dev/tcp/127.0.0.1/2222) 2>/dev/null || /usr/sbin/sshd -f $run/ixlevan-sshd_config
+# the FTP repository server (R4): Debian's vsftpd on 127.0.0.2:21, local users (ixlevan / ixlevan) with write access
+mkdir -p /var/run/vsftpd/empty
+cat > $run/ixlevan-vsftpd.conf <<CONF
+listen=YES
+listen_address=127.0.0.2
+listen_port=21
+background=YES
+anonymous_enable=NO
+local_enable=YES
+write_enable=YES
+pam_service_name=vsftpd
+secure_chroot_dir=/var/run/vsftpd/empty
+seccomp_sandbox=NO
+CONF
+(exec 3<>/dev/tcp/127.0.0.2/21) 2>/dev/null || /usr/sbin/vsftpd $run/ixlevan-vsftpd.conf
