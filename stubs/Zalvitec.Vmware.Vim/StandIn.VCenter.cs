@@ -176,8 +176,9 @@ namespace Zalvitec.Vmware.StandIn
             return value is V.ManagedObjectReference vm ? Out(vm) : value;
         }
 
-        /// <summary>As an ESX host: a VM's id is a number (vm-124 is 124), as ESX names its VMs.</summary>
-        V.ManagedObjectReference Out(V.ManagedObjectReference r) => _agent != null && r.type == "VirtualMachine" ? new V.ManagedObjectReference { type = r.type, Value = r.Value.Replace("vm-", "") } : r;
+        /// <summary>As an ESX host: a VM's id is a number (vm-124 is 124) and the host is ha-host, as ESX names them.</summary>
+        V.ManagedObjectReference Out(V.ManagedObjectReference r) => _agent != null && r.type == "VirtualMachine" ? new V.ManagedObjectReference { type = r.type, Value = r.Value.Replace("vm-", "") }
+            : _agent != null && r.Value == _agent.Id ? new V.ManagedObjectReference { type = r.type, Value = "ha-host" } : r;
 
         object ReadStored(Mo mo, string path)
         {

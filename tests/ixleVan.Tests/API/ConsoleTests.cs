@@ -260,7 +260,8 @@ namespace ixleVan.Tests.API
         /// <summary>
         /// A3: a restore template for a save point of app01 (kept as a backup keeps it, its VM's configuration from the
         /// service) to the ESX host, and a replication template of web01 picked from the vCenter's VMs; each is updated from
-        /// the console (the restore template through a pipeline); the replication runs now and its job is listed.
+        /// the console (the restore template through a pipeline); the replication runs now, its job is listed and its task
+        /// ends with the licence message; a failover then finds no replica.
         /// </summary>
         [Fact]
         public void RestoreAndReplicationTemplates()
@@ -300,12 +301,20 @@ namespace ixleVan.Tests.API
                 "Update-ReplicationJobTemplate $t -JobDescription 'replica from the console'",
                 "Get-JobTemplate -ID " + ids[1],
                 "Run-JobsNow " + ids[1]);
-            // the job's task saves its state as it goes (a replication task saved as a backup one stopped the service)
+            // the job's task saves its state as it goes (a replication task saved as a backup one stopped the service);
+            // it finds its target host (ha-host) in the ESX host's inventory and ends at the licence check
             string jobs = "";
-            for (int i = 0; i < 10 && !jobs.Contains("JobState"); i++)
+            for (int i = 0; i < 20 && !System.Text.RegularExpressions.Regex.IsMatch(jobs, @"Error +: \S"); i++)
             {
                 Thread.Sleep(3000);
-                jobs = Session("Get-Job -JobTemplateIDs " + ids[1]);
+                jobs = Session("$j = Get-Job -JobTemplateIDs " + ids[1], "$j", "$t = $j[0].JobTasks", "$t.Status");
+            }
+            // a failover with no replica made: its task (the source VM's uuid kept, so Get-Job reads it) finds no replica
+            string failover = Session("Run-ReplicationFailover " + ids[1]);
+            for (int i = 0; i < 20 && !failover.Contains("Cannot Find Replica"); i++)
+            {
+                Thread.Sleep(3000);
+                failover = Session("$j = Get-Job -JobTemplateIDs " + ids[1], "$t = $j[0].JobTasks", "$t.Status");
             }
 
             Assert.Matches(@"JobType +: Restore\s", added);
@@ -316,7 +325,9 @@ namespace ixleVan.Tests.API
             Assert.Matches(@"Description +: restore from the console\s+Id +: " + ids[0] + @"\s[\s\S]*JobName +: restore-app01-b\s", output);
             Assert.Matches(@"Description +: replica from the console\s+Id +: " + ids[1] + @"\s", output);
             Assert.Matches(@"JobState +: \w+\s+JobStatus +: \w+\s+ParentJobTemplateID", jobs);
+            Assert.Matches(@"Error +: is not licensed\s", jobs);
             Assert.DoesNotContain("Get-Job :", jobs);
+            Assert.Matches(@"Error +: Internal Error: Cannot Find Replica\s", failover);
         }
 
         /// <summary>A8: IVApiService answers over WCF (basicHttp at the vAPI service's second endpoint) with the kept repositories.</summary>
