@@ -535,6 +535,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 			                                   		DiskMappings = replicationJobDTO.DiskMappings,
 			                                   		CIDXml = replicationJobDTO.CIDXml,
 			                                   		TemplateVersionID = replicationJobDTO.TemplateVersionID,
+			                                   		MachineUUID = replicationJobDTO.SourceVirtualMachineUuid,
 			                                   		MachineName = sourceVmName,
 			                                   		TransportFailoverList = replicationJobDTO.TransportFailoverList,
 			                                   		TargetHostMoRefId = replicationJobDTO.TargetHostMoRefId
