@@ -356,16 +356,49 @@ namespace ixleVan.Tests.API
             Assert.Equal("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance 7d3c4a52-1111-4222-8333-944455556666 could not be found.", output.Trim());
         }
 
-        /// <summary>A5: the appliance for Linux file-level restore is kept in the configuration; Dismount-LinuxVolume unmounts all.</summary>
+        /// <summary>
+        /// A5: the appliance for Linux file-level restore (web01, kept as a deployed appliance is) is chosen and kept in the
+        /// configuration; Mount-LinuxVolume mounts a save point's disk (its manifest's file maps, a CIFS repository) through
+        /// that appliance, which the service now finds (no appliance answers SSH here: the disk is not attached);
+        /// Dismount-LinuxVolume unmounts all.
+        /// </summary>
         [Fact]
         public void LinuxFileLevelRestore()
         {
+            var host = ServiceTests.Provider<IConnectionProvider>().GetHostConnections().Single(c => c.Host == "127.0.0.2");
+            var savePoint = new VirtualSavePointDTO(Guid.NewGuid())
+            {
+                VMUUID = "564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a03", MachineName = "app01", VMPath = "[datastore3] app01/app01.vmx", HostName = "127.0.0.2",
+                VirtualMachineConfig = ServiceTests.Provider<IInventoryProvider>().GetVirtualMachineConfiguration("564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a03", host),
+                RepositoryID = _services.ForJobs.IncludedRepositories[0].ID, StartTime = DateTime.Now.AddMinutes(-5), EndTime = DateTime.Now, FileName = "app01.info",
+                ManifestFileDTO = new ManifestFileDTO { Version = ManifestFileDTO.CURRENT_VERSION, RelativePath = "app01", FileMaps = new[] { new FileMapEntry { SourceFile = "app01.vmdk", DestinationFileUUID = "6000c29a-0000-0000-0000-0000000000a1", RelativeFilePath = "app01/app01-0.var" } } }
+            };
+            var appliance = new VirtualApplianceDTO
+            {
+                VirtualApplianceId = Guid.NewGuid(), VirtualApplianceUUID = "564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01", Name = "web01", ShellUser = "vzadmin", ShellPassword = "ixlevan", RootPassword = "ixlevan",
+                VAConnections = new List<VirtualApplianceConnectionDTO> { new VirtualApplianceConnectionDTO { HostName = "127.0.0.1" } }
+            };
+            appliance.VAConnections[0].VirtualApplianceId = appliance.VirtualApplianceId;
+            appliance.VAConnections[0].MarkChanged();
+            savePoint.MarkChanged();
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (IContainer data = builder.Build())
+            {
+                data.Resolve<ISavePointDataManager>().Save(savePoint);
+                data.Resolve<IVirtualApplianceDataManager>().Save(appliance);
+            }
+
             string output = Session(
                 "Add-VirtualAppforLinuxFLRVA 564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01",
                 "Get-ConfigOption LinuxFLR",
+                "$r = Get-Repository -Id " + _services.ForJobs.IncludedRepositories[0].ID,
+                "$m = Get-SavepointManifest " + savePoint.ID,
+                "Mount-LinuxVolume $m.FileMaps $r secret",
                 "Dismount-LinuxVolume");
 
             Assert.Matches(@"VirtualApplianceUUID +: 564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01\s", output);
+            Assert.Contains("Mount-LinuxVolume : ", output);
             Assert.Contains("Volume unmounted.", output);
             Assert.DoesNotContain("Dismount-LinuxVolume :", output);
         }

@@ -692,6 +692,8 @@ namespace ixleVan.API.Services
         /// <param name="repoPassword">The target repository password for encrypted repos</param>
         public void Mount(string[] varFileUuid, string[] varFilePath, Repository repo, string repoPassword)
         {
+            // the Linux virtual appliance chosen for FLR (Add-VirtualAppforLinuxFLRVA), as the client's FLR sets it before mounting
+            linuxFLRService.SetLinuxVirtualApplianceInfo((ConfigOptionsLinuxFLRDTO)configOptionsService.GetConfigOptionsDTO(Zalvitec.ixleVan.Facade.Enumerations.ConfigOptionsTypes.LinuxFLR));
             linuxFLRService.Mount(varFileUuid, varFilePath,
                 DescriptorMapper.ToDTO<RepositoryDTO>(repo), repoPassword);
         }
