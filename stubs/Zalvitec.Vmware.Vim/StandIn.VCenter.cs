@@ -172,6 +172,7 @@ namespace Zalvitec.Vmware.StandIn
             if (path == "childEntity" && mo.Id == "ha-folder-vm")
                 return All("VirtualMachine").Where(x => ((V.VirtualMachineRuntimeInfo)x["runtime"]).host?.Value == _agent.Id).Select(x => Out(x.Ref)).ToArray();
             if (value is V.ManagedObjectReference[] refs) return refs.Select(Out).ToArray();
+            if (value is V.DatastoreHostMount[] mounts) return mounts.Select(m => new V.DatastoreHostMount { key = Out(m.key), mountInfo = m.mountInfo }).ToArray();
             if (value is V.ManagedObjectReference r && alias.TryGetValue(r.Value, out string id)) return new V.ManagedObjectReference { type = r.type, Value = id };
             return value is V.ManagedObjectReference vm ? Out(vm) : value;
         }

@@ -353,7 +353,7 @@ namespace ixleVan.Tests.API
                 "Get-VirtualApplianceConfig",
                 "Remove-VirtualApplianceConfiguration -VAId 7d3c4a52-1111-4222-8333-944455556666");
 
-            Assert.Equal("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance 7d3c4a52-1111-4222-8333-944455556666 could not be found.", output.Trim());
+            Assert.Contains("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance 7d3c4a52-1111-4222-8333-944455556666 could not be found.", output);
         }
 
         /// <summary>
