@@ -260,7 +260,7 @@ namespace ixleVan.Tests.API
         /// <summary>
         /// A3: a restore template for a save point of app01 (kept as a backup keeps it, its VM's configuration from the
         /// service) to the ESX host, and a replication template of web01 picked from the vCenter's VMs; each is updated from
-        /// the console (the restore template through a pipeline); the replication runs now, its job is listed and its task
+        /// the console (the restore template through a pipeline); both run now; the replication's jobs are listed, its task
         /// ends with the licence message; a failover then finds no replica.
         /// </summary>
         [Fact]
@@ -300,6 +300,7 @@ namespace ixleVan.Tests.API
                 "$t = Get-JobTemplate -ID " + ids[1],
                 "Update-ReplicationJobTemplate $t -JobDescription 'replica from the console'",
                 "Get-JobTemplate -ID " + ids[1],
+                "Run-JobsNow " + ids[0],
                 "Run-JobsNow " + ids[1]);
             // the job's task saves its state as it goes (a replication task saved as a backup one stopped the service);
             // it finds its target host (ha-host) in the ESX host's inventory and ends at the licence check
@@ -326,6 +327,7 @@ namespace ixleVan.Tests.API
             Assert.Matches(@"Description +: replica from the console\s+Id +: " + ids[1] + @"\s", output);
             Assert.Matches(@"JobState +: \w+\s+JobStatus +: \w+\s+ParentJobTemplateID", jobs);
             Assert.Matches(@"Error +: is not licensed\s", jobs);
+            Assert.DoesNotMatch(@"JobType +: Restore\s", jobs);   // Get-Job lists the replication template's jobs only
             Assert.DoesNotContain("Get-Job :", jobs);
             Assert.Matches(@"Error +: Internal Error: Cannot Find Replica\s", failover);
         }
