@@ -60,6 +60,13 @@ namespace Infragistics.Win.Misc
         public bool UseHotTracking { get; set; }
         public Size ImageSize { get; set; }
         protected override void OnCreateControl() { base.OnCreateControl(); Appearance.ApplyTo(this); if (Appearance.Image is Image img) Image = img; }
+        /// <summary>Mono's button draws no text below 22 pixels high (the views' buttons are often 21): the text is drawn here then.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Height < 22 && Image == null && !string.IsNullOrEmpty(Text))
+                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+        }
     }
 
 
@@ -472,7 +479,9 @@ namespace Infragistics.Win.UltraWinTabControl
         private string text0;
         public string Key { get; set; }
         public string Text { get { return TabPage?.Text ?? text0; } set { text0 = value; if (TabPage != null) TabPage.Text = value; } }
-        public UltraTabPageControl TabPage { get; set; }
+        // a tab made with its text before its page (Tabs.Add(key, text)) shows that text on the page
+        private UltraTabPageControl tabPage;
+        public UltraTabPageControl TabPage { get { return tabPage; } set { tabPage = value; if (value != null && text0 != null) value.Text = text0; } }
         public int Index { get { return Control == null ? -1 : Control.Tabs.IndexOf(this); } }
         public UltraTabControl Control { get; internal set; }
         public object Tag { get; set; }

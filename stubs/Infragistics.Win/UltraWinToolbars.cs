@@ -88,14 +88,18 @@ namespace Infragistics.Win.UltraWinToolbars
         public UltraToolbarsManager ToolbarsManager { get { return Manager; } }
         public UltraToolbar OwningToolbar { get; internal set; }
         public PopupMenuTool OwningMenu { get; internal set; }
-        public InstanceProps InstanceProps { get; } = new InstanceProps();
+        public InstanceProps InstanceProps { get; private set; } = new InstanceProps();
         public bool IsRootTool { get { return Manager != null && Manager.Tools.Contains(this); } }
         /// <summary>The position in the collection it was last placed in.</summary>
         public int Index { get { ToolsCollection c = OwningMenu?.Tools ?? OwningToolbar?.Tools ?? (ToolsCollection)Manager?.Tools; return c == null ? -1 : c.IndexOf(this); } }
-        /// <summary>Raised when this tool is clicked (besides the manager's ToolClick).</summary>
-        public event ToolClickEventHandler ToolClick;
+        /// <summary>Raised when this tool is clicked (besides the manager's ToolClick); a further placement's handlers are its root's.</summary>
+        public event ToolClickEventHandler ToolClick { add { if (placedFrom != null) placedFrom.ToolClick += value; else toolClick += value; } remove { if (placedFrom != null) placedFrom.ToolClick -= value; else toolClick -= value; } }
+        private ToolClickEventHandler toolClick;
+        private ToolBase placedFrom;
+        /// <summary>Another placement of this tool in a collection that holds it already: its own instance properties.</summary>
+        internal ToolBase Placement() { ToolBase t = (ToolBase)MemberwiseClone(); t.InstanceProps = new InstanceProps(); t.toolClick = null; t.placedFrom = this; return t; }
         public event BeforeToolDropdownEventHandler BeforeToolDropdown;
-        internal void RaiseToolClick(ToolClickEventArgs e) { ToolClick?.Invoke(this, e); }
+        internal void RaiseToolClick(ToolClickEventArgs e) { toolClick?.Invoke(this, e); }
         internal void RaiseBeforeToolDropdown(BeforeToolDropdownEventArgs e) { BeforeToolDropdown?.Invoke(this, e); }
 
         /// <summary>The shared properties: the root tool's when this is a placement of it.</summary>
@@ -133,6 +137,12 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>The WinForms item showing this tool.</summary>
         internal abstract ToolStripItem CreateItem(UltraToolbarsManager m, bool onMenu);
 
+        // Mono leaves a toolbar's overflow open after a click in a menu shown from it: close the menus the item stands in.
+        protected static void CloseMenus(ToolStripItem item)
+        {
+            for (ToolStripItem i = item; i != null && (i.GetCurrentParent() ?? i.Owner) is ToolStripDropDown menu; i = menu.OwnerItem) menu.Close();
+        }
+
         protected void Setup(ToolStripItem item, UltraToolbarsManager m, bool onMenu)
         {
             item.Text = CaptionResolved.Replace("&&", "\u0001").Replace("\u0001", "&&");
@@ -157,7 +167,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             ToolStripItem item = onMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
             Setup(item, m, onMenu);
-            item.Click += (s, e) => m.OnToolClick(this);
+            item.Click += (s, e) => { CloseMenus(item); m.OnToolClick(this); };
             return item;
         }
     }
@@ -198,6 +208,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 bool group = !string.IsNullOrEmpty(OptionSetKey);
                 if (!group || !Checked) Checked = group ? true : !Checked;
+                CloseMenus(item);
                 m.OnToolClick(this);
             };
             return item;
@@ -351,7 +362,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>Places the root tool with this key here.</summary>
         public ToolBase AddTool(string key) { return Add(RootFor(key)); }
         public void AddToolRange(string[] keys) { foreach (string k in keys) AddTool(k); }
-        public ToolBase InsertTool(int index, string key) { return Insert(index, RootFor(key)); }
+        public ToolBase InsertTool(int index, string key) { ToolBase root = RootFor(key); return Insert(index, tools.Contains(root) ? root.Placement() : root); }
         public void Remove(ToolBase tool) { tools.Remove(tool); Manager?.Invalidate(); }
         public void Remove(string key) { tools.RemoveAll(t => t.Key == key); Manager?.Invalidate(); }
         public void RemoveAt(int index) { tools.RemoveAt(index); Manager?.Invalidate(); }
