@@ -347,14 +347,51 @@ namespace ixleVan.Tests.API
             }
         }
 
-        /// <summary>A4: an appliance that isn't configured can't be removed: the service's message comes back.</summary>
+        /// <summary>
+        /// A4: an appliance OVA (made here: a descriptor and one disk) installed from the console on the vCenter's first host,
+        /// its datastore and network picked from the host's: the deployment completes and the appliance is configured at
+        /// the appliance stand-in's address (build/appliance.sh); it is removed with its VM; one that isn't configured
+        /// can't be removed: the service's message comes back.
+        /// </summary>
         [Fact]
         public void VirtualAppliance()
         {
+            string work = Path.Combine(Path.GetTempPath(), "va-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            File.WriteAllBytes(Path.Combine(work, "va-disk1.vmdk"), new byte[65536]);
+            File.WriteAllText(Path.Combine(work, "va.ovf"), @"<Envelope xmlns=""http://schemas.dmtf.org/ovf/envelope/1"" xmlns:ovf=""http://schemas.dmtf.org/ovf/envelope/1"" xmlns:rasd=""http://schemas.dmtf.org/wbem/wscim/1/cim-schema/2/CIM_ResourceAllocationSettingData"">
+  <References><File ovf:id=""file1"" ovf:href=""va-disk1.vmdk"" ovf:size=""65536""/></References>
+  <DiskSection><Info>Disks</Info><Disk ovf:diskId=""vmdisk1"" ovf:fileRef=""file1"" ovf:capacity=""1"" ovf:capacityAllocationUnits=""byte * 2^20""/></DiskSection>
+  <VirtualSystem ovf:id=""ixleVan-va""><Info>appliance</Info><VirtualHardwareSection><Info>Hardware</Info>
+    <Item><rasd:Connection>VM Network</rasd:Connection><rasd:InstanceID>3</rasd:InstanceID><rasd:ResourceType>10</rasd:ResourceType></Item>
+  </VirtualHardwareSection></VirtualSystem>
+</Envelope>");
+            using (Process tar = Process.Start("tar", "-C \"" + work + "\" -cf \"" + Path.Combine(work, "va.ova") + "\" va.ovf va-disk1.vmdk"))
+            {
+                tar.WaitForExit();
+            }
+
+            string id = Session(
+                "Add-VirtualCenter 127.0.0.1 administrator vmware",
+                "$hosts = Get-InventoryEntity EsxHost -Block $true",
+                "$ds = Get-Datastore $hosts[0]",
+                "$net = Get-Network $hosts[0]",
+                "Install-VirtualAppliance -VAName va-console -SelectedHost $hosts[0] -OVFLocation " + Path.Combine(work, "va.ova") + " -DownloadOVF $false -CPUAllocation 1 -MemorySizeInMB 512 -VADatastore $ds[0] -NetworkEntity $net[0] -NewPassword ixlevan -PowerOnVA $true").Trim().Split('\n').Last();   // the deployment's id, after the vCenter's "already exists"
+            string status = "";
+            for (int i = 0; i < 60 && !System.Text.RegularExpressions.Regex.IsMatch(status, @"Status +: (Completed|error)"); i++)
+            {
+                Thread.Sleep(1000);
+                status = Session("Get-VirtualApplianceDeploymentStatus " + id);
+            }
             string output = Session(
                 "Get-VirtualApplianceConfig",
+                "Remove-VirtualApplianceConfiguration " + id + " -DeleteVM $true",
                 "Remove-VirtualApplianceConfiguration -VAId 7d3c4a52-1111-4222-8333-944455556666");
+            Directory.Delete(work, true);
 
+            Assert.Matches(@"Status +: Completed\s+Task +: Virtual appliance deployment completed\s", status);
+            Assert.Matches(@"VirtualApplianceID +: " + id + @"\s[^\n]*\n\s*VAName +: va-console\s+IPAdress +: 127\.0\.0\.3\s", output);
+            Assert.DoesNotContain("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance " + id, output);
             Assert.Contains("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance 7d3c4a52-1111-4222-8333-944455556666 could not be found.", output);
         }
 
