@@ -172,12 +172,14 @@ namespace Zalvitec.Vmware.StandIn
             if (path == "childEntity" && mo.Id == "ha-folder-vm")
                 return All("VirtualMachine").Where(x => ((V.VirtualMachineRuntimeInfo)x["runtime"]).host?.Value == _agent.Id).Select(x => Out(x.Ref)).ToArray();
             if (value is V.ManagedObjectReference[] refs) return refs.Select(Out).ToArray();
+            if (value is V.DatastoreHostMount[] mounts) return mounts.Select(m => new V.DatastoreHostMount { key = Out(m.key), mountInfo = m.mountInfo }).ToArray();
             if (value is V.ManagedObjectReference r && alias.TryGetValue(r.Value, out string id)) return new V.ManagedObjectReference { type = r.type, Value = id };
             return value is V.ManagedObjectReference vm ? Out(vm) : value;
         }
 
-        /// <summary>As an ESX host: a VM's id is a number (vm-124 is 124), as ESX names its VMs.</summary>
-        V.ManagedObjectReference Out(V.ManagedObjectReference r) => _agent != null && r.type == "VirtualMachine" ? new V.ManagedObjectReference { type = r.type, Value = r.Value.Replace("vm-", "") } : r;
+        /// <summary>As an ESX host: a VM's id is a number (vm-124 is 124) and the host is ha-host, as ESX names them.</summary>
+        V.ManagedObjectReference Out(V.ManagedObjectReference r) => _agent != null && r.type == "VirtualMachine" ? new V.ManagedObjectReference { type = r.type, Value = r.Value.Replace("vm-", "") }
+            : _agent != null && r.Value == _agent.Id ? new V.ManagedObjectReference { type = r.type, Value = "ha-host" } : r;
 
         object ReadStored(Mo mo, string path)
         {

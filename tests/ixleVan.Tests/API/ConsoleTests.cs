@@ -260,7 +260,8 @@ namespace ixleVan.Tests.API
         /// <summary>
         /// A3: a restore template for a save point of app01 (kept as a backup keeps it, its VM's configuration from the
         /// service) to the ESX host, and a replication template of web01 picked from the vCenter's VMs; each is updated from
-        /// the console (the restore template through a pipeline); the replication runs now and its job is listed.
+        /// the console (the restore template through a pipeline); both run now; the replication's jobs are listed, its task
+        /// ends with the licence message; a failover then finds no replica.
         /// </summary>
         [Fact]
         public void RestoreAndReplicationTemplates()
@@ -299,13 +300,22 @@ namespace ixleVan.Tests.API
                 "$t = Get-JobTemplate -ID " + ids[1],
                 "Update-ReplicationJobTemplate $t -JobDescription 'replica from the console'",
                 "Get-JobTemplate -ID " + ids[1],
+                "Run-JobsNow " + ids[0],
                 "Run-JobsNow " + ids[1]);
-            // the job's task saves its state as it goes (a replication task saved as a backup one stopped the service)
+            // the job's task saves its state as it goes (a replication task saved as a backup one stopped the service);
+            // it finds its target host (ha-host) in the ESX host's inventory and ends at the licence check
             string jobs = "";
-            for (int i = 0; i < 10 && !jobs.Contains("JobState"); i++)
+            for (int i = 0; i < 20 && !System.Text.RegularExpressions.Regex.IsMatch(jobs, @"Error +: \S"); i++)
             {
                 Thread.Sleep(3000);
-                jobs = Session("Get-Job -JobTemplateIDs " + ids[1]);
+                jobs = Session("$j = Get-Job -JobTemplateIDs " + ids[1], "$j", "$t = $j[0].JobTasks", "$t.Status");
+            }
+            // a failover with no replica made: its task (the source VM's uuid kept, so Get-Job reads it) finds no replica
+            string failover = Session("Run-ReplicationFailover " + ids[1]);
+            for (int i = 0; i < 20 && !failover.Contains("Cannot Find Replica"); i++)
+            {
+                Thread.Sleep(3000);
+                failover = Session("$j = Get-Job -JobTemplateIDs " + ids[1], "$t = $j[0].JobTasks", "$t.Status");
             }
 
             Assert.Matches(@"JobType +: Restore\s", added);
@@ -316,7 +326,10 @@ namespace ixleVan.Tests.API
             Assert.Matches(@"Description +: restore from the console\s+Id +: " + ids[0] + @"\s[\s\S]*JobName +: restore-app01-b\s", output);
             Assert.Matches(@"Description +: replica from the console\s+Id +: " + ids[1] + @"\s", output);
             Assert.Matches(@"JobState +: \w+\s+JobStatus +: \w+\s+ParentJobTemplateID", jobs);
+            Assert.Matches(@"Error +: is not licensed\s", jobs);
+            Assert.DoesNotMatch(@"JobType +: Restore\s", jobs);   // Get-Job lists the replication template's jobs only
             Assert.DoesNotContain("Get-Job :", jobs);
+            Assert.Matches(@"Error +: Internal Error: Cannot Find Replica\s", failover);
         }
 
         /// <summary>A8: IVApiService answers over WCF (basicHttp at the vAPI service's second endpoint) with the kept repositories.</summary>
@@ -334,27 +347,97 @@ namespace ixleVan.Tests.API
             }
         }
 
-        /// <summary>A4: an appliance that isn't configured can't be removed: the service's message comes back.</summary>
+        /// <summary>
+        /// A4: an appliance OVA (made here: a descriptor and one disk) installed from the console on the vCenter's first host,
+        /// its datastore and network picked from the host's: the deployment completes and the appliance is configured at
+        /// the appliance stand-in's address (build/appliance.sh); it is removed with its VM; one that isn't configured
+        /// can't be removed: the service's message comes back.
+        /// </summary>
         [Fact]
         public void VirtualAppliance()
         {
+            string work = Path.Combine(Path.GetTempPath(), "va-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            File.WriteAllBytes(Path.Combine(work, "va-disk1.vmdk"), new byte[65536]);
+            File.WriteAllText(Path.Combine(work, "va.ovf"), @"<Envelope xmlns=""http://schemas.dmtf.org/ovf/envelope/1"" xmlns:ovf=""http://schemas.dmtf.org/ovf/envelope/1"" xmlns:rasd=""http://schemas.dmtf.org/wbem/wscim/1/cim-schema/2/CIM_ResourceAllocationSettingData"">
+  <References><File ovf:id=""file1"" ovf:href=""va-disk1.vmdk"" ovf:size=""65536""/></References>
+  <DiskSection><Info>Disks</Info><Disk ovf:diskId=""vmdisk1"" ovf:fileRef=""file1"" ovf:capacity=""1"" ovf:capacityAllocationUnits=""byte * 2^20""/></DiskSection>
+  <VirtualSystem ovf:id=""ixleVan-va""><Info>appliance</Info><VirtualHardwareSection><Info>Hardware</Info>
+    <Item><rasd:Connection>VM Network</rasd:Connection><rasd:InstanceID>3</rasd:InstanceID><rasd:ResourceType>10</rasd:ResourceType></Item>
+  </VirtualHardwareSection></VirtualSystem>
+</Envelope>");
+            using (Process tar = Process.Start("tar", "-C \"" + work + "\" -cf \"" + Path.Combine(work, "va.ova") + "\" va.ovf va-disk1.vmdk"))
+            {
+                tar.WaitForExit();
+            }
+
+            string id = Session(
+                "Add-VirtualCenter 127.0.0.1 administrator vmware",
+                "$hosts = Get-InventoryEntity EsxHost -Block $true",
+                "$ds = Get-Datastore $hosts[0]",
+                "$net = Get-Network $hosts[0]",
+                "Install-VirtualAppliance -VAName va-console -SelectedHost $hosts[0] -OVFLocation " + Path.Combine(work, "va.ova") + " -DownloadOVF $false -CPUAllocation 1 -MemorySizeInMB 512 -VADatastore $ds[0] -NetworkEntity $net[0] -NewPassword ixlevan -PowerOnVA $true").Trim().Split('\n').Last();   // the deployment's id, after the vCenter's "already exists"
+            string status = "";
+            for (int i = 0; i < 60 && !System.Text.RegularExpressions.Regex.IsMatch(status, @"Status +: (Completed|error)"); i++)
+            {
+                Thread.Sleep(1000);
+                status = Session("Get-VirtualApplianceDeploymentStatus " + id);
+            }
             string output = Session(
                 "Get-VirtualApplianceConfig",
+                "Remove-VirtualApplianceConfiguration " + id + " -DeleteVM $true",
                 "Remove-VirtualApplianceConfiguration -VAId 7d3c4a52-1111-4222-8333-944455556666");
+            Directory.Delete(work, true);
 
-            Assert.Equal("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance 7d3c4a52-1111-4222-8333-944455556666 could not be found.", output.Trim());
+            Assert.Matches(@"Status +: Completed\s+Task +: Virtual appliance deployment completed\s", status);
+            Assert.Matches(@"VirtualApplianceID +: " + id + @"\s[^\n]*\n\s*VAName +: va-console\s+IPAdress +: 127\.0\.0\.3\s", output);
+            Assert.DoesNotContain("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance " + id, output);
+            Assert.Contains("Remove-VirtualApplianceConfiguration : Unable to remove the virtual appliance configuration. Virtual appliance 7d3c4a52-1111-4222-8333-944455556666 could not be found.", output);
         }
 
-        /// <summary>A5: the appliance for Linux file-level restore is kept in the configuration; Dismount-LinuxVolume unmounts all.</summary>
+        /// <summary>
+        /// A5: the appliance for Linux file-level restore (web01, kept as a deployed appliance is) is chosen and kept in the
+        /// configuration; Mount-LinuxVolume mounts a save point's disk (its manifest's file maps, a CIFS repository) through
+        /// that appliance, which the service now finds (no appliance answers SSH here: the disk is not attached);
+        /// Dismount-LinuxVolume unmounts all.
+        /// </summary>
         [Fact]
         public void LinuxFileLevelRestore()
         {
+            var host = ServiceTests.Provider<IConnectionProvider>().GetHostConnections().Single(c => c.Host == "127.0.0.2");
+            var savePoint = new VirtualSavePointDTO(Guid.NewGuid())
+            {
+                VMUUID = "564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a03", MachineName = "app01", VMPath = "[datastore3] app01/app01.vmx", HostName = "127.0.0.2",
+                VirtualMachineConfig = ServiceTests.Provider<IInventoryProvider>().GetVirtualMachineConfiguration("564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a03", host),
+                RepositoryID = _services.ForJobs.IncludedRepositories[0].ID, StartTime = DateTime.Now.AddMinutes(-5), EndTime = DateTime.Now, FileName = "app01.info",
+                ManifestFileDTO = new ManifestFileDTO { Version = ManifestFileDTO.CURRENT_VERSION, RelativePath = "app01", FileMaps = new[] { new FileMapEntry { SourceFile = "app01.vmdk", DestinationFileUUID = "6000c29a-0000-0000-0000-0000000000a1", RelativeFilePath = "app01/app01-0.var" } } }
+            };
+            var appliance = new VirtualApplianceDTO
+            {
+                VirtualApplianceId = Guid.NewGuid(), VirtualApplianceUUID = "564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01", Name = "web01", ShellUser = "vzadmin", ShellPassword = "ixlevan", RootPassword = "ixlevan",
+                VAConnections = new List<VirtualApplianceConnectionDTO> { new VirtualApplianceConnectionDTO { HostName = "127.0.0.1" } }
+            };
+            appliance.VAConnections[0].VirtualApplianceId = appliance.VirtualApplianceId;
+            appliance.VAConnections[0].MarkChanged();
+            savePoint.MarkChanged();
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (IContainer data = builder.Build())
+            {
+                data.Resolve<ISavePointDataManager>().Save(savePoint);
+                data.Resolve<IVirtualApplianceDataManager>().Save(appliance);
+            }
+
             string output = Session(
                 "Add-VirtualAppforLinuxFLRVA 564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01",
                 "Get-ConfigOption LinuxFLR",
+                "$r = Get-Repository -Id " + _services.ForJobs.IncludedRepositories[0].ID,
+                "$m = Get-SavepointManifest " + savePoint.ID,
+                "Mount-LinuxVolume $m.FileMaps $r secret",
                 "Dismount-LinuxVolume");
 
             Assert.Matches(@"VirtualApplianceUUID +: 564d1a2b-3c4d-5e6f-7a8b-9c0d1e2f3a01\s", output);
+            Assert.Contains("Mount-LinuxVolume : ", output);
             Assert.Contains("Volume unmounted.", output);
             Assert.DoesNotContain("Dismount-LinuxVolume :", output);
         }
