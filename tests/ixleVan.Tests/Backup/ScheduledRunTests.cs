@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Xunit;
+using Zalvitec.Common.DTO.Authorization;
+using Zalvitec.Common.DTO.Authorization.Vmware;
+using Zalvitec.ixleVan.Facade.Arguments;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Enumerations;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using Zalvitec.ixleVan.Facade.Jobs;
+using Zalvitec.ixleVan.Facade.Repositories;
+using Zalvitec.ixleVan.Facade.Scheduling;
+using static ixleVan.Tests.Service.ServiceTests;
+
+namespace ixleVan.Tests.Backup
+{
+    /// <summary>
+    /// B4: a backup job template saved through the ixleVan service with a daily schedule at the next whole minute
+    /// (the schedule's finest step) runs at that time: the template's scheduling cache entry (025 JobTemplateBE.Schedule)
+    /// expires and creates the template's job, as "Run now" does. The service polls that cache every 60 s (041
+    /// ManagerController's caching configuration), so the job starts within a minute after its time.
+    /// </summary>
+    [Collection("ixleVan service on 8090")]
+    public class ScheduledRunTests
+    {
+        [Fact]
+        public void ScheduledTemplate_RunsAtItsTime()
+        {
+            WithService(service =>
+            {
+                var connections = Provider<IConnectionProvider>();
+                var inventory = Provider<IInventoryProvider>();
+                var jobs = Provider<IJobProvider>();
+                WhenStarted(service, connections.GetAllVirtualConnections);
+                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
+                connections.ValidateAsync(args);
+                connections.SaveAsync(args);
+                var vc = connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.1");
+                try
+                {
+                    VirtualMachineNodeDTO vm = null;
+                    for (DateTime until = DateTime.Now.AddMinutes(1); vm == null && DateTime.Now < until; Thread.Sleep(1000))
+                        vm = inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault()?.Flatten().OfType<VirtualMachineNodeDTO>().FirstOrDefault(v => v.Name == "web01");
+                    Assert.NotNull(vm);
+                    var repository = new SFTPRepositoryDTO(Guid.NewGuid())
+                    {
+                        Name = "sftp-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.SFTP, HostName = "127.0.0.1", Port = 2222,
+                        TargetDirectory = "/srv/ixlevan-repo/" + Guid.NewGuid().ToString("N").Substring(0, 8), UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
+                    };
+                    repository.MarkChanged();
+                    Provider<IRepositoryProvider>().Save(repository);
+                    DateTime now = DateTime.Now;
+                    DateTime at = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0).AddMinutes(1);
+                    var template = new BackupJobTemplateDTO(Guid.NewGuid())
+                    {
+                        CreatedDate = now, Name = "web01 nightly", Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
+                        InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = vc.ID,
+                        InventorySourceName = vc.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.None, IncludedDisks = new List<int> { 0 },
+                        IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, NotificationList = new List<string>(),
+                        JobAction = JobActionTypes.RunOnSchedule, TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true),
+                        // as New-DailySchedule builds it
+                        RecurrenceSchedule = new RecurrenceDTO
+                        {
+                            Frequency = ScheduleFrequencyTypes.Daily, DaysOfWeek = ScheduleDaysOfWeekTypes.All, Interval = 1, StartTime = at,
+                            Type = ScheduleTypes.Explicit, RangeLimit = ScheduleRangeLimitTypes.NoLimit, RangeStartDate = now, RangeEndDate = now.AddDays(10), RangeMaxOccurrences = 10
+                        }
+                    };
+                    template.MarkChanged();
+                    jobs.SaveJobTemplate(template);
+
+                    JobDTO job = null;
+                    for (DateTime until = at.AddSeconds(70); job == null && DateTime.Now < until; Thread.Sleep(1000))
+                        job = jobs.GetAllJobsByTemplateId(template.ID).FirstOrDefault();
+                    jobs.RemoveJobTemplate(template.ID);
+
+                    Assert.NotNull(job);
+                    Assert.InRange(job.StartedOn, at, at.AddSeconds(70));
+                }
+                finally
+                {
+                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, vc));
+                }
+            });
+        }
+    }
+}
