@@ -10,9 +10,6 @@ namespace Zalvitec.ixleVan.Locks.Enumerations
 		FailedLocked = -3,
 		FailedTimeout = -2,
 		Failed = -1,
-		Ok = 1,
-		Success = Ok,
-		Error = Failed,
-		LockFailureExclusivelyUsed = -9
+		Ok = 1
 	}
 }

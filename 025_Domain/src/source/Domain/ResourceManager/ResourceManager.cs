@@ -84,10 +84,10 @@ namespace Zalvitec.ixleVan.Domain.ResourceManager
 
 					switch (lockShareResponse.FailedDescriptorResponse.Response)
 					{
-						case LockResponse.Success:
+						case LockResponse.Ok:
 							Logger.Get().WriteDebug("[TaskLog] - Resource Manager - ACQUIRE FINISHED OK");
 							break;
-						case LockResponse.LockFailureExclusivelyUsed:
+						case LockResponse.FailedLocked:
 							Logger.Get().WriteDebug("[TaskLog] - Resource Manager - ACQUIRE FINISHED WITH LOCK FAILURE - returning task to Queue");
 							break;
 						default:
@@ -100,7 +100,7 @@ namespace Zalvitec.ixleVan.Domain.ResourceManager
 
 				result = eTaskQueueStatus.Skipped;
 
-				if (lockShareResponse.Response == LockResponse.Success || task.RunImmediateIgnoreLocks)
+				if (lockShareResponse.Response == LockResponse.Ok || task.RunImmediateIgnoreLocks)
 				{
 					var startTheTask = true;
 
@@ -142,7 +142,7 @@ namespace Zalvitec.ixleVan.Domain.ResourceManager
 			var locklId = _runningTasks.GetSharedLockID(task.ID);
 			_runningTasks.RemoveTask(task.ID);
 
-			LockResponse lockResponse = LockResponse.Error;
+			LockResponse lockResponse = LockResponse.Failed;
 			if (locklId != null)
 			{
 				try
@@ -157,7 +157,7 @@ namespace Zalvitec.ixleVan.Domain.ResourceManager
 			}
 			else
 				Logger.Get().WriteDebug("Could not find shared lock ID for task ID=" + task.ID);
-			if (lockResponse != LockResponse.Success)
+			if (lockResponse != LockResponse.Ok)
 				Logger.Get().WriteDebug("Release of shared lock failed, ID=" + locklId);
 
 			Logger.Get().WriteDebug("ResourceManager:Release() - Task: " + task.ID + " deallocation finished.");
