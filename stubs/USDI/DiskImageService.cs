@@ -1,8 +1,9 @@
 // Stand-in for the USDI disk image service and driver (the Windows service that opens a save point's virtual disk
 // from its repository and the driver that shows its volumes as mounted drives; neither is in the first commit). A
 // plain stand-in on this machine: a save point's disk is its disk image file in the repository's folder here (the
-// folder the repository specification ends with), an image of one file system that e2fsprogs' debugfs reads; mounting
-// a volume copies its files, read-only, into the folder that stands as the mounted volume, unmounting removes them.
+// folder the repository specification ends with; a CIFS share's, its folder under /), an image of one file system that
+// e2fsprogs' debugfs reads; mounting a volume copies its files, read-only, into the folder that stands as the mounted
+// volume, unmounting removes them.
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -21,10 +22,15 @@ namespace Usdi
         public static string Open(string repository, string relativePath, string uuid)
         {
             string spec = (repository ?? string.Empty).TrimEnd(':');
-            string folder = Path.Combine(spec.Substring(spec.LastIndexOf(':') + 1), (relativePath ?? string.Empty).TrimStart('/', '\\'));
+            // a CIFS share (cifs:domain;user@host/share/folder) of this machine is its folder /share/folder here
+            string root = spec.StartsWith("cifs:") ? spec.Substring(spec.IndexOf('/', spec.IndexOf('@'))) : spec.Substring(spec.LastIndexOf(':') + 1);
+            string folder = Path.Combine(root, (relativePath ?? string.Empty).TrimStart('/', '\\'));
             if (!Directory.Exists(folder))
                 return null;
             string image = Path.Combine(folder, uuid);
+            // the repository tools name a disk's file in the file .<uuid> beside it
+            if (File.Exists(Path.Combine(folder, "." + uuid)))
+                image = Path.Combine(folder, File.ReadAllText(Path.Combine(folder, "." + uuid)).Trim());
             return File.Exists(image) ? image : Directory.GetFiles(folder, uuid + "*").FirstOrDefault();
         }
 
