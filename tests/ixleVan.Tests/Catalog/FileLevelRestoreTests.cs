@@ -4,8 +4,15 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Xunit;
+using Zalvitec.ixleVan.Client.Common.RepositoryHelpers;
 using Zalvitec.ixleVan.Client.FileLevelRestoreModule.Services;
+using Zalvitec.ixleVan.Facade.DTO;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.FileLevelRestore;
+using Zalvitec.ixleVan.VirtualizationService.Vmware;
+using Zalvitec.Vmware.Vim50;
+using static ixleVan.Tests.Service.ServiceTests;
 
 namespace ixleVan.Tests.Catalog
 {
@@ -58,6 +65,62 @@ namespace ixleVan.Tests.Catalog
             {
                 Process.Start("chmod", "-R u+w \"" + work + "\"").WaitForExit();
                 Directory.Delete(work, true);
+            }
+        }
+    }
+
+    [Collection("ixleVan service on 8090")]
+    public class FileLevelRestoreFromManifestTests
+    {
+        /// <summary>
+        /// F2: a save point picked by its manifest file's path on a CIFS share of this machine, as the manifest selector
+        /// gives it (\\host\share\folder\file): the service reads the save point from the manifest, and its disk (the file
+        /// the repository names by its uuid) mounts as the FLR window mounts it, over the share's repository string.
+        /// </summary>
+        [Fact]
+        public void SavePointFromManifestFile_MountItsDisk_OneFileHasTheSameBytes()
+        {
+            string folder = Path.Combine("/srv/ixlevan-repo", "flr-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string files = Path.Combine(Path.GetTempPath(), Path.GetFileName(folder));
+            Directory.CreateDirectory(Path.Combine(files, "docs"));
+            File.WriteAllText(Path.Combine(files, "docs", "report.txt"), "quarterly report");
+            Directory.CreateDirectory(folder);
+            using (Process mke2fs = Process.Start("mke2fs", string.Format("-q -t ext2 -d \"{0}\" \"{1}\" 1M", files, Path.Combine(folder, "vm_F_1_vm-flat_vmdk"))))
+                mke2fs.WaitForExit();
+            string uuid = Guid.NewGuid().ToString();
+            File.WriteAllText(Path.Combine(folder, "." + uuid), "vm_F_1_vm-flat_vmdk\n");
+            var manifest = new ManifestFileDTO { Version = ManifestFileDTO.CURRENT_VERSION, JobID = Guid.NewGuid(), VirtualMachineIdentifier = Guid.NewGuid().ToString() };
+            manifest.FileMaps = new[] { new FileMapEntry { SourceFile = "[datastore1] vm/vm.vmdk", DestinationFileUUID = uuid, RelativeFilePath = "" } };
+            string config = new VMwareConfig50(new VirtualMachineConfigInfo { name = "vm", files = new VirtualMachineFileInfo { vmPathName = "[datastore1] vm/vm.vmx" } }, null, null, null, null, null).ToXml();
+            // the metadata as the repository tools name it (<name>.<key>.metadata), and by its key alone
+            foreach (string suffix in new[] { "", ".metadata" })
+            {
+                File.WriteAllText(Path.Combine(folder, "vm_F.Manifest" + suffix), manifest.ToXml());
+                File.WriteAllText(Path.Combine(folder, "vm_F.VmConfig" + suffix), config);
+            }
+            try
+            {
+                WithService(service =>
+                {
+                    string manifestFile;
+                    CIFSRepositoryDTO repository = ManifestRepositoryFactory.CreateRepository(@"\\127.0.0.1" + folder.Replace('/', '\\') + @"\vm_F.Manifest.metadata", "\\ixlevan", "ixlevan", out manifestFile);
+                    SavePointDTO savePoint = WhenStarted(service, () => Provider<IRepositoryProvider>().GetSavePointFromManifestRepository(manifestFile, repository));
+                    Assert.Equal("vm", savePoint.MachineName);
+
+                    using (var flr = new WindowsFLRService())
+                    {
+                        flr.Mount(savePoint.ManifestFileDTO.FileMaps.Single().DestinationFileUUID, string.Empty, repository.FlrRepositoryString, "", repository.ID);
+                        var volume = flr.GetVolumes(uuid).Single();
+                        flr.SetMountPath(volume, uuid, 0);
+                        Assert.Equal("quarterly report", File.ReadAllText(Path.Combine(volume.MountPath.TrimEnd('\\'), "docs", "report.txt")));
+                        flr.UnmountAll();
+                    }
+                });
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                Directory.Delete(files, true);
             }
         }
     }
