@@ -3,14 +3,15 @@
 # sourced by them. A
 # repository target is osftp:host:port:timeout:/folder (OSFTP_USERNAME, OSFTP_PASSWORD; reached with sshpass and sftp)
 # or a local folder (a CIFS share, cifs:domain;user@host/share/folder, only as its folder /share/folder on this machine,
-# 127.0.0.1 or localhost); the callers escape its colons (\:) and may pass the variables' names in lower case.
+# 127.0.0.1 or localhost, where /share exists); the callers escape its colons (\:) and may pass the variables' names in lower case.
 OSFTP_USERNAME=${OSFTP_USERNAME:-$osftp_username}
 OSFTP_PASSWORD=${OSFTP_PASSWORD:-$osftp_password}
 target() { # the -o value: sets REPO (folder) and SFTP (user@host and port, empty for a local folder)
 	t=$(printf '%s' "$1" | sed 's/\\:/:/g')
 	case "$t" in
 	osftp:*) SFTP_HOST=$(echo "$t" | cut -d: -f2); SFTP_PORT=$(echo "$t" | cut -d: -f3); REPO=$(echo "$t" | cut -d: -f5-) ;;
-	cifs:*@127.0.0.1/*|cifs:*@localhost/*) SFTP_HOST=; REPO=/${t#*@*/} ;;
+	cifs:*@127.0.0.1/*|cifs:*@localhost/*) SFTP_HOST=; REPO=/${t#*@*/}
+		[ -d "/$(echo "${t#*@*/}" | cut -d/ -f1)" ] || { echo "FATAL cifs_cant_connect: no such share on this machine ($t)"; exit 1; } ;;
 	cifs:*) echo "FATAL cifs_cant_connect: no CIFS share can be reached here ($t)"; exit 1 ;;
 	*) SFTP_HOST=; REPO=$t ;;
 	esac
