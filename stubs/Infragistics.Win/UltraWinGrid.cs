@@ -1965,7 +1965,17 @@ namespace Infragistics.Win.UltraWinGrid
             private readonly UltraCombo owner;
             public readonly object Item;
             public ComboRowItem(UltraCombo owner, object item) { this.owner = owner; Item = item; }
-            public override string ToString() { return Convert.ToString(owner.Read(Item, owner.DisplayMember)); }
+            public override string ToString() { return Convert.ToString(owner.Read(Item, owner.DisplayKey(Item))); }
+        }
+
+        // As the real combo: with no DisplayMember it shows the ValueMember, with neither the first column
+        // (rows whose ToString is their type name; others keep showing it).
+        private string DisplayKey(object item)
+        {
+            if (!string.IsNullOrEmpty(DisplayMember)) return DisplayMember;
+            if (item == null || item.ToString() != item.GetType().ToString()) return null;
+            if (!string.IsNullOrEmpty(ValueMember)) return ValueMember;
+            return DisplayLayout.Bands[0].Columns.Count > 0 ? DisplayLayout.Bands[0].Columns[0].Key : null;
         }
 
         private object Read(object item, string member)

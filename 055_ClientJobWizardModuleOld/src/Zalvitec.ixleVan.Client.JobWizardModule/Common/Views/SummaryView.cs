@@ -4,6 +4,7 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.Windows.Forms.Wizard;
+using Zalvitec.ixleVan.Client.Common.UserControls;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters;
 
@@ -18,10 +19,14 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
         private SummaryPresenter _presenter;
         private Zalvitec.Windows.Forms.Wizard.Wizard _wizardContainer;
 
+        private readonly JobSummaryView _jobSummaryView;
+
         public SummaryView()
         {
             Name = "SummaryView";
             IsFinishPage = true;
+            _jobSummaryView = new JobSummaryView { Dock = DockStyle.Fill };
+            Controls.Add(_jobSummaryView);
         }
 
         [CreateNew]
@@ -38,7 +43,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
         {
             _wizardContainer = wizard;
             base.OnShowFromNext(wizard);
-
+            _jobSummaryView.ShowJobTemplateDetail(_presenter.jobTemplateDTO, true);
+            _jobSummaryView.ExpandAll(true);
         }
 
         protected internal override void OnShowFromBack(Zalvitec.Windows.Forms.Wizard.Wizard wizard)
