@@ -398,8 +398,8 @@ namespace Zalvitec.ixleVan.Client.JobModule.Views
 			DataGrid.DisplayLayout.Bands[0].ColHeadersVisible = false;
 			DataGrid.DisplayLayout.AutoFitStyle = AutoFitStyle.ExtendLastColumn;
 			DataGrid.ApplyColumnHeaders(typeof(TransportListItem));
-			DataGrid.DisplayLayout.Bands[0].Columns["Checked"].CellClickAction = Infragistics.Win.UltraWinGrid.CellClickAction.RowSelect;
-			DataGrid.DisplayLayout.Bands[0].Columns["Name"].CellClickAction = Infragistics.Win.UltraWinGrid.CellClickAction.Edit;
+			DataGrid.DisplayLayout.Bands[0].Columns["Checked"].CellClickAction = Infragistics.Win.UltraWinGrid.CellClickAction.Edit;
+			DataGrid.DisplayLayout.Bands[0].Columns["Name"].CellClickAction = Infragistics.Win.UltraWinGrid.CellClickAction.RowSelect;
 
 			// user selects by row
 			DataGrid.DisplayLayout.Override.SelectTypeRow = Infragistics.Win.UltraWinGrid.SelectType.Single;
