@@ -4,6 +4,7 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.Windows.Forms.Wizard;
+using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters;
 
@@ -23,6 +24,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
         public NotificationView()
         {
             Name = "NotificationView";
+            AccessibleName = ixleVanCommonStrings.JobWizardNotificationName;
+            AccessibleDescription = ixleVanCommonStrings.JobWizardNotificationDescription;
             _sendEmail = new CheckBox { Dock = DockStyle.Top, Text = "Send an e-mail when the job finishes" };
             _sendEmail.CheckedChanged += delegate { _presenter.SetupNotificationList(_sendEmail.Checked); };
             Controls.Add(_sendEmail);

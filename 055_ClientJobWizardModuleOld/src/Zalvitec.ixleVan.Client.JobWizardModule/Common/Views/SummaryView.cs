@@ -4,6 +4,7 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.Windows.Forms.Wizard;
+using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Client.Common.UserControls;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters;
@@ -25,6 +26,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
         {
             Name = "SummaryView";
             IsFinishPage = true;
+            AccessibleName = ixleVanCommonStrings.Summary;
+            AccessibleDescription = ixleVanCommonStrings.JobWizardSummaryDescription;
             _jobSummaryView = new JobSummaryView { Dock = DockStyle.Fill };
             Controls.Add(_jobSummaryView);
         }
