@@ -24,7 +24,7 @@ namespace ixleVan.Tests.Backup
     [Collection("ixleVan service on 8090")]
     public class RunNowTests
     {
-        [Fact(Skip = "the task fails before ValidateTask: ResourceManager.Acquire -> BackupJobTaskBE.CreateResourceLocks: 'Failed to acquire the shared lock: Argument path is not in a datastore format' (056 DatastorePath) after about 3 minutes; its task row is then inserted twice")]
+        [Fact]
         public void RunNow_Unlicensed_TaskFailsWithTheLicenceMessage()
         {
             WithService(service =>

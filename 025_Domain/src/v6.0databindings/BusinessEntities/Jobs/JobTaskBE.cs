@@ -184,6 +184,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
         public virtual void FailTask(string message)
         {
             DateTime completed = DateTime.Now;
+            lock (SyncRoot)
+            {
             Status.Error = message;
             Status.Completed = completed;
             Status.Status = TaskStatusTypes.Failed;
@@ -196,6 +198,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             }
 
             FinishedOn = completed;
+            }
             FireStatusChangeEvent();
             UnHookTaskHandlers(this);
             Save();

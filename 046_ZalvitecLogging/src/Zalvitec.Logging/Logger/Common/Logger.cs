@@ -61,7 +61,7 @@ namespace Zalvitec.Logging
         {
             get
             {
-                return AppDomain.CurrentDomain.BaseDirectory + @"Logs\";
+                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Logs\");
             }
         }
         public static string LoggerSupportServicePath

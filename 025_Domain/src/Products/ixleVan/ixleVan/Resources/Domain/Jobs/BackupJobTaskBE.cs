@@ -645,6 +645,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
         /// </summary>
         public override void Save()
         {
+            // the job and the task's own thread both save the task: one at a time, so that the last save holds the last status
+            lock (SyncRoot)
             try
             {
                 base.Save();
@@ -1325,7 +1327,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                             Guid vmUuid = new Guid(vmNode.UUID);
                             if (!descriptors.ContainsKey(vmUuid))
                             {
-                                _logger.WriteDebug("VM Mutex Path: " + vmNode.Path.ParentDirectory);
+                                _logger.WriteDebug("VM Mutex Path: " + vmNode.Path.ParentDirectory.ToString());
                                 string vmDataStorePath = vmNode.Path.ParentDirectory.AsDatastoreNameUnixPath();
                                 ILockDescriptor vmUuidDescriptor = _lockDescriptorFactory.GetSemaphoreLockDescriptor("VM", 1, vmUuid);
                                 if (vmUuidDescriptor == null)
