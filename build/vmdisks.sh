@@ -20,3 +20,4 @@ disk() { # datastore uuid, vm, file name, size in MB
 disk 4e6f8a2b1c3d5e7f90a1b2c3 web01 web01-flat.vmdk 8
 disk 4e6f8a2b1c3d5e7f90a1b2c3 web01 web01_1-flat.vmdk 4
 disk 4e6f8a2b1c3d5e7f90a1b2c4 db01 db01-flat.vmdk 8
+disk 4e6f8a2b-1c3d5e7f-90a1-00000000b2c5 app01 app01-flat.vmdk 8

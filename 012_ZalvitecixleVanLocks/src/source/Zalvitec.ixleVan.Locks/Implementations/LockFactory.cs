@@ -91,7 +91,7 @@ namespace Zalvitec.ixleVan.Locks.Implementations
 			if (connection == null || string.IsNullOrEmpty(vmConfigPath) || string.IsNullOrEmpty(name))
 				return null;
 
-			var asmbly = Assembly.GetEntryAssembly();
+			var asmbly = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
 			var appName = asmbly.GetName().Name;
 
 			Logger.Get().WriteMessage("Virtual machine lock ApplicationName is set to: " + appName);

@@ -75,7 +75,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                         // Validate if hotadd is accessing a compatible disk type (VMFS or SAN)    
                     else if (BackupJobTask.CurrentTransportType == JobTaskTransportTypes.HotAdd) {
                         // BLOCK AND ABORT THIS BACKUP: HOTADD DOESN'T SUPPORT RDM BACKUPS
-                        if (currentVirtualMachineDisk.DiskType != VirtualMachineDisk.VirtualMachineDiskTypes.Flat) {
+                        if (currentVirtualMachineDisk.DiskType != VirtualMachineDisk.VirtualMachineDiskTypes.Virtual) {
                             Logger.Get().WriteWarning("HotAdd backup aborted; incompatible (RDM) disk detected.");
                             throw new HotAddRdmException(ixleVanCommonStrings.HotAddbackupabortedincompatible);
                         }
@@ -141,7 +141,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                             if (SnapshotStubFileRegex.IsMatch(snapshotFileName) && currentSnapshotLayout != 0) {
                                 snapshotFileName = snapshotFileName.Replace(".vmdk", "-delta.vmdk");
                             } else {
-                                if ( realDisk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Flat) {
+                                if ( realDisk.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual) {
                                     snapshotFileName = snapshotFileName.Replace(".vmdk", "-flat.vmdk");
                                 } else {
                                     snapshotFileName = snapshotFileName.Replace(".vmdk", "-rdm.vmdk");
@@ -213,7 +213,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                                 if (SnapshotStubFileRegex.IsMatch(snapshotFileName) && currentSnapshotLayout != 0) {
                                     snapshotFileName = snapshotFileName.Replace(".vmdk", "-delta.vmdk");
                                 } else {
-                                    snapshotFileName = diskMatch.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Flat ? snapshotFileName.Replace(".vmdk", "-flat.vmdk") : snapshotFileName.Replace(".vmdk", "-rdm.vmdk");
+                                    snapshotFileName = diskMatch.DiskType == VirtualMachineDisk.VirtualMachineDiskTypes.Virtual ? snapshotFileName.Replace(".vmdk", "-flat.vmdk") : snapshotFileName.Replace(".vmdk", "-rdm.vmdk");
                                 }
 
                                 // Add in the flat file referred to by this descriptor and check to see if we are skipping any disks
