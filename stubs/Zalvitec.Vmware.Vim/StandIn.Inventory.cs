@@ -230,7 +230,7 @@ namespace Zalvitec.Vmware.StandIn
                     devices.Add(new V.VirtualDeviceConfigSpec
                     {
                         operation = V.VirtualDeviceConfigSpecOperation.add, fileOperation = V.VirtualDeviceConfigSpecFileOperation.create, fileOperationSpecified = true,
-                        device = new V.VirtualDisk { key = -1, controllerKey = 1000, unitNumber = unit == 7 ? ++unit : unit, capacityInKB = Num(d, "capacityGB", 8) << 20, backing = new V.VirtualDiskFlatVer2BackingInfo { fileName = "[" + dds + "]", diskMode = Attr(d, "mode", "persistent"), thinProvisioned = Attr(d, "thin") == "true" } },
+                        device = new V.VirtualDisk { key = -1, controllerKey = 1000, unitNumber = unit == 7 ? ++unit : unit, capacityInKB = Attr(d, "capacityMB") != null ? Num(d, "capacityMB", 8) << 10 : Num(d, "capacityGB", 8) << 20, backing = new V.VirtualDiskFlatVer2BackingInfo { fileName = "[" + dds + "]", diskMode = Attr(d, "mode", "persistent"), thinProvisioned = Attr(d, "thin") == "true" } },
                     });
                     unit++;
                 }

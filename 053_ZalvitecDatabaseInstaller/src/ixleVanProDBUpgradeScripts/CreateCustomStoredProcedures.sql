@@ -148,7 +148,7 @@ DROP PROCEDURE IF EXISTS `vz__SavePointSelectByTemplateIDAndVmUuidAndIsDeleted`
 GO
 CREATE PROCEDURE `vz__SavePointSelectByTemplateIDAndVmUuidAndIsDeleted`(IN `TemplateID` CHAR(36), IN `VmUuid` VARCHAR(255), IN `IncludeDeleted` TINYINT(1))
 BEGIN
-  SELECT sp.* FROM `SavePoint` sp JOIN `Task` t ON t.TaskId = sp.TaskId JOIN `Job` j ON j.JobId = t.JobId JOIN `TemplateVersion` tv ON tv.TemplateVersionId = j.TemplateVersionId
+  SELECT sp.* FROM `SavePoint` sp JOIN `BackupTask` bt ON bt.SavePointId = sp.SavePointId JOIN `Task` t ON t.TaskId = bt.TaskId JOIN `Job` j ON j.JobId = t.JobId JOIN `TemplateVersion` tv ON tv.TemplateVersionId = j.TemplateVersionId
   WHERE tv.TemplateId = TemplateID AND sp.VmUuid = VmUuid AND (IncludeDeleted = 1 OR sp.IsDeleted = 0);
 END
 GO
@@ -243,7 +243,7 @@ DROP PROCEDURE IF EXISTS `vz__TemplateVersionIdFromLatestSavepointFromParentTemp
 GO
 CREATE PROCEDURE `vz__TemplateVersionIdFromLatestSavepointFromParentTemplateId`(IN `TemplateId` CHAR(36))
 BEGIN
-  SELECT tv.TemplateVersionId FROM `SavePoint` sp JOIN `Task` t ON t.TaskId = sp.TaskId JOIN `Job` j ON j.JobId = t.JobId JOIN `TemplateVersion` tv ON tv.TemplateVersionId = j.TemplateVersionId
+  SELECT tv.TemplateVersionId FROM `SavePoint` sp JOIN `BackupTask` bt ON bt.SavePointId = sp.SavePointId JOIN `Task` t ON t.TaskId = bt.TaskId JOIN `Job` j ON j.JobId = t.JobId JOIN `TemplateVersion` tv ON tv.TemplateVersionId = j.TemplateVersionId
   WHERE tv.TemplateId = TemplateId ORDER BY sp.StartTime DESC LIMIT 1;
 END
 GO
