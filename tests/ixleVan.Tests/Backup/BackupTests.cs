@@ -113,7 +113,8 @@ namespace ixleVan.Tests.Backup
         {
             var factory = container.Resolve<IJobFactory>();
             IBackupJobBE job = factory.CreateBackupJob(template);
-            container.ResolveNamed<CacheManager>("//JobManagerCache").Add(job.ID.ToString(), job, CacheItemPriority.NotRemovable, null, new NeverExpired());
+            var jobCache = container.ResolveNamed<CacheManager>("//JobManagerCache");
+            jobCache.Add(job.ID.ToString(), job, CacheItemPriority.NotRemovable, null, new NeverExpired());
             typeof(BackupJobBE).GetMethod("OpenUserLogForJob", Any | BindingFlags.FlattenHierarchy).Invoke(job, null);
             typeof(BackupJobBE).GetMethod("SetStarted", Any | BindingFlags.FlattenHierarchy).Invoke(job, null);
             var vms = (List<VirtualMachineNodeDTO>)typeof(BackupJobBE).GetMethod("HandleSingleInventoryItemBackupJob", Any).Invoke(job, null);
@@ -148,6 +149,7 @@ namespace ixleVan.Tests.Backup
             task.Status.State = TaskStateTypes.Finished;
             task.Save();
             engine.Dispose();
+            jobCache.Remove(job.ID.ToString());
             return task;
         }
     }
