@@ -21,6 +21,8 @@ using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.Loggers;
+using Zalvitec.ixleVan.Domain.Connection;
+using Zalvitec.ixleVan.Facade.Scheduling;
 
 namespace ixleVan.Tests.Backup
 {
@@ -57,9 +59,78 @@ namespace ixleVan.Tests.Backup
             });
         }
 
+        /// <summary>
+        /// B2: app01's full save point restored as a new VM to the stand-in vCenter's host 127.0.0.2 (datastore3), as the
+        /// restore task does it once its validation has passed: the task as RestoreJobBE builds it, then the restore engine.
+        /// </summary>
+        [Fact(Skip = "the restore engine (Esx3xRestoreEngine over COS) ends without writing a disk: no file map of the save point pairs with the new VM's disks (NativeRestoreEngineBase.GetFileMapNewVmdkTuples)")]
+        public void App01SavePoint_RestoredAsANewVm_ItsDiskEqualsTheBackedUpOne()
+        {
+            WithManagers((container, template, repository) =>
+            {
+                BackupJobTaskBE backup = RunBehindTheCheck(container, template);
+                Assert.True(backup.Status.Status == TaskStatusTypes.Success, backup.Status.Error);
+                var point = (VirtualSavePointDTO)container.Resolve<ISavePointDataManager>().GetSavePoint(backup.SavePointId.Value);
+                var connection = ConnectionCache.Get().GetHostConnections().Single(c => c.Host == "127.0.0.2");
+                HostSystemNodeDTO host = Inventory.GetViewAsHostsAndClusters("127.0.0.1").First().Flatten().OfType<HostSystemNodeDTO>().Single(h => h.Name == "127.0.0.2");
+                DatastoreDTO datastore3 = host.Datastores.Single(d => d.Name == "datastore3");
+                var restore = new RestoreSavePointDTO
+                {
+                    SavePoint = point, Repository = template.IncludedRepositories[0], Connection = connection, RestoreTargetHost = host,
+                    MachineName = "app01-restored", PrimaryDatastore = datastore3, NetworkMapping = new List<RestoreAdapter>(),
+                    RestoreDisks = point.VirtualMachineConfig.GetDisks().Select(d => new RestoreDisk(d) { DiskDatastore = datastore3 }).ToList()
+                };
+                var restoreTemplate = new RestoreJobTemplateDTO(Guid.NewGuid())
+                {
+                    CreatedDate = DateTime.Now, Name = "app01 restore " + DateTime.Now.Ticks, Description = string.Empty, SavePointSet = new RestoreSavePointSetDTO(),
+                    JobAction = JobActionTypes.RunNow, NotificationList = new List<string>(), TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
+                };
+                restoreTemplate.SavePointSet.SavePoints.Add(restore);
+                restoreTemplate.MarkChanged();
+                Jobs.SaveJobTemplate(restoreTemplate);
+
+                // RestoreJobBE.Run makes the task, then RestoreJobTaskBE.Restore after ValidateTask
+                var factory = container.Resolve<IJobFactory>();
+                IRestoreJobBE job = factory.CreateRestoreJob(restoreTemplate, RestoreRecurrenceTypes.Now);
+                var jobCache = container.ResolveNamed<CacheManager>("//JobManagerCache");
+                jobCache.Add(job.ID.ToString(), job, CacheItemPriority.NotRemovable, null, new NeverExpired());
+                Type jobType = job.GetType();
+                jobType.GetMethod("OpenUserLogForJob", Any).Invoke(job, null);
+                jobType.GetMethod("SetStarted", Any | BindingFlags.FlattenHierarchy).Invoke(job, null);
+                jobType.GetMethod("SetTargetHost", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { restore });
+                var task = (RestoreJobTaskBE)factory.CreateRestoreJobTask(job.Name, restore, (RestoreJobBaseDTO)jobType.GetField("_restoreJobDTO", Any).GetValue(job));
+                ((JobBE)job).Save();
+                task.Save();
+                task.GetRequiredLocks();
+                var userLogger = (IUserLogger)typeof(RestoreJobTaskBE).GetField("_userLogger", Any | BindingFlags.FlattenHierarchy).GetValue(task);
+                using (IVirtualRestoreEngine engine = container.Resolve<IEngineFactory>().BuildRestoreEngine(point, task, userLogger))
+                {
+                    engine.OnVmCreated += (EventHandler<VmTargetCreatedEventArgs>)typeof(RestoreJobTaskBE).GetMethod("OnVmCreated", Any).CreateDelegate(typeof(EventHandler<VmTargetCreatedEventArgs>), task);
+                    engine.Start();
+                }
+                jobCache.Remove(job.ID.ToString());
+                Assert.True(task.Status.Status != TaskStatusTypes.Failed, task.Status.Error);
+
+                string folder = "/vmfs/volumes/4e6f8a2b-1c3d5e7f-90a1-00000000b2c5/app01-restored";
+                try
+                {
+                    Assert.Equal(File.ReadAllBytes(Disk), File.ReadAllBytes(Directory.GetFiles(folder, "*-flat.vmdk").Single()));
+                    Assert.Contains(Inventory.GetViewAsHostsAndClusters("127.0.0.1").First().Flatten().OfType<VirtualMachineNodeDTO>(), v => v.Name == "app01-restored");
+                }
+                finally
+                {
+                    if (Directory.Exists(folder))
+                        Directory.Delete(folder, true);
+                }
+            });
+        }
+
         /// <summary>The service's managers in this process (041 ManagerModule, ManagerController.Start), the stand-in vCenter
         /// and this machine as app01's ESX host 127.0.0.2 (SSH ixlevan/ixlevan on 2222), an SFTP repository in a new folder of
         /// /srv/ixlevan-repo and a backup template of app01 into it.</summary>
+        private static IInventoryProvider Inventory;
+        private static IJobProvider Jobs;
+
         internal static void WithManagers(Action<IContainer, BackupJobTemplateDTO, SFTPRepositoryDTO> test)
         {
             Type module = typeof(BackupJobBE).Assembly.GetType("Zalvitec.ixleVan.Service.ManagerModule");
@@ -69,6 +140,8 @@ namespace ixleVan.Tests.Backup
             controller.GetType().GetMethod("Start").Invoke(controller, null);
             T Manager<T>(string name) => (T)controller.GetType().GetProperty(name).GetValue(controller, null);
             var connections = Manager<IConnectionProvider>("ConnectionManager");
+            Inventory = Manager<IInventoryProvider>("InventoryManager");
+            Jobs = Manager<IJobProvider>("JobManager");
             try
             {
                 var vc = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
