@@ -112,6 +112,7 @@ namespace Zalvitec.Vmware.StandIn
                     d.key = start; while (devices.Any(x => x.key == d.key)) d.key++;
                 }
                 if (d.deviceInfo == null) d.deviceInfo = new V.Description { label = d.GetType().Name.Replace("Virtual", "") + " " + d.key, summary = d.GetType().Name };
+                d.controllerKeySpecified = d.unitNumberSpecified = true; // as a vCenter reports them, so that a saved configuration keeps them
                 if (d is V.VirtualEthernetCard nic && string.IsNullOrEmpty(nic.macAddress)) nic.macAddress = "00:50:56:" + string.Join(":", Guid.NewGuid().ToByteArray().Take(3).Select(x => (x & 0x3f).ToString("x2")));
                 if (d is V.VirtualDisk disk && disk.backing is V.VirtualDeviceFileBackingInfo fb)
                 {

@@ -63,7 +63,7 @@ namespace ixleVan.Tests.Backup
         /// B2: app01's full save point restored as a new VM to the stand-in vCenter's host 127.0.0.2 (datastore3), as the
         /// restore task does it once its validation has passed: the task as RestoreJobBE builds it, then the restore engine.
         /// </summary>
-        [Fact(Skip = "the restore engine (Esx3xRestoreEngine over COS) ends without writing a disk: no file map of the save point pairs with the new VM's disks (NativeRestoreEngineBase.GetFileMapNewVmdkTuples)")]
+        [Fact]
         public void App01SavePoint_RestoredAsANewVm_ItsDiskEqualsTheBackedUpOne()
         {
             WithManagers((container, template, repository) =>
