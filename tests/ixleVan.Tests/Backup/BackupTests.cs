@@ -33,9 +33,18 @@ namespace ixleVan.Tests.Backup
     /// builds it (the job factory of the service's managers, started in this process) and runs what follows
     /// BackupJobTaskBE.ValidateTask: the backup information, the engine the engine factory builds, the save.
     /// </summary>
-    [Collection("ixleVan service on 8090")]
-    public class BackupTests
+    [Collection("ESX host over SSH")]
+    public class BackupTests : IClassFixture<BackupTests.Managers>
     {
+        private readonly Managers _managers;
+        private IInventoryProvider Inventory => _managers.Manager<IInventoryProvider>("InventoryManager");
+        private IJobProvider Jobs => _managers.Manager<IJobProvider>("JobManager");
+
+        public BackupTests(Managers managers)
+        {
+            _managers = managers;
+        }
+
         private const string Disk = "/vmfs/volumes/4e6f8a2b-1c3d5e7f-90a1-00000000b2c5/app01/app01-flat.vmdk";
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
@@ -71,9 +80,9 @@ namespace ixleVan.Tests.Backup
                 BackupJobTaskBE backup = RunBehindTheCheck(container, template);
                 Assert.True(backup.Status.Status == TaskStatusTypes.Success, backup.Status.Error);
                 var point = (VirtualSavePointDTO)container.Resolve<ISavePointDataManager>().GetSavePoint(backup.SavePointId.Value);
-                var connection = ConnectionCache.Get().GetHostConnections().Single(c => c.Host == "127.0.0.2");
-                HostSystemNodeDTO host = Inventory.GetViewAsHostsAndClusters("127.0.0.1").First().Flatten().OfType<HostSystemNodeDTO>().Single(h => h.Name == "127.0.0.2");
-                DatastoreDTO datastore3 = host.Datastores.Single(d => d.Name == "datastore3");
+                var connection = ConnectionCache.Get().GetHostConnections().First(c => c.Host == "127.0.0.2");
+                HostSystemNodeDTO host = Inventory.GetViewAsHostsAndClusters("127.0.0.1").First().Flatten().OfType<HostSystemNodeDTO>().First(h => h.Name == "127.0.0.2");
+                DatastoreDTO datastore3 = host.Datastores.First(d => d.Name == "datastore3");
                 var restore = new RestoreSavePointDTO
                 {
                     SavePoint = point, Repository = template.IncludedRepositories[0], Connection = connection, RestoreTargetHost = host,
@@ -125,59 +134,32 @@ namespace ixleVan.Tests.Backup
             });
         }
 
-        /// <summary>The service's managers in this process (041 ManagerModule, ManagerController.Start), the stand-in vCenter
-        /// and this machine as app01's ESX host 127.0.0.2 (SSH ixlevan/ixlevan on 2222), an SFTP repository in a new folder of
-        /// /srv/ixlevan-repo and a backup template of app01 into it.</summary>
-        private static IInventoryProvider Inventory;
-        private static IJobProvider Jobs;
-
-        internal static void WithManagers(Action<IContainer, BackupJobTemplateDTO, SFTPRepositoryDTO> test)
+        /// <summary>A new SFTP repository in /srv/ixlevan-repo and a backup template of app01 into it, saved through the
+        /// managers.</summary>
+        private void WithManagers(Action<IContainer, BackupJobTemplateDTO, SFTPRepositoryDTO> test)
         {
-            Type module = typeof(BackupJobBE).Assembly.GetType("Zalvitec.ixleVan.Service.ManagerModule");
-            object instance = Activator.CreateInstance(module, true);
-            var container = (IContainer)module.GetField("_container", Any).GetValue(instance);
-            object controller = container.Resolve(typeof(BackupJobBE).Assembly.GetType("Zalvitec.ixleVan.Service.Managers.ManagerController"));
-            controller.GetType().GetMethod("Start").Invoke(controller, null);
-            T Manager<T>(string name) => (T)controller.GetType().GetProperty(name).GetValue(controller, null);
-            var connections = Manager<IConnectionProvider>("ConnectionManager");
-            Inventory = Manager<IInventoryProvider>("InventoryManager");
-            Jobs = Manager<IJobProvider>("JobManager");
-            try
+            VirtualMachineNodeDTO vm = null;
+            for (DateTime until = DateTime.Now.AddMinutes(2); vm == null && DateTime.Now < until; System.Threading.Thread.Sleep(500))
+                vm = Inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault()?.Flatten().OfType<VirtualMachineNodeDTO>().FirstOrDefault(v => v.Name == "app01");
+            var repository = new SFTPRepositoryDTO(Guid.NewGuid())
             {
-                var vc = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
-                connections.ValidateAsync(vc);
-                connections.SaveAsync(vc);
-                var host = new ConnectionDTOEventArgs(NotificationTypes.Add, new HostConnectionDTO("127.0.0.2", new SshCredentialsDTO("ixlevan", "ixlevan", 1, 2222), new WebServiceCredentialsDTO("root", "vmware", 1)));
-                connections.ValidateAsync(host, false, false);
-                connections.SaveAsync(host);
-                VcConnectionDTO source = connections.GetAllVirtualConnections().OfType<VcConnectionDTO>().Single(c => c.Host == "127.0.0.1");
-                VirtualMachineNodeDTO vm = null;
-                for (DateTime until = DateTime.Now.AddMinutes(2); vm == null && DateTime.Now < until; System.Threading.Thread.Sleep(500))
-                    vm = Manager<IInventoryProvider>("InventoryManager").GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault()?.Flatten().OfType<VirtualMachineNodeDTO>().FirstOrDefault(v => v.Name == "app01");
-                var repository = new SFTPRepositoryDTO(Guid.NewGuid())
-                {
-                    Name = "sftp-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.SFTP, HostName = "127.0.0.1", Port = 2222,
-                    TargetDirectory = "/srv/ixlevan-repo/" + Guid.NewGuid().ToString("N").Substring(0, 8), UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
-                };
-                repository.MarkChanged();
-                Manager<IRepositoryProvider>("RepositoryManager").Save(repository);
-                var template = new BackupJobTemplateDTO(Guid.NewGuid())
-                {
-                    CreatedDate = DateTime.Now, Name = "app01 " + DateTime.Now.Ticks, Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
-                    InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = source.ID,
-                    InventorySourceName = source.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.Incremental, IncludedDisks = new List<int> { 0 },
-                    IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, SpaceSavingCountThreshold = 6,
-                    SpaceSavingPercentSizeThreshold = 100, NotificationList = new List<string>(), JobAction = JobActionTypes.RunNow,
-                    TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
-                };
-                template.MarkChanged();
-                Manager<IJobProvider>("JobManager").SaveJobTemplate(template);
-                test(container, template, repository);
-            }
-            finally
+                Name = "sftp-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.SFTP, HostName = "127.0.0.1", Port = 2222,
+                TargetDirectory = "/srv/ixlevan-repo/" + Guid.NewGuid().ToString("N").Substring(0, 8), UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
+            };
+            repository.MarkChanged();
+            _managers.Manager<IRepositoryProvider>("RepositoryManager").Save(repository);
+            var template = new BackupJobTemplateDTO(Guid.NewGuid())
             {
-                controller.GetType().GetMethod("Stop").Invoke(controller, null);
-            }
+                CreatedDate = DateTime.Now, Name = "app01 " + DateTime.Now.Ticks, Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
+                InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = _managers.Source.ID,
+                InventorySourceName = _managers.Source.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.Incremental, IncludedDisks = new List<int> { 0 },
+                IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, SpaceSavingCountThreshold = 6,
+                SpaceSavingPercentSizeThreshold = 100, NotificationList = new List<string>(), JobAction = JobActionTypes.RunNow,
+                TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
+            };
+            template.MarkChanged();
+            Jobs.SaveJobTemplate(template);
+            test(_managers.Container, template, repository);
         }
 
         /// <summary>The template's job and its task as BackupJobBE.Run makes them, then what BackupJobTaskBE.Backup does after
@@ -224,6 +206,42 @@ namespace ixleVan.Tests.Backup
             engine.Dispose();
             jobCache.Remove(job.ID.ToString());
             return task;
+        }
+        /// <summary>The service's managers in this process (041 ManagerModule, ManagerController.Start) with the stand-in
+        /// vCenter and this machine as app01's ESX host 127.0.0.2 (SSH ixlevan/ixlevan on 2222).</summary>
+        public sealed class Managers : IDisposable
+        {
+            private readonly object _controller;
+
+            public Managers()
+            {
+                Type module = typeof(BackupJobBE).Assembly.GetType("Zalvitec.ixleVan.Service.ManagerModule");
+                object instance = Activator.CreateInstance(module, true);
+                Container = (IContainer)module.GetField("_container", Any).GetValue(instance);
+                _controller = Container.Resolve(typeof(BackupJobBE).Assembly.GetType("Zalvitec.ixleVan.Service.Managers.ManagerController"));
+                _controller.GetType().GetMethod("Start").Invoke(_controller, null);
+                var connections = Manager<IConnectionProvider>("ConnectionManager");
+                var vc = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
+                connections.ValidateAsync(vc);
+                connections.SaveAsync(vc);
+                var host = new ConnectionDTOEventArgs(NotificationTypes.Add, new HostConnectionDTO("127.0.0.2", new SshCredentialsDTO("ixlevan", "ixlevan", 1, 2222), new WebServiceCredentialsDTO("root", "vmware", 1)));
+                connections.ValidateAsync(host, false, false);
+                connections.SaveAsync(host);
+                Source = connections.GetAllVirtualConnections().OfType<VcConnectionDTO>().First(c => c.Host == "127.0.0.1");
+            }
+
+            public IContainer Container { get; }
+            public VcConnectionDTO Source { get; }
+
+            public T Manager<T>(string name)
+            {
+                return (T)_controller.GetType().GetProperty(name).GetValue(_controller, null);
+            }
+
+            public void Dispose()
+            {
+                _controller.GetType().GetMethod("Stop").Invoke(_controller, null);
+            }
         }
     }
 }

@@ -87,7 +87,7 @@ namespace Zalvitec.ixleVan.Domain.ResourceManager
 						case LockResponse.Success:
 							Logger.Get().WriteDebug("[TaskLog] - Resource Manager - ACQUIRE FINISHED OK");
 							break;
-						case LockResponse.LockFailureExclusivelyUsed:
+						case LockResponse.FailedLocked:
 							Logger.Get().WriteDebug("[TaskLog] - Resource Manager - ACQUIRE FINISHED WITH LOCK FAILURE - returning task to Queue");
 							break;
 						default:
