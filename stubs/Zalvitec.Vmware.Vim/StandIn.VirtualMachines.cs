@@ -38,7 +38,7 @@ namespace Zalvitec.Vmware.StandIn
             if (pool == null) pool = Find(((V.ManagedObjectReference)Find(((V.ManagedObjectReference)host["parent"]).Value)["resourcePool"]).Value);
             string path = spec.files?.vmPathName;
             string ds = DsName(path) ?? Find(((V.ManagedObjectReference[])host["datastore"])[0].Value).Name;
-            if (string.IsNullOrEmpty(path) || path.TrimEnd().EndsWith("]")) path = "[" + ds + "] " + spec.name + "/" + spec.name + ".vmx";
+            if (string.IsNullOrEmpty(path) || path.TrimEnd(' ', '/').EndsWith("]")) path = "[" + ds + "] " + spec.name + "/" + spec.name + ".vmx";
             if (All("VirtualMachine").Any(x => Config(x).files.vmPathName == path) || _files.ContainsKey(path)) throw Fault("FileAlreadyExists", "The file " + path + " already exists");
             var c = new V.VirtualMachineConfigInfo
             {
@@ -116,7 +116,7 @@ namespace Zalvitec.Vmware.StandIn
                 if (d is V.VirtualEthernetCard nic && string.IsNullOrEmpty(nic.macAddress)) nic.macAddress = "00:50:56:" + string.Join(":", Guid.NewGuid().ToByteArray().Take(3).Select(x => (x & 0x3f).ToString("x2")));
                 if (d is V.VirtualDisk disk && disk.backing is V.VirtualDeviceFileBackingInfo fb)
                 {
-                    if (string.IsNullOrEmpty(fb.fileName) || fb.fileName.TrimEnd().EndsWith("]"))
+                    if (string.IsNullOrEmpty(fb.fileName) || fb.fileName.TrimEnd(' ', '/').EndsWith("]"))
                     {
                         string ds = DsName(fb.fileName) ?? DsName(c.files.vmPathName);
                         string baseName = "[" + ds + "] " + c.name + "/" + c.name;

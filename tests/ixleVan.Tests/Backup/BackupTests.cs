@@ -227,7 +227,9 @@ namespace ixleVan.Tests.Backup
                 var host = new ConnectionDTOEventArgs(NotificationTypes.Add, new HostConnectionDTO("127.0.0.2", new SshCredentialsDTO("ixlevan", "ixlevan", 1, 2222), new WebServiceCredentialsDTO("root", "vmware", 1)));
                 connections.ValidateAsync(host, false, false);
                 connections.SaveAsync(host);
-                Source = connections.GetAllVirtualConnections().OfType<VcConnectionDTO>().First(c => c.Host == "127.0.0.1");
+                // the connection cache loads the saved connections (other tests' too) as the managers start: wait for ours
+                for (DateTime until = DateTime.Now.AddMinutes(1); Source == null && DateTime.Now < until; System.Threading.Thread.Sleep(500))
+                    Source = connections.GetAllVirtualConnections().OfType<VcConnectionDTO>().FirstOrDefault(c => c.Host == "127.0.0.1");
             }
 
             public IContainer Container { get; }
