@@ -31,9 +31,10 @@ namespace ixleVan.Tests.Backup
     /// service refuses as a second connection) backed up into an SFTP repository on this machine as the backup task does it once
     /// its validation (the licence check, which the licence stand-in refuses) has passed: the task is built as BackupJobBE
     /// builds it (the job factory of the service's managers, started in this process) and runs what follows
-    /// BackupJobTaskBE.ValidateTask: the backup information, the engine the engine factory builds, the save.
+    /// BackupJobTaskBE.ValidateTask: the backup information, the engine the engine factory builds, the save. With the service's
+    /// tests: they share the database's connections.
     /// </summary>
-    [Collection("ESX host over SSH")]
+    [Collection("ixleVan service on 8090")]
     public class BackupTests : IClassFixture<BackupTests.Managers>
     {
         private readonly Managers _managers;
@@ -242,6 +243,9 @@ namespace ixleVan.Tests.Backup
 
             public void Dispose()
             {
+                var connections = Manager<IConnectionProvider>("ConnectionManager");
+                foreach (var connection in connections.GetAllVirtualConnections().Where(c => c.Host == "127.0.0.1" || c.Host == "127.0.0.2").ToList())
+                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connection));
                 _controller.GetType().GetMethod("Stop").Invoke(_controller, null);
             }
         }
