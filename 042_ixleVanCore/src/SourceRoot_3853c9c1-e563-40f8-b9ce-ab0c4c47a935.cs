@@ -32,7 +32,7 @@ namespace Zalvitec.ixleVan.Database.DataAccess
         {
             Zalvitec.DataAccess.Database db = GetDatabase();
             DbCommand cmd = db.GetStoredProcCommand("vz__JobSearch");
-            db.AddInParameter(cmd, "@TemplateId", DbType.Guid, 0, jobSearchTemplateDTO.TemplateVersionId);
+            db.AddInParameter(cmd, "@TemplateId", DbType.Guid, 0, jobSearchTemplateDTO.TemplateVersionId ?? jobSearchTemplateDTO.TemplateId);
             db.AddInParameter(cmd, JOBTYPEID_PARAMETER, DbType.Byte, 0, jobSearchTemplateDTO.JobTypeId);
             db.AddInParameter(cmd, JOBSTATUSID_PARAMETER, DbType.Byte, 0, jobSearchTemplateDTO.JobStatusId);
             db.AddInParameter(cmd, "@TaskStatusId", DbType.Byte, 0, jobSearchTemplateDTO.TaskStatusId);

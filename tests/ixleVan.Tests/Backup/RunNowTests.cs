@@ -68,6 +68,7 @@ namespace ixleVan.Tests.Backup
                     JobDTO job = Until(() => jobs.GetAllJobsByTemplateId(template.ID).FirstOrDefault(j => j.JobTasks != null && j.JobTasks.Count > 0
                         && j.JobTasks.All(t => t.Status.Status <= TaskStatusTypes.Canceled)));
                     Assert.NotNull(job);
+                    Assert.True(job.JobTasks.Count == 1, string.Join("; ", job.JobTasks.Select(t => t.TaskName + " " + t.MachineName + " " + t.Status.Status + " " + t.Status.Error)));
                     JobTaskDTO task = job.JobTasks.Single();
                     Assert.Equal(TaskStatusTypes.Failed, task.Status.Status);
                     Assert.Contains(ixleVanCommonStrings.IsNotLicensedForFeature, jobs.ReadUserTaskLog(task.ID, JobTypes.Backup));

@@ -102,7 +102,7 @@ namespace ixleVan.Tests.Jobs
                 var saved = jobs.GetAllJobSearchTemplates().Single(s => s.ID == search.ID);
                 Assert.Equal("failed backups", saved.Name);
                 Assert.Equal(TaskStatusTypes.Failed, saved.TaskStatusType);
-                Assert.Empty(jobs.JobSearch(saved));
+                Assert.All(jobs.JobSearch(saved), j => Assert.Contains(j.JobTasks, t => t.Status.Status == TaskStatusTypes.Failed));
 
                 saved.Name = "failed restores";
                 saved.JobType = JobTypes.Restore;
