@@ -956,13 +956,13 @@ namespace Zalvitec.ixleVan.Service.Services
 
         public string ReadUserTaskLog(Guid id, JobTypes jobType)
         {
-            var path = string.Format("{0}{1}", Logger.LoggerUserTaskPath, jobType.ToString()).Replace('\\', System.IO.Path.DirectorySeparatorChar);
+            var path = string.Format("{0}{1}", Logger.LoggerUserTaskPath, jobType.ToString());
             return Zalvitec.Logging.Logger.Get().ReadUserLog(path, id);
         }
 
         public string ReadUserJobLog(Guid id, JobTypes jobType)
         {
-            var path = string.Format("{0}{1}", Logger.LoggerUserJobPath, jobType.ToString()).Replace('\\', System.IO.Path.DirectorySeparatorChar);
+            var path = string.Format("{0}{1}", Logger.LoggerUserJobPath, jobType.ToString());
             return Zalvitec.Logging.Logger.Get().ReadUserLog(path, id);
         }
 
