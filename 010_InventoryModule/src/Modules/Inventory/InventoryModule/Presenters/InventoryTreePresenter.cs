@@ -959,7 +959,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
 
             if (ChangeView != null)
             {
-                ChangeView(this, new MyJobsChangeViewEventArgs(ActivityTypes.MyActivities, nodeHost));
+                ChangeView(this, new MyJobsChangeViewEventArgs(ActivityTypes.SearchActivity, nodeHost)); // the job search, the node chosen
             }
         }
 
@@ -969,7 +969,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
 
             if (ChangeView != null)
             {
-                ChangeView(this, new MyJobsChangeViewEventArgs(ActivityTypes.MyActivities, nodeVM));
+                ChangeView(this, new MyJobsChangeViewEventArgs(ActivityTypes.SearchActivity, nodeVM)); // the job search, the node chosen
             }
         }
 
@@ -979,7 +979,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
 
             if (ChangeView != null)
             {
-                ChangeView(this, new MyJobsChangeViewEventArgs(ActivityTypes.MyActivities, nodeVC));
+                ChangeView(this, new MyJobsChangeViewEventArgs(ActivityTypes.SearchActivity, nodeVC)); // the job search, the node chosen
             }
         }
 
