@@ -157,5 +157,11 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
 			_jobSearchTemplateDTO = new Zalvitec.ixleVan.Facade.DTO.JobSearchTemplateDTO(jobSearchTemplateDTO);
 		}
 		#endregion
+
+		// the saved-search combo shows the default search (no name) empty, as .NET does; Mono shows ToString for a null display member
+		public override string ToString()
+		{
+			return Name ?? string.Empty;
+		}
 	}
 }
