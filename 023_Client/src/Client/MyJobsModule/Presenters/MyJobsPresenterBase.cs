@@ -247,13 +247,19 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                     case ActivityTypes.RecentJobs:
                         return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Unknown);
                     case ActivityTypes.Failed:
+                    case ActivityTypes.FailedTasks: // the Recent Jobs' task lists (navigation's names)
                         return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Failed);
                     case ActivityTypes.CompletedWithErrors:
                         return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Warning);
                     case ActivityTypes.Completed:
+                    case ActivityTypes.SuccessfulTasks:
                         return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Success);
                     case ActivityTypes.Exceptions:
                         return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Failed);
+                    case ActivityTypes.AbortedTasks:
+                        return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Aborted);
+                    case ActivityTypes.CanceledTasks:
+                        return JobService.GetRecentJobs(_startTime, _endTime, TaskStatusTypes.Canceled);
                 }
             }
             catch (Exception exc)
