@@ -467,7 +467,8 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
         
         internal override void MyJobsJobChanged(object sender, JobChangedEventArgs e)
         {
-            if (e.NotificationType.Equals(NotificationTypes.Finished) || e.NotificationType.Equals(NotificationTypes.Failed)) // Remove item, job is completed..
+            if (e.NotificationType.Equals(NotificationTypes.Finished) || e.NotificationType.Equals(NotificationTypes.Failed)
+                || e.NotificationType.Equals(NotificationTypes.TaskCompleted)) // Remove item, job is completed.. (a backup job ends with TaskCompleted)
             {
                 // Make sure there is an item to remove
                 if (_jobData.Count.Equals(0) == false)
