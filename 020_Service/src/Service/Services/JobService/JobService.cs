@@ -1129,7 +1129,8 @@ namespace Zalvitec.ixleVan.Service.Services
             lock (_runningTasksLock)
             {
                 if (e.NotificationType == NotificationTypes.Finished || e.NotificationType == NotificationTypes.Add
-                    || e.NotificationType == NotificationTypes.Remove || e.NotificationType == NotificationTypes.Edit)
+                    || e.NotificationType == NotificationTypes.Remove || e.NotificationType == NotificationTypes.Edit
+                    || e.NotificationType == NotificationTypes.TaskCompleted) // a backup job ends with TaskCompleted
                 {
                     _jobTaskCache.Clear();
                     UpdateRecentCounts();
