@@ -523,6 +523,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         public string Key { get; set; }
         private string text;
         public string Text { get { return text; } set { text = value; Bar?.Relayout(); } }
+        public override string ToString() { return Text; } // as the real group: My Jobs' Goto Inventory/Repository pick the group by its text
         public object Tag { get; set; }
         public UltraExplorerBar Bar { get; internal set; }
         public UltraExplorerBar ExplorerBar { get { return Bar; } }
