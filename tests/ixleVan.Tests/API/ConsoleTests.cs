@@ -8,6 +8,7 @@ using Autofac;
 using ixleVan.Tests.Service;
 using Xunit;
 using Zalvitec.ixleVan.Database.DataManager;
+using Zalvitec.ixleVan.Facade.Arguments;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
@@ -74,6 +75,12 @@ namespace ixleVan.Tests.API
 
             public void Dispose()
             {
+                // the sessions' connections go with the service's run, so later tests add their own (the backup tests' host)
+                var connections = ServiceTests.Provider<IConnectionProvider>();
+                foreach (var connection in connections.GetAllVirtualConnections().Where(c => c.Host == "127.0.0.1" || c.Host == "127.0.0.2").ToList())
+                {
+                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connection));
+                }
                 _vapi.Kill();
                 _vapi.WaitForExit();
                 _stop.Set();
