@@ -50,7 +50,7 @@ namespace ixleVan.Tests.Backup
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         [Fact]
-        public void App01_FullThenIncremental_WritesTheDiskTheMetadataAndTheSavePoints()
+        public void App01_FullIncrementalDifferential_WritesTheDiskTheMetadataAndTheSavePoints()
         {
             WithManagers((container, template, repository) =>
             {
@@ -66,6 +66,11 @@ namespace ixleVan.Tests.Backup
                 BackupJobTaskBE incremental = RunBehindTheCheck(container, template);
                 Assert.True(incremental.Status.Status == TaskStatusTypes.Success, incremental.Status.Error);
                 Assert.Equal(SpaceSavingTechnologyTypes.Incremental, container.Resolve<ISavePointDataManager>().GetSavePoint(incremental.SavePointId.Value).SpaceSavingTechTypeID);
+
+                template.SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.Differential;
+                BackupJobTaskBE differential = RunBehindTheCheck(container, template);
+                Assert.True(differential.Status.Status == TaskStatusTypes.Success, differential.Status.Error);
+                Assert.Equal(SpaceSavingTechnologyTypes.Differential, container.Resolve<ISavePointDataManager>().GetSavePoint(differential.SavePointId.Value).SpaceSavingTechTypeID);
             });
         }
 
