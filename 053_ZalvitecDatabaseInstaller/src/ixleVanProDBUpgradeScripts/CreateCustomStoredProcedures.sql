@@ -7,14 +7,14 @@ GO
 CREATE PROCEDURE `vz__BackupTaskSelectByJobIdAndTaskTypeIdAndTaskStatusId`(IN `JobId` CHAR(36), IN `TaskTypeId` INT, IN `TaskStatusId` INT)
 BEGIN
   SELECT bt.*, t.*, r.DisplayName AS RepositoryName FROM `BackupTask` bt JOIN `Task` t ON t.TaskId = bt.TaskId JOIN `Repository` r ON r.RepositoryId = bt.RepositoryId
-  WHERE t.JobId = JobId AND t.TaskTypeId = TaskTypeId AND t.TaskStatusId = TaskStatusId;
+  WHERE t.JobId = JobId AND t.TaskTypeId = TaskTypeId AND (TaskStatusId = 4 OR t.TaskStatusId = TaskStatusId);
 END
 GO
 DROP PROCEDURE IF EXISTS `vz__TaskSelectByJobIdAndTaskTypeIdAndTaskStatusId`
 GO
 CREATE PROCEDURE `vz__TaskSelectByJobIdAndTaskTypeIdAndTaskStatusId`(IN `JobId` CHAR(36), IN `TaskTypeId` INT, IN `TaskStatusId` INT)
 BEGIN
-  SELECT t.* FROM `Task` t WHERE t.JobId = JobId AND t.TaskTypeId = TaskTypeId AND t.TaskStatusId = TaskStatusId;
+  SELECT t.* FROM `Task` t WHERE t.JobId = JobId AND t.TaskTypeId = TaskTypeId AND (TaskStatusId = 4 OR t.TaskStatusId = TaskStatusId);
 END
 GO
 DROP PROCEDURE IF EXISTS `vz__BackupTemplateUpdateForceFullOnNextRun`
