@@ -22,7 +22,9 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
         [ReadableDescription("JobStatusTypeUnknownFriendlyName", "JobStatusTypeUnknownDescription")]
         Unknown,
         // names that other versions of the callers use for the same values
+        [ReadableDescription("JobStateTypeRunningFriendlyName", "JobStateTypeRunningDescription")]
         Running = 6,
+        [ReadableDescription("JobSearchJobStatusTypeFailedFriendlyName", "JobSearchJobStatusTypeFailedDescription")]
         CompletedWithErrors = 7
     }
 }
