@@ -157,7 +157,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
             isInitializeView = true;
             cmbSearchType.DisplayMember = "DisplayMember";
             cmbSearchType.ValueMember = "ValueMember";
-            cmbSearchType.DataSource = EnumHelper<JobSearchTemplateType>.ListControlPair.GetListControlPairs();
+            cmbSearchType.DataSource = EnumHelper<JobSearchTemplateType>.ListControlPair.GetListControlPairs().FindAll(pair => pair.DisplayMember.Length > 0); // the search types a user picks (the others have no name)
             cmbSearchType.SelectedValue = JobSearchTemplateType.SearchResult;
 
             cmbJobType.DisplayMember = "DisplayMember";
@@ -1936,7 +1936,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnCancel.Location = new System.Drawing.Point(182, 6);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(75, 19);
+            this.btnCancel.Size = new System.Drawing.Size(75, 22); // Mono draws no text on a button lower than 22
             this.btnCancel.TabIndex = 88;
             this.btnCancel.Text = "Clear";
             this.btnCancel.UseVisualStyleBackColor = true;
@@ -1947,7 +1947,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
             this.btnSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnSearch.Location = new System.Drawing.Point(101, 6);
             this.btnSearch.Name = "btnSearch";
-            this.btnSearch.Size = new System.Drawing.Size(75, 19);
+            this.btnSearch.Size = new System.Drawing.Size(75, 22); // Mono draws no text on a button lower than 22
             this.btnSearch.TabIndex = 87;
             this.btnSearch.Text = "Search";
             this.btnSearch.UseVisualStyleBackColor = true;
