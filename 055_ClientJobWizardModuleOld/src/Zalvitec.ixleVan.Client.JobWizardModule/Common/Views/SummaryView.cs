@@ -46,6 +46,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
         {
             _wizardContainer = wizard;
             base.OnShowFromNext(wizard);
+            _presenter.SetReplicationSourceHostName();
             _jobSummaryView.ShowJobTemplateDetail(_presenter.jobTemplateDTO, true);
             _jobSummaryView.ExpandAll(true);
         }

@@ -9,6 +9,7 @@ using Zalvitec.ixleVan.Client.Common.Services;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Backup;
+using Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Adapters;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.Common.Types;
 using Zalvitec.ixleVan.Localization.Properties;
@@ -58,6 +59,16 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters
             {
                 return activeJobTemplateService.ActiveJobTemplateDTO;
             }
+        }
+
+        /// <summary>
+        /// An edited replication job's source host: its template is read without it (a new job's is set from its VM's host).
+        /// </summary>
+        public void SetReplicationSourceHostName()
+        {
+            ReplicationJobTemplateDTO replicationJobTemplate = jobTemplateDTO as ReplicationJobTemplateDTO;
+            if (replicationJobTemplate != null && string.IsNullOrEmpty(replicationJobTemplate.SourceHostName))
+                replicationJobTemplate.SourceHostName = ((ReplWorkItemBase)_workItem).GetSelectedVmHost().Name;
         }
 
         public void SwitchToJobView()
