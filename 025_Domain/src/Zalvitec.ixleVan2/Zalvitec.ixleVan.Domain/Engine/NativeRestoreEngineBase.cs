@@ -810,7 +810,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         private void CheckVmPowerState(Task task, int weight)
         {
-            if (_existingVmBE != null && _existingVmBE.PowerState == PowerStateTypes.poweredoff)
+            if (_existingVmBE != null && _existingVmBE.PowerState == PowerStateTypes.PoweredOn)
             {
                 if (ShouldOverwrite)
                 {

@@ -41,7 +41,10 @@ namespace Zalvitec.ixleVan.Domain.Repositories.SavePoint
 
         protected virtual string CreateBaseName()
         {
-            return string.IsNullOrEmpty(Savepoint.FileName) ? CreateFileName() : Savepoint.FileName;
+            // a save point picked by its manifest file (the restore wizard) carries the manifest's path: \\host\share\...\name.Manifest.metadata
+            string fileName = Savepoint.FileName ?? string.Empty;
+            fileName = fileName.Substring(fileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+            return string.IsNullOrEmpty(Savepoint.FileName) ? CreateFileName() : fileName.EndsWith(ManifestFileFullSuffix, StringComparison.OrdinalIgnoreCase) ? fileName.Remove(fileName.Length - ManifestFileFullSuffix.Length) : Savepoint.FileName;
         }
 
         private string CreateFileName()
