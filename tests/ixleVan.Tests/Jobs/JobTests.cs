@@ -191,12 +191,13 @@ namespace ixleVan.Tests.Jobs
 
         /// <summary>
         /// JW7: a legacy .info manifest (the legacy file's XML with the VM's .vmx) gives the restore wizard a legacy save
-        /// point whose configuration is read from that .vmx.
+        /// point whose configuration is read from that .vmx; the wizard gives the file's path on a share of this machine.
         /// </summary>
         [Fact]
         public void LegacyInfoManifest_GivesALegacySavePointWithTheVmxDevices()
         {
-            string info = Path.Combine(Path.GetTempPath(), "web01.info");
+            string folder = Directory.CreateDirectory("/srv/ixlevan-repo/legacy-" + Guid.NewGuid().ToString("N").Substring(0, 8)).FullName;
+            string info = Path.Combine(folder, "web01.info");
             var legacy = new LegacyFileDTO
             {
                 VmName = "web01",
@@ -216,7 +217,7 @@ namespace ixleVan.Tests.Jobs
                 var legacyRestore = Provider<ILegacyRestoreProvider>();
                 WhenStarted(service, Provider<IRepositoryProvider>().GetAll);
 
-                var savePoint = (VirtualSavePointDTO)legacyRestore.UpdateLegacySavePoint(info, "ixlevan", "ixlevan", null);
+                var savePoint = (VirtualSavePointDTO)legacyRestore.UpdateLegacySavePoint(@"\\127.0.0.1" + info.Replace('/', '\\'), "ixlevan", "ixlevan", null);
 
                 Assert.Equal(SavePointTypes.LegacySavePoint, savePoint.SavePointTypeID);
                 Assert.Equal("web01", savePoint.MachineName);
@@ -224,7 +225,7 @@ namespace ixleVan.Tests.Jobs
                 Assert.Equal("web01.vmdk", savePoint.VirtualMachineConfig.GetDisks().Single().StubFileName);
                 Assert.Equal("00:0c:29:aa:bb:cc", savePoint.VirtualMachineConfig.GetAdapters().Single().macAddress);
             });
-            File.Delete(info);
+            Directory.Delete(folder, true);
         }
     }
 }

@@ -1,14 +1,18 @@
 using System;
 using System.IO;
+using Zalvitec.BET.Windows;
+using Zalvitec.ixleVan.Client.Common.RepositoryHelpers;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using Zalvitec.ixleVan.Facade.Interfaces.Repositories;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Service.Managers.Interfaces;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
+using Zalvitec.Shell;
 
 namespace Zalvitec.ixleVan.Service.Managers
 {
@@ -20,8 +24,11 @@ namespace Zalvitec.ixleVan.Service.Managers
 	internal class LegacyRestoreManager :
 		Manager<IRepositoryService, ILegacyRestoreProvider>, ILegacyRestoreManager
 	{
-		internal LegacyRestoreManager()
+		private readonly IRepositoryFactory _repositoryFactory;
+
+		internal LegacyRestoreManager(IRepositoryFactory repositoryFactory)
 		{
+			_repositoryFactory = repositoryFactory;
 		}
 
 		#region ILegacyRestoreProvider Members
@@ -41,8 +48,16 @@ namespace Zalvitec.ixleVan.Service.Managers
 
 		public LegacyFileDTO GetLegacyFileDTO(string infoFile, string userName, string passWord, string domain)
 		{
-			// the service's account reads the file; the client has connected the share with the user's credentials
-			return (LegacyFileDTO)new LegacyFileDTO().FromXml(File.ReadAllText(infoFile));
+			// the file (\\host\share\folder\name.info) is read through the repository tools, as an entry of its folder's CIFS repository
+			string fileName;
+			RepositoryDTO folder = ManifestRepositoryFactory.CreateRepository(infoFile, string.IsNullOrEmpty(domain) ? userName : domain + "\\" + userName, passWord, out fileName);
+			ITargetPath target = ((ITargetPathBuildable)_repositoryFactory.CreateRepository(folder)).BuildTargetPath();
+			var read = new CommandMetadataRead(false) { TargetPath = target.BuildCommandParameter(), IsGlobal = true, GlobalFilename = fileName };
+			read.EnvironmentVariables.AddRange(target.GetEnvironmentVariables());
+			using (var shell = new WinShellAdapter())
+			{
+				return (LegacyFileDTO)new LegacyFileDTO().FromXml((string)shell.Execute(read));
+			}
 		}
 
 		public SavePointDTO UpdateLegacySavePoint(string infoFile, string userName, string passWord, string domain)

@@ -148,7 +148,7 @@ namespace Zalvitec.ixleVan.Service
         static void RegisterLegacyRestoreManager(ContainerBuilder builder)
         {
             builder.Register(ctx =>
-                new LegacyRestoreManager())
+                new LegacyRestoreManager(ctx.Resolve<Zalvitec.ixleVan.Facade.Interfaces.Repositories.IRepositoryFactory>()))
                 .As<ILegacyRestoreManager>().SingleInstance();
         }
 
