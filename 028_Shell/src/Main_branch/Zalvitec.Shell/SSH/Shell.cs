@@ -26,6 +26,7 @@ namespace Zalvitec.Shell.SSH
 		public static readonly Regex PromptPattern = new Regex(Regex.Escape(Prompt) + "$", RegexOptions.Compiled);
 		private static readonly Regex AnyPromptPattern = new Regex(@"[#$>] *$", RegexOptions.Compiled);
 		private static readonly Regex PasswordPattern = new Regex("[Pp]assword: *$", RegexOptions.Compiled);
+		private static readonly Regex PasswordOrPromptPattern = new Regex("([Pp]assword:|[#$>]) *$", RegexOptions.Compiled);
 		private static int syncCount;
 
 		private readonly SshShellCommandContext context;
@@ -112,10 +113,13 @@ namespace Zalvitec.Shell.SSH
 				if (context.User != "root" && !string.IsNullOrEmpty(context.RootPassword))
 				{
 					commandShell.Transmit("su -\n");
-					commandShell.Read(PasswordPattern, ms);
-					commandShell.Transmit(context.RootPassword + "\n");
-					// su may flush what is typed ahead: wait for root's shell (or the old prompt when su refused)
-					commandShell.Read(AnyPromptPattern, ms);
+					// su asks no password of a login that has root's rights already: then root's shell answers at once
+					if (PasswordPattern.IsMatch(commandShell.Read(PasswordOrPromptPattern, ms)))
+					{
+						commandShell.Transmit(context.RootPassword + "\n");
+						// su may flush what is typed ahead: wait for root's shell (or the old prompt when su refused)
+						commandShell.Read(AnyPromptPattern, ms);
+					}
 					commandShell.Transmit(PromptSetup + "\n");
 					commandShell.Read(PromptPattern, ms);
 					Synchronize(ms);
