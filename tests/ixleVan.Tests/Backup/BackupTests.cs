@@ -142,7 +142,7 @@ namespace ixleVan.Tests.Backup
 
         /// <summary>A new SFTP repository in /srv/ixlevan-repo and a backup template of app01 into it, saved through the
         /// managers.</summary>
-        private void WithManagers(Action<IContainer, BackupJobTemplateDTO, SFTPRepositoryDTO> test)
+        internal void WithManagers(Action<IContainer, BackupJobTemplateDTO, SFTPRepositoryDTO> test)
         {
             VirtualMachineNodeDTO vm = null;
             for (DateTime until = DateTime.Now.AddMinutes(2); vm == null && DateTime.Now < until; System.Threading.Thread.Sleep(500))
