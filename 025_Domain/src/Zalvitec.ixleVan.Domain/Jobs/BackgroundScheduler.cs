@@ -139,6 +139,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                             task.OnTaskFinished -= OnTaskFinished;
                         if (status == eTaskQueueStatus.Skipped || status == eTaskQueueStatus.Defer)
                             _queue.Defer(task);
+                        else if (status == eTaskQueueStatus.Failed)
+                            task.DiscardTask(); // never run: its job hears that it finished
                     }
                     catch (Exception ex)
                     {
