@@ -20,7 +20,7 @@ namespace Zalvitec.ixleVan.Facade.Enumerations
 		InProgress = 5,
 		Stopped = 6,
 		TaskQueued = 7,
-		UserCanceled = 8,
+		UserCanceled = Canceled,
 		Warning = 9,
 	}
 }
