@@ -164,7 +164,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
                 DateTime completed = DateTime.Now;
                 Status.Completed = completed;
-                Status.Status = systemInitiated ? TaskStatusTypes.Canceled : TaskStatusTypes.UserCanceled;
+                Status.Status = TaskStatusTypes.Canceled; // canceled by the user or the system: the status lists read Canceled
                 Status.State = TaskStateTypes.Finished;
 
                 DateTime minimum = DateTime.MinValue;
