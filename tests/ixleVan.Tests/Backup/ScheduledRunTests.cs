@@ -20,7 +20,8 @@ namespace ixleVan.Tests.Backup
     /// B4: a backup job template saved through the ixleVan service with a daily schedule at the next whole minute
     /// (the schedule's finest step) runs at that time: the template's scheduling cache entry (025 JobTemplateBE.Schedule)
     /// expires and creates the template's job, as "Run now" does. The service polls that cache every 60 s (041
-    /// ManagerController's caching configuration), so the job starts within a minute after its time.
+    /// ManagerController's caching configuration), so the job starts within a minute after its time. A schedule whose
+    /// one run has passed does not run (it ran at every poll).
     /// </summary>
     [Collection("ixleVan service on 8090")]
     public class ScheduledRunTests
@@ -53,30 +54,41 @@ namespace ixleVan.Tests.Backup
                     Provider<IRepositoryProvider>().Save(repository);
                     DateTime now = DateTime.Now;
                     DateTime at = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0).AddMinutes(1);
-                    var template = new BackupJobTemplateDTO(Guid.NewGuid())
+                    Func<string, RecurrenceDTO, BackupJobTemplateDTO> save = (name, schedule) =>
                     {
-                        CreatedDate = now, Name = "web01 nightly", Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
-                        InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = vc.ID,
-                        InventorySourceName = vc.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.None, IncludedDisks = new List<int> { 0 },
-                        IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, NotificationList = new List<string>(),
-                        JobAction = JobActionTypes.RunOnSchedule, TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true),
-                        // as New-DailySchedule builds it
-                        RecurrenceSchedule = new RecurrenceDTO
+                        var t = new BackupJobTemplateDTO(Guid.NewGuid())
                         {
-                            Frequency = ScheduleFrequencyTypes.Daily, DaysOfWeek = ScheduleDaysOfWeekTypes.All, Interval = 1, StartTime = at,
-                            Type = ScheduleTypes.Explicit, RangeLimit = ScheduleRangeLimitTypes.NoLimit, RangeStartDate = now, RangeEndDate = now.AddDays(10), RangeMaxOccurrences = 10
-                        }
+                            CreatedDate = now, Name = name, Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
+                            InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = vc.ID,
+                            InventorySourceName = vc.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.None, IncludedDisks = new List<int> { 0 },
+                            IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, NotificationList = new List<string>(),
+                            JobAction = JobActionTypes.RunOnSchedule, TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true),
+                            RecurrenceSchedule = schedule
+                        };
+                        t.MarkChanged();
+                        jobs.SaveJobTemplate(t);
+                        return t;
                     };
-                    template.MarkChanged();
-                    jobs.SaveJobTemplate(template);
+                    // as New-DailySchedule builds it
+                    var template = save("web01 nightly", new RecurrenceDTO
+                    {
+                        Frequency = ScheduleFrequencyTypes.Daily, DaysOfWeek = ScheduleDaysOfWeekTypes.All, Interval = 1, StartTime = at,
+                        Type = ScheduleTypes.Explicit, RangeLimit = ScheduleRangeLimitTypes.NoLimit, RangeStartDate = now, RangeEndDate = now.AddDays(10), RangeMaxOccurrences = 10
+                    });
+                    // as the wizard's schedule page writes one left without a pattern (one run at its start), whose start has passed
+                    var once = save("web01 once", new RecurrenceDTO { Frequency = ScheduleFrequencyTypes.Cycle, StartTime = at.AddMinutes(-2), RangeStartDate = at.AddMinutes(-2) });
 
                     JobDTO job = null;
                     for (DateTime until = at.AddSeconds(70); job == null && DateTime.Now < until; Thread.Sleep(1000))
                         job = jobs.GetAllJobsByTemplateId(template.ID).FirstOrDefault();
+                    Thread.Sleep(5000);
+                    var onceJobs = jobs.GetAllJobsByTemplateId(once.ID);
                     jobs.RemoveJobTemplate(template.ID);
+                    jobs.RemoveJobTemplate(once.ID);
 
                     Assert.NotNull(job);
                     Assert.InRange(job.StartedOn, at, at.AddSeconds(70));
+                    Assert.Empty(onceJobs);
                 }
                 finally
                 {

@@ -170,7 +170,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 if (recurrence == null)
                     continue;
                 DateTime next = recurrence.GetNextOccurrence(from);
-                if (next == DateTime.MinValue)
+                // a schedule without a pattern (one run at its start) gives its start, which may have passed
+                if (next == DateTime.MinValue || next < from)
                     continue;
                 Logger.Get().WriteDebug("Scheduling job template {0} ({1}) to run on {2}.", Name, ID, next);
                 CacheFactory.GetCacheManager(SchedulingCacheName).Add(ID.ToString(), recurrence, CacheItemPriority.NotRemovable, this, new AbsoluteTime(next));
