@@ -4,6 +4,7 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.Windows.Forms.Controls;
 using Zalvitec.Windows.Forms.Wizard;
+using Zalvitec.ixleVan.Localization.Properties;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Interfaces;
 using Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters;
 
@@ -19,12 +20,18 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
         private Zalvitec.Windows.Forms.Wizard.Wizard _wizardContainer;
 
         private readonly RecurrenceScheduler _recurrenceScheduler;
+        private readonly CheckBox _onDemand;
 
         public RecurrenceScheduleView()
         {
             Name = "RecurrenceScheduleView";
+            AccessibleName = ixleVanCommonStrings.JobWizardRecurrenceScheduleName;
+            AccessibleDescription = ixleVanCommonStrings.JobWizardRecurrenceScheduleDescription;
             _recurrenceScheduler = new RecurrenceScheduler { Dock = DockStyle.Fill };
             Controls.Add(_recurrenceScheduler);
+            _onDemand = new CheckBox { Dock = DockStyle.Top, Text = ixleVanCommonStrings.JobWizardRecurrenceScheduleOnDemandCheckbox };
+            _onDemand.CheckedChanged += delegate { _recurrenceScheduler.Enabled = !_onDemand.Checked; };
+            Controls.Add(_onDemand);
         }
 
         public void Cleanup()
@@ -34,6 +41,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
 
         public void SetOnDemand(bool value)
         {
+            _onDemand.Checked = value;
             _recurrenceScheduler.Enabled = !value;
         }
 
