@@ -20,8 +20,8 @@ namespace ixleVan.Tests.Backup
     /// B4: a backup job template saved through the ixleVan service with a daily schedule at the next whole minute
     /// (the schedule's finest step) runs at that time: the template's scheduling cache entry (025 JobTemplateBE.Schedule)
     /// expires and creates the template's job, as "Run now" does. The service polls that cache every 60 s (041
-    /// ManagerController's caching configuration), so the job starts within a minute after its time. A schedule whose
-    /// one run has passed does not run (it ran at every poll).
+    /// ManagerController's caching configuration), so the job starts within a minute after its time, also on the day
+    /// its schedule ends by. A schedule whose one run has passed does not run (it ran at every poll).
     /// </summary>
     [Collection("ixleVan service on 8090")]
     public class ScheduledRunTests
@@ -69,11 +69,11 @@ namespace ixleVan.Tests.Backup
                         jobs.SaveJobTemplate(t);
                         return t;
                     };
-                    // as New-DailySchedule builds it
+                    // daily, ending by that day (as the wizard's End by writes it)
                     var template = save("web01 nightly", new RecurrenceDTO
                     {
                         Frequency = ScheduleFrequencyTypes.Daily, DaysOfWeek = ScheduleDaysOfWeekTypes.All, Interval = 1, StartTime = at,
-                        Type = ScheduleTypes.Explicit, RangeLimit = ScheduleRangeLimitTypes.NoLimit, RangeStartDate = now, RangeEndDate = now.AddDays(10), RangeMaxOccurrences = 10
+                        Type = ScheduleTypes.Explicit, RangeLimit = ScheduleRangeLimitTypes.LimitByDate, RangeStartDate = now, RangeEndDate = at.Date, RangeMaxOccurrences = 10
                     });
                     // as the wizard's schedule page writes one left without a pattern (one run at its start), whose start has passed
                     var once = save("web01 once", new RecurrenceDTO { Frequency = ScheduleFrequencyTypes.Cycle, StartTime = at.AddMinutes(-2), RangeStartDate = at.AddMinutes(-2) });

@@ -566,7 +566,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                 }
                 else
                 {
-                    if (nextOccurrence > RangeEndDate)
+                    if (nextOccurrence.Date > RangeEndDate.Date)
                     {
                         nextOccurrence = DateTime.MinValue;
                     }
