@@ -143,6 +143,8 @@ namespace Zalvitec.Vmware.StandIn
             if (_agent != null && id != null && ((Dictionary<string, Mo>)_agent["_ha"]).TryGetValue(id, out Mo ha)) return ha;
             if (_agent != null && long.TryParse(id, out _)) id = "vm-" + id;
             _mos.TryGetValue(id ?? "", out Mo mo);
+            // as an ESX host: it knows its own VMs only
+            if (_agent != null && mo?.Type == "VirtualMachine" && ((V.VirtualMachineRuntimeInfo)mo["runtime"]).host?.Value != _agent.Id) return null;
             return mo;
         }
         IEnumerable<Mo> All(string type) => _mos.Values.Where(m => m.Type == type).ToList();

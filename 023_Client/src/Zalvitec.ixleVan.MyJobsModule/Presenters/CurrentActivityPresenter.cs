@@ -489,7 +489,8 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                 }
             }
             else if (e.NotificationType.Equals(NotificationTypes.Created) ||
-                     e.NotificationType.Equals(NotificationTypes.Edit))
+                     e.NotificationType.Equals(NotificationTypes.Edit) ||
+                     e.NotificationType.Equals(NotificationTypes.CompletedTaskIteration)) // a replication job tells its tasks with CompletedTaskIteration
             {
                 // Update or Add item
                 CurrentJobListItem listItem = _jobData.Find(e.Job) as CurrentJobListItem;
