@@ -18,6 +18,7 @@ namespace ixleVan.Tests.Jobs
     /// task that waits in its queue for a lock (the answer false: the cancel was sent, as My Jobs and Stop-ixleVanJob
     /// read it); a task whose locks are refused is discarded, so that its job ends.
     /// </summary>
+    [Collection("ixleVan service on 8090")] // the domain's scheduler and lock service, beside the service the other tests run in this process
     public class CancelTests
     {
         [Fact]
