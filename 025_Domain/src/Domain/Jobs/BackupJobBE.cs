@@ -387,9 +387,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
                     _userLogger.WriteMessage(ixleVanCommonStrings.Completedretrievingvirtualmachinesand);
                     _userLogger.WriteMessage(String.Format(ixleVanCommonStrings.Totaltaskscreated, ((!(_tasks.Count == 0)) ? (_tasks.Count) : 0)));
-
-                    DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.TaskProgress, GetDTOCopy()));
                 }
+                DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.TaskProgress, GetDTOCopy()));
             }
 
             if (vms == null || errors == vms.Count)
