@@ -304,6 +304,14 @@ namespace Infragistics.Win.UltraWinTree
 
         private bool Enabled(EventGroups g) { return EventManager.IsEnabled(g); }
 
+        /// <summary>A left click selects its node as the button goes down, as UltraTree does (TreeView waits for the
+        /// button's release, which a MouseDown handler's DoDragDrop takes).</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && GetNodeAt(e.X, e.Y) is UltraTreeNode n && n.Bounds.Contains(e.X, e.Y)) SelectedNode = n;
+            base.OnMouseDown(e);
+        }
+
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         {
             base.OnBeforeSelect(e);
