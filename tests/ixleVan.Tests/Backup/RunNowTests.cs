@@ -45,22 +45,8 @@ namespace ixleVan.Tests.Backup
                 {
                     VirtualMachineNodeDTO vm = Until(() => inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault()?.Flatten().OfType<VirtualMachineNodeDTO>().FirstOrDefault(v => v.Name == "db01"));
                     Assert.NotNull(vm);
-                    var repository = new SFTPRepositoryDTO(Guid.NewGuid())
-                    {
-                        Name = "sftp-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.SFTP, HostName = "127.0.0.1", Port = 2222,
-                        TargetDirectory = "/srv/ixlevan-repo/" + Guid.NewGuid().ToString("N").Substring(0, 8), UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
-                    };
-                    repository.MarkChanged();
-                    Provider<IRepositoryProvider>().Save(repository);
-                    var template = new BackupJobTemplateDTO(Guid.NewGuid())
-                    {
-                        CreatedDate = DateTime.Now, Name = "db01 now", Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
-                        InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = vc.ID,
-                        InventorySourceName = vc.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.None, IncludedDisks = new List<int> { 0 },
-                        IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, NotificationList = new List<string>(),
-                        JobAction = JobActionTypes.RunNow, TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
-                    };
-                    template.MarkChanged();
+                    var repository = SaveSftpRepository();
+                    var template = NewTemplate("db01 now", vm, vc, repository, JobActionTypes.RunNow);
                     jobs.SaveJobTemplate(template);
 
                     jobs.RunJobTemplateNow(template.ID);
@@ -81,7 +67,35 @@ namespace ixleVan.Tests.Backup
             });
         }
 
-        private static T Until<T>(Func<T> value) where T : class
+        /// <summary>An SFTP repository in a new folder of this machine's repository server, saved through the service.</summary>
+        internal static SFTPRepositoryDTO SaveSftpRepository()
+        {
+            var repository = new SFTPRepositoryDTO(Guid.NewGuid())
+            {
+                Name = "sftp-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.SFTP, HostName = "127.0.0.1", Port = 2222,
+                TargetDirectory = "/srv/ixlevan-repo/" + Guid.NewGuid().ToString("N").Substring(0, 8), UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
+            };
+            repository.MarkChanged();
+            Provider<IRepositoryProvider>().Save(repository);
+            return repository;
+        }
+
+        /// <summary>A backup job template of one VM of the vCenter into the repository, as the wizard makes it (not saved).</summary>
+        internal static BackupJobTemplateDTO NewTemplate(string name, VirtualMachineNodeDTO vm, WebServiceConnectionDTO vc, RepositoryDTO repository, JobActionTypes action)
+        {
+            var template = new BackupJobTemplateDTO(Guid.NewGuid())
+            {
+                CreatedDate = DateTime.Now, Name = name, Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
+                InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = vc.ID,
+                InventorySourceName = vc.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.None, IncludedDisks = new List<int> { 0 },
+                IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, NotificationList = new List<string>(),
+                JobAction = action, TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
+            };
+            template.MarkChanged();
+            return template;
+        }
+
+        internal static T Until<T>(Func<T> value) where T : class
         {
             for (DateTime until = DateTime.Now.AddMinutes(2); ; Thread.Sleep(1000))
             {

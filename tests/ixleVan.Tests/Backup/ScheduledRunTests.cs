@@ -45,27 +45,13 @@ namespace ixleVan.Tests.Backup
                     for (DateTime until = DateTime.Now.AddMinutes(1); vm == null && DateTime.Now < until; Thread.Sleep(1000))
                         vm = inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault()?.Flatten().OfType<VirtualMachineNodeDTO>().FirstOrDefault(v => v.Name == "web01");
                     Assert.NotNull(vm);
-                    var repository = new SFTPRepositoryDTO(Guid.NewGuid())
-                    {
-                        Name = "sftp-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.SFTP, HostName = "127.0.0.1", Port = 2222,
-                        TargetDirectory = "/srv/ixlevan-repo/" + Guid.NewGuid().ToString("N").Substring(0, 8), UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
-                    };
-                    repository.MarkChanged();
-                    Provider<IRepositoryProvider>().Save(repository);
+                    var repository = RunNowTests.SaveSftpRepository();
                     DateTime now = DateTime.Now;
                     DateTime at = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0).AddMinutes(1);
                     Func<string, RecurrenceDTO, BackupJobTemplateDTO> save = (name, schedule) =>
                     {
-                        var t = new BackupJobTemplateDTO(Guid.NewGuid())
-                        {
-                            CreatedDate = now, Name = name, Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
-                            InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = vc.ID,
-                            InventorySourceName = vc.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.None, IncludedDisks = new List<int> { 0 },
-                            IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, NotificationList = new List<string>(),
-                            JobAction = JobActionTypes.RunOnSchedule, TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true),
-                            RecurrenceSchedule = schedule
-                        };
-                        t.MarkChanged();
+                        var t = RunNowTests.NewTemplate(name, vm, vc, repository, JobActionTypes.RunOnSchedule);
+                        t.RecurrenceSchedule = schedule;
                         jobs.SaveJobTemplate(t);
                         return t;
                     };

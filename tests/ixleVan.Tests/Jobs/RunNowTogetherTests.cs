@@ -11,6 +11,7 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Repositories;
+using static ixleVan.Tests.Backup.RunNowTests;
 using static ixleVan.Tests.Service.ServiceTests;
 
 namespace ixleVan.Tests.Jobs
@@ -41,22 +42,9 @@ namespace ixleVan.Tests.Jobs
                     List<VirtualMachineNodeDTO> vms = Until(() => inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault()?.Flatten().OfType<VirtualMachineNodeDTO>()
                         .Where(v => v.Name == "app01" || v.Name == "web01").ToList() is List<VirtualMachineNodeDTO> l && l.Count == 2 ? l : null);
                     Assert.NotNull(vms);
-                    var repository = new SFTPRepositoryDTO(Guid.NewGuid())
-                    {
-                        Name = "sftp-" + Guid.NewGuid().ToString("N").Substring(0, 8), Type = RepositoryTypes.SFTP, HostName = "127.0.0.1", Port = 2222,
-                        TargetDirectory = "/srv/ixlevan-repo/" + Guid.NewGuid().ToString("N").Substring(0, 8), UserName = "ixlevan", UserPassword = "ixlevan", CreatedDate = DateTime.Now
-                    };
-                    repository.MarkChanged();
-                    Provider<IRepositoryProvider>().Save(repository);
-                    var templates = vms.Select(vm => new BackupJobTemplateDTO(Guid.NewGuid())
-                    {
-                        CreatedDate = DateTime.Now, Name = vm.Name + " now", Description = string.Empty, IsEnabled = true, ExcludedVms = new List<string>(),
-                        InventoryNodeVirtualizationObjectId = vm.VirtualizationObjectRefID, InventoryNodeName = vm.Name, InventorySourceId = vc.ID,
-                        InventorySourceName = vc.Host, SpaceSavingTechnologyTypes = SpaceSavingTechnologyTypes.None, IncludedDisks = new List<int> { 0 },
-                        IncludedRepositories = new List<RepositoryDTO> { repository }, RetentionPolicySavePoints = 5, NotificationList = new List<string>(),
-                        JobAction = JobActionTypes.RunNow, TransportConfiguration = new TransportConfigurationDTO(false, false, true, false, true)
-                    }).ToList();
-                    templates.ForEach(t => { t.MarkChanged(); jobs.SaveJobTemplate(t); });
+                    var repository = SaveSftpRepository();
+                    var templates = vms.Select(vm => NewTemplate(vm.Name + " now", vm, vc, repository, JobActionTypes.RunNow)).ToList();
+                    templates.ForEach(t => jobs.SaveJobTemplate(t));
 
                     // My Jobs counts the current jobs (InitializeCount) while they start, as its views do when opened
                     bool counting = true;
@@ -74,16 +62,6 @@ namespace ixleVan.Tests.Jobs
                     connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, vc));
                 }
             });
-        }
-
-        private static T Until<T>(Func<T> value) where T : class
-        {
-            for (DateTime until = DateTime.Now.AddMinutes(1); ; Thread.Sleep(1000))
-            {
-                T result = value();
-                if (result != null || DateTime.Now > until)
-                    return result;
-            }
         }
     }
 }
