@@ -103,6 +103,7 @@ namespace ixleVan.API.Services
                 ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.Add, hci);
                 ce.ID = ClientCallBack.Get().ClientIdentifier;
                 WriteDebug("Issuing ValidateAsync call to connectionService type.");
+                asyncResults = null;
                 ValidateHost(ce, createUser, openPort);
 
                 if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failed)
@@ -151,6 +152,7 @@ namespace ixleVan.API.Services
                 WriteDebug("Issuing ValidateAsync call to connectionService type.");
                 ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.Add, vci);
                 ce.ID = ClientCallBack.Get().ClientIdentifier;
+                asyncResults = null;
                 ValidateVc(ce);
 
                 if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failed)
@@ -198,6 +200,7 @@ namespace ixleVan.API.Services
 
 				ConnectionDTOEventArgs ce = new ConnectionDTOEventArgs(NotificationTypes.Add, pmci);
 				ce.ID = ClientCallBack.Get().ClientIdentifier;
+				asyncResults = null;
 				connectionService.ValidateAsync(ce);
 
 				if (asyncResults != null && asyncResults.ResultState == AsyncResultArgs.ResultStates.Failed)

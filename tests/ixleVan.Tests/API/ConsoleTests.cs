@@ -199,16 +199,21 @@ namespace ixleVan.Tests.API
             Assert.Matches(@"Id +: " + id + @"\s+IsDeleted +: True\s", output);
         }
 
-        /// <summary>A2: the stand-in vCenter added with positional values is among the connections.</summary>
+        /// <summary>
+        /// A2: the stand-in vCenter added with positional values is among the connections; an add refused before it (a
+        /// wrong root password) does not refuse it: each add is judged by its own validation.
+        /// </summary>
         [Fact]
         public void ConnectionsAndInventory()
         {
             string output = Session(
+                "Add-EsxHost 127.0.0.4 ixlevan -RootPassword wrong -UserPassword ixlevan -Port 2222",
                 "Add-VirtualCenter 127.0.0.1 administrator vmware",
                 "$c = Get-Connection",
                 "$c",
                 "Update-Inventory");
 
+            Assert.Contains("Add-EsxHost : Unable to add ESX Host.", output);
             Assert.Matches(@"ConnectionType +: VirtualCenter\s+Host +: 127\.0\.0\.1\s+User +: administrator", output);
             Assert.DoesNotContain("Update-Inventory :", output);
         }
