@@ -4,8 +4,8 @@
 # repository target is osftp:host:port:timeout:/folder (OSFTP_USERNAME, OSFTP_PASSWORD; reached with sshpass and sftp)
 # or ftp:host:port:/folder: (FTP_USERNAME, FTP_PASSWORD; reached with curl)
 # or a local folder (a CIFS share, cifs:domain;user@host/share/folder, only as its folder /share/folder on this machine,
-# 127.0.0.1 or localhost, where /share exists; an NFS or DD Boost server, nfs:..., ddb:..., can't be reached); the
-# callers escape its colons (\:) and may pass the variables' names in lower case.
+# 127.0.0.1 or localhost, where /share exists; an NFS, DD Boost or NVSD server, nfs:..., ddb:..., http:..., can't be
+# reached); the callers escape its colons (\:) and may pass the variables' names in lower case.
 OSFTP_USERNAME=${OSFTP_USERNAME:-$osftp_username}
 OSFTP_PASSWORD=${OSFTP_PASSWORD:-$osftp_password}
 FTP_USERNAME=${FTP_USERNAME:-$ftp_username}
@@ -20,6 +20,7 @@ target() { # the -o value: sets REPO (folder) and SFTP (user@host and port, empt
 	cifs:*) echo "FATAL cifs_cant_connect: no CIFS share can be reached here ($t)"; exit 1 ;;
 	nfs:*) echo "FATAL nfs_mountd_connect: no NFS server can be reached here ($t)"; exit 1 ;;
 	ddb:*) echo "FATAL ddb_error: no DD Boost server can be reached here ($t)"; exit 1 ;;
+	http:*) echo "FATAL http_conn: no NVSD server can be reached here ($t)"; exit 1 ;;
 	*) SFTP_HOST=; REPO=$t ;;
 	esac
 	REPO=${REPO%/}
