@@ -604,6 +604,8 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                                       : hostStatusBoxSize;
 
                 _statusBox.ClearStatusMessages();
+                // a showing starts with no result (Mono's ShowDialog keeps the last one, a Close after a refused try)
+                _statusBox.DialogResult = DialogResult.None;
 
                 Presenter.ValidateConnection(textBoxDnsOrIp.Text.Trim(), textBoxUserName.Text.Trim(),
                                                   textBoxUserPassword.Text.Trim(), (int)textBoxPortNumber.Value,
