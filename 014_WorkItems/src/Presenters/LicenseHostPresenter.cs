@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Zalvitec.Common.DTO.Authorization.Vmware;
 using Zalvitec.Licensing.CoreLibrary.WCF;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.LicensingModule.Interfaces;
@@ -498,8 +499,8 @@ namespace Zalvitec.ixleVan.Client.LicensingModule.Presenters
             if (dt.Rows.Cast<DataRow>().Any(dtRow => dtRow["Host"].ToString().ToUpperInvariant() == licenseNode.Name.ToUpperInvariant()))
                 return;
 
-            // If the host node has been already added by connetion name, return
-            if (licenseNode.ConnectionName != null)
+            // If the host node has been already added by connetion name, return (the name of a host's own connection: a vCenter's host carries the vCenter's)
+            if (licenseNode.ConnectionName != null && !(_inventoryService.GetConnectionByName(licenseNode.ConnectionName) is VcConnectionDTO))
             {
                 if (dt.Rows.Cast<DataRow>().Any(dtRow => dtRow["Host"].ToString().ToUpperInvariant() == licenseNode.ConnectionName.ToUpperInvariant()))
                 {
