@@ -4,10 +4,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.SmartParts;
+using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.ObjectBuilder;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Interfaces;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Items;
 using Zalvitec.ixleVan.Client.ConfigOptionsModule.Presenters;
+using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Localization.Properties;
 
 namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
@@ -34,7 +36,7 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
             Button add = new Button { Text = ixleVanCommonStrings.Add, Location = new Point(340, 9), AutoSize = true };
             Button update = new Button { Text = "Update", Location = new Point(340, 39), AutoSize = true };
             Button remove = new Button { Text = ixleVanCommonStrings.Remove, Location = new Point(430, 39), AutoSize = true };
-            add.Click += delegate { _presenter.AddEmailAddress(_name.Text.Trim(), _email.Text.Trim()); };
+            add.Click += delegate { if (IsInputValid()) _presenter.AddEmailAddress(_name.Text.Trim(), _email.Text.Trim()); };
             update.Click += UpdateClick;
             remove.Click += RemoveClick;
             // on the page's panel (the header above it is hidden where the e-mail configuration page holds this one)
@@ -82,8 +84,21 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
 
         private void UpdateClick(object sender, EventArgs e)
         {
-            if (_list.SelectedItems.Count > 0)
+            if (_list.SelectedItems.Count > 0 && IsInputValid())
                 _presenter.UpdateEmailAddress((Guid)_list.SelectedItems[0].Tag, _name.Text.Trim(), _email.Text.Trim());
+        }
+
+        // the presenter's format rules (name, address); their messages are shown
+        private bool IsInputValid()
+        {
+            ValidationResults results = _presenter.ValidateInputData(new ConfigOptionsAddressBookDTO(_name.Text.Trim(), _email.Text.Trim()));
+            if (results.IsValid)
+                return true;
+            List<string> messages = new List<string>();
+            foreach (ValidationResult result in results)
+                messages.Add(result.Message);
+            MessageBox.Show(this, string.Join(Environment.NewLine, messages.ToArray()), ixleVanCommonStrings.EmailAddressBook, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return false;
         }
 
         private void RemoveClick(object sender, EventArgs e)
