@@ -653,10 +653,11 @@ namespace Infragistics.Win.UltraWinGrid
         public bool Expanded { get { return expanded; } set { if (expanded != value) { expanded = value; Grid?.OnRowExpansion(this, value); } } }
         public bool IsExpanded { get { return expanded; } }
         public bool IsExpandable { get { return HasChild(); } }
+        // a combo's row: selecting it selects it in the combo
         public bool Selected
         {
-            get { return Grid != null && Grid.IsRowSelected(this); }
-            set { Grid?.SelectRow(this, value); }
+            get { return Grid != null ? Grid.IsRowSelected(this) : ParentCollection?.Combo != null && ParentCollection.Combo.SelectedRow == this; }
+            set { if (Grid != null) Grid.SelectRow(this, value); else if (value && ParentCollection?.Combo != null) ParentCollection.Combo.SelectedRow = this; }
         }
         public ChildBandsCollection ChildBands { get { return childBands ?? (childBands = new ChildBandsCollection(this)); } }
 
@@ -749,6 +750,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
         private readonly List<UltraGridRow> rows = new List<UltraGridRow>();
         internal readonly UltraGridBase Grid;
+        internal UltraCombo Combo;
         internal IList List;
 
         internal RowsCollection(UltraGridBase grid, UltraGridBand band, IList list, UltraGridRow parentRow)
@@ -1956,7 +1958,7 @@ namespace Infragistics.Win.UltraWinGrid
             BeginUpdate();
             Items.Clear();
             if (list != null) foreach (object o in list) Items.Add(new ComboRowItem(this, o));
-            Rows = new RowsCollection(null, DisplayLayout.Bands[0], list, null);
+            Rows = new RowsCollection(null, DisplayLayout.Bands[0], list, null) { Combo = this };
             EndUpdate();
         }
 
@@ -1997,10 +1999,10 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        /// <summary>The selected row (its ListObject is the list item).</summary>
+        /// <summary>The selected row: the row of Rows whose ListObject is the list item.</summary>
         public UltraGridRow SelectedRow
         {
-            get { return SelectedItem is ComboRowItem ri ? new UltraGridRow(null, DisplayLayout.Bands[0], ri.Item, null) : null; }
+            get { return SelectedItem is ComboRowItem ri ? Rows.FirstOrDefault(r => Equals(r.ListObject, ri.Item)) : null; }
             set { if (value == null) { SelectedIndex = -1; return; } for (int i = 0; i < Items.Count; i++) if (Equals(((ComboRowItem)Items[i]).Item, value.ListObject)) SelectedIndex = i; }
         }
         public UltraGridRow ActiveRow { get { return SelectedRow; } set { SelectedRow = value; } }
