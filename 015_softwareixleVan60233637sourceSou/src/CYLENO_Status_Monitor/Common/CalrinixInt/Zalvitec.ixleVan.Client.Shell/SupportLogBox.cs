@@ -18,17 +18,22 @@ namespace Zalvitec.ixleVan.Client.Shell
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(800, 500);
 
-            TextBox log = new TextBox
+            // a list of the log's lines: the whole log (up to 4 MB) in one TextBox is measured on the UI thread for minutes under Mono
+            ListBox log = new ListBox
             {
-                Multiline = true,
-                ReadOnly = true,
-                ScrollBars = ScrollBars.Both,
-                WordWrap = false,
+                IntegralHeight = false,
+                HorizontalScrollbar = true,
                 Dock = DockStyle.Fill,
                 Font = new Font(FontFamily.GenericMonospace, 9F)
             };
-            log.Text = String.Format("Client support log: {0}{1}{1}{2}", Logger.LoggerSupportClientPath, Environment.NewLine,
-                                     ServiceManager.Get().GetServiceLog());
+            string[] lines = String.Format("Client support log: {0}{1}{1}{2}", Logger.LoggerSupportClientPath, Environment.NewLine,
+                                           ServiceManager.Get().GetServiceLog()).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            string longest = String.Empty;
+            foreach (string line in lines)
+                if (line.Length > longest.Length)
+                    longest = line;
+            log.Items.AddRange(lines);
+            log.HorizontalExtent = TextRenderer.MeasureText(longest, log.Font).Width;
             Controls.Add(log);
             Show();
         }
