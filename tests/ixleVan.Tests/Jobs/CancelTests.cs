@@ -1,11 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Autofac;
+using ixleVan.Tests.Backup;
+using Microsoft.Practices.EnterpriseLibrary.Caching;
 using Xunit;
 using Zalvitec.BET;
 using Zalvitec.ixleVan.Domain;
+using Zalvitec.ixleVan.Domain.Jobs;
+using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces;
+using Zalvitec.ixleVan.Facade.Interfaces.Providers;
+using Zalvitec.ixleVan.Facade.Jobs;
 using Zalvitec.ixleVan.Facade.Interfaces.Queues;
 using Zalvitec.ixleVan.Locks;
 using Zalvitec.ixleVan.Locks.Interfaces;
@@ -19,8 +27,15 @@ namespace ixleVan.Tests.Jobs
     /// read it); a task whose locks are refused is discarded, so that its job ends.
     /// </summary>
     [Collection("ixleVan service on 8090")] // the domain's scheduler and lock service, beside the service the other tests run in this process
-    public class CancelTests
+    public class CancelTests : IClassFixture<BackupTests.Managers>
     {
+        private readonly BackupTests.Managers _managers;
+
+        public CancelTests(BackupTests.Managers managers)
+        {
+            _managers = managers;
+        }
+
         [Fact]
         public void WaitingTaskCanceled_FailedTaskDiscarded()
         {
@@ -61,6 +76,38 @@ namespace ixleVan.Tests.Jobs
                     scheduler.Stop();
                 }
             }
+        }
+
+        /// <summary>
+        /// Item 9: a backup job canceled (JobManager.CancelJob, as My Jobs > Current Jobs > Cancel) while its task waits in
+        /// the scheduler's pass, out of the queue, for the resource manager (busy as while it takes another task's VM lock on
+        /// its host): the resource manager finds the task neither queued nor running, and the scheduler starts it afterwards.
+        /// The task must end Canceled without starting (it never reaches its licence check). app01, in the service's managers.
+        /// </summary>
+        [Fact]
+        public void JobCanceledWhileTheSchedulerHoldsItsTask_TheTaskEndsCanceledUnstarted()
+        {
+            new BackupTests(_managers).WithManagers((container, template, repository) =>
+            {
+                var jobs = _managers.Manager<IJobProvider>("JobManager");
+                var scheduler = container.Resolve<IBackgroundScheduler>();
+                object resources = scheduler.GetType().GetProperty("ResourceManager").GetValue(scheduler);
+                object busy = resources.GetType().GetField("_resourceManagerLock", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(resources);
+                JobBE job;
+                Guid task;
+                lock (busy)
+                {
+                    jobs.RunJobTemplateNow(template.ID);
+                    Guid id = RunNowTests.Until(() => jobs.GetAllJobsByTemplateId(template.ID).FirstOrDefault()).ID;
+                    job = (JobBE)container.ResolveNamed<CacheManager>("//JobManagerCache").GetData(id.ToString());
+                    task = job.GetTaskIDs().Single();
+                    Assert.NotNull(RunNowTests.Until(() => scheduler.IsTaskQueued(task) ? null : job)); // the pass took it
+                    jobs.CancelJob(job.ID);
+                }
+                JobTaskDTO ended = RunNowTests.Until(() => job.State == JobStateTypes.Completed ? job.GetDTOCopy().JobTasks.Single() : null);
+                Assert.True(ended != null && ended.Status.Status == TaskStatusTypes.Canceled && ended.Status.Error == null, ended?.Status.Status + " " + ended?.Status.Error);
+                jobs.RemoveJobTemplate(template.ID);
+            });
         }
 
         private sealed class QueuedTask : IQueueTask

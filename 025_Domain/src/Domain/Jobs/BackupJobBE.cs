@@ -587,16 +587,20 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 _cancel = true;
             }
 
+            var queued = new List<IBackupJobTaskBE>();
             lock (_tasks)
             {
                 foreach (var task in _tasks)
                 {
-                    if (task.Status.Status == TaskStatusTypes.TaskQueued)
+                    if (task.StartedOn == DateTime.MinValue) // not started yet: queued, or held by the scheduler's pass
                     {
                         _userLogger.WriteMessage(String.Format(ixleVanCommonStrings.Canceling, task.ID));
+                        queued.Add(task);
                     }
                 }
             }
+            // as the resource manager cancels a queued task (its notice goes to the job service: outside the task list's lock)
+            queued.ForEach(task => task.Cancel(false, "User canceled"));
 
             return _cancel;
         }
