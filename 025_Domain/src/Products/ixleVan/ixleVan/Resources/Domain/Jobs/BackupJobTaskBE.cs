@@ -949,7 +949,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             var repo = _repositoryData.GetRepository(DTO.RepositoryId);
 
             //If you have a repo with encryption off, it will still generate a key, but it won't be used in the manifest
-            if (repo != null)
+            if (repo != null && !string.IsNullOrEmpty(repo.EncryptionKey))
             {
 
                 var unencryptedKey = new UnencryptedKey(DTO.TaskId, DTO.MachineUUID, repo.EncryptionKey);
