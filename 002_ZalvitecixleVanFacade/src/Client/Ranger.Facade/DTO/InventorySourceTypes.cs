@@ -26,8 +26,11 @@ namespace Zalvitec.ixleVan.Facade.DTO
         Physical = PhysicalMachine,
         [ReadableDescription("InventorySourceTypesESXHostFriendlyName", "InventorySourceTypesESXHostDescription")]
         Host = EsxHost,
-        VM = 6,
-        VMWARE = 7,
-        VirtualSERVER = 8
+        [ReadableDescription("InventorySourceTypesVirtualCenterFriendlyName", "InventorySourceTypesVirtualCenterDescription")]
+        VM = VirtualCenter,
+        [ReadableDescription("InventorySourceTypesVirtualCenterFriendlyName", "InventorySourceTypesVirtualCenterDescription")]
+        VMWARE = VirtualCenter,
+        [ReadableDescription("InventorySourceTypesVirtualCenterFriendlyName", "InventorySourceTypesVirtualCenterDescription")]
+        VirtualSERVER = VirtualCenter
     }
 }

@@ -1600,8 +1600,7 @@ namespace Zalvitec.ixleVan.Service.Services
             IMachineConfig machineConfig = null;
 
             // Based on what type of machine we are dealing with, we need to create the proper VM Config DTO
-            if (manifestFileDTO.InventorySourceType == InventorySourceTypes.VirtualSERVER ||
-                manifestFileDTO.InventorySourceType == InventorySourceTypes.VMWARE ||
+            if (manifestFileDTO.InventorySourceType == InventorySourceTypes.VirtualCenter ||
                 manifestFileDTO.InventorySourceType == InventorySourceTypes.HyperV)
             {
                 if (localConfigFileXml.Contains("VMwareXMLStorage40"))

@@ -696,7 +696,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             _logger.WriteObject("Retrieved parent job.", _job);
 
             //Manifest was created before engine to be used inside engine
-            TaskManifest = ManifestFactory.CreateNewManifest(ParentJobID, ID, SourceVm.UUID, InventorySourceTypes.VM);
+            TaskManifest = ManifestFactory.CreateNewManifest(ParentJobID, ID, SourceVm.UUID, InventorySourceTypes.VirtualCenter);
             TaskManifest.JobTemplateID = TemplateVersionID;
 
             //Get the template.
