@@ -356,7 +356,7 @@ namespace ixleVan.API.Services
 				repositoryService.Save(repoDTO);
 			if (importoption == ImportOptions.ReadOnly)
 				repositoryService.Import(repoDTO, true);
-			if (importoption == ImportOptions.PointToExistingLocation)
+			if (importoption == ImportOptions.PointToExistingLocation || importoption == ImportOptions.ReadWrite)
 				repositoryService.Import(repoDTO, false);
 		}
 
@@ -367,8 +367,14 @@ namespace ixleVan.API.Services
 		{
 			switch (result.Status)
 			{
-			    case RepositoryStatusTypes.NotFound:
 			    case RepositoryStatusTypes.IsNew:
+			        // a location that already holds save points (not known to this database) may be imported
+			        if (result.ExistingSavePoints != null && result.ExistingSavePoints.Count > 0)
+			            ConfirmChange(repo, overwrite, importoption);
+			        else
+			            repositoryService.Save(repo);
+			        break;
+			    case RepositoryStatusTypes.NotFound:
 			    case RepositoryStatusTypes.ConfigActive:
 			        repositoryService.Save(repo);
 			        break;
