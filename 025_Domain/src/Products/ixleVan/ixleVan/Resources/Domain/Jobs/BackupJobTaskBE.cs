@@ -696,7 +696,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             _logger.WriteObject("Retrieved parent job.", _job);
 
             //Manifest was created before engine to be used inside engine
-            TaskManifest = ManifestFactory.CreateNewManifest(ParentJobID, ID, SourceVm.UUID, InventorySourceTypes.VM);
+            TaskManifest = ManifestFactory.CreateNewManifest(ParentJobID, ID, SourceVm.UUID, InventorySourceTypes.VirtualCenter);
             TaskManifest.JobTemplateID = TemplateVersionID;
 
             //Get the template.
@@ -949,7 +949,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             var repo = _repositoryData.GetRepository(DTO.RepositoryId);
 
             //If you have a repo with encryption off, it will still generate a key, but it won't be used in the manifest
-            if (repo != null)
+            if (repo != null && !string.IsNullOrEmpty(repo.EncryptionKey))
             {
 
                 var unencryptedKey = new UnencryptedKey(DTO.TaskId, DTO.MachineUUID, repo.EncryptionKey);
