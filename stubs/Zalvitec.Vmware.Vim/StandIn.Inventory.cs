@@ -20,6 +20,34 @@ namespace Zalvitec.Vmware.StandIn
         static string Attr(XmlNode n, string name, string dflt = null) => n.Attributes?[name]?.Value ?? dflt;
         static long Num(XmlNode n, string name, long dflt) => long.TryParse(Attr(n, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out long v) ? v : dflt;
 
+        // The guest OS descriptors' full names, as a vCenter gives them for a VM's guestId (config.guestFullName, guest.guestFullName).
+        static readonly Dictionary<string, string> GuestFullNames = new Dictionary<string, string>
+        {
+            ["dosGuest"] = "MS-DOS", ["win31Guest"] = "Windows 3.1", ["win95Guest"] = "Microsoft Windows 95", ["win98Guest"] = "Microsoft Windows 98",
+            ["winMeGuest"] = "Microsoft Windows Millenium Edition", ["winNTGuest"] = "Microsoft Windows NT", ["win2000ProGuest"] = "Microsoft Windows 2000 Professional",
+            ["win2000ServGuest"] = "Microsoft Windows 2000 Server", ["win2000AdvServGuest"] = "Microsoft Windows 2000 Advanced Server",
+            ["winXPHomeGuest"] = "Microsoft Windows XP Home Edition", ["winXPProGuest"] = "Microsoft Windows XP Professional (32-bit)", ["winXPPro64Guest"] = "Microsoft Windows XP Professional (64-bit)",
+            ["winNetWebGuest"] = "Microsoft Windows Server 2003 Web Edition (32-bit)", ["winNetStandardGuest"] = "Microsoft Windows Server 2003 Standard (32-bit)",
+            ["winNetStandard64Guest"] = "Microsoft Windows Server 2003 Standard (64-bit)", ["winNetEnterpriseGuest"] = "Microsoft Windows Server 2003 Enterprise (32-bit)",
+            ["winNetEnterprise64Guest"] = "Microsoft Windows Server 2003 Enterprise (64-bit)", ["winNetDatacenterGuest"] = "Microsoft Windows Server 2003 Datacenter (32-bit)",
+            ["winNetDatacenter64Guest"] = "Microsoft Windows Server 2003 Datacenter (64-bit)", ["winNetBusinessGuest"] = "Microsoft Small Business Server 2003",
+            ["winLonghornGuest"] = "Microsoft Windows Server 2008 (32-bit)", ["winLonghorn64Guest"] = "Microsoft Windows Server 2008 (64-bit)",
+            ["winVistaGuest"] = "Microsoft Windows Vista (32-bit)", ["winVista64Guest"] = "Microsoft Windows Vista (64-bit)", ["windows7Guest"] = "Microsoft Windows 7 (32-bit)",
+            ["windows7_64Guest"] = "Microsoft Windows 7 (64-bit)", ["windows7Server64Guest"] = "Microsoft Windows Server 2008 R2 (64-bit)",
+            ["rhel2Guest"] = "Red Hat Enterprise Linux 2.1", ["rhel3Guest"] = "Red Hat Enterprise Linux 3 (32-bit)", ["rhel3_64Guest"] = "Red Hat Enterprise Linux 3 (64-bit)",
+            ["rhel4Guest"] = "Red Hat Enterprise Linux 4 (32-bit)", ["rhel4_64Guest"] = "Red Hat Enterprise Linux 4 (64-bit)", ["rhel5Guest"] = "Red Hat Enterprise Linux 5 (32-bit)",
+            ["rhel5_64Guest"] = "Red Hat Enterprise Linux 5 (64-bit)", ["rhel6Guest"] = "Red Hat Enterprise Linux 6 (32-bit)", ["rhel6_64Guest"] = "Red Hat Enterprise Linux 6 (64-bit)",
+            ["centosGuest"] = "CentOS 4/5/6 (32-bit)", ["centos64Guest"] = "CentOS 4/5/6 (64-bit)", ["oracleLinuxGuest"] = "Oracle Linux 4/5/6 (32-bit)", ["oracleLinux64Guest"] = "Oracle Linux 4/5/6 (64-bit)",
+            ["sles10Guest"] = "SUSE Linux Enterprise 10 (32-bit)", ["sles10_64Guest"] = "SUSE Linux Enterprise 10 (64-bit)", ["sles11Guest"] = "SUSE Linux Enterprise 11 (32-bit)",
+            ["sles11_64Guest"] = "SUSE Linux Enterprise 11 (64-bit)", ["debian5Guest"] = "Debian GNU/Linux 5 (32-bit)", ["debian5_64Guest"] = "Debian GNU/Linux 5 (64-bit)",
+            ["debian6Guest"] = "Debian GNU/Linux 6 (32-bit)", ["debian6_64Guest"] = "Debian GNU/Linux 6 (64-bit)", ["ubuntuGuest"] = "Ubuntu Linux (32-bit)", ["ubuntu64Guest"] = "Ubuntu Linux (64-bit)",
+            ["other24xLinuxGuest"] = "Other 2.4.x Linux (32-bit)", ["other24xLinux64Guest"] = "Other 2.4.x Linux (64-bit)", ["other26xLinuxGuest"] = "Other 2.6.x Linux (32-bit)",
+            ["other26xLinux64Guest"] = "Other 2.6.x Linux (64-bit)", ["otherLinuxGuest"] = "Other Linux (32-bit)", ["otherLinux64Guest"] = "Other Linux (64-bit)",
+            ["solaris10Guest"] = "Sun Solaris 10 (32-bit)", ["solaris10_64Guest"] = "Sun Solaris 10 (64-bit)", ["freebsdGuest"] = "FreeBSD (32-bit)", ["freebsd64Guest"] = "FreeBSD (64-bit)",
+            ["otherGuest"] = "Other (32-bit)", ["otherGuest64"] = "Other (64-bit)",
+        };
+        static string GuestFullName(string guestId) => guestId != null && GuestFullNames.TryGetValue(guestId, out string full) ? full : guestId;
+
         VCenter(string inventoryFile)
         {
             _si = Add("ServiceInstance", "ServiceInstance", null, null, null);
@@ -247,6 +275,7 @@ namespace Zalvitec.Vmware.StandIn
             var vm = NewVm(spec, folder, pool, host);
             var cfg = (V.VirtualMachineConfigInfo)vm["config"];
             cfg.template = Attr(n, "template") == "true";
+            cfg.guestFullName = ((V.GuestInfo)vm["guest"]).guestFullName = GuestFullName(cfg.guestId);
             ((V.GuestInfo)vm["guest"]).hostName = Attr(n, "hostName", name);
             vm["_ip"] = Attr(n, "ip");
             if (Attr(n, "powerState", "poweredOff") == "poweredOn") PowerOn(vm);
