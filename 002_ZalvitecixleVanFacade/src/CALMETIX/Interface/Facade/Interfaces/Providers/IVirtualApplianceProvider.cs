@@ -59,7 +59,7 @@ namespace Zalvitec.ixleVan.Facade.Interfaces.Providers
         Success = Ok,
         IncorrectVersion = IncompatibleVersion,
         NoReplicationCacheExists = MissingDataDisk,
-        OperationFailed = -4,
+        OperationFailed = Invalid,
         GeneralFailure = OperationFailed,
         MissingDataDisks = MissingDataDisk,
         UnsupportedApplianceVersion = IncompatibleVersion
