@@ -653,10 +653,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 deploymentStatusDto.ID = task.TaskID;
                 deploymentStatusDto.Status = task.State;
                 deploymentStatusDto.LastUpdate = DateTime.Now;
-                if (!_deploymentStatus.ContainsKey(deploymentStatusDto.ID))
-                {
-                    _deploymentStatus.Add(deploymentStatusDto.ID, deploymentStatusDto);
-                }
+                _deploymentStatus[deploymentStatusDto.ID] = deploymentStatusDto;
             }
             task.OnProgressChanged += VaReconfig_OnProgressChanged;
             task.OnError += VaReconfig_OnError;
@@ -699,7 +696,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 if (deploymentStatusDto != null)
                 {
                     deploymentStatusDto.Status = ((VAReconfigTask)sender).State;
-                    deploymentStatusDto.ErrorMessage = e.ToString();
+                    deploymentStatusDto.ErrorMessage = e.Message;
                     deploymentStatusDto.Task = e.TaskName;
                     deploymentStatusDto.Progress = 0;
                     deploymentStatusDto.LastUpdate = DateTime.Now;
@@ -721,9 +718,8 @@ namespace Zalvitec.ixleVan.Service.Services
                 if (deploymentStatusDto != null)
                 {
                     deploymentStatusDto.Status = ((VAReconfigTask)sender).State;
-                    deploymentStatusDto.ErrorMessage = e.ToString();
                     deploymentStatusDto.Task = e.TaskName;
-                    deploymentStatusDto.Progress = 0;
+                    deploymentStatusDto.Progress = e.Value;
                     deploymentStatusDto.LastUpdate = DateTime.Now;
                 }
             }

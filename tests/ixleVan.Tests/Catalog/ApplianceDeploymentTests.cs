@@ -21,7 +21,7 @@ namespace ixleVan.Tests.Catalog
         /// V2: an appliance OVA (made here: its descriptor and one disk) deployed through the service, as the deploy
         /// wizard's Finish asks it, to the stand-in vCenter's first host: the VM is created with the OVA's disk uploaded
         /// under the datastore's folder, powered on, reached over SSH at its guest address (the appliance stand-in,
-        /// build/appliance.sh), and the appliance's configuration is kept.
+        /// build/appliance.sh), and the appliance's configuration is kept; its reconfigure then ends, and its status says so.
         /// </summary>
         [Fact]
         public void DeployOva_TheVmIsCreatedWithItsDisk_AndTheApplianceIsKept()
@@ -76,6 +76,15 @@ namespace ixleVan.Tests.Catalog
                     Assert.Equal("va01", vm.Name);
                     vmDir = Path.Combine("/vmfs/volumes", datastore.UUID, "va01");
                     Assert.Equal(disk, File.ReadAllBytes(Path.Combine(vmDir, "va01-flat.vmdk")));
+
+                    // V1: its reconfigure (as Reconfigure and Update-VirtualApplianceConfiguration ask it) runs to its end under the appliance's id
+                    VADeploymentDTO reconfig = appliances.GetVirtualApplianceDeployment(vm);
+                    reconfig.ReconfigVA = true;
+                    reconfig.CPUAllocation = 2;
+                    appliances.ReconfigVirtualAppliance(reconfig);
+                    for (DateTime until = DateTime.Now.AddMinutes(2); DateTime.Now < until && status.Task != Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.VAReconfigComplete; Thread.Sleep(1000))
+                        status = appliances.GetDeploymentStatus(reconfig.ID);
+                    Assert.Equal("Completed " + Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.VAReconfigComplete, status.Status + " " + status.Task);
                     appliances.RemoveVirtualAppliances(new[] { va }.ToList(), true, out string error);
                     Assert.True(string.IsNullOrEmpty(error), error);
                 }
