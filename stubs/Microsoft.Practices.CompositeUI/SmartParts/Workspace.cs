@@ -21,9 +21,10 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
 			this.workspace = workspace;
 		}
 
+		/// <summary>The smart parts shown, as a copy (as CAB's composer gives them): a caller may close them as it goes.</summary>
 		public ReadOnlyCollection<object> SmartParts
 		{
-			get { return smartParts.AsReadOnly(); }
+			get { return new ReadOnlyCollection<object>(smartParts.ToArray()); }
 		}
 
 		public object ActiveSmartPart
