@@ -618,7 +618,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters
 
             if (dto.PrimaryDatastore != null && dto.RestoreTargetHost != null)
             {
-                if (dto.PrimaryDatastore.UUID == string.Empty)
+                if (string.IsNullOrEmpty(dto.PrimaryDatastore.URL)) // as the job keeps it: no URL (its UUID is then its name), found on the host
                 {
                     DatastoreDTO rds = configuredHost.Datastores.Find(
                                       each =>
