@@ -288,6 +288,24 @@ namespace Infragistics.Win.UltraWinTree
             get { return new SelectedNodesCollection(this, SelectedNode is UltraTreeNode n ? new[] { n } : new UltraTreeNode[0]); }
         }
 
+        /// <summary>The node shown first; with ScrollToFill the tree scrolls no further than its nodes fill it, as UltraTree
+        /// does (TreeView scrolls the node to the top, leaving the nodes above out of sight and the rest empty).</summary>
+        public new TreeNode TopNode
+        {
+            get { return base.TopNode; }
+            set
+            {
+                if (value != null && ScrollBounds == ScrollBounds.ScrollToFill && base.Nodes.Count > 0)
+                {
+                    List<TreeNode> shown = new List<TreeNode>();
+                    for (TreeNode n = base.Nodes[0]; n != null; n = n.NextVisibleNode) shown.Add(n);
+                    int rows = Math.Max(1, ClientSize.Height / Math.Max(1, ItemHeight));
+                    if (shown.IndexOf(value) > shown.Count - rows) value = shown[Math.Max(0, shown.Count - rows)];
+                }
+                base.TopNode = value;
+            }
+        }
+
         public new event AfterNodeSelectEventHandler AfterSelect;
         public new event BeforeNodeSelectEventHandler BeforeSelect;
         public new event AfterNodeChangedEventHandler AfterExpand;
