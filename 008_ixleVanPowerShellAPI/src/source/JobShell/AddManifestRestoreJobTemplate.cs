@@ -190,13 +190,13 @@ namespace ixleVan.API.PowerShell.JobShell
                 }
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddRestoreJob call.");
-                client.AddRestorefromManifestJob(ManifestPath, Username, Password, EncryptionPassword,
+                WriteObject(client.AddRestorefromManifestJob(ManifestPath, Username, Password, EncryptionPassword,
                                 JobName, JobDescription,
                                 VMName, TargetHost, PrimaryDatastore,
                                 targetdatastore, skipdisks, targetnetwork, skipadpaters,
                                 JobSchedule, Flags,
                                 notificationList, RunJobNow, TransportConfiguration
-                                );
+                                ));
 
             }
             catch (ArgumentException ae)

@@ -497,6 +497,7 @@ namespace ixleVan.API.Services
                 }
 
                 ixleVan.API.Types.Storage.SavePoint sp = DescriptorMapper.FromDTO<ixleVan.API.Types.Storage.SavePoint>(savepoint, false);
+                rsp.SavePoint = (VirtualSavePointDTO)savepoint;
                 job = (RestoreJobTemplate)AddRestoreJob(name, description, sp, VMName, targetHost, primaryDatastore,
                     targetDatastores, skipDisks, adapterMapping, skipAdapters, schedule, flags, notificationList, runJobNow, transportConfig);
             }

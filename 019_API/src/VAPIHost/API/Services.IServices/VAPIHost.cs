@@ -79,7 +79,7 @@ namespace ixleVan.API.Services
 				List<VirtualMachineAdapter> virtualmachineadapterlist = new List<VirtualMachineAdapter>();
 				if (rsp != null)
 				{
-					rsp.SavePoint = (VirtualSavePointDTO)repositoryService.GetSavePoint(new Guid(sp.Id));
+					rsp.SavePoint = (VirtualSavePointDTO)repositoryService.GetSavePoint(new Guid(sp.Id)) ?? rsp.SavePoint;
 					if (rsp.SavePoint == null)
 					{
 						rsp.SavePoint = DescriptorMapper.ToDTO<VirtualSavePointDTO>(sp);

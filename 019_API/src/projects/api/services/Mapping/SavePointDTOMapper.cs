@@ -55,7 +55,7 @@ namespace ixleVan.API.Services.Mapping
             descriptor.StartTime = savePointDTO.StartTime;
             descriptor.VmName = savePointDTO.MachineName;
 
-            descriptor.SavePointTypeID =
+            descriptor.SavePointTypeID = savePointDTO.SavePointTypeID == SavePointTypeLibraryTypes.ArchivedManifest ? SavePointType.ManifestSavePoint :
                 (SavePointType) Enum.Parse(typeof(SavePointTypeLibraryTypes), savePointDTO.SavePointTypeID.ToString());
 
             descriptor.VirtualMachineConfig = null;
