@@ -88,7 +88,7 @@ namespace ixleVan.Tests.API
             }
         }
 
-        private static string Find(string folder, string file)
+        internal static string Find(string folder, string file)
         {
             for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
@@ -102,7 +102,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>Types the lines into the console after Add-PSSnapin, in the folder that holds ixleVan.dll; returns what it printed.</summary>
-        private static string Session(params string[] lines)
+        internal static string Session(params string[] lines)
         {
             string console = Find(Path.Combine("stubs", "System.Management.Automation", "Console", "bin"), "PowerShell.exe");
             var start = new ProcessStartInfo("mono", console)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting.Channels;
 using Autofac;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
@@ -92,6 +93,40 @@ namespace ixleVan.Tests.Jobs
                 var validation = (TaskValidationResult)typeof(RestoreJobTaskBE).GetMethod("ValidateTask", Any).Invoke(task, null);
                 jobCache.Remove(job.ID.ToString());
                 Assert.True(validation.Result, validation.Message);
+            });
+        }
+
+        /// <summary>
+        /// A3: Add-RestorefromManifestJobTemplate without a password, in the console against the vAPI service, on the
+        /// manifest of a backup the product wrote (no key: its repository's encryption is off), answers with the template.
+        /// </summary>
+        [Fact]
+        public void RestoreTemplateFromManifestFile_FromTheConsole_AnswersWithTheTemplate()
+        {
+            new BackupTests(_managers).WithManagers((container, backupTemplate, sftp) =>
+            {
+                Assert.Equal(TaskStatusTypes.Success, BackupTests.RunBehindTheCheck(container, backupTemplate).Status.Status);
+                string manifest = Directory.GetFiles("/" + sftp.TargetDirectory.TrimStart('/'), "*.Manifest.metadata", SearchOption.AllDirectories).Single();
+                // the vAPI service reaches these managers as the ixleVan service's, at tcp://127.0.0.1:8090/
+                var remoting = "System.Runtime.Remoting, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089";
+                var serverProvider = Activator.CreateInstance(Type.GetType("System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider, " + remoting));
+                serverProvider.GetType().GetProperty("TypeFilterLevel").SetValue(serverProvider, System.Runtime.Serialization.Formatters.TypeFilterLevel.Full);
+                var channel = (IChannel)Activator.CreateInstance(Type.GetType("System.Runtime.Remoting.Channels.Tcp.TcpChannel, " + remoting),
+                    new System.Collections.Hashtable { { "port", "8090" }, { "name", "vapi-test" } }, null, serverProvider);
+                ChannelServices.RegisterChannel(channel, false);
+                string exe = API.ConsoleTests.Find(Path.Combine("build", "VAPIService", "bin"), "VAPIService.exe");
+                using (var vapi = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", exe + " DEBUG")
+                    { WorkingDirectory = Path.GetDirectoryName(exe), UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true }))
+                {
+                    vapi.StandardOutput.ReadLine();   // "vApi Service running... Hit any key to end."
+                    string output = API.ConsoleTests.Session("Add-RestorefromManifestJobTemplate -ManifestPath '\\\\127.0.0.1" + manifest.Replace('/', '\\') +
+                        "' -Username ixlevan -Password ixlevan -JobName mf-console -VMName app01-mfc -TargetHost 127.0.0.2 -PrimaryDatastore datastore3");
+                    vapi.Kill();
+                    vapi.WaitForExit();
+                    ChannelServices.UnregisterChannel(channel);
+                    Assert.False(output.Contains("Add-RestorefromManifestJobTemplate :"), output);
+                    Assert.Matches(@"JobName +: mf-console\s+JobType +: Restore\s", output);
+                }
             });
         }
     }
