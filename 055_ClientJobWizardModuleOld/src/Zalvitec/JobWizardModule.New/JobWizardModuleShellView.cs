@@ -74,6 +74,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
             {
                 _presenter.OnWizardClearResources();
             }
+            _presenter.RemoveSmartParts();
         }
 
         protected override void Dispose(bool disposing)

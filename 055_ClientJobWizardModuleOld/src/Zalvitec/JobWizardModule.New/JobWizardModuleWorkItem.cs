@@ -142,6 +142,11 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
             jobWizardModuleWorkItem.AddSmartParts();
         }
 
+        internal void RemoveSmartParts()
+        {
+            ((JobWizardModuleWorkItem)_ParentWorkItem).RemoveSmartParts();
+        }
+
         #region Commands
 
         [CommandHandler("jobwizardmodule.jobRestoreAdd")]
