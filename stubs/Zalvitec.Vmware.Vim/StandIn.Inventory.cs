@@ -275,7 +275,6 @@ namespace Zalvitec.Vmware.StandIn
             var vm = NewVm(spec, folder, pool, host);
             var cfg = (V.VirtualMachineConfigInfo)vm["config"];
             cfg.template = Attr(n, "template") == "true";
-            cfg.guestFullName = ((V.GuestInfo)vm["guest"]).guestFullName = GuestFullName(cfg.guestId);
             ((V.GuestInfo)vm["guest"]).hostName = Attr(n, "hostName", name);
             vm["_ip"] = Attr(n, "ip");
             if (Attr(n, "powerState", "poweredOff") == "poweredOn") PowerOn(vm);

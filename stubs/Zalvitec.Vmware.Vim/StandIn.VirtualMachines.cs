@@ -42,7 +42,7 @@ namespace Zalvitec.Vmware.StandIn
             if (All("VirtualMachine").Any(x => Config(x).files.vmPathName == path) || _files.ContainsKey(path)) throw Fault("FileAlreadyExists", "The file " + path + " already exists");
             var c = new V.VirtualMachineConfigInfo
             {
-                name = spec.name, guestId = spec.guestId ?? "otherGuest", guestFullName = spec.guestId ?? "Other", version = spec.version ?? DefaultHardware(),
+                name = spec.name, guestId = spec.guestId ?? "otherGuest", guestFullName = GuestFullName(spec.guestId ?? "otherGuest"), version = spec.version ?? DefaultHardware(),
                 uuid = spec.uuid ?? Guid.NewGuid().ToString(), instanceUuid = Guid.NewGuid().ToString(), annotation = spec.annotation, changeVersion = DateTime.Now.ToString("o"),
                 modified = DateTime.Now, files = new V.VirtualMachineFileInfo { vmPathName = path, snapshotDirectory = Dir(path) + "/", suspendDirectory = Dir(path) + "/", logDirectory = Dir(path) + "/" },
                 hardware = new V.VirtualHardware { numCPU = spec.numCPUsSpecified || spec.numCPUs > 0 ? Math.Max(1, spec.numCPUs) : 1, memoryMB = (int)(spec.memoryMBSpecified || spec.memoryMB > 0 ? spec.memoryMB : 256), device = DefaultDevices() },
@@ -218,7 +218,7 @@ namespace Zalvitec.Vmware.StandIn
             var vm = Vm(_this); var c = Config(vm);
             if (spec.name != null) c.name = spec.name;
             if (spec.annotation != null) c.annotation = spec.annotation;
-            if (spec.guestId != null) c.guestId = c.guestFullName = spec.guestId;
+            if (spec.guestId != null) { c.guestId = spec.guestId; c.guestFullName = GuestFullName(spec.guestId); }
             if (spec.version != null) c.version = spec.version;
             if (spec.numCPUsSpecified || spec.numCPUs > 0) c.hardware.numCPU = spec.numCPUs;
             if (spec.memoryMBSpecified || spec.memoryMB > 0) c.hardware.memoryMB = (int)spec.memoryMB;
