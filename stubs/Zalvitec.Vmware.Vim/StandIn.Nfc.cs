@@ -3,6 +3,7 @@
 // disk to) and the datastore file access https://<host>/folder/<path>?dsName=<datastore> (a PUT, through WebClient).
 // Both write the file under the datastore's folder on this machine (/vmfs/volumes/<uuid>/...).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -15,7 +16,8 @@ namespace Zalvitec.Vmware.StandIn
     {
         // the guest address of an imported VM (the deployed appliance): the appliance stand-in (build/appliance.sh)
         const string ApplianceAddress = "127.0.0.3";
-        static HttpListener _nfc;
+        // one listener an address: the vCenter's, or a host's reached directly (its own ESX host connection)
+        static readonly Dictionary<string, HttpListener> _nfc = new Dictionary<string, HttpListener>();
 
         /// <summary>The local file of a datastore path ("[ds] dir/file").</summary>
         string LocalFile(string dsPath)
@@ -38,16 +40,17 @@ namespace Zalvitec.Vmware.StandIn
 
         void StartFileAccess()
         {
-            if (_nfc != null) return;
-            WebRequest.RegisterPrefix("https://" + _address + "/folder/", new FolderRequestCreator());
-            _nfc = new HttpListener();
-            _nfc.Prefixes.Add("http://" + _address + ":8904/nfc/");
-            _nfc.Start();
+            string address = _agent == null ? _address : (string)_agent["_ip"];
+            if (_nfc.ContainsKey(address)) return;
+            WebRequest.RegisterPrefix("https://" + address + "/folder/", new FolderRequestCreator());
+            var nfc = _nfc[address] = new HttpListener();
+            nfc.Prefixes.Add("http://" + address + ":8904/nfc/");
+            nfc.Start();
             new Thread(() =>
             {
                 while (true)
                 {
-                    var ctx = _nfc.GetContext();
+                    var ctx = nfc.GetContext();
                     string[] parts = ctx.Request.Url.AbsolutePath.Split('/'); // "", "nfc", lease, "disk-<n>.vmdk"
                     string file;
                     lock (Gate)
