@@ -19,8 +19,8 @@ namespace ixleVan.Tests.Catalog
     {
         /// <summary>
         /// V2: an appliance OVA (made here: its descriptor and one disk) deployed through the service, as the deploy
-        /// wizard's Finish asks it, to the stand-in vCenter's first host: the VM is created with the OVA's disk uploaded
-        /// under the datastore's folder, powered on, reached over SSH at its guest address (the appliance stand-in,
+        /// wizard's Finish asks it, to a host known only through its own ESX host connection (A4): the VM is created with
+        /// the OVA's disk uploaded (at the host's address) under the datastore's folder, powered on, reached over SSH at its guest address (the appliance stand-in,
         /// build/appliance.sh), and the appliance's configuration is kept; its reconfigure then ends, and its status says so.
         /// </summary>
         [Fact]
@@ -47,17 +47,17 @@ namespace ixleVan.Tests.Catalog
                 var inventory = Provider<IInventoryProvider>();
                 var appliances = Provider<IVirtualApplianceProvider>();
                 WhenStarted(service, connections.GetAllVirtualConnections);
-                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, new VcConnectionDTO("127.0.0.1", new WebServiceCredentialsDTO("root", "vmware", 1, 443)));
-                connections.ValidateAsync(args);
+                var args = new ConnectionDTOEventArgs(NotificationTypes.Add, new HostConnectionDTO("127.0.0.2", new SshCredentialsDTO("ixlevan", "ixlevan", "vmware", 1, 2222), new WebServiceCredentialsDTO("root", "vmware", 1)));
+                connections.ValidateAsync(args, false, false);
                 connections.SaveAsync(args);
                 string vmDir = null;
                 try
                 {
                     HostSystemNodeDTO host = null;
                     for (DateTime until = DateTime.Now.AddMinutes(1); host == null && DateTime.Now < until; Thread.Sleep(500))
-                        host = inventory.GetViewAsHostsAndClusters("127.0.0.1").FirstOrDefault()?.Flatten().OfType<HostSystemNodeDTO>().FirstOrDefault(h => h.Name == "127.0.0.1");
+                        host = inventory.GetViewAsHostsAndClusters("127.0.0.2").FirstOrDefault()?.Flatten().OfType<HostSystemNodeDTO>().FirstOrDefault(h => h.Name == "127.0.0.2");
                     Assert.NotNull(host);
-                    DatastoreDTO datastore = inventory.GetDatastoresForHost(host).Single(d => d.Name == "datastore1");
+                    DatastoreDTO datastore = inventory.GetDatastoresForHost(host).Single(d => d.Name == "datastore3");
                     var deployment = new VADeploymentDTO(Guid.NewGuid())
                     {
                         VAName = "va01", FileLocation = Path.Combine(work, "va.ova"), SelectedHostNodeDTO = host, VADatastore = datastore,
@@ -90,7 +90,7 @@ namespace ixleVan.Tests.Catalog
                 }
                 finally
                 {
-                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.1")));
+                    connections.Remove(new ConnectionDTOEventArgs(NotificationTypes.Remove, connections.GetAllVirtualConnections().Single(c => c.Host == "127.0.0.2")));
                     Directory.Delete(work, true);
                     if (vmDir != null && Directory.Exists(vmDir)) Directory.Delete(vmDir, true);
                 }
