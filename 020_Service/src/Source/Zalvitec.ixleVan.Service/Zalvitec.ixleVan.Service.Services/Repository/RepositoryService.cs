@@ -532,7 +532,7 @@ namespace Zalvitec.ixleVan.Service.Services
                             // it's not important what we use for the ID here, but the dto ID must be maintained
                             savepointDTO.OriginalSavepointID = savepointDTO.ID;
                             savepointDTO.ID = Guid.NewGuid();
-                            if (savepointMap.ContainsKey(entry.LocalManifestPath))
+                            if (entry.LocalManifestFilename.EndsWith("_F"))
                             {
                                 savepointMap[entry.LocalManifestPath] = savepointDTO.ID;
                             }
