@@ -19,6 +19,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance
             base.Load();
 
             _rootWorkItem.WorkItems.AddNew<ControlledWorkItem<ModuleController>>(ModuleNames.VIRTUALAPPLIANCE_MODULE);
+            _rootWorkItem.WorkItems.AddNew<ControlledWorkItem<DeploymentWizard.VADeploymentStatusWorkItemController>>();
         }
     }
 }
