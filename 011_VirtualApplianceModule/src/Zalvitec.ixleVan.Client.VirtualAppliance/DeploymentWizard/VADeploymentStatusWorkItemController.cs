@@ -44,6 +44,11 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard
         {
             // Invoke our progress window control by the base control method
             ShowDialog (e.Data);
+
+            // The next deployment gets a window of its own: this one leaves the work item with its presenter
+            DeploymentProgress view = WorkItem.Items.Get<DeploymentProgress> (DEPLOYMENT_STATUS_ID);
+            view.Presenter.Dispose ();
+            view.Dispose ();
         }
     }
 }
