@@ -308,7 +308,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 		    _userLogger.WriteMessage(ixleVanCommonStrings.Alltaskshavecompletedfor);
 			Save();
 
-		    var args = new JobChangedEventArgs(NotificationTypes.ChangeState, GetDTOCopy());
+		    var args = new JobChangedEventArgs(NotificationTypes.Finished, GetDTOCopy());
 		    DomainEvents.OnJobChanged(args);
 
 		    args.EmailProcessingDone.WaitOne(TimeSpan.FromSeconds(60));
