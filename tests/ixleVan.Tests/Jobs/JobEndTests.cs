@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
 using System.Threading;
 using Autofac;
 using ixleVan.Tests.Backup;
@@ -20,8 +22,8 @@ namespace ixleVan.Tests.Jobs
 {
     /// <summary>
     /// M1/M4: a restore of app01's save point run now (as On Demand Jobs > Run and Run-JobsNow run it), watched by the
-    /// client's callback registered with the service's ClientManager: once the client is told the job has ended, the job
-    /// counts My Jobs shows no longer count it in Current Jobs and count it in Recent Jobs.
+    /// client's callback registered over remoting with the service's ClientManager beside a client that has gone: the client
+    /// is told the job has ended, and the job counts My Jobs shows then no longer count it in Current Jobs but in Recent Jobs.
     /// </summary>
     [Collection("ixleVan service on 8090")]
     public class JobEndTests : IClassFixture<BackupTests.Managers>
@@ -74,7 +76,15 @@ namespace ixleVan.Tests.Jobs
                 var client = (IClientRegistration)_managers.Manager<IClientManager>("ClientManager");
                 ClientCallBack.Get().JobChangedEvent += changed;
                 ClientCallBack.Get().JobViewSummaryCountChangedEvent += summary;
-                client.RegisterClient(ClientCallBack.Get().ClientIdentifier, ClientCallBack.Get());
+                // the client's callback channel, as ServiceManager makes it; the remoting channels' assembly is not referenced
+                var remoting = "System.Runtime.Remoting, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089";
+                var channel = (IChannelReceiver)Activator.CreateInstance(Type.GetType("System.Runtime.Remoting.Channels.Tcp.TcpChannel, " + remoting),
+                    new System.Collections.Hashtable { { "port", "0" }, { "name", "job-end-test" } }, null, null);
+                ChannelServices.RegisterChannel(channel, false);
+                RemotingServices.Marshal(ClientCallBack.Get(), "job-end-client");
+                Guid gone = Guid.NewGuid();
+                client.RegisterClient(gone, (IClientCallback)Activator.GetObject(typeof(IClientCallback), "tcp://127.0.0.1:1/gone"));
+                client.RegisterClient(ClientCallBack.Get().ClientIdentifier, (IClientCallback)Activator.GetObject(typeof(IClientCallback), channel.GetUrlsForUri("job-end-client")[0]));
                 try
                 {
                     jobs.RunJobTemplateNow(restoreTemplate.ID);
@@ -85,6 +95,9 @@ namespace ixleVan.Tests.Jobs
                 finally
                 {
                     client.UnregisterClient(ClientCallBack.Get().ClientIdentifier);
+                    client.UnregisterClient(gone);
+                    RemotingServices.Disconnect(ClientCallBack.Get());
+                    ChannelServices.UnregisterChannel(channel);
                     ClientCallBack.Get().JobChangedEvent -= changed;
                     ClientCallBack.Get().JobViewSummaryCountChangedEvent -= summary;
                     jobs.RemoveJobTemplate(restoreTemplate.ID);

@@ -10,6 +10,7 @@ namespace Zalvitec.ixleVan.Facade.Jobs
     {
         private readonly NotificationTypes _changeType;
         private readonly JobDTO _job;
+        [NonSerialized]
         public EventWaitHandle EmailProcessingDone = new EventWaitHandle(false, EventResetMode.ManualReset);
 
         public JobChangedEventArgs(NotificationTypes changeType, JobDTO job)
