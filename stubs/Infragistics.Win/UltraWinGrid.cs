@@ -1303,7 +1303,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         private void OnListChanged(object sender, ListChangedEventArgs e)
         {
-            if (InvokeRequired) { BeginInvoke((Action)(() => OnListChanged(sender, e))); return; }
+            if (InvokeRequired && IsHandleCreated) { BeginInvoke((Action)(() => OnListChanged(sender, e))); return; } // a grid with no handle (not made yet, or gone with its closed window) takes the change where it comes, as the real grid does
             if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && e.NewIndex < BoundList.Count)
             {
                 object item = BoundList[e.NewIndex];
