@@ -1664,11 +1664,13 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 activeRow = value;
                 int i = value == null ? -1 : display.IndexOf(value);
+                List<UltraGridRow> selected = GetSelectedRows().ToList();
                 bool old = suppressEvents; suppressEvents = true;
                 try
                 {
                     if (i >= 0 && base.Columns.Count > 0) CurrentCell = base.Rows[i].Cells[FirstVisibleColumnIndex()];
                     else if (value == null) CurrentCell = null;
+                    if (SelectionMode == DataGridViewSelectionMode.FullRowSelect) { ClearSelection(); foreach (UltraGridRow r in selected) SelectRow(r, true); } // activating a row doesn't select it (the real grid's row.Selected = true then raises the select change events)
                 }
                 catch (InvalidOperationException) { }
                 finally { suppressEvents = old; }
