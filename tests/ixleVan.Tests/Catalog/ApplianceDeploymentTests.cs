@@ -58,35 +58,40 @@ namespace ixleVan.Tests.Catalog
                         host = inventory.GetViewAsHostsAndClusters("127.0.0.2").FirstOrDefault()?.Flatten().OfType<HostSystemNodeDTO>().FirstOrDefault(h => h.Name == "127.0.0.2");
                     Assert.NotNull(host);
                     DatastoreDTO datastore = inventory.GetDatastoresForHost(host).Single(d => d.Name == "datastore3");
-                    var deployment = new VADeploymentDTO(Guid.NewGuid())
+                    // deployed, removed with its VM and deployed again, three times in one run (each upload ends its request)
+                    foreach (string name in new[] { "va01", "va02", "va03" })
                     {
-                        VAName = "va01", FileLocation = Path.Combine(work, "va.ova"), SelectedHostNodeDTO = host, VADatastore = datastore,
-                        SelectedNetwork = inventory.GetNetworksForHost(host).First(), Password = "ixlevan", UseDHCP = true, CPUAllocation = 1,
-                        MemorySizeInMB = 512, MemoryType = "MB", PowerOnVA = true, VAonHost = true
-                    };
+                        var deployment = new VADeploymentDTO(Guid.NewGuid())
+                        {
+                            VAName = name, FileLocation = Path.Combine(work, "va.ova"), SelectedHostNodeDTO = host, VADatastore = datastore,
+                            SelectedNetwork = inventory.GetNetworksForHost(host).First(), Password = "ixlevan", UseDHCP = true, CPUAllocation = 1,
+                            MemorySizeInMB = 512, MemoryType = "MB", PowerOnVA = true, VAonHost = true
+                        };
 
-                    appliances.DeployOVA(deployment);
-                    DeploymentStatusDTO status = null;
-                    for (DateTime until = DateTime.Now.AddMinutes(3); DateTime.Now < until && status?.Status != "Completed" && status?.Status != "error"; Thread.Sleep(1000))
-                        status = appliances.GetDeploymentStatus(deployment.ID);
-                    Assert.True(status?.Status == "Completed", status == null ? "the deployment did not start" : status.Status + ": " + status.ErrorMessage);
+                        appliances.DeployOVA(deployment);
+                        DeploymentStatusDTO status = null;
+                        for (DateTime until = DateTime.Now.AddMinutes(3); DateTime.Now < until && status?.Status != "Completed" && status?.Status != "error"; Thread.Sleep(1000))
+                            status = appliances.GetDeploymentStatus(deployment.ID);
+                        Assert.True(status?.Status == "Completed", status == null ? "the deployment did not start" : status.Status + ": " + status.ErrorMessage);
 
-                    VirtualApplianceDTO va = appliances.GetAllVirtualAppliance().Single(a => a.Name == "va01");
-                    VirtualMachineNodeDTO vm = inventory.GetVirtualMachineByUuid(va.VirtualApplianceUUID);
-                    Assert.Equal("va01", vm.Name);
-                    vmDir = Path.Combine("/vmfs/volumes", datastore.UUID, "va01");
-                    Assert.Equal(disk, File.ReadAllBytes(Path.Combine(vmDir, "va01-flat.vmdk")));
+                        VirtualApplianceDTO va = appliances.GetAllVirtualAppliance().Single(a => a.Name == name);
+                        VirtualMachineNodeDTO vm = inventory.GetVirtualMachineByUuid(va.VirtualApplianceUUID);
+                        Assert.Equal(name, vm.Name);
+                        vmDir = Path.Combine("/vmfs/volumes", datastore.UUID, name);
+                        Assert.Equal(disk, File.ReadAllBytes(Path.Combine(vmDir, name + "-flat.vmdk")));
 
-                    // V1: its reconfigure (as Reconfigure and Update-VirtualApplianceConfiguration ask it) runs to its end under the appliance's id
-                    VADeploymentDTO reconfig = appliances.GetVirtualApplianceDeployment(vm);
-                    reconfig.ReconfigVA = true;
-                    reconfig.CPUAllocation = 2;
-                    appliances.ReconfigVirtualAppliance(reconfig);
-                    for (DateTime until = DateTime.Now.AddMinutes(2); DateTime.Now < until && status.Task != Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.VAReconfigComplete; Thread.Sleep(1000))
-                        status = appliances.GetDeploymentStatus(reconfig.ID);
-                    Assert.Equal("Completed " + Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.VAReconfigComplete, status.Status + " " + status.Task);
-                    appliances.RemoveVirtualAppliances(new[] { va }.ToList(), true, out string error);
-                    Assert.True(string.IsNullOrEmpty(error), error);
+                        // V1: its reconfigure (as Reconfigure and Update-VirtualApplianceConfiguration ask it) runs to its end under the appliance's id
+                        VADeploymentDTO reconfig = appliances.GetVirtualApplianceDeployment(vm);
+                        reconfig.ReconfigVA = true;
+                        reconfig.CPUAllocation = 2;
+                        appliances.ReconfigVirtualAppliance(reconfig);
+                        for (DateTime until = DateTime.Now.AddMinutes(2); DateTime.Now < until && status.Task != Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.VAReconfigComplete; Thread.Sleep(1000))
+                            status = appliances.GetDeploymentStatus(reconfig.ID);
+                        Assert.Equal("Completed " + Zalvitec.ixleVan.Localization.Properties.ixleVanCommonStrings.VAReconfigComplete, status.Status + " " + status.Task);
+                        appliances.RemoveVirtualAppliances(new[] { va }.ToList(), true, out string error);
+                        Assert.True(string.IsNullOrEmpty(error), error);
+                        Directory.Delete(vmDir, true);
+                    }
                 }
                 finally
                 {

@@ -105,6 +105,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
             {
                 //because sometimes the stream complains that it is closed or disposed
             }
+            //no response is read: end the request, else it holds one of the host's connections (2) and a third upload waits for good
+            wreq.Abort();
         }
 
         public static byte[] GetFile(WebServiceConnectionDTO connection, string dataCenter, string datastore, string path)
