@@ -1303,7 +1303,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         private void OnListChanged(object sender, ListChangedEventArgs e)
         {
-            if (InvokeRequired && IsHandleCreated) { BeginInvoke((Action)(() => OnListChanged(sender, e))); return; } // a grid with no handle (not made yet, or gone with its closed window) takes the change where it comes, as the real grid does
+            // a grid with no handle (not made yet, or gone with its closed window) takes the change where it comes, as the real grid does
+            if (InvokeRequired && IsHandleCreated) { BeginInvoke((Action)(() => OnListChanged(sender, e))); return; }
             if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && e.NewIndex < BoundList.Count)
             {
                 object item = BoundList[e.NewIndex];
@@ -1670,7 +1671,8 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     if (i >= 0 && base.Columns.Count > 0) CurrentCell = base.Rows[i].Cells[FirstVisibleColumnIndex()];
                     else if (value == null) CurrentCell = null;
-                    if (SelectionMode == DataGridViewSelectionMode.FullRowSelect) { ClearSelection(); foreach (UltraGridRow r in selected) SelectRow(r, true); } // activating a row doesn't select it (the real grid's row.Selected = true then raises the select change events)
+                    // activating a row doesn't select it (the real grid's row.Selected = true then raises the select change events)
+                    if (SelectionMode == DataGridViewSelectionMode.FullRowSelect) { ClearSelection(); foreach (UltraGridRow r in selected) SelectRow(r, true); }
                 }
                 catch (InvalidOperationException) { }
                 finally { suppressEvents = old; }
