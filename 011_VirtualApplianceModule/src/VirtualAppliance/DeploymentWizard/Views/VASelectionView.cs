@@ -78,7 +78,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Views
 			textBoxSaveOVF.Validated += new EventHandler(textBoxSaveOVF_Validated);
 			textBoxSaveOVF.Enter += new EventHandler(TB_Enter);
 			textBoxLocalOVF.Enter += new EventHandler(TB_Enter);
-			_errorProvider.BlinkRate = 0;
+			_errorProvider.BlinkStyle = ErrorBlinkStyle.NeverBlink;
 		}
 
 		private void VASelectionView_Load(object sender, EventArgs e)
