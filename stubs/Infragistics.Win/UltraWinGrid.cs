@@ -1303,8 +1303,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         private void OnListChanged(object sender, ListChangedEventArgs e)
         {
-            // a grid with no handle (not made yet, or gone with its closed window) takes the change where it comes, as the real grid does
-            if (InvokeRequired && IsHandleCreated) { BeginInvoke((Action)(() => OnListChanged(sender, e))); return; }
+            // a change from another thread runs on the grid's own thread; a grid whose handle is gone (its window closed) leaves it and reloads its rows when it gets a handle again
+            if (InvokeRequired) { if (IsHandleCreated) BeginInvoke((Action)(() => OnListChanged(sender, e))); return; }
             if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex >= 0 && e.NewIndex < BoundList.Count)
             {
                 object item = BoundList[e.NewIndex];
@@ -1742,7 +1742,12 @@ namespace Infragistics.Win.UltraWinGrid
         public void PrintPreview() { }
         public void ResetDisplayLayout() { }
         public void ResetText() { Text = ""; }
-        public new void Refresh() { if (rows != null) ReloadRows(); base.Refresh(); }
+        // as a list change: from another thread it runs on the grid's own thread, and not at all while the grid's handle is gone
+        public new void Refresh() { if (InvokeRequired) { if (IsHandleCreated) BeginInvoke((Action)Refresh); return; } if (rows != null) ReloadRows(); base.Refresh(); }
+        // a grid whose handle is made again (a dialog shown again) shows the rows its list has now
+        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ReloadRows(); }
+        // a disposed grid lets go of its list (a list that outlives the grid's window no longer reaches it)
+        protected override void Dispose(bool disposing) { if (disposing && watchedList != null) { watchedList.ListChanged -= OnListChanged; watchedList = null; } base.Dispose(disposing); }
 
         public new Selected Selected { get { return new Selected(this); } }
     }
