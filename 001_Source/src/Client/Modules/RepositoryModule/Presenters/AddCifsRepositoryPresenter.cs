@@ -80,7 +80,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
 
             RepositoryDTO.HostName = Uri.UnescapeDataString(uri.Host);
             RepositoryDTO.ShareName = Uri.UnescapeDataString(uri.Segments[1]);
-            RepositoryDTO.TargetDirectory = Uri.UnescapeDataString(uri.PathAndQuery.Replace(uri.Segments[1], String.Empty));
+            RepositoryDTO.TargetDirectory = Uri.UnescapeDataString(uri.PathAndQuery.Remove(uri.Segments[0].Length, uri.Segments[1].Length));
 
         }
 
@@ -97,7 +97,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
 
             RepositoryDTO.HostName = Uri.UnescapeDataString(uri.Host);
             RepositoryDTO.ShareName = Uri.UnescapeDataString(uri.Segments[1]);
-            RepositoryDTO.TargetDirectory = Uri.UnescapeDataString(uri.PathAndQuery.Replace(uri.Segments[1], String.Empty));
+            RepositoryDTO.TargetDirectory = Uri.UnescapeDataString(uri.PathAndQuery.Remove(uri.Segments[0].Length, uri.Segments[1].Length));
         }
 
         protected override void Cleanup()
