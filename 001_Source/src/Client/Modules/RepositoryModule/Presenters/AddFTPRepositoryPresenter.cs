@@ -61,8 +61,8 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
 
             if (!FTPValidator.Port.HasValue)
                 FTPValidator.Port = 21;
-            else
-                RepositoryDTO.Port = (int)FTPValidator.Port; 
+
+            RepositoryDTO.Port = (int)FTPValidator.Port;
         }
 
         protected override void UpdateRepositoryDTOFromValidator()
