@@ -117,8 +117,8 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Views
                 tbTargetDirectory.Text = string.Empty;
                 tbUserName.Text = string.Empty;
                 tbPassword.Text = string.Empty;
-                tbPort.Text = string.Empty;
-                tbTimeout.Text = string.Empty;
+                tbPort.Text = "22";
+                tbTimeout.Text = "600";
                 encryptionPasswordControl.Reset();
                 DisplayValidationErrors = true;
             }
