@@ -69,7 +69,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Presenters
             RepositoryDTO.UserPassword = SFTPValidator.Password;
             RepositoryDTO.Timeout = SFTPValidator.Timeout;
             if (!SFTPValidator.Port.HasValue)
-                SFTPValidator.Port = 22;
+                RepositoryDTO.Port = 22;
             else
                 RepositoryDTO.Port = SFTPValidator.Port.Value;
         }
