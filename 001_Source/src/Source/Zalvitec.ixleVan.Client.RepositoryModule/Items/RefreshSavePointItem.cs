@@ -9,7 +9,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Items
         public RefreshSavePointItem(SavePointDTO dto)
         {
             Name = dto.MachineName;
-            Created = dto.StartTime.ToString("MM/dd/yyyy hh:mm:ss");
+            Created = dto.StartTime.ToString("MM/dd/yyyy HH:mm:ss");
             Check = true;
             Enabled = true;
             DTO = dto;
