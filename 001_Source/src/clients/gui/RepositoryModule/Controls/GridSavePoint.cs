@@ -136,18 +136,12 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Controls
 
 		private bool SetErrorRow(SavePointDTO item, UltraGridGroupByRow groupByRow, string errorMsg)
 		{
-			foreach (UltraGridGroupByRow groupByRowRowGroupByRow in groupByRow.Rows)
+			foreach (UltraGridRow savePointRow in groupByRow.Rows.GetAllNonGroupByRows())
 			{
-				if (groupByRowRowGroupByRow.Rows.Count > 0)
+				if (savePointRow.ListObject != null && ((SavePointItem) savePointRow.ListObject).SavePointDTO.ID == item.ID)
 				{
-					foreach (UltraGridRow savePointRow in groupByRowRowGroupByRow.Rows)
-					{
-						if (savePointRow.ListObject != null && ((SavePointItem) savePointRow.ListObject).SavePointDTO.ID == item.ID)
-						{
-							SetErrorRow(savePointRow, errorMsg);
-							return true;
-						}
-					}
+					SetErrorRow(savePointRow, errorMsg);
+					return true;
 				}
 			}
 			return false;
@@ -261,6 +255,7 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Controls
 		{
 			_date1 = startdate;
 			_date2 = enddate;
+			_savePointGrid.DisplayLayout.Bands[0].ColumnFilters[StartTime].FilterConditions.Clear();
 			_savePointGrid.DisplayLayout.Bands[0].ColumnFilters[StartTime].FilterConditions.Add(FilterComparisionOperator.LessThanOrEqualTo, enddate);
 			_savePointGrid.DisplayLayout.Bands[0].ColumnFilters[StartTime].FilterConditions.Add(FilterComparisionOperator.GreaterThanOrEqualTo, startdate);
 			_savePointGrid.DisplayLayout.Bands[0].ColumnFilters[StartTime].LogicalOperator = FilterLogicalOperator.And;
@@ -489,7 +484,8 @@ namespace Zalvitec.ixleVan.Client.RepositoryModule.Controls
 			if (_row != null)
 			{
 				var savePointItem = _row.ListObject as SavePointItem;
-				_selectionList.Add(savePointItem);
+				if (savePointItem != null)
+					_selectionList.Add(savePointItem);
 			}
 			return _selectionList;
 		}
