@@ -32,6 +32,12 @@ namespace Zalvitec.ixleVan.Facade.DTO
             InventorySourceConnectionId = jobSearchTemplateDTO.InventorySourceConnectionId;
             TemplateId = jobSearchTemplateDTO.TemplateId;
             VirtualMachineName = jobSearchTemplateDTO.VirtualMachineName;
+            BackupGroupID = jobSearchTemplateDTO.BackupGroupID;
+            TemplateVersionId = jobSearchTemplateDTO.TemplateVersionId;
+            IsEnabled = jobSearchTemplateDTO.IsEnabled;
+            IsDeleted = jobSearchTemplateDTO.IsDeleted;
+            IsCurrent = jobSearchTemplateDTO.IsCurrent;
+            HasRecurrence = jobSearchTemplateDTO.HasRecurrence;
         }
 
         public string Name { get; set; }
