@@ -133,6 +133,7 @@ namespace Zalvitec.ixleVan.Facade.Repositories
             {
                 Zalvitec.Logging.Logger.Get().WriteError("Toxml 25 error: {0}", ex.Message);
                 Zalvitec.Logging.Logger.Get().WriteError(ex);
+                throw;
             }
             finally
             {
