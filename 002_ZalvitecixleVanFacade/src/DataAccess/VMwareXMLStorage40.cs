@@ -141,6 +141,7 @@ namespace Zalvitec.ixleVan.Facade.Repositories
             {
                 Zalvitec.Logging.Logger.Get().WriteError("Toxml 40 error: {0}", ex.Message);
                 Zalvitec.Logging.Logger.Get().WriteError(ex);
+                throw;
             }
             finally
             {
