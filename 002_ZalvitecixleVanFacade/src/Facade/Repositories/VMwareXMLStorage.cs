@@ -120,6 +120,7 @@ namespace Zalvitec.ixleVan.Facade.Repositories
             {
                 Logger.Get().WriteError("Toxml error: {0}", e.Message);
                 Logger.Get().WriteError(e);
+                throw;
             }
             finally
             {
