@@ -22,12 +22,12 @@ namespace Zalvitec.ixleVan.Facade.Jobs
             if (that == null) return;
 
             IncludedDisks = null;
-            IncludedRepositories = new List<RepositoryDTO>(that.IncludedRepositories);
+            IncludedRepositories = that.IncludedRepositories == null ? null : new List<RepositoryDTO>(that.IncludedRepositories);
             RetentionPolicySavePoints = that.RetentionPolicySavePoints;
             SpaceSavingCountThreshold = that.SpaceSavingCountThreshold;
             SpaceSavingPercentSizeThreshold = that.SpaceSavingPercentSizeThreshold;
             SpaceSavingTechnologyTypes = that.SpaceSavingTechnologyTypes;
-            ExcludedVms = new List<string>(that.ExcludedVms);
+            ExcludedVms = that.ExcludedVms == null ? null : new List<string>(that.ExcludedVms);
             InventorySourceId = that.InventorySourceId;
             InventorySourceName = that.InventorySourceName;
             InventoryNodeVirtualizationObjectId = that.InventoryNodeVirtualizationObjectId;
@@ -143,12 +143,12 @@ namespace Zalvitec.ixleVan.Facade.Jobs
         {
             return base.ToString() + string.Format(" IncludedDisks: [{0}] IncludedRepositories: [{1}] RetentionPolicySavePoints: {2} SpaceSavingCountThreshold: {3} SpaceSavingPercentSizeThreshold: {4} SpaceSavingTechnologyTypes: {5} ExcludedVms: [{6}] InventorySourceId: {7} InventorySourceName {8} InventoryNodeName {9} InventoryNodeVirtualizationObjectId: {10} ForceFullOnNextRun: {11} Flags: {12} ABTState: {13} UseCompression: {14} BackupGroupId: {15} TransportConfig: [{16}]",
                 string.Join(", ", IncludedDisks.Select((each) => each.ToString()).ToArray()),
-                string.Join(", ", IncludedRepositories.Select((each) => each.Name).ToArray()),
+                string.Join(", ", (IncludedRepositories ?? new List<RepositoryDTO>()).Select((each) => each.Name).ToArray()),
                 RetentionPolicySavePoints,
                 SpaceSavingCountThreshold,
                 SpaceSavingPercentSizeThreshold,
                 SpaceSavingTechnologyTypes,
-                string.Join(", ", ExcludedVms.ToArray()),
+                string.Join(", ", (ExcludedVms ?? new List<string>()).ToArray()),
                 InventorySourceId,
                 InventorySourceName,
                 InventoryNodeName,
