@@ -75,7 +75,7 @@ namespace Zalvitec.ixleVan.Facade.Jobs
         private void ConvertToCurrentStandard(SerializationInfo info)
         {
             _name = (String)TryBinaryRead(info, "_Name", typeof(String), String.Empty);
-            _percentCompleted = (Decimal)TryBinaryRead(info, "_PercentCompleted", typeof(Decimal), 0);
+            _percentCompleted = (Decimal)TryBinaryRead(info, "_PercentCompleted", typeof(Decimal), 0m);
             _error = (String)TryBinaryRead(info, "_Error", typeof(String), String.Empty);
 
             object value = TryBinaryRead(info, "_Value", typeof(TaskStateTypes), null);
