@@ -92,7 +92,7 @@ namespace Zalvitec.ixleVan.Facade.DTO
 			{
 				if (_type == SnapshotType.Unknown)
 				{
-					Match descriptionMatch = Regex.Match(Description, DescriptionPattern, RegexOptions.Singleline);
+					Match descriptionMatch = Regex.Match(Description ?? string.Empty, DescriptionPattern, RegexOptions.Singleline);
 					if (descriptionMatch.Success)
 					{
 						switch (descriptionMatch.Groups["type"].Value.ToUpper())
