@@ -146,6 +146,7 @@ namespace Zalvitec.ixleVan.Facade.Repositories
             {
                 Logger.Get().WriteError("Toxml 50 error: {0}", e.Message);
                 Logger.Get().WriteError(e);
+                throw;
             }
             finally
             {
