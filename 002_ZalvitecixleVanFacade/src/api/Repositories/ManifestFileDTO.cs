@@ -90,7 +90,7 @@ namespace Zalvitec.ixleVan.Facade.Repositories
         {
             get
             {
-                var array = new LegacyFileMapEntry[_fileMaps.Count];
+                var array = new FileMapEntry[_fileMaps.Count];
                 _fileMaps.CopyTo(array);
                 return array;
             }
