@@ -140,6 +140,7 @@ namespace Zalvitec.ixleVan.Facade.Repositories
             {
                 Logger.Get().WriteError("Toxml Vzl error: {0}", ex.Message);
                 Logger.Get().WriteError(ex);
+                throw;
             }
             finally
             {
