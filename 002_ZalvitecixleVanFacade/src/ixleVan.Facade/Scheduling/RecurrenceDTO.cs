@@ -61,6 +61,10 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
             _rangeStartDate = source.RangeStartDate;
             _id = source.ID;
             _nextRecurrence = source.NextRecurrence;
+            _firstDayOfWeek = source.FirstDayOfWeek;
+            _recurrenceId = source.RecurrenceID;
+            _removeRecurrenceSchedule = source.RemoveRecurrenceSchedule;
+            _nextRecurrenceDescription = source.NextRecurrenceDescription;
             isClone = true;
         }
 
