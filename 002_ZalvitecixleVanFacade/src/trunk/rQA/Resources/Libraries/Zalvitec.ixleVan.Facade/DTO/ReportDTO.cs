@@ -226,9 +226,9 @@ namespace Zalvitec.ixleVan.Facade.DTO
 			}
 			set
 			{
-				if (_exporters != null && value != null)
+				if (value != null)
 				{
-					_exporters.Clear();
+					Exporters.Clear();
 					_exporters.AddRange(value);
 				}
 			}
