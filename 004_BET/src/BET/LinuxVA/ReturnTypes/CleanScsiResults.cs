@@ -58,15 +58,16 @@ namespace Zalvitec.BET.ReturnTypes
 
                     if (!(match.Value.Contains("CLEAN:") || match.Value.Contains("UNCLEAN:")))
                     {
+                        var name = match.Groups[1].Success ? match.Groups[1].Value : match.Groups[2].Value;
                         if (isClean)
                         {
                             Logger.Get().WriteDebug("Zalvitec.BET::CleanScsiResults::Clean-> " + match.Value);
-                            result.Clean.Add(match.Value);
+                            result.Clean.Add(name);
                         }
                         else
                         {
                             Logger.Get().WriteDebug("Zalvitec.BET::CleanScsiResults::Unclean-> " + match.Value);
-                            result.Unclean.Add(match.Value);
+                            result.Unclean.Add(name);
                         }
                     }
 
