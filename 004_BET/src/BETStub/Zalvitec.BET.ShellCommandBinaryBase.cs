@@ -197,9 +197,12 @@ namespace Zalvitec.BET
             StatusMonitor.ReceiverError -= ReceiverError;
             Thread thr = new Thread(new ThreadStart(() =>
             {
-                if (StatusMonitor != null)
+                lock (statusCheckLock)
                 {
-                    StatusMonitor.Stop();
+                    if (_statusMonitor != null)
+                    {
+                        _statusMonitor.Stop();
+                    }
                 }
             })) {IsBackground = true};
             thr.Start();
@@ -284,9 +287,13 @@ namespace Zalvitec.BET
             if (disposing)
             {
                 OnCommandEnded();
-                if (StatusMonitor != null)
+                lock (statusCheckLock)
                 {
-                    StatusMonitor.Dispose();
+                    if (StatusMonitor != null)
+                    {
+                        StatusMonitor.Dispose();
+                        _statusMonitor = null;
+                    }
                 }
             }
 
