@@ -45,8 +45,11 @@ namespace Zalvitec.BET.PhysicalAppliance
             {
                 newShell = new PhysicalApplianceShell(host, user, password, port);
                 
-                PhysicalApplianceShellList.Remove(id);
-                PhysicalApplianceShellList.Add(id, newShell);
+                lock(LockObject)
+                {
+                    PhysicalApplianceShellList.Remove(id);
+                    PhysicalApplianceShellList.Add(id, newShell);
+                }
             }
             return newShell;
         }
