@@ -137,7 +137,7 @@ namespace Zalvitec.BET.PhysicalAppliance
 
             if (addresses.Length > 0)
             {
-                ipAddress = addresses[0];
+                ipAddress = addresses.FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork) ?? addresses[0];
             }
             else
             {
@@ -320,6 +320,8 @@ namespace Zalvitec.BET.PhysicalAppliance
             var enc = new UTF8Encoding();
 
             var data = new byte[8192];
+            var decoder = enc.GetDecoder();
+            var chars = new char[enc.GetMaxCharCount(data.Length)];
 
             int jsonEndStringLength = jsonMsgEnd.Length;
             string carryoverString = null;
@@ -346,9 +348,10 @@ namespace Zalvitec.BET.PhysicalAppliance
                     }
 
                     // decode the data...VERY important to do carefully...MAKE SURE you give the right start postion and array length.
-                    var stringBuffer = enc.GetString(data, 0, read);
+                    var charCount = decoder.GetChars(data, 0, read, chars, 0);
+                    var stringBuffer = new string(chars, 0, charCount);
 
-                    if (string.IsNullOrEmpty(stringBuffer))
+                    if (stringBuffer == null)
                     {
                         Logger.Get().WriteError("PhysicalApplianceConnection.Receiver null message reference when decoding physical appliance message");
                         break;
