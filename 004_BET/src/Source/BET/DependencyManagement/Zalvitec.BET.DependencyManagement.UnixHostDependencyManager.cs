@@ -64,7 +64,7 @@ namespace Zalvitec.BET.DependencyManagement
             Dictionary<string, string> filesOnHost = new Dictionary<string, string>();
             foreach (var message in onHost)
             {
-                filesOnHost.Add(message.Digest, message.Filename);
+                filesOnHost[message.Digest] = message.Filename;
             }
 
             foreach (var expectedDigest in package.Metadata.Keys)
@@ -125,6 +125,9 @@ namespace Zalvitec.BET.DependencyManagement
             var chownCommand = new ShellCommandChown(package.RemoteBasePath, "root", "root") {Recursive = true};
             adapter.Execute(chownCommand);
 
+            var baseChmodCommand = new ShellCommandChmod(package.RemoteBasePath, "755");
+            adapter.Execute(baseChmodCommand);
+
             var chmodCommmand = new ShellCommandChmod(package.RemoteInstalledPath, "755") {Recursive = true};
             adapter.Execute(chmodCommmand);
 
@@ -138,7 +141,7 @@ namespace Zalvitec.BET.DependencyManagement
         protected virtual Stream GetStreamFromAssembly(string filename)
         {
             Assembly assembly = Assembly.GetExecutingAssembly();
-            return assembly.GetManifestResourceStream(string.Concat(assembly, ".", filename));
+            return assembly.GetManifestResourceStream(string.Concat(assembly.GetName().Name, ".", filename));
         }
 
         protected virtual void ExtractFile(SshAdapter adapter, string remoteTarPath, Package package)
