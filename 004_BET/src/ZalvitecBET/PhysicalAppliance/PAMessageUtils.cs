@@ -46,9 +46,10 @@ namespace Zalvitec.BET.PhysicalAppliance
         public static Guid CreateGuidFromDiskId(string identifier)
         {
             //36 for user entered GUID, 32 can be enterred when using strings for an ISO uuid
-            if (identifier.Length >= 32 && identifier.Length <= 36)
+            Guid parsed;
+            if (identifier.Length >= 32 && identifier.Length <= 36 && Guid.TryParse(identifier, out parsed))
             {   
-                return new Guid(identifier);
+                return parsed;
             }
             else
             {
