@@ -106,7 +106,7 @@ namespace Zalvitec.BET.ESXHost.Commands
             }
             set
             {
-                if (value == false)
+                if (value == true)
                     base.StdOut = value;
             }
         }
