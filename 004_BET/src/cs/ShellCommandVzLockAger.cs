@@ -164,7 +164,7 @@ namespace Zalvitec.BET.ESXHost.Commands
             command.Append(" ");
             command.Append(Timeout);
             command.Append(" ");
-            command.Append(OwnerId);
+            command.Append(UnixPath.Prepare(OwnerId, escaper));
             command.Append(" ");
             command.Append(UnixPath.Prepare(base.Build(escaper) + "vzlock.py", escaper));
 
