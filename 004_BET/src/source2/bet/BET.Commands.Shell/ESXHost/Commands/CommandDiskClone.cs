@@ -45,6 +45,7 @@ namespace Zalvitec.BET.Windows
         {
             TargetDevice = targetDevice;
             SourcePath = sourcePath;
+            DiskAdapterType = DiskAdapterTypes.UNKNOWN;
         }
 
         public CommandDiskClone(string sourcePath, IVddkTargetDevice targetDevice, bool isThin)
