@@ -96,7 +96,10 @@ namespace Zalvitec.BET.vzlock
                     catch (Exception ex)
                     {
                         exists = false;
-                        _lockErrorEvent.Invoke(this, new ChannelErrorEventArgs(ex));
+                        LockErrorEvent handler = _lockErrorEvent;
+                        if (handler == null)
+                            throw;
+                        handler.Invoke(this, new ChannelErrorEventArgs(ex));
                     }
 				}
 			}
