@@ -88,6 +88,11 @@ namespace Zalvitec.BET
 
             _fatalErrorMessage = string.Empty;
             _processId = -1;
+            _finalOutput = null;
+            lock (_cancelLock)
+            {
+                _cancel = false;
+            }
 
             try
             {
