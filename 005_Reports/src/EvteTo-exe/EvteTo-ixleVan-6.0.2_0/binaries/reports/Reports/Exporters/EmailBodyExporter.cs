@@ -45,7 +45,7 @@ namespace Zalvitec.ixleVan.Reports.Exporters
             builder.Append("<body style='font-family:arial,sans-serif;font-size:9.0pt'>");
             builder.Append(CreateJobEmailBody() ?? string.Empty);
 
-            if (_jobDTO.JobTasks.Count > 0)
+            if (_jobDTO != null && _jobDTO.JobTasks.Count > 0)
             {
                 builder.AppendExportLineBreak().AppendExportLineBreak();
                 builder.Append(GetDataByJobStatus(inputData, ixleVanCommonStrings.Failed));
