@@ -84,6 +84,7 @@ namespace Zalvitec.ixleVan.Reports.Exporters {
         }
 
         public void ReadXml(XmlReader reader) {
+            reader.ReadStartElement();
             if (reader.LocalName == "Data")
                 Data = reader.ReadElementContentAsObject();
             else
@@ -98,11 +99,13 @@ namespace Zalvitec.ixleVan.Reports.Exporters {
                 ExportType = (ReportExportType)Enum.Parse(typeof(ReportExportType), reader.ReadElementContentAsString());
             else
                 throw new XmlSchemaException("Missing 'ExportType' element");
+            reader.ReadEndElement();
         }
 
         public void WriteXml(XmlWriter writer) {
             writer.WriteStartElement("Data");
-            writer.WriteValue(Data);
+            if (Data != null)
+                writer.WriteValue(Data);
             writer.WriteEndElement();
 
             writer.WriteStartElement("SaveTo");
