@@ -49,7 +49,7 @@ namespace Zalvitec.ixleVan.Reports.ReportGenerator
         {
             if (Theme != null)
             {
-                RdlGenerator rdl = new RdlGenerator(Theme, InputData, ColumnNames);
+                RdlGenerator rdl = new RdlGenerator(Theme, InputData, ColumnNames) { ExportFileType = this.ExportFileType };
                 MemoryStream rdlMemoryStream = rdl.GenerateRdl();
 
                 ReportViewer reportViewer = new ReportViewer();
