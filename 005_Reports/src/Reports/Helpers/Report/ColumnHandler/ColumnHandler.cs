@@ -70,14 +70,14 @@ namespace Zalvitec.ixleVan.Reports.ColumnHandlers
             }
 
             // Select 
-            var selectIndex = query.IndexOf(StrSelect, StringComparison.CurrentCulture);
+            var selectIndex = query.IndexOf(StrSelect, StringComparison.CurrentCultureIgnoreCase);
             if (selectIndex > -1)
             {
                 query = query.Substring(selectIndex + StrSelect.Length + 1);
             }
 
             // From
-            var fromIndex = query.LastIndexOf(StrFrom, StringComparison.CurrentCulture);
+            var fromIndex = query.LastIndexOf(StrFrom, StringComparison.CurrentCultureIgnoreCase);
             if (fromIndex > -1)
             {
                 query = query.Remove(fromIndex);
@@ -255,12 +255,23 @@ namespace Zalvitec.ixleVan.Reports.ColumnHandlers
                     resp.Column.Alias = colItems[1];
                     return;
                 }
+                else if (colItems.Length == 2)
+                {
+                    // Base name with implicit alias
+                    resp.Column.HasAlias = true;
+                    resp.Column.Alias = colItems[1];
+                    resp.Column.Name = colItems[0];
+                    return;
+                }
                 else if (colItems.Length == 1)
                 {
                     // No alias
                     resp.Column.Name = colItems[0];
                     return;
                 }
+
+                // Other forms - keep the whole string as the name
+                resp.Column.Name = trimmed;
             }
             else
             {
