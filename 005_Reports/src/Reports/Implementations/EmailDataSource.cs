@@ -57,38 +57,38 @@ namespace Zalvitec.ixleVan.Reports.Implementations
         public void ReadXml(XmlReader reader)
         {
             reader.Read();
-            if (reader.LocalName == "EmailDataSource Items")
+            if (reader.LocalName == "EmailDataSourceItems")
             {
                 XmlSerializer valueSer = new XmlSerializer(typeof(object));
-                bool subElement = reader.ReadToFollowing("Item)");
+                bool subElement = reader.ReadToFollowing("item");
                 if (subElement)
                 {
+                    reader.ReadStartElement("item");
                     reader.ReadStartElement("key");
-                    var key = reader.ReadElementContentAsString();
+                    var key = reader.ReadContentAsString();
                     reader.ReadEndElement();
 
                     reader.ReadStartElement("value");
                     var value = valueSer.Deserialize(reader);
                     reader.ReadEndElement();
                     Items.Add(key, value);
-                    reader.ReadEndElement();
-                    while (reader.ReadToNextSibling("Item)"))
+                    while (reader.ReadToNextSibling("item"))
                     {
+                        reader.ReadStartElement("item");
                         reader.ReadStartElement("key");
-                        key = reader.ReadElementContentAsString();
+                        key = reader.ReadContentAsString();
                         reader.ReadEndElement();
 
                         reader.ReadStartElement("value");
                         value = valueSer.Deserialize(reader);
                         reader.ReadEndElement();
                         Items.Add(key, value);
-                        reader.ReadEndElement();
                     }
                 }
             }
             else
             {
-                throw new XmlSchemaException("Missing 'EmailDataSource Items' element");
+                throw new XmlSchemaException("Missing 'EmailDataSourceItems' element");
             }
         }
 
@@ -96,7 +96,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
         {
             XmlSerializer valueSer = new XmlSerializer(typeof(object));
             //outer container
-            writer.WriteStartElement("EmailDataSource Items");
+            writer.WriteStartElement("EmailDataSourceItems");
 
             var keys = Items.Keys;
             foreach (var key in keys)
