@@ -262,7 +262,8 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             
             if (reader.LocalName == "FilterValue")
             {
-                bool subElement = reader.ReadToFollowing("SubValue");
+                bool emptyValue = reader.IsEmptyElement;
+                bool subElement = !emptyValue && reader.ReadToDescendant("SubValue");
                 if (subElement)
                 {
                     List<string> values = new List<string>();
@@ -274,7 +275,14 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                     while (reader.ReadToNextSibling("SubValue"));
                     Value = values;
                 }
-                reader.ReadEndElement();
+                if (emptyValue)
+                {
+                    reader.Read();
+                }
+                else
+                {
+                    reader.ReadEndElement();
+                }
             }
             else
             {
