@@ -178,6 +178,8 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                 buffer.Append(Path.DirectorySeparatorChar);
             }
             buffer.Append(name);
+            buffer.Append(NAME_SEPARATOR);
+            buffer.Append(Guid.NewGuid().ToString("N"));
             buffer.Append(EXT_SEPARATOR);
             buffer.Append(ext);
 
