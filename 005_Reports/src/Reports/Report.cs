@@ -90,7 +90,7 @@ namespace Zalvitec.ixleVan.Reports.Publishers
             if (Items.ContainsKey(MAIL_FROM))
             {
                 string from = (string)Items[MAIL_FROM];
-                mailMessage.Subject = from;
+                mailMessage.From = new MailAddress(from);
             }
 
             bool first = true;
