@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Linq;
+using System.Globalization;
 using Zalvitec.ixleVan.Facade.ReportInterfaces;
 
 namespace Zalvitec.ixleVan.Reports.Implementations
@@ -55,9 +56,13 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                 }
                 clause.Append(")");
             }
+            else if (value is DateTime)
+            {
+                clause.Append("'" + ((DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) + "'");
+            }
             else
             {
-                clause.Append(value.ToString());
+                clause.Append(Convert.ToString(value, CultureInfo.InvariantCulture));
             }
 
             if (!string.IsNullOrEmpty(JoinBy))
