@@ -118,12 +118,12 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
                 if (_inputFilters != null)
                 {
-                    clonedQuery._inputFilters = _inputFilters;
+                    clonedQuery._inputFilters = new Dictionary<string, IInputFilter>(_inputFilters);
                 }
 
                 if (_queryColumns != null)
                 {
-                    clonedQuery._queryColumns = _queryColumns;
+                    clonedQuery._queryColumns = new List<IQueryColumn>(_queryColumns);
                 }
 
                 clonedQuery._isInitialized = true;
@@ -221,6 +221,10 @@ namespace Zalvitec.ixleVan.Reports.Implementations
         public List<IQueryColumn> AvailibleColumns { 
             get
             {
+                if (!IsInitialized || _queryColumns == null)
+                {
+                    Initialize(false);
+                }
                 var availibleColumns = _queryColumns.Where( queryColumn => queryColumn.IsUsed == false);
                 return availibleColumns.ToList();
             } 
@@ -512,8 +516,14 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                                 OrderBy = false, IsComputed = false, IsEnumeration = false, Order = order};
                         }
 
-                        _queryColumns.Add(queryColumn);
-                        _columnNames.Add(queryColumn.DisplayName);
+                        if (!_queryColumns.Exists(existing => existing.DisplayName == queryColumn.DisplayName))
+                        {
+                            _queryColumns.Add(queryColumn);
+                        }
+                        if (!_columnNames.Contains(queryColumn.DisplayName))
+                        {
+                            _columnNames.Add(queryColumn.DisplayName);
+                        }
                         order++;
                     }
                     reader.Close();
@@ -521,6 +531,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                 catch (Exception exp)
                 {
                     Console.WriteLine(exp.Message);
+                    bInitialize = false;
                 }
                 finally
                 {
@@ -623,7 +634,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             }
             else
             {
-                if (sqlSchemaQuery.Contains("where"))
+                if (sqlSchemaQuery.IndexOf("where", StringComparison.OrdinalIgnoreCase) >= 0)
                 {
                     sqlSchemaQuery = sqlSchemaQuery + " and 1=0";
                 }
@@ -802,7 +813,8 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
             if (reader.LocalName == "ReportQuery_InputFilters")
             {
-                bool bFirst = reader.ReadToDescendant("item");
+                bool isEmptyFilters = reader.IsEmptyElement;
+                bool bFirst = !isEmptyFilters && reader.ReadToDescendant("item");
                 if (bFirst)
                 {
                     reader.ReadToDescendant("key");                    
@@ -823,7 +835,14 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
                     }
                 }
-                reader.ReadEndElement();
+                if (isEmptyFilters)
+                {
+                    reader.Read();
+                }
+                else
+                {
+                    reader.ReadEndElement();
+                }
 
             }
             else
