@@ -9,13 +9,13 @@ namespace Zalvitec.ixleVan.Reports.Implementations
     /// <summary>Factory for generating basic IColumnOperations given there In and Out types.</summary>
     public static class ColumnOperationFactory
     {
-        // key = ({inputDataType}.GetHashCode() + {outputDataType}.GetHashCode()), value = Operation
+        // key = GetHashCode({inputDataType}, {outputDataType}) (order sensitive), value = Operation
         public static Dictionary<int, ColumnOperation> OperationsByType = new Dictionary<int, ColumnOperation>();
 
         /// <summary>Get the operation key from the hashcodes (gotten from Type.GetHashCode()) of the Type's input and output</summary>
         public static int GetHashCode(Type inType, Type outType)
         {
-            int hash = inType.GetHashCode() + outType.GetHashCode();
+            int hash = unchecked(inType.GetHashCode() * 397 + outType.GetHashCode());
 
             return hash;
         }
