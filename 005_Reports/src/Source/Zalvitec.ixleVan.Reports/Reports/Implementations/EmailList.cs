@@ -39,7 +39,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             {
                 if (!String.IsNullOrEmpty(value) && !this.Contains(value))
                 {
-                    Add(value);
+                    base[index] = value;
                 }
             }
         }
