@@ -305,7 +305,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             if (reader.LocalName == "DataType")
             {                
                 System.Diagnostics.Debug.WriteLine("ReadX: Reading DataType " + reader.NodeType + " " + reader.LocalName);
-                _dataType = Type.GetType(reader.ReadElementContentAsString());
+                _dataType = ResolveType(reader.ReadElementContentAsString());
             }
             else
             {
@@ -351,6 +351,21 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             {
                 throw new XmlSchemaException("Missing 'ComputeMethod' element");
             }
+        }
+
+        private static Type ResolveType(string typeName)
+        {
+            Type type = Type.GetType(typeName);
+            if (type == null)
+            {
+                foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    type = assembly.GetType(typeName);
+                    if (type != null)
+                        break;
+                }
+            }
+            return type;
         }
 
         public void WriteXml(XmlWriter writer)
