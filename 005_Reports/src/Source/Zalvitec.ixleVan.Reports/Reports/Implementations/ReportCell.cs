@@ -37,7 +37,16 @@ namespace Zalvitec.ixleVan.Reports.Implementations
         public static bool operator ==(ReportCell cell, ReportCell cmpCell)
         {
 
-            return cell.GetHashCode() == cmpCell.GetHashCode();
+            if (ReferenceEquals(cell, cmpCell))
+                return true;
+            if (ReferenceEquals(cell, null) || ReferenceEquals(cmpCell, null))
+                return false;
+
+            return object.Equals(cell._data, cmpCell._data)
+                && cell._inputType == cmpCell._inputType
+                && cell._outputType == cmpCell._outputType
+                && cell._isUsed == cmpCell._isUsed
+                && cell._image == cmpCell._image;
 
 
         }
