@@ -19,7 +19,13 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = (_name == null ? 0 : _name.GetHashCode());
+                hash = hash * 31 + (_displayName == null ? 0 : _displayName.GetHashCode());
+                hash = hash * 31 + (_dataType == null ? 0 : _dataType.GetHashCode());
+                return hash;
+            }
         }
 
         public static ReportColumn Empty
