@@ -47,7 +47,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             IReportColumn createdReportCol = null;
 
             CreateReportColumnByNameAndOperation func = null;
-            if (_factoriesByName.Keys.Contains(dataType.GetType()))
+            if (_factoriesByNameAndOperation.Keys.Contains(dataType))
             {
                 func = _factoriesByNameAndOperation[dataType];
             }
@@ -115,7 +115,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetStrReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(string), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(string), Operation = operation };
         }
 
         public static IReportColumn GetStrReportColumn(string name, string displayName)
@@ -130,7 +130,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetIntReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(int), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(int), Operation = operation };
         }
 
         public static IReportColumn GetIntReportColumn(string name, string displayName)
@@ -145,7 +145,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetBoolReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(bool), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(bool), Operation = operation };
         }
 
         public static IReportColumn GetBoolReportColumn(string name, string displayName)
@@ -160,7 +160,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetSqlStrReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(string), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(string), Operation = operation };
         }
 
         public static IReportColumn GetSqlStrReportColumn(string name, string displayName)
@@ -175,7 +175,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetSqlInt16ReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(SqlInt16), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(SqlInt16), Operation = operation };
         }
 
         public static IReportColumn GetSqlInt16ReportColumn(string name, string displayName)
@@ -190,7 +190,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetSqlInt32ReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(SqlInt32), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(SqlInt32), Operation = operation };
         }
 
         public static IReportColumn GetSqlInt32ReportColumn(string name, string displayName)
@@ -205,7 +205,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetSqlInt64ReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(SqlInt64), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(SqlInt64), Operation = operation };
         }
 
         public static IReportColumn GetSqlInt64ReportColumn(string name, string displayName)
@@ -220,7 +220,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetSqlDoubleReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(SqlDouble), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(SqlDouble), Operation = operation };
         }
 
         public static IReportColumn GetSqlDoubleReportColumn(string name, string displayName)
@@ -235,7 +235,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetSqlDecimalReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(SqlDecimal), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(SqlDecimal), Operation = operation };
         }
 
         public static IReportColumn GetSqlDecimalReportColumn(string name, string displayName)
@@ -250,7 +250,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         public static IReportColumn GetSqlDateTimeReportColumn(string name, string displayName, ColumnOperation operation)
         {
-            return GetReportColumn(name, displayName, typeof(SqlDateTime), operation);
+            return new ReportColumn { Name = name, DisplayName = displayName, DataType = typeof(SqlDateTime), Operation = operation };
         }
 
         public static IReportColumn GetSqlDateTimeReportColumn(string name, string displayName)
