@@ -394,6 +394,8 @@ namespace Zalvitec.ixleVan.Reports
             {
                 if (!reportDTO.AutoRun) return ReportResponse.Success;
 
+                this._usesTemporaryFile = false;
+
                 IExportReport exporter;
 
 
@@ -1129,7 +1131,10 @@ namespace Zalvitec.ixleVan.Reports
                 reportDTO.Publishers.Clear();
                 reportDTO.Publishers.Add(publisher);
                 reportDTO.AutoRun = true;
-                Run(reportDTO);
+                lock (this)
+                {
+                    Run(reportDTO);
+                }
 
             }
             catch (Exception ex)
