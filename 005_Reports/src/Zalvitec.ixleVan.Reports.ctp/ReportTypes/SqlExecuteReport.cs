@@ -117,7 +117,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 				{
 					conn = _reportQuery.Connection;
 				}
-				else if (_connection != null)
+				if (conn == null && _connection != null)
 				{
 					conn = _connection;
 				}
@@ -574,6 +574,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
+				response = ReportResponse.Failed;
 			}
 
 			return response;
@@ -954,7 +955,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 
 			if (reader.LocalName == "ReportQuery") 
 			{
-				((IXmlSerializable)_reportQuery).ReadXml(reader);
+				((IXmlSerializable)ReportQuery).ReadXml(reader);
 			} 
 			else 
 			{
@@ -973,7 +974,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 			if (reader.LocalName == "Outputs") 
 			{
 				XmlSerializer deserializer = new XmlSerializer(typeof(object));
-				bool moreItem = reader.ReadToFollowing("Item)");
+				bool moreItem = reader.ReadToFollowing("item");
 				if (moreItem)
 				{
 					reader.ReadStartElement("key");
@@ -984,7 +985,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 					reader.ReadEndElement();
 					_outputs.Add(key, val);
 					reader.ReadEndElement();
-					while (reader.ReadToNextSibling("Item)")) 
+					while (reader.ReadToNextSibling("item")) 
 					{
 						reader.ReadStartElement("key");
 						key = reader.ReadElementContentAsString();
@@ -1031,7 +1032,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 
 			if (reader.LocalName == "SqlExecuteReport_ReportColumnNames")
 			{
-				bool moreItem = reader.ReadToFollowing("Item)");
+				bool moreItem = reader.ReadToFollowing("item");
 				if (moreItem)
 				{
 					reader.ReadStartElement("key");
@@ -1042,7 +1043,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 					reader.ReadEndElement();
 					_reportColumnNames.Add(key, val);
 					reader.ReadEndElement();
-					while (reader.ReadToNextSibling("Item)")) 
+					while (reader.ReadToNextSibling("item")) 
 					{
 						reader.ReadStartElement("key");
 						key = reader.ReadElementContentAsString();
