@@ -33,7 +33,7 @@ namespace Zalvitec.ixleVan.Reports.ReportQueries
                      EndTime, StartTime,
 	                 DateDiff(minute, StartTime, EndTime) as DurationMinutes
 	                 from Job
-	                 where JobTypeId = 0 QueryConstants.AND DateDiff(minute, StartTime, EndTime) > 60
+	                 where JobTypeId = 0 and DateDiff(minute, StartTime, EndTime) > 60
 	                 order by DateDiff(minute, StartTime, EndTime)";
 
         public const string ENUM_JOB_QUERY =
@@ -42,19 +42,19 @@ namespace Zalvitec.ixleVan.Reports.ReportQueries
 		            WHEN 0 THEN 'Queued'
 		            WHEN 1 THEN 'Running'
 		            WHEN 2 THEN 'Complete'
-		            END QueryConstants.AS JobState,
+		            END as JobState,
                    CASE JobStatusId
 		            WHEN 0 THEN 'Success'
 		            WHEN 1 THEN 'Failed'
 		            WHEN 2 THEN 'Aborted'
 		            WHEN 3 THEN 'Cancelled'
-		            END QueryConstants.AS  JobStatus,
+		            END as  JobStatus,
                    CASE JobTypeId
 		            WHEN 0 THEN 'Backup'
 		            WHEN 1 THEN 'Replication'
 		            WHEN 2 THEN 'Restore'
-		            END QueryConstants.AS JobType,
-		            StartTime, EndTime, Step
+		            END as JobType,
+		            StartTime, EndTime, Step,
 		            DateDiff(hour, StartTime, EndTime) as Duration_Hours,
 		            DateDiff(minute, StartTime, EndTime) as Duration_Minutes,
 		            DateDiff(second, StartTime, EndTime) as Duration_Seconds,
