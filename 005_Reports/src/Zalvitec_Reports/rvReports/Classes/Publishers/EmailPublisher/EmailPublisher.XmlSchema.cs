@@ -69,7 +69,8 @@ namespace Zalvitec.ixleVan.Reports.Publishers
             //Read Notification List 
             if (reader.LocalName == "EmailList")
             {
-                bool hasNotifications = reader.ReadToFollowing("Email");
+                bool isEmptyList = reader.IsEmptyElement;
+                bool hasNotifications = !isEmptyList && reader.ReadToFollowing("Email");
 
                 //read the notifications
                 if (hasNotifications)
@@ -87,7 +88,10 @@ namespace Zalvitec.ixleVan.Reports.Publishers
                     _notificationList.AddRange(emailList);
                 }
 
-                reader.ReadEndElement();
+                if (isEmptyList)
+                    reader.Read();
+                else
+                    reader.ReadEndElement();
             }
             else
             {
