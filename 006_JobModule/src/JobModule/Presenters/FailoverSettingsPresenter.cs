@@ -131,6 +131,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
         /// <param name="listOfDbDtos"></param>
         private void MarkRankedItemsFromDb(IEnumerable<TransportTypeDTO> listOfDbDtos)
         {
+            if (listOfDbDtos == null) return;
             foreach (TransportListItem uiItem in _transportItems)
             {
                 TransportListItem item = uiItem;
