@@ -265,6 +265,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Views
             if (HasValidated)
             {
                 errorProvider.Clear();
+                ValidateForm(this, null);
             }
             else
             {
@@ -289,6 +290,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Views
             if (HasValidated)
             {
                 errorProvider.Clear();
+                ValidateForm(this, null);
             }
             else
             {
@@ -334,6 +336,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Views
             if (HasValidated)
             {
                 errorProvider.Clear();
+                ValidateForm(this, null);
             }
             else
             {
