@@ -121,7 +121,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Views
 			List<TransportListItem> checkedCount = _presenter.CheckedItems();
 			TransportListItem selectedRow = (TransportListItem)FailoverGrid.ActiveCell.Row.ListObject;
 			FailoverGrid.ActiveCell.Row.Selected = true;
-			bool activeRowIsSelected = selectedRow.TransportTypeId == checkedCount[0].TransportTypeId;
+			bool activeRowIsSelected = checkedCount.Count > 0 && selectedRow.TransportTypeId == checkedCount[0].TransportTypeId;
 
 			if (checkedCount.Count == 1 && checkedCount[0].Checked)
 			{
