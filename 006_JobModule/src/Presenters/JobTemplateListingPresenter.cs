@@ -278,11 +278,18 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
                 {
                     ThreadPool.QueueUserWorkItem(new WaitCallback(c =>
                     {
-                        foreach (JobTemplateListingItem itemListing in itemsToRun)
+                        try
                         {
-                            JobTemplateDTO jobTemplateDTO = itemListing.GetDTO();
-                            Logger.Get().WriteObject(string.Format("Calling RunJobTemplateNow on template {0}.", jobTemplateDTO.Name), jobTemplateDTO, true);
-                            _jobService.RunJobTemplateNow(new[] { jobTemplateDTO.ID });
+                            foreach (JobTemplateListingItem itemListing in itemsToRun)
+                            {
+                                JobTemplateDTO jobTemplateDTO = itemListing.GetDTO();
+                                Logger.Get().WriteObject(string.Format("Calling RunJobTemplateNow on template {0}.", jobTemplateDTO.Name), jobTemplateDTO, true);
+                                _jobService.RunJobTemplateNow(new[] { jobTemplateDTO.ID });
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Get().WriteDebug("RunJobTemplateNow threw an exception: {0}", ex.Message);
                         }
                     }));
                     _workItem.Services.Get<SwitchSelectedGroup>().SwitchGroup("MyJobs");
@@ -298,9 +305,16 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
                 {
                     ThreadPool.QueueUserWorkItem(new WaitCallback(c =>
                     {
-                        JobTemplateDTO jobTemplateDTO = itemsToRun[0].GetDTO();
-                        Logger.Get().WriteObject(string.Format("Calling RunJobTemplateNow on template {0}.", jobTemplateDTO.Name), jobTemplateDTO, true);
-                        _jobService.RunJobTemplateNow(new[] { jobTemplateDTO.ID });
+                        try
+                        {
+                            JobTemplateDTO jobTemplateDTO = itemsToRun[0].GetDTO();
+                            Logger.Get().WriteObject(string.Format("Calling RunJobTemplateNow on template {0}.", jobTemplateDTO.Name), jobTemplateDTO, true);
+                            _jobService.RunJobTemplateNow(new[] { jobTemplateDTO.ID });
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Get().WriteDebug("RunJobTemplateNow threw an exception: {0}", ex.Message);
+                        }
                     }));
                     _workItem.Services.Get<SwitchSelectedGroup>().SwitchGroup("MyJobs");
                 }
