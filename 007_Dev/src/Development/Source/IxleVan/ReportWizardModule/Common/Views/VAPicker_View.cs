@@ -287,7 +287,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
             List<VASourcePickerRow> list = new List<VASourcePickerRow>();
             foreach (UltraGridRow row in this.gridSourceVA.Rows)
             {
-                if (((bool)row.Cells[colCheckBox].Value) && !row.Hidden)
+                if (true.Equals(row.Cells[colCheckBox].Value) && !row.Hidden)
                 {
                     list.Add((VASourcePickerRow)row.ListObject);
                 }
@@ -300,7 +300,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
             List<VATargetPickerRow> list = new List<VATargetPickerRow>();
             foreach (UltraGridRow row in this.gridTargetVA.Rows)
             {
-                if (((bool)row.Cells[colTargetCheckBox].Value) && !row.Hidden)
+                if (true.Equals(row.Cells[colTargetCheckBox].Value) && !row.Hidden)
                 {
                     list.Add((VATargetPickerRow)row.ListObject);
                 }
@@ -316,7 +316,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
             if (cell != null && cell.Column.Key == colTargetCheckBox)
             {
                 // Determine the action
-                bool actionValue = !(bool)cell.Value;
+                bool actionValue = !true.Equals(cell.Value);
 
                 // Check if the 'current' row is selected
                 if (gridTargetVA.Selected.Rows.Contains(cell.Row))
@@ -344,7 +344,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
         private void gridTargetVA_CellChange(object sender, Infragistics.Win.UltraWinGrid.CellEventArgs e)
         {
             Infragistics.Win.UltraWinGrid.UltraGridCell cell = this.gridTargetVA.ActiveRow.Cells[colTargetCheckBox];
-            cell.Value = !((bool)cell.Value);
+            cell.Value = !true.Equals(cell.Value);
             this._presenter.ValidateData();
         }
 
@@ -356,7 +356,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
             if (cell != null && cell.Column.Key == colCheckBox)
             {
                 // Determine the action
-                bool actionValue = !(bool)cell.Value;
+                bool actionValue = !true.Equals(cell.Value);
 
                 // Check if the 'current' row is selected
                 if (gridSourceVA.Selected.Rows.Contains(cell.Row))
@@ -384,7 +384,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
         private void gridSourceVA_CellChange(object sender, Infragistics.Win.UltraWinGrid.CellEventArgs e)
         {
             Infragistics.Win.UltraWinGrid.UltraGridCell cell = this.gridSourceVA.ActiveRow.Cells[colCheckBox];
-            cell.Value = !((bool)cell.Value);
+            cell.Value = !true.Equals(cell.Value);
             this._presenter.ValidateData();
         }
         
