@@ -82,18 +82,19 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Presenters
             if (report.InputFilters.ContainsKey(Constants.FilterNames.FILTER_PM_NAME))
             {
                 List<string> names = (List<string>)report.InputFilters[Constants.FilterNames.FILTER_PM_NAME].Value;
+                List<string> pmNames = new List<string>();
                 
-                vmNames.AddRange(vms.Where(vmRow => names.Contains(vmRow.VMName))
+                pmNames.AddRange(vms.Where(vmRow => names.Contains(vmRow.VMName))
                                 .Select(vmRow => vmRow.VMName));
 
-                if (vmNames.Count > 0)
+                if (pmNames.Count > 0)
                 {
                     originalInputFilters.Remove(Constants.FilterNames.FILTER_PM_NAME);
                     report.InputFilters[Constants.FilterNames.FILTER_PM_NAME] = new InputFilter
                     {
                         Condition = "in",
                         JoinBy = "and",
-                        Value = vmNames
+                        Value = pmNames
                     };
                 }
 
