@@ -657,7 +657,7 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 
                         editOverLast.Text = result;
 
-                        int firstIndex2 = value.IndexOf(ixleVanCommonStrings.DayLower, StringComparison.CurrentCulture) > 0 ? 0 : 1;
+                        int firstIndex2 = value.IndexOf("day", StringComparison.Ordinal) > 0 ? 0 : 1;
 
                         comboOverLast.Rows[firstIndex2].Selected = true;
                     }
