@@ -26,7 +26,8 @@ namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing RemoveVirtualApplianceConfiguration Call.");
 
-                s.RemoveVirtualApplianceConfiguration(VAId.ToArray(),DeleteVM);
+                if (ShouldProcess(string.Join(", ", VAId.ToArray()), "Remove virtual appliance configuration"))
+                    s.RemoveVirtualApplianceConfiguration(VAId.ToArray(),DeleteVM);
                
             }
             catch (Exception ex)
