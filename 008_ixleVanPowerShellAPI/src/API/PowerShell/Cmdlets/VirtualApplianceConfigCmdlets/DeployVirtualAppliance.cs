@@ -107,6 +107,10 @@ namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
             {
                 PSLogger.Instance.Logger.EnterMethod("DeployVirtualAppliance::ProcessRecord");
                 IVAPIHost s = VAPIHostClientFactory.Create();
+                if (!ShouldProcess(VAName))
+                {
+                    return;
+                }
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing DeployVirtualAppliance Call.");
 
