@@ -53,6 +53,11 @@ namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
                 PSLogger.Instance.Logger.EnterMethod("ReconfigureVirtualAppliance::ProcessRecord");
                 IVAPIHost s = VAPIHostClientFactory.Create();
 
+                if (!ShouldProcess(VirtualApplianceEntity.VAName, "Update virtual appliance configuration"))
+                {
+                    return;
+                }
+
                 PSLogger.Instance.Logger.WriteDebug("Issuing ReconfigureVirtualAppliance Call.");
 
                 VirtualApplianceDeployment vaResult = s.UpdateVirtualApplianceConfiguration(VirtualApplianceEntity, IPAddressOverride, ClusterDefault, CPUAllocation, MemorySizeInMB, ScratchDiskDatastore, ScratchDiskSizeInKB, NewPassword, UseVAForLFLR, DeleteScratchDisk);
