@@ -23,7 +23,8 @@ namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing RemoveVirtualAppliance Call.");
 
-                s.RemoveVirtualAppliance(VAId.ToArray());
+                if (ShouldProcess(string.Join(", ", VAId.ToArray())))
+                    s.RemoveVirtualAppliance(VAId.ToArray());
                
             }
             catch (Exception ex)
