@@ -104,6 +104,11 @@ namespace ixleVan.API.PowerShell.InventoryShell
                     throw new ArgumentException("Password needs to be specified");
                 }
 
+                if (!ShouldProcess(DNSorIP, "Add physical machine"))
+                {
+                    return;
+                }
+
                 PSAPI.IVAPIHost apiImpl = VAPIHostClientFactory.Create();
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddPhysicalMachine Call.");
