@@ -24,6 +24,11 @@ namespace ixleVan.API.PowerShell.CatalogSupport
             {
                 PSLogger.Instance.Logger.EnterMethod("DeleteCatalog::ProcessRecord");
 
+                if (!ShouldProcess("Catalog", "Remove"))
+                {
+                    return;
+                }
+
                 ixleVan.API.PowerShell.vAPIService.IVAPIHost apiImpl = VAPIHostClientFactory.Create();
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing DeleteCatalog Call.");
@@ -32,6 +37,7 @@ namespace ixleVan.API.PowerShell.CatalogSupport
                 if (!success)
                 {
                     PSLogger.Instance.Logger.WriteDebug("Cannot delete catalog.");
+                    WriteError(new ErrorRecord(new InvalidOperationException("Cannot delete catalog."), "0", ErrorCategory.InvalidOperation, this));
                 }
 
             }

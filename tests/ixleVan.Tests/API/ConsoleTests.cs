@@ -454,7 +454,10 @@ namespace ixleVan.Tests.API
             Assert.DoesNotContain("Dismount-LinuxVolume :", output);
         }
 
-        /// <summary>A6: the catalog's status, search and removal reach the service (no save point here has a catalog).</summary>
+        /// <summary>
+        /// A6: the catalog's status, search and removal reach the service (no save point here has a catalog); the removal
+        /// fails with no catalog manager running, and says so.
+        /// </summary>
         [Fact]
         public void Catalog()
         {
@@ -463,7 +466,7 @@ namespace ixleVan.Tests.API
                 "Get-CatalogSearchData -SearchText '*.txt'",
                 "Remove-Catalog 7d3c4a52-1111-4222-8333-944455556666");
 
-            Assert.Equal("", output.Trim());
+            Assert.Equal("Remove-Catalog : Cannot delete catalog.", output.Trim());
         }
 
         /// <summary>

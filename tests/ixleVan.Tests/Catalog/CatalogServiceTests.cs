@@ -128,6 +128,7 @@ namespace ixleVan.Tests.Catalog
         }
     }
 
+    [Collection("ixleVan service on 8090")] // its catalog manager is not up while the console's Remove-Catalog runs
     public class CatalogServiceTests : IClassFixture<CatalogServiceFixture>
     {
         private readonly CatalogServiceFixture _fixture;
