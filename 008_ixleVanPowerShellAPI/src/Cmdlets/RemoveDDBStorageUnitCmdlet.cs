@@ -50,8 +50,11 @@ namespace ixleVan.API.PowerShell.RepositoryShell
 
                 PSAPI.IVAPIHost apiImpl = VAPIHostClientFactory.Create();
 
-                PSLogger.Instance.Logger.WriteDebug("Issuing RemoveDdbStorageUnit Call.");
-                apiImpl.DeleteDDBStorageUnit(this.Repository, this.Password);
+                if (ShouldProcess(this.Repository.Name, "Remove DDB storage unit"))
+                {
+                    PSLogger.Instance.Logger.WriteDebug("Issuing RemoveDdbStorageUnit Call.");
+                    apiImpl.DeleteDDBStorageUnit(this.Repository, this.Password);
+                }
             }
             catch (Exception e)
             {
