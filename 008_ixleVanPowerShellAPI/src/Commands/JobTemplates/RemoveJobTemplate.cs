@@ -40,7 +40,10 @@ namespace ixleVan.API.PowerShell.JobShell
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing RemoveJobTemplate Call.");
 
-                repository.RemoveJobTemplate(ID);
+                if (ShouldProcess(ID.ToString(), "Remove job template"))
+                {
+                    repository.RemoveJobTemplate(ID);
+                }
             }
             catch (Exception ex)
             {
