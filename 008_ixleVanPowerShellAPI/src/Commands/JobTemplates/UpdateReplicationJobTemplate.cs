@@ -18,6 +18,8 @@ namespace ixleVan.API.PowerShell.JobShell
     {
         private ReplicationTypes type;
         private int[] incDisks;
+        private ReplicationFlags flags;
+        private bool flagsSet;
 
         /// <summary>
         /// A job template to update
@@ -108,7 +110,11 @@ namespace ixleVan.API.PowerShell.JobShell
         [Parameter(Position = 12, Mandatory = false,
            HelpMessage = "Replication flags")]
         [ValidateNotNullOrEmpty]
-        public ReplicationFlags Flags { get; set; }
+        public ReplicationFlags Flags
+        {
+            get { return flags; }
+            set { flags = value; flagsSet = true; }
+        }
 
         /// <summary>
         /// Gets and sets RunJobNow parameter for this job
@@ -152,7 +158,7 @@ namespace ixleVan.API.PowerShell.JobShell
                 {
                     JobTemplate.Schedule = getRepSchedule();
                 }
-                if ((int)Flags >= 0)
+                if (flagsSet)
                 {
                     JobTemplate.Flags = Flags;
                 }
