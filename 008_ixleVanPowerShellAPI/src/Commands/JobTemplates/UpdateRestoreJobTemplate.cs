@@ -148,9 +148,10 @@ namespace ixleVan.API.PowerShell.JobShell
                     throw new ArgumentException(String.Format("A savepoint is required since the JobTemplate contains {0} Savepoints", JobTemplate.SavePointList.Length));
                 }
 
-                if (SavePoint == null)
+                SavePoint savePoint = SavePoint;
+                if (savePoint == null)
                 {
-                    SavePoint = JobTemplate.SavePointList[0].SavePoint;
+                    savePoint = JobTemplate.SavePointList[0].SavePoint;
                 }
 
                 if (JobName != null)
@@ -191,7 +192,7 @@ namespace ixleVan.API.PowerShell.JobShell
 
                 JobTemplate.TransportConfiguration = TransportConfiguration;
 
-                repository.UpdateRestoreJob(JobTemplate, SavePoint, VMName, TargetHost, PrimaryDatastore, TargetDatastores.ToArray(), SkipDisks.ToArray(), TargetNetworks.ToArray(), SkipAdapters.ToArray(), TransportConfiguration);
+                repository.UpdateRestoreJob(JobTemplate, savePoint, VMName, TargetHost, PrimaryDatastore, TargetDatastores.ToArray(), SkipDisks.ToArray(), TargetNetworks.ToArray(), SkipAdapters.ToArray(), TransportConfiguration);
 
             }
             catch (ArgumentException ex)
