@@ -12,10 +12,10 @@ namespace ixleVan.API.PowerShell.CatalogSupport
         [Parameter(Position = 0, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "text to Search in catalog")]
         public string SearchText { get; set; }
 
-        [Parameter(Position = 0, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Filter by Repositories. If not specified, all repositories will be searched.")]
+        [Parameter(Position = 1, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Filter by Repositories. If not specified, all repositories will be searched.")]
         public Repository[] RepositoryList { get; set; }
 
-        [Parameter(Position = 0, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Filter by VMs. If not specified, all VMs will be searched.")]
+        [Parameter(Position = 2, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Filter by VMs. If not specified, all VMs will be searched.")]
         public VMEntity[] VMList { get; set; }
 
         protected override void ProcessRecord()
