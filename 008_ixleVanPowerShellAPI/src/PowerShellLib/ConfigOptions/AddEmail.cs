@@ -25,7 +25,8 @@ namespace ixleVan.API.PowerShell.ConfigOptionsShell
                 IVAPIHost proxy = VAPIHostClientFactory.Create();
                 PSLogger.Instance.Logger.WriteDebug("Issuing NewEmailAddress Call.");
 
-                proxy.AddEmail(Name, Email);
+                if (ShouldProcess(Email, "New-EmailAddress"))
+                    proxy.AddEmail(Name, Email);
             }
             catch (Exception ex)
             {
