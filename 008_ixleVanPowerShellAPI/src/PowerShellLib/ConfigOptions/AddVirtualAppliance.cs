@@ -28,8 +28,11 @@ namespace ixleVan.API.PowerShell.ConfigOptionsShell
                 vAPIService.IVAPIHost proxy = VAPIHostClientFactory.Create();
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddVirtualAppliance Call.");
 
-                ixleVan.API.Services.VirtualApplianceService.VirtualAppliance results = proxy.AddVirtualAppliance(VAEntity, RootPassword, IPAddressOverride, ClusterDefault);
-                WriteObject(results, true);
+                if (ShouldProcess(VAEntity.Name, "New VirtualAppliance"))
+                {
+                    ixleVan.API.Services.VirtualApplianceService.VirtualAppliance results = proxy.AddVirtualAppliance(VAEntity, RootPassword, IPAddressOverride, ClusterDefault);
+                    WriteObject(results, true);
+                }
 
              }
             catch (Exception ex)
