@@ -19,7 +19,8 @@ namespace ixleVan.API.PowerShell.ConfigOptionsShell
                 PSLogger.Instance.Logger.EnterMethod("SetCataloging::ProcessRecord");
                 IVAPIHost proxy = VAPIHostClientFactory.Create();
                 PSLogger.Instance.Logger.WriteDebug("Issuing SetCataloging Call.");
-                proxy.SetCataloging(Catalog);
+                if (ShouldProcess("Global cataloging", "Set to " + Catalog))
+                    proxy.SetCataloging(Catalog);
             }
             catch (Exception ex)
             {
