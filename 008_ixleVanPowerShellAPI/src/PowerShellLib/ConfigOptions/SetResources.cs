@@ -39,6 +39,10 @@ namespace ixleVan.API.PowerShell.ConfigOptionsShell
             {
                 PSLogger.Instance.Logger.EnterMethod("GetResources::ProcessRecord");
                 IVAPIHost proxy = VAPIHostClientFactory.Create();
+                if (!ShouldProcess("Resources"))
+                {
+                    return;
+                }
                 PSLogger.Instance.Logger.WriteDebug("Issuing GetResources Call.");
 
                 //Update Timeout and Space online
