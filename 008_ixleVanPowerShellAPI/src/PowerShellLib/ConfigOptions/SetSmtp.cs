@@ -33,7 +33,10 @@ namespace ixleVan.API.PowerShell.ConfigOptionsShell
                 {
                     Port = 25;
                 }
-                proxy.SetMailServer(SMTPServer, Port, FromEmail, LimitEmailNotifications);
+                if (ShouldProcess(SMTPServer, "Set mail server"))
+                {
+                    proxy.SetMailServer(SMTPServer, Port, FromEmail, LimitEmailNotifications);
+                }
             }
             catch (Exception ex)
             {
