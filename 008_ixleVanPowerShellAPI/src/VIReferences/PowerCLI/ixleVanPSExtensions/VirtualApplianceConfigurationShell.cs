@@ -67,6 +67,7 @@ namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
                 PSLogger.Instance.Logger.WriteDebug("Issuing GetTransportFailover Call.");
 
                 // TransportType[] UpdateGlobalTransportFailover(TransportType[] transportTypes)
+                if (!ShouldProcess(string.Join(", ", TransportFailover.ToArray()), "Update GlobalTransportFailover")) return;
                 var transportFailover = host.UpdateGlobalTransportFailover(transportList.ToArray());
                 foreach (var tf in transportFailover)
                 {
@@ -142,6 +143,7 @@ namespace ixleVan.API.PowerShell.VirtualApplianceConfigShell
                 PSLogger.Instance.Logger.WriteDebug("Issuing UpdateVirtualAppliance Call.");
 
                 // void UpdateVirtualApplianceAndOverrideIP(String[] virtualApplianceIdCollection, string rootPass, string ipAddressOverride)
+                if (!ShouldProcess(string.Join(", ", VAId.ToArray()), "Update VirtualAppliance")) return;
                 host.UpdateVirtualApplianceAndOverrideIP(VAId.ToArray(), RootPassword, IPAddressOverride);
             }
             catch (Exception ex)
