@@ -38,7 +38,10 @@ namespace ixleVan.API.PowerShell.RepositoryShell
             {
                 PSLogger.Instance.Logger.EnterMethod("SetMountPath::ProcessRecord");
 
-                FLRService.Instance.Service.SetMountPath(Volume, Path, 1);
+                if (ShouldProcess(Path, "Set mount path"))
+                {
+                    FLRService.Instance.Service.SetMountPath(Volume, Path, 1);
+                }
             }
             catch (Exception ex)
             {
