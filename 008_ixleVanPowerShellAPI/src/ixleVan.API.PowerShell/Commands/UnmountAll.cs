@@ -21,7 +21,10 @@ namespace ixleVan.API.PowerShell.RepositoryShell
             {
                 PSLogger.Instance.Logger.EnterMethod("UnmountAll::ProcessRecord");
 
-                FLRService.Instance.Service.UnmountAll();
+                if (ShouldProcess("all file level restore mounts", "Remove"))
+                {
+                    FLRService.Instance.Service.UnmountAll();
+                }
             }
             catch (Exception ex)
             {
