@@ -155,7 +155,8 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                     default:
                         throw new ArgumentException("Specified Import Option is not supported. Supported options are ReadWrite, ReadOnly and None.");
                 }
-                mgr.AddCifsRepository(Name, Description, Server, ShareName, TargetDirectory, DomainName, User, Password, Overwrite, EnableEncryption, EncryptionPassword, ioption);
+                if (ShouldProcess(Name, "Add CIFS repository"))
+                    mgr.AddCifsRepository(Name, Description, Server, ShareName, TargetDirectory, DomainName, User, Password, Overwrite, EnableEncryption, EncryptionPassword, ioption);
             }
             catch (Exception ex)
             {
