@@ -154,6 +154,10 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                     default:
                         throw new ArgumentException("Specified Import Option is not supported. Supported options are ReadWrite, ReadOnly and None.");
                 }
+                if (!ShouldProcess(Name, "Add FTP repository"))
+                {
+                    return;
+                }
                 mgr.AddFtpRepository(Name, Description, Server, Port, TargetDirectory, User, Password, TimeOut, Overwrite, EnableEncryption, EncryptionPassword, ioption);
                 PSLogger.Instance.Logger.WriteDebug("OK");
             }
