@@ -126,7 +126,8 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                     default:
                         throw new ArgumentException("Specified Import Option is not supported. Supported options are ReadWrite, ReadOnly and None.");
                 }
-                mgr.AddNfsRepository(Name, Description, Server, TargetDirectory, ExportDirectory, Overwrite, EnableEncryption, EncryptionPassword, ioption);
+                if (ShouldProcess(Name, "Add-NfsRepository"))
+                    mgr.AddNfsRepository(Name, Description, Server, TargetDirectory, ExportDirectory, Overwrite, EnableEncryption, EncryptionPassword, ioption);
                 PSLogger.Instance.Logger.WriteDebug("OK");
             }
             catch (Exception ex)
