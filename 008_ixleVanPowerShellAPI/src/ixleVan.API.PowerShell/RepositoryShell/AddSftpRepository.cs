@@ -155,7 +155,8 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                     default:
                         throw new ArgumentException("Specified Import Option is not supported. Supported options are ReadWrite, ReadOnly and None.");
                 }
-                mgr.AddSftpRepository(Name, Description, Server, Port, TargetDirectory, User, Password, TimeOut, Overwrite, EnableEncryption, EncryptionPassword, ioption);
+                if (ShouldProcess(Name, "Add SFTP repository"))
+                    mgr.AddSftpRepository(Name, Description, Server, Port, TargetDirectory, User, Password, TimeOut, Overwrite, EnableEncryption, EncryptionPassword, ioption);
                 PSLogger.Instance.Logger.WriteDebug("OK");
             }
             catch (Exception ex)
