@@ -30,7 +30,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 PSLogger.Instance.Logger.EnterMethod("RunJobsNow::ProcessRecord");
                 IVAPIHost _iVAPIHost = VAPIHostClientFactory.Create();
                 PSLogger.Instance.Logger.WriteDebug("Issuing RunJobNow Call.");
-                _iVAPIHost.RunJobNow(TemplateIds);
+                if (ShouldProcess(string.Join(", ", TemplateIds), "RunJobNow"))
+                    _iVAPIHost.RunJobNow(TemplateIds);
             }
             catch (Exception ex)
             {
