@@ -137,11 +137,10 @@ namespace ixleVan.API.PowerShell.JobShell
                 
                 if (NotificationList != null) JobTemplate.NotificationList = NotificationList.ToArray();
                 if (RunJobNow != null) JobTemplate.JobAction = RunJobNow.GetValueOrDefault() ? JobActionType.RunNow : JobActionType.None;
-                if (TransportConfiguration == null) TransportConfiguration = new TransportConfiguration { AutoSelectTransport = true };
-                JobTemplate.TransportConfiguration = TransportConfiguration; 
+                JobTemplate.TransportConfiguration = TransportConfiguration ?? JobTemplate.TransportConfiguration ?? new TransportConfiguration { AutoSelectTransport = true };
                 JobTemplate[] iResults = new JobTemplate[1];
                 iResults[0] = JobTemplate;
-                _iVAPIHost.SaveJobTemplates(iResults);
+                if (ShouldProcess(JobTemplate.JobName)) _iVAPIHost.SaveJobTemplates(iResults);
             }
             catch (ArgumentException argEx)
             {
