@@ -49,7 +49,7 @@ namespace ixleVan.API.PowerShell
         private static string GetApiDllPathFromCodeBase()
         {
             var location = new Uri(Assembly.GetExecutingAssembly().CodeBase);
-            return location.AbsolutePath;
+            return location.LocalPath;
         }
     }
 }
