@@ -111,6 +111,11 @@ namespace ixleVan.API.PowerShell.InventoryShell
 
                 vAPIService.IVAPIHost invManager = VAPIHostClientFactory.Create();
  
+                if (!ShouldProcess(DNSorIP, "Add EsxHost"))
+                {
+                    return;
+                }
+
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddEsxHost Call.");
 
                 invManager.AddEsxHost(DNSorIP, Username, UserPassword, RootPassword, Port, 443, AddUser, false);
