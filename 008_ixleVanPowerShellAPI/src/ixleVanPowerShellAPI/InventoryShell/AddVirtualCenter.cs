@@ -67,6 +67,11 @@ namespace ixleVan.API.PowerShell.InventoryShell
 
                 vAPIService.IVAPIHost invManager = VAPIHostClientFactory.Create();
  
+                if (!ShouldProcess(DNSorIP, "Add virtual center"))
+                {
+                    return;
+                }
+
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddVirtualCenter Call.");
                 invManager.AddVirtualCenter(DNSorIP, Username, UserPassword, Port, true);
                 WriteObject(invManager.GetConnectionByName(DNSorIP));
