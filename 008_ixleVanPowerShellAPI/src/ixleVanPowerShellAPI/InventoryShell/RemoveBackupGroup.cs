@@ -35,7 +35,10 @@ namespace ixleVan.API.PowerShell.InventoryShell
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing RemoveBackupGroup Call.");
 
-                invManager.RemoveBackupGroup(BackupGroupId);
+                if (ShouldProcess(BackupGroupId.ToString(), "Remove BackupGroup"))
+                {
+                    invManager.RemoveBackupGroup(BackupGroupId);
+                }
             }
             catch (Exception ex)
             {
