@@ -47,7 +47,10 @@ namespace ixleVan.API.PowerShell.InventoryShell
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing RemoveBackupGroup Call.");
 
-                invManager.RemoveBackupGroupMembers(BackupGroupId, MemberEntity);
+                if (ShouldProcess(BackupGroupId.ToString(), "Remove BackupGroup member"))
+                {
+                    invManager.RemoveBackupGroupMembers(BackupGroupId, MemberEntity);
+                }
             }
             catch (Exception ex)
             {
