@@ -34,7 +34,10 @@ namespace ixleVan.API.PowerShell.InventoryShell
                 PSLogger.Instance.Logger.WriteDebug("Issuing SetCBTonVM Call.");
 
                 //enable/disable cbt on the specified VM
-                invManager.SetCBTonVM(VM, CBT);
+                if (ShouldProcess(VM.Name, "Set change block tracking to " + CBT))
+                {
+                    invManager.SetCBTonVM(VM, CBT);
+                }
 
             }
             catch (Exception ex)
