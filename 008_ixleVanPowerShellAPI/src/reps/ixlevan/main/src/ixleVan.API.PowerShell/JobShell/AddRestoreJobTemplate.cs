@@ -170,15 +170,17 @@ namespace ixleVan.API.PowerShell.JobShell
                 }
                 
                 // check if VM name is defined
-                if (VMName == null)
+                string vmName = VMName;
+                if (vmName == null)
                 {
-                    VMName = SavePoint.VmName;
+                    vmName = SavePoint.VmName;
                 }
 
                 // check target host
-                if (TargetHost == null)
+                string targetHost = TargetHost;
+                if (targetHost == null)
                 {
-                    TargetHost = SavePoint.InventorySourceName;
+                    targetHost = SavePoint.InventorySourceName;
                 }
               
                 // check if the notification list is defined
@@ -238,8 +240,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 WriteObject(client.AddRestoreJob(JobName,
                                         JobDescription,
                                         SavePoint,
-                                        VMName,
-                                        TargetHost,
+                                        vmName,
+                                        targetHost,
                                         PrimaryDatastore,
                                         targetdatastore,
                                         skipdisks,
