@@ -46,6 +46,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 ixleVan.API.PowerShell.vAPIService.IVAPIHost client = VAPIHostClientFactory.Create();
 
                 // disable the selected jobs
+                if (!ShouldProcess("Selected job(s)", "Disable"))
+                    return;
                 bool result = client.DisableJobs(jobtemplateIds);
                 if (result == false)
                     WriteObject("Selected job(s) could not be disabled.");
