@@ -42,6 +42,8 @@ namespace ixleVan.API.PowerShell.JobShell
             try
             {
                 PSLogger.Instance.Logger.EnterMethod("EnableJobs::ProcessRecord");
+                if (!ShouldProcess("Selected job template(s)", "Enable jobs"))
+                    return;
                 //get a client to the vAPIHost service
                 ixleVan.API.PowerShell.vAPIService.IVAPIHost client = VAPIHostClientFactory.Create();
 
