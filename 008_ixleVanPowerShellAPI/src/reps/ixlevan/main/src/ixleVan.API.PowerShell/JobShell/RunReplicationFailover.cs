@@ -48,7 +48,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 ixleVan.API.PowerShell.vAPIService.IVAPIHost client = VAPIHostClientFactory.Create();
                                                 
                 // call the vAPIHost service
-                client.ReplicationFailover(TemplateId, Sync);
+                if (ShouldProcess(TemplateId.ToString(), "Run replication failover"))
+                    client.ReplicationFailover(TemplateId, Sync);
                 
             }
             catch (Exception ex)
