@@ -30,7 +30,7 @@ namespace ixleVan.API.PowerShell.JobShell
             set;
         }
 
-        [Parameter(Position = 0, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Allow replica network to be enabled during a test failover. ")]
+        [Parameter(Position = 1, Mandatory = false, ValueFromPipelineByPropertyName = true, HelpMessage = "Allow replica network to be enabled during a test failover. ")]
         [ValidateNotNullOrEmpty]
         public bool EnableNetwork
         {
