@@ -42,6 +42,8 @@ namespace ixleVan.API.PowerShell.JobShell
             try
             {
                 PSLogger.Instance.Logger.EnterMethod("StopJob::ProcessRecord");
+                if (!ShouldProcess("Job " + jobId, "Cancel"))
+                    return;
                 //get a client to the vAPIHost service
                 ixleVan.API.PowerShell.vAPIService.IVAPIHost client = VAPIHostClientFactory.Create();
 
