@@ -62,8 +62,11 @@ namespace ixleVan.API.PowerShell.RepositoryShell
 
                 IVAPIHost client = VAPIHostClientFactory.Create();
 
-                PSLogger.Instance.Logger.WriteDebug("Issuing RemoveRepository Call.");
-                client.RemoveRepository(new System.Guid(this.Id), this.removeSavePoints);
+                if (this.ShouldProcess(this.Id))
+                {
+                    PSLogger.Instance.Logger.WriteDebug("Issuing RemoveRepository Call.");
+                    client.RemoveRepository(new System.Guid(this.Id), this.removeSavePoints);
+                }
             }
             catch (Exception exception)
             {
