@@ -40,7 +40,10 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                 }
                 PSLogger.Instance.Logger.WriteDebug("Issuing RemoveSavePoints Call.");
                 
-                client.RemoveSavePoints(SavePointsToRemoveArr);
+                if (this.ShouldProcess("SavePoints", "Remove"))
+                {
+                    client.RemoveSavePoints(SavePointsToRemoveArr);
+                }
             }
             catch (Exception exception)
             {
