@@ -249,14 +249,15 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Presenters
 
             if (uninstallAgent && InputArgs.WebServiceConnectionDTO is PhysicalMachineConnectionDTO)
             {
-                using (StatusBox statusBox = new StatusBox(string.Empty, 350, 175) { Text = "  " + ixleVanCommonStrings.RemovePhysicalMachineCredentials })
+                // The status box is not disposed here; the background removal keeps using it after the window is closed.
+                StatusBox statusBox = new StatusBox(string.Empty, 350, 175) { Text = "  " + ixleVanCommonStrings.RemovePhysicalMachineCredentials };
                 {
                     statusBox.ClearStatusMessages();
                     statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), null, ixleVanCommonStrings.CloseThisWindowToContinueInTheBackground);
                     statusBox.UpdateStatusMessageWithClose(Guid.NewGuid(), Properties.Resources.ConnectedGreen16x16, ixleVanCommonStrings.Connecting);
 
                     DoubleArgumentDelegate<ConnectionDTOEventArgs, StatusBox> delegateMethod = AgentDelegate;
-                    delegateMethod.BeginInvoke(args, statusBox, null, null);
+                    delegateMethod.BeginInvoke(args, statusBox, ar => delegateMethod.EndInvoke(ar), null);
                     try
                     {
                         statusBox.ShowDialog();
