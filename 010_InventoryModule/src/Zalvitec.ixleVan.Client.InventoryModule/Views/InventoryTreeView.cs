@@ -1073,7 +1073,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
         {
             InventoryNodeDTO nodeDto = null;
 
-            InventoryNodeItem nodeItem = (treeInventory.SelectedNodes[0]).Tag as InventoryNodeItem;
+            InventoryNodeItem nodeItem = this.Invoke(new Func<object>(() => (treeInventory.SelectedNodes[0]).Tag)) as InventoryNodeItem;
             if (nodeItem != null)
             {
                 nodeDto = (InventoryNodeDTO)nodeItem.NodeDTO;
@@ -1087,7 +1087,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
 
                     vmNode.CBTState = this._presenter.SetCBTState(vmNode);
 
-                    UpdateNode(nodeDto);
+                    this.Invoke((MethodInvoker)(() => UpdateNode(nodeDto)));
                 }
             }
         }
@@ -1184,8 +1184,8 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
 
                 if (node != null)
                 {
-                    UltraTreeNode tmpNode = GetConnectionIDNode(tree.ActiveNode);
-                    UltraTreeNode clone = (UltraTreeNode)tree.ActiveNode.Clone();
+                    UltraTreeNode tmpNode = GetConnectionIDNode(node);
+                    UltraTreeNode clone = (UltraTreeNode)node.Clone();
                     InventoryNodeItem cloneItem = clone.Tag as InventoryNodeItem;
                     InventoryNodeItem tmpNodeItem = tmpNode.Tag as InventoryNodeItem;
 
