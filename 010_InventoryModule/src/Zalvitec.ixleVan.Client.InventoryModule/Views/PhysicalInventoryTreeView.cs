@@ -697,7 +697,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
                 UltraTreeNode treeNode = tree.GetNodeFromPoint(e.X, e.Y);
                 if (treeNode != null)
                 {
-                    UltraTreeNode dragObject = (UltraTreeNode)tree.ActiveNode.Clone();
+                    UltraTreeNode dragObject = (UltraTreeNode)treeNode.Clone();
                     tree.DoDragDrop(dragObject, DragDropEffects.All);
                 }
             }
