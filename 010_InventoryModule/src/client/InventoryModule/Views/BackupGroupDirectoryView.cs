@@ -221,7 +221,7 @@ namespace Zalvitec.ixleVan.Client.InventoryModule.Views
         public  void AsychNodeIconLoad(UltraTreeNode node)
         {
             MethodDelegate call = SetBackupGroupMemberNode;
-            IAsyncResult iar = call.BeginInvoke(node, null, null);
+            IAsyncResult iar = this.BeginInvoke(call, node);
         }
 
         private void treeBackupGrp_BeforeExpand(object sender, CancelableNodeEventArgs e)
