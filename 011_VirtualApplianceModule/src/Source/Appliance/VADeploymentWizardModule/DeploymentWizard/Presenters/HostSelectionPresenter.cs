@@ -250,6 +250,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Presenters
             {
                 SetErrorString(string.Format(ixleVanCommonStrings.VADHostInMaintenanceMode, selectedHostNodeDto.Name), string.Empty,
                                false);
+                return connectionState;
             }
             try
             {
