@@ -295,8 +295,11 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.Presenters
             {
                 Thread.Sleep(500);
             }
-            this.GetSearchResult();
-            this.View.SetData(GetLinuxFileLevelRestoreDTO());
+            ((Control)View).Invoke(new MethodInvoker(() =>
+            {
+                this.GetSearchResult();
+                this.View.SetData(GetLinuxFileLevelRestoreDTO());
+            }));
         }
 
         [EventSubscription("Global::ixleVan//Client//VaReconfigProperties", ThreadOption.Background)]
@@ -307,7 +310,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.Presenters
             {
                 Thread.Sleep(500);
             }
-            this.GetSearchResult();
+            ((Control)View).Invoke(new MethodInvoker(() => this.GetSearchResult()));
         }
     }
 }
