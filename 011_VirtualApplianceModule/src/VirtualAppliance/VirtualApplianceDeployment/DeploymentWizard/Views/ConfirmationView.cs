@@ -282,7 +282,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard.Views
             {
                 int scratchSize = (int)(_presenter._deploymentDTO.ScratchDiskSizeInKB / 1024L);
                 string scratchSizeUnits = scratchSize > 1024 ? ixleVanCommonStrings.GB : ixleVanCommonStrings.MB;
-                return string.Format(ixleVanCommonStrings.VADValueType, scratchSize, scratchSizeUnits);
+                return string.Format(ixleVanCommonStrings.VADValueType, scratchSize > 1024 ? Math.Round(scratchSize / 1024.0, 2) : scratchSize, scratchSizeUnits);
             }
             else
             {
