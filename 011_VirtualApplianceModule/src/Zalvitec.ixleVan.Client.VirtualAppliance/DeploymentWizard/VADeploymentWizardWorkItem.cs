@@ -81,7 +81,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.DeploymentWizard
 				shell.Close (continuationView);
 			}
 
-			continuationView = SmartParts.Get (SmartPartNames.VAD_HOSTDATASTOREVIEW);
+			continuationView = SmartParts.Get (SmartPartNames.VAD_IPCONFIG_VIEW);
 			if (shell.SmartParts.Contains (continuationView))
 			{
 				shell.Close (continuationView);
