@@ -150,7 +150,7 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.UserControls
 						return;
 					}
 
-					vaErrorProvider.Clear();
+					vaErrorProvider.SetError(sender as Control, string.Empty);
 					ValidationResults vr = Presenter.Validate(new PasswordValidator(((TextBox)sender).Text));
 
 					if(!vr.IsValid)
@@ -222,8 +222,11 @@ namespace Zalvitec.ixleVan.Client.VirtualAppliance.UserControls
 				        {
 				            config.RootPassword = tbRootPassword.Text;
 				            config.VirtualApplianceDTO.RootPassword = tbRootPassword.Text;
-				            config.IPAdress = tbFQDN.Text;
-				            config.VirtualApplianceDTO.IPAddressOverride = tbFQDN.Text;
+				            if (tbFQDN.Text != "[Multiple IP Addresses]")
+				            {
+				                config.IPAdress = tbFQDN.Text;
+				                config.VirtualApplianceDTO.IPAddressOverride = checkboxOverride.Checked ? tbFQDN.Text : null;
+				            }
 				            config.ClusterDefault = checkboxClusterDefault.Checked;
                             config.VirtualApplianceDTO.ClusterDefault = checkboxClusterDefault.Checked;
 				        }
