@@ -133,6 +133,10 @@ namespace Zalvitec.ixleVan.Locks.Implementations
 				{
 					WaitLock();
 				}
+				else if (shouldWait)
+				{
+					break;
+				}
 			}
 			return res;
 		}
