@@ -258,7 +258,10 @@ namespace Zalvitec.ixleVan.Locks.Implementations
             if (descriptorIn != null)
             {
                 descriptor = clone ? descriptorIn.Clone() : descriptorIn;
-                _lockDescriptors.Add(descriptor.Id.ToString(), descriptor);
+                lock (_syncRoot)
+                {
+                    _lockDescriptors.Add(descriptor.Id.ToString(), descriptor);
+                }
                 Logger.Get().WriteDebug(Thread.CurrentThread.Name + ": LockService.AddDescriptor added descriptor to cache for " + descriptor);
             }
 
@@ -267,9 +270,12 @@ namespace Zalvitec.ixleVan.Locks.Implementations
 
         private void RemoveDescriptor(object id)
         {
-            if (_lockDescriptors.ContainsKey(id.ToString()))
+            lock (_syncRoot)
             {
-                _lockDescriptors.Remove(id.ToString());
+                if (_lockDescriptors.ContainsKey(id.ToString()))
+                {
+                    _lockDescriptors.Remove(id.ToString());
+                }
             }
             Logger.Get().WriteDebug(Thread.CurrentThread.Name + ": LockService.RemoveDescriptor removed descriptor cache for " + id);
         }
@@ -278,7 +284,10 @@ namespace Zalvitec.ixleVan.Locks.Implementations
         {
             if (id == null) return null;
             ILockDescriptor ld;
-            _lockDescriptors.TryGetValue(id.ToString(), out ld);
+            lock (_syncRoot)
+            {
+                _lockDescriptors.TryGetValue(id.ToString(), out ld);
+            }
             return ld;
         }
 
@@ -301,14 +310,18 @@ namespace Zalvitec.ixleVan.Locks.Implementations
             if (descriptorIn == null || string.IsNullOrEmpty(descriptorIn.Type)) return response;
             if (descriptorIn.Type == "SharedLockType") return response;
 
-            ILockDescriptor descriptor = GetDescriptor(descriptorIn.Id);
-            if (descriptor == null)
+            ILockDescriptor descriptor;
+            lock (_syncRoot)
             {
-                descriptor = AddDescriptor(descriptorIn);
-            }
-            else
-            {
-                descriptor.Update(descriptorIn);
+                descriptor = GetDescriptor(descriptorIn.Id);
+                if (descriptor == null)
+                {
+                    descriptor = AddDescriptor(descriptorIn);
+                }
+                else
+                {
+                    descriptor.Update(descriptorIn);
+                }
             }
 
             if (descriptor.WaitTillAcquired || !descriptor.IsLocked)
@@ -500,6 +513,7 @@ namespace Zalvitec.ixleVan.Locks.Implementations
             Logger.Get().WriteDebug(Thread.CurrentThread.Name + ": Timeout is  " + timeout);
             if (Monitor.TryEnter(descriptor, timeout))
             {
+                response.Response = LockResponse.Ok;
                 if (descriptor.IsLocked)
                 {
                     response.Locked = true;
