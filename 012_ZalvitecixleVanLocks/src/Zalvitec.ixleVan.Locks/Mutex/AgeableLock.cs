@@ -324,6 +324,10 @@ namespace Zalvitec.ixleVan.Locks.Mutex
             }
 
             mut.Acquire();
+            if (!mut.IsAcquired)
+            {
+                throw new TimeoutException("Lock could not be acquired.");
+            }
             return mut;
         }
 
@@ -387,7 +391,7 @@ namespace Zalvitec.ixleVan.Locks.Mutex
             {
                 using (new Tracer())
                 {
-                    if (IsAcquired == false)
+                    if (IsAcquired == false || _ager == null)
                     {
                         using (var lockOpen = new AcquireLockAction(this))
                         {
