@@ -188,7 +188,10 @@ namespace Zalvitec.ixleVan.Locks.Mutex
 					else if (signalRaised == 1)
 						throw scriptError;
 					else if (signalRaised == WaitHandle.WaitTimeout)
+					{
+						scriptRunning = true;
 						throw new TimeoutException();
+					}
 				}
 			}
 		}
@@ -260,6 +263,7 @@ namespace Zalvitec.ixleVan.Locks.Mutex
 				Logger.Get().WriteError(e);
 				FireDisconnectedEvent(e);
 				scriptError = e;
+				scriptRunning = false;
 				startFailed.Set();
 			}
 			finally
