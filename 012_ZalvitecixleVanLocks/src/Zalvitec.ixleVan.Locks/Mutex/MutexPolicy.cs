@@ -139,6 +139,7 @@ namespace Zalvitec.ixleVan.Locks.Mutex
 			get { return _agingSpeed; }
 		}
 
+		[XmlIgnore]
 		public TimeSpan RefreshRate
 		{
 			get { return _refreshRate; }
