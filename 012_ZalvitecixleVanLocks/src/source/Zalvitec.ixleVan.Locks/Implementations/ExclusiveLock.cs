@@ -95,9 +95,9 @@ namespace Zalvitec.ixleVan.Locks.Implementations
 			get
 			{
 				// caculations of locks must be thread safe
-				lock (_syncRoot)
+				lock (SyncRoot)
 				{
-					return !Monitor.TryEnter(_lockObj, 0);
+					return _count == 1;
 				}
 			}
 		}
