@@ -63,6 +63,7 @@ namespace Zalvitec.ixleVan.Locks.Implementations
         {
             if (vmLock != null)
             {
+                _adapterFactory = vmLock._adapterFactory;
                 HostConnection = vmLock.HostConnection;
                 MaxRetries = vmLock.MaxRetries;
                 RetryWaitPeriod = vmLock.RetryWaitPeriod;
