@@ -137,6 +137,7 @@ namespace Zalvitec.ixleVan.Client.Shell.ReportBug.Wizard.Views
             UltraGridColumn CheckBoxColumn = gridScreenshotVideo.DisplayLayout.Bands[0].Columns.Add(colCheckBoxBRW, "Include");
             CheckBoxColumn.DataType = typeof(bool);
             CheckBoxColumn.Style = ColumnStyle.CheckBox;
+            CheckBoxColumn.DefaultCellValue = false;
             CheckBoxColumn.Header.VisiblePosition = 0;
 
             // Enable/Disable 
