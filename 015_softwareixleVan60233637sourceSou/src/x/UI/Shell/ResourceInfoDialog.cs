@@ -144,7 +144,7 @@ namespace Zalvitec.ixleVan.Client.Shell
 
         private void ResourceInfoDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             _isShown = false;
             ResourceInfoDialog.ResourceInfoDialogInstance.Hide();
         }
