@@ -51,6 +51,9 @@ namespace Zalvitec.ixleVan.Localization
 
 		public static string GetDescription(Enum value) {
 			FieldInfo fi = value.GetType().GetField(value.ToString());
+			if (fi == null) {
+				return value.ToString();
+			}
 			ReadableDescriptionAttribute[] attrs = (ReadableDescriptionAttribute[])fi.GetCustomAttributes(typeof(ReadableDescriptionAttribute), false);
 			string result = ((ReadableDescriptionAttribute) attrs[0]).Description;
 			return String.Format(result, ixleVanCommonStrings.ixleVanLongName);
