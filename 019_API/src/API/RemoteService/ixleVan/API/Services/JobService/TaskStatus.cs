@@ -101,9 +101,9 @@ namespace ixleVan.API.Services.JobService
             }
             set
             {
-                if (value != null && _childTasks != null)
+                if (value != null)
                 {
-                    _childTasks.Clear();
+                    ChildTasks.Clear();
                     foreach (TaskStatus TaskStatus in value)
                     {
                         _childTasks.Add(TaskStatus);
