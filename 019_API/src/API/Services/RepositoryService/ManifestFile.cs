@@ -191,7 +191,7 @@ namespace ixleVan.API.Services.RepositoryService
         }
     }
 
-    [Serializable]
+    [DataContract, Serializable]
     public class LegacyFileMapEntryLine : FileMapEntryLine
     {
 
