@@ -428,8 +428,10 @@ namespace ixleVan.API.Services.Events
 
         public void OnEndAddAsync(Zalvitec.Common.DTO.Authorization.ConnectionDTO dto, AsyncResultArgs result)
         {
-            if (this.endAddAsyncHandler != null)
-                this.endAddAsyncHandler.BeginInvoke(dto, result, null, null); // fire the async event
+            EventHandler<AsyncResultArgs> handler = this.endAddAsyncHandler;
+            if (handler != null)
+                foreach (EventHandler<AsyncResultArgs> single in handler.GetInvocationList())
+                    single.BeginInvoke(dto, result, null, null); // fire the async event
         }
         public void SendMsgAddAsync(Zalvitec.Common.DTO.Authorization.ConnectionDTO dto, AsyncResultArgs message)
         {
