@@ -410,8 +410,7 @@ namespace ixleVan.API.Services
             try
             {
                 EnterMethod("GetRepositoryBackUpJobTemplatesByVM");
-                List<SavePointDTO> listDto = new List<SavePointDTO>();
-                repositoryService.GetAllSavePointsByRepositoryIDVMID(repositoryID, vmUUID);
+                List<SavePointDTO> listDto = repositoryService.GetAllSavePointsByRepositoryIDVMID(repositoryID, vmUUID);
 
                 foreach (SavePointDTO dto in listDto)
                 {
