@@ -48,7 +48,7 @@ namespace ixleVan.API.Services.Mapping
                 throw new ArgumentException("Can only operate on ReplicationJobTemplateDTO and return ReplicationJobTemplate.");
 
             if (thin)
-                return GetThinReplicationJobTemplate(replicationJobTemplateDTO) as T;
+                return GetThinReplicationJobTemplate(replicationJobTemplateDTO, vapiObject) as T;
             
             List<NetworkMapping> networkMaps = new List<NetworkMapping>();
             List<DiskMapping> diskMaps = new List<DiskMapping>();
@@ -104,10 +104,8 @@ namespace ixleVan.API.Services.Mapping
 
         }
 
-        private static ReplicationJobTemplate GetThinReplicationJobTemplate(ReplicationJobTemplateDTO DTO)
+        private static ReplicationJobTemplate GetThinReplicationJobTemplate(ReplicationJobTemplateDTO DTO, ReplicationJobTemplate vapiObject)
         {
-            ReplicationJobTemplate vapiObject = new ReplicationJobTemplate();
-
             vapiObject.ReplicaTemplateName = DTO.ReplicaTemplateName;
             vapiObject.SourceConnectionId = DTO.SourceConnectionId;
             vapiObject.TargetVcConnectionId = DTO.TargetVcConnectionId;
