@@ -48,7 +48,7 @@ namespace ixleVan.API.Types.Inventory
         [DataMember]
         public string[] DiskFiles
         {
-            get { return this._diskFiles.ToArray(); }
+            get { return this._diskFiles == null ? new string[0] : this._diskFiles.ToArray(); }
             set
             {
                 if (value != null)
@@ -60,7 +60,7 @@ namespace ixleVan.API.Types.Inventory
         [DataMember]
         public string[] ConfigFiles
         {
-            get { return this._configFiles.ToArray(); }
+            get { return this._configFiles == null ? new string[0] : this._configFiles.ToArray(); }
             set
             {
                 if (value != null)
