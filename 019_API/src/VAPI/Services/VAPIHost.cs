@@ -492,7 +492,7 @@ namespace ixleVan.API.Services
 				{
 					if (i < nwNames.Count)
 					{
-						var replMap = new ReplicationNetworkMapping(spAdapter.key, nwDto.Name);
+						var replMap = new ReplicationNetworkMapping(spAdapter.key, _nwList[i].Name);
 						networkMappings.Add(replMap);
 					}
 				}
