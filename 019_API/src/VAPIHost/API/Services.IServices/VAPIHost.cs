@@ -278,7 +278,7 @@ namespace ixleVan.API.Services
 				{
 					PopulateDatastoresWithUserList(targetDatastores, hostDSList, virtualmachinedisklist, skipDisk);
 				}
-				else if (targetHost != host.Name)
+				else if (!string.IsNullOrEmpty(targetHost) && targetHost != host.Name)
 				{
 					PopulateDatastoresWithFirstDS(primaryDS, virtualmachinedisklist, skipDisk);
 				}
