@@ -193,7 +193,7 @@ namespace ixleVan.API.Services
 
 
                 HostSystemNodeDTO resultHost = null;
-                if (jobTemplate.TargetHostConnectionId == Guid.Empty)
+                if (job.TargetHostConnectionId == Guid.Empty)
                 {
                     var jdto = jobService.GetJobTemplateById(jobTemplate.TemplateVersionID, JobTypes.Replication) as ReplicationJobTemplateDTO;
                     if (jdto != null) 
@@ -203,7 +203,7 @@ namespace ixleVan.API.Services
                 }
                 else
                 {
-                    resultHost = inventoryService.GetHostSystemNodeByHostConnectionId(jobTemplate.TargetHostConnectionId);
+                    resultHost = inventoryService.GetHostSystemNodeByHostConnectionId(job.TargetHostConnectionId);
                 }
                 if (resultHost == null)
                     throw new ArgumentException(
