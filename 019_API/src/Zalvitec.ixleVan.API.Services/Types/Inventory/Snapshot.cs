@@ -24,7 +24,8 @@ namespace ixleVan.API.Types.Inventory
             }
             set
             {
-                if (value == null || _children == null) return;
+                if (value == null) return;
+                if (_children == null) _children = new List<Snapshot>();
                 _children.Clear();
                 foreach (Snapshot item in value)
                     _children.Add(item);
