@@ -176,7 +176,7 @@ namespace ixleVan.API.Services
         {
             HostEntity sHost = GetHostforVM(vmUUID);
 
-            if (int.Parse(tHost.Version.Substring(0, 1)) < int.Parse(sHost.Version.Substring(0, 1)))
+            if (int.Parse(tHost.Version.Split('.')[0]) < int.Parse(sHost.Version.Split('.')[0]))
                 throw new ArgumentException(string.Format("Target host {0} is not compatible with source host {1}.", tHost.Name, sHost.Name));
         }
 
@@ -184,7 +184,7 @@ namespace ixleVan.API.Services
         {
             HostEntity sHost = GetHostforVM(vmUUID);
 
-            if (int.Parse(tHost.Version.Substring(0, 1)) < int.Parse(sHost.Version.Substring(0, 1)))
+            if (int.Parse(tHost.Version.Split('.')[0]) < int.Parse(sHost.Version.Split('.')[0]))
                 throw new ArgumentException(string.Format("Target host {0} is not compatible with source host {1}.", tHost.Name, sHost.Name));
         }
 
