@@ -329,11 +329,9 @@ namespace ixleVan.API.Services {
                         break;
                     case Common.Enumerations.JobStateType.Completed:
                         //get completed
-                        for (int i = -1; i <= 3; i++) {
-                            List<Zalvitec.ixleVan.Facade.Jobs.JobDTO> recentJobs = this.jobService.GetRecentJobs(new DateTime(2009, 1, 1), DateTime.Now, TaskStatusTypes.Unknown);
-                            if (recentJobs != null) {
-                                jobDtos.AddRange(recentJobs);
-                            }
+                        List<Zalvitec.ixleVan.Facade.Jobs.JobDTO> recentJobs = this.jobService.GetRecentJobs(new DateTime(2009, 1, 1), DateTime.Now, TaskStatusTypes.Unknown);
+                        if (recentJobs != null) {
+                            jobDtos.AddRange(recentJobs);
                         }
                         break;
                 }
