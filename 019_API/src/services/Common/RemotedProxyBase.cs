@@ -81,8 +81,11 @@ namespace ixleVan.API.Services.Common
 			try
 			{
 				SiAuto.Main.EnterMethod("RemotedProxyBase::RegisterClient");
-				if (!clients.ContainsKey(callback.ClientIdentifier()))
-					clients.Add(callback.ClientIdentifier(), callback);
+				lock (clients)
+				{
+					if (!clients.ContainsKey(callback.ClientIdentifier()))
+						clients.Add(callback.ClientIdentifier(), callback);
+				}
 
 				VAPIClientCallback.Get().VAPIClients = clients;
 
@@ -99,7 +102,10 @@ namespace ixleVan.API.Services.Common
 			try
 			{
 				SiAuto.Main.EnterMethod("RemotedProxyBase::UnRegisterClient");
-				clients.Remove(clientIdnetifier);
+				lock (clients)
+				{
+					clients.Remove(clientIdnetifier);
+				}
 				SiAuto.Main.LogDebug("Client unregistered = " + clientIdnetifier);
 
 			}
