@@ -292,7 +292,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 {
                     lock (jobTemplate.SyncRoot)
                     {
-                        if (jobTemplate.RecurrenceSchedule != null)
+                        if (jobTemplate.RecurrenceSchedule != null && jobTemplate.RecurrenceList.Count > 0)
                         {
                             tmp = jobTemplate.GetDTOCopy();
                             if (jobTemplate is BackupJobTemplateBE && jobType == JobTypes.Backup)
