@@ -720,7 +720,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 if (exception is SoapException)
                 {
                     var soapException = exception as SoapException;
-                    if ((soapException.Detail.FirstChild.Name ?? "").Equals("InvalidArgumentFault"))
+                    if (soapException.Detail != null && soapException.Detail.FirstChild != null && (soapException.Detail.FirstChild.Name ?? "").Equals("InvalidArgumentFault"))
                     {
                         OnEndAddAsync(e.ConnectionDTO, new AsyncResultArgs(e.ID, AsyncResultArgs.ResultStates.Failed, AsyncResultArgs.OperationType.Validation, ixleVanCommonStrings.UserNameOrPasswordHasAnInvalidFormat, soapException));
                         return false;
