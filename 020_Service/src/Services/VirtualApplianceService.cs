@@ -152,7 +152,18 @@ namespace Zalvitec.ixleVan.Service.Services
                 {
                     if (deleteVM)
                     {
-                        ThreadPool.QueueUserWorkItem(a => DeleteVirtualAppliance(virtualApplianceDTO));
+                        ThreadPool.QueueUserWorkItem(a =>
+                        {
+                            try
+                            {
+                                DeleteVirtualAppliance(virtualApplianceDTO);
+                            }
+                            catch (Exception deleteEx)
+                            {
+                                Logger.Get().WriteError("VAS delete VA exception: {0}", deleteEx.Message);
+                                Logger.Get().WriteError(deleteEx);
+                            }
+                        });
                     }
                     lastRemoved = virtualApplianceDTO;
                     Remove(virtualApplianceDTO);
@@ -659,7 +670,14 @@ namespace Zalvitec.ixleVan.Service.Services
             task.OnError += VaReconfig_OnError;
             task.Start();
 
-            var eventArgs = new TaskStateChangeEventArgs(ixleVanCommonStrings.VAReconfigComplete, dto.ID, 100);
+            string reconfigError;
+            lock (_lockObject)
+            {
+                reconfigError = deploymentStatusDto.ErrorMessage;
+            }
+            var eventArgs = task.State == "success"
+                ? new TaskStateChangeEventArgs(ixleVanCommonStrings.VAReconfigComplete, dto.ID, 100)
+                : new TaskStateChangeEventArgs(ixleVanCommonStrings.VAReconfigComplete, dto.ID, reconfigError);
             eventArgs.Completed = true;
             _clientManager.OnVaProgressMessage(eventArgs);
 
@@ -818,6 +836,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 }
             }
             //Destory the VM
+            taskFailed = false;
             using (var monitor = VirtualizationAccess.VirtualMachineManager(webServiceConnectionDTO).DestoryVMByUUID(dto.VirtualApplianceUUID))
             {
                 //wait
