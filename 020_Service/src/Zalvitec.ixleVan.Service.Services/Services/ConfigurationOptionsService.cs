@@ -20,6 +20,7 @@ namespace Zalvitec.ixleVan.Service.Services
         private readonly IEmailAddressDataManager _emailAddressData;
         private readonly ITransportTypeDataManager _transportTypeData;
         private ConfigOptionsDTO _cachedConfigOptionsDTO = new ConfigOptionsDTO();
+        private bool _hasPendingChanges = false;
 
 
         #region Constructor, Dispose, Events
@@ -226,14 +227,17 @@ namespace Zalvitec.ixleVan.Service.Services
         }
 
         /// <summary>
-        /// Reloads the DTOs from the database and returns the DTO for the
+        /// Reloads the DTOs from the database, unless there are unsaved changes, and returns the DTO for the
         /// specified type. A type without a database record gets a default DTO.
         /// </summary>
         /// <param name="type"></param>
         /// <returns></returns>
         public ConfigOptionsBaseDTO GetConfigOptionsDTO(ConfigOptionsTypes type)
         {
-            GetDTOsFromDB();
+            if (!_hasPendingChanges)
+            {
+                GetDTOsFromDB();
+            }
             return _cachedConfigOptionsDTO.GetDTO(type);
         }
 
@@ -243,6 +247,7 @@ namespace Zalvitec.ixleVan.Service.Services
         /// <param name="configOptionsDTO"></param>
         public void SaveConfigOptions(ConfigOptionsBaseDTO configOptionsDTO)
         {
+            _hasPendingChanges = true;
             //Update the DTO and trigger events
             if (configOptionsDTO is ConfigOptionsDatabaseDTO)
             {
@@ -318,6 +323,7 @@ namespace Zalvitec.ixleVan.Service.Services
             try
             {
                 _configOptionsData.Save(_cachedConfigOptionsDTO);
+                _hasPendingChanges = false;
             }
             catch (Exception e)
             {
@@ -327,12 +333,13 @@ namespace Zalvitec.ixleVan.Service.Services
         }
 
         /// <summary>
-        /// Saves the cached configOption DTO to the database
+        /// Stores the given Linux File Level Restore DTO in the cache and saves the cached configOption DTO to the database
         /// </summary>
         public void UpdateLinuxFileLevelRestoreCredentials(ConfigOptionsLinuxFLRDTO fileLevelRestoreDTO)
         {
             try
             {
+                _cachedConfigOptionsDTO.SetDTO(ConfigOptionsTypes.LinuxFileLevelRestore, fileLevelRestoreDTO);
                 _configOptionsData.Save(_cachedConfigOptionsDTO);
             }
             catch (Exception e)
