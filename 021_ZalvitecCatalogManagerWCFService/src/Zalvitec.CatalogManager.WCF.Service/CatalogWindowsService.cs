@@ -93,9 +93,10 @@ namespace Zalvitec.CatalogManager.WCF.Service
                 Logger.Get().WriteMessage("Service started");
                 Logger.Get().WriteMessage("The service is ready.");
             }
-            catch
+            catch (System.Exception ex)
             {
-                log.WriteEntry("Service failed to start.", EventLogEntryType.Error);
+                log.WriteEntry("Service failed to start. " + ex, EventLogEntryType.Error);
+                throw;
             }
         }
 
