@@ -94,13 +94,17 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
 
         public DateTime HiddenStartTime
         {
-            get { return JobTaskDTO.StartedOn; }
+            get { return JobTaskDTO == null ? DateTime.MinValue : JobTaskDTO.StartedOn; }
         }
         [ColumnHeader("StartTime", 5, 150)]
         public string StartTime
         {
             get
             {
+                if (JobTaskDTO == null)
+                {
+                    return this._startTime;
+                }
                 return JobTaskDTO.StartedOn == DateTime.MinValue ? ixleVanCommonStrings.NotStarted : JobTaskDTO.StartedOn.ToString();
             }
         }
