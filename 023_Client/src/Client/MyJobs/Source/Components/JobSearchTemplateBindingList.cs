@@ -48,7 +48,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Components
         #region ClearBindingList
         public void ClearBindingList()
         {
-            Items.Clear();
+            Clear();
             originalBindingList.Clear();
         }
         #endregion
