@@ -112,11 +112,11 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Components
                 }
                 else if (xValue.GetType().GetProperty(DisplayName).PropertyType.FullName.Contains("System.Decimal"))
                 {
-                    if (pvalue1 == null || pvalue2 == null)
+                    if (pvalue1 == null && pvalue2 == null)
                     {
                         return 0;
                     }
-                    result = decimal.Compare((decimal)pvalue1, (decimal)pvalue2);
+                    result = decimal.Compare((decimal)(pvalue1 ?? decimal.MinValue), (decimal)(pvalue2 ?? decimal.MinValue));
                     if (updown == ListSortDirection.Descending)
                     {
                         result = result * -1;
