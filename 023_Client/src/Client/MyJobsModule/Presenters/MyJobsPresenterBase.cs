@@ -337,9 +337,17 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                 {
                     _dialogResult = true;
                     ThreadPool.QueueUserWorkItem(delegate {
-                        Logger.Get().WriteDebug(string.Format("Calling RunJobTemplateNow on templateID {0}.", templateId));
+                        try
+                        {
+                            Logger.Get().WriteDebug(string.Format("Calling RunJobTemplateNow on templateID {0}.", templateId));
                                                 JobService.RunJobTemplateNow(new[] { templateId });
                                                 JobService.InitializeCount();
+                        }
+                        catch (Exception exc)
+                        {
+                            Logger.Get().WriteError("RunJobTemplateNow failed {0}", exc.Message);
+                            Logger.Get().WriteError(exc);
+                        }
                     });
                 }
                 else if (runJobResult == DialogResult.No)
@@ -746,6 +754,8 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 
                 JobTemplateDTO jobTemplate = GetJobTemplate((gridRowListObject as BindingListItemBase).JobTemplateId,
                                                             (gridRowListObject as BindingListItemBase).JobTemplateDTO.Type);
+                if (jobTemplate == null)
+                    return ActivityTypes.NotDefined;
                 if (jobTemplate.IsEnabled)
                 {
                     return jobTemplate.RecurrenceSchedule == null
