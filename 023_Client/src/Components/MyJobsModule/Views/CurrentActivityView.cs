@@ -819,7 +819,13 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
 
         private void CurrentActivityView_SizeChanged(object sender, EventArgs e)
         {
-            splitContainer.SplitterDistance = (int) (0.65*Width);
+            int maxDistance = splitContainer.Width - splitContainer.Panel2MinSize - splitContainer.SplitterWidth;
+            if (maxDistance < splitContainer.Panel1MinSize)
+            {
+                return;
+            }
+            splitContainer.SplitterDistance =
+                Math.Max(splitContainer.Panel1MinSize, Math.Min((int) (0.65*Width), maxDistance));
         }
 
         private void UpdateDetail(BindingListItemBase currBindingListItem)
