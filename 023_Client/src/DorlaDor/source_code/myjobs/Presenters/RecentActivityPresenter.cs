@@ -451,12 +451,12 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                 ModuleController.Controller.SetToolBarButton(ToolBarAction.Cancel, ixleVanCommonStrings.Cancel,
                                                              jobIsRunning, true);
 
-                JobTemplateDTO freshJobTemplateDTO = GetJobTemplate(bindingListItemBase.JobTemplateId, bindingListItemBase.JobTemplateDTO.Type);
+                JobTemplateDTO freshJobTemplateDTO = bindingListItemBase.JobTemplateDTO == null ? null : GetJobTemplate(bindingListItemBase.JobTemplateId, bindingListItemBase.JobTemplateDTO.Type);
                 if (freshJobTemplateDTO == null)
                     freshJobTemplateDTO = bindingListItemBase.JobTemplateDTO;
 
                 ModuleController.Controller.SetToolBarButton(ToolBarAction.Run2, ixleVanCommonStrings.Run,
-                                                             ((!freshJobTemplateDTO.IsDeleted) && freshJobTemplateDTO.IsEnabled && !jobIsRunning), true);
+                                                             (freshJobTemplateDTO != null && (!freshJobTemplateDTO.IsDeleted) && freshJobTemplateDTO.IsEnabled && !jobIsRunning), true);
 
                 // replication template, stuff details into view
 
