@@ -152,7 +152,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
                 if (this._jobDestination == null)
                 {
                     System.Collections.ArrayList list = GetJobDestination(this._jobDTO);
-                    this._jobDestination = list.Count.Equals(0) ? null : (list.Count.Equals(1) ? list[0].ToString() : ixleVanCommonStrings.JobViewListMoreThanOne);
+                    this._jobDestination = list.Count.Equals(0) ? null : (list.Count.Equals(1) ? (list[0] == null ? null : list[0].ToString()) : ixleVanCommonStrings.JobViewListMoreThanOne);
                 }
                 
                 return this._jobDestination;
@@ -498,7 +498,8 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
             // if destination IS virtualization
             else if (jobTaskDTO is RestoreJobTaskDTO)
             {
-                if (((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.RestoreTargetHost != null)
+                if (((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint != null
+                    && ((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.RestoreTargetHost != null)
                 {
                     destination = string.Format("{0}{1}{2}",
                         ((VirtualizationDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.RestoreTargetHost).Name,
@@ -519,7 +520,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
                         }
                     }
                 }
-                else
+                else if (((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint != null)
                 {
                     string _hostName =
                         !string.IsNullOrEmpty(((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).InventorySourceName) ?
@@ -636,7 +637,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
         /// </returns>
         public override Int32 GetHashCode()
         {
-            return base.GetHashCode();
+            return JobId.GetHashCode() ^ JobTaskId.GetHashCode();
         }
         #endregion
 
