@@ -63,6 +63,7 @@ namespace System.Management.Automation
         public void WriteWarning(string text) { CommandRuntime.WriteWarning(text); }
         public void WriteDebug(string text) { CommandRuntime.WriteDebug(text); }
         public bool ShouldProcess(string target) { return CommandRuntime.ShouldProcess(target); }
+        public bool ShouldProcess(string target, string action) { return CommandRuntime.ShouldProcess(target); }
         public void ThrowTerminatingError(ErrorRecord errorRecord) { CommandRuntime.ThrowTerminatingError(errorRecord); }
     }
 
