@@ -53,6 +53,21 @@ namespace ixleVan.Tests.Shell
             });
         }
 
+        /// <summary>A CIFS location whose folder is named as its share keeps that folder in its target directory.</summary>
+        [Fact]
+        public void AddCifsRepository_FolderNamedAsShare_KeepsTheFolder()
+        {
+            var workItem = new ControlledWorkItem<AddCifsRepositoryWorkItemController>();
+            workItem.Services.AddNew<RepositoryService, IRepositoryProvider>();
+            var presenter = new AddCifsRepositoryPresenter(workItem);
+            presenter.CIFSValidator.UserName = "ixlevan";
+            presenter.CIFSValidator.Location = @"\\127.0.0.1\srv\srv\r1";
+            var type = typeof(AddRepositoryPresenter<CIFSRepositoryDTO>);
+            type.GetMethod("CreateRepositoryDTOFromValidator", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(presenter, null);
+            var dto = (CIFSRepositoryDTO)type.GetProperty("RepositoryDTO", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(presenter);
+            Assert.Equal("srv/r1", dto.TargetDirectory);
+        }
+
         private class View : IAddRepositoryView
         {
             public string Error;
