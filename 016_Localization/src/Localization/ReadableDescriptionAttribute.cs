@@ -38,6 +38,9 @@ namespace Zalvitec.ixleVan.Localization
             string[] subValues = value.ToString().Split(',');
 			for (int x = 0; x < subValues.Length; x++) {
                 FieldInfo fi = enumType.GetField(subValues[x].Trim());
+				if (fi == null) {
+					return value.ToString();
+				}
 				ReadableDescriptionAttribute[] attrs = (ReadableDescriptionAttribute[])fi.GetCustomAttributes(typeof(ReadableDescriptionAttribute), false);
 				if (attrs != null && attrs.Length > 0) {
 					result += attrs[0].FriendlyName;
