@@ -752,6 +752,8 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                 if (gridRowListObject is UpcomingTemplateListItem)
                     return ActivityTypes.Upcoming;
 
+                if ((gridRowListObject as BindingListItemBase).JobTemplateDTO == null)
+                    return ActivityTypes.NotDefined;
                 JobTemplateDTO jobTemplate = GetJobTemplate((gridRowListObject as BindingListItemBase).JobTemplateId,
                                                             (gridRowListObject as BindingListItemBase).JobTemplateDTO.Type);
                 if (jobTemplate == null)
@@ -876,7 +878,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                             AddToolStripMenuItem(GetScheduledActivityType(parentRow.ListObject),
                                                  listObject is RecentJobListItem);
                         }
-                        else if (!(listObject as RecentJobListItem).JobTemplateDTO.IsDeleted)
+                        else if ((listObject as RecentJobListItem).JobTemplateDTO != null && !(listObject as RecentJobListItem).JobTemplateDTO.IsDeleted)
                         {
                             AddToolStripMenuItem(GetScheduledActivityType(listObject), listObject is RecentJobListItem);
                         }
