@@ -58,7 +58,7 @@ namespace Zalvitec.Core.Domain.Vmware
             { 
                 if (_type==SnapshotType.Unknown)
                 {
-                    var m = Regex.Match(this.Description, DescriptionPattern, RegexOptions.Singleline);
+                    var m = Regex.Match(this.Description ?? string.Empty, DescriptionPattern, RegexOptions.Singleline);
                     if (m.Success)
                     {
                         switch(m.Groups["type"].Value.ToUpper())
