@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using Autofac;
 using Xunit;
+using Zalvitec.ixleVan.Client.MyJobsModule.UIItems;
 using Zalvitec.ixleVan.Database.DataManager;
 using Zalvitec.ixleVan.Database.DataManager.Interface;
 using Zalvitec.ixleVan.Facade.Jobs;
@@ -14,6 +15,7 @@ using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Repositories;
 using Zalvitec.ixleVan.Facade.Replication;
+using Zalvitec.ixleVan.Localization.Properties;
 using static ixleVan.Tests.Service.ServiceTests;
 
 namespace ixleVan.Tests.Jobs
@@ -187,6 +189,17 @@ namespace ixleVan.Tests.Jobs
                 jobs.RemoveJobSearchTemplate(saved);
                 Assert.DoesNotContain(jobs.GetAllJobSearchTemplates(), s => s.ID == search.ID);
             });
+        }
+
+        /// <summary>
+        /// M11: a template's task among the search view's results (an upcoming template task has no job task) shows no start time.
+        /// </summary>
+        [Fact]
+        public void JobSearch_TemplateTaskRow_ShowsItsStartTimeAsNotSet()
+        {
+            var row = new SearchTasksListingItem(null, new UpcomingTemplateTasksListItem { Name = "web01", Type = JobTypes.Backup });
+            Assert.Equal(ixleVanCommonStrings.NotSet, row.StartTime);
+            Assert.Equal(DateTime.MinValue, row.HiddenStartTime);
         }
 
         /// <summary>
