@@ -1,11 +1,14 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Autofac;
 using Xunit;
 using Zalvitec.BET;
+using Zalvitec.BET.DependencyManagement;
 using Zalvitec.BET.ESXHost;
 using Zalvitec.BET.ESXHost.Commands;
+using Zalvitec.BET.Packages.Wrappers;
 using Zalvitec.BET.ReturnTypes;
 using Zalvitec.BET.TargetDevice;
 using Zalvitec.Common.DTO.Authorization;
@@ -68,6 +71,16 @@ namespace ixleVan.Tests.Backup
                 adapter.Execute(restore);
 
             Assert.Equal(File.ReadAllBytes(Disk), File.ReadAllBytes(restored));
+        }
+
+        [Fact]
+        public void HostToolsInstalled_TheirFolderIsNotWorldWritable()
+        {
+            var host = new HostConnectionDTO("127.0.0.1", new SshCredentialsDTO("ixlevan", "ixlevan", 1, 2222), new WebServiceCredentialsDTO("root", "vmware", 1, 443));
+            new DependencyManagers(new DependencyManagerFactory()).GetDependencyManager(host).VerifyReadyToRunCommand(new VZLockPackage());
+            // root runs the tools: their base folder (/tmp/.vzbin) is left 755, not 777 as it is while uploading
+            var stat = Process.Start(new ProcessStartInfo("stat", "-c %a /tmp/.vzbin") { RedirectStandardOutput = true, UseShellExecute = false });
+            Assert.Equal("755", stat.StandardOutput.ReadToEnd().Trim());
         }
     }
 }
