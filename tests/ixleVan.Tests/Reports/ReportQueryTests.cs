@@ -51,6 +51,27 @@ namespace ixleVan.Tests.Reports
             }
         }
 
+        /// <summary>A report saved with no filters (the wizard's filter pages left as they are) comes back from the database when the service starts again.</summary>
+        [Fact]
+        public void ReportWithoutFilters_AfterARestart_IsReadBack()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (var container = builder.Build())
+            {
+                var service = new ReportService(new ReportTemplateFactory(), null, container.Resolve<IReportTemplateXmlDataManager>());
+                var report = new ReportTemplateFactory().GetReportTemplateByType("Backup Task Report");
+                service.SaveReport(report);
+                service.Reset();
+                service = new ReportService(new ReportTemplateFactory(), null, container.Resolve<IReportTemplateXmlDataManager>());
+                service.Initialize();
+                var read = service.GetReport(report.Id);
+                service.RemoveReport(report.Id);
+
+                Assert.NotNull(read);
+            }
+        }
+
         internal static void Execute(IContainer container, string sql)
         {
             using (var connection = container.Resolve<Zalvitec.DataAccess.SqlDatabase>().CreateConnection())
