@@ -188,11 +188,9 @@ namespace ixleVan.API.PowerShell.JobShell
                 TargetNetworks = TargetNetworks ?? new List<string>();
                 SkipDisks = SkipDisks ?? new List<string>();
                 SkipAdapters = SkipAdapters ?? new List<string>();
-                TransportConfiguration = TransportConfiguration ?? new TransportConfiguration { AutoSelectTransport = true };
+                JobTemplate.TransportConfiguration = TransportConfiguration ?? JobTemplate.TransportConfiguration ?? new TransportConfiguration { AutoSelectTransport = true };
 
-                JobTemplate.TransportConfiguration = TransportConfiguration;
-
-                repository.UpdateRestoreJob(JobTemplate, savePoint, VMName, TargetHost, PrimaryDatastore, TargetDatastores.ToArray(), SkipDisks.ToArray(), TargetNetworks.ToArray(), SkipAdapters.ToArray(), TransportConfiguration);
+                repository.UpdateRestoreJob(JobTemplate, savePoint, VMName, TargetHost, PrimaryDatastore, TargetDatastores.ToArray(), SkipDisks.ToArray(), TargetNetworks.ToArray(), SkipAdapters.ToArray(), JobTemplate.TransportConfiguration);
 
             }
             catch (ArgumentException ex)
