@@ -20,7 +20,7 @@ namespace ixleVan.API.PowerShell.InventoryShell
         /// Enable CBT
         /// </summary>
         [ValidateNotNullOrEmpty]
-        [Parameter(Position = 0, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "Enable Change Block Tracking")]
+        [Parameter(Position = 1, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "Enable Change Block Tracking")]
         public bool CBT { get; set; }
 
         protected override void ProcessRecord()
