@@ -9,7 +9,7 @@ namespace ixleVan.API.PowerShell.ConfigOptionsShell
     {
         [Parameter(Position = 0, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "Host FQDN or IP Address")]
         public string HostNameOrIP { get; set; }
-        [Parameter(Position = 0, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "Password")]
+        [Parameter(Position = 1, Mandatory = true, ValueFromPipelineByPropertyName = true, HelpMessage = "Password")]
         public string Password { get; set; }
 
         protected override void ProcessRecord()
