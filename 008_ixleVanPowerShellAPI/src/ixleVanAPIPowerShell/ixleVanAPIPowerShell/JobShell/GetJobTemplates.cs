@@ -38,7 +38,7 @@ namespace ixleVan.API.PowerShell.JobShell
         [Parameter(Position = 3, Mandatory = false, HelpMessage="Job Template ID")]
         public string ID { get; set; }
 
-        [Parameter(Position = 3, Mandatory = false, HelpMessage = "Job Template version ID")]
+        [Parameter(Position = 4, Mandatory = false, HelpMessage = "Job Template version ID")]
         public string VersionID { get; set; }
 
         protected override void ProcessRecord()
