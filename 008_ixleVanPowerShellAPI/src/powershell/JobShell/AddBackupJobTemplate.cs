@@ -203,6 +203,8 @@ namespace ixleVan.API.PowerShell.JobShell
 
                 }
 
+                if (!ShouldProcess(JobName, "Add backup job template"))
+                    return;
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddBackupJob call.");
 
                 if (JobEntity.GetType() == typeof(BackupGroupEntity))
