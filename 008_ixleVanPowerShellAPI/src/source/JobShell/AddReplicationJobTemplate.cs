@@ -204,6 +204,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 IncludedDisk.CopyTo(incDisks);
 
 
+                if (!ShouldProcess(JobName, "Add replication job template"))
+                    return;
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddRestoreJob call.");
 
                 WriteObject(
