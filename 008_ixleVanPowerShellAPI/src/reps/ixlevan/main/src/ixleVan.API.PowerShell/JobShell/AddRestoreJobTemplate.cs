@@ -236,6 +236,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 }
 
                 // call the vAPIHost service
+                if (!ShouldProcess(JobName, "Add restore job template"))
+                    return;
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddRestoreJob call.");
                 WriteObject(client.AddRestoreJob(JobName,
                                         JobDescription,
