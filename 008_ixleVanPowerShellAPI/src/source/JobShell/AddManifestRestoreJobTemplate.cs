@@ -189,6 +189,8 @@ namespace ixleVan.API.PowerShell.JobShell
                     TransportConfiguration = new TransportConfiguration { AutoSelectTransport = true };
                 }
 
+                if (!ShouldProcess(JobName, "Add restore job template"))
+                    return;
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddRestoreJob call.");
                 WriteObject(client.AddRestorefromManifestJob(ManifestPath, Username, Password, EncryptionPassword,
                                 JobName, JobDescription,
