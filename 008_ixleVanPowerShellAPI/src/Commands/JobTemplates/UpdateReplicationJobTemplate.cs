@@ -240,7 +240,8 @@ namespace ixleVan.API.PowerShell.JobShell
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing UpdateReplicationJob call.");
 
-                repository.UpdateReplicationJob(JobTemplate, TargetHost, TargetNetworks.ToArray(), PrimaryDatastore, TargetDatastores.ToArray(), IncludedDisk.ToArray(), tts.ToArray());
+                if (ShouldProcess(JobTemplate.JobName, "Update replication job template"))
+                    repository.UpdateReplicationJob(JobTemplate, TargetHost, TargetNetworks.ToArray(), PrimaryDatastore, TargetDatastores.ToArray(), IncludedDisk.ToArray(), tts.ToArray());
             }
             catch (ArgumentException ex)
             {
