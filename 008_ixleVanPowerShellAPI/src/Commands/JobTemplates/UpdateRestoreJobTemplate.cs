@@ -190,7 +190,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 SkipAdapters = SkipAdapters ?? new List<string>();
                 JobTemplate.TransportConfiguration = TransportConfiguration ?? JobTemplate.TransportConfiguration ?? new TransportConfiguration { AutoSelectTransport = true };
 
-                repository.UpdateRestoreJob(JobTemplate, savePoint, VMName, TargetHost, PrimaryDatastore, TargetDatastores.ToArray(), SkipDisks.ToArray(), TargetNetworks.ToArray(), SkipAdapters.ToArray(), JobTemplate.TransportConfiguration);
+                if (ShouldProcess(JobTemplate.JobName, "Update restore job template"))
+                    repository.UpdateRestoreJob(JobTemplate, savePoint, VMName, TargetHost, PrimaryDatastore, TargetDatastores.ToArray(), SkipDisks.ToArray(), TargetNetworks.ToArray(), SkipAdapters.ToArray(), JobTemplate.TransportConfiguration);
 
             }
             catch (ArgumentException ex)
