@@ -54,7 +54,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 ixleVan.API.PowerShell.vAPIService.IVAPIHost client = VAPIHostClientFactory.Create();
                                                 
                 // call the vAPIHost service
-                WriteObject(client.TestReplicationFailover(TemplateVersionId, enableNetwork));
+                if (ShouldProcess(TemplateVersionId.ToString(), "Run test replication failover"))
+                    WriteObject(client.TestReplicationFailover(TemplateVersionId, enableNetwork));
                 
             }
             catch (Exception ex)
