@@ -41,7 +41,8 @@ namespace ixleVan.API.PowerShell.JobShell
                 ixleVan.API.PowerShell.vAPIService.IVAPIHost client = VAPIHostClientFactory.Create();
                                                 
                 // call the vAPIHost service
-                client.ResumeTestReplicationFailover(TaskId);
+                if (ShouldProcess(TaskId.ToString(), "Resume test replication failover"))
+                    client.ResumeTestReplicationFailover(TaskId);
                 
             }
             catch (Exception ex)
