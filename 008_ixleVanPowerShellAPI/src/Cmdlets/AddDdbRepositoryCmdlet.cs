@@ -144,6 +144,8 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                         throw new System.ArgumentException("Specified Import Option is not supported. Supported options are ReadWrite, ReadOnly and None.");
                 }
 
+                if (!ShouldProcess(this.Name, "Add DDB repository"))
+                    return;
                 apiImpl.AddDdbRepository(this.Name, this.Description, this.Server, this.StorageUnit,
                     this.User, this.Password, this.Overwrite, op);
             }
