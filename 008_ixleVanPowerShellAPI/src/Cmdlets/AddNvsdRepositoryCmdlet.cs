@@ -141,6 +141,8 @@ namespace ixleVan.API.PowerShell.RepositoryShell
                         throw new System.ArgumentException("Specified Import Option is not supported. Supported options are ReadWrite, ReadOnly and None.");
                 }
 
+                if (!ShouldProcess(this.Name, "Add NVSD repository"))
+                    return;
                 apiImpl.AddNVSDRepository(this.Name, this.Description, this.Server, this.TargetDirectory,
                     this.User, this.Password, this.Overwrite, op);
             }
