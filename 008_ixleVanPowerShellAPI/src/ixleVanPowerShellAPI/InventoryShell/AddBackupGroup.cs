@@ -31,7 +31,7 @@ namespace ixleVan.API.PowerShell.InventoryShell
                 PSLogger.Instance.Logger.EnterMethod("AddBackupGroup::ProcessRecord");
 
                 vAPIService.IVAPIHost invManager = VAPIHostClientFactory.Create();
-                if (!CheckDuplicateBackupGroupName(BackupGroupName, invManager))
+                if (!CheckDuplicateBackupGroupName(BackupGroupName, invManager) && ShouldProcess(BackupGroupName, "Add BackupGroup"))
                 {
                     PSLogger.Instance.Logger.WriteDebug("Issuing AddBackupGroup Call.");
                     invManager.AddBackupGroup(BackupGroupName);
