@@ -42,6 +42,8 @@ namespace ixleVan.API.PowerShell.InventoryShell
                 }
 
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddBackupGroup Call.");
+                if (!ShouldProcess(BackupGroupId.ToString(), "Add BackupGroup member"))
+                    return;
                 invManager.AddBackupGroupMembers(BackupGroupId, MemberEntity.Name, MemberEntity.VirtualizationObjectRefID, MemberEntity.OriginatingConnection);
 
                 // sleep before performing a next call, otherwise it's possible to break current executing sql statement and get SqlExceptions
