@@ -22,7 +22,8 @@ namespace ixleVan.API.PowerShell.ConfigOptionsShell
                 IVAPIHost proxy = VAPIHostClientFactory.Create();
                 PSLogger.Instance.Logger.WriteDebug("Issuing AddVirtualAppforLinuxFLR Call.");
 
-                proxy.SetLinuxFLR(VirtualApplianceUUID);
+                if (ShouldProcess(VirtualApplianceUUID, "Use for Linux file level restore"))
+                    proxy.SetLinuxFLR(VirtualApplianceUUID);
             }
             catch (Exception ex)
             {
