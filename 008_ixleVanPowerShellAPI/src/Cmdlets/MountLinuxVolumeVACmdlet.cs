@@ -59,6 +59,8 @@ namespace ixleVan.API.PowerShell.LinuxFLRShell
 
                     PSAPI.IVAPIHost apiImpl = VAPIHostClientFactory.Create();
 
+                    if (!ShouldProcess(Repository.Name, "Mount Linux volume"))
+                        return;
                     apiImpl.Mount(destinationFileUUIDs, relativeFilePaths, Repository, RepositoryPassword);
                     WriteObject(apiImpl.GetVirtualApplianceSharePath());
                 }
@@ -100,7 +102,8 @@ namespace ixleVan.API.PowerShell.LinuxFLRShell
 
                 PSAPI.IVAPIHost apiImpl = VAPIHostClientFactory.Create();
   
-                apiImpl.UnmountAll();
+                if (ShouldProcess("all Linux volume mounts", "Dismount"))
+                    apiImpl.UnmountAll();
             }
             catch (System.Exception e)
             {
