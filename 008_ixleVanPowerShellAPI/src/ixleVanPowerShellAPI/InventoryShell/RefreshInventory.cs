@@ -21,7 +21,8 @@ namespace ixleVan.API.PowerShell.InventoryShell
                 PSLogger.Instance.Logger.WriteDebug("Issuing ResetInventory Call.");
 
                 //resyncs inventory
-                invManager.RefreshInventory();
+                if (ShouldProcess("Inventory", "Refresh"))
+                    invManager.RefreshInventory();
 
             }
             catch (Exception ex)
