@@ -344,6 +344,25 @@ namespace ixleVan.Tests.API
             Assert.Matches(@"Error +: Internal Error: Cannot Find Replica\s", failover);
         }
 
+        /// <summary>
+        /// A replication template updated without -Flags keeps the flags it was added with.
+        /// </summary>
+        [Fact]
+        public void UpdateReplicationTemplateKeepsFlags()
+        {
+            string added = Session(
+                "Add-VirtualCenter 127.0.0.1 administrator vmware",
+                "$vms = Get-InventoryEntity VirtualMachine -Block $true",
+                "$hosts = Get-InventoryEntity EsxHost",
+                "$f = New-ReplicationFlag -EnableGuestQuiescing $true",
+                "Add-ReplicationJobTemplate -JobName replica-flags -JobEntity $vms[1] -TargetHost $hosts[1] -ReplicateName web01_flags -Type Differential -PrimaryDatastore datastore3 -Flags $f");
+            string id = System.Text.RegularExpressions.Regex.Match(added, @"\nId +: (\S+)").Groups[1].Value;
+            string output = Session("$t = Get-JobTemplate -ID " + id, "Update-ReplicationJobTemplate $t -JobDescription flags", "Get-JobTemplate -ID " + id);
+
+            Assert.Matches(@"Description +: flags\s", output);
+            Assert.Matches(@"Flags +: EnableGuestQuiescing\s", output);
+        }
+
         /// <summary>A8: IVApiService answers over WCF (basicHttp at the vAPI service's second endpoint) with the kept repositories.</summary>
         [Fact]
         public void VApiService_OverWcf_ListsTheRepositories()
