@@ -1472,7 +1472,7 @@ namespace ixleVan.API
 		{
 			HostSystemNodeDTO sourceHost = _inventoryService.FindHostForVmByVmIdentifier(sourceVmUuid);
 
-			if (int.Parse(targetHost.Version.Substring(0, 1)) < int.Parse(sourceHost.Version.Substring(0, 1)))
+			if (int.Parse(targetHost.Version.Split('.')[0]) < int.Parse(sourceHost.Version.Split('.')[0]))
 			{
 				throw new ArgumentException(string.Format("Target host {0} is not compatible with source host {1}.",
 				                                           targetHost.Name, sourceHost.Name));
