@@ -157,7 +157,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                     }
                     ExecuteTask(GetVmConfigInfo, task, 5);
 
-                    int hostVersionMajor = int.Parse(((_targetVmSavePoint)).RestoreTargetHost.Version.Substring(0, 1));
+                    int hostVersionMajor = int.Parse(((_targetVmSavePoint)).RestoreTargetHost.Version.Split('.')[0]);
 
                     if (_restoreConfig.VersionNumber >= 7 && hostVersionMajor < 4)
                         throw new Exception(ixleVanCommonStrings.CannotRestoreVesion7ToEsx3);
