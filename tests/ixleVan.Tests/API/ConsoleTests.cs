@@ -345,21 +345,30 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A replication template updated without -Flags keeps the flags it was added with.
+        /// A3: a replication template of web01 to its vCenter host (no connection of its own) is moved by
+        /// Update-ReplicationJobTemplate to the vCenter's other host, the ESX host added on its own: the template takes
+        /// that host and its datastore, and keeps the flags it was added with (no -Flags given).
         /// </summary>
         [Fact]
-        public void UpdateReplicationTemplateKeepsFlags()
+        public void ReplicationTemplate_UpdatedToAnotherHost_TakesThatHost()
         {
-            string added = Session(
-                "Add-VirtualCenter 127.0.0.1 administrator vmware",
+            Session("Add-VirtualCenter 127.0.0.1 administrator vmware");
+            var vms = System.Text.RegularExpressions.Regex.Matches(Session("Get-InventoryEntity VirtualMachine -Block $true"), @"(?m)^Name +: (\S+)").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+            var hosts = System.Text.RegularExpressions.Regex.Matches(Session("Get-InventoryEntity EsxHost"), @"(?m)^VirtualizationObjectRefID +: (\S+)").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToList();
+            string id = Session(
                 "$vms = Get-InventoryEntity VirtualMachine -Block $true",
                 "$hosts = Get-InventoryEntity EsxHost",
                 "$f = New-ReplicationFlag -EnableGuestQuiescing $true",
-                "Add-ReplicationJobTemplate -JobName replica-flags -JobEntity $vms[1] -TargetHost $hosts[1] -ReplicateName web01_flags -Type Differential -PrimaryDatastore datastore3 -Flags $f");
-            string id = System.Text.RegularExpressions.Regex.Match(added, @"\nId +: (\S+)").Groups[1].Value;
-            string output = Session("$t = Get-JobTemplate -ID " + id, "Update-ReplicationJobTemplate $t -JobDescription flags", "Get-JobTemplate -ID " + id);
+                "$a = Add-ReplicationJobTemplate -JobName moved-web01 -JobEntity $vms[" + vms.IndexOf("web01") + "] -TargetHost $hosts[" + hosts.IndexOf("host-108") + "] -ReplicateName web01_moved -Type Differential -PrimaryDatastore datastore2 -Flags $f",
+                "$a.Id").Trim();
+            string output = Session(
+                "$hosts = Get-InventoryEntity EsxHost",
+                "$t = Get-JobTemplate -ID " + id,
+                "Update-ReplicationJobTemplate $t -TargetHost $hosts[" + hosts.IndexOf("host-122") + "] -PrimaryDatastore datastore3",
+                "Get-JobTemplate -ID " + id);
 
-            Assert.Matches(@"Description +: flags\s", output);
+            Assert.DoesNotContain("Update-ReplicationJobTemplate :", output);
+            Assert.Matches(@"PrimaryTargetDatastoreUuid +: 4e6f8a2b-1c3d5e7f-90a1-00000000b2c5\s", output);
             Assert.Matches(@"Flags +: EnableGuestQuiescing\s", output);
         }
 
