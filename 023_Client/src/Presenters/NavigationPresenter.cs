@@ -52,7 +52,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
         //Checks if the jobtemplate is a restore job templatedto be run immediately.
         private bool IsRestoreRunNow(object sender)
         {
-            bool isRestoreJobNow = true;
+            bool isRestoreJobNow = false;
             //Need to identify if the template is a restore job template..
             WorkItem wItem = sender as WorkItem;
             ICollection<ActiveJobTemplateService> isActiveJobService =
