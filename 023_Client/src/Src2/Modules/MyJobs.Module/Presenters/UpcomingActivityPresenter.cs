@@ -135,9 +135,10 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 				List<object> selectedObjs = e.NewSelections.Rows.Cast<UltraGridRow>()
 					.Select(row => row.ListObject).ToList();
 
-				SelectedJobTemplates = selectedObjs.Cast<UpcomingTemplateListItem>().Where(
-					selectedUpcomingTemplateListItem => selectedUpcomingTemplateListItem.JobTemplateDTO != null)
-					.Select(selectedUpcomingTemplateListItem => selectedUpcomingTemplateListItem.JobTemplateDTO).ToList();
+				SelectedJobTemplates = selectedObjs.Select(selectedObj => selectedObj is UpcomingTemplateTasksListItem
+						? (JobTemplateDTO) ((UpcomingTemplateTasksListItem) selectedObj).JobTemplateDTO
+						: ((UpcomingTemplateListItem) selectedObj).JobTemplateDTO)
+					.Where(selectedJobTemplateDto => selectedJobTemplateDto != null).ToList();
 				try
 				{
 					RefreshDetail(selectedObjs, sender as IJobSummaryView);
@@ -1006,7 +1007,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 				{
 					case NotificationTypes.Add:
 					case NotificationTypes.Created: // the service's name for a job just started
-						if(_selectedTemplate.TemplateVersionId == templateVersionId)
+						if(_selectedTemplate != null && _selectedTemplate.TemplateVersionId == templateVersionId)
 						{
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Edit, ixleVanCommonStrings.Edit, false, true);
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Run, ixleVanCommonStrings.Run, false, true);
@@ -1033,7 +1034,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 						}
 
 						((IUpcomingActivity)_view).ShowRunningJobbyId(templateVersionId);
-						if (_selectedTemplate.TemplateVersionId == templateVersionId)
+						if (_selectedTemplate != null && _selectedTemplate.TemplateVersionId == templateVersionId)
 						{
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Edit, ixleVanCommonStrings.Edit, false, true);
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Run, ixleVanCommonStrings.Run, false, true);
@@ -1058,7 +1059,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
 							}
 						}
 						((IUpcomingActivity)_view).RemoveRunningJobIndicator(templateVersionId);
-						if (_selectedTemplate.TemplateVersionId == templateVersionId)
+						if (_selectedTemplate != null && _selectedTemplate.TemplateVersionId == templateVersionId)
 						{
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Edit, ixleVanCommonStrings.Edit, true, true);
 							ModuleController.Controller.SetToolBarButton(ToolBarAction.Run, ixleVanCommonStrings.Run, true, true);
