@@ -242,12 +242,15 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Presenters
                         break;
                 }
 
-                if (clearListItem == false)
+                _view.UltraGrid.BeginInvoke(new MethodInvoker(delegate
                 {
-                    RemoveCanceledListObject(listObject);
-                }
+                    if (clearListItem == false)
+                    {
+                        RemoveCanceledListObject(listObject);
+                    }
 
-                EnableCancelButton(listObject);
+                    EnableCancelButton(listObject);
+                }));
             }
         }
 
