@@ -139,17 +139,19 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
 
         private JobSearchTemplateDTO GetSelectedSearchTemplateDtOfromSearchTemplateName(string searchTemplateName)
         {
+            SearchTemplateListingItem match = null;
             if (jobSearchTemplateBindingSource != null && jobSearchTemplateBindingSource.Count > 1 && _jobSearchTemplateBindingList.Count > 0)
             {
                 foreach (SearchTemplateListingItem item in _jobSearchTemplateBindingList)
                 {
                     if (item.Name == searchTemplateName)
                     {
-                        SelectedItem = item;
+                        match = item;
                     }
                 }
             }
-            return SelectedItem.JobSearchtemplateDTO;
+            SelectedItem = match;
+            return match != null ? match.JobSearchtemplateDTO : null;
         }
         public void InitializeView()
         {
@@ -227,6 +229,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
 
             this.gridDisplayActivity.EndUpdate();
 
+            this.gridDisplayActivity.DoubleClickRow -= this.gridDisplayActivity_DoubleClickRow;
             this.gridDisplayActivity.DoubleClickRow += this.gridDisplayActivity_DoubleClickRow;
 
             this.UltraGrid = this.gridDisplayActivity;
@@ -687,7 +690,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.Views
                 {
                     try
                     {
-                        var currentJobSearchTemplateDto = GetSelectedSearchTemplateDtOfromSearchTemplateName(txtSearchName.Text.Trim());
+                        var currentJobSearchTemplateDto = GetSelectedSearchTemplateDtOfromSearchTemplateName(txtSearchName.Text.Trim()) ?? new JobSearchTemplateDTO(Guid.NewGuid());
                         var newJobSearchTemplateDTO = convertUIElementsToJobSearchTemplateDTO(currentJobSearchTemplateDto);
                         ((SearchActivityPresenter)Presenter).Search(newJobSearchTemplateDTO);
                     }
