@@ -70,7 +70,7 @@ namespace Zalvitec.ixleVan.FileLevelRestore
         DrillDownTaskCount += 1;
 
         //create our Digger with a full 100% allocation from the root
-        Digger digger = new Digger(this, RestorerID, new PathAllocation { SourcePath = SourcePath, DestinationPath = DestinationPath, NewFileName = NewFileName, Allocation = 100, ParentTaskID = Guid.Empty, TaskID = Guid.NewGuid() });
+        Digger digger = new Digger(this, RestorerID, new PathAllocation { SourcePath = SourcePath, DestinationPath = DestinationPath, NewFileName = NewFileName, Allocation = 100, ParentTaskID = Guid.Empty, TaskID = Guid.NewGuid(), CopyACL = CopyACL });
         FLRThreadPool.QueueItem(digger);
       }
     }
