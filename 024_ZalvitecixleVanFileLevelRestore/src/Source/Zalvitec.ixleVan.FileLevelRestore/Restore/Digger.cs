@@ -8,6 +8,7 @@ namespace Zalvitec.ixleVan.FileLevelRestore
     public class Digger : DiggerBase
     {
         private PathAllocation _pathAllocation;
+        private static readonly object _counterLock = new object();
 
         public Digger(IFLRCallback callback, Guid restorerID, PathAllocation pathAllocation) : base(callback, restorerID)
         {
@@ -39,7 +40,10 @@ namespace Zalvitec.ixleVan.FileLevelRestore
                 foreach (string directory in Directories)
                 {
                     DoCancelIfNecessary();
-                    Callback.DrillDownTaskCount += 1;
+                    lock (_counterLock)
+                    {
+                        Callback.DrillDownTaskCount += 1;
+                    }
                     string dir = directory;
                     PathAllocation pa = new PathAllocation
                         {
@@ -68,7 +72,10 @@ namespace Zalvitec.ixleVan.FileLevelRestore
                 }
             }
             
-            Callback.DrillDownTaskDoneCount += 1;
+            lock (_counterLock)
+            {
+                Callback.DrillDownTaskDoneCount += 1;
+            }
             OnTaskDone(SourceDestinationEventArgs.FLRStatus.Success, string.Empty, _pathAllocation.SourcePath, _pathAllocation.DestinationPath, null);
         }
 
