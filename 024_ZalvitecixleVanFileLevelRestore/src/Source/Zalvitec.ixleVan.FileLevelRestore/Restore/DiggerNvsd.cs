@@ -10,6 +10,7 @@ namespace Zalvitec.ixleVan.FileLevelRestore
     public class DiggerNvsd : DiggerBase
     {
         private PathAllocationNvsd _pathAllocation;
+        private static readonly object _countLock = new object();
 
         public DiggerNvsd(IFLRCallback callback, Guid restorerID, PathAllocationNvsd pathAllocation)
             : base(callback, restorerID)
@@ -41,7 +42,7 @@ namespace Zalvitec.ixleVan.FileLevelRestore
                 foreach (FSNode directory in directories)
                 {
                     DoCancelIfNecessary();
-                    Callback.DrillDownTaskCount += 1;
+                    lock (_countLock) { Callback.DrillDownTaskCount += 1; }
                     FSNode dir = directory;
                     PathAllocationNvsd pa = new PathAllocationNvsd
                         {
@@ -69,7 +70,7 @@ namespace Zalvitec.ixleVan.FileLevelRestore
                 }
             }
 
-            Callback.DrillDownTaskDoneCount += 1;
+            lock (_countLock) { Callback.DrillDownTaskDoneCount += 1; }
             OnTaskDone(SourceDestinationEventArgs.FLRStatus.Success, string.Empty, _pathAllocation.SourceNode.Path, _pathAllocation.DestinationPath, null);
         }
     }
