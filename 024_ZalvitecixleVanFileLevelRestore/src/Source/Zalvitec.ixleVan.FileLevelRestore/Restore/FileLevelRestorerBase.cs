@@ -61,6 +61,7 @@ namespace Zalvitec.ixleVan.FileLevelRestore
         public void TaskDone(Guid taskID, string copyType, SourceDestinationEventArgs.FLRStatus status, string message, string source, string destination, Exception ex)
         {
             OnCopyComplete(new SourceDestinationEventArgs(source, destination, copyType, status, message, ex));
+            lock (_syncTaskList)
             lock (_syncTaskDoneCount)
             {
                 TaskList[taskID] = true;
