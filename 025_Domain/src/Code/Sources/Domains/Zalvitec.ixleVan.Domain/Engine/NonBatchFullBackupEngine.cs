@@ -147,7 +147,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 					{
 						if (BackupJobTask.CurrentTransportType == JobTaskTransportTypes.HotAdd)
 						{
-							IVddkTargetDevice device = backupCommands[0].Disks[0].TargetDevice as IVddkTargetDevice;
+							IVddkTargetDevice device = backupCommand.Disks[0].TargetDevice as IVddkTargetDevice;
 							bool deviceWasMounted = BackupJobTask.DiskMountCleanup(_adapterFactory.CreateInstance(backupCommand.ExecutionContext, _sourceVaConnection), device);
 							BackupJobTask.StopWatchingMountedDisk(device, deviceWasMounted);
 						}
