@@ -63,7 +63,7 @@ namespace Zalvitec.ixleVan.Domain.Repositories
 
         public ISavePointBECollection GetSavePointsByRepositoryID(Guid repositoryID, bool isdeleted)
         {
-            var dtos = SavePointData.GetSavePointsByRepositoryId(repositoryID, false);
+            var dtos = SavePointData.GetSavePointsByRepositoryId(repositoryID, isdeleted);
             return GetSavepointBes(dtos);
         }
 
@@ -185,7 +185,7 @@ namespace Zalvitec.ixleVan.Domain.Repositories
                 }
             }
 
-            return savePoints.Where(s => !s.RootSavePointID.HasValue).OrderBy(s => s.StartTime);
+            return savePoints.Where(s => !s.RootSavePointID.HasValue || s.RootSavePointID.Value == Guid.Empty).OrderBy(s => s.StartTime);
         }
 
         /// <summary>
