@@ -449,6 +449,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 }
                 #endregion
 
+                savePoints = savePoints.OrderBy(s => s.Manifest.SetIndex).ToList();
                 SystemLogger.WriteDebug("OrderSavePoints contains {0} savepoints", savePoints.Count());
 
                 var arrayIndex = savePoints.Count - BackupJobTask.RetentionPolicySavePoints + 1;
