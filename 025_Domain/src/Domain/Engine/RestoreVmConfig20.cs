@@ -214,7 +214,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                             if (destScsi == inputScsi)
                             {
                                 string[] scsiParts = destScsi.TrimStart('(').TrimEnd(')').Split(':');
-                                var scsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim40.VirtualDevice && d.device.deviceInfo.label.StartsWith("SCSI controller")).FirstOrDefault();
+                                var scsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim40.VirtualController && d.device.deviceInfo.label.StartsWith("SCSI controller") && ((Vmware.Vim40.VirtualController)d.device).busNumber == int.Parse(scsiParts[0])).FirstOrDefault();
                                 if (scsiDevice != null)
                                 {
                                     var saveDeviceOps = configSpec.deviceChange.Where(d => d.device is Vmware.Vim40.VirtualDisk && d.device.controllerKey == scsiDevice.device.key && d.device.unitNumber == int.Parse(scsiParts[1])).FirstOrDefault();
@@ -245,7 +245,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
             foreach (Vmware.Vim20.VirtualDeviceConfigSpec savePtSpec in currentExistingDiskSpecs)
             {
-                var existingScsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim40.VirtualDisk && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
+                var existingScsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim40.VirtualController && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
                 if (existingScsiDevice != null)
                 {
                     var existingDevice20 =
@@ -360,7 +360,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                             if (destScsi == inputScsi)
                             {
                                 string[] scsiParts = destScsi.TrimStart('(').TrimEnd(')').Split(':');
-                                var scsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim50.VirtualDevice && d.device.deviceInfo.label.StartsWith("SCSI controller")).FirstOrDefault();
+                                var scsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim50.VirtualController && d.device.deviceInfo.label.StartsWith("SCSI controller") && ((Vmware.Vim50.VirtualController)d.device).busNumber == int.Parse(scsiParts[0])).FirstOrDefault();
                                 if (scsiDevice != null)
                                 {
                                     var saveDeviceOps = configSpec.deviceChange.Where(d => d.device is Vmware.Vim50.VirtualDisk && d.device.controllerKey == scsiDevice.device.key && d.device.unitNumber == int.Parse(scsiParts[1])).FirstOrDefault();
@@ -391,7 +391,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
             foreach (Vmware.Vim20.VirtualDeviceConfigSpec savePtSpec in currentExistingDiskSpecs)
             {
-                var existingScsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim50.VirtualDisk && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
+                var existingScsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim50.VirtualController && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
                 if (existingScsiDevice != null)
                 {
                     var existingDevice20 =
@@ -503,7 +503,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                             if (destScsi == inputScsi)
                             {
                                 string[] scsiParts = destScsi.TrimStart('(').TrimEnd(')').Split(':');
-                                var scsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim20.VirtualDevice && d.device.deviceInfo.label.StartsWith("SCSI controller")).FirstOrDefault();
+                                var scsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim20.VirtualController && d.device.deviceInfo.label.StartsWith("SCSI controller") && ((Vmware.Vim20.VirtualController)d.device).busNumber == int.Parse(scsiParts[0])).FirstOrDefault();
                                 if (scsiDevice != null)
                                 {
                                     var saveDeviceOps = configSpec.deviceChange.Where(d => d.device is Vmware.Vim20.VirtualDisk && d.device.controllerKey == scsiDevice.device.key && d.device.unitNumber == int.Parse(scsiParts[1])).FirstOrDefault();
@@ -541,7 +541,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
             foreach (Vmware.Vim20.VirtualDeviceConfigSpec savePtSpec in currentExistingDiskSpecs)
             {
-                var existingScsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim20.VirtualDisk && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
+                var existingScsiDevice = configSpec.deviceChange.Where(d => d.device is Vmware.Vim20.VirtualController && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
                 if (existingScsiDevice != null)
                 {
                     var existingDevice20 =
