@@ -321,7 +321,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
               if (scsi == diskSCSI)
               {
                 string[] key = scsi.TrimStart(new[] { '(' }).TrimEnd(new[] { ')' }).Split(new[] { ':' });
-                VirtualDeviceConfigSpec scsiDevice = existingSpec.deviceChange.Where(d => d.device is VirtualSCSIController && d.device.key == Int32.Parse(key[0])).FirstOrDefault();
+                VirtualDeviceConfigSpec scsiDevice = existingSpec.deviceChange.Where(d => d.device is VirtualSCSIController && ((VirtualSCSIController)d.device).busNumber == Int32.Parse(key[0])).FirstOrDefault();
                 if (scsiDevice != null)
                 {
                   VirtualDeviceConfigSpec existingDiskDeviceChange = existingSpec.deviceChange.Where(d => d.device is VirtualDisk && d.device.controllerKey == scsiDevice.device.key && d.device.unitNumber == Int32.Parse(key[1])).FirstOrDefault();
@@ -365,7 +365,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         //if the disk is already in the existing device change the scsi controller was removed and can't be ignored
         VirtualDeviceConfigSpec savePointScsiDevice = savePointSpec.deviceChange.Where(d => d.device is VirtualSCSIController && d.device.key == savepointDisk.controllerKey).FirstOrDefault();
-        VirtualDeviceConfigSpec existingScsiDevice = existingSpec.deviceChange.Where(d => d.device is VirtualDisk && d.device.key == savepointDisk.key).FirstOrDefault();
+        VirtualDeviceConfigSpec existingScsiDevice = existingSpec.deviceChange.Where(d => d.device is VirtualSCSIController && d.device.key == savepointDisk.controllerKey).FirstOrDefault();
         if (existingScsiDevice != null)
         {
           VirtualDeviceConfigSpec existingDiskDeviceChange = existingSpec.deviceChange.Where(d => d.device is VirtualDisk && d.device.controllerKey == existingScsiDevice.device.key && d.device.unitNumber == savepointDisk.unitNumber).FirstOrDefault();
@@ -377,7 +377,10 @@ namespace Zalvitec.ixleVan.Domain.Engine
         }
         else
         {
-          restoreSpec.Add(savePointScsiDevice);
+          if (savePointScsiDevice != null)
+          {
+            restoreSpec.Add(savePointScsiDevice);
+          }
           restoreSpec.Add(sds);
         }
       }
