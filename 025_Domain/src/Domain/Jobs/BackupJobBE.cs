@@ -148,7 +148,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
         {
             try
             {
-                if (ValidateHost(e, resolveShellAccount, openPorts))
+                if (e is HostConnectionDTO && ValidateHost(e, resolveShellAccount, openPorts))
                 {
                     return true;
                 }
@@ -447,6 +447,14 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                         // return the inventory node if its already cached.
                         if (inventoryObj != null)
                             return inventoryObj;
+
+                        var memberConnection = ConnectionCache.Get().GetConnectionById(member.InvSrcConnID);
+                        if (memberConnection != null)
+                        {
+                            inventoryObj = VirtualizationAccess.InventoryVao(memberConnection).GetInventoryNodeNonRecursive(member.InvNodeRefID);
+                            if (inventoryObj != null)
+                                return inventoryObj;
+                        }
                     }
                 }
             }
@@ -535,6 +543,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 if (connection == null)
                 {
                     _userLogger.WriteMessage(String.Format(ixleVanCommonStrings.Nocredentialsprovidedfor, backupHost.NodeName));
+                    _inventoryNodeDTO = null;
                 }
                 else
                 {
