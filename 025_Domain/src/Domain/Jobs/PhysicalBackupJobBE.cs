@@ -108,9 +108,9 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             if (validMachinesForBackup == null || jobTasksFailedToCreate == validMachinesForBackup.Count)
             {
                 if (validMachinesForBackup == null)
-                    SetCompleted(JobStatusTypes.Success, ixleVanCommonStrings.BackupJobPhysMachineIsNull);
+                    SetCompleted(JobStatusTypes.Failed, ixleVanCommonStrings.BackupJobPhysMachineIsNull);
                 else if (validMachinesForBackup.Count > 0)
-                    SetCompleted(JobStatusTypes.Success, ixleVanCommonStrings.BackupJobAllPhysicalMachinesTasksFailed);
+                    SetCompleted(JobStatusTypes.Failed, ixleVanCommonStrings.BackupJobAllPhysicalMachinesTasksFailed);
                 else if (validMachinesForBackup.Count == 0)
                 {
                     _userLogger.WriteMessage(ixleVanCommonStrings.Backupjobfoundnophysicalmachines);
