@@ -140,7 +140,7 @@ namespace Zalvitec.ixleVan.Domain.Repositories
 
             if (activeOnly && be != null && be.IsActive)
                 return be;
-            else if (be != null)
+            else if (!activeOnly && be != null)
                 return be;
             else
                 throw new RepositoryNotExistsException(repositoryID);
