@@ -338,10 +338,19 @@ namespace Zalvitec.ixleVan.Domain.Engine
                                                             _sourceVm.PreferredConnection.WebServiceCredentials.Password, stubFileName);
                 _saveCatalogThread = new Thread(() =>
                                                     {
-                                                        _catalogResult = _repositoryService.SaveCatalog(catalogDescriptors, _currentCatalogDisk);
-                                                        if (_catalogResult.Count > 0)
+                                                        try
                                                         {
-                                                            _catalogDictionary.Add(disk.DiskId, _catalogResult);
+                                                            _catalogResult = _repositoryService.SaveCatalog(catalogDescriptors, _currentCatalogDisk);
+                                                            if (_catalogResult != null && _catalogResult.Count > 0)
+                                                            {
+                                                                _catalogDictionary.Add(disk.DiskId, _catalogResult);
+                                                            }
+                                                        }
+                                                        catch (Exception e)
+                                                        {
+                                                            _userLogger.WriteMessage(ixleVanCommonStrings.Catalog_SaveFailedWithReason, disk.StubFileName, "0", e.Message);
+                                                            Logger.Get().WriteError("CE save catalog exception: {0}", e.Message);
+                                                            Logger.Get().WriteError(e);
                                                         }
                                                     });
                 _saveCatalogThread.Start();
