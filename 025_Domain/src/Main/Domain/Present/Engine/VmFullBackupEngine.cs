@@ -87,7 +87,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 bool belowWin2K8Version = SourceVm.Disks.Count > filteredDisks.Count;
 
                 if (SourceVm.VersionNumber < 7 && new Version(SourceVm.ParentHostSystemNodeBE.Version) < new Version("4.1")) {
-                    SourceVm.VMConfiguration.SnapshotLayouts = SourceVm.VMConfiguration.SnapshotLayouts.OrderBy(x => x.SnapshotFiles[0].Length).ToList();
+                    SourceVm.VMConfiguration.SnapshotLayouts = SourceVm.VMConfiguration.SnapshotLayouts.OrderBy(x => x.SnapshotFiles.Length).ToList();
                     for (int currentSnapshotLayout = 0; currentSnapshotLayout < this.SourceVm.VMConfiguration.SnapshotLayouts.Count; currentSnapshotLayout++) {
                         SnapshotLayoutDTO snapshotLayout = this.SourceVm.VMConfiguration.SnapshotLayouts[currentSnapshotLayout];
 
