@@ -461,6 +461,11 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
             LastSavePoint = pointBeCollection.GetLastSuccessfulFull();
             PreviousSavePoints = pointBeCollection;
+            if (LastSavePoint == null)
+            {
+                TaskManifest.SetIndex = 0;
+                return BackupTypes.Full;
+            }
             _logger.WriteObject("Retrieved last full save point.", LastSavePoint, true);
 
             //We need this to ensure we compare with the correct savepoint
