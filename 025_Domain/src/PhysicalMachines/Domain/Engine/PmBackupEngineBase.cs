@@ -388,7 +388,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 _databaseTransactionManager.CommitTransaction();
 
                 // only pass back a successful status if we haven't had a previous status
-                if (BackupJobTask.Status.Status != TaskStatusTypes.Failed)
+                if (BackupJobTask.Status.Status != TaskStatusTypes.Failed && commandStatus != BackupResults.StatusType.Canceled)
                 {
                     BackupJobTask.Status.Status = TaskStatusTypes.Success;
                 }
@@ -699,7 +699,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                     if (results.Status == BackupResults.StatusType.Failure)
                     {
                         //if the status of the backup was failure, we need to throw an exception at this point.
-                        throw new Exception();
+                        throw new Exception(results.Message);
                     }
                 }
                 catch (SocketException sEx)
