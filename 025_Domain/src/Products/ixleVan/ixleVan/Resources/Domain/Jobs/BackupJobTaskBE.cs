@@ -730,6 +730,10 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             
             LastSavePoint = previous.GetLastSuccessfulFull();
             PreviousSavePoints = previous;
+
+            // If we have no successful full savepoint, dont even bother checking
+            if (LastSavePoint == null)
+                return BackupTypes.Full;
              
             _logger.WriteObject("Retrieved last full save point.", LastSavePoint);
 
