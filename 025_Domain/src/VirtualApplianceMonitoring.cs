@@ -87,6 +87,8 @@ namespace Zalvitec.ixleVan.Domain.Monitoring
                 {
                     string ipAddress = va.IPAddressOverride;
                     VirtualMachineNodeDTO vm = _inventoryService.GetVirtualMachineByUuid(va.VirtualApplianceUUID);
+                    if (vm == null)
+                        continue;
                     VirtualMachineNodeDTO cachedVm = _inventoryService.GetVirtualMachineByUUID(vm.ParentHostSystemNodeDTO, va.VirtualApplianceUUID);
                     StringBuilder sb = CreateMessageHeader(va, vm, cachedVm);
 
