@@ -139,9 +139,9 @@ namespace Zalvitec.ixleVan.Domain.Connection
         {
             lock (_locker)
             {
-                WebServiceConnectionDTO[] array = new WebServiceConnectionDTO[TotalConnectionCount];
                 WebServiceConnectionDTO[] vcConnections = GetVCConnections();
                 WebServiceConnectionDTO[] hostConnections = GetHostConnections();
+                WebServiceConnectionDTO[] array = new WebServiceConnectionDTO[vcConnections.Length + hostConnections.Length];
 
                 if (vcConnections.Length > 0)
                 {
