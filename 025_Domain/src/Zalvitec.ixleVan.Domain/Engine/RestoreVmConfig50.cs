@@ -437,7 +437,8 @@ namespace Zalvitec.ixleVan.Domain.Engine
 				}
 				else
 				{
-					deviceChangeList.Add(savePointDevice);
+					if (!deviceChangeList.Contains(savePointDevice))
+						deviceChangeList.Add(savePointDevice);
 					deviceChangeList.Add(savepointDevice);
 				}
 			}
