@@ -8,6 +8,7 @@ using System.Diagnostics;
 
 namespace Zalvitec.ixleVan.Domain
 {
+	[Serializable]
 	public abstract class EntityBase : INotifyPropertyChanged
 	{
 		protected EntityBase()
@@ -18,7 +19,8 @@ namespace Zalvitec.ixleVan.Domain
 
 		private Guid _id = Guid.Empty;
 
-		private readonly object _syncRoot = new object();
+		[NonSerialized]
+		private object _syncRoot = new object();
 
 		private bool _isNew = true;
 		private bool _isDirty = true;
@@ -355,6 +357,12 @@ namespace Zalvitec.ixleVan.Domain
 				stream.Position = 0;
 				return f.Deserialize(stream);
 			}
+		}
+
+		[OnDeserialized]
+		private void OnDeserializedRestoreSyncRoot(StreamingContext context)
+		{
+			this._syncRoot = new object();
 		}
 
 		#endregion
