@@ -320,12 +320,16 @@ namespace Zalvitec.ixleVan.Domain.Inventory
         /// <returns>The node, if found. Otherwise, null.</returns>
         public HostSystemNodeDTO FindHostByMoRefIdAndConnectionName(string hostMoRefId, string connectionName)
         {
-            var hostNode = (from host in _vcInventory.Values
+            HostSystemNodeDTO hostNode;
+            lock (_vcInventory)
+            {
+                hostNode = (from host in _vcInventory.Values
                             from node in host
                             where node is HostSystemNodeDTO 
                                 && ((HostSystemNodeDTO) node).VirtualizationObjectRefID == hostMoRefId
                                 && ((HostSystemNodeDTO) node).ConnectionName == connectionName
                             select node as HostSystemNodeDTO).FirstOrDefault();
+            }
 
             if (hostNode == null)
             {
@@ -350,11 +354,15 @@ namespace Zalvitec.ixleVan.Domain.Inventory
         /// <returns>The node, if found. Otherwise, null.</returns>
         public InventoryNodeDTO FindNodeByMoRefIdAndConnectionName(string nodeMoRefId, string connectionName)
         {
-            var hostNode = (from host in _vcInventory.Values
+            InventoryNodeDTO hostNode;
+            lock (_vcInventory)
+            {
+                hostNode = (from host in _vcInventory.Values
                             from node in host
                             where ((VirtualizationDTO) node).VirtualizationObjectRefID == nodeMoRefId 
                             && node.ConnectionName == connectionName
                             select node).FirstOrDefault();
+            }
 
             if (hostNode == null)
             {
@@ -383,10 +391,14 @@ namespace Zalvitec.ixleVan.Domain.Inventory
                 throw new ArgumentException("Invalid argument.", "hostVirtualizationObjRefID");
             }
 
-            var hostNode = (from host in _vcInventory.Values
+            HostSystemNodeDTO hostNode;
+            lock (_vcInventory)
+            {
+                hostNode = (from host in _vcInventory.Values
                             from node in host
                             where node is HostSystemNodeDTO && ((HostSystemNodeDTO) node).VirtualizationObjectRefID == hostVirtualizationObjRefID
                             select node as HostSystemNodeDTO).FirstOrDefault();
+            }
 
             if (hostNode == null)
             {
@@ -993,6 +1005,7 @@ namespace Zalvitec.ixleVan.Domain.Inventory
                 }
             }
 
+            lock (_connectionInventory)
             lock (_vcInventory)
             {
                 foreach (InventoryNodeDTO vc in _vcInventory.Values)
@@ -1010,6 +1023,7 @@ namespace Zalvitec.ixleVan.Domain.Inventory
                 }
             }
 
+            lock (_connectionInventory)
             lock (_hostInventory)
             {
                 foreach (InventoryNodeDTO host in _hostInventory.Values)
@@ -1027,6 +1041,7 @@ namespace Zalvitec.ixleVan.Domain.Inventory
                 }
             }
 
+            lock (_connectionInventory)
             lock (_physicalMachineInventory)
             {
                 foreach (PhysicalMachineInventoryNodeDTO pm in _physicalMachineInventory.Values)
