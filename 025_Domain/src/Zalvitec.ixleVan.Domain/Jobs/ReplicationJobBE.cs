@@ -190,7 +190,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
             if (_tasks.Count == 0)
             {
-                SetCompleted(JobStatusTypes.Success);
+                SetCompleted(JobStatusTypes.Failed);
                 DomainEvents.OnJobChanged(new JobChangedEventArgs(NotificationTypes.Finished, GetDTOCopy()));
             }
 
