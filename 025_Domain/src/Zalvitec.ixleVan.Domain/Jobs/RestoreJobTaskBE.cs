@@ -640,6 +640,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 {
                     Logger.Get().WriteError("RJT resource lock exception: {0}", ex.Message);
                     Logger.Get().WriteError(ex);
+                    throw;
                 }
             }
 
