@@ -723,7 +723,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
         protected bool HasUserSnapshots()
         {
-            return _restoreConfig.SnapshotLayouts.Count > 0;
+            return _restoreConfig.SnapshotLayouts != null && _restoreConfig.SnapshotLayouts.Count > 0;
         }
 
         protected string GetVMPath()
@@ -795,7 +795,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 return fileMaps.Sum(fileMap => fileMap.OriginalSizeInBytes) / 1024;
             }
 
-            return long.MinValue;
+            return 0;
         }
 
         private long kBReclaimedByOverwriteOn(VirtualizationDTO datastore)
