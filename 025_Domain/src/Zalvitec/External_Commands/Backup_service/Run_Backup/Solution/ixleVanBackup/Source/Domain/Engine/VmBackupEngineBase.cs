@@ -714,7 +714,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
                     if (results.Status == BackupResults.StatusType.Fail)
                     {
-                        throw new Exception();
+                        throw new Exception(results.Message);
                     }
                 }
                 catch (HostVmotionedException)
