@@ -429,7 +429,8 @@ namespace Zalvitec.ixleVan.Domain.Engine
 				}
 				else
 				{
-					deviceChange.Add(savePointDevice);
+					if (savePointDevice != null && !deviceChange.Contains(savePointDevice))
+						deviceChange.Add(savePointDevice);
 					deviceChange.Add(savepointDiskSpec);
 				}
 			}
@@ -466,7 +467,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
 			}
 
-			var otherDevices = newVmConfigSpec40.deviceChange.Where(deviceConfigSpec => !(deviceConfigSpec.device is VirtualDisk) && !(deviceConfigSpec.device is VirtualController) && existingDevices.Where(d => d.key == deviceConfigSpec.device.key).Count() == 0);
+			var otherDevices = newVmConfigSpec40.deviceChange.Where(deviceConfigSpec => !(deviceConfigSpec.device is VirtualDisk) && !(deviceConfigSpec.device is VirtualController) && !(deviceConfigSpec.device is VirtualMachineVMCIDevice) && existingDevices.Where(d => d.key == deviceConfigSpec.device.key).Count() == 0);
 			foreach (var otherDevSpec in otherDevices)
 			{
 				deviceChange.Add(otherDevSpec);
