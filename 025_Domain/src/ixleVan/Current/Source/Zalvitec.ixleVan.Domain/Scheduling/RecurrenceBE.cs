@@ -382,7 +382,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                             while ((nextOccurrence < referenceDateTime) || (!IsWeekDay(nextOccurrence.DayOfWeek)))
                             {
                                 //This is done to first increment the occurrence on the range start date
-                                nextOccurrence = nextOccurrence.Add(timeInterval);
+                                nextOccurrence = nextOccurrence.Add((IsWeekendDay(nextOccurrence.DayOfWeek) && (Interval % 7 == 0)) ? new TimeSpan(1, 0, 0, 0) : timeInterval);
                                 numOccurrences++;
                             }
                         }
@@ -419,6 +419,9 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                             }
                         }
 
+                        if (firstDayOfWeek.Count == 0)
+                            return DateTime.MinValue;
+
                         //Calculate the next date given selected days of the week
                         do
                         {
@@ -447,7 +450,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                     {
                         case ScheduleTypes.Explicit:
                             //Modifier date times so that days and hours are comparable between referenceDate and scheduleDate
-                            DateTime compareDateTime = new DateTime(nextOccurrence.Year, nextOccurrence.Month, DayOfMonth, nextOccurrence.Hour, nextOccurrence.Minute, 0);
+                            DateTime compareDateTime = GetClampedDate(nextOccurrence, DayOfMonth);
 
                             while (compareDateTime < nextOccurrence)
                             {
@@ -460,7 +463,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                             //IF (NextDate < referenceDateTime) then n = n + MonthInterval
                             while (compareDateTime < referenceDateTime)
                             {
-                                compareDateTime = compareDateTime.AddMonths(Interval);
+                                compareDateTime = GetClampedDate(compareDateTime.AddMonths(Interval), DayOfMonth);
                                 numOccurrences++;
                             }
 
@@ -493,7 +496,7 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                                 return DateTime.MinValue;
 
                             //Modifier date times so that days and hours are comparable between referenceDate and scheduleDate
-                            DateTime compareDateTime = new DateTime(nextOccurrence.Year, MonthOfYear, DayOfMonth, nextOccurrence.Hour, nextOccurrence.Minute, 0);
+                            DateTime compareDateTime = new DateTime(nextOccurrence.Year, MonthOfYear, Math.Min(DayOfMonth, DateTime.DaysInMonth(nextOccurrence.Year, MonthOfYear)), nextOccurrence.Hour, nextOccurrence.Minute, 0);
 
                             while (compareDateTime < nextOccurrence)
                             {
@@ -599,6 +602,11 @@ namespace Zalvitec.ixleVan.Domain.Scheduling
                 day == DayOfWeek.Wednesday ||
                 day == DayOfWeek.Thursday ||
                 day == DayOfWeek.Friday);
+        }
+
+        private DateTime GetClampedDate(DateTime monthDate, int day)
+        {
+            return new DateTime(monthDate.Year, monthDate.Month, Math.Min(day, DateTime.DaysInMonth(monthDate.Year, monthDate.Month)), monthDate.Hour, monthDate.Minute, 0);
         }
 
         private bool IsWeekendDay(DayOfWeek day)
