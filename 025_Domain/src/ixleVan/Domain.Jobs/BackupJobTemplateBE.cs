@@ -174,8 +174,9 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 			{
 				if (value != null && value.Count > 0 && value[0] != null)
 				{
+					var first = value[0];
 					_repositoryBEs.Clear();
-					_repositoryBEs.Add(value[0]);
+					_repositoryBEs.Add(first);
 					SetProperty("IncludedRepositories", _repositoryBEs.ToDTOs());
 				}
 			}
