@@ -232,7 +232,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                             }
                             catch (Exception e)
                             {
-                                if (e is Zalvitec.Common.Exceptions.Shell.StatusDaemonBindException || e.Message.Contains("2376"))
+                                if ((e is Zalvitec.Common.Exceptions.Shell.StatusDaemonBindException || e.Message.Contains("2376")) && maximumTries > 0)
                                 {
                                     Logger.Get().WriteWarning(e);
                                     Logger.Get().WriteWarning(String.Format("{0} : Port Numbers are used up. {1} tries left to get a new port number.", task.TaskName, maximumTries));
