@@ -146,9 +146,12 @@ namespace Zalvitec.ixleVan.Domain.Jobs
         /// <returns></returns>
         public bool IsWatchingDiskMount(string targetDevice, bool performExplicitMatch)
         {
-            return performExplicitMatch
-                       ? IsWatchingDiskMount(targetDevice)
-                       : Mounts.Keys.Any(key => key.Contains(targetDevice));
+            lock (Mounts)
+            {
+                return performExplicitMatch
+                           ? IsWatchingDiskMount(targetDevice)
+                           : Mounts.Keys.Any(key => key.Contains(targetDevice));
+            }
         }
 
         /// <summary>
@@ -340,7 +343,14 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             }
             var asyncResult = (AsyncResult)result;
             var caller = (EventHandler<DiskMountEventArgs>)asyncResult.AsyncDelegate;
-            caller.EndInvoke(result);
+            try
+            {
+                caller.EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                Logger.Get().WriteDebug("{0}KeepAliveCallback, Event handler failed: {1}.", LogPrefix, ex.Message);
+            }
         }
 
         private static void FindAndAssignKeepAlive(DiskMountDTO mount)
