@@ -647,7 +647,15 @@ namespace Zalvitec.ixleVan.Domain.Engine
         protected void OnRelocateVm_Complete(Object result, IProgressable task)
         {
             SetRestoredVm(ExistingVmBE.VirtualizationObjectRefID);
-            _isConfigComplete = true;
+            if (HasSnapshots)
+            {
+                _snapshotIndex = 0;
+                AddSnapshots(task);
+            }
+            else
+            {
+                _isConfigComplete = true;
+            }
         }
     }
 }
