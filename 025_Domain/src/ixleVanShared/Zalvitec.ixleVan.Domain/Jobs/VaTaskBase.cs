@@ -73,8 +73,12 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             int progCounter = 1;
             while ((DateTime.Now - ToolsStart) < timeout && toolsStarted == false)
             {
-                Va = VirtualizationAccess.VirtualMachineManager(_connection).GetVirtualMachineByRefID(Va.VirtualizationObjectRefID, "4.0");
-                if (Va == null || string.IsNullOrEmpty(Va.GuestIpAddress))
+                VirtualMachineNodeDTO vm = VirtualizationAccess.VirtualMachineManager(_connection).GetVirtualMachineByRefID(Va.VirtualizationObjectRefID, "4.0");
+                if (vm != null)
+                {
+                    Va = vm;
+                }
+                if (vm == null || string.IsNullOrEmpty(vm.GuestIpAddress))
                 {
                     System.Threading.Thread.Sleep(10000);
                     ProgrssEvent((int)((progressIncreament * progCounter) + 15));
