@@ -531,7 +531,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
 
                     PrepareChangedConfig();
-                    if (_changedConfig.Count > 0)
+                    if (_changedConfig.Count > 0 || resizeScratchCommand)
                     {
                         //first reconfigure existing scratch disk, edit and remove
                         Reconfigure();
