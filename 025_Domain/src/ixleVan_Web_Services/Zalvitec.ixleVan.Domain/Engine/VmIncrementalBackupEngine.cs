@@ -163,6 +163,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 							{
 								AddVddkCommand(backupCommand, disk.FlatFileName, matchingSnap2, disk.SCSIID, disk.DiskId, snap.keyVirtualizationId);
 								_baseDisksToCorrect.Add(NormalizeFileName(matchingSnap2), disk.StubFileName);
+								usedSanps.Add(matchingSnap2);
 							}
 							else
 								throw new ApplicationException(string.Format("Unable to continue {0} backup; the quiesced snapshot was not found.", BackupTypeFriendlyName));
@@ -284,7 +285,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                             SystemLogger.WriteDebug(l.SourceFile);
                         }
 
-						var mi = previousSavePoint.Manifest.FileMaps.Where(entry => entry.SourceFile.Contains(vmName)).Select(entry => entry.DestinationFileUUID).ToList();
+						var mi = previousSavePoint.Manifest.FileMaps.Where(entry => !string.IsNullOrEmpty(vmName) && entry.SourceFile.Contains(vmName)).Select(entry => entry.DestinationFileUUID).ToList();
                         if (mi.Count() > 0)
                             bcmdDiskNode.ParentUuid = new System.Guid(mi.FirstOrDefault());
 
