@@ -183,7 +183,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             {
                 _state = TaskInfoState.error;
                 _error = ixleVanCommonStrings.VADErrorLeaseTimeout;
-                Errored(new TaskErrorEventArgs(TaskName, Error));
+                throw new Exception(Error);
             }
             else if (_deployOVA.State == "success")
             {
