@@ -376,6 +376,10 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                     {
                         transportList.Add(UseSslLanConnection() ? JobTaskTransportTypes.VmtarSsl : JobTaskTransportTypes.Nbdssl);
                     }
+                    else
+                    {
+                        transportList.Add(UseSslLanConnection() ? JobTaskTransportTypes.VmtarSsl : JobTaskTransportTypes.Nbdssl);
+                    }
                 }
             }
             else
