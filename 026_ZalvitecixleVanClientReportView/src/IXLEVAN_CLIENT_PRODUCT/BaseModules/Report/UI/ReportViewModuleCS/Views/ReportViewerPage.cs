@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -226,6 +227,7 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.Views
           {
             Zalvitec.Logging.Logger.Get().WriteError("RVP save exception: {0}", ex.Message);
             Zalvitec.Logging.Logger.Get().WriteError(ex);
+            throw;
           }
         }
       }
@@ -239,7 +241,7 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.Views
     private Stream CreateStream(string name, string fileNameExtension,
                     Encoding encoding, string mimeType, bool willSeek)
     {
-      Stream stream = new FileStream("..\\..\\" + name + "." + fileNameExtension, FileMode.Create);
+      Stream stream = new MemoryStream();
       _streams.Add(stream);
       return stream;
     }
@@ -248,12 +250,12 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.Views
     {
       string deviceInfo = "<DeviceInfo>" +
                           "  <OutputFormat>EMF</OutputFormat>" +
-                          "  <PageWidth>" + Presenter.ReportDTO.Theme.PageSize.Width + "in</PageWidth>" +
-                          "  <PageHeight>" + Presenter.ReportDTO.Theme.PageSize.Height + "in</PageHeight>" +
-                          "  <MarginTop>" + Presenter.ReportDTO.Theme.Margins.Top + "in</MarginTop>" +
-                          "  <MarginLeft>" + Presenter.ReportDTO.Theme.Margins.Left + "in</MarginLeft>" +
-                          "  <MarginRight>" + Presenter.ReportDTO.Theme.Margins.Right + "in</MarginRight>" +
-                          "  <MarginBottom>" + Presenter.ReportDTO.Theme.Margins.Bottom + "in</MarginBottom>" +
+                          "  <PageWidth>" + Presenter.ReportDTO.Theme.PageSize.Width.ToString(CultureInfo.InvariantCulture) + "in</PageWidth>" +
+                          "  <PageHeight>" + Presenter.ReportDTO.Theme.PageSize.Height.ToString(CultureInfo.InvariantCulture) + "in</PageHeight>" +
+                          "  <MarginTop>" + Presenter.ReportDTO.Theme.Margins.Top.ToString(CultureInfo.InvariantCulture) + "in</MarginTop>" +
+                          "  <MarginLeft>" + Presenter.ReportDTO.Theme.Margins.Left.ToString(CultureInfo.InvariantCulture) + "in</MarginLeft>" +
+                          "  <MarginRight>" + Presenter.ReportDTO.Theme.Margins.Right.ToString(CultureInfo.InvariantCulture) + "in</MarginRight>" +
+                          "  <MarginBottom>" + Presenter.ReportDTO.Theme.Margins.Bottom.ToString(CultureInfo.InvariantCulture) + "in</MarginBottom>" +
                           "</DeviceInfo>";
       Warning[] warnings;
       _streams = new List<Stream>();
