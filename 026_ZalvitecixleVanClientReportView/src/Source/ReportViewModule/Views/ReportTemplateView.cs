@@ -180,6 +180,7 @@ namespace Zalvitec.ixleVan.Client.ReportViewModule.Views
 						&& removeReportDTO.Id == reportDTO.Id)
 					{
 						node.Remove();
+						break;
 					}
 				}
 			}
