@@ -134,6 +134,12 @@ namespace Zalvitec.Cryptography
 				}
 				else if ( nRead < this._ReadBuffer.Length )
 				{
+					var cbMore = 0;
+					while ( ( nRead < this._ReadBuffer.Length ) &&
+						( ( cbMore = this._Inner.Read(this._ReadBuffer, nRead, this._ReadBuffer.Length - nRead) ) > 0 ) )
+					{
+					    nRead += cbMore;
+					}
 					for ( var i = nRead; i < this._ReadBuffer.Length; i++ )
 					{
 					    this._ReadBuffer[i] = 0;
