@@ -47,6 +47,7 @@ namespace Zalvitec.Shell.DependencyManagement
                 stream.Write(sourceData, 0, n);
             }
 
+            stream.Position = 0;
             return stream;
         }
 
