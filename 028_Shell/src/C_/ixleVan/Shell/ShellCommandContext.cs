@@ -78,7 +78,7 @@ namespace Zalvitec.Shell
 
         public override int GetHashCode()
         {
-            return this.Host.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.Host);
         }
 
         #endregion
