@@ -61,6 +61,7 @@ namespace Zalvitec.Shell.SSH
         {
             lock (bufferLock)
             {
+                reading = true;
                 try
                 {
                     string stringRead;
@@ -117,6 +118,7 @@ namespace Zalvitec.Shell.SSH
                 finally
                 {
                     error = null;
+                    reading = false;
                     buffer = new StringBuilder();
                     auxBuffer = new StringBuilder();
                     readCompleted.Set();
@@ -161,8 +163,17 @@ namespace Zalvitec.Shell.SSH
 
         public void CancelRead(string reason)
         {
-            CancelRead(new OperationCanceledException(reason));
-            readCompleted.WaitOne();
+            bool wait;
+            lock (bufferLock)
+            {
+                wait = reading;
+                readCompleted.Reset();
+                CancelRead(new OperationCanceledException(reason));
+            }
+            if (wait)
+            {
+                readCompleted.WaitOne();
+            }
         }
 
 		private void CancelRead(Exception errorToThrow)
@@ -200,6 +211,7 @@ namespace Zalvitec.Shell.SSH
         private int copySize = 32 * 1024;
 
         private bool _cancel;
+        private bool reading;
         private readonly object _cancelLock = new object();
 
 	}
