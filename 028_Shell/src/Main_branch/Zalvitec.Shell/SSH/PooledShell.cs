@@ -21,6 +21,7 @@ namespace Zalvitec.Shell.SSH
 
 		private Shell shell;
 		private readonly string key;
+		private SshShellErrorEvent shellErrorHandlers;
 
 		public PooledShell(string host, string user, string password, string rootPassword, int port, TimeSpan timeout)
 		{
@@ -83,8 +84,12 @@ namespace Zalvitec.Shell.SSH
 
 		public event SshShellErrorEvent SshShellError
 		{
-			add { Inner.SshShellError += value; }
-			remove { Inner.SshShellError -= value; }
+			add { Inner.SshShellError += value; shellErrorHandlers += value; }
+			remove
+			{
+				shellErrorHandlers -= value;
+				if (shell != null) shell.SshShellError -= value;
+			}
 		}
 
 		public TimeSpan Timeout
@@ -106,6 +111,12 @@ namespace Zalvitec.Shell.SSH
 			Shell returned = shell;
 			shell = null;
 			if (returned == null) return;
+			if (shellErrorHandlers != null)
+			{
+				foreach (Delegate handler in shellErrorHandlers.GetInvocationList())
+					returned.SshShellError -= (SshShellErrorEvent)handler;
+				shellErrorHandlers = null;
+			}
 			if (returned.IsConnected)
 				pool[key] = returned;
 			else
