@@ -75,10 +75,10 @@ namespace Zalvitec.Shell.DependencyManagement
 		private static string GetRelativeFilePathFromStream(Stream inputStream)
 		{
 			byte[] relativeFilePathLengthBytes = new byte[4];
-			inputStream.Read(relativeFilePathLengthBytes, 0, 4);
+			ReadFully(inputStream, relativeFilePathLengthBytes);
 			int relativeFilePathLength = BitConverter.ToInt32(relativeFilePathLengthBytes, 0);
 			byte[] relativeFilePathBytes = new byte[relativeFilePathLength];
-			inputStream.Read(relativeFilePathBytes, 0, relativeFilePathBytes.Length);
+			ReadFully(inputStream, relativeFilePathBytes);
 			ASCIIEncoding ascii = new ASCIIEncoding();
 			return ascii.GetString(relativeFilePathBytes);
 		}
@@ -86,11 +86,23 @@ namespace Zalvitec.Shell.DependencyManagement
 		private static byte[] GetContentFromStream(Stream inputStream)
 		{
 			byte[] contentLengthBytes = new byte[4];
-			inputStream.Read(contentLengthBytes, 0, 4);
+			ReadFully(inputStream, contentLengthBytes);
 			int contentLength = BitConverter.ToInt32(contentLengthBytes, 0);
 			byte[] content = new byte[contentLength];
-			inputStream.Read(content, 0, content.Length);
+			ReadFully(inputStream, content);
 			return content;
+		}
+
+		private static void ReadFully(Stream inputStream, byte[] buffer)
+		{
+			int offset = 0;
+			while (offset < buffer.Length)
+			{
+				int read = inputStream.Read(buffer, offset, buffer.Length - offset);
+				if (read <= 0)
+					break;
+				offset += read;
+			}
 		}
 
 		private static void WriteContentToFile(FileInfo outputFile, byte[] contentBytes)
