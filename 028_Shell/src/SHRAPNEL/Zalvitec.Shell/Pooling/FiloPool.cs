@@ -80,6 +80,7 @@ namespace Zalvitec.Shell.Pooling
 
         private void RemoveExpired(PoolNode<T> nodeToRemove)
         {
+        	bool found = false;
         	try
         	{
 				lock (items)
@@ -88,13 +89,15 @@ namespace Zalvitec.Shell.Pooling
 						if (ReferenceEquals(n.Value, nodeToRemove))
 						{
 		                    items.Remove(n);
+		                    found = true;
 		                    break;
 		                }
 				}
         	}
         	finally
         	{
-                ItemDispose(nodeToRemove.Value);
+                if (found)
+                    ItemDispose(nodeToRemove.Value);
                 nodeToRemove.Dispose();
         	}
         }
