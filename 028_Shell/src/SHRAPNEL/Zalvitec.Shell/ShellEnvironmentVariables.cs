@@ -90,7 +90,7 @@ namespace Zalvitec.Shell
             {
                 if (this.ContainsKey(kvp.Key.ToLower()))
                 {
-                    this[kvp.Key] = kvp.Value;
+                    this[kvp.Key.ToLower()] = kvp.Value;
                 }
                 else
                 {
@@ -109,7 +109,7 @@ namespace Zalvitec.Shell
             {
                 if (this.ContainsKey(kvp.Key.ToLower()))
                 {
-                    this[kvp.Key] = kvp.Value.CreateReadOnlySecureString();
+                    this[kvp.Key.ToLower()] = kvp.Value.CreateReadOnlySecureString();
                 }
                 else
                 {
@@ -127,7 +127,7 @@ namespace Zalvitec.Shell
         {
             if (this.ContainsKey(key.ToLower()) || this.ContainsKey(key.ToUpper()))
             {
-                this[key] = value;
+                this[this.ContainsKey(key.ToLower()) ? key.ToLower() : key.ToUpper()] = value;
             }
             else
             {
