@@ -47,13 +47,13 @@ namespace Zalvitec.Shell.Commands.Unix.Native
         private static double GetValuesInBytes(string sSize)
         {
             char ch = sSize[sSize.Length - 1];
-            string s = sSize.Substring(0, sSize.Length - 1);
+            string s = char.IsDigit(ch) ? sSize : sSize.Substring(0, sSize.Length - 1);
             double dSize=-1;
             double dHolder;
-            if (double.TryParse(s, NumberStyles.Number, null, out dHolder))
+            if (double.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out dHolder))
             {
                 double dMultiplier;
-                dMultiplier = 1024;
+                dMultiplier = char.IsDigit(ch) ? 1 : 1024;
                 if (ch == 'M')
                     dMultiplier = dMultiplier*1024;
                 else if (ch == 'G')
