@@ -32,7 +32,8 @@ namespace Zalvitec.Shell.Commands.Unix.Native
             
             groups.ToList().ForEach(vg =>
                                         {
-                                            VolumeGroups.Add(vg.Trim());
+                                            if (!string.IsNullOrWhiteSpace(vg))
+                                                VolumeGroups.Add(vg.Trim());
                                         }
                 );
 
