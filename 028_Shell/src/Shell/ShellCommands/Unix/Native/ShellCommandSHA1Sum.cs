@@ -33,7 +33,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
                 return null;
             }
             Success = true;
-            var r = new Regex(@"(?<digest>[0-9a-f]{40})\s*(?<filename>\S*)");
+            var r = new Regex(@"(?<digest>[0-9a-f]{40}) [ *](?<filename>[^\r\n]*)");
             MatchCollection matches = r.Matches(output);
             foreach (Match match in matches)
             {
@@ -44,7 +44,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
 
         public override string Build(IShellEscaper escaper)
         {
-            return String.Format("find '{0}' -type f -name '*'|xargs sha1sum", Path == null ? null : Path.Replace("'", "'\\''"));
+            return String.Format("find '{0}' -type f -name '*' -print0|xargs -0 sha1sum", Path == null ? null : Path.Replace("'", "'\\''"));
         }
 
         [Serializable]
