@@ -198,6 +198,7 @@ namespace Zalvitec.Shell
             }
             finally
             {
+                ReleaseCancel(command);
                 Zalvitec.Logging.Logger.Get().LeaveMethod("SshAdapter:Execute 1 params");
             }
         }
@@ -353,7 +354,21 @@ namespace Zalvitec.Shell
             }
             finally
             {
+                ReleaseCancel(command);
                 Logger.Get().LeaveMethod("SshAdapter:ExecuteBlocking");
+            }
+        }
+
+        private void ReleaseCancel(ShellCommand command)
+        {
+            ICancelableCommand cancelableCommand = command as ICancelableCommand;
+            if (cancelableCommand != null)
+            {
+                cancelableCommand.OnCancel -= new EventHandler<ShellCommandCancelEventArgs>(cancelCommand_OnCancel);
+            }
+            lock (_cancelLock)
+            {
+                this._cancel = false;
             }
         }
 
