@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using Zalvitec.Common.FileSystem;
 
@@ -17,10 +18,10 @@ namespace Zalvitec.Shell.Commands.Unix.Native
         {
             StringBuilder builder = new StringBuilder(base.Build(escaper));
             builder.Append("sleep");
-            if (Time.Days > 0) builder.AppendFormat(" {0}d", Time.TotalDays);
-            else if (Time.Hours > 0) builder.AppendFormat(" {0}h", Time.TotalHours);
-            else if (Time.Minutes > 0) builder.AppendFormat(" {0}m", Time.TotalMinutes);
-            else builder.AppendFormat(" {0}s", Time.TotalSeconds);
+            if (Time.Days > 0) builder.AppendFormat(CultureInfo.InvariantCulture, " {0}d", Time.TotalDays);
+            else if (Time.Hours > 0) builder.AppendFormat(CultureInfo.InvariantCulture, " {0}h", Time.TotalHours);
+            else if (Time.Minutes > 0) builder.AppendFormat(CultureInfo.InvariantCulture, " {0}m", Time.TotalMinutes);
+            else builder.AppendFormat(CultureInfo.InvariantCulture, " {0}s", Time.TotalSeconds);
 
             return builder.ToString();
         }
