@@ -146,6 +146,9 @@ namespace Zalvitec.Shell.Commands.StatusMonitoring
 
                     int length = Connection.Receive(buffer);
 
+                    if (length == 0)
+                        break;
+
                     if (!Connected)
                         break;
 
