@@ -274,8 +274,9 @@ namespace Zalvitec.Shell.Commands.StatusMonitoring
                 Receiver = _sshConnection.GetPortForwardingReceiver(PortNumber, 10000);
                 if (Receiver == null)
                 {
-                    Connecting = true;
+                    Connecting = false;
                     Logger.Get().WriteError("[TaskLog] - StatusMonitor.OpenAndForwardPort: port-forwarding on port " + PortNumber);
+                    throw new InvalidOperationException("Port forwarding returned no receiver on port " + PortNumber);
                 }
                 else
                 {
