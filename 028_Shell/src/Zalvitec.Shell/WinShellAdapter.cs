@@ -71,18 +71,21 @@ namespace Zalvitec.Shell
 
                     if (winCommand.StdIn)
                     {
-                        var sw = new IO.StreamWriter(process.StandardInput.BaseStream, ShellEncoding.EncodingFormat);
-                        sw.Write(input);
+                        var sw = process.StandardInput.BaseStream;
+                        var inputBytes = ShellEncoding.EncodingFormat.GetBytes(input);
+                        sw.Write(inputBytes, 0, inputBytes.Length);
                         sw.Close();
                     }
 
-                    // Get output
-                    var stdOut = process.StandardOutput.ReadToEnd();
-
-                    var stdErr = process.StandardError.ReadToEnd();
-
                     if(!winCommand.StdIn)
                         process.StandardInput.Close();
+
+                    // Get output
+                    var stdErrTask = process.StandardError.ReadToEndAsync();
+
+                    var stdOut = process.StandardOutput.ReadToEnd();
+
+                    var stdErr = stdErrTask.Result;
 
                     process.StandardOutput.Close();
                     process.StandardError.Close();
