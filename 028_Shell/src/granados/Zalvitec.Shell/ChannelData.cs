@@ -17,7 +17,7 @@ namespace Zalvitec.Shell
             public readonly Regex Version = new Regex("VERS *(?<version>\\d+)", RegexOptions.Compiled);
             public readonly Regex BytesRead = new Regex("RR=(?<bytesRead>\\d+)", RegexOptions.Compiled);
             public readonly Regex BytesWritten = new Regex("WR=(?<bytesWritten>\\d+)", RegexOptions.Compiled);
-            public readonly Regex Duration = new Regex("T=(?<duration>\\d+)", RegexOptions.Compiled);
+            public readonly Regex Duration = new Regex("\\bT=(?<duration>\\d+)", RegexOptions.Compiled);
             public readonly Regex BytesReadPerSecond = new Regex("RS=(?<bytesReadPerSec>\\d+)", RegexOptions.Compiled);
             public readonly Regex BytesWrittenPerSecond = new Regex("WS=(?<bytesWrittenPerSecond>\\d+)", RegexOptions.Compiled);
             public readonly Regex SampleRate = new Regex("SW=(?<sampleRate>\\d+)", RegexOptions.Compiled);
