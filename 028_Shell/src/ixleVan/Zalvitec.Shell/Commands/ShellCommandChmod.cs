@@ -20,7 +20,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
 
 		public ShellCommandChmod(string path, string mode)
 		{
-			if(!Regex.IsMatch(mode, "^([0-7]{3,4}|([ugoa]{1,3}[+-=][rwx]+((\\s*,\\s*)([ugoa]{1,3}[+-=][rwx]))*))$"))
+			if(!Regex.IsMatch(mode, "^([0-7]{3,4}|([ugoa]{1,3}[-+=][rwx]+((\\s*,\\s*)([ugoa]{1,3}[-+=][rwx]+))*))$"))
 			{
 				throw new ArgumentException("Invalid format", "mode");
 			}
