@@ -37,7 +37,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
 
 		public override object Parse(string output)
 		{
-			if(output.IndexOf("error") > -1 || output.IndexOf("could not") > -1)
+			if(output.IndexOf("error") > -1 || output.IndexOf("could not") > -1 || output.IndexOf("cannot") > -1 || output.IndexOf("No such file") > -1 || output.IndexOf("Permission denied") > -1)
 			{
 				throw new CommandException(output);
 			}
