@@ -45,9 +45,9 @@ namespace Zalvitec.Shell.Commands.Unix.Native
 
                 FileSystemUsage info = new FileSystemUsage(match.Groups["filesystem"].Value)
 				{
-                    Total = long.Parse(match.Groups["total"].Value) * 1024,
-                    Available = long.Parse(match.Groups["available"].Value) * 1024,
-                    Used = long.Parse(match.Groups["used"].Value) * 1024,
+                    Total = long.Parse(match.Groups["total"].Value) * (_Megabytes ? 1024L * 1024 : 1024),
+                    Available = long.Parse(match.Groups["available"].Value) * (_Megabytes ? 1024L * 1024 : 1024),
+                    Used = long.Parse(match.Groups["used"].Value) * (_Megabytes ? 1024L * 1024 : 1024),
                     UsePercent = double.Parse(match.Groups["use"].Value),
                     MountedOn = match.Groups["mountedon"].Value
 				};
