@@ -50,7 +50,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
 
         public override object Parse(string output)
         {
-            MatchCollection matches = Regex.Matches(output, @"(\w+(?=\s+\w|\s*$))+");
+            MatchCollection matches = Regex.Matches(output, @"([^\s:]+(?=\s+[^\s:]|\s*$))+");
             string[] gids = new string[matches.Count];
 
             for(int i = 0; i < gids.Length; i++)
