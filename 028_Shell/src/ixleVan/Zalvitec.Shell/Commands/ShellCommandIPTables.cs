@@ -72,7 +72,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
 
             output = List == true ? prefix + " -L " : prefix;
             if (TableName != string.Empty)
-                output += escaper.Escape(TableName);
+                output += (List == true ? string.Empty : " -t ") + escaper.Escape(TableName);
             return output;
 
         }
