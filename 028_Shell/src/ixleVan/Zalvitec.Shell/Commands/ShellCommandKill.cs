@@ -39,7 +39,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
 		
 		public override object Parse(string output)
 		{
-			if(!Regex.IsMatch(output, "Killed"))
+			if((output ?? "").Trim().Length > 0 && !Regex.IsMatch(output, "Killed"))
 			{
 				throw new CommandException(output);
 			}
