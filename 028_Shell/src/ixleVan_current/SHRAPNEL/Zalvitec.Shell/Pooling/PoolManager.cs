@@ -84,8 +84,10 @@ namespace Zalvitec.Pooling
 		{
 			List<TKey> poolKeys = new List<TKey>();
 
-			foreach (KeyValuePair<TKey, IPool<TObj>> poolMapping in pools)
-				poolKeys.Add(poolMapping.Key);
+			lock (pools) {
+				foreach (KeyValuePair<TKey, IPool<TObj>> poolMapping in pools)
+					poolKeys.Add(poolMapping.Key);
+			}
 
 			return poolKeys;
 		}
