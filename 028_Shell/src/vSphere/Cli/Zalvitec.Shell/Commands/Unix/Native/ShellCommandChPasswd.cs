@@ -13,7 +13,10 @@ namespace Zalvitec.Shell.Commands.Unix.Native
         public override string Build(IShellEscaper escaper)
         {
             StringBuilder sb = new StringBuilder(base.Build(escaper));
-            sb.Append(string.Format("echo '{0}'", QuoteSingle(string.Format("{0}:{1}", User, Password))));
+            string entry = string.Format("{0}:{1}", User, Password);
+            if (entry.IndexOf('\n') >= 0 || entry.IndexOf('\r') >= 0)
+                throw new System.ArgumentException("User and password must not contain line breaks.");
+            sb.Append(string.Format("printf '%s\\n' '{0}'", QuoteSingle(entry)));
             sb.Append(" | ");
             sb.Append("chpasswd");
             return sb.ToString();
