@@ -446,7 +446,12 @@ namespace Zalvitec.Windows.Forms.Controls
 
         public virtual void ClearActiveSelectedRows()
         {
-            foreach (UltraGridRow row in Selected.Rows)
+            var rows = new List<UltraGridRow>();
+            foreach (UltraGridRow selectedRow in Selected.Rows)
+            {
+                rows.Add(selectedRow);
+            }
+            foreach (UltraGridRow row in rows)
             {
                 row.Selected = false;
                 row.Activated = false;
