@@ -404,7 +404,14 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
             PopulateTree();
             if (referencedPath != string.Empty && referencedPath != null)
             {
-                this.FindFSNode(new FSNode { Path = referencedPath });
+                try
+                {
+                    this.FindFSNode(new FSNode { Path = referencedPath });
+                }
+                catch (ArgumentException ex)
+                {
+                    FSView.HandleException(ex);
+                }
             }
         }
 
@@ -600,14 +607,14 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
                             try
                             {
                                 node = new FSDesktopNode();
+                                this.RootNodes.Add(node);
+                                FSTreeNodeToUltraTreeNodeConverter.AddToUltraTree(node, this.treeFolders);
                             }
                             catch (Exception ex)
                             {
                                 Logger.Get().WriteError("FST Populate exception: {0}", ex.Message);
                                 Logger.Get().WriteError(ex);
                             }
-                            this.RootNodes.Add(node);
-                            FSTreeNodeToUltraTreeNodeConverter.AddToUltraTree(node, this.treeFolders);
                         }
                         break;
                     case RootNode.LocalSharesNode:
