@@ -70,6 +70,11 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
                     var childrenCount = parentInfo.GetDirectories().Count(childDir => childDir.Name.Contains(ixleVanCommonStrings.NewFolder));
 
                     string newFolderPath = childrenCount == 0 ? string.Format("{0}\\{1}", parentPath, ixleVanCommonStrings.NewFolder) : string.Format("{0}\\{1} ({2})", parentPath, ixleVanCommonStrings.NewFolder, childrenCount);
+                    while (System.IO.Directory.Exists(newFolderPath))
+                    {
+                        childrenCount++;
+                        newFolderPath = string.Format("{0}\\{1} ({2})", parentPath, ixleVanCommonStrings.NewFolder, childrenCount);
+                    }
                     System.IO.Directory.CreateDirectory(newFolderPath);
 
                     FSDirectoryNode node = new FSDirectoryNode(newFolderPath);
