@@ -350,6 +350,8 @@ namespace Infragistics.Win.UltraWinEditors
         public GlyphStyle GlyphStyle { get; set; }
         public bool ReadOnly { get; set; }
         public bool UseMnemonics { get; set; }
+        /// <summary>The option set takes the focus as a whole: focused while one of its items has it.</summary>
+        public new bool Focused { get { return ContainsFocus; } }
         public ValueListItem CheckedItem { get { return checkedIndex >= 0 && checkedIndex < Items.Count ? Items[checkedIndex] : null; } set { CheckedIndex = value == null ? -1 : value.Index; } }
         public int CheckedIndex
         {
@@ -378,6 +380,7 @@ namespace Infragistics.Win.UltraWinEditors
                 int idx = i++;
                 RadioButton rb = new RadioButton { Text = item.DisplayText, AutoSize = true, Checked = idx == checkedIndex, Enabled = !ReadOnly }; // a disabled parent (the set or a panel above it) disables them itself
                 rb.CheckedChanged += (s, e) => { if (rb.Checked) CheckedIndex = idx; };
+                rb.MouseDown += (s, e) => rb.Focus(); // the set has the focus before a click changes its value, as on Windows (Mono's radio button takes it after)
                 Controls.Add(rb);
             }
         }

@@ -1211,18 +1211,21 @@ namespace Zalvitec.Windows.Forms.Controls
             }
             else if (option == optPatternType_Monthly || option == optPatternType_Yearly)
             {
-                if (option == optPatternType_Monthly)
+                if (option.Focused)
                 {
-                    PatternInterval = 1;
-                }
-                else
-                {
-                    PatternMonthOfYear = RangeStartDate.Month;
-                }
+                    if (option == optPatternType_Monthly)
+                    {
+                        PatternInterval = 1;
+                    }
+                    else
+                    {
+                        PatternMonthOfYear = RangeStartDate.Month;
+                    }
 
-                PatternDayOfMonth = RangeStartDate.Day;
-                PatternOccurrenceOfDayInMonth = Formatters.GetOccurrenceOfDayInMonth(RangeStartDate);
-                PatternDaysOfWeek = Formatters.GetRecurrencePatternDaysOfWeekFromDayOfWeek(RangeStartDate.DayOfWeek);
+                    PatternDayOfMonth = RangeStartDate.Day;
+                    PatternOccurrenceOfDayInMonth = Formatters.GetOccurrenceOfDayInMonth(RangeStartDate);
+                    PatternDaysOfWeek = Formatters.GetRecurrencePatternDaysOfWeekFromDayOfWeek(RangeStartDate.DayOfWeek);
+                }
 
                 controlChanged = PropertyIds.PatternType;
             }
@@ -1486,27 +1489,13 @@ namespace Zalvitec.Windows.Forms.Controls
                 else if (PatternFrequency == RecurrencePatternFrequencyEx.Monthly ||
                     PatternFrequency == RecurrencePatternFrequencyEx.Yearly)
                 {
-                    string text;
-                    if (value == RecurrencePatternDaysOfWeek.All)
-                    {
-                        text = "day";
-                    }
-                    else if (value == RecurrencePatternDaysOfWeek.Weekday)
-                    {
-                        text = ixleVanCommonStrings.Weekday;
-                    }
-                    else
-                    {
-                        text = (value == RecurrencePatternDaysOfWeek.WeekendDay) ? "weekend day" : value.ToString();
-                    }
-
                     if (PatternFrequency == RecurrencePatternFrequencyEx.Monthly)
                     {
-                        cboDayOfWeekMonthly.Text = text;
+                        cboDayOfWeekMonthly.Value = value;
                     }
                     else
                     {
-                        cboDayOfWeekYearly.Text = text;
+                        cboDayOfWeekYearly.Value = value;
                     }
                 }
             }
