@@ -196,7 +196,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree
 				}
 
 				Byte[] bytearray = new Byte[length];
-				System.Runtime.InteropServices.Marshal.Copy(base.handle, bytearray, startIndex, length);
+				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(base.handle.ToInt64() + startIndex), bytearray, 0, length);
 
 				return bytearray;
 			}
