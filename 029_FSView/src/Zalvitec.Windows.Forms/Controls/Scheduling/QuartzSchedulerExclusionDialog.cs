@@ -78,6 +78,7 @@ namespace Zalvitec.Windows.Forms.Controls.Scheduling
         {
             list.Dock = DockStyle.Fill;
             list.Tag = format;
+            list.FormattingEnabled = true;
             list.Format += (s, e) => e.Value = ((DateTime)e.ListItem).ToString(format, CultureInfo.CurrentCulture);
             if (dates != null)
             {
