@@ -55,9 +55,9 @@ namespace Zalvitec.Windows.Forms.Dialogs
                 {
                     _result = _work.DynamicInvoke(_args != null && _args.Length > 0 ? _args : null);
                 }
-                catch (Exception e)
+                catch (Exception ex)
                 {
-                    Zalvitec.Logging.Logger.Get().WriteError(e is System.Reflection.TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+                    Zalvitec.Logging.Logger.Get().WriteError(ex is System.Reflection.TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex);
                     _result = DialogResult.Abort;
                 }
                 BeginInvoke((MethodInvoker)Close);
