@@ -1525,6 +1525,7 @@ namespace Infragistics.Win.UltraWinGrid
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
             base.OnCellPainting(e);
+            if (e.RowIndex == -1 && e.ColumnIndex >= 0 && CreationFilter != null) { PaintHeaderElements(e); return; }
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || base.Columns[e.ColumnIndex] is DataGridViewImageColumn) return;
             UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
             if (cell == null) return;
@@ -1538,6 +1539,19 @@ namespace Infragistics.Win.UltraWinGrid
             e.Graphics.DrawImage(img, e.CellBounds.X + 2, e.CellBounds.Y + (e.CellBounds.Height - size) / 2, size, size);
             Rectangle textRect = new Rectangle(e.CellBounds.X + size + 4, e.CellBounds.Y, e.CellBounds.Width - size - 4, e.CellBounds.Height);
             TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font ?? Font, textRect, sel ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+            e.Handled = true;
+        }
+
+        // a column header is made as it is drawn: the creation filter adds its elements to it, and a check box element draws, left of the caption
+        private void PaintHeaderElements(DataGridViewCellPaintingEventArgs e)
+        {
+            HeaderUIElement header = new HeaderUIElement(new UIElement(this, ClientRectangle, DisplayLayout), (UltraGridColumn)base.Columns[e.ColumnIndex].Tag) { Control = this, Rect = e.CellBounds };
+            CreationFilter.AfterCreateChildElements(header);
+            CheckBoxUIElement box = header.ChildElements.OfType<CheckBoxUIElement>().FirstOrDefault();
+            if (box == null) return;
+            e.Paint(e.ClipBounds, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentForeground);
+            ControlPaint.DrawCheckBox(e.Graphics, new Rectangle(box.Rect.X + (box.Rect.Width - 13) / 2, box.Rect.Y + (box.Rect.Height - 13) / 2, 13, 13), box.CheckState == CheckState.Checked ? ButtonState.Checked : ButtonState.Normal);
+            TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font ?? Font, new Rectangle(box.Rect.Right, e.CellBounds.Y, e.CellBounds.Right - box.Rect.Right, e.CellBounds.Height), e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
             e.Handled = true;
         }
 

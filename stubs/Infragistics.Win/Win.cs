@@ -291,6 +291,12 @@ namespace Infragistics.Win
         public ButtonUIElement(UIElement parent) : base(parent) { }
     }
 
+    public class CheckBoxUIElement : UIElement
+    {
+        public CheckBoxUIElement(UIElement parent) : base(parent) { }
+        public CheckState CheckState { get; set; }
+    }
+
     /// <summary>The element an editor shows a value in; OwnerContext is what the owner gave it (a grid's cell element).</summary>
     public class EmbeddableUIElementBase : UIElement
     {

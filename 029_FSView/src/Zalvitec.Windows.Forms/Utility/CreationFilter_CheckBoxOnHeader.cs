@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
@@ -57,7 +58,10 @@ namespace Zalvitec.Windows.Forms.Utility
         {
             var header = parent as HeaderUIElement;
             var grid = parent == null ? null : parent.Control as UltraGridBase;
-            if (header == null || grid == null || !IsCheckBoxColumn(header.Column) || _grids.Contains(grid))
+            if (header == null || grid == null || !IsCheckBoxColumn(header.Column))
+                return;
+            AddCheckBox(header);
+            if (_grids.Contains(grid))
                 return;
 
             _grids.Add(grid);
@@ -84,6 +88,7 @@ namespace Zalvitec.Windows.Forms.Utility
             _states.TryGetValue(key, out state);
             state = state == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
             _states[key] = state;
+            grid.DisplayLayout.UIElement.DirtyChildElements();
 
             foreach (UltraGridRow row in grid.Rows)
             {
@@ -94,6 +99,16 @@ namespace Zalvitec.Windows.Forms.Utility
 
             if (Clicked != null)
                 Clicked(this, new HeaderCheckBoxEventArgs(band.Columns[key], state, grid.Rows));
+        }
+
+        private void AddCheckBox(HeaderUIElement header)
+        {
+            CheckState state;
+            _states.TryGetValue(header.Column.Key, out state);
+            var checkBox = new CheckBoxUIElement(header);
+            checkBox.CheckState = state;
+            checkBox.Rect = new Rectangle(header.Rect.X, header.Rect.Y, header.Rect.Height, header.Rect.Height);
+            header.ChildElements.Add(checkBox);
         }
 
         private static bool IsCheckBoxColumn(UltraGridColumn column)
