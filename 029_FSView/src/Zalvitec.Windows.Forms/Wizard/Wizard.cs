@@ -307,14 +307,14 @@ namespace Zalvitec.Windows.Forms.Wizard
                 ActivatePage(_pages[0], true);
         }
 
-        /// <summary>A wizard starts at its first page when it is first shown.</summary>
+        /// <summary>A wizard with no page chosen starts at its first page when it is first shown.</summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
             if (Visible && !_shown && _pages.Count > 0)
             {
                 _shown = true;
-                if (_currentPage != _pages[0])
+                if (_currentPage == null)
                     ActivatePage(_pages[0], true);
             }
         }
