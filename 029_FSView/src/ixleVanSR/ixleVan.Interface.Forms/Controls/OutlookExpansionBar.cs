@@ -233,10 +233,10 @@ namespace Zalvitec.Windows.Forms.Controls
         [Category("Appearance")]
         public Image Image
         {
-            get { return this.pictureBoxBarIcon.BackgroundImage; }
+            get { return this.pictureBoxBarIcon.Image; }
             set
             {
-                this.pictureBoxBarIcon.BackgroundImage = value;
+                this.pictureBoxBarIcon.Image = value;
             }
         }
         [Category("Appearance"),
@@ -278,7 +278,7 @@ namespace Zalvitec.Windows.Forms.Controls
 
         private void Collapse()
         {
-            this.Size = this.MinimumSize;
+            this.Height = this.MinimumSize.Height;
             this.buttonNavigation.Appearance = this.buttonNavigation.Appearances["Collapsed"];
         }
         private void Expand()
