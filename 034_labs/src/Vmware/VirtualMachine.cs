@@ -1418,8 +1418,17 @@ namespace Zalvitec.Core.Domain.Vmware
 		{
 			using (var task = ProgressableTask == null ? null : new RevertSnapshotTask(ProgressableTask, Name))
 			{
+				bool taskFailed = false;
+				TaskErrorEventArgs errorArgs = null;
+
 				using (IProgressMonitor pm = VirtualizationAccess.VirtualMachineManager(VaoTempConnection).RevertToSnapshot(snapShotMoRefId))
 				{
+					pm.OnError += delegate(object sender, TaskErrorEventArgs e)
+					{
+						taskFailed = true;
+						errorArgs = e;
+					};
+
 					if (task != null)
 					{
 						pm.OnProgressChanged += delegate(object sender, ProgressEventArgs e)
@@ -1429,6 +1438,11 @@ namespace Zalvitec.Core.Domain.Vmware
 					}
 
 					pm.Start();
+
+					if (taskFailed)
+					{
+						throw new TaskFailedException(errorArgs.Message);
+					}
 				}
 			}
 		}
