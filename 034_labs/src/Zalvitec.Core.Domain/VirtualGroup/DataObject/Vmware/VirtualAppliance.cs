@@ -96,7 +96,7 @@ namespace Zalvitec.Core.Domain.Vmware
                 {
                     return VaValidationStatus.Invalid;
                 }
-                if (vzVirtualAppliance.CompareTo(requiredVzvaVersion) < 0)
+                if (CompareVersions(vzVirtualAppliance, requiredVzvaVersion) < 0)
                 {
                     return VaValidationStatus.IncompatibleVersion;
                 }
@@ -114,6 +114,28 @@ namespace Zalvitec.Core.Domain.Vmware
 
                 return VaValidationStatus.Ok;
             }
+        }
+
+        internal static int CompareVersions(string left, string right)
+        {
+            if (right == null)
+            {
+                return left.CompareTo(right);
+            }
+            var leftParts = left.Split('.');
+            var rightParts = right.Split('.');
+            for (int i = 0; i < Math.Max(leftParts.Length, rightParts.Length); i++)
+            {
+                var l = i < leftParts.Length ? leftParts[i] : "0";
+                var r = i < rightParts.Length ? rightParts[i] : "0";
+                int ln, rn;
+                int cmp = int.TryParse(l, out ln) && int.TryParse(r, out rn) ? ln.CompareTo(rn) : l.CompareTo(r);
+                if (cmp != 0)
+                {
+                    return cmp;
+                }
+            }
+            return 0;
         }
 
         /// <summary>
