@@ -190,8 +190,9 @@ namespace Zalvitec.Core.Replication
                     {
                         Logger.Get().WriteError("SNRE replicate vm exception: {0}", e.Message);
                         Logger.Get().WriteError(e);
-                        if (e.Message.Contains("concurrent modification"))
+                        if (e.Message.Contains("concurrent modification") && attempts < 3)
                         {
+                            attempts++;
                             continue;
                         }
                         if (attempts < 3)
