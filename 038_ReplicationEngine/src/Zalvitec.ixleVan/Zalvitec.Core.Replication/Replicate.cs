@@ -420,17 +420,17 @@ namespace Zalvitec.Core.Replication
                 {
                     return;
                 }
-                string sourceVmName = (_engineConfig.SourceVm == null) ? "Unknown" : _engineConfig.SourceVm.Name;
-                string targetVmName = (_engineConfig.TargetVm == null) ? "Not created yet" : _engineConfig.TargetVm.Name;
-                string sourceVaName = (_engineConfig.SourceVa == null) ? "Unknown" : _engineConfig.SourceVa.Name;
-                string targetVaName = (_engineConfig.TargetVa == null) ? "Unknown" : _engineConfig.TargetVa.Name;
-                string sourceHostName = (_engineConfig.SourceHost == null) || (_engineConfig.SourceHost.Name == "ha-folder-root")
+                string sourceVmName = (_engineConfig == null || _engineConfig.SourceVm == null) ? "Unknown" : _engineConfig.SourceVm.Name;
+                string targetVmName = (_engineConfig == null || _engineConfig.TargetVm == null) ? "Not created yet" : _engineConfig.TargetVm.Name;
+                string sourceVaName = (_engineConfig == null || _engineConfig.SourceVa == null) ? "Unknown" : _engineConfig.SourceVa.Name;
+                string targetVaName = (_engineConfig == null || _engineConfig.TargetVa == null) ? "Unknown" : _engineConfig.TargetVa.Name;
+                string sourceHostName = (_engineConfig == null || _engineConfig.SourceHost == null) || (_engineConfig.SourceHost.Name == "ha-folder-root")
                                     ? "Unknown" 
                                     : _engineConfig.SourceHost.Name;
                 string sourceVirtualCenterName = (_configuration.SourceVcCredentials == null)
                                     ? "Unknown" 
                                     : _configuration.SourceVcCredentials.Host;
-                string targetHostName = (_engineConfig.TargetHost == null) || (_engineConfig.TargetHost.Name == "ha-folder-root")
+                string targetHostName = (_engineConfig == null || _engineConfig.TargetHost == null) || (_engineConfig.TargetHost.Name == "ha-folder-root")
                                     ? "Unknown" 
                                     : _engineConfig.TargetHost.Name;
                 string targetVirtualCenterName = (_configuration.TargetVcCredentials == null)
