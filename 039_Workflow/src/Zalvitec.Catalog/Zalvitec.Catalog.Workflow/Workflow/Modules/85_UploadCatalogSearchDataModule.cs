@@ -22,7 +22,7 @@ namespace Zalvitec.CatalogManager.Workflow.Modules.Save
             }
             catch(Exception ex)
             {
-                Logger.Get().WriteError("{0} failure reading SqlCommandTimeoutSeconds module attribute defaulting to 300 seconds, Exception Text:\r\n{1}", ex, this.Step.Name);
+                Logger.Get().WriteError("{0} failure reading SqlCommandTimeoutSeconds module attribute defaulting to 300 seconds, Exception Text:\r\n{1}", this.Step.Name, ex.Message);
             }
 
             if (sqlCommandTimeout <= 0)
