@@ -19,9 +19,9 @@ namespace Zalvitec.CatalogManager.Workflow.Modules.Save
             {
                 this.Manifest.ParentFileReferenceNumberResults = _catalogDataReader.GetDistinctParentFRNs();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                Logger.Get().WriteError("{0} failure; Exception text:\r\n{1}\r\n", this.Step.Name, this.Manifest.ParentFileReferenceNumberResults.ExceptionText);
+                Logger.Get().WriteError("{0} failure; Exception text:\r\n{1}\r\n", this.Step.Name, ex.ToString());
                 return false;
             }
 
