@@ -106,8 +106,11 @@ namespace Zalvitec.CatalogManager.Workflow
         {
             if (_saveQueue.Empty()) return;
 
+            // the queue runner dequeues the head it ran: turn the queue round only between its runs
+            lock (_saveQueue)
             foreach (WorkflowManifest queueManifest in _saveQueue.ToList())
             {
+                _saveQueue.Dequeue();
                 RemoveDeletedSaveManifestsFromQueue(queueManifest, manifest);
                 RemoveDeletedActivateManifestsFromQueue(queueManifest, manifest);
             }
@@ -133,10 +136,10 @@ namespace Zalvitec.CatalogManager.Workflow
             foreach (Guid catalogCabinetId in manifest.CatalogCabinetIDs)
             {
                 if (saveManifest.Descriptor.CatalogID == catalogCabinetId)
-                    break;
-
-                _saveQueue.Enqueue(saveManifest);
+                    return;
             }
+
+            _saveQueue.Enqueue(saveManifest);
         }
 
         private void QueueRunner()
@@ -171,7 +174,7 @@ namespace Zalvitec.CatalogManager.Workflow
 
                     if (_saveQueue.Empty())
                         _saveQueue.Union((IEnumerable<WorkflowManifest>)((IEnumerable<WorkflowManifest>)_saveQueue).GetEnumerator());
-                    else
+                    else lock (_saveQueue)
                         try
                         {
                             Logger.Get().WriteDebug("Running save task");
