@@ -121,7 +121,7 @@ namespace Zalvitec.ixleVan.Database.DataAccess
 		{
 			Database db = GetDatabase();
 
-			DbCommand dbCommand = db.GetStoredProcCommand("vz_SavePointSelectBySavePointId");
+			DbCommand dbCommand = db.GetStoredProcCommand("vz_SavePointSelectByRootSavePointId");
 			db.AddInParameter(dbCommand, ROOTSAVEPOINTID_PARAMETER, DbType.Guid, rootSavePointId);
 
 			using (INullableDataReader rdr = new NullableDataReader(db.ExecuteReader(dbCommand)))
