@@ -197,12 +197,17 @@ namespace Zalvitec.CatalogManager.DataAccess.SchemaManager
        public void GiveUserPermissions(string username, string password)
        {
            string script = GetScript(string.Format("{0}.UserAdmin.CreateMixedModeUser", ScriptClass));
-           script = String.Format(script, ConnectionString.Database, username, password);
+           script = String.Format(script, ConnectionString.Database, EscapeLiteral(username), EscapeLiteral(password));
 
            Logger.Get().WriteDebug("Creating mixed mode user '{0}'", username);
            ExecuteScript(script, true);
            Logger.Get().WriteDebug("Finished Creating mixed mode user'{0}'", username);
        }
+
+        private static string EscapeLiteral(string value)
+        {
+            return (value ?? string.Empty).Replace("\\", "\\\\").Replace("'", "''");
+        }
 
         #region Query Execution
         protected virtual void ExecuteNonQuery(SqlCommand command, bool againstMaster)
@@ -285,7 +290,7 @@ namespace Zalvitec.CatalogManager.DataAccess.SchemaManager
             }
 
             var scriptsCollection = 
-                from txt in Regex.Split(script, "GO") 
+                from txt in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline) 
                 select txt.Trim() into txt 
                 where !String.IsNullOrEmpty(txt) && !txt.StartsWith("DELIMITER")
                 select txt;
