@@ -654,7 +654,7 @@ namespace Zalvitec.Logging
 
         public void EnterMethod()
         {
-            EnterMethodWithSession(GetDefaultSessionName);
+            EnterMethodWithSession(GetDefaultSessionName, new StackTrace(1).GetFrame(0).GetMethod().Name);
         }
 
         public void EnterMethodWithSession(String sessionName)
@@ -682,7 +682,7 @@ namespace Zalvitec.Logging
 
         public void LeaveMethod()
         {
-            LeaveMethodWithSession(GetDefaultSessionName);
+            LeaveMethodWithSession(GetDefaultSessionName, new StackTrace(1).GetFrame(0).GetMethod().Name);
         }
 
         public void LeaveMethodWithSession(String sessionName)
