@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Globalization;
 
 namespace Zalvitec.Logging
 {
@@ -20,7 +21,7 @@ namespace Zalvitec.Logging
         {
             return
                 (double)
-                GetValueInternal(key, defaultValue, delegate(string input) { return Convert.ToDouble(input); });
+                GetValueInternal(key, defaultValue, delegate(string input) { return Convert.ToDouble(input, CultureInfo.InvariantCulture); });
         }
 
     
