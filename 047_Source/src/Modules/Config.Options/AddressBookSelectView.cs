@@ -72,7 +72,7 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
 
                 foreach (UltraGridRow row in gridAddressBook.Rows)
                 {
-                    if ((bool)row.Cells["Selected"].Value)
+                    if (row.Cells["Selected"].Value is bool && (bool)row.Cells["Selected"].Value)
                     {
                         selected.Add(new ConfigOptionsAddressBookDTO((string)row.Cells["Name"].Value,
                                                                      (string)row.Cells["Email"].Value));
