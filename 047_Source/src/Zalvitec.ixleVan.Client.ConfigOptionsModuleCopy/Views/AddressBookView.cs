@@ -90,7 +90,7 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
 
                 foreach (UltraGridRow row in gridAddressBook.Rows)
                 {
-                    if ((bool)row.Cells["Selected"].Value)
+                    if (row.Cells["Selected"].Value is bool && (bool)row.Cells["Selected"].Value)
                     {
                         selectedEmail.Add(new ConfigOptionsAddressBookDTO(
                                               (string)row.Cells["Name"].Value,
@@ -198,7 +198,7 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
             int rows = gridAddressBook.Rows.Count;
             for (int row = rows - 1; row >= 0; row--)
             {
-                if (((bool)gridAddressBook.Rows[row].Cells["Selected"].Value))
+                if (gridAddressBook.Rows[row].Cells["Selected"].Value is bool && (bool)gridAddressBook.Rows[row].Cells["Selected"].Value)
                 {
                     object email = gridAddressBook.Rows[row].Cells["Email"].Value;
 
@@ -206,7 +206,7 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Views
                     if (email == null)
                     {
                         gridAddressBook.Rows[row].Delete();
-                        return;
+                        continue;
                     }
                     else
                     {
