@@ -92,6 +92,8 @@ namespace Zalvitec.ixleVan.Client.ConfigOptionsModule.Presenters
         public bool AddressBookHasEmptyItems()
         {
             var dtos = GetNewDTOs();
+            if (dtos == null)
+                return false;
             foreach (var dto in dtos)
             {
                 if (string.IsNullOrEmpty(dto.Name) && string.IsNullOrEmpty(dto.Email))
