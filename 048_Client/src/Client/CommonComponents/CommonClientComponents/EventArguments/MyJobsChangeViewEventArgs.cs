@@ -45,6 +45,11 @@ namespace Zalvitec.ixleVan.Client.Common.EventArguments
             get { return hostNode; }
         }
 
+        public PhysicalMachineInventoryNodeDTO SearchPhysicalHost
+        {
+            get { return physicalHostNode; }
+        }
+
         public VirtualCenterRootNodeDTO SearchVC
         {
             get { return vcNode; }
