@@ -14,7 +14,7 @@ namespace Zalvitec.ixleVan.Client.Common.Services
 {
     public class JobService : IJobService, IJobProvider, IService
     {
-        private static IJobProvider _remoteConnectionService;
+        private IJobProvider _remoteConnectionService;
 
         public JobService()
         {
