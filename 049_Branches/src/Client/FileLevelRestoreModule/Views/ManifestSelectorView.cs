@@ -173,7 +173,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Views
                 }
                 else
                 {
-                    username = string.Empty;
+                    username = username ?? string.Empty;
                 }
 
                 return username.Trim();
