@@ -341,6 +341,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Views
 
 					                                            							viewDestination.TreeView.MkDir(newFolderPath);
 					                                            							viewDestination.RefreshNode(parentNode);
+					                                            							cancel = true;
 					                                            						}
 					                                            						catch (Exception exception)
 					                                            						{
@@ -414,6 +415,7 @@ namespace Zalvitec.ixleVan.Client.FileLevelRestoreModule.Views
 					                                      						parentNode.Path = newDirectory;
 					                                      						viewDestination.TreeView.RefreshTree();
 					                                      						viewDestination.ReferencedNode = parentNode;
+					                                      						cancel = true;
 					                                      					}
 					                                      					catch (Exception exception)
 					                                      					{
