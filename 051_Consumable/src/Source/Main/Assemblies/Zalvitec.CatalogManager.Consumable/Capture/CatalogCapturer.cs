@@ -115,7 +115,7 @@ namespace Zalvitec.CatalogManager.Consumable.Capture
             }
             finally
             {
-                newcmd.Dispose();
+                newcmd?.Dispose();
                 newcmd = null;
                 Logger.Get().LeaveMethod("CaptureDiskToFile");
             }
