@@ -9,7 +9,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             return new VirtualParallelPortFileBackingInfo
                        {
                            dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty,
-                           dynamicType = virtualParallelPortFileBackingInfo.dynamicType
+                           dynamicType = virtualParallelPortFileBackingInfo.dynamicType,
+                           fileName = virtualParallelPortFileBackingInfo.fileName
                        };
         }
 
@@ -18,7 +19,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             return new Zalvitec.Vmware.Vim50.VirtualParallelPortFileBackingInfo
                        {
                            dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty,
-                           dynamicType = virtualParallelPortFileBackingInfo.dynamicType
+                           dynamicType = virtualParallelPortFileBackingInfo.dynamicType,
+                           fileName = virtualParallelPortFileBackingInfo.fileName
                        };
         }
 
@@ -40,7 +42,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                            deviceName = virtualPointingDeviceDeviceBackingInfo.deviceName,
                            dynamicProperty = virtualPointingDeviceDeviceBackingInfo.dynamicProperty,
                            dynamicType = virtualPointingDeviceDeviceBackingInfo.dynamicType,
-                           hostPointingDevice = virtualPointingDeviceDeviceBackingInfo.hostPointingDevice
+                           hostPointingDevice = virtualPointingDeviceDeviceBackingInfo.hostPointingDevice,
+                           useAutoDetect = virtualPointingDeviceDeviceBackingInfo.useAutoDetect,
+                           useAutoDetectSpecified = virtualPointingDeviceDeviceBackingInfo.useAutoDetectSpecified
                        };
         }
 
@@ -73,7 +77,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                        {
                            deviceName = virtualSCSIPassthroughDeviceBackingInfo.deviceName,
                            dynamicProperty = virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty,
-                           dynamicType = virtualSCSIPassthroughDeviceBackingInfo.dynamicType
+                           dynamicType = virtualSCSIPassthroughDeviceBackingInfo.dynamicType,
+                           useAutoDetect = virtualSCSIPassthroughDeviceBackingInfo.useAutoDetect,
+                           useAutoDetectSpecified = virtualSCSIPassthroughDeviceBackingInfo.useAutoDetectSpecified
                        };
         }
 
@@ -105,7 +111,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                        {
                            deviceName = virtualSerialPortDeviceBackingInfo.deviceName,
                            dynamicProperty = virtualSerialPortDeviceBackingInfo.dynamicProperty,
-                           dynamicType = virtualSerialPortDeviceBackingInfo.dynamicType
+                           dynamicType = virtualSerialPortDeviceBackingInfo.dynamicType,
+                           useAutoDetect = virtualSerialPortDeviceBackingInfo.useAutoDetect,
+                           useAutoDetectSpecified = virtualSerialPortDeviceBackingInfo.useAutoDetectSpecified
                        };
         }
 
@@ -125,8 +133,10 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new Zalvitec.Vmware.Vim20.VirtualSerialPortFileBackingInfo
                        {
+                           datastore = virtualSerialPortFileBackingInfo.datastore,
                            dynamicProperty = virtualSerialPortFileBackingInfo.dynamicProperty,
-                           dynamicType = virtualSerialPortFileBackingInfo.dynamicType
+                           dynamicType = virtualSerialPortFileBackingInfo.dynamicType,
+                           fileName = virtualSerialPortFileBackingInfo.fileName
                        };
         }
 
@@ -134,8 +144,10 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new VirtualSerialPortFileBackingInfo
                        {
+                           datastore = virtualSerialPortFileBackingInfo.datastore,
                            dynamicProperty = virtualSerialPortFileBackingInfo.dynamicProperty,
-                           dynamicType = virtualSerialPortFileBackingInfo.dynamicType
+                           dynamicType = virtualSerialPortFileBackingInfo.dynamicType,
+                           fileName = virtualSerialPortFileBackingInfo.fileName
                        };
         }
 
@@ -144,7 +156,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             return new Zalvitec.Vmware.Vim50.VirtualSerialPortFileBackingInfo
                        {
                            dynamicProperty = virtualSerialPortFileBackingInfo.dynamicProperty,
-                           dynamicType = virtualSerialPortFileBackingInfo.dynamicType
+                           dynamicType = virtualSerialPortFileBackingInfo.dynamicType,
+                           fileName = virtualSerialPortFileBackingInfo.fileName
                        };
         }
 
@@ -203,7 +216,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                        {
                            deviceName = virtualSoundCardDeviceBackingInfo.deviceName,
                            dynamicProperty = virtualSoundCardDeviceBackingInfo.dynamicProperty,
-                           dynamicType = virtualSoundCardDeviceBackingInfo.dynamicType
+                           dynamicType = virtualSoundCardDeviceBackingInfo.dynamicType,
+                           useAutoDetect = virtualSoundCardDeviceBackingInfo.useAutoDetect,
+                           useAutoDetectSpecified = virtualSoundCardDeviceBackingInfo.useAutoDetectSpecified
                        };
         }
 
