@@ -170,6 +170,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             var cloned = new Vim20.VirtualFloppyImageBackingInfo();
             cloned.dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty;
             cloned.dynamicType = virtualFloppyImageBackingInfo.dynamicType;
+            cloned.datastore = virtualFloppyImageBackingInfo.datastore;
+            cloned.fileName = virtualFloppyImageBackingInfo.fileName;
             return cloned;
         }
 
@@ -178,6 +180,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             var cloned = new Vim40.VirtualFloppyImageBackingInfo();
             cloned.dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty;
             cloned.dynamicType = virtualFloppyImageBackingInfo.dynamicType;
+            cloned.datastore = virtualFloppyImageBackingInfo.datastore;
+            cloned.fileName = virtualFloppyImageBackingInfo.fileName;
             return cloned;
         }
 
@@ -186,6 +190,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             var cloned = new Vim50.VirtualFloppyImageBackingInfo();
             cloned.dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty;
             cloned.dynamicType = virtualFloppyImageBackingInfo.dynamicType;
+            cloned.datastore = virtualFloppyImageBackingInfo.datastore;
+            cloned.fileName = virtualFloppyImageBackingInfo.fileName;
             return cloned;
         }
 
@@ -252,6 +258,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             var cloned = new Vim20.VirtualParallelPortFileBackingInfo();
             cloned.dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty;
             cloned.dynamicType = virtualParallelPortFileBackingInfo.dynamicType;
+            cloned.datastore = virtualParallelPortFileBackingInfo.datastore;
+            cloned.fileName = virtualParallelPortFileBackingInfo.fileName;
             return cloned;
         }
     }
