@@ -76,7 +76,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
             AddPropertySpec("Network", "host",
                                                "summary.name",
                                                "summary.accessible");
-            if (Version == VimVersion.Vim40)
+            if (Version == VimVersion.Vim40 || Version == VimVersion.Vim50)
             {
                 AddPropertySpec("DistributedVirtualPortgroup",
                                                    "host",
