@@ -85,7 +85,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                                 }
 
                                 // Take the backing info and insert the correct datastore name
-                                string fileName = string.Format("[{0}]", (_diskMappings[diskControllerKey]));
+                                string fileName = string.Format("[{0}]", (_diskMappings.ContainsKey(diskControllerKey) ? _diskMappings[diskControllerKey] : _diskMappings[diskControllerKey - 1000]));
                                 deviceFileBackingInfo.fileName = string.Copy(fileName);
                                 // Replace the device backing info
                                 configSpec.device.backing = deviceFileBackingInfo;
