@@ -515,6 +515,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                                      flags = c.flags,
                                      guestId = c.guestId,
                                      memoryAffinity = c.memoryAffinity,
+                                     memoryAllocation = c.memoryAllocation,
                                      memoryMB = c.hardware.memoryMB,
                                      memoryMBSpecified = true,
                                      name = c.name,
