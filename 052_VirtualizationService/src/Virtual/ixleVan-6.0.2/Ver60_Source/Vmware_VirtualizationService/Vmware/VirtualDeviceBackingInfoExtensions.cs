@@ -170,6 +170,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         public static Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo Clone(this Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo)
         {
             Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo2 = new Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo();
+            virtualCdromIsoBackingInfo2.datastore = virtualCdromIsoBackingInfo.datastore;
+            virtualCdromIsoBackingInfo2.fileName = virtualCdromIsoBackingInfo.fileName;
             virtualCdromIsoBackingInfo2.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty;
             virtualCdromIsoBackingInfo2.dynamicType = virtualCdromIsoBackingInfo.dynamicType;
             return virtualCdromIsoBackingInfo2;
@@ -183,6 +185,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         public static Zalvitec.Vmware.Vim40.VirtualCdromIsoBackingInfo Clone(this Zalvitec.Vmware.Vim40.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo)
         {
             Zalvitec.Vmware.Vim40.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo2 = new Zalvitec.Vmware.Vim40.VirtualCdromIsoBackingInfo();
+            virtualCdromIsoBackingInfo2.datastore = virtualCdromIsoBackingInfo.datastore;
+            virtualCdromIsoBackingInfo2.fileName = virtualCdromIsoBackingInfo.fileName;
             virtualCdromIsoBackingInfo2.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty;
             virtualCdromIsoBackingInfo2.dynamicType = virtualCdromIsoBackingInfo.dynamicType;
             return virtualCdromIsoBackingInfo2;
@@ -196,6 +200,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         public static Zalvitec.Vmware.Vim50.VirtualCdromIsoBackingInfo Clone(this Zalvitec.Vmware.Vim50.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo)
         {
             Zalvitec.Vmware.Vim50.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo2 = new Zalvitec.Vmware.Vim50.VirtualCdromIsoBackingInfo();
+            virtualCdromIsoBackingInfo2.datastore = virtualCdromIsoBackingInfo.datastore;
+            virtualCdromIsoBackingInfo2.fileName = virtualCdromIsoBackingInfo.fileName;
             virtualCdromIsoBackingInfo2.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty;
             virtualCdromIsoBackingInfo2.dynamicType = virtualCdromIsoBackingInfo.dynamicType;
             return virtualCdromIsoBackingInfo2;
