@@ -375,7 +375,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                 }
 
                 Vim25.ManagedObjectReference task = fileManagerConnector.Service25.CopyDatastoreFile_Task(
-                     c.Content25.fileManager,
+                     fileManagerConnector.Content25.fileManager,
                                                                                     srcName,
                                                                                     srcDcMOR25,
                                                                                     dstName,
@@ -442,7 +442,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                 }
 
                 Vim25.ManagedObjectReference task = fileManagerConnector.Service25.DeleteDatastoreFile_Task(
-                    c.Content25.fileManager,
+                    fileManagerConnector.Content25.fileManager,
                                                                                     name,
                                                                                     dcMOR25);
 
@@ -859,6 +859,10 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                 {
                     Logger.Get().WriteWarning("Vmware does not support template creation on hosts." +
                         "Please check that your host belongs to a VirtualCenter.");
+                }
+                else
+                {
+                    throw;
                 }
             }
             catch (System.Exception ex)
@@ -2020,7 +2024,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                 spec.password = userPassword;
                 spec.description = System.String.IsNullOrEmpty(userDescription) ? null : userDescription;
                 spec.shellAccess = allowShellAccess;
-                spec.shellAccessSpecified = allowShellAccess;
+                spec.shellAccessSpecified = true;
 
                 c.Service.UpdateUser(c.Content.accountManager, spec);
             }
