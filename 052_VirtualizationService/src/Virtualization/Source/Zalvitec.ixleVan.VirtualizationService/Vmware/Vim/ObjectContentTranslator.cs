@@ -127,7 +127,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                         };
                         continue;
                     case "layout.configFile":
-                        configFileNames.AddRange(configFileNames);
+                        configFileNames.AddRange((string[])prop.val);
                         continue;
                     case "layout.snapshot":
                         Zalvitec.Vmware.Vim40.VirtualMachineFileLayoutSnapshotLayout[] snaps = (Zalvitec.Vmware.Vim40.VirtualMachineFileLayoutSnapshotLayout[])prop.val;
@@ -350,7 +350,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                         };
                         continue;
                     case "layout.configFile":
-                        configFileNames.AddRange(configFileNames);
+                        configFileNames.AddRange((string[])prop.val);
                         continue;
                     case "layout.snapshot":
                         Zalvitec.Vmware.Vim50.VirtualMachineFileLayoutSnapshotLayout[] snaps = (Zalvitec.Vmware.Vim50.VirtualMachineFileLayoutSnapshotLayout[])prop.val;
