@@ -202,6 +202,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new Zalvitec.Vmware.Vim20.VirtualFloppyImageBackingInfo()
             {
+                datastore = virtualFloppyImageBackingInfo.datastore == null ? null : ConvertTo20(virtualFloppyImageBackingInfo.datastore),
+                fileName = virtualFloppyImageBackingInfo.fileName,
                 dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty == null ? null : DynamicPropertyArrayExtensions.ConvertTo20(virtualFloppyImageBackingInfo.dynamicProperty),
                 dynamicType = virtualFloppyImageBackingInfo.dynamicType
             };
@@ -212,6 +214,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new Zalvitec.Vmware.Vim20.VirtualFloppyImageBackingInfo()
             {
+                datastore = virtualFloppyImageBackingInfo.datastore == null ? null : ConvertTo20(virtualFloppyImageBackingInfo.datastore),
+                fileName = virtualFloppyImageBackingInfo.fileName,
                 dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty == null ? null : DynamicPropertyArrayExtensions.ConvertTo20(virtualFloppyImageBackingInfo.dynamicProperty),
                 dynamicType = virtualFloppyImageBackingInfo.dynamicType
             };
@@ -221,6 +225,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new Zalvitec.Vmware.Vim40.VirtualFloppyImageBackingInfo()
             {
+                datastore = virtualFloppyImageBackingInfo.datastore == null ? null : ConvertTo40(virtualFloppyImageBackingInfo.datastore),
+                fileName = virtualFloppyImageBackingInfo.fileName,
                 dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty == null ? null : DynamicPropertyArrayExtensions.ConvertTo40(virtualFloppyImageBackingInfo.dynamicProperty),
                 dynamicType = virtualFloppyImageBackingInfo.dynamicType
             };
@@ -230,6 +236,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new Zalvitec.Vmware.Vim40.VirtualFloppyImageBackingInfo()
             {
+                datastore = virtualFloppyImageBackingInfo.datastore == null ? null : ConvertTo40(virtualFloppyImageBackingInfo.datastore),
+                fileName = virtualFloppyImageBackingInfo.fileName,
                 dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty == null ? null : DynamicPropertyArrayExtensions.ConvertTo40(virtualFloppyImageBackingInfo.dynamicProperty),
                 dynamicType = virtualFloppyImageBackingInfo.dynamicType
             };
