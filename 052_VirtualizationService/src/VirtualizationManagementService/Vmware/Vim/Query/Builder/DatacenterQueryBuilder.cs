@@ -82,6 +82,10 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
                     {
                         vmStandAloneTemplateIDs.AddRange(((VirtualAppNodeDTO)dc).VirtualMachineVirtualizationObjectRefIDs);
                     }
+                    if (dc is VirtualMachineNodeDTO)
+                    {
+                        vcObjVirtualMachineMap[dc.VirtualizationObjectRefID] = (VirtualMachineNodeDTO)dc;
+                    }
                     vcObjTrees.Add(kvp);
                     #endregion
                 }
