@@ -152,6 +152,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                             }
                         }
                     } while ((taskInfo == TaskInfoState.running || taskInfo == TaskInfoState.queued) && Result == null && faultReported == false);
+                    _state = taskInfo;
 
                     connector.Service40.DestroyPropertyFilter(filterSpecRef);
                     if (taskInfo == TaskInfoState.error)
