@@ -43,6 +43,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                 }
                 catch
                 {
+                    if (methodFlag)
+                        throw;
                     methodFlag = true;
                 }
                 tryNum++;
