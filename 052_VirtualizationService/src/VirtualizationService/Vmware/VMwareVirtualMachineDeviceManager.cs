@@ -91,6 +91,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                 disableAcceleration = sourceVmConfigInfo.flags.disableAcceleration,
                 disableAccelerationSpecified = sourceVmConfigInfo.flags.disableAccelerationSpecified,
                 diskUuidEnabled = sourceVmConfigInfo.flags.diskUuidEnabled,
+                diskUuidEnabledSpecified = sourceVmConfigInfo.flags.diskUuidEnabledSpecified,
                 dynamicProperty = sourceVmConfigInfo.flags.dynamicProperty == null ? null : sourceVmConfigInfo.flags.dynamicProperty.ConvertTo40(),
                 dynamicType = sourceVmConfigInfo.flags.dynamicType,
                 enableLogging = sourceVmConfigInfo.flags.enableLogging,
