@@ -110,7 +110,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 			{
 				PropertySpec tSpec = new PropertySpec
 					{
-						pathSet = new[] {"info.state", "info.error", "info.progress", "info.result"},
+						pathSet = new[] {"info.state", "info.error", "info.progress", "info.result", "info.cancelled"},
 						type = _TaskMor.Type
 					};
 
@@ -171,7 +171,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 													if (fault == null) continue;
 													this.Error = fault.localizedMessage;
 													break;
-												case "cancelled":
+												case "info.cancelled":
 													Canceled = (Boolean)pc.val;
 													break;
 											}
@@ -202,7 +202,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 
 							if (this.OnProgressChanged != null)
 							{
-								OnProgressChanged.BeginInvoke(this, new ProgressEventArgs(this._TaskName, progress), null, null);
+								foreach (EventHandler<ProgressEventArgs> handler in OnProgressChanged.GetInvocationList())
+									handler.BeginInvoke(this, new ProgressEventArgs(this._TaskName, progress), null, null);
 							}
 						}
 					} while ((state != TaskInfoState.success) && (state != TaskInfoState.error));
@@ -226,7 +227,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 			{
 				Zalvitec.Vmware.Vim40.PropertySpec tSpec = new Zalvitec.Vmware.Vim40.PropertySpec
                 {
-                    pathSet = new string[] { "info.state", "info.error", "info.progress", "info.result" },
+                    pathSet = new string[] { "info.state", "info.error", "info.progress", "info.result", "info.cancelled" },
                     type = _TaskMor.Type
                 };
 
@@ -285,7 +286,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                                                     if (fault == null) continue;
                                                     this.Error = fault.localizedMessage;
                                                     break;
-                                                case "cancelled":
+                                                case "info.cancelled":
                                                     Canceled = (Boolean)pc.val;
                                                     break;
                                             }
@@ -316,7 +317,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 
                             if (this.OnProgressChanged != null)
                             {
-                                OnProgressChanged.BeginInvoke(this, new ProgressEventArgs(this._TaskName, progress), null, null);
+                                foreach (EventHandler<ProgressEventArgs> handler in OnProgressChanged.GetInvocationList())
+                                    handler.BeginInvoke(this, new ProgressEventArgs(this._TaskName, progress), null, null);
                             }
                         }
                     } while ((state != Zalvitec.Vmware.Vim40.TaskInfoState.success) && (state != Zalvitec.Vmware.Vim40.TaskInfoState.error));
@@ -341,7 +343,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
             {
                 Zalvitec.Vmware.Vim50.PropertySpec tSpec = new Zalvitec.Vmware.Vim50.PropertySpec
                 {
-                    pathSet = new string[] { "info.state", "info.error", "info.progress", "info.result" },
+                    pathSet = new string[] { "info.state", "info.error", "info.progress", "info.result", "info.cancelled" },
                     type = _TaskMor.Type
                 };
 
@@ -400,7 +402,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                                                     if (fault == null) continue;
                                                     this.Error = fault.localizedMessage;
                                                     break;
-                                                case "cancelled":
+                                                case "info.cancelled":
                                                     Canceled = (Boolean)pc.val;
                                                     break;
                                             }
@@ -431,7 +433,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 
                             if (this.OnProgressChanged != null)
                             {
-                                OnProgressChanged.BeginInvoke(this, new ProgressEventArgs(this._TaskName, progress), null, null);
+                                foreach (EventHandler<ProgressEventArgs> handler in OnProgressChanged.GetInvocationList())
+                                    handler.BeginInvoke(this, new ProgressEventArgs(this._TaskName, progress), null, null);
                             }
                         }
                     } while ((state != Zalvitec.Vmware.Vim50.TaskInfoState.success) && (state != Zalvitec.Vmware.Vim50.TaskInfoState.error));
@@ -513,7 +516,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 					this._Error = value ?? String.Empty;
 					if (OnError != null)
 					{
-						OnError.BeginInvoke(this, new TaskErrorEventArgs(this._TaskName, this._Error), null, null);
+						foreach (EventHandler<TaskErrorEventArgs> handler in OnError.GetInvocationList())
+							handler.BeginInvoke(this, new TaskErrorEventArgs(this._TaskName, this._Error), null, null);
 					}
 				}
 			}
@@ -550,7 +554,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 					_Canceled = value;
 					if (OnCancel != null)
 					{
-						OnCancel.BeginInvoke(this, new TaskCancelEventArgs(this._TaskName), null, null);
+						foreach (EventHandler<TaskCancelEventArgs> handler in OnCancel.GetInvocationList())
+							handler.BeginInvoke(this, new TaskCancelEventArgs(this._TaskName), null, null);
 					}
 				}
 			}
