@@ -1677,7 +1677,21 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
         /// </summary>
         public void Connect()
         {
-            _internalConnector.Connect();
+            switch (_internalConnector.Version)
+            {
+                case ApiVersion_Version25:
+                    _internalConnector.Connect25();
+                    break;
+                case ApiVersion_Version40:
+                    _internalConnector.Connect40();
+                    break;
+                case ApiVersion_Version50:
+                    _internalConnector.Connect50();
+                    break;
+                default:
+                    _internalConnector.Connect();
+                    break;
+            }
         }
 
         /// <summary>
