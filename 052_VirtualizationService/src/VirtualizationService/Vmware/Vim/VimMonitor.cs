@@ -48,6 +48,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                 return;
             }
 
+            _abort = false;
+
             string threadName = string.Format("Event Monitoring of {0} Vim Version {1} [Started at {2}]", _connectionInfo.Host, _version, DateTime.Now);
 
             _workerThread = new Thread(WaitForUpdates) { IsBackground = true, Name = threadName };
@@ -856,8 +858,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 
                                     ThreadPool.QueueUserWorkItem((c) =>
                                     {
-                                        if (_connector == null) return;
-                                        ProcessEvent(_connector.ConnectionInfo, evt);
+                                        var connector = _connector;
+                                        if (connector == null) return;
+                                        ProcessEvent(connector.ConnectionInfo, evt);
                                     });
                                 }
 
@@ -1011,8 +1014,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 
                                     ThreadPool.QueueUserWorkItem((c) =>
                                     {
-                                        if (_connector == null) return;
-                                        ProcessEvent40(_connector.ConnectionInfo, evt);
+                                        var connector = _connector;
+                                        if (connector == null) return;
+                                        ProcessEvent40(connector.ConnectionInfo, evt);
                                     });
                                 }
 
@@ -1166,8 +1170,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 
                                     ThreadPool.QueueUserWorkItem((c) =>
                                     {
-                                        if (_connector == null) return;
-                                        ProcessEvent50(_connector.ConnectionInfo, evt);
+                                        var connector = _connector;
+                                        if (connector == null) return;
+                                        ProcessEvent50(connector.ConnectionInfo, evt);
                                     });
                                 }
 
