@@ -9,6 +9,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			var s = new Zalvitec.Vmware.Vim50.VirtualFloppyImageBackingInfo
 			{
+				fileName = virtualFloppyImageBackingInfo.fileName,
 				dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty == null ? null : virtualFloppyImageBackingInfo.dynamicProperty.ConvertTo50(),
 				dynamicType = virtualFloppyImageBackingInfo.dynamicType		
 			};
@@ -19,6 +20,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			var s = new Zalvitec.Vmware.Vim50.VirtualFloppyImageBackingInfo
 			{
+				fileName = virtualFloppyImageBackingInfo.fileName,
 				dynamicProperty = virtualFloppyImageBackingInfo.dynamicProperty == null ? null : virtualFloppyImageBackingInfo.dynamicProperty.ConvertTo50(),
 				dynamicType = virtualFloppyImageBackingInfo.dynamicType		
 			};
@@ -185,6 +187,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			var s = new Zalvitec.Vmware.Vim20.VirtualParallelPortFileBackingInfo
 			{
+				fileName = virtualParallelPortFileBackingInfo.fileName,
 				dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty == null ? null : virtualParallelPortFileBackingInfo.dynamicProperty.ConvertTo20(),
 				dynamicType = virtualParallelPortFileBackingInfo.dynamicType
 			};
@@ -196,6 +199,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			var s = new Zalvitec.Vmware.Vim20.VirtualParallelPortFileBackingInfo
 			{
+				fileName = virtualParallelPortFileBackingInfo.fileName,
 				dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty == null ? null : virtualParallelPortFileBackingInfo.dynamicProperty.ConvertTo20(),
 				dynamicType = virtualParallelPortFileBackingInfo.dynamicType
 			};
@@ -207,6 +211,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			var s = new Zalvitec.Vmware.Vim40.VirtualParallelPortFileBackingInfo
 			{
+				fileName = virtualParallelPortFileBackingInfo.fileName,
 				dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty == null ? null : virtualParallelPortFileBackingInfo.dynamicProperty.ConvertTo40(),
 				dynamicType = virtualParallelPortFileBackingInfo.dynamicType
 			};
@@ -218,6 +223,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			var s = new Zalvitec.Vmware.Vim40.VirtualParallelPortFileBackingInfo
 			{
+				fileName = virtualParallelPortFileBackingInfo.fileName,
 				dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty == null ? null : virtualParallelPortFileBackingInfo.dynamicProperty.ConvertTo40(),
 				dynamicType = virtualParallelPortFileBackingInfo.dynamicType
 			};
@@ -229,6 +235,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			var s = new Zalvitec.Vmware.Vim50.VirtualParallelPortFileBackingInfo
 			{
+				fileName = virtualParallelPortFileBackingInfo.fileName,
 				dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty == null ? null : virtualParallelPortFileBackingInfo.dynamicProperty.ConvertTo50(),
 				dynamicType = virtualParallelPortFileBackingInfo.dynamicType
 			};
@@ -240,6 +247,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			var s = new Zalvitec.Vmware.Vim50.VirtualParallelPortFileBackingInfo
 			{
+				fileName = virtualParallelPortFileBackingInfo.fileName,
 				dynamicProperty = virtualParallelPortFileBackingInfo.dynamicProperty == null ? null : virtualParallelPortFileBackingInfo.dynamicProperty.ConvertTo50(),
 				dynamicType = virtualParallelPortFileBackingInfo.dynamicType
 			};
