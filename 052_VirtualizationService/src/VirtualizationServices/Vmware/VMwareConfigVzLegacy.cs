@@ -64,10 +64,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     Storage.SnapshotLayouts.Add(s);
                 Storage.Version = xml.Version;
                 Storage.ixleVanVersion = xml.ixleVanVersion;
+                Storage.Bios = xml.Bios;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message;
+                throw;
             }
         }
 
@@ -141,7 +142,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                         string rdmmode =
                             ((VirtualDiskRawDiskMappingVer1BackingInfo) d.backing).compatibilityMode;
 
-                        disk.DiskType = rdmmode == "PhysicalMode"
+                        disk.DiskType = string.Equals(rdmmode, "PhysicalMode", StringComparison.OrdinalIgnoreCase)
                                             ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm
                                             : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
                     }
