@@ -36,7 +36,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
         internal override void BuildTraversalSpec()
         {
             AddTraversalSpec("Folder", "childEntity", universalSelectSetNames);
-            AddTraversalSpec("Datacenter", "vmFolder", new string[] {});
+            AddTraversalSpec("Datacenter", "vmFolder", new string[] { "Folder_childEntity" });
         }
 
         internal override void BuildPropertySpec()
