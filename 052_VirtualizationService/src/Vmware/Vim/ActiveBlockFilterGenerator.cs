@@ -34,7 +34,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 
                 if (changedDiskArea.changedArea == null)
                 {
-                    for (int i = 0; i < blocks.Count; i++)
+                    for (int i = 0; offset == 0 && i < blocks.Count; i++)
                     {
                         blocks[i] = false;
                     }
