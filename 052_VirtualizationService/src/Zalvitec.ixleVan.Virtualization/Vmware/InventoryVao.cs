@@ -65,7 +65,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 						{
 							if (!string.IsNullOrEmpty(line) && !string.IsNullOrEmpty(line.Trim()))
 							{
-								dcNames.AddRange(line.Split(','));
+								dcNames.AddRange(Array.ConvertAll(line.Split(','), s => s.Trim()));
 							}
 						}
 					}
