@@ -133,6 +133,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             _name = legacyFileDTO.VmName;
             _guestFullName = string.Empty;
             this.Storage.Version = legacyFileDTO.Version;
+            _version = legacyFileDTO.Version;
             this.Storage.ixleVanVersion = legacyFileDTO.ixleVanVersion;
         }
 
