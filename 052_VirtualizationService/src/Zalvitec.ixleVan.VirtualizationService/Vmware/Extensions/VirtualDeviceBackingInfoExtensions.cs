@@ -152,6 +152,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new PreviousView.VirtualSerialPortFileBackingInfo
             {
+                fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo20()),
                 dynamicType = virtualSerialPortFileBackingInfo.dynamicType
             };
@@ -161,6 +162,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new PreviousView.VirtualSerialPortFileBackingInfo
             {
+                fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo20()),
                 dynamicType = virtualSerialPortFileBackingInfo.dynamicType
             };
@@ -170,6 +172,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new View.VirtualSerialPortFileBackingInfo
             {
+                fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo40()),
                 dynamicType = virtualSerialPortFileBackingInfo.dynamicType
             };
@@ -179,6 +182,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new View.VirtualSerialPortFileBackingInfo
             {
+                fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo40()),
                 dynamicType = virtualSerialPortFileBackingInfo.dynamicType
             };
@@ -188,6 +192,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new NextView.VirtualSerialPortFileBackingInfo
             {
+                fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo50()),
                 dynamicType = virtualSerialPortFileBackingInfo.dynamicType
             };
@@ -197,6 +202,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         {
             return new NextView.VirtualSerialPortFileBackingInfo
             {
+                fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo50()),
                 dynamicType = virtualSerialPortFileBackingInfo.dynamicType
             };
