@@ -92,6 +92,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		    spec.flags.disableAcceleration = sourceVmConfigInfo.flags.disableAcceleration;
 		    spec.flags.disableAccelerationSpecified = sourceVmConfigInfo.flags.disableAccelerationSpecified;
 		    spec.flags.diskUuidEnabled = sourceVmConfigInfo.flags.diskUuidEnabled;
+		    spec.flags.diskUuidEnabledSpecified = sourceVmConfigInfo.flags.diskUuidEnabledSpecified;
 		    spec.flags.dynamicProperty = sourceVmConfigInfo.flags.dynamicProperty == null ? null : sourceVmConfigInfo.flags.dynamicProperty.ConvertTo50();
 		    spec.flags.dynamicType = sourceVmConfigInfo.flags.dynamicType;
 		    spec.flags.enableLogging = sourceVmConfigInfo.flags.enableLogging;
