@@ -292,6 +292,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
                                 foreach (String vmID in pair.Value)
                                 {
                                     var tempPair = resultNodeList.Find(kvp => kvp.Key.VirtualizationObjectRefID.Equals(vmID));
+                                    if (tempPair.Key == null)
+                                        continue;
                                     if (pair.Key is HostSystemNodeDTO && tempPair.Key is VirtualMachineNodeDTO)
                                         (tempPair.Key as VirtualMachineNodeDTO).ParentHostSystemNodeDTO
                                             = pair.Key as HostSystemNodeDTO;
