@@ -60,8 +60,10 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
         {
             var results = new List<VirtualMachineNodeDTO>();
 
+            foreach (var item in content)
+            {
                 var result = ObjectContentTranslator.
-                    TranslateToVirtualizationDTO(content[0]);
+                    TranslateToVirtualizationDTO(item);
 
                 if (result is InventoryNodeDTO)
                 {
@@ -70,6 +72,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
                 }
 
                 results.Add(result as VirtualMachineNodeDTO);
+            }
 
             return results.ToArray();
         }
