@@ -118,7 +118,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 				Storage.RootSnapshot = value;
 			}
 		}
-		public override List<SnapshotLayoutDTO> SnapshotLayouts { get; set; }
+		public override List<SnapshotLayoutDTO> SnapshotLayouts
+		{
+			get { return Storage.SnapshotLayouts; }
+			set { Storage.SnapshotLayouts = value; }
+		}
 		public override string Name
 		{
 			get { return VMConfig.name; }
@@ -208,10 +212,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 					}
 
 					tmp.CapacityInKB = ((VirtualDisk) device).capacityInKB;
-					tmp.DatastoreVirtualizationObjectRefID = ((VirtualDeviceFileBackingInfo) device.backing).datastore != null ? ((VirtualDeviceFileBackingInfo) device.backing).datastore.Value : string.Empty;
-					tmp.StubFileName = ((VirtualDeviceFileBackingInfo) device.backing).fileName;
-					var stub_ds_path = new DatastorePath(tmp.StubFileName);
-					string stubDataStore = stub_ds_path.Datastore;
+					var fileBacking = device.backing as VirtualDeviceFileBackingInfo;
+					tmp.DatastoreVirtualizationObjectRefID = fileBacking != null && fileBacking.datastore != null ? fileBacking.datastore.Value : string.Empty;
+					tmp.StubFileName = fileBacking != null ? fileBacking.fileName : string.Empty;
+					var stub_ds_path = fileBacking != null ? new DatastorePath(tmp.StubFileName) : null;
+					string stubDataStore = stub_ds_path != null ? stub_ds_path.Datastore : string.Empty;
 
 					if (VMConfig.datastoreUrl != null)
 					{
@@ -313,8 +318,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 												   Label = enet.deviceInfo.label
 											   };
 
-					VirtualDeviceDeviceBackingInfo backing = (VirtualDeviceDeviceBackingInfo)device.backing;
-					adapter.Name = backing.deviceName;
+					VirtualDeviceDeviceBackingInfo backing = device.backing as VirtualDeviceDeviceBackingInfo;
+					if (backing != null)
+					{
+						adapter.Name = backing.deviceName;
+					}
 					adapters.Add(adapter);
 				}
 			}
