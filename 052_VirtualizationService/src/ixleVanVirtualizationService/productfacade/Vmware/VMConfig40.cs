@@ -214,7 +214,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                         mode = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).diskMode;
                         uuid = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).contentId;
                         string compatibilityMode = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).compatibilityMode;
-                        disk.DiskType = (compatibilityMode == "PhysicalMode" ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm);
+                        disk.DiskType = (string.Equals(compatibilityMode, "PhysicalMode", StringComparison.OrdinalIgnoreCase) ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm);
                         if (((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).parent != null)
                         {
                             parentUuid = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).parent.contentId;
