@@ -751,6 +751,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                }
                catch (Exception)
                {
+                  if (retryCount >= retryMax)
+                     throw;
                   flag = true;
                }
                finally
