@@ -62,7 +62,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                             backingInfo = new Vim50.VirtualDiskFlatVer2BackingInfo { diskMode = "persistent" };
                         }
 
-                        string deviceName = string.Format("[{0}]", _diskMappings[key]);
+                        string deviceName = string.Format("[{0}]", _diskMappings.ContainsKey(key) ? _diskMappings[key] : _diskMappings[key - 1000]);
                         backingInfo.fileName = string.Copy(deviceName);
                         configSpec.device.backing = backingInfo;
                     }
