@@ -839,6 +839,7 @@ namespace Zalvitec.ixleVan.Database.Installer
                         MessageBox.Show(ixleVanCommonStrings.ConnectionFailedInstanceNotFound,
                                         ixleVanCommonStrings.ConnectionVerification, MessageBoxButtons.OK,
                                         MessageBoxIcon.Information);
+                        return;
                     }
                 }
                 finally
@@ -862,6 +863,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             }
             else
             {
+                btnInstall.Enabled = false;
                 ThreadPool.QueueUserWorkItem(RunInstall);
             }
         }
@@ -1182,6 +1184,7 @@ namespace Zalvitec.ixleVan.Database.Installer
             {
                 DBInstallWizard.NextEnabled = true;
                 DBInstallWizard.BackEnabled = false;
+                btnInstall.Enabled = true;
             }
         }
 
