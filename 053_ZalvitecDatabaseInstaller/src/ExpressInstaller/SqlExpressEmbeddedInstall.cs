@@ -297,8 +297,6 @@ namespace Zalvitec.ixleVan.Database.Installer
             // SQLBROWSERAUTOSTART
             strCommandLine.Append((this.AutostartSqlBrowserService) ? " SQLBROWSERAUTOSTART=1" : " SQLBROWSERAUTOSTART=0");
 
-            // SQLBROWSERADMINACCOUNT / SQLBROWSERADMINPASSWORD
-            AppendIfNotEmpty(strCommandLine, " SAPWD=", this.SqlBrowserAccountName);
 
             // SQLBROWSERACCOUNT / SQLBROWSERPASSWORD
             AppendIfNotEmpty(strCommandLine, " SQLBROWSERACCOUNT=", this.SqlBrowserAccountName);
@@ -335,7 +333,7 @@ namespace Zalvitec.ixleVan.Database.Installer
         {
             if (!String.IsNullOrEmpty(actionValue) && !String.IsNullOrEmpty(actionValue.Trim()))
             {
-                strCommandLine.Append(actionKey).Append(actionValue);
+                strCommandLine.Append(actionKey).Append("\"").Append(actionValue).Append("\"");
             }
         }
 
