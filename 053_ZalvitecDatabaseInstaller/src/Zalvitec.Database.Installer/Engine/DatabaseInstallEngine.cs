@@ -55,7 +55,7 @@ namespace Zalvitec.ixleVan.Database.Installer.Engine
                         if (_authentication == authentication.MixedModeAuthentication)
                         {
                             _setProgress("Creating the application user " + _appCredentials.UserID);
-                            helper.RunScript(Properties.Resources.CreateMixedModeuser.Replace("<USERPWDGOESHERE>", _appCredentials.Password));
+                            helper.RunScript(Properties.Resources.CreateMixedModeuser.Replace("<USERPWDGOESHERE>", _appCredentials.Password.Replace("\\", "\\\\").Replace("'", "''")));
                         }
                     }
                     else
