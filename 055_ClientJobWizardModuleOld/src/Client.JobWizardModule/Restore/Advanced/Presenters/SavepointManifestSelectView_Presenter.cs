@@ -408,6 +408,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Presenters
                     _view.ShowInvalidCredentials();
                     return;
                 }
+                _view.DisplayErrorMessage(ex.Message);
             }
             finally
             {
