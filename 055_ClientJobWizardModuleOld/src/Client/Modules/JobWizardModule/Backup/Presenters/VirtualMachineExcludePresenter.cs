@@ -666,7 +666,14 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Presenters
 			row[VMCOLUMN_HOSTCONNECTIONNAME] = physicalMachine.ConnectionName;
 
 			row[VMCOLUMN_NOTES] = notes;
-			_virtualMachineTable.Rows.Add(row);
+			try
+			{
+				_virtualMachineTable.Rows.Add(row);
+			}
+			catch (ConstraintException)
+			{
+				//If a constraint exception happened then the row was a duplicate. Don't add it.
+			}
 		}
 
 		private DataTable CreateVMTable()
