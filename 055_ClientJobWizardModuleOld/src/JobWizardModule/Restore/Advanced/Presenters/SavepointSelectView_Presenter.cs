@@ -84,10 +84,13 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Presenters
 
         private SavePointDTO IsLoadedFull(SavePointDTO sp)
         {
-            foreach (SavePointDTO dto in _loadedSavepoints)
+            lock (_loadedSavepoints)
             {
-                if (dto != null && dto.ID == sp.ID)
-                { return dto; }
+                foreach (SavePointDTO dto in _loadedSavepoints)
+                {
+                    if (dto != null && dto.ID == sp.ID)
+                    { return dto; }
+                }
             }
             return null;
         }
@@ -101,8 +104,20 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Presenters
         private void SavepointCallback(IAsyncResult result)
         {
             SavepointRetriever asyncDelegate = (SavepointRetriever)result.AsyncState;
-            SavePointDTO retValue = asyncDelegate.EndInvoke(result);
-            _loadedSavepoints.Add(retValue);
+            SavePointDTO retValue;
+            try
+            {
+                retValue = asyncDelegate.EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                Logger.Get().WriteError("Could not load savepoint: {0}", ex.Message);
+                return;
+            }
+            lock (_loadedSavepoints)
+            {
+                _loadedSavepoints.Add(retValue);
+            }
         }
 
         private SavePointDTO GetFullSavepoint(SavePointDTO dto)
@@ -124,7 +139,10 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Presenters
 
         internal void ClearFullSavepointCache()
         {
-            _loadedSavepoints.Clear(); 
+            lock (_loadedSavepoints)
+            {
+                _loadedSavepoints.Clear();
+            }
         }
 
         internal void InitializeView()
