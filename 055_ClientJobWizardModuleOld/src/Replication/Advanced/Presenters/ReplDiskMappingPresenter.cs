@@ -223,7 +223,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Presenter
                     for (var i = 0; i < matches.Count; i++)
                     {
                         var newLocation = Regex.Replace(matches[0].TargetVmdkLocation, ".vmdk", string.Empty);
-                        matches[0].TargetVmdkLocation = String.Format("{0}{1}.vmdk", newLocation, (i == 0) ? string.Empty : "_" + i);
+                        matches[i].TargetVmdkLocation = String.Format("{0}{1}.vmdk", newLocation, (i == 0) ? string.Empty : "_" + i);
                     }
                    
                 }
