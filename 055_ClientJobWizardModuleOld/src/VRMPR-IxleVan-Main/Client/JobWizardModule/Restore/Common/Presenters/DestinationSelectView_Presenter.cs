@@ -244,7 +244,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters
                     }
 
                     if (spe.DTO != null && spe.DTO.SavePoint.VirtualMachineConfig.Version != null &&
-                        spe.DestinationHost.Version != null)
+                        !string.IsNullOrEmpty(spe.DestinationHost.Version))
                     {
                         int spev = int.Parse(spe.DTO.SavePoint.VirtualMachineConfig.Version.Substring(
                             spe.DTO.SavePoint.VirtualMachineConfig.Version.Length - 2, 2));
