@@ -128,9 +128,17 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters
         internal void Cleanup()
         {
             _backupJobDTO = null;
-            selectedChangedEventTopic.RemoveSubscription(this, "InventoryNodeSelectedChangedHandler");
-            selectedChangedEventTopic.RemoveSubscription(this, "PhysicalInventoryNodeSelectedChangedHandler");
-            selectedChangedEventTopic.RemoveSubscription(this, "BakcupGroupSelectedChangedHandler");
+            RemoveTopicSubscription("Global::ixleVan//Client//InventorySelectedChanged", "InventoryNodeSelectedChangedHandler");
+            RemoveTopicSubscription("Global::ixleVan//Client//PhysicalInventorySelectedChanged", "PhysicalInventoryNodeSelectedChangedHandler");
+            RemoveTopicSubscription("Global::ixleVan//Client//BackupGroupSelectedChanged", "BakcupGroupSelectedChangedHandler");
+        }
+
+        private void RemoveTopicSubscription(string topicName, string handlerName)
+        {
+            if (_ParentWorkItem.EventTopics.Contains(topicName))
+            {
+                _ParentWorkItem.EventTopics[topicName].RemoveSubscription(this, handlerName);
+            }
         }
 
         internal void InitializeView()
