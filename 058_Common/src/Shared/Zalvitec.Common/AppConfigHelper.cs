@@ -1,6 +1,7 @@
 namespace Zalvitec.Common {
     using System;
     using System.Configuration;
+    using System.Globalization;
 
     public static class AppConfigHelper {
         public static int GetValue(string key, int defaultValue) {
@@ -8,7 +9,7 @@ namespace Zalvitec.Common {
         }
 
         public static double GetValue(string key, double defaultValue) {
-            return (double)GetValueInternal(key, defaultValue, delegate(string input) { return Convert.ToDouble(input); });
+            return (double)GetValueInternal(key, defaultValue, delegate(string input) { return Convert.ToDouble(input, CultureInfo.InvariantCulture); });
         }
 
         public static bool GetValue(string key, bool defaultValue) {
