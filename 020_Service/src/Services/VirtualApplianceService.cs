@@ -267,7 +267,7 @@ namespace Zalvitec.ixleVan.Service.Services
                     return false;
                 }
 
-                if (version.CompareTo(CURRENT_VA_VERSION) >= 0)
+                if (Zalvitec.Core.Domain.Vmware.VirtualAppliance.CompareVersions(version, CURRENT_VA_VERSION) >= 0)
                 {
                     return true;
                 }
@@ -291,7 +291,7 @@ namespace Zalvitec.ixleVan.Service.Services
                 var vaConfig = _configOptionsService.GetConfigOptionsDTO(
                     ConfigOptionsTypes.General) as ConfigOptionsGeneralDTO;
 
-                if (version.CompareTo(vaConfig.VzvaVersion) < 0)
+                if (Zalvitec.Core.Domain.Vmware.VirtualAppliance.CompareVersions(version, vaConfig.VzvaVersion) < 0)
                 {
                     return VaValidationStatus.IncompatibleVersion;
                 }
