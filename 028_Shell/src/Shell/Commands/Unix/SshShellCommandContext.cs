@@ -43,7 +43,7 @@ namespace Zalvitec.Shell.Commands.Unix
 
         public override int GetHashCode()
         {
-            return this.Host.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.Host);
         }
 
         #endregion
