@@ -479,6 +479,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 				newSpec.deviceChange.Where(savePtSpec =>
 					!(savePtSpec.device is VirtualDisk) &&
 					!(savePtSpec.device is VirtualController) &&
+					!(savePtSpec.device is VirtualMachineVMCIDevice) &&
 					existingDevices.Where(d => d.key == savePtSpec.device.key).Count() == 0);
 			foreach (VirtualDeviceConfigSpec newDevice in newDevices)
 			{
