@@ -82,5 +82,22 @@ namespace ixleVan.Tests.Backup
                 }
             });
         }
+
+        /// <summary>
+        /// A monthly schedule on day 31 that starts in a 30-day month runs on that month's last day, then on the 31st.
+        /// </summary>
+        [Fact]
+        public void MonthlyScheduleOnDay31_RunsOnTheLastDayOfShorterMonths()
+        {
+            int year = DateTime.Today.Year + 1;
+            var schedule = new Zalvitec.ixleVan.Domain.Scheduling.RecurrenceBE(new RecurrenceDTO
+            {
+                Frequency = ScheduleFrequencyTypes.Monthly, Type = ScheduleTypes.Explicit, Interval = 1, DayOfMonth = 31,
+                StartTime = new DateTime(year, 4, 10, 1, 30, 0), RangeStartDate = new DateTime(year, 4, 10), RangeLimit = ScheduleRangeLimitTypes.NoLimit
+            });
+
+            Assert.Equal(new DateTime(year, 4, 30, 1, 30, 0), schedule.NextRecurrence);
+            Assert.Equal(new DateTime(year, 5, 31, 1, 30, 0), schedule.GetNextOccurrence(new DateTime(year, 5, 1)));
+        }
     }
 }
