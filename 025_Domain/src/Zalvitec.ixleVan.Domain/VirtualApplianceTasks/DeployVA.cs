@@ -187,11 +187,7 @@ namespace Zalvitec.ixleVan.Domain
             {
                 _state = TaskInfoState.error;
                 _error = ixleVanCommonStrings.VADErrorLeaseTimeout;
-                if (OnError != null)
-                {
-                    OnError(this, new TaskErrorEventArgs(_taskName, Error));
-                }
-                return;
+                throw new Exception(Error);
             }
 
             if (_leaseMonitor.State == "success")
