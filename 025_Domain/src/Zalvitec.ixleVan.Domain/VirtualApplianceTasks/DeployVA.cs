@@ -423,7 +423,7 @@ namespace Zalvitec.ixleVan.Domain
             {
                 _va = VirtualizationAccess.VirtualMachineManager(_connection).GetVirtualMachineByRefID(_leaseInfo.entity.Value, "4.0");
 
-                if (String.IsNullOrEmpty(_va.GuestIpAddress))
+                if (_va == null || String.IsNullOrEmpty(_va.GuestIpAddress))
                 {
                     System.Threading.Thread.Sleep(10000);
                     ProgrssEvent((int)(barStep * dotNumber + 15));
