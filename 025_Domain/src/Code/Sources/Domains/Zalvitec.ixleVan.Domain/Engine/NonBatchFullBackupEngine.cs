@@ -209,7 +209,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
 				if ((SourceVm.VersionNumber < 7) && (new Version(SourceVm.ParentHostSystemNodeBE.Version) < new Version("4.1")))
 				{
-					SourceVm.VMConfiguration.SnapshotLayouts = SourceVm.VMConfiguration.SnapshotLayouts.OrderBy(x => x.SnapshotFiles[0].Length).ToList();
+					SourceVm.VMConfiguration.SnapshotLayouts = SourceVm.VMConfiguration.SnapshotLayouts.OrderBy(x => x.SnapshotFiles.Length).ToList();
 					for (int i = 0; i < SourceVm.VMConfiguration.SnapshotLayouts.Count; i++)
 					{
 						SnapshotLayoutDTO snapshotLayout = SourceVm.VMConfiguration.SnapshotLayouts[i];
