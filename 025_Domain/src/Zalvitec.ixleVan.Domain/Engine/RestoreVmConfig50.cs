@@ -338,8 +338,8 @@ namespace Zalvitec.ixleVan.Domain.Engine
 							{
 								string[] diskDeviceNodeParts = diskInfo.TrimStart('(').TrimEnd(')').Split(':');
 								
-								VirtualDeviceConfigSpec scsiDevice = restoreSpec.deviceChange.Where(d => d.device is VirtualSCSIController && d.device.key == int.Parse(diskDeviceNodeParts[0])).FirstOrDefault();
-								VirtualDeviceConfigSpec ideDevice = restoreSpec.deviceChange.Where(d => d.device is VirtualIDEController && d.device.key == int.Parse(diskDeviceNodeParts[0])).FirstOrDefault();
+								VirtualDeviceConfigSpec scsiDevice = restoreSpec.deviceChange.Where(d => d.device is VirtualSCSIController && ((VirtualController)d.device).busNumber == int.Parse(diskDeviceNodeParts[0])).FirstOrDefault();
+								VirtualDeviceConfigSpec ideDevice = restoreSpec.deviceChange.Where(d => d.device is VirtualIDEController && ((VirtualController)d.device).busNumber == int.Parse(diskDeviceNodeParts[0])).FirstOrDefault();
 																
 								VirtualDeviceConfigSpec restoreSpecDevice = null;
 								VirtualDeviceConfigSpec newSpecDevice = null;
