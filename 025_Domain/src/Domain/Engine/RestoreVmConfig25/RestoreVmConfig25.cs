@@ -377,7 +377,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
         }
         else
         {
-          if (savePointScsiDevice != null)
+          if (savePointScsiDevice != null && !restoreSpec.Contains(savePointScsiDevice))
           {
             restoreSpec.Add(savePointScsiDevice);
           }
