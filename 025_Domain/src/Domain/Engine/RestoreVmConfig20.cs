@@ -259,7 +259,8 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 else
                 {
                     var savePointScsiDevice = configSpec20.deviceChange.Where(d => d.device is Vmware.Vim20.VirtualSCSIController && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
-                    saveDevices.Add(Vmware.Vim.Vim40Helper.ConvertTo40(savePointScsiDevice));
+                    if (!saveDevices.Any(d => d.device.key == savePointScsiDevice.device.key))
+                        saveDevices.Add(Vmware.Vim.Vim40Helper.ConvertTo40(savePointScsiDevice));
                     saveDevices.Add(Vmware.Vim.Vim40Helper.ConvertTo40(savePtSpec));
                 }
             }
@@ -405,7 +406,8 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 else
                 {
                     var savePointScsiDevice = configSpec20.deviceChange.Where(d => d.device is Vmware.Vim20.VirtualSCSIController && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
-                    saveDevices.Add(Vmware.Vim.Vim50Helper.ConvertTo50(savePointScsiDevice));
+                    if (!saveDevices.Any(d => d.device.key == savePointScsiDevice.device.key))
+                        saveDevices.Add(Vmware.Vim.Vim50Helper.ConvertTo50(savePointScsiDevice));
                     saveDevices.Add(Vmware.Vim.Vim50Helper.ConvertTo50(savePtSpec));
                 }
             }
@@ -555,7 +557,8 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 else
                 {
                     var savePointScsiDevice = configSpec20.deviceChange.Where(d => d.device is Vmware.Vim20.VirtualSCSIController && d.device.key == ((Vmware.Vim20.VirtualDisk)savePtSpec.device).controllerKey).FirstOrDefault();
-                    saveDevices.Add(savePointScsiDevice);
+                    if (!saveDevices.Contains(savePointScsiDevice))
+                        saveDevices.Add(savePointScsiDevice);
                     saveDevices.Add(savePtSpec);
                 }
             }
