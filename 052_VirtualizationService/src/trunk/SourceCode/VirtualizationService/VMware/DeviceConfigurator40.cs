@@ -159,6 +159,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                                                           flags = configInfo.flags,
                                                           guestId = configInfo.guestId,
                                                           memoryAffinity = configInfo.memoryAffinity,
+                                                          memoryAllocation = configInfo.memoryAllocation,
                                                           memoryMB = configInfo.hardware.memoryMB,
                                                           memoryMBSpecified = true,
                                                           name = configInfo.name,
