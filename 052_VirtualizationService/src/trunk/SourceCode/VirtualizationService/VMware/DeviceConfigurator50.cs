@@ -161,6 +161,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                                                           flags = configInfo.flags,
                                                           guestId = configInfo.guestId,
                                                           memoryAffinity = configInfo.memoryAffinity,
+                                                          memoryAllocation = configInfo.memoryAllocation,
                                                           memoryMB = configInfo.hardware.memoryMB,
                                                           memoryMBSpecified = true,
                                                           name = configInfo.name,
