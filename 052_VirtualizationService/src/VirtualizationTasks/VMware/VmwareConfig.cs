@@ -194,7 +194,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 
                         string compatibilityMode = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).compatibilityMode;
 
-                        kdisk.DiskType = compatibilityMode == "PhysicalMode"
+                        kdisk.DiskType = string.Equals(compatibilityMode, "PhysicalMode", StringComparison.OrdinalIgnoreCase)
                                                  ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm
                                                                             : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
                     }
