@@ -167,7 +167,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                         contentID = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).contentId;
 
                         var CompatibilityMode = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).compatibilityMode;
-                        info.DiskType = CompatibilityMode == "PhysicalMode" ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
+                        info.DiskType = string.Equals(CompatibilityMode, "PhysicalMode", StringComparison.OrdinalIgnoreCase) ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
                         if (((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).parent != null)
                         {
                             parentID = ((VirtualDiskRawDiskMappingVer1BackingInfo)device.backing).parent.contentId;
