@@ -183,7 +183,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 						mode = ((VirtualDiskRawDiskMappingVer1BackingInfo) device.backing).diskMode;
 						string compatibilityMode = ((VirtualDiskRawDiskMappingVer1BackingInfo) device.backing).compatibilityMode;
 
-						tmp.DiskType = compatibilityMode == "PhysicalMode" ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
+						tmp.DiskType = string.Equals(compatibilityMode, "PhysicalMode", StringComparison.OrdinalIgnoreCase) ? VirtualMachineDisk.VirtualMachineDiskTypes.PhysicalRdm : VirtualMachineDisk.VirtualMachineDiskTypes.VirtualRdm;
 					}
 					else if (device.backing is VirtualDiskRawDiskVer2BackingInfo)
 					{
