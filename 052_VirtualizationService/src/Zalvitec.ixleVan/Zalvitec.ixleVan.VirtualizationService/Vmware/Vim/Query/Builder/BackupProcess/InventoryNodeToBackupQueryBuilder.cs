@@ -181,6 +181,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder.Backup
                     {
                         //find a child
                         var vmKVP = nodeTuples.Find(kvp => kvp.Key.VirtualizationObjectRefID.Equals(vmID));
+                        if (vmKVP.Key == null) continue;
 
                         //fill the parent host system virtual machine instance of the ui
                         if (tuple.Key is HostSystemNodeDTO)
