@@ -268,7 +268,7 @@ namespace Zalvitec.Vmware.Vim
                                 userDescription == String.Empty) ?
                                 null : userDescription;
             acct.shellAccess = allowShellAccess;
-            acct.shellAccessSpecified = allowShellAccess;
+            acct.shellAccessSpecified = true;
 
             c.Service.UpdateUser(c.Content.accountManager,
                                 (VIM20.HostAccountSpec)acct);
