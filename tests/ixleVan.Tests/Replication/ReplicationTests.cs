@@ -44,11 +44,15 @@ namespace ixleVan.Tests.Replication
                 string replicaDisk = Directory.GetFiles("/vmfs/volumes/" + Datastore3 + "/db01_replica", "*-flat.vmdk").Single();
                 Assert.Equal(original, File.ReadAllBytes(replicaDisk));
 
-                // a second run sends the changes
+                // a second run sends the changes, and the source's memory reservation
                 File.WriteAllBytes(source, original.Select((b, i) => i >= 4096 && i < 8192 ? (byte)0x5a : b).ToArray());
+                ReserveMemory(Db01, 1024);
                 var second = Run(Configuration(replicaUuid, false), out _);
                 Assert.True(second.Status == ReplicationStatusTypes.Success, second.Error);
                 Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(replicaDisk));
+                VirtualMachine reserved = Vm("127.0.0.2", replicaUuid);
+                reserved.Refresh();
+                Assert.Equal(1024, ((Zalvitec.ixleVan.VirtualizationService.Vmware.VMwareConfig50)reserved.VmConfiguration).VMConfig.memoryAllocation.reservation);
 
                 // M9, M3: a test failover powers the replica on from a new snapshot and waits; resume reverts it to that snapshot
                 int snapshots = Snapshots(Vm("127.0.0.2", replicaUuid));
@@ -77,11 +81,23 @@ namespace ixleVan.Tests.Replication
             }
             finally
             {
+                ReserveMemory(Db01, 0);
                 File.WriteAllBytes(source, original);
                 if (Directory.Exists("/vmfs/volumes/" + Datastore3 + "/db01_replica"))
                 {
                     Directory.Delete("/vmfs/volumes/" + Datastore3 + "/db01_replica", true);
                 }
+            }
+        }
+
+        private static void ReserveMemory(string uuid, long megabytes)
+        {
+            VirtualMachine vm = Vm("127.0.0.1", uuid);
+            var spec = new Zalvitec.Vmware.Vim50.VirtualMachineConfigSpec { memoryAllocation = new Zalvitec.Vmware.Vim50.ResourceAllocationInfo { reservation = megabytes, reservationSpecified = true, limit = -1, limitSpecified = true, shares = new Zalvitec.Vmware.Vim50.SharesInfo { level = Zalvitec.Vmware.Vim50.SharesLevel.normal, shares = 10240 } } };
+            using (var monitor = Zalvitec.ixleVan.VirtualizationService.VirtualizationAccess.VirtualMachineManager(vm.VaoTempConnection)
+                .ReconfigureVm(new Zalvitec.Vmware.Vim20.ManagedObjectReference { type = "VirtualMachine", Value = vm.MoRefId }, spec))
+            {
+                monitor.Start();
             }
         }
 
