@@ -84,6 +84,10 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Views
                             }
 
                             cellBackColor.Dispose();
+                            if (drawFont != _gridFont)
+                            {
+                                drawFont.Dispose();
+                            }
                         }
                         else
                         {
