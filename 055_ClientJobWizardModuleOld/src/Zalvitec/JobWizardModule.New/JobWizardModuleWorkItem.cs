@@ -221,7 +221,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
                 HostConnectionDTO hostPassword;
                 ClusterComputeResourceNodeDTO cluster;
                 
-                if (initializationService.ActiveInventoryNodes[0] != null && initializationService.ActiveInventoryNodes[0] is VirtualMachineNodeDTO)
+                if (initializationService.ActiveInventoryNodes.Count > 0 && initializationService.ActiveInventoryNodes[0] != null && initializationService.ActiveInventoryNodes[0] is VirtualMachineNodeDTO)
                 {
                     vmService = (VirtualMachineNodeDTO) initializationService.ActiveInventoryNodes[0];
                     host = vmService.ParentHostSystemNodeDTO;
@@ -245,8 +245,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
                     }
                 }
 
-                VirtualMachineNodeDTO vm = this.InventoryService.GetVirtualMachineVersion(initializationService.ActiveInventoryNodes[0]);
-                if (vm != null && form != null)
+                VirtualMachineNodeDTO vm = initializationService.ActiveInventoryNodes.Count > 0 ? this.InventoryService.GetVirtualMachineVersion(initializationService.ActiveInventoryNodes[0]) : null;
+                if ((vm != null || initializationService.ActiveInventoryNodes.Count == 0) && form != null)
                 {
                     try
                     {
@@ -589,7 +589,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
             else
                 this.CreateJobButtons(true);
 
-            if (e.Data[0].VirtualizationObjectRefID == InventorySourceTypes.Physical.ToString())
+            if (e.Data[0] != null && e.Data[0].VirtualizationObjectRefID == InventorySourceTypes.Physical.ToString())
             {
                 EnableBackupJobButton(!InventoryService.IsBackingUpPhysicalMachine(e.Data[0].ConnectionName));
             }
