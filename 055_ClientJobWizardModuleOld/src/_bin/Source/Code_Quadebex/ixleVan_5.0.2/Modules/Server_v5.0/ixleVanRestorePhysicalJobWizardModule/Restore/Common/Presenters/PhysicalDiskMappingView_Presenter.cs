@@ -267,7 +267,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters
 
                     PhysicalDiskDTO selectedDisk = row.RestoreDisks.Where(disk => disk.Name == row.RestoreDisk).First();
                     if (row.RestoreDisk == cell.ToString()
-                        && (Convert.ToDecimal(selectedDisk.SizeInKB >> 20)) < (Convert.ToDecimal(row.Disk.CapacityInKb >> 20)))
+                        && (Convert.ToDecimal(selectedDisk.SizeInKB)) < (Convert.ToDecimal(row.Disk.CapacityInKb)))
                     {
 
                         AddValidationError(row.Disk.DiskId, "RestoreDisk", ixleVanCommonStrings.DisksNotofSameSize);
