@@ -88,7 +88,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters {
 			_initialAdvancedRestoreSelectionType = _advancedRestoreSelectionType;
 			AddCacheObjects();
 			UpdateJobInfo();
-			((JobTemplateDTO)DTO).JobAction = JobActionTypes.Backup;
+			((JobTemplateDTO)DTO).JobAction = JobActionTypes.Restore;
 		}
 
 		private void SetSelectViewType() {
