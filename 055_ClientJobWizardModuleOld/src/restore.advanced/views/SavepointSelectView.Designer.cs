@@ -90,7 +90,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views
 
         internal List<GridSavepoint> SelectedSavepoints
         {
-            get { return gridSelected.DataSource as List<GridSavepoint>; }
+            get { return gridSelected.DataSource as List<GridSavepoint> ?? new List<GridSavepoint>(); }
         }
 
         #region View Events
@@ -400,6 +400,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views
             foreach (UltraGridRow r in gridSavepoints.Rows)
             {
                 if (found) break;
+                if (r.ChildBands == null) continue;
                 foreach (UltraGridChildBand childBand in r.ChildBands)
                 {
                     if (found) break;
@@ -575,7 +576,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views
             if (e.KeyData == Keys.Space && !e.Handled)
             {
                 UltraGridRow row = ((Grid)sender).ActiveRow;
-                GridSavepoint savepoint = row.ListObject as GridSavepoint;
+                GridSavepoint savepoint = row != null ? row.ListObject as GridSavepoint : null;
                 if (savepoint != null)
                 {
                     CheckSavepoint(savepoint.DTO.ID, !savepoint.Check);
