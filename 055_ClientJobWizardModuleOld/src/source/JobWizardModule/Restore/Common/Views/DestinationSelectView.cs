@@ -925,10 +925,10 @@ using Constants = Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Constan
                 }
 
                 _masterdatastoreRowList.Sort(delegate(DatastoreEntityRow d1, DatastoreEntityRow d2) { return d1.DatastoreName.CompareTo(d2.DatastoreName); });
-
-                this.cboMasterDatastore.DataSource = this._masterdatastoreRowList;
-                this.cboMasterDatastore.DataBind();
             }
+
+            this.cboMasterDatastore.DataSource = this._masterdatastoreRowList;
+            this.cboMasterDatastore.DataBind();
 
             DatastoreEntityRow selectedRow = this.cboMasterDatastore.SelectedRow != null ? (DatastoreEntityRow)this.cboMasterDatastore.SelectedRow.ListObject : null;
 
@@ -966,19 +966,19 @@ using Constants = Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Constan
                     }
                 }
             }
-            else
+            else if (this.cboMasterDatastore.Rows.Count > 0)
             {
                 this.cboMasterDatastore.Rows[0].Selected = true;
             }
 
             if (this.cboMasterDatastore != null)
             {
-                if (this.cboMasterDatastore.SelectedRow == null)
+                if (this.cboMasterDatastore.SelectedRow == null && this.cboMasterDatastore.Rows.Count > 0)
                 {
                     this.cboMasterDatastore.Rows[0].Selected = true;
                 }
                 this.cboMasterDatastore.Enabled = true;
-                btnMasterAssign.Enabled = true;
+                btnMasterAssign.Enabled = this.cboMasterDatastore.SelectedRow != null;
             }
         }
 
