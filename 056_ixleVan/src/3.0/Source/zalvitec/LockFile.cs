@@ -47,7 +47,7 @@ namespace Zalvitec
             {
                 try
                 {
-                    fileStream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
+                    fileStream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None, 4096, FileOptions.DeleteOnClose);
                 }
                 catch (IOException)
                 {
