@@ -28,23 +28,45 @@ namespace Zalvitec.Vmware
             /// </summary>
             private bool _Top;
 
+            /// <summary>
+            /// serializes threads of the process, reentrant for nested locks
+            /// </summary>
+            private static readonly object _Sync = new object();
+
             public _MyLock(string path) : base(path + ".lock") { }
 
             protected override void AcquireLock(string path, int waitPeriod, int retries)
             {
-                if (System.Threading.Interlocked.Increment(ref _LockCount) == 1)
+                System.Threading.Monitor.Enter(_Sync);
+                try
                 {
-                    this._Top = true;
-                    base.AcquireLock(path, waitPeriod, retries);
+                    if (System.Threading.Interlocked.Increment(ref _LockCount) == 1)
+                    {
+                        this._Top = true;
+                        base.AcquireLock(path, waitPeriod, retries);
+                    }
+                }
+                catch
+                {
+                    System.Threading.Interlocked.Decrement(ref _LockCount);
+                    System.Threading.Monitor.Exit(_Sync);
+                    throw;
                 }
             }
 
             public override void Dispose()
             {
-                if (this._Top)
+                try
                 {
                     System.Threading.Interlocked.Decrement(ref _LockCount);
-                    base.Dispose();
+                    if (this._Top)
+                    {
+                        base.Dispose();
+                    }
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(_Sync);
                 }
             }
         }
