@@ -51,9 +51,9 @@ namespace Zalvitec.Win32
                               ? string.Empty
                               : match.Groups["drive"].Value;
 
-                if (!string.IsNullOrEmpty(folder) && !Directory.Exists(folder))
+                if (!string.IsNullOrEmpty(folder) && !Directory.Exists(string.IsNullOrEmpty(drive) ? folder : drive + ":\\" + folder))
                 {
-                    Directory.CreateDirectory(folder);
+                    Directory.CreateDirectory(string.IsNullOrEmpty(drive) ? folder : drive + ":\\" + folder);
                 }
 
                 filename = folder + file;
