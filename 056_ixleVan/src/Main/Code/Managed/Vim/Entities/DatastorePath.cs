@@ -272,7 +272,7 @@ namespace Zalvitec.Vmware.Vim
 
 		public bool Equals(string obj)
 		{
-			return (obj != null && Equals((DatastorePath)obj));
+			return (obj != null && (IsDatastorePath(obj) || IsDatastorePath(FromUnixPath(obj))) && Equals((DatastorePath)obj));
 		}
 
 		public override int GetHashCode()
@@ -296,6 +296,7 @@ namespace Zalvitec.Vmware.Vim
 			// only allow change of relative path information
 			DatastorePath d = new DatastorePath { };
 			d.datastore = basePath.datastore;
+			d.uuid = basePath.uuid;
 			d.directory = Zalvitec.Common.FileSystem.Unix.UnixPath.Combine(basePath.directory, Zalvitec.Common.FileSystem.Unix.UnixPath.GetDirectoryName(relativePath));
 			d.filename = Zalvitec.Common.FileSystem.Unix.UnixPath.GetFileName(relativePath);
 			return d;
