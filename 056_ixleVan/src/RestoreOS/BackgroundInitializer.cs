@@ -54,12 +54,17 @@ namespace Zalvitec
 		private void _ProcessAssemblyTypes(Assembly assembly)
 		{
 			// Iterate all types to look for those which implement IBackgroundInitializer
-			Type[] assemblyTypes = assembly.GetTypes();
+			Type[] assemblyTypes;
+			try {
+				assemblyTypes = assembly.GetTypes();
+			} catch (ReflectionTypeLoadException ex) {
+				assemblyTypes = ex.Types;
+			}
 			int i;
 			for(i = 0;  i < assemblyTypes.Length;  i++)
 			{
 				Type type = assemblyTypes[i];
-				if (type.GetInterface(typeof(IBackgroundInitializer).FullName) != null) {
+				if (type != null && !type.IsAbstract && type.GetInterface(typeof(IBackgroundInitializer).FullName) != null) {
 					TypeInitializer typeInitializer = new TypeInitializer(type);
 					Thread thread = new Thread(typeInitializer.Start);
 					thread.IsBackground = true;
