@@ -327,7 +327,9 @@ namespace Zalvitec.NVSD
                 // Build a byte stream from the response
                 Stream s = response.GetResponseStream();
 
-                string fileName = Path.GetTempFileName() + ".ini";
+                string tempName = Path.GetTempFileName();
+                File.Delete(tempName);
+                string fileName = tempName + ".ini";
                 using (Stream fs = File.OpenWrite(fileName))
                 {
                     byte[] block = new byte[8192];
