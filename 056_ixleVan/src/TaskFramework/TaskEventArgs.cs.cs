@@ -37,6 +37,12 @@ namespace Zalvitec.TaskFramework
             : base (info, context)
         {
             this.PercentCompleted = info.GetDecimal("PercentCompleted");
+            this.BytesRead = info.GetDecimal("BytesRead");
+            this.BytesWritten = info.GetDecimal("BytesWritten");
+            this.Duration = info.GetInt64("Duration");
+            this.BytesReadPerSecond = info.GetDecimal("BytesReadPerSecond");
+            this.BytesWrittenPerSecond = info.GetDecimal("BytesWrittenPerSecond");
+            this.SampleRate = info.GetDecimal("SampleRate");
         }
 
         public decimal BytesRead
@@ -133,6 +139,12 @@ namespace Zalvitec.TaskFramework
         {
             base.GetObjectData(info, context);
             info.AddValue("PercentCompleted", PercentCompleted);
+            info.AddValue("BytesRead", BytesRead);
+            info.AddValue("BytesWritten", BytesWritten);
+            info.AddValue("Duration", Duration);
+            info.AddValue("BytesReadPerSecond", BytesReadPerSecond);
+            info.AddValue("BytesWrittenPerSecond", BytesWrittenPerSecond);
+            info.AddValue("SampleRate", SampleRate);
         }
     }
 }
