@@ -54,6 +54,14 @@ namespace Zalvitec.Vmware
 			}
 		}
 
+		private void _RaiseAsync(EventHandler handler)
+		{
+			foreach (EventHandler h in handler.GetInvocationList())
+			{
+				h.BeginInvoke(this, new EventArgs(), null, null);
+			}
+		}
+
 		private void _WaitForTaskCompletion20(ManagedObjectReference objectMor, VimConnector connector)
 		{
 			//Create filter
@@ -158,7 +166,7 @@ namespace Zalvitec.Vmware
 					// Notify the subscriber
 					if (OnProgressChanged != null)
 					{
-						OnProgressChanged.BeginInvoke(this, new EventArgs(), null, null);
+						_RaiseAsync(OnProgressChanged);
 					}
 
 
@@ -188,7 +196,7 @@ namespace Zalvitec.Vmware
 				_Completed.Set();
 				if (OnCompleted != null)
 				{
-					OnCompleted.BeginInvoke(this, new EventArgs(), null, null);
+					_RaiseAsync(OnCompleted);
 				}
 			}
 		}
@@ -303,7 +311,7 @@ namespace Zalvitec.Vmware
 
 						if (OnError != null)
 						{
-							OnError.BeginInvoke(this, new EventArgs(), null, null);
+							_RaiseAsync(OnError);
 						}
 					}
 				}
@@ -330,7 +338,7 @@ namespace Zalvitec.Vmware
 
 						if (OnCancel != null)
 						{
-							OnCancel.BeginInvoke(this, new EventArgs(), null, null);
+							_RaiseAsync(OnCancel);
 						}
 					}
 				}
