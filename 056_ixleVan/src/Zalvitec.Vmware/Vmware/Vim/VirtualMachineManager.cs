@@ -74,7 +74,7 @@ namespace Zalvitec.Vmware.Vim
 
                 using (VimConnector connection = new VimConnector(ConnectionInfo))
                 {
-                    ManagedObjectReference returnValue = null;
+                    ManagedObjectReference returnValue =
                     VimServiceFacade.PowerOffVm_Task(connection,
                         virtualMachine.Reference);
 
