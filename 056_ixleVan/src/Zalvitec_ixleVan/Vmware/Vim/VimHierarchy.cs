@@ -134,8 +134,8 @@ namespace Zalvitec.Vmware.Vim
 		{
 			return this.Traverse<T>(
 				delegate(VimEntity o) {
-					return (name == null ||
-						o.Name == name ? EvaluationResult.AddAndContinue : EvaluationResult.Ignore);
+					return (o is T && (name == null ||
+						o.Name == name) ? EvaluationResult.AddAndContinue : EvaluationResult.Ignore);
 				});
 		}
 
@@ -144,8 +144,8 @@ namespace Zalvitec.Vmware.Vim
 			T result = default(T);
 			this.Traverse<T>(
 				delegate(VimEntity o) {
-					if (name == null ||
-						o.Name == name) {
+					if (o is T && (name == null ||
+						o.Name == name)) {
 
 						result = o as T;
 						return EvaluationResult.AddAndExit;
