@@ -391,13 +391,13 @@ namespace Zalvitec.Vmware.Vim
         if (!_isConnected)
         {
           Zalvitec.Vmware.Vim20.ServiceContent serviceContent = null;
-          ServicePointManager.ServerCertificateValidationCallback += (c, e, i, o) => { return true; };
+          ServicePointManager.ServerCertificateValidationCallback = (c, e, i, o) => { return true; };
 
           Zalvitec.Vmware.Vim20.VimService service = new Zalvitec.Vmware.Vim20.VimService();
           service.AllowAutoRedirect = true;
           service.Url = GetServiceURL(_connectionInfo, false);
           service.CookieContainer = new CookieContainer();
-          service.Timeout = Timeout;
+          if (Timeout != DEFAULT_TIMEOUT) service.Timeout = Timeout;
 
           for (int i = _sessionEstablishmentRetries; i >= 0; i--)
           {
@@ -461,7 +461,7 @@ namespace Zalvitec.Vmware.Vim
           Zalvitec.Vmware.Vim25.VimService service = null;
           Zalvitec.Vmware.Vim25.ServiceContent serviceContent = null;
 
-          ServicePointManager.ServerCertificateValidationCallback += (c, e, i, o) => { return true; };
+          ServicePointManager.ServerCertificateValidationCallback = (c, e, i, o) => { return true; };
           
           Stopwatch watcher = new Stopwatch();
           watcher.Start();
@@ -471,7 +471,7 @@ namespace Zalvitec.Vmware.Vim
           service.AllowAutoRedirect = true;
           service.Url = GetServiceURL(_connectionInfo, false);
           service.CookieContainer = new CookieContainer();
-          service.Timeout = Timeout;
+          if (Timeout != DEFAULT_TIMEOUT) service.Timeout = Timeout;
           
           for (int i = _sessionEstablishmentRetries; i >= 0; i--)
           {
