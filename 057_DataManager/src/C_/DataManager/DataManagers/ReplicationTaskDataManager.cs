@@ -156,7 +156,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                 //there should only be one for each job task, but may not be in database
                 fromDbReplicationTaskDTOs.TryGetValue(fromDbTaskDTO.TaskId, out ReplicateTaskDTO replicationTaskDTO);
 
-                TranslateFromDbToBiz(fromDbTaskDTO, replicationTaskDTO, toBizTaskDTO);
+                TranslateFromDbToBiz(fromDbTaskDTO, replicationTaskDTO ?? new ReplicateTaskDTO(), toBizTaskDTO);
 
                 toBizTaskDTOs.Add(toBizTaskDTO);
 
