@@ -213,7 +213,10 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
             foreach(TaskDTO taskDTO in jobTasks)
             {
                 RestoreTaskDTO restoreTaskDTO;
-                fromDbRestoreTaskDTOs.TryGetValue(taskDTO.TaskId, out restoreTaskDTO);
+                if (!fromDbRestoreTaskDTOs.TryGetValue(taskDTO.TaskId, out restoreTaskDTO) || restoreTaskDTO == null)
+                {
+                    continue;
+                }
 
                 RestoreJobTaskBaseDTO jobTaskDTO = null;
                 if(restoreTaskDTO.RestoreType == (int)RestoreTemplateDataManager.RestoreType.Virtual)
