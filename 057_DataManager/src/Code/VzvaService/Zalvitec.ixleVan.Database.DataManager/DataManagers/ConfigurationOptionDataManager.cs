@@ -227,6 +227,9 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
             toDbConfigurationOptionDTOs.Add(new ConfigurationOptionDTO(1,
                                                                        ConfigurationConstants.FirstTimeRunNewFeatures.ToString(),
                                                                        dtoGeneral.FirstTimeRunNewFeatures.ToString()));
+            toDbConfigurationOptionDTOs.Add(new ConfigurationOptionDTO(1,
+                                                                       ConfigurationConstants.VzvaVersion.ToString(),
+                                                                       dtoGeneral.VzvaVersion));
 
             // Email
             ConfigOptionsEmailDTO dtoEmail = (ConfigOptionsEmailDTO)fromBizConfigOptionsDTO.GetDTO(ConfigOptionsTypes.Email);
