@@ -56,6 +56,10 @@ namespace Zalvitec.ixleVan.Database.DataManager.Helpers.RepositoryTranslators
             {
                 bizDto.RepoSettingsMaxSizeOfRepository = (decimal)dbRepositoryDTO.RepoSpaceMax / 1024 / 1024 / 1024;
             }
+            else
+            {
+                bizDto.RepoSettingsMaxSizeOfRepository = null;
+            }
 
             bizDto.RetentionEnabled = dbRepositoryDTO.RetentionEnabled;
             bizDto.RetentionLimit = dbRepositoryDTO.RetentionValue;
