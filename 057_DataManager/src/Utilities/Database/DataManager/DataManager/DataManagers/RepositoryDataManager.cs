@@ -420,6 +420,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
             using (var repositoryNvsdSqlDao = new DataAccess.RepositoryNVSDSqlDAO())
 			using(var repositoryNfsSqlDao = new DataAccess.RepositoryNFSSqlDAO())
             using (var repositoryDdbSqlDao = new DataAccess.RepositoryDDBoostSqlDAO())
+            using (var repositoryS3SqlDao = new DataAccess.RepositoryS3SqlDAO())
             {
                 var fromDbRepositoryDtos = repositorySqlDao.SelectAll();
                 var fromDbRepositoryCifsDtos = repositoryCifsSqlDao.SelectAll();
@@ -428,6 +429,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                 var fromDbRepositoryNfsDtos = repositoryNfsSqlDao.SelectAll();
                 var fromDbRepositoryNvsdDtos = repositoryNvsdSqlDao.SelectAll();
                 var fromDbRepositoryDdbDtos = repositoryDdbSqlDao.SelectAll();
+                var fromDbRepositoryS3Dtos = repositoryS3SqlDao.SelectAll();
 
                 fromDbRepositoryDtos.Sort(new DataFacade.RepositoryDTOComparer());
 
@@ -436,7 +438,8 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                     || fromDbRepositoryFtpDtos == null
                     || fromDbRepositoryNvsdDtos == null
                     || fromDbRepositoryNfsDtos == null
-                    || fromDbRepositoryDdbDtos == null)
+                    || fromDbRepositoryDdbDtos == null
+                    || fromDbRepositoryS3Dtos == null)
                 {
                     return null;
                 }
@@ -451,6 +454,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                     var nvsdMatchingDtos = fromDbRepositoryNvsdDtos.Where(x => (x.RepositoryId == dto.RepositoryId));
 					var nfsMatchingDtos = fromDbRepositoryNfsDtos.Where(x => (x.RepositoryId == dto.RepositoryId));
                     var ddbMatchingDtos = fromDbRepositoryDdbDtos.Where(x => (x.RepositoryId == dto.RepositoryId));
+                    var s3MatchingDtos = fromDbRepositoryS3Dtos.Where(x => (x.RepositoryId == dto.RepositoryId));
 
 					IEnumerable<DataAccessHelpers.DTOBase> specializedDtoList;
 
@@ -477,6 +481,10 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                     else if (ddbMatchingDtos.Count() == 1)
                     {
                         specializedDtoList = ddbMatchingDtos;
+                    }
+                    else if (s3MatchingDtos.Count() == 1)
+                    {
+                        specializedDtoList = s3MatchingDtos;
                     }
 					else
 					{
