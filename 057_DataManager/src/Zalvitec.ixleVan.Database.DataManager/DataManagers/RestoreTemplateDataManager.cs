@@ -169,7 +169,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
 			//Fetch template
 			var retrievedTemplateDTO = _templateData.Search(searchTemplate);
 
-			return retrievedTemplateDTO.Count == 0 ? null : (RestoreJobTemplateDTO)retrievedTemplateDTO[0];
+			return retrievedTemplateDTO.Count == 0 ? null : (RestoreJobTemplateBaseDTO)retrievedTemplateDTO[0];
 		}
 
 		public RestoreJobTemplateBaseDTO GetRestoreJobTemplateByTemplateVersionId(Guid templateVersionId)
