@@ -188,7 +188,8 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
                 DbVirtualApplianceConnectionDTO vaConnectionDBDTO = vaConnectionSqlDAO.SelectByVirtualApplianceId(vaId);
 
                 List<DbVirtualApplianceConnectionDTO> vaConnections = new List<DbVirtualApplianceConnectionDTO>();
-                vaConnections.Add(vaConnectionDBDTO);
+                if (vaConnectionDBDTO != null)
+                    vaConnections.Add(vaConnectionDBDTO);
                 
                 if (vaDBDTO == null)
                     return null;
