@@ -149,11 +149,11 @@ namespace Zalvitec.Common.DTO.Authorization
 			}
 			else if (obj is String)
 			{
-				return Equals(obj as String);
+				return String.Equals(_host, obj as String, StringComparison.OrdinalIgnoreCase);
 			}
 			else if (obj is IPHostEntry)
 			{
-				return Equals(obj as IPHostEntry);
+				return String.Equals(_host, (obj as IPHostEntry).HostName, StringComparison.OrdinalIgnoreCase);
 			}
 			return false;
 		}
@@ -199,7 +199,7 @@ namespace Zalvitec.Common.DTO.Authorization
 		{
 			if (other != null)
 			{
-				return IsCredentialsMatch(other);
+				return String.Equals(_host, other._host) && IsCredentialsMatch(other) && other.IsCredentialsMatch(this);
 			}
 			return false;
 		}
