@@ -12,8 +12,10 @@ namespace Zalvitec.Common.DTO.Authorization
 		{
 			Host = host;
 			SshCredentials = new SshCredentialsDTO( sshCreds.User, sshCreds.Password, sshCreds.RootPassword, sshCreds.Priority, sshCreds.Port );
-			SshCredentials.EncryptedPassword = sshCreds.EncryptedPassword;
-			SshCredentials.EncryptedRootPassword = sshCreds.EncryptedRootPassword;
+			if (sshCreds.EncryptedPassword != null)
+				SshCredentials.EncryptedPassword = sshCreds.EncryptedPassword;
+			if (sshCreds.EncryptedRootPassword != null)
+				SshCredentials.EncryptedRootPassword = sshCreds.EncryptedRootPassword;
 		}
 
 		public SshConnectionDTO(IHostSshCredentials sshCreds)
@@ -22,8 +24,10 @@ namespace Zalvitec.Common.DTO.Authorization
 			SshCredentials = new SshCredentialsDTO( sshCreds.SshCredentials.User,
 				sshCreds.SshCredentials.Password, sshCreds.SshCredentials.RootPassword,
 				sshCreds.SshCredentials.Priority, sshCreds.SshCredentials.Port );
-			SshCredentials.EncryptedPassword = sshCreds.SshCredentials.EncryptedPassword;
-			SshCredentials.EncryptedRootPassword = sshCreds.SshCredentials.EncryptedRootPassword;
+			if (sshCreds.SshCredentials.EncryptedPassword != null)
+				SshCredentials.EncryptedPassword = sshCreds.SshCredentials.EncryptedPassword;
+			if (sshCreds.SshCredentials.EncryptedRootPassword != null)
+				SshCredentials.EncryptedRootPassword = sshCreds.SshCredentials.EncryptedRootPassword;
 		}
 
 		#region Implementation of IHostSshCredentials
