@@ -119,7 +119,7 @@ namespace Zalvitec.Common.DTO.Authorization
 
 		public override object Clone()
 		{
-			return new SshCredentialsDTO( User, Password, RootPassword, Priority, Port );
+			return MemberwiseClone();
 		}
 
 		#region Implementation of ISerializable
