@@ -20,6 +20,11 @@ namespace Zalvitec.Common.FileSystem.Unix
 			StringBuilder escaped = new StringBuilder(shellCommandText.Length);
 			foreach (char c in shellCommandText)
 			{
+				if (c == '\n')
+				{
+					escaped.Append("'\n'");
+					continue;
+				}
 				if (SpecialCharacters.IndexOf(c) >= 0)
 				{
 					escaped.Append('\\');
