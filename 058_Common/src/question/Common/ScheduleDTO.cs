@@ -303,6 +303,7 @@ namespace Zalvitec.Common.DTO.Scheduling
             {
                 throw new XmlSchemaException("Missing 'ExcludedDates' element");
             }
+            reader.ReadEndElement();
         }
 
         public void WriteXml(XmlWriter writer)
