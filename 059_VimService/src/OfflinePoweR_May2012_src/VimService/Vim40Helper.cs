@@ -108,7 +108,7 @@ namespace Zalvitec.Vmware.Vim
         {
             Vim40.VirtualDisk virtualDisk = new Vim40.VirtualDisk();
             virtualDisk.capacityInKB = v20Disk.capacityInKB;
-            virtualDisk.shares = ConvertTo40(v20Disk.shares);
+            virtualDisk.shares = v20Disk.shares != null ? ConvertTo40(v20Disk.shares) : null;
             ConvertTo40(v20Disk, virtualDisk);
 
             return virtualDisk;
@@ -202,6 +202,7 @@ namespace Zalvitec.Vmware.Vim
             // Convert
             if (controller != null)
             {
+                controller.busNumber = v20Controller.busNumber;
                 ConvertTo40(v20Controller, controller);
                 return controller;
             }
@@ -403,9 +404,12 @@ namespace Zalvitec.Vmware.Vim
             if (fileBacking != null)
             {
                 fileBacking.fileName = v20Backing.fileName;
-                fileBacking.datastore = new Vim40.ManagedObjectReference();
-                fileBacking.datastore.type = v20Backing.datastore.type;
-                fileBacking.datastore.Value = v20Backing.datastore.Value;
+                if (v20Backing.datastore != null)
+                {
+                    fileBacking.datastore = new Vim40.ManagedObjectReference();
+                    fileBacking.datastore.type = v20Backing.datastore.type;
+                    fileBacking.datastore.Value = v20Backing.datastore.Value;
+                }
                 return fileBacking;
             }
 
