@@ -104,7 +104,7 @@ namespace Zalvitec.Vmware.Vim
             spec.locationId = configSpecIn.locationId;
             spec.guestId = configSpecIn.guestId;
             spec.annotation = configSpecIn.annotation;
-            spec.files = ToVirtualMachineFileInfo(configSpecIn.files);
+            spec.files = configSpecIn.files == null ? null : ToVirtualMachineFileInfo(configSpecIn.files);
             spec.numCPUs = configSpecIn.numCPUs;
             spec.numCPUsSpecified = configSpecIn.numCPUsSpecified;
             spec.memoryMB = configSpecIn.memoryMB;
@@ -178,6 +178,26 @@ namespace Zalvitec.Vmware.Vim
 
         public static Vim25.SelectionSpec ToSelectionSpec(Vim20.SelectionSpec selSpecIn)
         {
+            if (selSpecIn is Vim20.TraversalSpec)
+            {
+                Vim20.TraversalSpec travSpecIn = (Vim20.TraversalSpec)selSpecIn;
+                Vim25.TraversalSpec travSpec = new Vim25.TraversalSpec();
+                travSpec.name = travSpecIn.name;
+                travSpec.type = travSpecIn.type;
+                travSpec.path = travSpecIn.path;
+                travSpec.skip = travSpecIn.skip;
+                travSpec.skipSpecified = travSpecIn.skipSpecified;
+                if (travSpecIn.selectSet != null && travSpecIn.selectSet.Length > 0)
+                {
+                    List<Vim25.SelectionSpec> nestedSpecs = new List<Vim25.SelectionSpec>();
+                    foreach (Vim20.SelectionSpec nestedIn in travSpecIn.selectSet)
+                    {
+                        nestedSpecs.Add(ToSelectionSpec(nestedIn));
+                    }
+                    travSpec.selectSet = nestedSpecs.ToArray();
+                }
+                return travSpec;
+            }
             Vim25.SelectionSpec selSpec = new Vim25.SelectionSpec();
             selSpec.name = selSpecIn.name;
             return selSpec;
