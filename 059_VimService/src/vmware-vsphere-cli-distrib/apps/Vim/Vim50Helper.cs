@@ -168,6 +168,8 @@ namespace Zalvitec.Vmware.Vim
 			if (v50Controller != null)
 			{
 				Vim50Helper.ConvertTo50(v20Controller, v50Controller);
+				v50Controller.busNumber = v20Controller.busNumber;
+				v50Controller.device = v20Controller.device;
 				return v50Controller;
 			}
 			else
@@ -310,9 +312,12 @@ namespace Zalvitec.Vmware.Vim
 			if (v50Backing != null)
 			{
 				v50Backing.fileName = v20Backing.fileName;
-				v50Backing.datastore = new ManagedObjectReference();
-				v50Backing.datastore.type = v20Backing.datastore.type;
-				v50Backing.datastore.Value = v20Backing.datastore.Value;
+				if (v20Backing.datastore != null)
+				{
+					v50Backing.datastore = new ManagedObjectReference();
+					v50Backing.datastore.type = v20Backing.datastore.type;
+					v50Backing.datastore.Value = v20Backing.datastore.Value;
+				}
 				return v50Backing;
 			}
 			else
@@ -389,6 +394,8 @@ namespace Zalvitec.Vmware.Vim
 
 		private static Zalvitec.Vmware.Vim50.SharesInfo ConvertTo50(Zalvitec.Vmware.Vim20.SharesInfo v20SharesInfo)
 		{
+			if (v20SharesInfo == null)
+				return null;
 			Zalvitec.Vmware.Vim50.SharesInfo v50SharesInfo = new Zalvitec.Vmware.Vim50.SharesInfo();
 			v50SharesInfo.shares = v20SharesInfo.shares;
 			switch(v20SharesInfo.level)
