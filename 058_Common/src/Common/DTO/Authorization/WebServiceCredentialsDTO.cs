@@ -41,7 +41,7 @@ namespace Zalvitec.Common.DTO.Authorization
 
         public override object Clone()
         {
-            return new WebServiceCredentialsDTO(User, Password, Priority, Port);
+            return MemberwiseClone();
         }
     }
 }
