@@ -203,6 +203,7 @@ namespace Zalvitec.Vmware.Vim
             if (controller != null)
             {
                 controller.busNumber = v20Controller.busNumber;
+                controller.device = v20Controller.device;
                 ConvertTo40(v20Controller, controller);
                 return controller;
             }
@@ -505,7 +506,7 @@ namespace Zalvitec.Vmware.Vim
             resourceAllocationInfo.limitSpecified = v20ResourceAllocationInfo.limitSpecified;
             resourceAllocationInfo.reservation = v20ResourceAllocationInfo.reservation;
             resourceAllocationInfo.reservationSpecified = v20ResourceAllocationInfo.reservationSpecified;
-            resourceAllocationInfo.shares = ConvertTo40(v20ResourceAllocationInfo.shares);
+            resourceAllocationInfo.shares = v20ResourceAllocationInfo.shares != null ? ConvertTo40(v20ResourceAllocationInfo.shares) : null;
 
             return resourceAllocationInfo;
         }
