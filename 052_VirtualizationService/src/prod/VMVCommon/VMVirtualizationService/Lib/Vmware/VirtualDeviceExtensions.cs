@@ -163,7 +163,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			                		unitNumber = virtualDisk.unitNumber,
 			                		unitNumberSpecified = virtualDisk.unitNumberSpecified,
 			                		capacityInKB = virtualDisk.capacityInKB,
-			                		shares = virtualDisk.shares.ConvertTo20()
+			                		shares = virtualDisk.shares == null ? null : virtualDisk.shares.ConvertTo20()
 			                	};
 
 			return converted;
@@ -187,7 +187,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			                		unitNumber = virtualDisk.unitNumber,
 			                		unitNumberSpecified = virtualDisk.unitNumberSpecified,
 			                		capacityInKB = virtualDisk.capacityInKB,
-			                		shares = virtualDisk.shares.ConvertTo20()
+			                		shares = virtualDisk.shares == null ? null : virtualDisk.shares.ConvertTo20()
 			                	};
 
 			return converted;
