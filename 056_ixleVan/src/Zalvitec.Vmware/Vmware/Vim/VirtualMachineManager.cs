@@ -75,7 +75,7 @@ namespace Zalvitec.Vmware.Vim
                 using (VimConnector connection = new VimConnector(ConnectionInfo))
                 {
                     ManagedObjectReference returnValue =
-                    VimServiceFacade.PowerOffVm_Task(connection,
+                        VimServiceFacade.PowerOffVm_Task(connection,
                         virtualMachine.Reference);
 
                     return new TaskProgressMonitor(returnValue, "Powering VM Off", ConnectionInfo);
