@@ -1119,7 +1119,7 @@ namespace Zalvitec.ixleVan.Reports.ReportTypes
 				writer.WriteString(key);
 				writer.WriteEndElement();
 				writer.WriteStartElement("value");
-				writer.WriteString((string)_reportColumnNames[key]);
+				writer.WriteString(_reportColumnNames[key]);
 				writer.WriteEndElement();
 				writer.WriteEndElement();
 			}
