@@ -189,8 +189,7 @@ namespace Zalvitec.ixleVan.Reports
             {
                 Logger.Get().WriteError("ERROR report cache doesn't contain " + id);
             }
-            ReportDTO report = (ReportDTO)_reportCache[id.ToString()];
-            return report;
+            return (ReportDTO)_reportCache[id.ToString()];
         }
 
         public List<ReportDTO> GetReports()

@@ -70,8 +70,7 @@ namespace Zalvitec.ixleVan.Facade.Repositories {
 				if (!string.IsNullOrEmpty(dir) && dir[0] != '/') {
 					dir = "/" + dir;
 				}
-				String filestring = string.Format("ftp:{0}:{1}:{2}:", HostName, Port, dir);
-				return filestring;
+				return string.Format("ftp:{0}:{1}:{2}:", HostName, Port, dir);
 			}
 		}
 

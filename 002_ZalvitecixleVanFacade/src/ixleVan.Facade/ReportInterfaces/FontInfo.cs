@@ -43,8 +43,7 @@ namespace Zalvitec.ixleVan.Facade.ReportInterfaces
                 if (Underline)
                     fontStyle |= FontStyle.Underline;
 
-                Font fontInfo = new Font(FontName, Size, fontStyle);
-                return fontInfo;
+                return new Font(FontName, Size, fontStyle);
             }
             catch (Exception)
             {

@@ -234,8 +234,7 @@ namespace Zalvitec.ixleVan.Facade.Scheduling
 
         public override object Clone()
         {
-            var clone = new RecurrenceDTO(this);
-            return clone;
+            return new RecurrenceDTO(this);
         }
 
         #endregion

@@ -215,8 +215,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
         {
             get 
             {
-                IInputFilter filter = new InputFilter();
-                return filter;
+                return new InputFilter();
             }
         }
 

@@ -51,8 +51,7 @@ namespace Zalvitec.ixleVan.Facade.Repositories {
 			get {
 				string ip = HostResolver.RetrieveFirstIpAddressFound(HostName);
 				string export = ExportDirectory.Replace('\\', '/');
-				string formatted = string.Format(COMMAND_PARAMETER_FORMAT, NFS_SPECIFICATION_PREFIX, ip, export, Path);
-				return formatted;
+				return string.Format(COMMAND_PARAMETER_FORMAT, NFS_SPECIFICATION_PREFIX, ip, export, Path);
 			}
 		}
 

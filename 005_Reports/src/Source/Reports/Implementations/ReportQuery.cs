@@ -373,8 +373,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                 {
                     Initialize(false);
                 }
-                IQueryColumn queryColumn = _queryColumns.Find(tstQueryColumn => tstQueryColumn.DisplayName == colName);
-                return queryColumn;
+                return _queryColumns.Find(tstQueryColumn => tstQueryColumn.DisplayName == colName);
             }
         }
 
@@ -757,8 +756,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             }
             sqlSelectQuery.Replace(Environment.NewLine, string.Empty);
             var spaceRegex = new Regex(@"\s{2,}");
-            string finalQueryString = spaceRegex.Replace(sqlSelectQuery.ToString(), " ");
-            return finalQueryString;
+            return spaceRegex.Replace(sqlSelectQuery.ToString(), " ");
         }
         #endregion
 
