@@ -12,9 +12,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
         /// <summary>interface factory method to create new IExecuteReport instances</summary>
         public static IExecuteReport GetReport()
         {
-            IExecuteReport ers = new SqlExecuteReport();
-
-            return ers;
+            return new SqlExecuteReport();
         }
 
         /// <summary>Interface factory method to create IExecuteReport instances with 
