@@ -35,11 +35,11 @@ namespace Zalvitec.ixleVan.Facade.Interfaces.Jobs
         // Job Factory
         IBackupJobBE CreateBackupJob(BackupJobTemplateDTO dto);
 
-        IBackupJobTaskBE CreateBackupJobTask(string jobName, VirtualMachineNodeDTO sourceVM, InventoryNodeDTO inventoryNodeDto, Guid targetRepositoryID, BackupJobDTO jackupJobDTO, LicenseValidationType licenseValidationType, List<VirtualMachineNodeDTO> vms);
+        IBackupJobTaskBE CreateBackupJobTask(string jobName, VirtualMachineNodeDTO sourceVM, InventoryNodeDTO inventoryNodeDto, Guid targetRepositoryID, BackupJobDTO backupJobDTO, LicenseValidationType licenseValidationType, List<VirtualMachineNodeDTO> vms);
 
         IPhysicalBackupJobTaskBE CreatePhysicalBackupJobTask(string jobName, IInventoryNode inventoryNode, Guid targetRepositoryID, BackupJobDTO backupJobDTO, LicenseValidationType licenseValidationType);
 
-        IJobTaskBE<RestoreJobTaskBaseDTO> CreateRestoreJobTask(string jobName, RestoreSavePointBaseDTO targetavePoint, RestoreJobBaseDTO restoreJobDTO);
+        IJobTaskBE<RestoreJobTaskBaseDTO> CreateRestoreJobTask(string jobName, RestoreSavePointBaseDTO targetSavePoint, RestoreJobBaseDTO restoreJobDTO);
 
         IRestoreJobBE CreateRestoreJob(RestoreJobTemplateBaseDTO dto, RestoreRecurrenceTypes recType);
 
