@@ -38,8 +38,8 @@ namespace Zalvitec.ixleVan.Facade.Repositories
 			get
 			{
 				var cygwinPackage = new IxlevanCygwinPackage();
-				var era = new LocalDependencyManager(ExecutionContext.Local);
-				era.VerifyReadyToRunCommand(cygwinPackage);
+				var dependencyManager = new LocalDependencyManager(ExecutionContext.Local);
+				dependencyManager.VerifyReadyToRunCommand(cygwinPackage);
 				return cygwinPackage.DdbPath;
 			}
 		}
