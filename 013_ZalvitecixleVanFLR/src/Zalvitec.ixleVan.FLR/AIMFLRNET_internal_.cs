@@ -112,7 +112,7 @@ namespace Zalvitec.ixleVan.FLR {
             IntPtr ptr;
             nativeString = Marshal.StringToHGlobalUni(path);
             char* t = (char*)nativeString.ToPointer();
-            Module1.DeleteVolumeMountPointW(t);
+            NativeMethods.DeleteVolumeMountPointW(t);
             ptr = new IntPtr(t);
             Marshal.FreeHGlobal(ptr);
         }
