@@ -17,15 +17,13 @@ namespace Zalvitec.ixleVan.FLR {
 
         public virtual ValueType Guid {
             get {
-                ValueType t = guid;
-                return t;
+                return guid;
             }
         }
         
         public virtual string DriveLetter {
             get {
-                string t = drive_letter;
-                return t;
+                return drive_letter;
             }
             set {
                 SetDriveLetterInternal(value);
@@ -34,8 +32,7 @@ namespace Zalvitec.ixleVan.FLR {
         
         public virtual string MountPath {
             get {
-                string t = mount_path;
-                return t;
+                return mount_path;
             }
             set {
                 SetMountPathInternal(value);
@@ -44,14 +41,12 @@ namespace Zalvitec.ixleVan.FLR {
         
         public bool SetDriveLetter(string drive)
         {
-            bool b = SetDriveLetterInternal(drive);
-            return b;
+            return SetDriveLetterInternal(drive);
         }
 
         public bool SetMountPath(string path)
         { 
-            bool b = SetMountPathInternal(path);
-            return b;
+            return SetMountPathInternal(path);
         }
 
         internal void Unmounted()
@@ -109,12 +104,10 @@ namespace Zalvitec.ixleVan.FLR {
         private unsafe void DoUnmount(string path)
         {
             IntPtr nativeString;
-            IntPtr ptr;
             nativeString = Marshal.StringToHGlobalUni(path);
             char* t = (char*)nativeString.ToPointer();
             NativeMethods.DeleteVolumeMountPointW(t);
-            ptr = new IntPtr(t);
-            Marshal.FreeHGlobal(ptr);
+            Marshal.FreeHGlobal(new IntPtr(t));
         }
     }
 
@@ -123,14 +116,12 @@ namespace Zalvitec.ixleVan.FLR {
         private int handle;
 
         public virtual bool Unmount() {
-            bool b = Unmount(false);
-            return b;
+            return Unmount(false);
         }
 
         public virtual bool Mounted {
             get {
-                bool b = is_mounted;
-                return b;
+                return is_mounted;
             }
         }
 
@@ -159,14 +150,12 @@ namespace Zalvitec.ixleVan.FLR {
         }
 
         public virtual bool UnmountAll() {
-            bool b = UnmountAll(false);
-            return b;
+            return UnmountAll(false);
         }
 
         public virtual ValueType Guid {
             get {
-                ValueType t = guid;
-                return t;
+                return guid;
             }
         }
 
@@ -214,8 +203,7 @@ namespace Zalvitec.ixleVan.FLR {
 
         public virtual string ErrorMessage {
             get {
-                string t = errorMsg;
-                return t;
+                return errorMsg;
             }
         }
 
@@ -232,8 +220,7 @@ namespace Zalvitec.ixleVan.FLR {
         }
         public virtual DiskImageContainer DiskImageContainerPointer {
             get {
-                DiskImageContainer t = diskObj;
-                return t;
+                return diskObj;
             }
         }
     }
