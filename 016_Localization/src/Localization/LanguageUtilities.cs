@@ -25,7 +25,7 @@ namespace Zalvitec.ixleVan.Localization
 
         public static DateTime ConvertGregorianToLocal(DateTime date, System.Globalization.Calendar calendar)
         {
-            if ((object) calendar is System.Globalization.ThaiBuddhistCalendar)
+            if (calendar is System.Globalization.ThaiBuddhistCalendar)
             {
                 DateTime now = DateTime.Now;
                 int gregorianYear = new System.Globalization.

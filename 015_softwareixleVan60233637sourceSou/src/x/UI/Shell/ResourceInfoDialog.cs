@@ -81,13 +81,13 @@ namespace Zalvitec.ixleVan.Client.Shell
             this.SetupRowLayoutColumn(1, "Task_ID", 8, 0, 2, 2, ixleVanCommonStrings.TaskID);
 
             UltraGridBand headerBand = grdResources.DisplayLayout.Bands[0];
-            grdResources.DisplayLayout.BandsSerializer.Add((UltraGridBand)headerBand);
+            grdResources.DisplayLayout.BandsSerializer.Add(headerBand);
             headerBand.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
             headerBand.ColHeadersVisible = true;
             headerBand.GroupHeadersVisible = false;
 
             UltraGridBand groupBand = grdResources.DisplayLayout.Bands[1];
-            grdResources.DisplayLayout.BandsSerializer.Add((UltraGridBand)groupBand);
+            grdResources.DisplayLayout.BandsSerializer.Add(groupBand);
             groupBand.RowLayoutStyle = RowLayoutStyle.ColumnLayout;
             groupBand.ColHeadersVisible = true;
             groupBand.GroupHeadersVisible = false;
