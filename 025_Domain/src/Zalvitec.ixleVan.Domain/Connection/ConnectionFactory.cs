@@ -74,7 +74,7 @@ namespace Zalvitec.ixleVan.Domain.Connection
                 return _data.GetInventorySource(connectionAddress).Select(Decrypt).ToArray();
             }
 
-            // The database keeps the passwords encrypted (with 034's Connection key); the connections carry them in clear.
+            // The database keeps the passwords encrypted (with the Vmware Connection's key); the connections carry them in clear.
             private static WebServiceConnectionDTO Encrypt(WebServiceConnectionDTO connection)
             {
                 CredentialsDTO web = connection.WebServiceCredentials;
