@@ -263,7 +263,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
                 else if (this.JobTaskDTO != null && this.JobTaskDTO is RestoreJobTaskDTO && ((RestoreJobTaskDTO)this.JobTaskDTO).TargetVMSavePoint != null
                     && ((RestoreJobTaskDTO)this.JobTaskDTO).TargetVMSavePoint.SavePoint != null)
                 {
-                    this._type = ((SavePointDTO)((RestoreJobTaskDTO)this.JobTaskDTO).TargetVMSavePoint.SavePoint).SpaceSavingTechTypeID.GetFriendlyName();
+                    this._type = ((RestoreJobTaskDTO)this.JobTaskDTO).TargetVMSavePoint.SavePoint.SpaceSavingTechTypeID.GetFriendlyName();
                 }
             }
 
@@ -396,13 +396,13 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
             #endregion
            else if (jobTaskDTO is RestoreJobTaskDTO)
            {
-               if (((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint != null
-                   && ((RestoreSavePointBaseDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint).Repository != null)
+               if (((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint != null
+                   && ((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.Repository != null)
                {
                    source = string.Format("{0}{1}{2}",
-                       ((RestoreSavePointBaseDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint).Repository.Name,
+                       ((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.Repository.Name,
                        separator,
-                       ((SavePointDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.SavePoint).MachineName);
+                       ((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.SavePoint.MachineName);
 
                    if (source.StartsWith(separator))
                    {
@@ -410,10 +410,10 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
                    }
                    if (sourceList != null)
                    {
-                       int index = sourceList.IndexOf(((RestoreSavePointBaseDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint).Repository.Name);
+                       int index = sourceList.IndexOf(((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.Repository.Name);
                        if (index.Equals(-1))
                        {
-                           sourceList.Add(((RestoreSavePointBaseDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint).Repository.Name);
+                           sourceList.Add(((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.Repository.Name);
                        }
                    }
                }
@@ -422,15 +422,15 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
            {
                PhysicalRestoreJobTaskDTO physicalRestoreJobTaskDTO = (PhysicalRestoreJobTaskDTO)jobTaskDTO;
                source = string.Format("{0}{1}{2}",
-                              ((RestoreSavePointBaseDTO)physicalRestoreJobTaskDTO.TargetSavePoint).Repository.Name,
+                              physicalRestoreJobTaskDTO.TargetSavePoint.Repository.Name,
                               separator,
-                              ((JobTaskDTO)physicalRestoreJobTaskDTO).MachineName);
+                              physicalRestoreJobTaskDTO.MachineName);
                if (sourceList != null)
                {
-                   int index = sourceList.IndexOf(((RestoreSavePointBaseDTO)physicalRestoreJobTaskDTO.TargetSavePoint).Repository.Name);
+                   int index = sourceList.IndexOf(physicalRestoreJobTaskDTO.TargetSavePoint.Repository.Name);
                    if (index.Equals(-1))
                    {
-                       sourceList.Add(((RestoreSavePointBaseDTO)physicalRestoreJobTaskDTO.TargetSavePoint).Repository.Name);
+                       sourceList.Add(physicalRestoreJobTaskDTO.TargetSavePoint.Repository.Name);
                    }
                }
            }
@@ -447,9 +447,9 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
         {
             string destination = string.Empty;
             // if destination IS repository
-            if (jobTaskDTO is BackupJobTaskDTO && ((BackupJobTaskDTO)jobTaskDTO as BackupJobTaskDTO).DestinationRepositoryName != null)
+            if (jobTaskDTO is BackupJobTaskDTO && ((BackupJobTaskDTO)jobTaskDTO).DestinationRepositoryName != null)
             {
-                destination = ((BackupJobTaskDTO)jobTaskDTO as BackupJobTaskDTO).DestinationRepositoryName;
+                destination = ((BackupJobTaskDTO)jobTaskDTO).DestinationRepositoryName;
                 if (destination.StartsWith(separator))
                 {
                     destination = destination.Substring(destination.IndexOf(separator) + separator.Length);
@@ -498,13 +498,13 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
             // if destination IS virtualization
             else if (jobTaskDTO is RestoreJobTaskDTO)
             {
-                if (((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint != null
-                    && ((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.RestoreTargetHost != null)
+                if (((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint != null
+                    && ((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.RestoreTargetHost != null)
                 {
                     destination = string.Format("{0}{1}{2}",
-                        ((VirtualizationDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.RestoreTargetHost).Name,
+                        ((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.RestoreTargetHost.Name,
                         separator,
-                        ((RestoreSavePointBaseDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint).MachineName);
+                        ((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.MachineName);
 
                     if (destination.StartsWith(separator))
                     {
@@ -513,35 +513,35 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
 
                     if (destList != null)
                     {
-                        int index = destList.IndexOf(((VirtualizationDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.RestoreTargetHost).Name);
+                        int index = destList.IndexOf(((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.RestoreTargetHost.Name);
                         if (index.Equals(-1))
                         {
-                            destList.Add(((VirtualizationDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.RestoreTargetHost).Name);
+                            destList.Add(((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.RestoreTargetHost.Name);
                         }
                     }
                 }
-                else if (((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint != null)
+                else if (((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint != null)
                 {
                     string _hostName =
-                        !string.IsNullOrEmpty(((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).InventorySourceName) ?
+                        !string.IsNullOrEmpty(((RestoreJobTaskDTO)jobTaskDTO).InventorySourceName) ?
                         ((RestoreJobTaskDTO)jobTaskDTO).InventorySourceName :
-                        ((SavePointDTO)((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.SavePoint).InventorySourceName;
+                        ((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.SavePoint.InventorySourceName;
 
                     if (_hostName != null)
                     {
-                        if (((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).MachineName != null)
+                        if (((RestoreJobTaskDTO)jobTaskDTO).MachineName != null)
                         {
                             destination = string.Format("{0}{1}{2}",
                                 _hostName,
                                 separator,
-                                ((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).MachineName);
+                                ((RestoreJobTaskDTO)jobTaskDTO).MachineName);
                         }
                         else
                         {
                             destination = string.Format("{0}{1}{2}",
                                 _hostName,
                                 separator,
-                                ((SavePointDTO)((RestoreJobTaskDTO)jobTaskDTO as RestoreJobTaskDTO).TargetVMSavePoint.SavePoint).MachineName);
+                                ((RestoreJobTaskDTO)jobTaskDTO).TargetVMSavePoint.SavePoint.MachineName);
                         }
                     }
 
@@ -558,7 +558,7 @@ namespace Zalvitec.ixleVan.Client.MyJobsModule.UIItems
             }
             else if (jobTaskDTO is PhysicalRestoreJobTaskDTO)
             {
-                destination = ((PhysicalRestoreJobTaskDTO)jobTaskDTO as PhysicalRestoreJobTaskDTO).MachineName;
+                destination = ((PhysicalRestoreJobTaskDTO)jobTaskDTO).MachineName;
                 if (destList != null)
                 {
                     int index = destList.IndexOf(destination);
