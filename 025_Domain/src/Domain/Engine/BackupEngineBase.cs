@@ -483,7 +483,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                 else
                 {
                     SystemLogger.WriteDebug("orderedSavepoings.Count = {0}, arrayIndex = {1}", savePoints.Count, arrayIndex);
-                    var savePointToCheck = savePoints[(int)arrayIndex];
+                    var savePointToCheck = savePoints[arrayIndex];
 
                     SystemLogger.WriteDebug("savePointToCheck.SpaceSavingTechTypeID = {0}", savePointToCheck.SpaceSavingTechTypeID.Abbreviation());
 

@@ -770,7 +770,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
             spec.guestId = vmConfigInfo.guestId;
             spec.memoryAffinity = vmConfigInfo.memoryAffinity;
             spec.memoryAllocation = vmConfigInfo.memoryAllocation;
-            spec.memoryMB = (long)vmConfigInfo.hardware.memoryMB;
+            spec.memoryMB = vmConfigInfo.hardware.memoryMB;
             spec.memoryMBSpecified = true;
             spec.name = machineName;
             spec.networkShaper = vmConfigInfo.networkShaper;

@@ -277,7 +277,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
                         {
                             List<SnapshotLayoutDTO> layouts = this.SourceVm.VMConfiguration.SnapshotLayouts;
                             layouts.Sort(SnapshotLayoutDTO.Compare);
-                            SnapshotLayoutDTO snapshotDTO = (SnapshotLayoutDTO)layouts.Last();
+                            SnapshotLayoutDTO snapshotDTO = layouts.Last();
                             activeSnapshot = snapshotDTO.keyVirtualizationId;
                         }
                         else

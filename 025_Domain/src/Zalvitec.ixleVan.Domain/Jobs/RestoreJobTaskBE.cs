@@ -220,7 +220,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                         //if found candidate vm savepoint for incremental restore use that
                         if (_targetVmSavePoint != null && _targetVmSavePoint.SavePoint != null)
                         {
-                            _engine = trueEngine = (IVirtualRestoreEngine)_engineFactory.BuildRestoreEngine(
+                            _engine = trueEngine = _engineFactory.BuildRestoreEngine(
                                 _targetVmSavePoint.SavePoint, this, _userLogger);
                         }
 
@@ -228,7 +228,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                         if (trueEngine == null)
                         {
                             _engine = trueEngine
-                                = (IVirtualRestoreEngine)_engineFactory.BuildRestoreEngine(this, _userLogger);
+                                = _engineFactory.BuildRestoreEngine(this, _userLogger);
                         }
 
                         if (IsCanceled)

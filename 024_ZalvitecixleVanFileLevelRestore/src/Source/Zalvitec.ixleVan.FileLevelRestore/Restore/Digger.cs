@@ -87,7 +87,7 @@ namespace Zalvitec.ixleVan.FileLevelRestore
 
             foreach (FSNode directory in dirNode.GetChildDirectories())
             {
-                paths.Add((directory as FSNode).Path);
+                paths.Add(directory.Path);
             }
             return paths.ToArray();
         }

@@ -71,7 +71,7 @@ namespace Zalvitec.ixleVan.Domain.Engine.FilterFile
 
         protected override FilterFileData GenerateFilterFile(string filterFileName)
         {
-            Zalvitec.Shell.Commands.Unix.ShellCommand command = new ShellCommandActiveBlockTracking(_targetDevice, filterFileName, (long)BlockSize, ABM_SCAN_LIST) { BitType = BitType };
+            Zalvitec.Shell.Commands.Unix.ShellCommand command = new ShellCommandActiveBlockTracking(_targetDevice, filterFileName, BlockSize, ABM_SCAN_LIST) { BitType = BitType };
             FilterMan.ShellManager.Execute(command);
 
             return new FilterFileData(filterFileName, ReadableFilterName);

@@ -514,12 +514,12 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 
         public void FireStatusChangeEvent()
         {
-            DomainEvents.OnJobTaskChanged(new JobTaskChangedEventArgs((JobTaskDTO)GetDTOCopy()));
+            DomainEvents.OnJobTaskChanged(new JobTaskChangedEventArgs(GetDTOCopy()));
         }
 
         public void UserLogMessageChangeEvent()
         {
-            DomainEvents.OnJobTaskChanged(new JobTaskChangedEventArgs((JobTaskDTO)GetDTOCopy()));
+            DomainEvents.OnJobTaskChanged(new JobTaskChangedEventArgs(GetDTOCopy()));
         }
 
         public void FireTaskFinishedEvent()

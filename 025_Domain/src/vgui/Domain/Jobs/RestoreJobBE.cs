@@ -67,7 +67,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
             {
                 foreach (IJobTaskBE<RestoreJobTaskBaseDTO> task in _tasks)
                 {
-                    dto.JobTasks.Add((JobTaskDTO)task.GetDTOCopy());
+                    dto.JobTasks.Add(task.GetDTOCopy());
                 }
             }
 

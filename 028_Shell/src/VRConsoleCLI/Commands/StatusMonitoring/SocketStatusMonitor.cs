@@ -169,7 +169,7 @@ namespace Zalvitec.Shell.Commands.StatusMonitoring
         {
             Connecting = true;
             Connection = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            Connection.Connect(new IPEndPoint(IPAddress.Loopback, (int)PortNumber));
+            Connection.Connect(new IPEndPoint(IPAddress.Loopback, PortNumber));
 
             lock (_statusLock)
             {

@@ -78,7 +78,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
 
 							using (Icon smallIcon = IconExtractor.GetSmallIcon(pidl.Pidl))
 							{
-								var smallImage = (Bitmap)smallIcon.ToBitmap();
+								var smallImage = smallIcon.ToBitmap();
 								newNode.NodeImage = smallImage;
 								newNode.ExpandedNodeImage = smallImage;
 							}

@@ -236,7 +236,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
                     }
                 case (CredentialStates.Unprovided):
                     {
-                        GetShares(this.Path, (ShareInfo1)default(ShareInfo1));
+                        GetShares(this.Path, default(ShareInfo1));
                         /*
                          * the assumption here is that if we enumerated the shares then the share is permitted
                          * this will give use the server name. WNetConnectionDialog does not allow server name input only share names
@@ -266,7 +266,7 @@ namespace Zalvitec.Windows.Forms.Controls.SpecializedTree.FileSystemTreeSupport
 
         public override List<FSNode> GetChildDirectories()
         {
-            return (GetShares(this.Path, (ShareInfo1)default(ShareInfo1)));
+            return (GetShares(this.Path, default(ShareInfo1)));
         }
 
         //http://msdn.microsoft.com/en-ca/library/bb525378.aspx

@@ -108,7 +108,7 @@ namespace Zalvitec.ixleVan.Domain.Engine
 				{
 					if (_targetVmSavePoint.NetworkMapping.Count > networkIdx)
 					{
-						var mappedInterface = (RestoreAdapter)_targetVmSavePoint.NetworkMapping[networkIdx++];
+						var mappedInterface = _targetVmSavePoint.NetworkMapping[networkIdx++];
 						var network = _nativeRestoreEngineBase.TargetHostBE.Networks.Where(x => (x.Name == mappedInterface.AdapterNetwork.Name)).FirstOrDefault();
 						if (network == null)
 						{

@@ -1011,7 +1011,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 				IRecurrenceBE schedule = null;
 				if (entity.RecurrenceList.Count > 0)
 				{
-					schedule = (IRecurrenceBE)entity.RecurrenceList[0];
+					schedule = entity.RecurrenceList[0];
 				}
 
 				bool change = ScheduleFactory.UpdateRecurrenceEntity(dto.RecurrenceSchedule, ref schedule);
@@ -1059,7 +1059,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 				IRecurrenceBE schedule = null;
 				if (entity.RecurrenceList.Count > 0)
 				{
-					schedule = (IRecurrenceBE)entity.RecurrenceList[0];
+					schedule = entity.RecurrenceList[0];
 				}
 				bool change = ScheduleFactory.UpdateRecurrenceEntity(dto.RecurrenceSchedule, ref schedule);
 
@@ -1112,7 +1112,7 @@ namespace Zalvitec.ixleVan.Domain.Jobs
 				IRecurrenceBE schedule = null;
 				if (entity.RecurrenceList.Count > 0)
 				{
-					schedule = (IRecurrenceBE)entity.RecurrenceList[0];
+					schedule = entity.RecurrenceList[0];
 				}
 
 				bool change = ScheduleFactory.UpdateRecurrenceEntity(dto.RecurrenceSchedule, ref schedule);
