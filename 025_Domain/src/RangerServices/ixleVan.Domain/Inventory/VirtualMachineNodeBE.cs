@@ -338,8 +338,7 @@ namespace Zalvitec.ixleVan.Domain.Inventory
 			get
 			{
 			    Guid wmiuuid = new Guid(UUID);
-			    bool b = EnvironmentHelper.WmiUuid.ConvertToAddmFormat().Equals(wmiuuid);
-				return b;
+			    return EnvironmentHelper.WmiUuid.ConvertToAddmFormat().Equals(wmiuuid);
 			}
 		}
         
