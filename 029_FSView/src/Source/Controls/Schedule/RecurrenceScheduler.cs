@@ -290,7 +290,7 @@ namespace Zalvitec.Windows.Forms.Controls
             }
             else
             {
-                OccurrenceStartTime = DateTime.Now.AddMinutes(10);
+                OccurrenceStartTime = DateTime.Now.AddMinutes(MINUTES_AHEAD);
             }
 
             //COMPARE TO ADD THE TIME
@@ -755,7 +755,7 @@ namespace Zalvitec.Windows.Forms.Controls
             if (validTime == null)
             {
                 cboOccurrenceStartTime.SelectedIndex = 0;
-                OccurrenceStartTime = System.DateTime.Now.AddMinutes(10); 
+                OccurrenceStartTime = System.DateTime.Now.AddMinutes(MINUTES_AHEAD); 
             }
         }
 
