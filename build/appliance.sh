@@ -1,5 +1,5 @@
 #!/bin/bash
-# Stands in for the ixleVan virtual appliance (the Linux VM that the deploy wizard creates, issue 27): this machine's
+# Stands in for the ixleVan virtual appliance (the Linux VM that the deploy wizard creates): this machine's
 # sshd on 127.0.0.3 port 22 (the port the service takes for an appliance), in a mount namespace of its own whose /etc
 # is this machine's with the appliance's own files laid over it (overlayfs): /etc/vzvaversion (the appliance's version,
 # which the service reads to know an appliance) and root's password, which is the appliance's (ixlevan). This

@@ -33,7 +33,7 @@ PidFile $run/ixlevan-sshd.pid
 Subsystem sftp internal-sftp
 CONF
 (exec 3<>/dev/tcp/127.0.0.1/2222) 2>/dev/null || /usr/sbin/sshd -f $run/ixlevan-sshd_config
-# the FTP repository server (R4): Debian's vsftpd on 127.0.0.2:21, local users (ixlevan / ixlevan) with write access
+# the FTP repository server: Debian's vsftpd on 127.0.0.2:21, local users (ixlevan / ixlevan) with write access
 mkdir -p /var/run/vsftpd/empty
 cat > $run/ixlevan-vsftpd.conf <<CONF
 listen=YES

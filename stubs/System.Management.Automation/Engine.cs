@@ -1,5 +1,5 @@
 // Stand-in for Windows PowerShell 5.1's engine types (System.Management.Automation): the cmdlet base classes, their
-// attributes, error records and the snap-in installer, with the members the cmdlets of 008 call. A host (the console in
+// attributes, error records and the snap-in installer, with the members the ixleVan cmdlets call. A host (the console in
 // Console/) runs a cmdlet through its CommandRuntime.
 using System.Collections;
 using System.Configuration.Install;

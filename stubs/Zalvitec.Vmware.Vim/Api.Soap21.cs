@@ -1,5 +1,5 @@
 // Stands in for VMware's vSphere API (the older Soap21 / VimService21 / VimService25 proxy namespaces): the callers
-// (034 HostSystem.cs, HostConnection.cs) only import these namespaces, so each holds just its proxy class, which no caller calls.
+// (HostSystem.cs, HostConnection.cs) only import these namespaces, so each holds just its proxy class, which no caller calls.
 namespace Zalvitec.Vmware.Api.Soap21
 {
     [System.Web.Services.WebServiceBinding(Name = "VimBinding", Namespace = "urn:vim25")]

@@ -1,5 +1,5 @@
 // Stands in for VMware's vSphere API (Zalvitec.Vmware.Vim40): the event-argument classes of the generated proxy's asynchronous calls
-// whose delegates ship in 050_VimService40 (the stand-in's calls are synchronous, so nothing raises them).
+// whose delegates ship in the program's VimService40 sources (the stand-in's calls are synchronous, so nothing raises them).
 namespace Zalvitec.Vmware.Vim40
 {
     public partial class XmlToCustomizationSpecItemCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs

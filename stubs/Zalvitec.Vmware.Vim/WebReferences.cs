@@ -1,4 +1,4 @@
-// Stands in for VMware's vSphere API (the bare web-reference namespaces Vim25Api and Vmware.Vim that some 052 query builders import):
+// Stands in for VMware's vSphere API (the bare web-reference namespaces Vim25Api and Vmware.Vim that some VirtualizationService query builders import):
 // the callers take nothing from them, so each holds just its proxy class, which no caller calls.
 // (A bare 'VimService' namespace is left out on purpose: it would hide the VimService class that VimConnection.cs names.)
 namespace Vim25Api
