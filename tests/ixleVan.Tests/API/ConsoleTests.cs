@@ -20,8 +20,8 @@ using Zalvitec.ixleVan.Facade.Scheduling;
 namespace ixleVan.Tests.API
 {
     /// <summary>
-    /// The cmdlets (008) as a user runs them: lines typed into the PowerShell console (stubs/System.Management.Automation)
-    /// after Add-PSSnapin, against the vAPI service (003) and the ixleVan service, both running.
+    /// The ixleVan cmdlets as a user runs them: lines typed into the PowerShell console (stubs/System.Management.Automation)
+    /// after Add-PSSnapin, against the vAPI service and the ixleVan service, both running.
     /// </summary>
     [Collection("ixleVan service on 8090")]
     public class ConsoleTests : IClassFixture<ConsoleTests.Services>
@@ -173,7 +173,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A1: an SFTP repository added on this machine (build/host.sh) is listed; a CIFS repository whose share is
+        /// An SFTP repository added on this machine (build/host.sh) is listed; a CIFS repository whose share is
         /// missing is refused with the service's message; the SFTP one's save points come through a pipeline that
         /// binds its Id by property name, and it is removed (marked deleted).
         /// </summary>
@@ -200,7 +200,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A2: the stand-in vCenter added with positional values is among the connections; an add refused before it (a
+        /// The stand-in vCenter added with positional values is among the connections; an add refused before it (a
         /// wrong root password) does not refuse it: each add is judged by its own validation.
         /// </summary>
         [Fact]
@@ -219,7 +219,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A3: a backup template for the stand-in vCenter into a kept repository, added from values held in variables;
+        /// A backup template for the stand-in vCenter into a kept repository, added from values held in variables;
         /// schedules and flags made in the console, values converted to the parameters' types; a saved template
         /// goes by value through a pipeline into Update-BackupJobTemplate, is disabled, enabled, run (its job listed)
         /// and removed.
@@ -270,7 +270,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A3: a restore template for a save point of app01 (kept as a backup keeps it, its VM's configuration from the
+        /// A restore template for a save point of app01 (kept as a backup keeps it, its VM's configuration from the
         /// service) to the ESX host, and a replication template of web01 picked from the vCenter's VMs; each is updated from
         /// the console (the restore template through a pipeline); both run now; the replication's jobs are listed, its task
         /// ends with the licence message; a failover then finds no replica.
@@ -345,7 +345,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A3: a replication template of web01 to its vCenter host (no connection of its own) is moved by
+        /// A replication template of web01 to its vCenter host (no connection of its own) is moved by
         /// Update-ReplicationJobTemplate to the vCenter's other host, the ESX host added on its own: the template takes
         /// that host and its datastore, and keeps the flags it was added with (no -Flags given).
         /// </summary>
@@ -372,7 +372,7 @@ namespace ixleVan.Tests.API
             Assert.Matches(@"Flags +: EnableGuestQuiescing\s", output);
         }
 
-        /// <summary>A8: IVApiService answers over WCF (basicHttp at the vAPI service's second endpoint) with the kept repositories.</summary>
+        /// <summary>IVApiService answers over WCF (basicHttp at the vAPI service's second endpoint) with the kept repositories.</summary>
         [Fact]
         public void VApiService_OverWcf_ListsTheRepositories()
         {
@@ -388,7 +388,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A4: an appliance OVA (made here: a descriptor and one disk) installed from the console on the vCenter's first host,
+        /// An appliance OVA (made here: a descriptor and one disk) installed from the console on the vCenter's first host,
         /// its datastore and network picked from the host's: the deployment completes and the appliance is configured at
         /// the appliance stand-in's address (build/appliance.sh); it is removed with its VM; one that isn't configured
         /// can't be removed: the service's message comes back.
@@ -436,7 +436,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A5: the appliance for Linux file-level restore (web01, kept as a deployed appliance is) is chosen and kept in the
+        /// The appliance for Linux file-level restore (web01, kept as a deployed appliance is) is chosen and kept in the
         /// configuration; Mount-LinuxVolume mounts a save point's disk (its manifest's file maps, a CIFS repository) through
         /// that appliance, which the service now finds (no appliance answers SSH here: the disk is not attached);
         /// Dismount-LinuxVolume unmounts all.
@@ -483,7 +483,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A6: the catalog's status, search and removal reach the service (no save point here has a catalog); the removal
+        /// The catalog's status, search and removal reach the service (no save point here has a catalog); the removal
         /// fails with no catalog manager running, and says so.
         /// </summary>
         [Fact]
@@ -498,7 +498,7 @@ namespace ixleVan.Tests.API
         }
 
         /// <summary>
-        /// A7: the mail server and the resources saved through the service; Set-Resources takes the current resources
+        /// The mail server and the resources saved through the service; Set-Resources takes the current resources
         /// from Get-ConfigOption by property name and keeps the one given on its command line.
         /// </summary>
         [Fact]

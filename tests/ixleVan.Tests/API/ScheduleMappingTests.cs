@@ -9,7 +9,7 @@ namespace ixleVan.Tests.API
     public class ScheduleMappingTests
     {
         /// <summary>
-        /// A job template's schedule as the vAPI hands it to the cmdlets and back (019 ScheduleDTOMapper): the mapper
+        /// A job template's schedule as the vAPI hands it to the cmdlets and back (ScheduleDTOMapper): the mapper
         /// goes by the enum names, so each range limit must come out under the name the other side knows.
         /// </summary>
         [Fact]

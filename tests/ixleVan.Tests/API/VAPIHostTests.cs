@@ -8,7 +8,7 @@ using Client = ixleVan.API.PowerShell.vAPIService;
 namespace ixleVan.Tests.API
 {
     /// <summary>
-    /// The vAPI service (003) hosts the WCF services VAPIHost and VApiService (019); the cmdlets (008) reach VAPIHost through
+    /// The vAPI service hosts the WCF services VAPIHost and VApiService; the ixleVan cmdlets reach VAPIHost through
     /// VAPIHostClientFactory, over basicHttp at the address their configuration names.
     /// </summary>
     [Collection("ixleVan service on 8090")]

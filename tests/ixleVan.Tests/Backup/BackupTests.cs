@@ -27,7 +27,7 @@ using Zalvitec.ixleVan.Facade.Scheduling;
 namespace ixleVan.Tests.Backup
 {
     /// <summary>
-    /// B1: app01 of the stand-in vCenter (on its second host, 127.0.0.2: the first shares the vCenter's address, which the
+    /// The VM app01 of the stand-in vCenter (on its second host, 127.0.0.2: the first shares the vCenter's address, which the
     /// service refuses as a second connection) backed up into an SFTP repository on this machine as the backup task does it once
     /// its validation (the licence check, which the licence stand-in refuses) has passed: the task is built as BackupJobBE
     /// builds it (the job factory of the service's managers, started in this process) and runs what follows
@@ -75,7 +75,7 @@ namespace ixleVan.Tests.Backup
         }
 
         /// <summary>
-        /// B2: app01's full save point restored as a new VM to the stand-in vCenter's host 127.0.0.2 (datastore3), as the
+        /// The full save point of app01 restored as a new VM to the stand-in vCenter's host 127.0.0.2 (datastore3), as the
         /// restore task does it once its validation has passed: the task as RestoreJobBE builds it, then the restore engine.
         /// </summary>
         [Fact]
@@ -213,7 +213,7 @@ namespace ixleVan.Tests.Backup
             jobCache.Remove(job.ID.ToString());
             return task;
         }
-        /// <summary>The service's managers in this process (041 ManagerModule, ManagerController.Start) with the stand-in
+        /// <summary>The service's managers in this process (ManagerModule, ManagerController.Start) with the stand-in
         /// vCenter and this machine as app01's ESX host 127.0.0.2 (SSH ixlevan/ixlevan on 2222).</summary>
         public sealed class Managers : IDisposable
         {

@@ -21,7 +21,7 @@ using Zalvitec.Shell.Interfaces;
 namespace ixleVan.Tests.Backup
 {
     /// <summary>
-    /// A VM disk backed up and restored as the backup engine (025 VmBackupEngineBase, COS transport) and the restore engine
+    /// A VM disk backed up and restored as the backup engine (VmBackupEngineBase, COS transport) and the restore engine
     /// have the host do it: the commands run over SSH on this machine as the ESX host (build/host.sh, build/vmdisks.sh)
     /// through the adapter the service builds (BETModule's adapter factory, which installs the host tool package first),
     /// with an SFTP repository on the same sshd.

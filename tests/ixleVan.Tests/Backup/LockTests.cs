@@ -16,7 +16,7 @@ using Zalvitec.ixleVan.Locks.Interfaces;
 namespace ixleVan.Tests.Backup
 {
     /// <summary>
-    /// B9: the resource manager (025, over the 012 lock service, as DomainModule builds it) starts a task only when its
+    /// The resource manager (over the lock service, as DomainModule builds it) starts a task only when its
     /// locks are free: one task a VM, and a repository's tasks up to the Resources option's limit (here 1); a second task
     /// on the same VM or the same repository stays queued (Skipped, not failed) until the first is released.
     /// </summary>

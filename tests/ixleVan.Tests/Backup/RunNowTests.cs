@@ -17,9 +17,9 @@ using static ixleVan.Tests.Service.ServiceTests;
 namespace ixleVan.Tests.Backup
 {
     /// <summary>
-    /// B1 as the client runs it: "Run now" of a backup job template of a VM of the stand-in vCenter into an SFTP repository
-    /// on this machine, through the ixleVan service (041 JobManager.RunJobTemplateNow). The licence stand-in refuses every
-    /// licence, so the task fails its validation (025 BackupJobTaskBE.ValidateTask) with the product's licence message.
+    /// A backup as the client runs it: "Run now" of a backup job template of a VM of the stand-in vCenter into an SFTP repository
+    /// on this machine, through the ixleVan service (JobManager.RunJobTemplateNow). The licence stand-in refuses every
+    /// licence, so the task fails its validation (BackupJobTaskBE.ValidateTask) with the product's licence message.
     /// </summary>
     [Collection("ixleVan service on 8090")]
     public class RunNowTests

@@ -17,10 +17,10 @@ using static ixleVan.Tests.Service.ServiceTests;
 namespace ixleVan.Tests.Backup
 {
     /// <summary>
-    /// B4: a backup job template saved through the ixleVan service with a daily schedule at the next whole minute
-    /// (the schedule's finest step) runs at that time: the template's scheduling cache entry (025 JobTemplateBE.Schedule)
-    /// expires and creates the template's job, as "Run now" does. The service polls that cache every 60 s (041
-    /// ManagerController's caching configuration), so the job starts within a minute after its time, also on the day
+    /// A backup job template saved through the ixleVan service with a daily schedule at the next whole minute
+    /// (the schedule's finest step) runs at that time: the template's scheduling cache entry (JobTemplateBE.Schedule)
+    /// expires and creates the template's job, as "Run now" does. The service polls that cache every 60 s
+    /// (ManagerController's caching configuration), so the job starts within a minute after its time, also on the day
     /// its schedule ends by. A schedule whose one run has passed does not run (it ran at every poll).
     /// </summary>
     [Collection("ixleVan service on 8090")]

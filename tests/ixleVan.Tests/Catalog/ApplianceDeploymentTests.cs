@@ -18,8 +18,8 @@ namespace ixleVan.Tests.Catalog
     public class ApplianceDeploymentTests
     {
         /// <summary>
-        /// V2: an appliance OVA (made here: its descriptor and one disk) deployed through the service, as the deploy
-        /// wizard's Finish asks it, to a host known only through its own ESX host connection (A4): the VM is created with
+        /// An appliance OVA (made here: its descriptor and one disk) deployed through the service, as the deploy
+        /// wizard's Finish asks it, to a host known only through its own ESX host connection: the VM is created with
         /// the OVA's disk uploaded (at the host's address) under the datastore's folder, powered on, reached over SSH at its guest address (the appliance stand-in,
         /// build/appliance.sh), and the appliance's configuration is kept; its reconfigure then ends, and its status says so.
         /// </summary>
@@ -80,7 +80,7 @@ namespace ixleVan.Tests.Catalog
                         vmDir = Path.Combine("/vmfs/volumes", datastore.UUID, name);
                         Assert.Equal(disk, File.ReadAllBytes(Path.Combine(vmDir, name + "-flat.vmdk")));
 
-                        // V1: its reconfigure (as Reconfigure and Update-VirtualApplianceConfiguration ask it) runs to its end under the appliance's id
+                        // Its reconfigure (as Reconfigure and Update-VirtualApplianceConfiguration ask it) runs to its end under the appliance's id
                         VADeploymentDTO reconfig = appliances.GetVirtualApplianceDeployment(vm);
                         reconfig.ReconfigVA = true;
                         reconfig.CPUAllocation = 2;

@@ -19,7 +19,7 @@ using Zalvitec.DataAccessExt;
 namespace ixleVan.Tests.Catalog
 {
     /// <summary>
-    /// The catalog manager service (P4) as the README starts it: its database made by the product's CatalogSchemaManager
+    /// The catalog manager service as the README starts it: its database made by the product's CatalogSchemaManager
     /// (as the account the tests run as, over MariaDB's local socket), its user from the schema's UserAdmin script,
     /// then CatalogManagerService.exe under mono-service, stopped after the tests.
     /// </summary>
@@ -199,7 +199,7 @@ namespace ixleVan.Tests.Catalog
             Assert.Equal(new[] { catalogId }, _fixture.Container.Resolve<IReadCatalogData>().GetCatalogForCabinet(cabinet).ToArray());
         }
         /// <summary>
-        /// B6, C1, R14: a save point's disk image (a raw ext2 image in the repository folder, as the backup tool writes it)
+        /// A save point's disk image (a raw ext2 image in the repository folder, as the backup tool writes it)
         /// captured as the ixleVan service's CatalogService does (the capture tool from the local cygwin package), saved by the
         /// save workflow, found by name once activated, then removed by the delete workflow.
         /// </summary>

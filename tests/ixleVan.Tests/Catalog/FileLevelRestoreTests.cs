@@ -19,7 +19,7 @@ namespace ixleVan.Tests.Catalog
     public class FileLevelRestoreTests
     {
         /// <summary>
-        /// F1: a save point's disk (a raw ext2 image in the repository's folder, as the backup tool writes it) mounted as
+        /// A save point's disk (a raw ext2 image in the repository's folder, as the backup tool writes it) mounted as
         /// the file-level restore window mounts it (WindowsFLRService over the FLR controller and the USDI stand-in),
         /// browsed, and one file restored by the restorer the window runs: it has the same bytes; unmounting takes the
         /// volume's files away.
@@ -73,7 +73,7 @@ namespace ixleVan.Tests.Catalog
     public class FileLevelRestoreFromManifestTests
     {
         /// <summary>
-        /// F2: a save point picked by its manifest file's path on a CIFS share of this machine, as the manifest selector
+        /// A save point picked by its manifest file's path on a CIFS share of this machine, as the manifest selector
         /// gives it (\\host\share\folder\file): the service reads the save point from the manifest, and its disk (the file
         /// the repository names by its uuid) mounts as the FLR window mounts it, over the share's repository string.
         /// </summary>

@@ -11,7 +11,7 @@ namespace ixleVan.Tests.Catalog
     public class SavePointRemotingTests
     {
         /// <summary>
-        /// C1, F1: the catalog search's FLR and Restore buttons and the FLR window fetch the save point from the service
+        /// The catalog search's FLR and Restore buttons and the FLR window fetch the save point from the service
         /// (IRepositoryProvider.GetSavePoint over Remoting); a virtual save point carries its VM's configuration, which
         /// must cross as the binary formatter writes it (under Mono too), guest name included (the FLR type rests on it).
         /// </summary>

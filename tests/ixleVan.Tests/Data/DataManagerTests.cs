@@ -16,7 +16,7 @@ using Zalvitec.Vmware.Vim20;
 namespace ixleVan.Tests.Data
 {
     /// <summary>
-    /// The 057 data managers as the program has them (DataManagerModule), over the main database the settings name
+    /// The data managers as the program has them (DataManagerModule), over the main database the settings name
     /// (ixleVanDatabase.config beside the program, else MariaDB on this machine), which build/test.sh rebuilds each run.
     /// </summary>
     public sealed class DataManagerFixture : IDisposable
@@ -69,7 +69,7 @@ namespace ixleVan.Tests.Data
             return repository;
         }
 
-        /// <summary>A save point of a VM backed up into the repository, as a backup task records it (025 DatabaseSavepoint).</summary>
+        /// <summary>A save point of a VM backed up into the repository, as a backup task records it (DatabaseSavepoint).</summary>
         private VirtualSavePointDTO SaveSavePoint(RepositoryDTO repository)
         {
             var vmUuid = Guid.NewGuid().ToString();
@@ -96,7 +96,7 @@ namespace ixleVan.Tests.Data
             return savePoint;
         }
 
-        /// <summary>A backup job template as the API builds one (019 VirtualVApiService.AddBackupJobTemplate), saved.</summary>
+        /// <summary>A backup job template as the API builds one (VirtualVApiService.AddBackupJobTemplate), saved.</summary>
         private BackupJobTemplateDTO SaveBackupTemplate(RepositoryDTO repository)
         {
             var template = new BackupJobTemplateDTO(Guid.NewGuid())

@@ -17,7 +17,7 @@ namespace ixleVan.Tests.Installer
     }
 
     /// <summary>
-    /// The database installer's checks (053) over the main database that build/test.sh installs from the installer's
+    /// The database installer's checks over the main database that build/test.sh installs from the installer's
     /// scripts: the database is there, at version 6.0.0.0, and no upgrade script is due for that version; and the
     /// installer's engine makes it afresh as the wizard's automatic setup does.
     /// </summary>

@@ -21,8 +21,8 @@ using Zalvitec.ixleVan.Locks.Interfaces;
 namespace ixleVan.Tests.Jobs
 {
     /// <summary>
-    /// M2 (My Jobs > Cancel) as the job service passes it on: IJobProvider.CancelJob/CancelTask hand the task IDs to the
-    /// background scheduler (025, as DomainModule builds it over the 012 lock service), whose resource manager cancels a
+    /// My Jobs > Cancel as the job service passes it on: IJobProvider.CancelJob/CancelTask hand the task IDs to the
+    /// background scheduler (as DomainModule builds it over the lock service), whose resource manager cancels a
     /// task that waits in its queue for a lock (the answer false: the cancel was sent, as My Jobs and Stop-ixleVanJob
     /// read it); a task whose locks are refused is discarded, so that its job ends.
     /// </summary>

@@ -21,7 +21,7 @@ using Zalvitec.ixleVan.Facade.Jobs;
 namespace ixleVan.Tests.Jobs
 {
     /// <summary>
-    /// M1/M4: a restore of app01's save point run now (as On Demand Jobs > Run and Run-JobsNow run it), watched by the
+    /// A restore of app01's save point run now (as On Demand Jobs > Run and Run-JobsNow run it), watched by the
     /// client's callback registered over remoting with the service's ClientManager beside a client that has gone: the client
     /// is told the job has ended, and the job counts My Jobs shows then no longer count it in Current Jobs but in Recent Jobs.
     /// </summary>

@@ -27,7 +27,7 @@ namespace ixleVan.Tests.Jobs
     public class JobTests
     {
         /// <summary>
-        /// M4, M6 (JW1's result): a backup job template saved as the wizard saves it is listed, runs now (a job of it is
+        /// A backup job template saved as the wizard saves it is listed, runs now (a job of it is
         /// recorded) and is removed.
         /// </summary>
         [Fact]
@@ -54,7 +54,7 @@ namespace ixleVan.Tests.Jobs
         }
 
         /// <summary>
-        /// JW1, JW2 (M7): a backup template as the wizard finishes it (one VM, its disks, incremental, compression, daily)
+        /// A backup template as the wizard finishes it (one VM, its disks, incremental, compression, daily)
         /// is read back with its values as the edit wizard opens it; the edit (differential, weekly) is the current version.
         /// </summary>
         [Fact]
@@ -92,7 +92,7 @@ namespace ixleVan.Tests.Jobs
         }
 
         /// <summary>
-        /// JW3-JW5: a replication template as its wizard finishes it (web01 to the second host's datastore, its disk and network
+        /// A replication template as its wizard finishes it (web01 to the second host's datastore, its disk and network
         /// mappings, its task failover order) is read back with them as the edit wizard opens it.
         /// </summary>
         [Fact]
@@ -152,7 +152,7 @@ namespace ixleVan.Tests.Jobs
         }
 
         /// <summary>
-        /// M11: a job search saved from My Jobs' search view is among the saved searches, runs, is updated and removed.
+        /// A job search saved from My Jobs' search view is among the saved searches, runs, is updated and removed.
         /// </summary>
         [Fact]
         public void JobSearch_SavedFoundUpdatedAndRemoved()
@@ -192,7 +192,7 @@ namespace ixleVan.Tests.Jobs
         }
 
         /// <summary>
-        /// M11: a template's task among the search view's results (an upcoming template task has no job task) shows no start time.
+        /// A template's task among the search view's results (an upcoming template task has no job task) shows no start time.
         /// </summary>
         [Fact]
         public void JobSearch_TemplateTaskRow_ShowsItsStartTimeAsNotSet()
@@ -203,7 +203,7 @@ namespace ixleVan.Tests.Jobs
         }
 
         /// <summary>
-        /// JW7: a legacy .info manifest (the legacy file's XML with the VM's .vmx) gives the restore wizard a legacy save
+        /// A legacy .info manifest (the legacy file's XML with the VM's .vmx) gives the restore wizard a legacy save
         /// point whose configuration is read from that .vmx; the wizard gives the file's path on a share of this machine.
         /// </summary>
         [Fact]

@@ -22,10 +22,10 @@ namespace ixleVan.Tests.Jobs
         }
 
         /// <summary>
-        /// R9: a copy of an SFTP repository's folder as the product's backup writes it (app01 backed up full, then
+        /// A copy of an SFTP repository's folder as the product's backup writes it (app01 backed up full, then
         /// incremental, then differential), unknown to the database at its new place, is verified as the Add SFTP dialog
         /// verifies it (its save points listed) and imported read only with its save points, each with its VM configuration,
-        /// whose files are found whole (R16: the check before a file-level restore from it), the children rooted at the full.
+        /// whose files are found whole (the check before a file-level restore from it), the children rooted at the full.
         /// </summary>
         [Fact]
         public void RepositoryWrittenByABackup_IsImportedWithItsSavePoints()

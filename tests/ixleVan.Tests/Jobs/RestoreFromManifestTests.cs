@@ -24,8 +24,8 @@ using Zalvitec.ixleVan.Facade.Scheduling;
 namespace ixleVan.Tests.Jobs
 {
     /// <summary>
-    /// JW7: a restore job made from a backup's manifest file, picked by its path on a share of this machine as the restore
-    /// wizard's manifest page takes it (055 SavepointManifestSelectView and its presenter: the share's CIFS repository, the
+    /// A restore job made from a backup's manifest file, picked by its path on a share of this machine as the restore
+    /// wizard's manifest page takes it (SavepointManifestSelectView and its presenter: the share's CIFS repository, the
     /// save point the service reads from the manifest, its file name the manifest's path), saved as the wizard saves it;
     /// its task, as RestoreJobBE builds it, passes its validation (the repository and the save point's files on the share).
     /// </summary>
@@ -97,7 +97,7 @@ namespace ixleVan.Tests.Jobs
         }
 
         /// <summary>
-        /// A3: Add-RestorefromManifestJobTemplate without a password, in the console against the vAPI service, on the
+        /// Add-RestorefromManifestJobTemplate without a password, in the console against the vAPI service, on the
         /// manifest of a backup the product wrote (no key: its repository's encryption is off), answers with the template.
         /// </summary>
         [Fact]

@@ -17,8 +17,8 @@ using static ixleVan.Tests.Service.ServiceTests;
 namespace ixleVan.Tests.Jobs
 {
     /// <summary>
-    /// M4, two at once: two backup job templates run now back to back (as two Run-JobsNow or two Run clicks) both end.
-    /// A job that raised its notice to the job service (020) while holding its task list (025 BackupJobBE.Run) waited
+    /// Two backup job templates run now back to back (as two Run-JobsNow or two Run clicks) both end.
+    /// A job that raised its notice to the job service while holding its task list (BackupJobBE.Run) waited
     /// for the service's lock, held by the service counting jobs for the other job's notice and waiting for that list.
     /// </summary>
     [Collection("ixleVan service on 8090")]

@@ -19,7 +19,7 @@ using static ixleVan.Tests.Service.ServiceTests;
 namespace ixleVan.Tests.Replication
 {
     /// <summary>
-    /// M9, M3, M8 as My Jobs calls them (041 JobManager: RunJobTemplateTestFailoverNow, ResumeTestFailoverTask,
+    /// Test failover, resume and failover as My Jobs calls them (JobManager: RunJobTemplateTestFailoverNow, ResumeTestFailoverTask,
     /// RunJobTemplateFailoverNow) for a replication job of web01 to the ESX host 127.0.0.2. The replica is one a licensed
     /// run left: the stand-in host holds web01_replica, and the run's task is recorded as a replication records it
     /// (succeeded, with the replica's uuid).
@@ -78,7 +78,7 @@ namespace ixleVan.Tests.Replication
                             data.Resolve<ITaskDataManager>().Save(run);
                         }
 
-                        // M9: the test failover task powers the replica on and waits; M3: resume ends it
+                        // the test failover task powers the replica on and waits; resume ends it
                         jobs.RunJobTemplateTestFailoverNow(template.ID, false);
                         JobTaskDTO paused = Until(() => jobs.GetJobListings().SelectMany(j => j.JobTasks ?? new List<JobTaskDTO>()).FirstOrDefault(t => t.Status.State == TaskStateTypes.Paused));
                         Assert.NotNull(paused);
@@ -86,7 +86,7 @@ namespace ixleVan.Tests.Replication
                         JobTaskDTO resumed = Until(() => jobs.GetAllJobsByTemplateId(template.ID).SelectMany(j => j.JobTasks ?? new List<JobTaskDTO>()).FirstOrDefault(t => t.ID == paused.ID && t.Status.State == TaskStateTypes.Completed));
                         Assert.Equal(TaskStatusTypes.Success, resumed?.Status.Status);
 
-                        // M8: the failover task ends and marks the template failed over
+                        // the failover task ends and marks the template failed over
                         jobs.RunJobTemplateFailoverNow(template.ID, false);
                         Assert.NotNull(Until(() => jobs.GetJobTemplateListings(JobTypes.Replication).OfType<ReplicationJobTemplateDTO>().FirstOrDefault(t => t.ID == template.ID && t.IsFailedOver)));
                         jobs.RemoveJobTemplate(template.ID);

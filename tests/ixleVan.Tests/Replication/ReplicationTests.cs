@@ -16,7 +16,7 @@ using Zalvitec.ixleVan.Domain.Replication;
 namespace ixleVan.Tests.Replication
 {
     /// <summary>
-    /// B3, M9, M3, M8: replication as the replication task runs it once its validation (the licence check) has passed: the engine in
+    /// Replication, test failover, resume and failover as the replication task runs it once its validation (the licence check) has passed: the engine in
     /// an AppDomain of its own, the source VM db01 on this machine as the ESX host (build/host.sh, build/vmdisks.sh), the
     /// replica on the stand-in vCenter's second host (127.0.0.2, datastore3).
     /// </summary>
@@ -36,7 +36,7 @@ namespace ixleVan.Tests.Replication
             Vm("127.0.0.1", Db01).PowerOn();
             try
             {
-                // B3: the first run makes the replica on the second host with the source's disk
+                // the first run makes the replica on the second host with the source's disk
                 var first = Run(Configuration("", false), out replicaUuid);
                 Assert.True(first.Status == ReplicationStatusTypes.Success, first.Error);
                 VirtualMachine replica = Vm("127.0.0.2", replicaUuid);
@@ -54,7 +54,7 @@ namespace ixleVan.Tests.Replication
                 reserved.Refresh();
                 Assert.Equal(1024, ((Zalvitec.ixleVan.VirtualizationService.Vmware.VMwareConfig50)reserved.VmConfiguration).VMConfig.memoryAllocation.reservation);
 
-                // M9, M3: a test failover powers the replica on from a new snapshot and waits; resume reverts it to that snapshot
+                // a test failover powers the replica on from a new snapshot and waits; resume reverts it to that snapshot
                 int snapshots = Snapshots(Vm("127.0.0.2", replicaUuid));
                 var notifier = new Notifier();
                 ReplicationConfiguration test = Configuration(replicaUuid, false);
@@ -73,7 +73,7 @@ namespace ixleVan.Tests.Replication
                 Assert.Equal(PowerStateTypes.PoweredOff, Vm("127.0.0.2", replicaUuid).PowerState);
                 Assert.Equal(snapshots, Snapshots(Vm("127.0.0.2", replicaUuid)));
 
-                // M8: failover powers the source off and the replica on
+                // failover powers the source off and the replica on
                 var failover = Run(Configuration(replicaUuid, true), out _);
                 Assert.True(failover.Status == ReplicationStatusTypes.Success, failover.Error);
                 Assert.Equal(PowerStateTypes.PoweredOff, Vm("127.0.0.1", Db01).PowerState);

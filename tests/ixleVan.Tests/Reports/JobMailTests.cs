@@ -25,7 +25,7 @@ namespace ixleVan.Tests.Reports
     public class JobMailTests
     {
         /// <summary>
-        /// B5: a backup job run now in the service ends (with errors: its inventory node is not found) and its notification
+        /// A backup job run now in the service ends (with errors: its inventory node is not found) and its notification
         /// e-mail, the job's report, goes out through the mail server set in the options to the addresses its notification list names.
         /// </summary>
         [Fact]

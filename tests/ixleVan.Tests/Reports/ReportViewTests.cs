@@ -18,7 +18,7 @@ namespace ixleVan.Tests.Reports
     public class ReportViewTests
     {
         /// <summary>
-        /// RP4/RP5: a backup task report whose columns the wizard's column page chose (ColumnPicker_Presenter.SaveData) is
+        /// A backup task report whose columns the wizard's column page chose (ColumnPicker_Presenter.SaveData) is
         /// saved in the service over Remoting and run there (GetOutputData), then laid out and exported to PDF as the report
         /// view (ReportViewerPage) does: the chosen columns only, under their display names, over the job's tasks.
         /// </summary>
@@ -36,7 +36,7 @@ namespace ixleVan.Tests.Reports
                     // the report list (My Reports) asks for the report types first, which fills the service's type cache
                     WhenStarted(service, reports.GetReportTypeDescriptions);
                     var report = reports.GetReportType("Backup Task Report");
-                    report.Name = "RP4 " + vm;
+                    report.Name = "Chosen columns " + vm;
                     report.InputFilters.Add("j.JobId", new InputFilter { Condition = "=", Value = job });
                     string[] chosen = { "VmName", "DurationMinutes" };
                     foreach (var column in report.ReportQuery.QueryColumns)

@@ -14,7 +14,7 @@ using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 namespace ixleVan.Tests.Service
 {
     /// <summary>
-    /// The ixleVan service (build/Service, 041 Startup) started as a service (mono-service) against the MariaDB schema,
+    /// The ixleVan service (build/Service, Startup) started as a service (mono-service) against the MariaDB schema,
     /// reached over Remoting as the client's proxies reach it: the provider's URI after Protocol/TCP_Port's address.
     /// </summary>
     [Collection("ixleVan service on 8090")]

@@ -77,7 +77,7 @@ namespace ixleVan.Tests.Shell
         }
 
         /// <summary>
-        /// Options > Job management (O4), transport failover (O5) and catalog (O6) pages save through the same path:
+        /// Options > Job management, transport failover and catalog pages save through the same path:
         /// SaveConfigOptions, then SaveConfigOptionsToDB on OK; the next service reads the value back from the database.
         /// </summary>
         [Fact]

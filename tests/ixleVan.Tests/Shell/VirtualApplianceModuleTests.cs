@@ -6,7 +6,7 @@ using Zalvitec.ixleVan.Client.VirtualAppliance;
 namespace ixleVan.Tests.Shell
 {
     /// <summary>
-    /// V1/V2: the appliance module, loaded as the shell loads it, joins the deployment progress window: the deploy
+    /// The appliance module, loaded as the shell loads it, joins the deployment progress window: the deploy
     /// wizard's Finish and a reconfigure publish "StartVaDeploymentStatus", which its status controller opens.
     /// </summary>
     public class VirtualApplianceModuleTests
