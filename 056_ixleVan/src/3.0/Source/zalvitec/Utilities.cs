@@ -10,9 +10,9 @@ namespace Zalvitec
             foreach (VirtualDevice device in devices)
             {
                 if (device.backing is VirtualDiskFlatVer2BackingInfo
-                    && ((VirtualDeviceFileBackingInfo)((VirtualDiskFlatVer2BackingInfo)device.backing)).fileName == stubFileName)
+                    && ((VirtualDiskFlatVer2BackingInfo)device.backing).fileName == stubFileName)
                 {
-                    return (bool)((VirtualDiskFlatVer2BackingInfo)device.backing).thinProvisioned;
+                    return ((VirtualDiskFlatVer2BackingInfo)device.backing).thinProvisioned;
                 }
             }
             return false;
