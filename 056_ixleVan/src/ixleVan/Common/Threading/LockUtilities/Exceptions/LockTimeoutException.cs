@@ -23,8 +23,7 @@ namespace Zalvitec.Threading
 		
 		public override string ToString()
 		{
-			string s = base.ToString();
-			return s;
+			return base.ToString();
 		}
 	}
 }

@@ -137,8 +137,7 @@ namespace Zalvitec.ixleVan.Database.DataManager.DataManagers
         {
             using (TaskSqlDAO tasks = new TaskSqlDAO())
             {
-                int start = tasks.SelectByStartTimeAndErrored(time);
-                return start;
+                return tasks.SelectByStartTimeAndErrored(time);
             }
         }
 
