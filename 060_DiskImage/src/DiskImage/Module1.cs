@@ -68,12 +68,12 @@ internal partial class Module1
     [DllImport("", SetLastError=true, CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void gk(string message, Exception innerException);
+    public static extern void ThrowModuleLoadException(string message, Exception innerException);
 
     [DllImport("", SetLastError=true, CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void gk(string message);
+    public static extern void ThrowModuleLoadException(string message);
 
     [DllImport("", SetLastError=true, CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -83,12 +83,12 @@ internal partial class Module1
     [DllImport("", SetLastError=true, CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void gm(Exception previousException, Exception nestedException);
+    public static extern void ThrowNestedModuleLoadException(Exception previousException, Exception nestedException);
 
     [DllImport("", SetLastError=true, CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void gn(EventHandler handler);
+    public static extern void RegisterModuleUninitializer(EventHandler handler);
 
     [DllImport("", SetLastError=true, CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -364,7 +364,7 @@ internal partial class Module1
     internal static unsafe void RegisterUnloadEvents(LanguageSupport* pThis)
     {
         Module1.SetHandleTarget((c*)pThis, "The C++ module failed to load during registration for the unload events.\n");
-        Module1.gn(new EventHandler(Module1.DomainUnload));
+        Module1.RegisterModuleUninitializer(new EventHandler(Module1.DomainUnload));
     }
 
     internal static void AppExit()
@@ -416,7 +416,7 @@ internal partial class Module1
         }
         catch (Exception ex)
         {
-            Module1.gm(innerException, ex);
+            Module1.ThrowNestedModuleLoadException(innerException, ex);
         }
     }
 
@@ -446,7 +446,7 @@ internal partial class Module1
             {
                 Module1.CleanupAfterFailure(pThis, innerException);
             }
-            Module1.gk(Module1.GetHandleTarget((c*)pThis), innerException);
+            Module1.ThrowModuleLoadException(Module1.GetHandleTarget((c*)pThis), innerException);
         }
     }
 
@@ -554,9 +554,9 @@ internal partial class Module1
         if (Module1.EnsureLock() == expected)
         {
             IntPtr buffer = Marshal.AllocHGlobal(128);
-            Module1.bv = (delegate*<void>*)Module1._encode_pointer(buffer.ToPointer());
-            Module1.bw = Module1.bv;
-            Module1.bu = 32u;
+            Module1.__onexitbegin_m = (delegate*<void>*)Module1._encode_pointer(buffer.ToPointer());
+            Module1.__onexitend_m = Module1.__onexitbegin_m;
+            Module1.__exit_list_size = 32u;
             result = 1;
         }
         return result;
