@@ -1,4 +1,4 @@
-// The binding list the backup group tree sorts by a property name (missing in the first commit; 023's
+// The binding list the backup group tree sorts by a property name (missing in the first commit; the
 // MyJobsModule.Components.SortableBindingList searches job items and has no ApplySort by name).
 using System.Collections.Generic;
 using System.ComponentModel;
