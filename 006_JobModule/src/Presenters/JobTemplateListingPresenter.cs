@@ -515,7 +515,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Presenters
 
             if (inventoryNodeDTO.Parent != null)
             {
-                PullAllInheritedObjectRefIDs(objectRefIDs, (InventoryNodeDTO)inventoryNodeDTO.Parent);
+                PullAllInheritedObjectRefIDs(objectRefIDs, inventoryNodeDTO.Parent);
             }
         }
 
