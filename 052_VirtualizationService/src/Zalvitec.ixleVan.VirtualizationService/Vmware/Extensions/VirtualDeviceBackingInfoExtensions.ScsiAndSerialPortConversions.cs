@@ -1,6 +1,6 @@
-using View = Zalvitec.Vmware.Vim40;
-using PreviousView = Zalvitec.Vmware.Vim20;
-using NextView = Zalvitec.Vmware.Vim50;
+using Vim40 = Zalvitec.Vmware.Vim40;
+using Vim20 = Zalvitec.Vmware.Vim20;
+using Vim50 = Zalvitec.Vmware.Vim50;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 {
@@ -8,9 +8,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
     {
         #region Pointing Device
 
-        public static NextView.VirtualPointingDeviceDeviceBackingInfo ConvertTo50(this View.VirtualPointingDeviceDeviceBackingInfo virtualPointingDeviceDeviceBackingInfo)
+        public static Vim50.VirtualPointingDeviceDeviceBackingInfo ConvertTo50(this Vim40.VirtualPointingDeviceDeviceBackingInfo virtualPointingDeviceDeviceBackingInfo)
         {
-            return new NextView.VirtualPointingDeviceDeviceBackingInfo
+            return new Vim50.VirtualPointingDeviceDeviceBackingInfo
             {
                 deviceName = virtualPointingDeviceDeviceBackingInfo.deviceName,
                 dynamicProperty = (virtualPointingDeviceDeviceBackingInfo.dynamicProperty == null ? null : virtualPointingDeviceDeviceBackingInfo.dynamicProperty.ConvertTo50()),
@@ -22,9 +22,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         #endregion
         #region Scsi Passthrough Device
 
-        public static PreviousView.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo20(this View.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
+        public static Vim20.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo20(this Vim40.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
         {
-            return new PreviousView.VirtualSCSIPassthroughDeviceBackingInfo
+            return new Vim20.VirtualSCSIPassthroughDeviceBackingInfo
             {
                 deviceName = virtualSCSIPassthroughDeviceBackingInfo.deviceName,
                 dynamicProperty = (virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty == null ? null : virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty.ConvertTo20()),
@@ -32,9 +32,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static PreviousView.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo20(this NextView.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
+        public static Vim20.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo20(this Vim50.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
         {
-            return new PreviousView.VirtualSCSIPassthroughDeviceBackingInfo
+            return new Vim20.VirtualSCSIPassthroughDeviceBackingInfo
             {
                 deviceName = virtualSCSIPassthroughDeviceBackingInfo.deviceName,
                 dynamicProperty = (virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty == null ? null : virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty.ConvertTo20()),
@@ -42,9 +42,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static View.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo40(this PreviousView.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
+        public static Vim40.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo40(this Vim20.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
         {
-            return new View.VirtualSCSIPassthroughDeviceBackingInfo
+            return new Vim40.VirtualSCSIPassthroughDeviceBackingInfo
             {
                 deviceName = virtualSCSIPassthroughDeviceBackingInfo.deviceName,
                 dynamicProperty = (virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty == null ? null : virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty.ConvertTo40()),
@@ -52,9 +52,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static View.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo40(this NextView.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
+        public static Vim40.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo40(this Vim50.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
         {
-            return new View.VirtualSCSIPassthroughDeviceBackingInfo
+            return new Vim40.VirtualSCSIPassthroughDeviceBackingInfo
             {
                 deviceName = virtualSCSIPassthroughDeviceBackingInfo.deviceName,
                 dynamicProperty = (virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty == null ? null : virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty.ConvertTo40()),
@@ -62,9 +62,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static NextView.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo50(this PreviousView.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
+        public static Vim50.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo50(this Vim20.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
         {
-            return new NextView.VirtualSCSIPassthroughDeviceBackingInfo
+            return new Vim50.VirtualSCSIPassthroughDeviceBackingInfo
             {
                 deviceName = virtualSCSIPassthroughDeviceBackingInfo.deviceName,
                 dynamicProperty = (virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty == null ? null : virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty.ConvertTo50()),
@@ -72,9 +72,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static NextView.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo50(this View.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
+        public static Vim50.VirtualSCSIPassthroughDeviceBackingInfo ConvertTo50(this Vim40.VirtualSCSIPassthroughDeviceBackingInfo virtualSCSIPassthroughDeviceBackingInfo)
         {
-            return new NextView.VirtualSCSIPassthroughDeviceBackingInfo
+            return new Vim50.VirtualSCSIPassthroughDeviceBackingInfo
             {
                 deviceName = virtualSCSIPassthroughDeviceBackingInfo.deviceName,
                 dynamicProperty = (virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty == null ? null : virtualSCSIPassthroughDeviceBackingInfo.dynamicProperty.ConvertTo50()),
@@ -85,9 +85,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         #endregion
         #region Serial Port Device
 
-        public static PreviousView.VirtualSerialPortDeviceBackingInfo ConvertTo20(this View.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
+        public static Vim20.VirtualSerialPortDeviceBackingInfo ConvertTo20(this Vim40.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
         {
-            return new PreviousView.VirtualSerialPortDeviceBackingInfo
+            return new Vim20.VirtualSerialPortDeviceBackingInfo
             {
                 deviceName = virtualSerialPortDeviceBackingInfo.deviceName,
                 dynamicProperty = virtualSerialPortDeviceBackingInfo.dynamicProperty == null ? null : virtualSerialPortDeviceBackingInfo.dynamicProperty.ConvertTo20(),
@@ -95,9 +95,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static PreviousView.VirtualSerialPortDeviceBackingInfo ConvertTo20(this NextView.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
+        public static Vim20.VirtualSerialPortDeviceBackingInfo ConvertTo20(this Vim50.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
         {
-            return new PreviousView.VirtualSerialPortDeviceBackingInfo
+            return new Vim20.VirtualSerialPortDeviceBackingInfo
             {
                 deviceName = virtualSerialPortDeviceBackingInfo.deviceName,
                 dynamicProperty = virtualSerialPortDeviceBackingInfo.dynamicProperty == null ? null : virtualSerialPortDeviceBackingInfo.dynamicProperty.ConvertTo20(),
@@ -105,9 +105,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static View.VirtualSerialPortDeviceBackingInfo ConvertTo40(this PreviousView.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
+        public static Vim40.VirtualSerialPortDeviceBackingInfo ConvertTo40(this Vim20.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
         {
-            return new View.VirtualSerialPortDeviceBackingInfo
+            return new Vim40.VirtualSerialPortDeviceBackingInfo
             {
                 deviceName = virtualSerialPortDeviceBackingInfo.deviceName,
                 dynamicProperty = virtualSerialPortDeviceBackingInfo.dynamicProperty == null ? null : virtualSerialPortDeviceBackingInfo.dynamicProperty.ConvertTo40(),
@@ -115,9 +115,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static View.VirtualSerialPortDeviceBackingInfo ConvertTo40(this NextView.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
+        public static Vim40.VirtualSerialPortDeviceBackingInfo ConvertTo40(this Vim50.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
         {
-            return new View.VirtualSerialPortDeviceBackingInfo
+            return new Vim40.VirtualSerialPortDeviceBackingInfo
             {
                 deviceName = virtualSerialPortDeviceBackingInfo.deviceName,
                 dynamicProperty = virtualSerialPortDeviceBackingInfo.dynamicProperty == null ? null : virtualSerialPortDeviceBackingInfo.dynamicProperty.ConvertTo40(),
@@ -125,9 +125,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static NextView.VirtualSerialPortDeviceBackingInfo ConvertTo50(this PreviousView.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
+        public static Vim50.VirtualSerialPortDeviceBackingInfo ConvertTo50(this Vim20.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
         {
-            return new NextView.VirtualSerialPortDeviceBackingInfo
+            return new Vim50.VirtualSerialPortDeviceBackingInfo
             {
                 deviceName = virtualSerialPortDeviceBackingInfo.deviceName,
                 dynamicProperty = virtualSerialPortDeviceBackingInfo.dynamicProperty == null ? null : virtualSerialPortDeviceBackingInfo.dynamicProperty.ConvertTo50(),
@@ -135,9 +135,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static NextView.VirtualSerialPortDeviceBackingInfo ConvertTo50(this View.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
+        public static Vim50.VirtualSerialPortDeviceBackingInfo ConvertTo50(this Vim40.VirtualSerialPortDeviceBackingInfo virtualSerialPortDeviceBackingInfo)
         {
-            return new NextView.VirtualSerialPortDeviceBackingInfo
+            return new Vim50.VirtualSerialPortDeviceBackingInfo
             {
                 deviceName = virtualSerialPortDeviceBackingInfo.deviceName,
                 dynamicProperty = virtualSerialPortDeviceBackingInfo.dynamicProperty == null ? null : virtualSerialPortDeviceBackingInfo.dynamicProperty.ConvertTo50(),
@@ -148,9 +148,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         #endregion
         #region Serial Port File Device
 
-        public static PreviousView.VirtualSerialPortFileBackingInfo ConvertTo20(this View.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
+        public static Vim20.VirtualSerialPortFileBackingInfo ConvertTo20(this Vim40.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
         {
-            return new PreviousView.VirtualSerialPortFileBackingInfo
+            return new Vim20.VirtualSerialPortFileBackingInfo
             {
                 fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo20()),
@@ -158,9 +158,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static PreviousView.VirtualSerialPortFileBackingInfo ConvertTo20(this NextView.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
+        public static Vim20.VirtualSerialPortFileBackingInfo ConvertTo20(this Vim50.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
         {
-            return new PreviousView.VirtualSerialPortFileBackingInfo
+            return new Vim20.VirtualSerialPortFileBackingInfo
             {
                 fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo20()),
@@ -168,9 +168,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static View.VirtualSerialPortFileBackingInfo ConvertTo40(this PreviousView.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
+        public static Vim40.VirtualSerialPortFileBackingInfo ConvertTo40(this Vim20.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
         {
-            return new View.VirtualSerialPortFileBackingInfo
+            return new Vim40.VirtualSerialPortFileBackingInfo
             {
                 fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo40()),
@@ -178,9 +178,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static View.VirtualSerialPortFileBackingInfo ConvertTo40(this NextView.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
+        public static Vim40.VirtualSerialPortFileBackingInfo ConvertTo40(this Vim50.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
         {
-            return new View.VirtualSerialPortFileBackingInfo
+            return new Vim40.VirtualSerialPortFileBackingInfo
             {
                 fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo40()),
@@ -188,9 +188,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static NextView.VirtualSerialPortFileBackingInfo ConvertTo50(this PreviousView.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
+        public static Vim50.VirtualSerialPortFileBackingInfo ConvertTo50(this Vim20.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
         {
-            return new NextView.VirtualSerialPortFileBackingInfo
+            return new Vim50.VirtualSerialPortFileBackingInfo
             {
                 fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo50()),
@@ -198,9 +198,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static NextView.VirtualSerialPortFileBackingInfo ConvertTo50(this View.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
+        public static Vim50.VirtualSerialPortFileBackingInfo ConvertTo50(this Vim40.VirtualSerialPortFileBackingInfo virtualSerialPortFileBackingInfo)
         {
-            return new NextView.VirtualSerialPortFileBackingInfo
+            return new Vim50.VirtualSerialPortFileBackingInfo
             {
                 fileName = virtualSerialPortFileBackingInfo.fileName,
                 dynamicProperty = (virtualSerialPortFileBackingInfo.dynamicProperty == null ? null : virtualSerialPortFileBackingInfo.dynamicProperty.ConvertTo50()),
@@ -211,9 +211,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         #endregion
         #region Serial Port Pipe Device
 
-        public static PreviousView.VirtualSerialPortPipeBackingInfo ConvertTo20(this View.VirtualSerialPortPipeBackingInfo virtualSerialPortPipeBackingInfo)
+        public static Vim20.VirtualSerialPortPipeBackingInfo ConvertTo20(this Vim40.VirtualSerialPortPipeBackingInfo virtualSerialPortPipeBackingInfo)
         {
-            return new PreviousView.VirtualSerialPortPipeBackingInfo
+            return new Vim20.VirtualSerialPortPipeBackingInfo
             {
                 dynamicProperty = (virtualSerialPortPipeBackingInfo.dynamicProperty == null ? null : virtualSerialPortPipeBackingInfo.dynamicProperty.ConvertTo20()),
                 dynamicType = virtualSerialPortPipeBackingInfo.dynamicType,
@@ -224,9 +224,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static PreviousView.VirtualSerialPortPipeBackingInfo ConvertTo20(this NextView.VirtualSerialPortPipeBackingInfo virtualSerialPortPipeBackingInfo)
+        public static Vim20.VirtualSerialPortPipeBackingInfo ConvertTo20(this Vim50.VirtualSerialPortPipeBackingInfo virtualSerialPortPipeBackingInfo)
         {
-            return new PreviousView.VirtualSerialPortPipeBackingInfo
+            return new Vim20.VirtualSerialPortPipeBackingInfo
             {
                 dynamicProperty = (virtualSerialPortPipeBackingInfo.dynamicProperty == null ? null : virtualSerialPortPipeBackingInfo.dynamicProperty.ConvertTo20()),
                 dynamicType = virtualSerialPortPipeBackingInfo.dynamicType,
@@ -237,9 +237,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static View.VirtualSerialPortPipeBackingInfo ConvertTo40(this PreviousView.VirtualSerialPortPipeBackingInfo virtualSerialPortPipeBackingInfo)
+        public static Vim40.VirtualSerialPortPipeBackingInfo ConvertTo40(this Vim20.VirtualSerialPortPipeBackingInfo virtualSerialPortPipeBackingInfo)
         {
-            return new View.VirtualSerialPortPipeBackingInfo
+            return new Vim40.VirtualSerialPortPipeBackingInfo
             {
                 dynamicProperty = (virtualSerialPortPipeBackingInfo.dynamicProperty == null ? null : virtualSerialPortPipeBackingInfo.dynamicProperty.ConvertTo40()),
                 dynamicType = virtualSerialPortPipeBackingInfo.dynamicType,
@@ -250,9 +250,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             };
         }
 
-        public static View.VirtualSerialPortPipeBackingInfo ConvertTo40(this NextView.VirtualSerialPortPipeBackingInfo virtualSerialPortPipeBackingInfo)
+        public static Vim40.VirtualSerialPortPipeBackingInfo ConvertTo40(this Vim50.VirtualSerialPortPipeBackingInfo virtualSerialPortPipeBackingInfo)
         {
-            return new View.VirtualSerialPortPipeBackingInfo
+            return new Vim40.VirtualSerialPortPipeBackingInfo
             {
                 dynamicProperty = (virtualSerialPortPipeBackingInfo.dynamicProperty == null ? null : virtualSerialPortPipeBackingInfo.dynamicProperty.ConvertTo40()),
                 dynamicType = virtualSerialPortPipeBackingInfo.dynamicType,

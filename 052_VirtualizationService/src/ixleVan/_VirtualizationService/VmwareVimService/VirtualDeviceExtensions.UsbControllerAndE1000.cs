@@ -1,8 +1,8 @@
 using System;
 using Zalvitec.Vmware.Vim50;
-using Tk = Zalvitec.Vmware.Vim50;
-using OtherTk = Zalvitec.Vmware.Vim20;
-using OtherOtherTk = Zalvitec.Vmware.Vim40;
+using Vim50 = Zalvitec.Vmware.Vim50;
+using Vim20 = Zalvitec.Vmware.Vim20;
+using Vim40 = Zalvitec.Vmware.Vim40;
 
 namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 {
@@ -11,13 +11,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 4.0 VirtualUSBController to 2.0  VirtualUSBController.
 		/// </summary>
-		public static OtherTk.VirtualUSBController ConvertTo20(this OtherOtherTk.VirtualUSBController virtualUSBController)
+		public static Vim20.VirtualUSBController ConvertTo20(this Vim40.VirtualUSBController virtualUSBController)
 		{
-			var item = new OtherTk.VirtualUSBController()
+			var item = new Vim20.VirtualUSBController()
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (OtherTk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo20(),
+					: (Vim20.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo20(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo20(),
 				connectable = virtualUSBController.connectable == null
@@ -40,13 +40,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 5.0 VirtualUSBController to 2.0  VirtualUSBController.
 		/// </summary>
-		public static OtherTk.VirtualUSBController ConvertTo20(this Tk.VirtualUSBController virtualUSBController)
+		public static Vim20.VirtualUSBController ConvertTo20(this Vim50.VirtualUSBController virtualUSBController)
 		{
-			var item = new OtherTk.VirtualUSBController()
+			var item = new Vim20.VirtualUSBController()
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (OtherTk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo20(),
+					: (Vim20.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo20(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo20(),
 				connectable = virtualUSBController.connectable == null
@@ -69,13 +69,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 2.0 VirtualUSBController to 4.0  VirtualUSBController.
 		/// </summary>
-		public static OtherOtherTk.VirtualUSBController ConvertTo40(this OtherTk.VirtualUSBController virtualUSBController)
+		public static Vim40.VirtualUSBController ConvertTo40(this Vim20.VirtualUSBController virtualUSBController)
 		{
-			var item = new OtherOtherTk.VirtualUSBController()
+			var item = new Vim40.VirtualUSBController()
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (OtherOtherTk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo40(),
+					: (Vim40.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo40(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo40(),
 				connectable = virtualUSBController.connectable == null
@@ -98,13 +98,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 5.0 VirtualUSBController to 4.0  VirtualUSBController.
 		/// </summary>
-		public static OtherOtherTk.VirtualUSBController ConvertTo40(this Tk.VirtualUSBController virtualUSBController)
+		public static Vim40.VirtualUSBController ConvertTo40(this Vim50.VirtualUSBController virtualUSBController)
 		{
-			var item = new OtherOtherTk.VirtualUSBController()
+			var item = new Vim40.VirtualUSBController()
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (OtherOtherTk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo40(),
+					: (Vim40.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo40(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo40(),
 				connectable = virtualUSBController.connectable == null
@@ -127,13 +127,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 2.0 VirtualUSBController to 5.0  VirtualUSBController.
 		/// </summary>
-		public static Tk.VirtualUSBController ConvertTo50(this OtherTk.VirtualUSBController virtualUSBController)
+		public static Vim50.VirtualUSBController ConvertTo50(this Vim20.VirtualUSBController virtualUSBController)
 		{
-			var item = new Tk.VirtualUSBController()
+			var item = new Vim50.VirtualUSBController()
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (Tk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo50(),
+					: (Vim50.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo50(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo50(),
 				connectable = virtualUSBController.connectable == null
@@ -156,13 +156,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 4.0 VirtualUSBController to 5.0  VirtualUSBController.
 		/// </summary>
-		public static Tk.VirtualUSBController ConvertTo50(this OtherOtherTk.VirtualUSBController virtualUSBController)
+		public static Vim50.VirtualUSBController ConvertTo50(this Vim40.VirtualUSBController virtualUSBController)
 		{
-			var item = new Tk.VirtualUSBController()
+			var item = new Vim50.VirtualUSBController()
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (Tk.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo50(),
+					: (Vim50.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo50(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo50(),
 				connectable = virtualUSBController.connectable == null
@@ -186,13 +186,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 4.0 VirtualE1000 to 2.0  VirtualE1000.
 		/// </summary>
-		public static OtherTk.VirtualE1000 ConvertTo20(this OtherOtherTk.VirtualE1000 virtualE1000)
+		public static Vim20.VirtualE1000 ConvertTo20(this Vim40.VirtualE1000 virtualE1000)
 		{
-			var item = new OtherTk.VirtualE1000()
+			var item = new Vim20.VirtualE1000()
 			{
 				backing = virtualE1000.backing == null
 					? null
-					: (OtherTk.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo20(),
+					: (Vim20.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo20(),
 				deviceInfo = virtualE1000.deviceInfo == null
 					? null : virtualE1000.deviceInfo.ConvertTo20(),
 				connectable = virtualE1000.connectable == null
@@ -215,13 +215,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 5.0 VirtualE1000 to 2.0  VirtualE1000.
 		/// </summary>
-		public static OtherTk.VirtualE1000 ConvertTo20(this Tk.VirtualE1000 virtualE1000)
+		public static Vim20.VirtualE1000 ConvertTo20(this Vim50.VirtualE1000 virtualE1000)
 		{
-			var item = new OtherTk.VirtualE1000()
+			var item = new Vim20.VirtualE1000()
 			{
 				backing = virtualE1000.backing == null
 					? null
-					: (OtherTk.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo20(),
+					: (Vim20.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo20(),
 				deviceInfo = virtualE1000.deviceInfo == null
 					? null : virtualE1000.deviceInfo.ConvertTo20(),
 				connectable = virtualE1000.connectable == null
@@ -244,13 +244,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		/// <summary>
 		/// Convert 2.0 VirtualE1000 to 4.0  VirtualE1000.
 		/// </summary>
-		public static OtherOtherTk.VirtualE1000 ConvertTo40(this OtherTk.VirtualE1000 virtualE1000)
+		public static Vim40.VirtualE1000 ConvertTo40(this Vim20.VirtualE1000 virtualE1000)
 		{
-			var item = new OtherOtherTk.VirtualE1000()
+			var item = new Vim40.VirtualE1000()
 			{
 				backing = virtualE1000.backing == null
 					? null
-					: (OtherOtherTk.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo40(),
+					: (Vim40.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo40(),
 				deviceInfo = virtualE1000.deviceInfo == null
 					? null : virtualE1000.deviceInfo.ConvertTo40(),
 				connectable = virtualE1000.connectable == null
