@@ -202,11 +202,11 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Views
             UltraGridBand summaryBand = this.diskSelectGrid.DisplayLayout.Bands[0];
             if (summaryBand.Summaries.Count > 0)
                 return;
-            SummarySettings SortedMemberSalesSummary = summaryBand.Summaries.Add(colSize, SummaryType.Custom, new CustomSummaryCalculator(), summaryBand.Columns[colSize], SummaryPosition.Center, null);
-            SortedMemberSalesSummary.DisplayFormat = "{0}";
-            SortedMemberSalesSummary.Appearance.TextHAlign = Infragistics.Win.HAlign.Left;
-            SortedMemberSalesSummary.SummaryPosition = SummaryPosition.Right;
-            SortedMemberSalesSummary.Appearance.FontData.Bold = Infragistics.Win.DefaultableBoolean.True;
+            SummarySettings sizeSummary = summaryBand.Summaries.Add(colSize, SummaryType.Custom, new CustomSummaryCalculator(), summaryBand.Columns[colSize], SummaryPosition.Center, null);
+            sizeSummary.DisplayFormat = "{0}";
+            sizeSummary.Appearance.TextHAlign = Infragistics.Win.HAlign.Left;
+            sizeSummary.SummaryPosition = SummaryPosition.Right;
+            sizeSummary.Appearance.FontData.Bold = Infragistics.Win.DefaultableBoolean.True;
             diskSelectGrid.DisplayLayout.Override.SummaryFooterCaptionVisible = Infragistics.Win.DefaultableBoolean.False;
         }
 

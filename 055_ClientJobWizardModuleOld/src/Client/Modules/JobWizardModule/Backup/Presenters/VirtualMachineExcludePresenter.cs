@@ -585,7 +585,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Presenters
 												EnumHelper.GetReadableDescription(
 													virtualMachine.ConnectionState));
 
-			string modemNote = virtualMachine.ConnectionState == VirtualMachineConnectionStateTypes.Connected
+			string stateNote = virtualMachine.ConnectionState == VirtualMachineConnectionStateTypes.Connected
 								? notes
 								: notes == string.Empty
 									? cannotBackupNote
@@ -595,14 +595,14 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Backup.Presenters
 			{
 				if (virtualMachine.ParentHostSystemNodeDTO.InMaintenanceMode)
 				{
-					modemNote = string.IsNullOrEmpty(modemNote) ? ixleVanCommonStrings.HostIsInMaintenanceMode : string.Format("{0} & {1}", modemNote, ixleVanCommonStrings.HostIsInMaintenanceMode);
+					stateNote = string.IsNullOrEmpty(stateNote) ? ixleVanCommonStrings.HostIsInMaintenanceMode : string.Format("{0} & {1}", stateNote, ixleVanCommonStrings.HostIsInMaintenanceMode);
 				}
 
 				row[VMCOLUMN_HOSTNAME] = virtualMachine.ParentHostSystemNodeDTO.FormattedName();
 				row[VMCOLUMN_HOSTCONNECTIONNAME] = virtualMachine.ParentHostSystemNodeDTO.ConnectionName;
 			}
 
-			string thinNote = modemNote;
+			string thinNote = stateNote;
 
 			if (string.IsNullOrEmpty(thinNote))
 			{
