@@ -17,7 +17,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (Vim20.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo20(),
+					: virtualUSBController.backing.ConvertTo20(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo20(),
 				connectable = virtualUSBController.connectable == null
@@ -46,7 +46,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (Vim20.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo20(),
+					: virtualUSBController.backing.ConvertTo20(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo20(),
 				connectable = virtualUSBController.connectable == null
@@ -75,7 +75,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (Vim40.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo40(),
+					: virtualUSBController.backing.ConvertTo40(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo40(),
 				connectable = virtualUSBController.connectable == null
@@ -104,7 +104,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (Vim40.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo40(),
+					: virtualUSBController.backing.ConvertTo40(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo40(),
 				connectable = virtualUSBController.connectable == null
@@ -133,7 +133,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (Vim50.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo50(),
+					: virtualUSBController.backing.ConvertTo50(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo50(),
 				connectable = virtualUSBController.connectable == null
@@ -162,7 +162,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualUSBController.backing == null
 					? null
-					: (Vim50.VirtualDeviceBackingInfo)virtualUSBController.backing.ConvertTo50(),
+					: virtualUSBController.backing.ConvertTo50(),
 				deviceInfo = virtualUSBController.deviceInfo == null
 					? null : virtualUSBController.deviceInfo.ConvertTo50(),
 				connectable = virtualUSBController.connectable == null
@@ -192,7 +192,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualE1000.backing == null
 					? null
-					: (Vim20.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo20(),
+					: virtualE1000.backing.ConvertTo20(),
 				deviceInfo = virtualE1000.deviceInfo == null
 					? null : virtualE1000.deviceInfo.ConvertTo20(),
 				connectable = virtualE1000.connectable == null
@@ -221,7 +221,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualE1000.backing == null
 					? null
-					: (Vim20.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo20(),
+					: virtualE1000.backing.ConvertTo20(),
 				deviceInfo = virtualE1000.deviceInfo == null
 					? null : virtualE1000.deviceInfo.ConvertTo20(),
 				connectable = virtualE1000.connectable == null
@@ -250,7 +250,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			{
 				backing = virtualE1000.backing == null
 					? null
-					: (Vim40.VirtualDeviceBackingInfo)virtualE1000.backing.ConvertTo40(),
+					: virtualE1000.backing.ConvertTo40(),
 				deviceInfo = virtualE1000.deviceInfo == null
 					? null : virtualE1000.deviceInfo.ConvertTo40(),
 				connectable = virtualE1000.connectable == null
