@@ -63,8 +63,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			if (virtualDevice is Vim40.VirtualUSBController) return ConvertTo20((Vim40.VirtualUSBController) virtualDevice);
 			if (virtualDevice is Vim40.VirtualE1000) return ConvertTo20((Vim40.VirtualE1000) virtualDevice);
 			if (virtualDevice is Vim40.VirtualVmxnet) return ConvertTo20((Vim40.VirtualVmxnet) virtualDevice);
-			if (virtualDevice is Vim40.VirtualVmxnet2) return ConvertTo20((Vim40.VirtualVmxnet) (Vim40.VirtualVmxnet2) virtualDevice);
-			if (virtualDevice is Vim40.VirtualVmxnet3) return ConvertTo20((Vim40.VirtualVmxnet) (Vim40.VirtualVmxnet3) virtualDevice);
+			if (virtualDevice is Vim40.VirtualVmxnet2) return ConvertTo20((Vim40.VirtualVmxnet2)virtualDevice);
+			if (virtualDevice is Vim40.VirtualVmxnet3) return ConvertTo20((Vim40.VirtualVmxnet3)virtualDevice);
 			if (virtualDevice is Vim40.VirtualPCNet32) return ConvertTo20((Vim40.VirtualPCNet32) virtualDevice);
 			if (virtualDevice is Vim40.VirtualEnsoniq1371) return ConvertTo20((Vim40.VirtualEnsoniq1371) virtualDevice);
 			if (virtualDevice is Vim40.VirtualSoundBlaster16) return ConvertTo20((Vim40.VirtualSoundBlaster16) virtualDevice);
@@ -98,8 +98,8 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 			if (virtualDevice is Vim50.VirtualUSBController) return ConvertTo20((Vim50.VirtualUSBController) virtualDevice);
 			if (virtualDevice is Vim50.VirtualE1000) return ConvertTo20((Vim50.VirtualE1000) virtualDevice);
 			if (virtualDevice is Vim50.VirtualVmxnet) return ConvertTo20((Vim50.VirtualVmxnet) virtualDevice);
-			if (virtualDevice is Vim50.VirtualVmxnet2) return ConvertTo20((Vim50.VirtualVmxnet) (Vim50.VirtualVmxnet2) virtualDevice);
-			if (virtualDevice is Vim50.VirtualVmxnet3) return ConvertTo20((Vim50.VirtualVmxnet) (Vim50.VirtualVmxnet3) virtualDevice);
+			if (virtualDevice is Vim50.VirtualVmxnet2) return ConvertTo20((Vim50.VirtualVmxnet2)virtualDevice);
+			if (virtualDevice is Vim50.VirtualVmxnet3) return ConvertTo20((Vim50.VirtualVmxnet3)virtualDevice);
 			if (virtualDevice is Vim50.VirtualPCNet32) return ConvertTo20((Vim50.VirtualPCNet32) virtualDevice);
 			if (virtualDevice is Vim50.VirtualEnsoniq1371) return ConvertTo20((Vim50.VirtualEnsoniq1371) virtualDevice);
 			if (virtualDevice is Vim50.VirtualSoundBlaster16) return ConvertTo20((Vim50.VirtualSoundBlaster16) virtualDevice);

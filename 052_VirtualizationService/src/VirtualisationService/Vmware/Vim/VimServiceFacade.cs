@@ -346,7 +346,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
             Vim25.ManagedObjectReference srcDcMOR25 = null;
             Vim25.ManagedObjectReference dstDcMOR25 = null;
 
-            if (((Zalvitec.Vmware.Vim.IVimVersion)c.IService).Version == "2.5")
+            if (c.IService.Version == "2.5")
             {
                 fileManagerConnector = c;
             }
@@ -418,7 +418,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
             bool cleanVimConnector = false;
             Vim25.ManagedObjectReference dcMOR25 = null;
 
-            if (((Zalvitec.Vmware.Vim.IVimVersion)c.IService).Version == "2.5")
+            if (c.IService.Version == "2.5")
             {
                 fileManagerConnector = c;
             }
@@ -497,7 +497,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
             VimConnector cancelTaskDiskManagerConnector = null;
             bool cleanVimConnector = false;
 
-            if (((Zalvitec.Vmware.Vim.IVimVersion)c.IService).Version == "2.5")
+            if (c.IService.Version == "2.5")
             {
                 cancelTaskDiskManagerConnector = c;
             }

@@ -529,7 +529,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
             //version specific current time request
             private void CurrentTime()
             {
-                switch (((IVimVersion)_service).Version)
+                switch (_service.Version)
                 {
                     case ApiVersion_Version25:
                         Service25.CurrentTime(VimServiceFacade.GetObjectRef25("ServiceInstance", "ServiceInstance"));

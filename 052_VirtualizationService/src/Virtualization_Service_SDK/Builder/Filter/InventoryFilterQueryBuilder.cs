@@ -223,7 +223,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim.Query.Builder
                     {
                         if (ds.HostSystemVirtualizationObjectRefIDs.Contains(host.VirtualizationObjectRefID))
                         {
-                            host.Networks.Add(ds as NetworkDTO);
+                            host.Networks.Add(ds);
                         }
                     }
                 }

@@ -45,7 +45,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                 using (var client = GetClient(connection, dataCenter, datastore))
                 {
                     var uri = GetUri(connection.Host, path);
-                    var cookies = ((HttpWebClientProtocol)connector.Service).CookieContainer.GetCookies(new Uri("https://" + connection.Host));
+                    var cookies = connector.Service.CookieContainer.GetCookies(new Uri("https://" + connection.Host));
                     var authCookie = cookies[0];
                     client.Headers.Add(HttpRequestHeader.Cookie, authCookie.ToString());
 

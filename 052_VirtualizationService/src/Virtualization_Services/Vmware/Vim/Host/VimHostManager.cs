@@ -96,7 +96,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
         public static DatastoreDTO[] GetDatastores(InventoryNodeDTO hostDTO, WebServiceConnectionDTO info)
         {
             QueryBuilder builder = new DatastoreQueryBuilder(info);
-            QueryShop.Construct(builder, (VirtualizationDTO)hostDTO);
+            QueryShop.Construct(builder, hostDTO);
 
             DatastoreDTO[] datastores = builder.ExecuteQuery() as DatastoreDTO[] ?? new DatastoreDTO[0];
 

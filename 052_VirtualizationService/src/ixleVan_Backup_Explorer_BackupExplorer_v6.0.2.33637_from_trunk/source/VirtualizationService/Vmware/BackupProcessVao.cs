@@ -23,7 +23,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
             string version;
             VimConnector.GetConnectionVersion(ConnectionDTO, out version);
             QueryBuilder qb = new InventoryNodeToBackupQueryBuilder(ConnectionDTO, version);
-            QueryShop.Construct(qb, (VirtualizationDTO)node);
+            QueryShop.Construct(qb, node);
             VirtualizationDTO[] vmwares = qb.ExecuteQuery();
 
             List<InventoryNodeDTO> nodes = new List<InventoryNodeDTO>();
@@ -60,7 +60,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         public List<string> GetVmIdsByVirtualFolderToBackupList(FolderNodeDTO node)
         {
             QueryBuilder qb = new VirtualFolderToBackupQueryBuilder(ConnectionDTO);
-            QueryShop.Construct(qb, (VirtualizationDTO)node);
+            QueryShop.Construct(qb, node);
             VirtualizationDTO[] folderNodes = qb.ExecuteQuery();
 
             List<VirtualizationDTO> nodes = new List<VirtualizationDTO>();

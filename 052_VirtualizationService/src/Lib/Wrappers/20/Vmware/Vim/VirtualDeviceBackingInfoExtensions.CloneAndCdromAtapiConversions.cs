@@ -186,7 +186,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			global::Zalvitec.Vmware.Vim20.VirtualCdromAtapiBackingInfo returnObject = new global::Zalvitec.Vmware.Vim20.VirtualCdromAtapiBackingInfo ();
 			returnObject.deviceName = virtualCdromAtapiBackingInfo.deviceName;
-			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim40.DynamicProperty []) virtualCdromAtapiBackingInfo.dynamicProperty).ConvertTo20 ();
+			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : virtualCdromAtapiBackingInfo.dynamicProperty.ConvertTo20 ();
 			returnObject.dynamicType = virtualCdromAtapiBackingInfo.dynamicType;
 			return returnObject;
 		}
@@ -195,7 +195,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			global::Zalvitec.Vmware.Vim20.VirtualCdromAtapiBackingInfo returnObject = new global::Zalvitec.Vmware.Vim20.VirtualCdromAtapiBackingInfo ();
 			returnObject.deviceName = virtualCdromAtapiBackingInfo.deviceName;
-			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim50.DynamicProperty []) virtualCdromAtapiBackingInfo.dynamicProperty).ConvertTo20 ();
+			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : virtualCdromAtapiBackingInfo.dynamicProperty.ConvertTo20 ();
 			returnObject.dynamicType = virtualCdromAtapiBackingInfo.dynamicType;
 			return returnObject;
 		}
@@ -204,7 +204,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			global::Zalvitec.Vmware.Vim40.VirtualCdromAtapiBackingInfo returnObject = new global::Zalvitec.Vmware.Vim40.VirtualCdromAtapiBackingInfo ();
 			returnObject.deviceName = virtualCdromAtapiBackingInfo.deviceName;
-			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim20.DynamicProperty []) virtualCdromAtapiBackingInfo.dynamicProperty).ConvertTo40 ();
+			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : virtualCdromAtapiBackingInfo.dynamicProperty.ConvertTo40 ();
 			returnObject.dynamicType = virtualCdromAtapiBackingInfo.dynamicType;
 			return returnObject;
 		}
@@ -213,7 +213,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			global::Zalvitec.Vmware.Vim40.VirtualCdromAtapiBackingInfo returnObject = new global::Zalvitec.Vmware.Vim40.VirtualCdromAtapiBackingInfo ();
 			returnObject.deviceName = virtualCdromAtapiBackingInfo.deviceName;
-			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim50.DynamicProperty []) virtualCdromAtapiBackingInfo.dynamicProperty).ConvertTo40 ();
+			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : virtualCdromAtapiBackingInfo.dynamicProperty.ConvertTo40 ();
 			returnObject.dynamicType = virtualCdromAtapiBackingInfo.dynamicType;
 			return returnObject;
 		}
@@ -222,7 +222,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			global::Zalvitec.Vmware.Vim50.VirtualCdromAtapiBackingInfo returnObject = new global::Zalvitec.Vmware.Vim50.VirtualCdromAtapiBackingInfo ();
 			returnObject.deviceName = virtualCdromAtapiBackingInfo.deviceName;
-			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim20.DynamicProperty []) virtualCdromAtapiBackingInfo.dynamicProperty).ConvertTo50 ();
+			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : virtualCdromAtapiBackingInfo.dynamicProperty.ConvertTo50 ();
 			returnObject.dynamicType = virtualCdromAtapiBackingInfo.dynamicType;
 			return returnObject;
 		}
@@ -231,7 +231,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		{
 			global::Zalvitec.Vmware.Vim50.VirtualCdromAtapiBackingInfo returnObject = new global::Zalvitec.Vmware.Vim50.VirtualCdromAtapiBackingInfo ();
 			returnObject.deviceName = virtualCdromAtapiBackingInfo.deviceName;
-			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim40.DynamicProperty []) virtualCdromAtapiBackingInfo.dynamicProperty).ConvertTo50 ();
+			returnObject.dynamicProperty = virtualCdromAtapiBackingInfo.dynamicProperty == null ? null : virtualCdromAtapiBackingInfo.dynamicProperty.ConvertTo50 ();
 			returnObject.dynamicType = virtualCdromAtapiBackingInfo.dynamicType;
 			return returnObject;
 		}
@@ -239,9 +239,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		public static global::Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo ConvertTo20 (this global::Zalvitec.Vmware.Vim40.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo)
 		{
 			global::Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo returnObject = new global::Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo ();
-			returnObject.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim40.DynamicProperty []) virtualCdromIsoBackingInfo.dynamicProperty).ConvertTo20 ();
+			returnObject.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty == null ? null : virtualCdromIsoBackingInfo.dynamicProperty.ConvertTo20 ();
 			returnObject.dynamicType = virtualCdromIsoBackingInfo.dynamicType;
-			returnObject.datastore = virtualCdromIsoBackingInfo.datastore == null ? null : ((global::Zalvitec.Vmware.Vim40.ManagedObjectReference) virtualCdromIsoBackingInfo.datastore).ConvertTo20 ();
+			returnObject.datastore = virtualCdromIsoBackingInfo.datastore == null ? null : virtualCdromIsoBackingInfo.datastore.ConvertTo20 ();
 			returnObject.fileName = virtualCdromIsoBackingInfo.fileName;
 			return returnObject;
 		}
@@ -249,9 +249,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		public static global::Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo ConvertTo20 (this global::Zalvitec.Vmware.Vim50.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo)
 		{
 			global::Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo returnObject = new global::Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo ();
-			returnObject.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim50.DynamicProperty []) virtualCdromIsoBackingInfo.dynamicProperty).ConvertTo20 ();
+			returnObject.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty == null ? null : virtualCdromIsoBackingInfo.dynamicProperty.ConvertTo20 ();
 			returnObject.dynamicType = virtualCdromIsoBackingInfo.dynamicType;
-			returnObject.datastore = virtualCdromIsoBackingInfo.datastore == null ? null : ((global::Zalvitec.Vmware.Vim50.ManagedObjectReference) virtualCdromIsoBackingInfo.datastore).ConvertTo20 ();
+			returnObject.datastore = virtualCdromIsoBackingInfo.datastore == null ? null : virtualCdromIsoBackingInfo.datastore.ConvertTo20 ();
 			returnObject.fileName = virtualCdromIsoBackingInfo.fileName;
 			return returnObject;
 		}
@@ -259,9 +259,9 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 		public static global::Zalvitec.Vmware.Vim40.VirtualCdromIsoBackingInfo ConvertTo40 (this global::Zalvitec.Vmware.Vim20.VirtualCdromIsoBackingInfo virtualCdromIsoBackingInfo)
 		{
 			global::Zalvitec.Vmware.Vim40.VirtualCdromIsoBackingInfo returnObject = new global::Zalvitec.Vmware.Vim40.VirtualCdromIsoBackingInfo ();
-			returnObject.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty == null ? null : ((global::Zalvitec.Vmware.Vim20.DynamicProperty []) virtualCdromIsoBackingInfo.dynamicProperty).ConvertTo40 ();
+			returnObject.dynamicProperty = virtualCdromIsoBackingInfo.dynamicProperty == null ? null : virtualCdromIsoBackingInfo.dynamicProperty.ConvertTo40 ();
 			returnObject.dynamicType = virtualCdromIsoBackingInfo.dynamicType;
-			returnObject.datastore = virtualCdromIsoBackingInfo.datastore == null ? null : ((global::Zalvitec.Vmware.Vim20.ManagedObjectReference) virtualCdromIsoBackingInfo.datastore).ConvertTo40 ();
+			returnObject.datastore = virtualCdromIsoBackingInfo.datastore == null ? null : virtualCdromIsoBackingInfo.datastore.ConvertTo40 ();
 			returnObject.fileName = virtualCdromIsoBackingInfo.fileName;
 			return returnObject;
 		}
