@@ -180,39 +180,39 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
             IWizardWorkItem backupExpressWorkItem = Items.Get(WorkItemNames.BACKUP_EXPRESS_WORK_ITEM) as IWizardWorkItem;
             if (backupExpressWorkItem is IWizardWorkItem)
             {
-                (backupExpressWorkItem as IWizardWorkItem).RemoveSmartParts();
+                backupExpressWorkItem.RemoveSmartParts();
             }
             IWizardWorkItem backupAdvancedWorkItem = Items.Get(WorkItemNames.BACKUP_ADVANCED_WORK_ITEM) as IWizardWorkItem;
             if (backupAdvancedWorkItem is IWizardWorkItem)
             {
-                (backupAdvancedWorkItem as IWizardWorkItem).RemoveSmartParts();
+                backupAdvancedWorkItem.RemoveSmartParts();
                 (backupAdvancedWorkItem as WorkItem).Dispose();
             }
 
             IWizardWorkItem restoreAdvancedWorkItem = Items.Get(WorkItemNames.RESTORE_ADVANCED_WORK_ITEM) as IWizardWorkItem;
             if (restoreAdvancedWorkItem is IWizardWorkItem)
             {
-                (restoreAdvancedWorkItem as IWizardWorkItem).RemoveSmartParts();
+                restoreAdvancedWorkItem.RemoveSmartParts();
                 (restoreAdvancedWorkItem as WorkItem).Dispose();
             }
 
             IWizardWorkItem restoreExpressWorkItem = Items.Get(WorkItemNames.RESTORE_EXPRESS_WORK_ITEM) as IWizardWorkItem;
             if (restoreExpressWorkItem is IWizardWorkItem)
             {
-                (restoreExpressWorkItem as IWizardWorkItem).RemoveSmartParts();
+                restoreExpressWorkItem.RemoveSmartParts();
             }
 
             IWizardWorkItem replAdvancedWorkItem = Items.Get(WorkItemNames.REPLICATE_ADVANCED_WORK_ITEM) as IWizardWorkItem;
             if (replAdvancedWorkItem is IWizardWorkItem)
             {
-                (replAdvancedWorkItem as IWizardWorkItem).RemoveSmartParts();
+                replAdvancedWorkItem.RemoveSmartParts();
                 (replAdvancedWorkItem as WorkItem).Dispose();
             }
 
             IWizardWorkItem replExpressWorkItem = Items.Get(WorkItemNames.REPLICATE_EXPRESS_WORK_ITEM) as IWizardWorkItem;
             if (replExpressWorkItem is IWizardWorkItem)
             {
-                (replExpressWorkItem as IWizardWorkItem).RemoveSmartParts();
+                replExpressWorkItem.RemoveSmartParts();
             }
 
             // close the mode view

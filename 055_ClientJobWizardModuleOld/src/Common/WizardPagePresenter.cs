@@ -27,19 +27,19 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common
         public BackupJobTemplateDTO BackupJobTemplate
         {
             get { return (BackupJobTemplateDTO)activeJobTemplateService.ActiveJobTemplateDTO; }
-            set { activeJobTemplateService.ActiveJobTemplateDTO = (JobTemplateDTO)value; }
+            set { activeJobTemplateService.ActiveJobTemplateDTO = value; }
         }
 
         public RestoreJobTemplateDTO RestoreJobTemplate
         {
 			get { return (RestoreJobTemplateDTO)activeJobTemplateService.ActiveJobTemplateDTO; }
-            set { activeJobTemplateService.ActiveJobTemplateDTO = (JobTemplateDTO)value; }
+            set { activeJobTemplateService.ActiveJobTemplateDTO = value; }
         }
 
         public ReplicationJobTemplateDTO ReplicationJobTemplate
         {
 			get { return (ReplicationJobTemplateDTO)activeJobTemplateService.ActiveJobTemplateDTO; }
-            set { activeJobTemplateService.ActiveJobTemplateDTO = (JobTemplateDTO)value; }
+            set { activeJobTemplateService.ActiveJobTemplateDTO = value; }
         }
 
         public JobTemplateDTO JobTemplate

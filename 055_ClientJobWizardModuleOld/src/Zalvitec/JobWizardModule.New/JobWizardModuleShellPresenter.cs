@@ -414,7 +414,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule
 
 
                 activeJobTemplateService.ActiveJobTemplateDTO = jobService.GetCurrentJobTemplateByID(id);
-                activeJobTemplateService.ActiveOriginalJobTemplateDTO = (JobTemplateDTO)jobService.GetLastRunBackupTemplateVersion(id);
+                activeJobTemplateService.ActiveOriginalJobTemplateDTO = jobService.GetLastRunBackupTemplateVersion(id);
                 initializationService.IsPhysicalMachine = TemplateIsPhysical(activeJobTemplateService.ActiveJobTemplateDTO as BackupJobTemplateDTO);
 
                 if (form != null)

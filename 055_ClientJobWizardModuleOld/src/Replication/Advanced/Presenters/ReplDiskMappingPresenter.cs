@@ -301,7 +301,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Advanced.Presenter
                 {
                     string freeSpaceRaw = ((DatastoreEntityRow)dg.ListObject).FreeSpace;
                     var freeSpaceRawNoDecimal = freeSpaceRaw.Substring(0, freeSpaceRaw.IndexOf(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator));
-                    var val = (long)(long.Parse(freeSpaceRawNoDecimal));
+                    var val = long.Parse(freeSpaceRawNoDecimal);
                     if (val > max)
                     {
                         max = val;

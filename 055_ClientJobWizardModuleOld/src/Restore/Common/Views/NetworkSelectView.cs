@@ -199,7 +199,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Views
             if (e.Cell.Column.Key == RestoreToNetworkNameString)
             {
                 GridVMNetwork adap = e.Cell.Row.ListObject as GridVMNetwork;
-                ValueListItem cbItem = ((ValueList)(e.Cell.EditorResolved as EditorWithCombo).ValueList).SelectedItem as ValueListItem;
+                ValueListItem cbItem = ((ValueList)(e.Cell.EditorResolved as EditorWithCombo).ValueList).SelectedItem;
                 NetworkDTO dto = cbItem.DataValue as NetworkDTO;
                 adap.HostNetwork = dto;
                 adap.RestoreToNetworkName = (dto == null) ? "" : dto.Name;

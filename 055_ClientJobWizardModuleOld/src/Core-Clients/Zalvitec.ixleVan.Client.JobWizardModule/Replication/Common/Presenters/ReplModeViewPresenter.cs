@@ -33,7 +33,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Replication.Common.Presenters
             }
             set
             {
-                _activeJobTemplateService.ActiveJobTemplateDTO = value as JobTemplateDTO;
+                _activeJobTemplateService.ActiveJobTemplateDTO = value;
             }
         }
 

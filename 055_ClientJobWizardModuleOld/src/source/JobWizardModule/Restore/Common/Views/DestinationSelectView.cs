@@ -510,7 +510,7 @@ using Constants = Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Constan
                     ValueList vl = new ValueList();
                     foreach (IHostSystem objectse in _presenter.Hosts)
                     {
-                        ValueListItem item = new ValueListItem(((IHostSystem)objectse).Name, ((IHostSystem)objectse).Name);
+                        ValueListItem item = new ValueListItem(objectse.Name, objectse.Name);
                         Image image;
                         GetHostInformation(objectse.Name, objectse.ConnectionName, out image);
                         item.Appearance.Image = image;
@@ -643,7 +643,7 @@ using Constants = Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Constan
                 case "Destination":
                     {
                         GridSavePointDestinationEdit spde = (GridSavePointDestinationEdit)e.Cell.Row.ListObject;
-                        ValueListItem selected = (ValueListItem)((ValueList)((EditorWithCombo)e.Cell.EditorResolved).ValueList).SelectedItem;
+                        ValueListItem selected = ((ValueList)((EditorWithCombo)e.Cell.EditorResolved).ValueList).SelectedItem;
 
                         // Search the host list for the selected host
                         IHostSystem host = _presenter.Hosts.Find(h => h.Name == selected.DataValue.ToString());

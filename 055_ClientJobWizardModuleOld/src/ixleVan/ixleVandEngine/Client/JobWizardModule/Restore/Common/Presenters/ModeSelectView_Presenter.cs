@@ -88,7 +88,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters {
 			_initialAdvancedRestoreSelectionType = _advancedRestoreSelectionType;
 			AddCacheObjects();
 			UpdateJobInfo();
-			((JobTemplateDTO)DTO).JobAction = JobActionTypes.Restore;
+			DTO.JobAction = JobActionTypes.Restore;
 		}
 
 		private void SetSelectViewType() {
@@ -111,8 +111,8 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters {
 		}
 
 		private void UpdateJobInfo() {
-			_view.UpdateNameField(((JobTemplateDTO)DTO).Name);
-			_view.UpdateDescriptionField(((JobTemplateDTO)DTO).Description);
+			_view.UpdateNameField(DTO.Name);
+			_view.UpdateDescriptionField(DTO.Description);
 			_view.UpdateTemplateType(false);
 		}
 
@@ -152,7 +152,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters {
                     return (PhysicalRestoreJobTemplateDTO)this.activeJobTemplateService.ActiveJobTemplateDTO;
 			}
 			set {
-				this.activeJobTemplateService.ActiveJobTemplateDTO = (JobTemplateDTO)value;
+				this.activeJobTemplateService.ActiveJobTemplateDTO = value;
 			}
 		}
 
@@ -238,11 +238,11 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Common.Presenters {
 		}
 
 		public void updateTemplateName(string TemplateName) {
-			((JobTemplateDTO)DTO).Name = TemplateName;
+			DTO.Name = TemplateName;
 		}
 
 		public void updateTemplateDescription(string TemplateDescription) {
-			((JobTemplateDTO)DTO).Description = TemplateDescription;
+			DTO.Description = TemplateDescription;
 		}
 
 		public void ValidateData(string templateName) {
