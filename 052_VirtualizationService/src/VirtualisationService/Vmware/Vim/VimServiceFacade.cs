@@ -1348,8 +1348,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
 
             try
             {
-                Vim40.ManagedObjectReference mobRef = c.Service40.ImportVApp(resourcePool, spec, folder, host);
-                return mobRef;
+                return c.Service40.ImportVApp(resourcePool, spec, folder, host);
             }
             catch (Exception ex)
             {
@@ -1596,8 +1595,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
         {
             try
             {
-                Vim20.ManagedObjectReference retVal = c.Service.RemoveSnapshot_Task(vmRef, removeChildren);
-                return retVal;
+                return c.Service.RemoveSnapshot_Task(vmRef, removeChildren);
             }
             catch (Exception ex)
             {
@@ -1611,8 +1609,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
         {
             try
             {
-                Vim40.ManagedObjectReference retVal = c.Service40.RemoveSnapshot_Task(vmRef, removeChildren);
-                return retVal;
+                return c.Service40.RemoveSnapshot_Task(vmRef, removeChildren);
             }
             catch (Exception ex)
             {
@@ -1626,8 +1623,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
         {
             try
             {
-                Vim50.ManagedObjectReference retVal = c.Service50.RemoveSnapshot_Task(vmRef, removeChildren, false, false);
-                return retVal;
+                return c.Service50.RemoveSnapshot_Task(vmRef, removeChildren, false, false);
             }
             catch (Exception ex)
             {
@@ -1894,8 +1890,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
                 throw new System.ApplicationException(ServiceVersion25_Only);
             }
 
-            Vim25.ObjectContent[] objContent = c.Service25.RetrieveProperties(c.PropertyCollector25, propFilterSpecs);
-            return objContent;
+            return c.Service25.RetrieveProperties(c.PropertyCollector25, propFilterSpecs);
         }
 
         public static Vim40.ObjectContent[] RetrieveProperties(VimConnector c, Vim40.PropertyFilterSpec[] propFilterSpecs)

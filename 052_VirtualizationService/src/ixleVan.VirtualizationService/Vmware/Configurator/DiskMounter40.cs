@@ -120,8 +120,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
         {
             VirtualMachineConfigInfo configInfo = ((VMwareConfig40) _currentConfiguration).VMConfig;
             var virtualDevices = new List<VirtualDevice>(configInfo.hardware.device);
-            List<VirtualDevice> list = virtualDevices.FindAll(device => device is VirtualDisk);
-            return list;
+            return virtualDevices.FindAll(device => device is VirtualDisk);
         }
 
         private int FindCurrentController()

@@ -34,8 +34,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
 
         public IProgressMonitor UnMount(int controllerKey, int unitNumber)
         {
-            TaskProgressMonitor progressMonitor = _diskUnMounterBase.RemoveDisk(controllerKey, unitNumber);
-            return progressMonitor;
+            return _diskUnMounterBase.RemoveDisk(controllerKey, unitNumber);
         }
     }
 }

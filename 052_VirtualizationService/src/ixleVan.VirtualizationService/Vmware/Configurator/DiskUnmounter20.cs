@@ -29,8 +29,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
             }
 
             var vmConfig = new VirtualMachineConfigSpec { deviceChange = new[] { RemoveDevice(deviceToRemove) } };
-            TaskProgressMonitor monitor = VimVirtualMachineManager.ReconfigureVm(MoRef, vmConfig, ConnectionDto);
-            return monitor;
+            return VimVirtualMachineManager.ReconfigureVm(MoRef, vmConfig, ConnectionDto);
         }
 
         private VirtualDeviceConfigSpec RemoveDevice(VirtualDevice virtualDevice)
@@ -66,8 +65,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Configurator
 
                 var deviceList = new List<VirtualDevice>(devices);
 
-                VirtualDevice device = deviceList.Find(d => d.controllerKey == controllerKey && d.unitNumber == unitNumber);
-                return device;
+                return deviceList.Find(d => d.controllerKey == controllerKey && d.unitNumber == unitNumber);
             }
 
             Logger.Get().WriteDebug("DiskUnmounter20::GetDevice-> The execution of VirtualMachineConfigurationQueryBuilder produced 0 results.");
