@@ -242,7 +242,7 @@ namespace Zalvitec.Core.Domain.Vmware
         {
             public VcConnectionDTO Convert(VcConnection source, VcConnectionDTO destination, ResolutionContext context)
             {
-                VcConnection connection = source as VcConnection;
+                VcConnection connection = source;
 
                 if (connection == null)
                 {
@@ -257,7 +257,7 @@ namespace Zalvitec.Core.Domain.Vmware
         {
             public VcConnection Convert(VcConnectionDTO source, VcConnection destination, ResolutionContext context)
             {
-                VcConnectionDTO connection = source as VcConnectionDTO;
+                VcConnectionDTO connection = source;
 
                 if (connection == null)
                 {
@@ -278,7 +278,7 @@ namespace Zalvitec.Core.Domain.Vmware
         {
             public HostConnectionDTO Convert(HostConnection source, HostConnectionDTO destination, ResolutionContext context)
             {
-                HostConnection connection = source as HostConnection;
+                HostConnection connection = source;
 
                 if (connection == null)
                 {
@@ -294,7 +294,7 @@ namespace Zalvitec.Core.Domain.Vmware
         {
             public HostConnection Convert(HostConnectionDTO source, HostConnection destination, ResolutionContext context)
             {
-                HostConnectionDTO connection = source as HostConnectionDTO;
+                HostConnectionDTO connection = source;
 
                 if (connection == null)
                 {
@@ -319,7 +319,7 @@ namespace Zalvitec.Core.Domain.Vmware
         {
             public IHostSshCredentials Convert(HostConnection source, IHostSshCredentials destination, ResolutionContext context)
             {
-                HostConnection connection = source as HostConnection;
+                HostConnection connection = source;
                 return connection == null ? 
                     null :
                     new HostConnectionDTO(connection.Host,
@@ -339,7 +339,7 @@ namespace Zalvitec.Core.Domain.Vmware
         {
             public IHostSshCredentials Convert(ISshConnection source, IHostSshCredentials destination, ResolutionContext context)
             {
-                ISshConnection connection = (ISshConnection)source;
+                ISshConnection connection = source;
                 if (connection == null)
                 {
                     return null;
