@@ -355,7 +355,7 @@ namespace Zalvitec.Common.ErrorHandler.BET
                         if (Key != null)
                         {
                             //If this warning should be ignored, skip append.
-                            if (((ArrayList)ignoresList).Contains(Key))
+                            if (ignoresList.Contains(Key))
                                 continue;
                         }
                         else

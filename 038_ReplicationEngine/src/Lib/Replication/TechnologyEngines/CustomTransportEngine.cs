@@ -92,7 +92,7 @@ namespace Zalvitec.Core.Replication
                 SourceVa.MountDisksFromVm(_adapterFactory, SourceVm, false);
                 foreach (var diskMountInfo in SourceVa.MountedDiskMap)
                 {
-                    IDiskMount disk = diskMountInfo as IDiskMount;
+                    IDiskMount disk = diskMountInfo;
                     StartWatchingMountedDisk(SourceVm, disk, SourceSnapshotMoRefId, SshSourceConnection, SourceVa.Uuid);
                 }
 
@@ -100,7 +100,7 @@ namespace Zalvitec.Core.Replication
                 TargetVa.MountDisksFromVm(_adapterFactory, TargetVm, true);
                 foreach (var diskMountInfo in TargetVa.MountedDiskMap)
                 {
-                    IDiskMount disk = diskMountInfo as IDiskMount;
+                    IDiskMount disk = diskMountInfo;
                     StartWatchingMountedDisk(TargetVm, disk, TargetSnapshotMoRefId, sshCredentials, TargetVa.Uuid);
                 }
 

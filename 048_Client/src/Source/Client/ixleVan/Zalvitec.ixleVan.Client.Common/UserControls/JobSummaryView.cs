@@ -1028,7 +1028,7 @@ if (jobTaskDTO != null)
 
                 foreach (RestoreSavePointDTO savepoint in ((RestoreJobTemplateDTO)restoreJobTemplateDTO).SavePointSet.SavePoints)
                 {
-                    RestoreSavePointDTO restoreSavePoint = (RestoreSavePointDTO)savepoint;
+                    RestoreSavePointDTO restoreSavePoint = savepoint;
 
                     if (restoreSavePoint == null || restoreSavePoint.SavePoint == null)
                         break;
