@@ -80,16 +80,16 @@ namespace Zalvitec.ixleVan.Client.Common
 
         public bool GetView(string id, out TView view )
         {
-            bool bisnew = true;
+            bool existed = true;
 
             view = WorkItem.Items.Get<TView>(id);
             if (view == null)
             {
                 view = WorkItem.Items.AddNew<TView>(id);
-                bisnew = false;
+                existed = false;
             }
 
-            return bisnew;
+            return existed;
         }
 
         #endregion Methods
