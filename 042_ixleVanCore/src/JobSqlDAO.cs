@@ -128,8 +128,7 @@ namespace Zalvitec.ixleVan.Database.DataAccess
             Zalvitec.DataAccess.Database db = GetDatabase();
             DbCommand cmd = db.GetStoredProcCommand("vz__JobSelectByStartTimeAndErrored");
             db.AddInParameter(cmd, STARTTIME_PARAMETER, DbType.DateTime, time);
-            int returnValue = (int)db.ExecuteScalar(cmd);
-            return returnValue;
+            return (int)db.ExecuteScalar(cmd);
         }
 
         public void PurgeData(System.DateTime dateTime)

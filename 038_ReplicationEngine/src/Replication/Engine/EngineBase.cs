@@ -402,8 +402,7 @@ namespace Zalvitec.Core.Replication
                 xrdr.XmlResolver = null;
                 XmlSerializer xs = new XmlSerializer(typeof(T));
 
-                T obj = (T)xs.Deserialize(xrdr);
-                return obj;
+                return (T)xs.Deserialize(xrdr);
             }
         }
 

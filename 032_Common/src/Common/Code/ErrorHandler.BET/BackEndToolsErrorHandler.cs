@@ -172,8 +172,7 @@ namespace Zalvitec.Common.ErrorHandler.BET
                     key = DEFAULT_ERROR_REGEX;
 
                 Int32 errorCode = GetErrorCode(FatalError);
-                string trans = ErrorHandlerBase.ToUserString(string.Format("{0} - {1}", errorCode, GetResourceString(key, FatalError)));
-                return trans;
+                return ErrorHandlerBase.ToUserString(string.Format("{0} - {1}", errorCode, GetResourceString(key, FatalError)));
             }
         }
 
@@ -185,8 +184,7 @@ namespace Zalvitec.Common.ErrorHandler.BET
             if (errorCode.Equals(Notfound))
                 return message;
 
-            string trans = ErrorHandlerBase.ToUserString(string.Format("{0} - {1}", errorCode, GetResourceString(key, message)));
-            return trans;
+            return ErrorHandlerBase.ToUserString(string.Format("{0} - {1}", errorCode, GetResourceString(key, message)));
         }
 
         public static string GetBetErrorCodeFromMessage(string message)
@@ -375,8 +373,7 @@ namespace Zalvitec.Common.ErrorHandler.BET
                     }
                 }
 
-                string warningString = WarningString.ToString();
-                return warningString;
+                return WarningString.ToString();
             }
         }
 
