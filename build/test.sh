@@ -14,10 +14,10 @@ bash build/vmdisks.sh
 # the mail server on this machine: Python's smtpd debugging server prints each mail it takes into /tmp/ixlevan-smtp.log
 (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null || (setsid python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >> /tmp/ixlevan-smtp.log 2>&1 < /dev/null &)
 # a fresh main database, from the scripts the database installer runs
-DB=053_ZalvitecDatabaseInstaller/src
+DB=src/Zalvitec/ixleVan/Database/Installer
 mariadb -e "DROP DATABASE IF EXISTS ixleVanPro"
-for f in CreateDatabase CreateTables LoadTypeTables; do mariadb < $DB/Zalvitec.Database.Installer/Resources/$f.sql; done
-sed 's/<USERPWDGOESHERE>/ixleVanPro/' $DB/Zalvitec.Database.Installer/Resources/CreateMixedModeuser.sql | mariadb
+for f in CreateDatabase CreateTables LoadTypeTables; do mariadb < $DB/Resources/$f.sql; done
+sed 's/<USERPWDGOESHERE>/ixleVanPro/' $DB/Resources/CreateMixedModeuser.sql | mariadb
 for f in $DB/ixleVanProDBUpgradeScripts/*.sql; do mariadb ixleVanPro < $f; done
 dotnet build ixleVan.slnx -v q
 set +e

@@ -72,9 +72,9 @@ namespace ixleVan.Tests.Installer
             MySqlConnector.MySqlConnection.ClearAllPools();
 
             string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "053_ZalvitecDatabaseInstaller")))
+            while (!Directory.Exists(Path.Combine(root, "src")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string scripts = Path.Combine(root, "053_ZalvitecDatabaseInstaller", "src", "ixleVanProDBUpgradeScripts");
+            string scripts = Path.Combine(root, "src", "Zalvitec", "ixleVan", "Database", "Installer", "ixleVanProDBUpgradeScripts");
 
             List<string> steps = new List<string>();
             DatabaseInstallEngine.Result result = new DatabaseInstallEngine(admin, authentication.WindowsAuthentication, app, scripts,
