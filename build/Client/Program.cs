@@ -1,4 +1,4 @@
-// The client shell's Main: starts ShellLauncher (015), which runs the CAB shell application with ShellForm.
+// The client shell's Main: starts ShellLauncher, which runs the CAB shell application with ShellForm.
 using System;
 
 namespace Zalvitec.ixleVan.Client

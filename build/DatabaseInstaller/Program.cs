@@ -1,4 +1,4 @@
-// The database installer's Main: opens the install wizard (053's DatabaseInstallWizardForm) with its user log.
+// The database installer's Main: opens the install wizard (DatabaseInstallWizardForm) with its user log.
 using System;
 using System.IO;
 using System.Windows.Forms;

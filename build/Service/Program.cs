@@ -1,4 +1,4 @@
-// The ixleVan service's entry point: 041's Startup.Main, which stands in the library beside the managers that use it.
+// The ixleVan service's entry point: Startup.Main, which stands in the library beside the managers that use it.
 using System;
 
 namespace Zalvitec.ixleVan.Service.Host
