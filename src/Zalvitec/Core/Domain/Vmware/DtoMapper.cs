@@ -25,11 +25,7 @@ namespace Zalvitec.Core.Domain.Vmware
                 {
                     return;
                 }
-#if IXLEVAN_DOMAIN
                 Mapper.Initialize(cfg => { CreateMaps(cfg); Zalvitec.ixleVan.Domain.Replication.ReplicationMapper.CreateMaps(cfg); Zalvitec.Core.Replication.Replicate.CreateMaps(cfg); });
-#else
-                Mapper.Initialize(CreateMaps);
-#endif
                 Mapper.AssertConfigurationIsValid();
                 _mapsCreated = true;
             }
