@@ -9,7 +9,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
 {
     public static partial class VirtualDeviceExtensions
     {
-#if false // ConvertTo50(Vim40.VirtualDisk) stands in prod/VMVCommon/VMVirtualizationService/Lib/Vmware/VirtualDeviceExtensions.cs
+#if false // ConvertTo50(Vim40.VirtualDisk) stands in VirtualDeviceExtensions.CdromAndDisk.cs
         public static Zalvitec.Vmware.Vim50.VirtualDisk ConvertTo50(this Zalvitec.Vmware.Vim40.VirtualDisk virtualDisk)
         {
             Zalvitec.Vmware.Vim50.VirtualDisk convertedSpec = new Zalvitec.Vmware.Vim50.VirtualDisk();
