@@ -103,7 +103,10 @@ namespace ixleVan.API.PowerShell.LinuxFLRShell
                 PSAPI.IVAPIHost apiImpl = VAPIHostClientFactory.Create();
   
                 if (ShouldProcess("all Linux volume mounts", "Dismount"))
+                {
                     apiImpl.UnmountAll();
+                    WriteObject("Volume unmounted.");
+                }
             }
             catch (System.Exception e)
             {
@@ -112,7 +115,6 @@ namespace ixleVan.API.PowerShell.LinuxFLRShell
             }
             finally
             {
-                WriteObject("Volume unmounted.");
                 VAPIHostClientFactory.Dispose();
                 PSLogger.Instance.Logger.LeaveMethod("UnmountLinuxVolume::ProcessRecord");
             }
