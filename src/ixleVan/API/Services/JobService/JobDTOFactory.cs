@@ -1,6 +1,7 @@
 using Zalvitec.ixleVan.Facade.Jobs;
 using ixleVan.API.Services.JobService.Backup;
 using ixleVan.API.Services.JobService.Replication;
+using ixleVan.API.Services.JobService.Restore;
 using ixleVan.API.Services.Mapping;
 
 namespace ixleVan.API.Services.JobService
@@ -16,6 +17,10 @@ namespace ixleVan.API.Services.JobService
             if (job is ReplicationJob)
             {
                 return DescriptorMapper.ToDTO<ReplicationJobDTO>(job);
+            }
+            if (job is RestoreJob)
+            {
+                return DescriptorMapper.ToDTO<RestoreJobDTO>(job);
             }
 
             return DescriptorMapper.ToDTO<JobDTO>(job);
