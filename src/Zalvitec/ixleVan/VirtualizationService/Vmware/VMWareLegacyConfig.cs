@@ -209,7 +209,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
         public override void ChangeDiskCapacity(int deviceKey, int newCapacityInKB)
         {
             VirtualDisk disk = null;
-            this.Disks.TryGetValue(deviceKey.ToString(), out disk);
+            this.Disks.TryGetValue(string.Format("scsi{0}:{1}", (deviceKey - 2000) / 16, (deviceKey - 2000) % 16), out disk);
             if (disk == null)
             {
                 throw new VirtualDeviceException(string.Format("Device {0} is not a VirtualDisk type.", deviceKey));
@@ -236,6 +236,7 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                 vmDisk.FriendlyName = vmDisk.StubFileName.Replace(".vmdk", string.Empty);
                 vmDisk.SCSIID = string.Format("SCSI ({0}:{1})", disk.unitNumber, disk.key);
                 vmDisk.UnitNumber = disk.unitNumber;
+                vmDisk.DeviceKey = 2000 + disk.key * 16 + disk.unitNumber;
 
                 vmDisks.Add(vmDisk);
             }
