@@ -447,6 +447,10 @@ namespace Zalvitec.NVSD
             Directory.CreateDirectory(localPath);
 
             List<NvsdFileSystemEntity> children = GetChildren(nvsdFolder.FullName, true);
+            if (children == null)
+            {
+                throw new IOException(string.Format("Folder '{0}' could not be listed on {1}.", nvsdFolder.FullName, Host));
+            }
             foreach (NvsdFileSystemEntity child in children)
             {
                 if (child is NvsdFile)
