@@ -7,7 +7,7 @@ namespace Zalvitec.Shell.Commands.Windows.Native
         public string Filename { get; set; }
         public override string RetrieveArguments(IShellEscaper escaper)
         {
-            return string.Format(" {0}", Filename);
+            return string.Format(" {0}", escaper.Escape(Filename));
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Zalvitec.Shell.Commands.Windows.Native
 
         public override string RetrieveArguments(IShellEscaper escaper)
         {
-            return string.Format(" {0}", String);
+            return string.Format(" {0}", escaper.Escape(String));
         }
     }
 }

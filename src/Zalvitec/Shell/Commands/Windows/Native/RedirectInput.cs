@@ -45,7 +45,7 @@ namespace Zalvitec.Shell.Commands.Windows.Native
         public override string RetrieveArguments(IShellEscaper escaper)
         {
             return
-                string.Format(@"{0} < {1}", WinCommandLeft.RetrieveArguments(escaper), Filename);
+                string.Format(@"{0} < {1}", WinCommandLeft.RetrieveArguments(escaper), escaper.Escape(Filename));
         }
 
         #endregion

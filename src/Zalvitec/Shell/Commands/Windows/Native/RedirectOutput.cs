@@ -46,7 +46,7 @@ namespace Zalvitec.Shell.Commands.Windows.Native
         public override string RetrieveArguments(IShellEscaper escaper)
         {
             return
-                String.Format(@"{0} > {1}",WinCommandLeft.RetrieveArguments (escaper), Filename);
+                String.Format(@"{0} > {1}",WinCommandLeft.RetrieveArguments (escaper), escaper.Escape(Filename));
         }        
 
         #endregion
