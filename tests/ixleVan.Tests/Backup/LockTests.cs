@@ -11,6 +11,7 @@ using Zalvitec.ixleVan.Facade.Interfaces;
 using Zalvitec.ixleVan.Facade.Interfaces.Queues;
 using Zalvitec.ixleVan.Facade.Interfaces.ResourceManager;
 using Zalvitec.ixleVan.Locks;
+using Zalvitec.ixleVan.Locks.Enumerations;
 using Zalvitec.ixleVan.Locks.Interfaces;
 
 namespace ixleVan.Tests.Backup
@@ -57,6 +58,27 @@ namespace ixleVan.Tests.Backup
                 Assert.Equal(eTaskQueueStatus.Started, resources.Acquire(sameVm));
                 Assert.Equal(eTaskQueueStatus.Started, resources.Acquire(sameRepository));
                 ResourceLimits.SetMaxLimits(new ConfigOptionsResourcesDTO(100, 5, 2, 10, 3, 2));
+            }
+        }
+
+        [Fact]
+        public void ExclusiveLockHeld_ASecondLockFailsAtOnceUntilItIsUnlocked()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new BETModule());
+            builder.RegisterModule(new LockModule());
+            using (var container = builder.Build())
+            {
+                // as the manifest and repository lock descriptors get it: not waiting
+                ILockImplementation exclusive = container.Resolve<ILockFactory>().GetExclusiveLock();
+
+                Assert.Equal(LockResponse.Ok, exclusive.Lock().Response);
+                var second = System.Threading.Tasks.Task.Run(() => exclusive.Lock().Response);
+                Assert.True(second.Wait(TimeSpan.FromSeconds(10)), "the second lock did not return");
+                Assert.Equal(LockResponse.FailedLocked, second.Result);
+
+                Assert.Equal(LockResponse.Ok, exclusive.Unlock().Response);
+                Assert.Equal(LockResponse.Ok, exclusive.Lock().Response);
             }
         }
 

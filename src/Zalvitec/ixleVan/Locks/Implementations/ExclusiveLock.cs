@@ -128,6 +128,7 @@ namespace Zalvitec.ixleVan.Locks.Implementations
 					else
 					{
 						_count = 1;
+						res.Response = LockResponse.Ok;
 						lockObtained = true;
 					}
 				}
@@ -135,6 +136,11 @@ namespace Zalvitec.ixleVan.Locks.Implementations
 				if (shouldWait && WaitTillAcquired)
 				{
 					WaitLock();
+				}
+				else if (shouldWait)
+				{
+					res.Response = LockResponse.FailedLocked;
+					lockObtained = true;
 				}
 			}
 			return res;
@@ -151,6 +157,7 @@ namespace Zalvitec.ixleVan.Locks.Implementations
 			lock (SyncRoot)
 			{
 				_count = 0;
+				res.Response = LockResponse.Ok;
 
 				if (_count == 0 && WaitTillAcquired)
 				{
