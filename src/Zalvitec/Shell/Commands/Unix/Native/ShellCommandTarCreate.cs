@@ -23,11 +23,7 @@ namespace Zalvitec.Shell.Commands.Unix.Native
 		public override string Build(IShellEscaper escaper)
 		{
 			StringBuilder builder = new StringBuilder(base.Build(escaper));
-            builder.Append(" -c -f");
-            if (StdOut || TarPath == null || TarPath.Trim().Length == 0)
-                builder.Append(" -");
-            else
-                builder.AppendFormat(" {0}", UnixPath.Prepare(TarPath, escaper));
+            builder.Append(" -c");
             foreach (TarItem item in _Items)
             {
                 if (item.Enabled)
