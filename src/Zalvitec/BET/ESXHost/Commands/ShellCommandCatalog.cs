@@ -160,7 +160,7 @@ namespace Zalvitec.BET.ESXHost.Commands {
 
          var resultMap = new SortedDictionary<int, CatalogCommandResult>();
 
-         const string pattern = @"(?<type>SUCCESS)(\ "")(disk)(?<disk>\d*)(\/)(part)(?<partition>\d)("")(\ "")(\w*\:)(?<filename>[^\.]+\.\d+)(\"")|(?<type>UNKNOWN)(\ "")((disk|no_name)(?<disk>\d*)){0,1}((\/)(part)(?<partition>\d)){0,1}("")|(?<type>FAILURE)(\ "")((disk|no_name)(?<disk>\d*)){0,1}((\/)(part)(?<partition>\d)){0,1}("")";
+         const string pattern = @"(?<type>SUCCESS)(\ "")(disk)(?<disk>\d*)(\/)(part)(?<partition>\d+)("")(\ "")(\w*\:)(?<filename>[^\.]+\.\d+)(\"")|(?<type>UNKNOWN)(\ "")((disk|no_name)(?<disk>\d*)){0,1}((\/)(part)(?<partition>\d+)){0,1}("")|(?<type>FAILURE)(\ "")((disk|no_name)(?<disk>\d*)){0,1}((\/)(part)(?<partition>\d+)){0,1}("")";
 
          const RegexOptions options = RegexOptions.None;
          var regex = new Regex(pattern, options);
