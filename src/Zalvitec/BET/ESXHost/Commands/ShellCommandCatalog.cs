@@ -158,7 +158,7 @@ namespace Zalvitec.BET.ESXHost.Commands {
             return null;
          }
 
-         var resultMap = new SortedDictionary<int, CatalogCommandResult>();
+         var resultMap = new SortedDictionary<Tuple<int, int>, CatalogCommandResult>();
 
          const string pattern = @"(?<type>SUCCESS)(\ "")(disk)(?<disk>\d*)(\/)(part)(?<partition>\d+)("")(\ "")(\w*\:)(?<filename>[^\.]+\.\d+)(\"")|(?<type>UNKNOWN)(\ "")((disk|no_name)(?<disk>\d*)){0,1}((\/)(part)(?<partition>\d+)){0,1}("")|(?<type>FAILURE)(\ "")((disk|no_name)(?<disk>\d*)){0,1}((\/)(part)(?<partition>\d+)){0,1}("")";
 
@@ -166,8 +166,8 @@ namespace Zalvitec.BET.ESXHost.Commands {
          var regex = new Regex(pattern, options);
          var matches = regex.Matches(output);
 
-         // The goal here is to take the results of the Catalog command and put them into a sorted map with the partition number as the key
-         // and turn that into a list so each result's index corresponds with their partition number.
+         // The goal here is to take the results of the Catalog command and put them into a sorted map with the disk and partition numbers as the key
+         // and turn that into a list so each result's index corresponds with their disk and partition order.
          var takenPartitions = matches.Cast<Match>()
             .Where(match => !string.IsNullOrEmpty(match.Groups["partition"].Value))
             .Select(match => Convert.ToInt32(match.Groups["partition"].Value)).ToList();
@@ -188,10 +188,12 @@ namespace Zalvitec.BET.ESXHost.Commands {
                } else {
                   partition = Convert.ToInt32(partitionValue);
                }
+               int.TryParse(match.Groups["disk"].Value, out var disk);
+               var key = Tuple.Create(disk, partition);
 
                switch (match.Groups["type"].Value) {
                   case "SUCCESS":
-                     resultMap.Add(partition, new CatalogCommandResult {
+                     resultMap.Add(key, new CatalogCommandResult {
                         Status = CatalogCommandResult.StatusType.Success,
                         OutputFile = match.Groups["filename"].Value,
                         Partition = partition,
@@ -202,7 +204,7 @@ namespace Zalvitec.BET.ESXHost.Commands {
                   case "FAILURE":
                      var diskNumber = match.Groups["disk"].Value;
 
-                     resultMap.Add(partition, new CatalogCommandResult {
+                     resultMap.Add(key, new CatalogCommandResult {
                         Status = CatalogCommandResult.StatusType.Failure,
                         Message = !string.IsNullOrEmpty(diskNumber) ? string.Format(Zalvitec.ixleVanExternals.Localization.Properties.ixleVanExternalsCommonStrings.FailedtoreadDisk0, diskNumber, partitionValue) : Zalvitec.ixleVanExternals.Localization.Properties.ixleVanExternalsCommonStrings.Volumenameunknown,
                         Partition = partition
@@ -210,7 +212,7 @@ namespace Zalvitec.BET.ESXHost.Commands {
                      break;
 
                   case "UNKNOWN":
-                     resultMap.Add(partition, new CatalogCommandResult {
+                     resultMap.Add(key, new CatalogCommandResult {
                         Status = CatalogCommandResult.StatusType.Unknown,
                         Message = !string.IsNullOrEmpty(partitionValue) ? string.Format(Zalvitec.ixleVanExternals.Localization.Properties.ixleVanExternalsCommonStrings.VolumetypecouldnotbeDiskPartition, match.Groups["disk"].Value, partitionValue) : string.Format(Zalvitec.ixleVanExternals.Localization.Properties.ixleVanExternalsCommonStrings.Volumetypecouldnotbe, match.Groups["disk"].Value),
                         Partition = partition,
