@@ -5,6 +5,7 @@ using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Zalvitec.ixleVan.Client.Common;
 using Zalvitec.ixleVan.Client.Common.ServiceInterfaces;
+using Zalvitec.ixleVan.Client.StartupWizardModule.Services;
 using Zalvitec.ixleVan.Localization.Properties;
 using Infragistics.Practices.CompositeUI.WinForms;
 
@@ -41,7 +42,7 @@ namespace  Zalvitec.ixleVan.Client.StartupWizardModule
 
             if (startupWizardInitializationService == null)
             {
-                startupWizardInitializationService = item.Services.AddNew<IStartupWizardInitializationService>();
+                startupWizardInitializationService = item.Services.AddNew<StartupWizardInitializationService, IStartupWizardInitializationService>();
             }
 
             startupWizardInitializationService.ShowWelcomeScreen = false;
