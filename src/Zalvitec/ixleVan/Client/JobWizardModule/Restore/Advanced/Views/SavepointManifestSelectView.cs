@@ -372,9 +372,9 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Restore.Advanced.Views
 
         private void gridSelected_ClickCellButton(object sender, CellEventArgs e)
         {
+            GridSavepoint gridSvp = e.Cell.Row.ListObject as GridSavepoint;
             e.Cell.Row.Delete();
 
-            GridSavepoint gridSvp = e.Cell.Row.ListObject as GridSavepoint;
             if(gridSvp != null && gridSvp.DTO != null)
             {
                 _presenter.DeleteRepo(gridSvp.DTO.RepositoryID);
