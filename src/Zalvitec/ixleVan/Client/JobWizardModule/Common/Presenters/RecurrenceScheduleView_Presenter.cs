@@ -103,7 +103,7 @@ namespace Zalvitec.ixleVan.Client.JobWizardModule.Common.Presenters
                 recurrence.RangeStartDate = recurrenceSchedulerControl.Recurrence.RangeStartDate;
                 recurrence.RangeEndDate = recurrenceSchedulerControl.Recurrence.RangeEndDate;
                 recurrence.RangeMaxOccurrences = recurrenceSchedulerControl.Recurrence.RangeMaxOccurrences;
-                recurrence.FirstDayOfWeek = (Zalvitec.ixleVan.Facade.Scheduling.FirstDayOfWeekTypes)recurrenceSchedulerControl.Recurrence.PatternOccurrenceOfDayInMonth;
+                recurrence.FirstDayOfWeek = Zalvitec.ixleVan.Facade.Scheduling.FirstDayOfWeekTypes.Default;
                 recurrence.IntervalDay = recurrenceSchedulerControl.Recurrence.IntervalDay;
                 recurrence.IntervalHour = recurrenceSchedulerControl.Recurrence.IntervalHour;
                 recurrence.IntervalMinute = recurrenceSchedulerControl.Recurrence.IntervalMinute;
