@@ -291,7 +291,12 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
 
         private void ApplyDateRange(Dictionary<string, Facade.ReportInterfaces.IInputFilter> filterData)
         {
-            if (rbtnOverLast.Checked)
+            if (rbtnOverLast.Checked && editOverLast.Text.Trim().Length == 0)
+            {
+                filterData.Remove(FilterNames.FILTER_START_TIME);
+                filterData.Remove(FilterNames.FILTER_END_TIME);
+            }
+            else if (rbtnOverLast.Checked)
             {
                 int amount = int.Parse(editOverLast.Text, CultureInfo.CurrentCulture);
                 string selectedTime = comboOverLast.SelectedRow.ListIndex == 0 ? "day" : "month";
@@ -415,8 +420,11 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
                     filterData.Remove(FilterNames.FILTER_DURATION_MINUTES_TASK);
                 }
 
-                int durationTextValue = int.Parse(editDuration.Text, CultureInfo.CurrentCulture);
-                filterData[FilterNames.FILTER_DURATION_MINUTES_TASK] = new InputFilter { Condition = ">=", JoinBy = "and", Value = durationTextValue };
+                if (editDuration.Text.Trim().Length > 0)
+                {
+                    int durationTextValue = int.Parse(editDuration.Text, CultureInfo.CurrentCulture);
+                    filterData[FilterNames.FILTER_DURATION_MINUTES_TASK] = new InputFilter { Condition = ">=", JoinBy = "and", Value = durationTextValue };
+                }
             }
             else
             {
@@ -426,9 +434,12 @@ namespace Zalvitec.ixleVan.Client.ReportWizardModule.Common.Views
                     filterData.Remove(FilterNames.FILTER_DURATION_MINUTES_JOB);
                 }
 
-                int durationTextValue = int.Parse(editDuration.Text,
-                                                  CultureInfo.CurrentCulture);
-                filterData[FilterNames.FILTER_DURATION_MINUTES_JOB] = new InputFilter { Condition = ">=", JoinBy = "and", Value = durationTextValue };
+                if (editDuration.Text.Trim().Length > 0)
+                {
+                    int durationTextValue = int.Parse(editDuration.Text,
+                                                      CultureInfo.CurrentCulture);
+                    filterData[FilterNames.FILTER_DURATION_MINUTES_JOB] = new InputFilter { Condition = ">=", JoinBy = "and", Value = durationTextValue };
+                }
             }
         }
 
