@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using Autofac;
 using Xunit;
 using Zalvitec.ixleVan.Database.DataManager;
@@ -48,6 +49,38 @@ namespace ixleVan.Tests.Reports
                 Assert.Equal(vm, rows.Rows[0]["VmName"]);
                 Assert.Equal("reports-repo", rows.Rows[0]["DisplayName"]);
                 Assert.Equal(45L, Convert.ToInt64(rows.Rows[0]["DurationMinutes"]));
+            }
+        }
+
+        /// <summary>
+        /// A backup task report filtered on the machines the wizard's VM picker chose (t.VmName in ...) gives those
+        /// machines' tasks, whatever their names hold.
+        /// </summary>
+        [Fact]
+        public void BackupTaskReport_FilteredOnChosenVms_GivesTheirTasks()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (var container = builder.Build())
+            {
+                string job = Guid.NewGuid().ToString(), t1 = Guid.NewGuid().ToString(), t2 = Guid.NewGuid().ToString();
+                var vms = new List<string> { "TIMESTAMPADD-" + job.Substring(0, 8) };
+                Execute(container, string.Format(@"insert into Job (JobId, JobStateId, JobStatusId, JobTypeId, StartTime, EndTime) values ('{0}', 2, 0, 0, now() - interval 1 hour, now());
+                        insert into Repository (RepositoryId, RepositoryTypeId, DisplayName, IsDeleted) values ('{0}', 0, 'vms-repo', 1);
+                        insert into Task (TaskId, JobId, TaskStatusId, VmName, StartTime, EndTime) values ('{1}', '{0}', 0, '{3}', now() - interval 20 minute, now()), ('{2}', '{0}', 0, 'other', now() - interval 20 minute, now());
+                        insert into BackupTask (TaskId, RepositoryId) values ('{1}', '{0}'), ('{2}', '{0}');", job, t1, t2, vms[0]));
+
+                var service = new ReportService(new ReportTemplateFactory(), null, container.Resolve<IReportTemplateXmlDataManager>());
+                var report = new ReportTemplateFactory().GetReportTemplateByType("Backup Task Report");
+                report.InputFilters.Add("t.VmName", new InputFilter { Condition = "in", JoinBy = "and", Value = vms });
+                report.InputFilters.Add("j.JobId", new InputFilter { Condition = "=", Value = job });
+                service.SaveReport(report);
+
+                DataTable rows = service.GetOutputData(report.Id);
+                service.RemoveReport(report.Id);
+                Execute(container, string.Format("delete from BackupTask where TaskId in ('{1}', '{2}'); delete from Task where JobId = '{0}'; delete from Job where JobId = '{0}'; delete from Repository where RepositoryId = '{0}';", job, t1, t2));
+
+                Assert.Equal(vms, rows.Rows.Cast<DataRow>().Select(row => (string)row["VmName"]).OrderBy(name => name, StringComparer.Ordinal));
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -57,7 +58,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             if (value.GetType() == typeof(string))
             {
                 // don't put quotes on functions like DATEADD
-                if (value.ToString().IndexOf("TIMESTAMPADD", StringComparison.CurrentCulture) != -1)
+                if (TimestampAddFunction.IsMatch(value.ToString()))
                 {
                     clause.Append(value.ToString());
                 }
@@ -70,7 +71,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             else if (value.GetType() == typeof(List<string>))
             {
                 List<string> list = (List<string>)value;
-                if (list[0].IndexOf("TIMESTAMPADD", StringComparison.CurrentCulture) != -1)
+                if (TimestampAddFunction.IsMatch(list[0]))
                 {
                     // don't put quotes on functions like DATEADD
                     clause.Append(list[0]);
@@ -170,6 +171,11 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
             return clause.ToString();
         }
+
+        /// <summary>
+        /// The "over the last" date filter (the report wizard's filter page builds it), which goes into the clause as it is
+        /// </summary>
+        private static readonly Regex TimestampAddFunction = new Regex(@"^TIMESTAMPADD\(\w+, -\d+, NOW\(\)\)$");
 
         /// <summary>
         /// Converts an element of a sql query into a string usable by sql by replacing
