@@ -63,12 +63,12 @@ namespace ixleVan.Tests.Reports
             builder.RegisterModule(new DataManagerModule());
             using (var container = builder.Build())
             {
-                string job = Guid.NewGuid().ToString(), t1 = Guid.NewGuid().ToString(), t2 = Guid.NewGuid().ToString();
-                var vms = new List<string> { "TIMESTAMPADD-" + job.Substring(0, 8) };
+                string job = Guid.NewGuid().ToString(), t1 = Guid.NewGuid().ToString(), t2 = Guid.NewGuid().ToString(), t3 = Guid.NewGuid().ToString();
+                var vms = new List<string> { "TIMESTAMPADD-" + job.Substring(0, 8), @"lab\web-" + job.Substring(0, 8) };
                 Execute(container, string.Format(@"insert into Job (JobId, JobStateId, JobStatusId, JobTypeId, StartTime, EndTime) values ('{0}', 2, 0, 0, now() - interval 1 hour, now());
                         insert into Repository (RepositoryId, RepositoryTypeId, DisplayName, IsDeleted) values ('{0}', 0, 'vms-repo', 1);
-                        insert into Task (TaskId, JobId, TaskStatusId, VmName, StartTime, EndTime) values ('{1}', '{0}', 0, '{3}', now() - interval 20 minute, now()), ('{2}', '{0}', 0, 'other', now() - interval 20 minute, now());
-                        insert into BackupTask (TaskId, RepositoryId) values ('{1}', '{0}'), ('{2}', '{0}');", job, t1, t2, vms[0]));
+                        insert into Task (TaskId, JobId, TaskStatusId, VmName, StartTime, EndTime) values ('{1}', '{0}', 0, '{3}', now() - interval 20 minute, now()), ('{2}', '{0}', 0, 'other', now() - interval 20 minute, now()), ('{4}', '{0}', 0, '{5}', now() - interval 20 minute, now());
+                        insert into BackupTask (TaskId, RepositoryId) values ('{1}', '{0}'), ('{2}', '{0}'), ('{4}', '{0}');", job, t1, t2, vms[0], t3, vms[1].Replace(@"\", @"\\")));
 
                 var service = new ReportService(new ReportTemplateFactory(), null, container.Resolve<IReportTemplateXmlDataManager>());
                 var report = new ReportTemplateFactory().GetReportTemplateByType("Backup Task Report");
@@ -78,7 +78,7 @@ namespace ixleVan.Tests.Reports
 
                 DataTable rows = service.GetOutputData(report.Id);
                 service.RemoveReport(report.Id);
-                Execute(container, string.Format("delete from BackupTask where TaskId in ('{1}', '{2}'); delete from Task where JobId = '{0}'; delete from Job where JobId = '{0}'; delete from Repository where RepositoryId = '{0}';", job, t1, t2));
+                Execute(container, string.Format("delete from BackupTask where TaskId in ('{1}', '{2}', '{3}'); delete from Task where JobId = '{0}'; delete from Job where JobId = '{0}'; delete from Repository where RepositoryId = '{0}';", job, t1, t2, t3));
 
                 Assert.Equal(vms, rows.Rows.Cast<DataRow>().Select(row => (string)row["VmName"]).OrderBy(name => name, StringComparer.Ordinal));
             }

@@ -179,13 +179,13 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
         /// <summary>
         /// Converts an element of a sql query into a string usable by sql by replacing
-        /// single apostrophes with double apostrophes
+        /// single apostrophes with double apostrophes (and backslashes, which MariaDB reads as escapes, with double backslashes)
         /// </summary>
         /// <param name="element">string to be edited</param>
         /// <returns>string with escaped apostrophes</returns>
         private string EscapeApostrophe(string element)
         {
-            return element.Replace("'", "''");
+            return element.Replace("\\", "\\\\").Replace("'", "''");
         }
 
         /// <summary>
