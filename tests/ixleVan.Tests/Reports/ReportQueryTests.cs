@@ -16,7 +16,7 @@ namespace ixleVan.Tests.Reports
     {
         /// <summary>
         /// A backup task report run as the service runs one (ReportService.SaveReport, then GetOutputData), with the
-        /// filters the e-mail notification (job id) and the report wizard (status, duration, "over the last") add,
+        /// filters the e-mail notification (job id) and the report wizard (status, duration, "over the last", repository) add,
         /// as a saved report reads them back (lists of strings), over a backup job inserted into the main database.
         /// </summary>
         [Fact]
@@ -37,6 +37,7 @@ namespace ixleVan.Tests.Reports
                 report.InputFilters.Add("JobStatusId", new InputFilter { Condition = "in", JoinBy = "and", Value = new List<string> { "0" } });
                 report.InputFilters.Add("IFNULL(t.StartTime, 0)=0 or TIMESTAMPDIFF(minute, t.StartTime, t.EndTime)", new InputFilter { Condition = ">=", JoinBy = "and", Value = new List<string> { "30" } });
                 report.InputFilters.Add("j.StartTime", new InputFilter { Condition = ">=", JoinBy = "and", Value = new List<string> { "TIMESTAMPADD(day, -7, NOW())" } });
+                report.InputFilters.Add("r.RepositoryID", new InputFilter { Condition = "=", JoinBy = "and", Value = new List<string> { repo } });
                 report.InputFilters.Add("j.JobId", new InputFilter { Condition = "=", Value = job });
                 service.SaveReport(report);
 

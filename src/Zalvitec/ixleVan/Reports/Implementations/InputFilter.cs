@@ -101,7 +101,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                     foreach (var item in list)
                     {
                         // put commas between items
-                        clause.Append(item);
+                        clause.Append("'" + EscapeApostrophe(item) + "'");
                         if (i < list.Count() - 1)
                         {
                             clause.Append(", ");
