@@ -85,6 +85,38 @@ namespace ixleVan.Tests.Reports
             }
         }
 
+        /// <summary>
+        /// A report whose query takes its filter values in place ({0}, between the query's quotes) and chooses no
+        /// columns gives the rows of the value it is given, an apostrophe in it or not.
+        /// </summary>
+        [Fact]
+        public void ReportWithAValueInItsQuery_GivesThatValuesRows()
+        {
+            var builder = new ContainerBuilder();
+            builder.RegisterModule(new DataManagerModule());
+            using (var container = builder.Build())
+            {
+                string job = Guid.NewGuid().ToString(), task = Guid.NewGuid().ToString(), vm = "O'Brien-" + job.Substring(0, 8);
+                Execute(container, string.Format(@"insert into Job (JobId, JobStateId, JobStatusId, JobTypeId, StartTime, EndTime) values ('{0}', 2, 0, 0, now() - interval 1 hour, now());
+                        insert into Repository (RepositoryId, RepositoryTypeId, DisplayName, IsDeleted) values ('{0}', 0, 'value-repo', 1);
+                        insert into Task (TaskId, JobId, TaskStatusId, VmName, StartTime, EndTime) values ('{1}', '{0}', 0, '{2}', now() - interval 20 minute, now());
+                        insert into BackupTask (TaskId, RepositoryId) values ('{1}', '{0}');", job, task, vm.Replace("'", "''")));
+
+                var service = new ReportService(new ReportTemplateFactory(), null, container.Resolve<IReportTemplateXmlDataManager>());
+                var report = new ReportTemplateFactory().GetReportTemplateByType("Backup Task Report");
+                report.Query = report.Query + " and t.VmName = '{0}'";
+                report.ReportQuery.QueryColumns.ForEach(column => column.IsUsed = false);
+                report.InputFilters.Add("t.VmName", new InputFilter { Condition = "=", Value = vm });
+                service.SaveReport(report);
+
+                DataTable rows = service.GetOutputData(report.Id);
+                service.RemoveReport(report.Id);
+                Execute(container, string.Format("delete from BackupTask where TaskId = '{1}'; delete from Task where JobId = '{0}'; delete from Job where JobId = '{0}'; delete from Repository where RepositoryId = '{0}';", job, task));
+
+                Assert.Equal(new[] { vm }, rows.Rows.Cast<DataRow>().Select(row => (string)row["VmName"]));
+            }
+        }
+
         /// <summary>A report saved with no filters (the wizard's filter pages left as they are) comes back from the database when the service starts again.</summary>
         [Fact]
         public void ReportWithoutFilters_AfterARestart_IsReadBack()

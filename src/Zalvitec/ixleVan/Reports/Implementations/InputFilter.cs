@@ -183,7 +183,7 @@ namespace Zalvitec.ixleVan.Reports.Implementations
         /// </summary>
         /// <param name="element">string to be edited</param>
         /// <returns>string with escaped apostrophes</returns>
-        private string EscapeApostrophe(string element)
+        internal static string EscapeApostrophe(string element)
         {
             return element.Replace("\\", "\\\\").Replace("'", "''");
         }

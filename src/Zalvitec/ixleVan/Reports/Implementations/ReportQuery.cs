@@ -609,7 +609,8 @@ namespace Zalvitec.ixleVan.Reports.Implementations
                         int ndx = 0;
                         foreach (IInputFilter inputFilter in _inputFilters.Values)
                         {
-                            inputValues[ndx] = inputFilter.Value;
+                            // a string goes between the query's own quotes: escape it
+                            inputValues[ndx] = inputFilter.Value is string ? InputFilter.EscapeApostrophe((string)inputFilter.Value) : inputFilter.Value;
                             ndx++;
                         }
                         strParameterQuery = string.Format(CultureInfo.CurrentCulture, Query, inputValues);
