@@ -117,7 +117,7 @@ namespace ixleVan.Tests.Reports
             }
         }
 
-        /// <summary>A report saved with no filters (the wizard's filter pages left as they are) comes back from the database when the service starts again.</summary>
+        /// <summary>A report saved with no filters (the wizard's filter pages left as they are) comes back from the database, with its theme, when the service starts again.</summary>
         [Fact]
         public void ReportWithoutFilters_AfterARestart_IsReadBack()
         {
@@ -127,6 +127,7 @@ namespace ixleVan.Tests.Reports
             {
                 var service = new ReportService(new ReportTemplateFactory(), null, container.Resolve<IReportTemplateXmlDataManager>());
                 var report = new ReportTemplateFactory().GetReportTemplateByType("Backup Task Report");
+                report.Theme.ItemsPerPage = 40;
                 service.SaveReport(report);
                 service.Reset();
                 service = new ReportService(new ReportTemplateFactory(), null, container.Resolve<IReportTemplateXmlDataManager>());
@@ -135,6 +136,9 @@ namespace ixleVan.Tests.Reports
                 service.RemoveReport(report.Id);
 
                 Assert.NotNull(read);
+                Assert.Equal(report.Theme.TitleBarColor.ToArgb(), read.Theme.TitleBarColor.ToArgb());
+                Assert.Equal(new object[] { 40, report.Theme.ColumnWidth, report.Theme.HeaderHeight, report.Theme.FooterHeight },
+                             new object[] { read.Theme.ItemsPerPage, read.Theme.ColumnWidth, read.Theme.HeaderHeight, read.Theme.FooterHeight });
             }
         }
 

@@ -715,6 +715,47 @@ namespace Zalvitec.ixleVan.Reports.Implementations
             {
                 throw new XmlSchemaException("Missing 'ShowDateTime' element");
             }
+
+            // <TitleBarColor>, <ItemsPerPage>, <ColumnWidth>, <HeaderHeight>, <FooterHeight>: a theme saved without them keeps the defaults
+            if (reader.LocalName == "TitleBarColor")
+            {
+                // <R>
+                reader.ReadToDescendant("R");
+
+                // R
+                int r = reader.ReadElementContentAsInt();
+
+                // G
+                int g = reader.ReadElementContentAsInt();
+
+                // B
+                int b = reader.ReadElementContentAsInt();
+
+                // </TitleBarColor>
+                reader.ReadEndElement();
+
+                this._titleBarColor = Color.FromArgb(r, g, b);
+            }
+
+            if (reader.LocalName == "ItemsPerPage")
+            {
+                this.ItemsPerPage = reader.ReadElementContentAsInt();
+            }
+
+            if (reader.LocalName == "ColumnWidth")
+            {
+                this.ColumnWidth = reader.ReadElementContentAsDouble();
+            }
+
+            if (reader.LocalName == "HeaderHeight")
+            {
+                this.HeaderHeight = reader.ReadElementContentAsDouble();
+            }
+
+            if (reader.LocalName == "FooterHeight")
+            {
+                this.FooterHeight = reader.ReadElementContentAsDouble();
+            }
         }
 
         public void WriteXml(XmlWriter writer)
@@ -868,6 +909,41 @@ namespace Zalvitec.ixleVan.Reports.Implementations
 
             writer.WriteStartElement("ShowDateTime");
             writer.WriteString(this.ShowDateTime.ToString());
+            writer.WriteEndElement();
+
+            // no color set (a theme read back without one) stays unset: R, G, B would read back as black
+            if (!this._titleBarColor.IsEmpty)
+            {
+                writer.WriteStartElement("TitleBarColor");
+                writer.WriteStartElement("R");
+                writer.WriteString(this._titleBarColor.R.ToString());
+                writer.WriteEndElement();
+
+                writer.WriteStartElement("G");
+                writer.WriteString(this._titleBarColor.G.ToString());
+                writer.WriteEndElement();
+
+                writer.WriteStartElement("B");
+                writer.WriteString(this._titleBarColor.B.ToString());
+                writer.WriteEndElement();
+
+                writer.WriteEndElement();
+            }
+
+            writer.WriteStartElement("ItemsPerPage");
+            writer.WriteString(this.ItemsPerPage.ToString());
+            writer.WriteEndElement();
+
+            writer.WriteStartElement("ColumnWidth");
+            writer.WriteString(this.ColumnWidth.ToString(this.myDTFI.NumberFormat));
+            writer.WriteEndElement();
+
+            writer.WriteStartElement("HeaderHeight");
+            writer.WriteString(this.HeaderHeight.ToString(this.myDTFI.NumberFormat));
+            writer.WriteEndElement();
+
+            writer.WriteStartElement("FooterHeight");
+            writer.WriteString(this.FooterHeight.ToString(this.myDTFI.NumberFormat));
             writer.WriteEndElement();
         }
         #endregion
