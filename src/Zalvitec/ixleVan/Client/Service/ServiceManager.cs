@@ -150,7 +150,7 @@ namespace Zalvitec.ixleVan.Client.Service
             }
 
             var serverProvider = new BinaryServerFormatterSinkProvider();
-            serverProvider.TypeFilterLevel = TypeFilterLevel.Full;
+            serverProvider.TypeFilterLevel = TypeFilterLevel.Low;
 
 
             IDictionary properties = new Hashtable();
