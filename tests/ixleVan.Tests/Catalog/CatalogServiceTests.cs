@@ -15,6 +15,7 @@ using Zalvitec.CatalogManager.DataAccess;
 using Zalvitec.CatalogManager.DataAccess.ConnectionStrings;
 using Zalvitec.CatalogManager.DataAccess.SchemaManager;
 using Zalvitec.DataAccessExt;
+using Zalvitec.ixleVan.Service.Services;
 
 namespace ixleVan.Tests.Catalog
 {
@@ -173,6 +174,22 @@ namespace ixleVan.Tests.Catalog
                 Assert.True(result.Status[active]);
                 Assert.False(result.Status[inactive]);
                 Assert.False(result.Status[unknown]);
+            }
+        }
+
+        /// <summary>The ixleVan service's catalog factory, not set for tests, gives the catalog manager service's client.</summary>
+        [Fact]
+        public void GetCatalogStatus_ThroughTheServicesFactoryNotForTests_AnswersFromTheCatalogService()
+        {
+            Guid active = Guid.NewGuid();
+            CreateCatalog(active, true);
+
+            using (ICatalogManager client = new CatalogServiceFactory(false).CreateCatalogService())
+            {
+                StatusResult result = client.GetCatalogStatus(new[] { active });
+
+                Assert.True(result.Success, result.ErrorMessage + Environment.NewLine + _fixture.ServiceOutput);
+                Assert.True(result.Status[active]);
             }
         }
 

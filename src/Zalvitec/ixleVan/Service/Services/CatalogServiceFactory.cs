@@ -13,7 +13,12 @@ namespace Zalvitec.ixleVan.Service.Services
 
         public Zalvitec.CatalogManager.Consumable.ICatalogManager CreateCatalogService()
         {
-            return new TestConsumableCatalogService();
+            if (_testConsumableService)
+            {
+                return new TestConsumableCatalogService();
+            }
+            return new Zalvitec.CatalogManager.Consumable.ClientFactory(new Zalvitec.BET.BETAdapterFactory(
+                new Zalvitec.BET.DependencyManagement.DependencyManagers(new Zalvitec.BET.DependencyManagement.DependencyManagerFactory()))).CreateCatalogService();
         }
 
         #endregion
