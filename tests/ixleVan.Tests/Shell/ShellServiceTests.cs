@@ -35,7 +35,7 @@ namespace ixleVan.Tests.Shell
                 // remoting channels' assembly is not referenced by the test project
                 var remoting = "System.Runtime.Remoting, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089";
                 var serverProvider = Activator.CreateInstance(Type.GetType("System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider, " + remoting));
-                serverProvider.GetType().GetProperty("TypeFilterLevel").SetValue(serverProvider, System.Runtime.Serialization.Formatters.TypeFilterLevel.Full);
+                serverProvider.GetType().GetProperty("TypeFilterLevel").SetValue(serverProvider, System.Runtime.Serialization.Formatters.TypeFilterLevel.Low);
                 var channel = (IChannel)Activator.CreateInstance(Type.GetType("System.Runtime.Remoting.Channels.Tcp.TcpChannel, " + remoting),
                     new Hashtable { { "port", "0" }, { "name", "shell-test" } }, null, serverProvider);
                 ChannelServices.RegisterChannel(channel, false);
