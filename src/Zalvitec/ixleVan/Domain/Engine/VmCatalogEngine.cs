@@ -177,11 +177,22 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
             _saveCatalogThread = new Thread(delegate()
             {
-                _catalogResult = _repositoryService.SaveCatalog(catDescriptorDto, _currentCatalogDisk);
-
-                if (_catalogResult.Count > 0)
+                try
                 {
-                    _catalogDictionary.Add(disk.DiskId, _catalogResult);
+                    _catalogResult = _repositoryService.SaveCatalog(catDescriptorDto, _currentCatalogDisk);
+
+                    if (_catalogResult.Count > 0)
+                    {
+                        _catalogDictionary.Add(disk.DiskId, _catalogResult);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    _userLogger.WriteMessage(ixleVanCommonStrings.Catalog_SaveFailedWithReason,
+                        disk.StubFileName, "0", ex.Message);
+
+                    Zalvitec.Logging.Logger.Get().WriteError("CE save catalog exception: {0}", ex.Message);
+                    Zalvitec.Logging.Logger.Get().WriteError(ex);
                 }
             });
             
