@@ -68,12 +68,21 @@ namespace Zalvitec.ixleVan.Domain.Engine
 
                             _saveCatalogThread = new Thread(() =>
                             {
-                                _catalogResult = _repositoryService.SaveCatalog(catalogDescriptors,
-                                    _currentCatalogSavePoint);
-
-                                if (_catalogResult.Count > 0)
+                                try
                                 {
-                                    _catalogDictionary.Add(entry.DiskId, _catalogResult);
+                                    _catalogResult = _repositoryService.SaveCatalog(catalogDescriptors,
+                                        _currentCatalogSavePoint);
+
+                                    if (_catalogResult.Count > 0)
+                                    {
+                                        _catalogDictionary.Add(entry.DiskId, _catalogResult);
+                                    }
+                                }
+                                catch (Exception e)
+                                {
+                                    UserLogger.WriteMessage(ixleVanCommonStrings.Catalog_SaveFailedWithReason, entry.SourceFile, "0", e.Message);
+                                    Logger.Get().WriteError("CE save catalog exception: {0}", e.Message);
+                                    Logger.Get().WriteError(e);
                                 }
                             });
                             _saveCatalogThread.Start();
