@@ -132,11 +132,8 @@ namespace Zalvitec.ixleVan.Domain.Jobs
                 {
                     foreach (BackupGroupDTO dto in _backupGroups.Values)
                     {
-                        if (getOnlyClientVisible)
-                        {
-                            retVal.Add(dto);
-                        }
-
+                        // a backup group carries no visibility: every group is client visible
+                        retVal.Add(dto);
                     }
                 }
             }
