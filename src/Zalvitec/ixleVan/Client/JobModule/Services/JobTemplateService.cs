@@ -8,6 +8,7 @@ using Zalvitec.ixleVan.Client.JobModule.UIItems;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Interfaces.Providers;
 using Zalvitec.ixleVan.Facade.Jobs;
+using Zalvitec.ixleVan.Facade.Scheduling;
 
 namespace Zalvitec.ixleVan.Client.JobModule.Services
 {
@@ -115,15 +116,15 @@ namespace Zalvitec.ixleVan.Client.JobModule.Services
 
             foreach (string item in fileList)
             {
-                using (TextReader reader = new StreamReader(item))
+                try
                 {
-                    try
+                    using (TextReader reader = new StreamReader(item))
                     {
                         jobTemplates.Add(reader.ReadToEnd());
                     }
-                    catch (Exception)
-                    { }
                 }
+                catch (Exception)
+                { }
             }
             DeserializeJobTemplates(jobTemplates);
         }
@@ -167,7 +168,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Services
 
         public static void Save(JobTemplateXmlItem xmlItem)
         {
-            xmlItem.ToXmlFile(string.Format("{0}\\{1}_{2}.xml", JOB_TEMPLATES_DIRECTORY, xmlItem.TemplateName, xmlItem.ID));
+            xmlItem.ToXmlFile(Path.Combine(JOB_TEMPLATES_DIRECTORY, string.Format("{0}_{1}.xml", xmlItem.TemplateName, xmlItem.ID)));
         }
 
         public static JobTemplateXmlItem ConvertBackupJobTemplateDtoToXmlItem(JobTemplateDTO dto)
@@ -196,7 +197,7 @@ namespace Zalvitec.ixleVan.Client.JobModule.Services
 
             backupJobTemplateDTO.IncludedDisks.AddRange(backupJobTemplateXmlItem.IncludedDisks);
 
-            backupJobTemplateDTO.RecurrenceSchedule = backupJobTemplateXmlItem.BackupRecurrenceJob;
+            backupJobTemplateDTO.RecurrenceSchedule = new RecurrenceDTO(backupJobTemplateXmlItem.BackupRecurrenceJob);
             backupJobTemplateDTO.RecurrenceSchedule.StartTime = DateTime.Now.AddMinutes(ADD_MINUTES);
             backupJobTemplateDTO.RecurrenceSchedule.RangeStartDate = DateTime.Now;
 
