@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -11,6 +12,7 @@ using Zalvitec.ixleVan.Domain.Scheduling;
 using Zalvitec.ixleVan.Facade.DTO;
 using Zalvitec.ixleVan.Facade.Enumerations;
 using Zalvitec.ixleVan.Facade.Interfaces.Services;
+using Zalvitec.ixleVan.Facade.ReportInterfaces;
 using Zalvitec.ixleVan.Facade.Scheduling;
 using Zalvitec.ixleVan.Reports;
 using Zalvitec.ixleVan.Reports.Implementations;
@@ -71,6 +73,22 @@ namespace ixleVan.Tests.Reports
                 Assert.Contains("Cc: lead@example.com", mail);
                 Assert.Contains("From: ixlevan@example.com", mail);
             }
+        }
+
+        /// <summary>A publication given two files to attach mails them both.</summary>
+        [Fact]
+        public void Publish_WithTwoAttachments_MailsBoth()
+        {
+            string first = Path.GetTempFileName(), second = Path.GetTempFileName();
+            var publisher = new EmailPublisher { Subject = "Two files " + Guid.NewGuid(), NotificationList = new EmailList { "ops@example.com" } };
+            publisher.Attachments = new List<string> { first, second };
+            Assert.Equal(ReportResponse.Success, publisher.Publish(new ConfigOptionsEmailDTO("127.0.0.1", SmtpPort, "ixlevan@example.com", false)));
+
+            string mail = string.Empty;
+            for (int i = 0; i < 50 && !mail.Contains(Path.GetFileName(second)); i++, Thread.Sleep(100))
+                mail = File.ReadAllText(SmtpLog);
+            Assert.Contains(Path.GetFileName(first), mail);
+            Assert.Contains(Path.GetFileName(second), mail);
         }
     }
 }

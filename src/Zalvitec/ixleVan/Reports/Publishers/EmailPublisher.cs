@@ -170,7 +170,7 @@ namespace Zalvitec.ixleVan.Reports.Publishers
             get
             {
                 List<string> attachments = new List<string>();
-                var att = _items.Keys.Where(item => item == ATTACHMENT).Select(item => _items[item]);
+                var att = _items.Keys.Where(item => item.StartsWith(ATTACHMENT)).Select(item => _items[item]);
                 if (att.Count() > 0)
                 {
                     attachments.AddRange(att.Cast<string>());
@@ -183,7 +183,7 @@ namespace Zalvitec.ixleVan.Reports.Publishers
                 {
                     foreach (string att in value)
                     {
-                        _items.Add(ATTACHMENT, att);
+                        _items.Add(_items.ContainsKey(ATTACHMENT) ? ATTACHMENT + _items.Count : ATTACHMENT, att);
                     }
                 }
             }
