@@ -75,38 +75,44 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware.Vim
             int bytesSent = 0;
             totalLength = (ulong)fileStream.Length;
             DateTime lastLease = DateTime.Now;
-            VimServiceFacade.UpdateLeaseProgess(connector, lease, (int)sentPercent);
-
-            while ((bytesSent = fileStream.Read(buffer, 0, buffer.Length)) != 0)
+            try
             {
-                sendStream.Write(buffer, 0, bytesSent);
-                actualSend += (ulong)bytesSent;
-                ulong currentsend = (actualSend * 100) / totalLength;//send as percent
-                if (currentsend != sentPercent)
+                VimServiceFacade.UpdateLeaseProgess(connector, lease, (int)sentPercent);
+
+                while ((bytesSent = fileStream.Read(buffer, 0, buffer.Length)) != 0)
                 {
-                    sentPercent = currentsend;
-                    if (sentPercent != 100 && progress != null)
+                    sendStream.Write(buffer, 0, bytesSent);
+                    actualSend += (ulong)bytesSent;
+                    ulong currentsend = (actualSend * 100) / totalLength;//send as percent
+                    if (currentsend != sentPercent)
                     {
-                        progress.BeginInvoke((int)sentPercent, null, null);
-                        if ((DateTime.Now - lastLease) > new TimeSpan(0, 0, 5))
+                        sentPercent = currentsend;
+                        if (sentPercent != 100 && progress != null)
                         {
-                            VimServiceFacade.UpdateLeaseProgess(connector, lease, (int)sentPercent);
-                            lastLease = DateTime.Now;
+                            progress.BeginInvoke((int)sentPercent, null, null);
+                            if ((DateTime.Now - lastLease) > new TimeSpan(0, 0, 5))
+                            {
+                                VimServiceFacade.UpdateLeaseProgess(connector, lease, (int)sentPercent);
+                                lastLease = DateTime.Now;
+                            }
                         }
                     }
                 }
+                Thread.Sleep(1500);
             }
-            Thread.Sleep(1500);
-            try
+            finally
             {
-                sendStream.Close();
+                try
+                {
+                    sendStream.Close();
+                }
+                catch
+                {
+                    //because sometimes the stream complains that it is closed or disposed
+                }
+                //no response is read: end the request, else it holds one of the host's connections (2) and a third upload waits for good
+                wreq.Abort();
             }
-            catch
-            {
-                //because sometimes the stream complains that it is closed or disposed
-            }
-            //no response is read: end the request, else it holds one of the host's connections (2) and a third upload waits for good
-            wreq.Abort();
         }
 
         public static byte[] GetFile(WebServiceConnectionDTO connection, string dataCenter, string datastore, string path)
