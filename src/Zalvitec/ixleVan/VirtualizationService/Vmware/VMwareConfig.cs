@@ -229,14 +229,14 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     }
 
                     kdisk.CapacityInKB = ((VirtualDisk) device).capacityInKB;
+                    VirtualDeviceFileBackingInfo fileBacking = device.backing as VirtualDeviceFileBackingInfo;
                     kdisk.DatastoreVirtualizationObjectRefID =
-                        ((VirtualDeviceFileBackingInfo) device.backing).datastore != null
-                            ? ((VirtualDeviceFileBackingInfo) device.backing).datastore.Value
+                        fileBacking != null && fileBacking.datastore != null
+                            ? fileBacking.datastore.Value
                             : string.Empty;
-                    kdisk.StubFileName = ((VirtualDeviceFileBackingInfo) device.backing).fileName;
+                    kdisk.StubFileName = fileBacking != null ? fileBacking.fileName : string.Empty;
 
-                    DatastorePath dp = new DatastorePath(kdisk.StubFileName);
-                    string dpName = dp.Datastore;
+                    string dpName = fileBacking != null ? new DatastorePath(kdisk.StubFileName).Datastore : string.Empty;
 
                     if (VMConfig.datastoreUrl != null)
                     {

@@ -265,11 +265,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     }
 
                     disk.CapacityInKB = ((VirtualDisk)device).capacityInKB;
-                    disk.DatastoreVirtualizationObjectRefID = ((VirtualDeviceFileBackingInfo)device.backing).datastore != null ? ((VirtualDeviceFileBackingInfo)device.backing).datastore.Value : string.Empty;
-                    disk.StubFileName = ((VirtualDeviceFileBackingInfo)device.backing).fileName;
+                    var fileBacking = device.backing as VirtualDeviceFileBackingInfo;
+                    disk.DatastoreVirtualizationObjectRefID = fileBacking != null && fileBacking.datastore != null ? fileBacking.datastore.Value : string.Empty;
+                    disk.StubFileName = fileBacking != null ? fileBacking.fileName : string.Empty;
 
-                    DatastorePath dPath = new DatastorePath(disk.StubFileName);
-                    string datastoreName = dPath.Datastore;
+                    string datastoreName = fileBacking != null ? new DatastorePath(disk.StubFileName).Datastore : string.Empty;
 
                     if (VMConfig.datastoreUrl != null)
                     {

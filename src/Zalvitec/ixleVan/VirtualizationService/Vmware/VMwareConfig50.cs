@@ -219,11 +219,11 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     }
 
                     info.CapacityInKB = ((VirtualDisk)device).capacityInKB;
-                    info.DatastoreVirtualizationObjectRefID = ((VirtualDeviceFileBackingInfo)device.backing).datastore != null ? ((VirtualDeviceFileBackingInfo)device.backing).datastore.Value : string.Empty;
-                    info.StubFileName = ((VirtualDeviceFileBackingInfo)device.backing).fileName;
+                    var fileBacking = device.backing as VirtualDeviceFileBackingInfo;
+                    info.DatastoreVirtualizationObjectRefID = fileBacking != null && fileBacking.datastore != null ? fileBacking.datastore.Value : string.Empty;
+                    info.StubFileName = fileBacking != null ? fileBacking.fileName : string.Empty;
 
-                    var dataStorePath = new DatastorePath(info.StubFileName);
-                    var dataStoreName = dataStorePath.Datastore;
+                    var dataStoreName = fileBacking != null ? new DatastorePath(info.StubFileName).Datastore : string.Empty;
 
                     // Grab the Datastore ID from the name
                     if (VMConfig.datastoreUrl != null)

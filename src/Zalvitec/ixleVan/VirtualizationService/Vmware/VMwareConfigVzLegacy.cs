@@ -175,13 +175,13 @@ namespace Zalvitec.ixleVan.VirtualizationService.Vmware
                     }
 
                     disk.CapacityInKB = ((VirtualDisk)d).capacityInKB;
+                    VirtualDeviceFileBackingInfo fileBacking = d.backing as VirtualDeviceFileBackingInfo;
                     disk.DatastoreVirtualizationObjectRefID =
-                        ((VirtualDeviceFileBackingInfo) d.backing).datastore != null
-                            ? ((VirtualDeviceFileBackingInfo) d.backing).datastore.Value
+                        fileBacking != null && fileBacking.datastore != null
+                            ? fileBacking.datastore.Value
                             : string.Empty;
-                    disk.StubFileName = ((VirtualDeviceFileBackingInfo) d.backing).fileName;
-                    DatastorePath dsPath = new DatastorePath(disk.StubFileName);
-                    string dsName = dsPath.Datastore;
+                    disk.StubFileName = fileBacking != null ? fileBacking.fileName : string.Empty;
+                    string dsName = fileBacking != null ? new DatastorePath(disk.StubFileName).Datastore : string.Empty;
 
                     if (VMConfig.datastoreUrl != null)
                     {
