@@ -3,6 +3,7 @@ using Xunit;
 using Zalvitec.ixleVan.VirtualizationService.Vmware;
 using Vim20 = Zalvitec.Vmware.Vim20;
 using Vim40 = Zalvitec.Vmware.Vim40;
+using Vim50 = Zalvitec.Vmware.Vim50;
 
 namespace ixleVan.Tests.Inventory
 {
@@ -49,6 +50,39 @@ namespace ixleVan.Tests.Inventory
             }, null, null, null);
 
             Assert.Equal(new[] { "[datastore1] db01/db01.vmdk", "" }, config.GetDisks().Select(d => d.StubFileName));
+        }
+
+        // The same VM read with the VI 3 (VMwareConfig) and vSphere 5 (VMwareConfig50) configurations
+        [Fact]
+        public void ConfigAndConfig50_GetDisks_ListARawDeviceDisk()
+        {
+            var config = new VMwareConfig(new Vim20.VirtualMachineConfigInfo
+            {
+                name = "db01",
+                hardware = new Vim20.VirtualHardware
+                {
+                    device = new Vim20.VirtualDevice[]
+                    {
+                        new Vim20.VirtualDisk { key = 2000, capacityInKB = 1024, deviceInfo = new Vim20.Description { label = "Hard disk 1" }, backing = new Vim20.VirtualDiskFlatVer2BackingInfo { fileName = "[datastore1] db01/db01.vmdk", diskMode = "persistent" } },
+                        new Vim20.VirtualDisk { key = 2001, capacityInKB = 2048, deviceInfo = new Vim20.Description { label = "Hard disk 2" }, backing = new Vim20.VirtualDiskRawDiskVer2BackingInfo { deviceName = "/vmfs/devices/disks/vml.0200" } },
+                    }
+                }
+            }, null, null, null, null);
+            var config50 = new VMwareConfig50(new Vim50.VirtualMachineConfigInfo
+            {
+                name = "db01",
+                hardware = new Vim50.VirtualHardware
+                {
+                    device = new Vim50.VirtualDevice[]
+                    {
+                        new Vim50.VirtualDisk { key = 2000, capacityInKB = 1024, shares = new Vim50.SharesInfo(), deviceInfo = new Vim50.Description { label = "Hard disk 1" }, backing = new Vim50.VirtualDiskFlatVer2BackingInfo { fileName = "[datastore1] db01/db01.vmdk", diskMode = "persistent" } },
+                        new Vim50.VirtualDisk { key = 2001, capacityInKB = 2048, shares = new Vim50.SharesInfo(), deviceInfo = new Vim50.Description { label = "Hard disk 2" }, backing = new Vim50.VirtualDiskRawDiskVer2BackingInfo { deviceName = "/vmfs/devices/disks/vml.0200" } },
+                    }
+                }
+            }, null, null, null, null, null);
+
+            Assert.Equal(new[] { "[datastore1] db01/db01.vmdk", "" }, config.GetDisks().Select(d => d.StubFileName));
+            Assert.Equal(new[] { "[datastore1] db01/db01.vmdk", "" }, config50.GetDisks().Select(d => d.StubFileName));
         }
     }
 }
